@@ -1,0 +1,13 @@
+//敌人代码模块3 敌方技能执行模块
+public class AIDecisionNodeConstructionParameter_SkillExecModule_EnemyBlock3 : AIDecisionNodeConstructionParameter_SkillExecModule_Base
+{
+	public AIDecisionNodeConstructionParameter_SkillExecModule_EnemyBlock3(){}
+
+    /// <summary>
+    /// Self must name the block 3 skill execution node.
+    /// </summary>
+    public override AIDecisionNodeDefine.AIDecision Self
+    {
+		get{ return AIDecisionNodeDefine.AIDecision.AIDECISION_SkillExecModule_EnemyBlock3;}
+    }
+}

@@ -1,0 +1,8 @@
+[System.Serializable]
+public class AIDecisionNodeConstructionParameter_SkillExecModule_FriendBlock3 : AIDecisionNodeConstructionParameter_SkillExecModule_Base {
+    public AIDecisionNodeConstructionParameter_SkillExecModule_FriendBlock3() {}
+    /// <summary>
+    /// Returns the skill exec module decision for friend block 3 so the matching node is built.
+    /// </summary>
+    public override AIDecisionNodeDefine.AIDecision Self { get { return AIDecisionNodeDefine.AIDecision.AIDECISION_SkillExecModule_FriendBlock3; } }
+}

@@ -1,0 +1,13 @@
+//敌人代码模块5 逻辑过滤器
+public class AIDecisionNodeConstructionParameter_TargetFilter_EnemyBlock5 : AIDecisionNodeConstructionParameter_TargetFilter_Base
+{
+	public AIDecisionNodeConstructionParameter_TargetFilter_EnemyBlock5(){}
+
+    /// <summary>
+    /// Self must name the block 5 target filter.
+    /// </summary>
+    public override AIDecisionNodeDefine.AIDecision Self
+    {
+		get{ return AIDecisionNodeDefine.AIDecision.AIDECISION_TargetFilter_EnemyBlock5;}
+    }
+}

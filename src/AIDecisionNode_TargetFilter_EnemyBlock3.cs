@@ -1,0 +1,12 @@
+public class AIDecisionNode_TargetFilter_EnemyBlock3 : AIDecisionNode_TargetFilter_Base
+{
+    /// <summary>
+    /// Returns the target filter identifier for block 3.
+    /// </summary>
+    public override AIDecisionNodeDefine.AIDecision IDENTIFIER
+    {
+        get { return AIDecisionNodeDefine.AIDecision.AIDECISION_TargetFilter_EnemyBlock3; }
+    }
+
+    public AIDecisionNode_TargetFilter_EnemyBlock3() { }
+}

@@ -1,0 +1,14 @@
+using UnityEngine;
+using Mobilizing;
+
+
+
+// 属性提升数据
+
+public class AttributeUpData : AttrbuiteData
+{
+	/// <summary>
+	/// Bonus shown in the plus label next to the current value.
+	/// </summary>
+	public int AttributePlusValue;
+}

@@ -1,0 +1,16 @@
+using System;
+using System.Collections.Generic;
+
+using NumDataDict = System.Collections.Generic.Dictionary<int, ViBaseKeyBaseValueStruct<float, float>>;
+using NumAnimateDict = System.Collections.Generic.Dictionary<int, System.Collections.Generic.List<ViBaseKeyBaseValueStruct<float,float>>>;
+
+// 内部 Delegate 调用参数
+internal class CallBackStruct
+{
+    /// <summary>
+    /// Holds a callback with two untyped arguments for a later call.
+    /// </summary>
+    public EventCallBack _callBack;
+    public object param1;
+    public object param2;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// This class has no members.
+/// </summary>
+public class CommonText
+{
+}

@@ -1,0 +1,23 @@
+public class ConditionServantPossessEquip : ConditionCheckerBase
+{
+    private int checkslotindex;
+
+    public ConditionServantPossessEquip(string param)
+    {
+        checkslotindex = int.Parse(param);
+    }
+
+    /// <summary>
+    /// Parameter is a 1-based slot on the servant with template 1001. An empty slot (null or
+    /// EquipID 0) gives false.
+    /// </summary>
+    override public bool evaluateCondition(string param)
+    {
+        ReceiveDataServantInPlayerProperty servantproperty = LocalPlayerControler.Instance.GetServantInPlayerPropertyByTemplateId(1001);
+        ReceiveDataServantEquip equip = servantproperty.HeroEquipList[checkslotindex - 1];
+        if (equip == null){
+            return false;
+        }
+        return (equip.EquipID != 0);
+    }
+}

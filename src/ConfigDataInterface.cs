@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Base for MonoBehaviours that carry serialized config data on prefabs.
+/// </summary>
+public abstract class ConfigDataInterface : MonoBehaviour
+{
+    protected ConfigDataInterface() { } 
+}

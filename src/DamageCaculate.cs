@@ -1,0 +1,13 @@
+/// <summary>
+/// Pairs a damage name with its amount. The amount is unsigned, so it is never negative.
+/// </summary>
+public class DamageCaculate
+{
+	public string mName;
+	public ulong mValue;
+	public DamageCaculate(string name, ulong val)
+	{
+		mName = name;
+		mValue = val;
+	}
+}

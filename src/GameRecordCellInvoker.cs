@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Declares no members, so nothing can be sent through it.
+/// </summary>
+public class GameRecordCellInvoker
+{
+}

@@ -1,0 +1,22 @@
+using UnityEngine;
+
+namespace HutongGames.PlayMaker.Actions
+{
+	[ActionCategory("@ARPG_Action_Character")]
+	[Tooltip("")]
+	public class AIStopManualCommand : CharacterActionInterface
+	{
+		/// <summary>
+		/// Ends manual commands for the character; Finish is reached even without a character so
+		/// the state can move on.
+		/// </summary>
+		public override void OnEnter()
+		{
+			iCharacterControllerBaseInterface character = GetCharacterFromMainController();
+			if(character != null)
+				character.StopManualCommand();
+			
+			Finish();
+		}
+	}
+}

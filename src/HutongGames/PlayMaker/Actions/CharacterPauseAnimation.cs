@@ -1,0 +1,16 @@
+namespace HutongGames.PlayMaker.Actions
+{
+	[ActionCategory("@ARPG_Action_Character")]
+	[Tooltip("")]
+	public class CharacterPauseAnimation : CharacterActionInterface
+	{
+		public override void OnEnter()
+		{
+			iCharacterControllerBaseInterface character = GetCharacterFromMainController();
+			if(character != null && character.AnimationModuleAgent != null)
+				character.AnimationModuleAgent.PauseAction();
+			
+			Finish();
+		}
+	}
+}

@@ -1,0 +1,47 @@
+using UnityEngine;
+
+namespace HutongGames.PlayMaker.Actions
+{
+	/// <summary>
+	/// Plays a scene camera movie, at once or after waitTime seconds when useUpdate is set.
+	/// </summary>
+	[ActionCategory("@ARPG_Action_Aux")]
+	[Tooltip("")]
+	public class PlaySceneCameraMovie : FsmStateAction
+	{
+		[RequiredField]
+		[Tooltip("")]
+		public FsmString MovieName ;
+		
+		public bool useUpdate ;
+
+		public float waitTime ;//等待的时间
+		
+		public override void OnEnter()
+		{
+			// With useUpdate set, OnEnter does nothing and the update loop plays and finishes.
+			if (!useUpdate)
+			{
+				cMainCameraManager.Instance.PlaySceneCameraMovie(MovieName.Value);
+				Finish();
+			}
+		}
+
+		public override void OnUpdate() 
+		{ 
+			if (useUpdate)
+			{
+				if(waitTime > 0)
+				{
+					// The countdown changes the public field itself.
+					waitTime -= Time.deltaTime;
+				}
+				else
+				{
+					cMainCameraManager.Instance.PlaySceneCameraMovie(MovieName.Value);
+					Finish();
+				}
+			}
+		}
+	}
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// This type has no members.
+/// </summary>
+public class OnlineRewardProperty
+{
+
+
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Plain-style controller; adds nothing to the base.
+/// </summary>
+public class PlainHPControl : PlainHPControlBase
+{
+}

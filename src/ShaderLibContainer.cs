@@ -1,0 +1,8 @@
+using UnityEngine;
+
+
+// ----[General utility]-----------------------------------------------
+public class ShaderLibContainer : MonoBehaviour
+{
+	public Shader[] list;
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Table record with no fields of its own.
+/// </summary>
+public class UIDamageTextStruct : ViSealedData
+{
+}

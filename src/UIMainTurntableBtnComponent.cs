@@ -1,0 +1,79 @@
+using UnityEngine;
+using System.Collections;
+
+
+/// <summary>
+/// Polls once a second while enabled; the loop ends only when the object is disabled and OnDisable
+/// stops it.
+/// </summary>
+public class UIMainTurntableBtnComponent : MonoBehaviour {
+
+	GameObject _tipsObj;
+	public GameObject TipsObj {
+		get {
+			if(_tipsObj == null)
+			{
+				_tipsObj = transform.Find("Tip").gameObject;
+			}
+			return _tipsObj;
+		}
+	}
+	GameObject mGameObj;
+	public GameObject MyGameObj
+	{
+		get
+		{
+			if (mGameObj == null)
+			{
+				mGameObj = this.gameObject;
+			}
+			return mGameObj;
+		}
+	}
+	void Init()
+	{
+
+	}
+	void OnEnable()
+	{
+		// OnEnable can run before the object is active in the hierarchy, and StartCoroutine fails
+		// on an inactive object.
+		if (this.gameObject.activeInHierarchy)
+		{
+			StartCoroutine (CdCoroutine());
+		}
+	}
+	void OnDisable()
+	{
+		StopAllCoroutines();
+
+	}
+	IEnumerator CdCoroutine()
+	{
+		UIActivityTurntableWnd TurntableMgr = AllWndInstance.Instance.ActivityTurnTableWndInstance;
+		while (true)
+		{
+			if (TurntableMgr.IsTurntableActivityOpen ()) {
+				if (!this.MyGameObj.activeInHierarchy) {
+					AllWndInstance.Instance.MainWndInstance.Comp.MainTopRightBtnComp.RefreshTurntableItem (true);
+				}
+			} else {
+				if (this.MyGameObj.activeInHierarchy) {
+					AllWndInstance.Instance.MainWndInstance.Comp.MainTopRightBtnComp.RefreshTurntableItem (false);
+				}
+			}
+			// The tip dot is only synced while the button is visible; the SetActive calls are
+			// guarded so they fire only on a change.
+			if (this.MyGameObj.activeInHierarchy) {
+				var needShowTips = TurntableMgr.IsRemainTurntableNum ();
+				if (needShowTips && !TipsObj.activeInHierarchy) {
+					TipsObj.SetActive (true);
+				}
+				if (!needShowTips && TipsObj.activeInHierarchy) {
+					TipsObj.SetActive (false);
+				}
+			}
+			yield return new WaitForSeconds(1);
+		}
+	}
+}

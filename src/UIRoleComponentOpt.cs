@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Role bar with only the base behaviour.
+/// </summary>
+public class UIRoleComponentOpt : BaseComponentOpt
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Table record with no fields of its own.
+/// </summary>
+public class UITextStruct : ViSealedData
+{
+}

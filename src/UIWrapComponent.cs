@@ -1,0 +1,9 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds no members.
+/// </summary>
+internal class UIWrapComponent
+{
+	
+}
