@@ -1,0 +1,4 @@
+public enum ActionStateEnum
+{
+    ACT_IDLE,
+}

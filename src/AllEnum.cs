@@ -1,0 +1,7 @@
+public class AllEnum
+{
+    public enum LevelType
+    {
+        SocietyWar,
+    }
+}

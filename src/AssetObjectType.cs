@@ -1,0 +1,9 @@
+public enum AssetObjectType
+{
+    TYPE_GameObject,
+    TYPE_Texture,
+    TYPE_AudioClip,
+    TYPE_None,
+    TYPE_Shader,
+    TYPE_BlobStream,
+}

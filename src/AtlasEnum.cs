@@ -1,0 +1,22 @@
+public enum AtlasEnum
+{
+    UIActivityAtlas,
+    Ralation,
+    Item,
+    NormalAtlas,
+    BattleFont,
+    NPCFang,
+    RankBox,
+    Tasks,
+    EquipItem,
+    MentalBookItem,
+    EquipItemAtlas100,
+    EquipItemAtlas200,
+    EquipItemAtlas300,
+    EquipItemAtlas400,
+    EquipItemAtlas500,
+    EquipItemAtlas600,
+    EquipItemAtlas700,
+    EquipItemAtlas800,
+    MainAtlas,
+}

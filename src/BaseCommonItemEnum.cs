@@ -1,0 +1,19 @@
+public enum BaseCommonItemEnum
+{
+    Item,
+    Common,
+    Mail,
+    JinBi,
+    EXP,
+    Hero,
+    Weapon,
+    Score,
+    YuanBao,
+    Honour,
+    MentalBook,
+    ServantChip,
+    Mental,
+    CommonType_Money,
+    CommonType_Item,
+    CommonType_Hero,
+}

@@ -1,0 +1,4 @@
+public enum BattleEntityType
+{
+    BET_Monster,
+}

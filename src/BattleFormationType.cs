@@ -1,0 +1,5 @@
+public enum BattleFormationType
+{
+    Normal,
+    Tower,
+}

@@ -1,0 +1,5 @@
+public enum BattleWndModeEnum
+{
+    BATTLE_TOWER_FIGHTING,
+    BATTLE_TOWER_WAIT,
+}

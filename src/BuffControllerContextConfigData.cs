@@ -1,0 +1,11 @@
+public class BuffControllerContextConfigData
+{
+    public enum BuffExitType
+    {
+        NORMALEXIT,
+    }
+    public enum UIEffectType
+    {
+        BOSSMAINUIEFFECT,
+    }
+}

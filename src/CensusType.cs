@@ -1,0 +1,8 @@
+public enum CensusType
+{
+    SpecialKindBlood,
+    ServantBlood,
+    ConboTimes,
+    SpecialKillCount,
+    MiniTurn,
+}

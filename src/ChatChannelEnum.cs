@@ -1,0 +1,7 @@
+public enum ChatChannelEnum
+{
+    world,
+    personal,
+    personalService,
+    union,
+}

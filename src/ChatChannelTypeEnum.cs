@@ -1,0 +1,4 @@
+public enum ChatChannelTypeEnum
+{
+    CHAT_CHANNEL_GANG,
+}

@@ -1,0 +1,4 @@
+public enum CommonSoundName
+{
+    UI_TANCHUGUANBI,
+}

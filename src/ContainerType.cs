@@ -1,0 +1,4 @@
+public enum ContainerType
+{
+    EQUIP_PANEL,
+}

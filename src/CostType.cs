@@ -1,0 +1,6 @@
+public enum CostType
+{
+    Diamand,
+    Coin,
+    FriendPoint,
+}

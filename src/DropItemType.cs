@@ -1,0 +1,8 @@
+public enum DropItemType
+{
+    T_GouyuType,
+    T_Zhenqi,
+    T_Baoxiang,
+    T_Jinbi,
+    T_SkillBar,
+}

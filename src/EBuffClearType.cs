@@ -1,0 +1,4 @@
+public enum EBuffClearType
+{
+    EBuffClearType_LevelOver,
+}

@@ -1,0 +1,4 @@
+public enum ETimeRecordType
+{
+    ETIME_RECORD_DESPERPETUITY,
+}

@@ -1,0 +1,6 @@
+public enum EquipMasterType
+{
+    STAR,
+    STRENG,
+    UPGRADE,
+}

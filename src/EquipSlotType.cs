@@ -1,0 +1,11 @@
+public enum EquipSlotType
+{
+    WEAPON,
+    CLOTH,
+    HELMET,
+    CUFF,
+    BELT,
+    BOOT,
+    NECKLACE,
+    RING,
+}

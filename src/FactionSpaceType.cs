@@ -1,0 +1,7 @@
+public enum FactionSpaceType
+{
+    SPACE_TYPE_EASY,
+    SPACE_TYPE_HARD,
+    FACTION_SPACE_TYPE_EASY,
+    FACTION_SPACE_TYPE_HARD,
+}

@@ -1,0 +1,6 @@
+public enum FightEffectType
+{
+    spell_cure,
+    spell_damage,
+    spell_none,
+}

@@ -1,0 +1,7 @@
+public class ForcesAvatarData
+{
+    public enum ATKType
+    {
+        PhyAtk,
+    }
+}

@@ -1,0 +1,6 @@
+public enum FutterTextType
+{
+    TOP,
+    RIGHT,
+    LEFT,
+}

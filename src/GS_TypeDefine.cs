@@ -1,0 +1,7 @@
+public class GS_TypeDefine
+{
+    public enum GameSenceType
+    {
+        GST_GuideFight,
+    }
+}

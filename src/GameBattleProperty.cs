@@ -1,0 +1,7 @@
+public class GameBattleProperty
+{
+    public enum BattleFaction
+    {
+        enFriendFaction,
+    }
+}

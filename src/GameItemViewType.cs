@@ -1,0 +1,4 @@
+public enum GameItemViewType
+{
+    EQUIPPROP_BAG_DATA,
+}

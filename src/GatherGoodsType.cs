@@ -1,0 +1,7 @@
+public enum GatherGoodsType
+{
+    EquipMent,
+    Crystal,
+    Material,
+    None,
+}

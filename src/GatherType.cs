@@ -1,0 +1,4 @@
+public enum GatherType
+{
+    GatherType_HangTask,
+}

@@ -1,0 +1,8 @@
+public enum ItemDefineType
+{
+    GameItemTypeEquip,
+    GameItemTypeHeroSoul,
+    GameItemTypeMagicSoul,
+    GameItemTypeCommonSoul,
+    GameItemTypeGold,
+}

@@ -1,0 +1,4 @@
+public enum ItemSonType
+{
+    Equip_Book,
+}

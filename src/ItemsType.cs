@@ -1,0 +1,5 @@
+public enum ItemsType
+{
+    SERVANT_CLIP,
+    STAR,
+}

@@ -1,0 +1,4 @@
+public enum JudianType
+{
+    JudianType_Invalid,
+}

@@ -1,0 +1,4 @@
+public enum JumpType
+{
+    FIRST_CHARGE_ACTIVITY,
+}

@@ -1,0 +1,4 @@
+public enum LevelLimitFunctionEnum
+{
+    Legion,
+}

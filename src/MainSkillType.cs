@@ -1,0 +1,4 @@
+public enum MainSkillType
+{
+    MAIN_SKILL_TYPE_BASE,
+}

@@ -1,0 +1,4 @@
+public enum MentalComposeType
+{
+    MCT_BATTLESOUL,
+}

@@ -1,0 +1,4 @@
+public enum MonsterType
+{
+    ENT_CAMP,
+}

@@ -1,0 +1,4 @@
+public enum OperationType
+{
+    OPERATION_TYPE_RESET_WUDAO_ENEMIES,
+}

@@ -1,0 +1,5 @@
+public enum PropType
+{
+    Server,
+    Client,
+}

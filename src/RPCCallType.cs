@@ -1,0 +1,4 @@
+public enum RPCCallType
+{
+    RPC_CALL_ENTITY,
+}

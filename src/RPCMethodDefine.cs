@@ -1,0 +1,7 @@
+public enum RPCMethodDefine
+{
+    AcountCell_RandomName,
+    AcountCell_CreateRole,
+    AccountRequestReName,
+    AccountPing,
+}

@@ -1,0 +1,3 @@
+public class ReceiveDataUInt32Property : ViReceiveDataNode
+{
+}

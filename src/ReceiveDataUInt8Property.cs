@@ -1,0 +1,3 @@
+public class ReceiveDataUInt8Property : ViReceiveDataNode
+{
+}

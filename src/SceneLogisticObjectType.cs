@@ -1,0 +1,4 @@
+public enum SceneLogisticObjectType
+{
+    SLOT_MONSTER,
+}

@@ -1,0 +1,7 @@
+public class ShopDefine
+{
+    public enum ShopType
+    {
+        MARKET_SHOP_TYPE_SWORD,
+    }
+}

@@ -1,0 +1,4 @@
+public enum SoundEnum
+{
+    UISOUND_LVLUP,
+}

@@ -1,0 +1,4 @@
+public enum SoundNameType
+{
+    QI_RI_KUANG_HUAN,
+}

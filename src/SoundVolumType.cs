@@ -1,0 +1,4 @@
+public enum SoundVolumType
+{
+    UI3,
+}

@@ -1,0 +1,4 @@
+public enum SpaceEventActivityType
+{
+    EM_BABELTOWERBATTLE,
+}

@@ -1,0 +1,6 @@
+public enum TaskTabType
+{
+    DayDaily,
+    Quest,
+    DayTask,
+}

@@ -1,0 +1,4 @@
+public enum TextForMatType
+{
+    ARENA_REWARD_ITEM,
+}

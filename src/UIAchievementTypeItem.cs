@@ -1,0 +1,8 @@
+public class UIAchievementTypeItem
+{
+    public enum ACHIEVEMENT_ITEM_TYPE
+    {
+        ITEM_TYPE_COLLECTABLE,
+        ITEM_TYPE_EQUIP,
+    }
+}

@@ -1,0 +1,4 @@
+public enum UnitBottomAndtopCenterWndType
+{
+    BottomAndtopWndType_ActivityContainWnd,
+}
