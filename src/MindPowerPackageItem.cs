@@ -1,6 +1,5 @@
 using ClientServerCommon;
 using UnityEngine;
-using WndModuleDefine;
 
 /// <summary>
 /// One cell in the book collection grid: icon, rank frame, in-use marker, level and selection

@@ -1,7 +1,6 @@
 using System;
 using ClientServerCommon;
 using UnityEngine;
-using WndModuleDefine;
 
 /// <summary>
 /// Detail panel for a single book: icon, quality-coloured name, description and level.

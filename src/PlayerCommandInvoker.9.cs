@@ -7,7 +7,7 @@ using System.Collections.Generic;
 /// data. Values must be read in exactly the order and with exactly the types the server wrote them,
 /// because the stream is consumed front to back and a shifted read misparses every later field.
 /// </summary>
-public class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
+public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 {
     /// <summary>
     /// The top follow ID arrives as one unsigned 32-bit value and is passed through unchanged.

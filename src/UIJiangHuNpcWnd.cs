@@ -1,7 +1,7 @@
 using UnityEngine;
 using PriConfigDB;
 using Lang;
-using WndModuleDefine;
+using static WndModuleDefine;
 
 /*
  * 点击：据点，云游名士，护送镖师，活动名称

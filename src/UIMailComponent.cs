@@ -1,6 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
-using WndModuleDefine;
+using static WndModuleDefine;
 
 public class UIMailComponent : BaseSubPanelComp
 {

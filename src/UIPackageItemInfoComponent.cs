@@ -1,6 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using WndModuleDefine;
+using static WndModuleDefine;
 
 /// <summary>
 /// 以下是通用道具信息面板的右半边,方便制作道具动画.

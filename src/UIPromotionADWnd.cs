@@ -1,4 +1,4 @@
-using WndModuleDefine;
+using static WndModuleDefine;
 
 /// <summary>
 /// Window wrapper for the promotion popup; it tracks whether it has already been opened so it pops

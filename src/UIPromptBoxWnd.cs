@@ -1,4 +1,4 @@
-using WndModuleDefine;
+using static WndModuleDefine;
 
 /// <summary>
 /// Window wrapper for the prompt box that creates the component if the prefab lacks one.

@@ -1,4 +1,4 @@
-using WndModuleDefine;
+using static WndModuleDefine;
 using System.Collections.Generic;
 using HotaTable;
 using UnityEngine;

@@ -1,5 +1,5 @@
 using UnityEngine;
-using WndModuleDefine;
+using static WndModuleDefine;
 
 public class UIRoleFateWnd : ViewController
 {
