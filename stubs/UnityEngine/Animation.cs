@@ -1,0 +1,276 @@
+// Stand-in for Unity animation (Animation, AnimationClip, Animator, AnimationCurve): states and parameters are kept and timed by the frame clock; nothing is animated.
+using System;
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+    public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
+    public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
+    public enum AnimationCullingType { AlwaysAnimate = 0, BasedOnRenderers = 1 }
+    public enum AnimatorCullingMode { AlwaysAnimate = 0, CullUpdateTransforms = 1, CullCompletely = 2, BasedOnRenderers = 1 }
+    public enum AnimatorUpdateMode { Normal = 0, AnimatePhysics = 1, UnscaledTime = 2 }
+
+    [Serializable]
+    public struct Keyframe
+    {
+        public float time { get; set; }
+        public float value { get; set; }
+        public float inTangent { get; set; }
+        public float outTangent { get; set; }
+        public Keyframe(float time, float value) : this(time, value, 0f, 0f) { }
+        public Keyframe(float time, float value, float inTangent, float outTangent) { this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent; }
+    }
+
+    [Serializable]
+    public class AnimationCurve
+    {
+        List<Keyframe> m_keys = new List<Keyframe>();
+        public AnimationCurve() { }
+        public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
+        public Keyframe[] keys { get => m_keys.ToArray(); set { m_keys = new List<Keyframe>(value ?? new Keyframe[0]); m_keys.Sort((a, b) => a.time.CompareTo(b.time)); } }
+        public int length => m_keys.Count;
+        public Keyframe this[int i] => m_keys[i];
+        public WrapMode preWrapMode { get; set; }
+        public WrapMode postWrapMode { get; set; }
+        public int AddKey(float time, float value) => AddKey(new Keyframe(time, value));
+        public int AddKey(Keyframe k) { int i = m_keys.FindIndex(x => x.time > k.time); if (i < 0) i = m_keys.Count; m_keys.Insert(i, k); return i; }
+        public void RemoveKey(int i) => m_keys.RemoveAt(i);
+        public int MoveKey(int i, Keyframe k) { m_keys.RemoveAt(i); return AddKey(k); }
+        // Cubic Hermite between keys, as Unity evaluates curves.
+        public float Evaluate(float t)
+        {
+            if (m_keys.Count == 0) return 0f;
+            if (t <= m_keys[0].time) return m_keys[0].value;
+            var last = m_keys[m_keys.Count - 1];
+            if (t >= last.time) return last.value;
+            int i = 1; while (m_keys[i].time < t) i++;
+            var a = m_keys[i - 1]; var b = m_keys[i];
+            float dt = b.time - a.time; if (dt <= 0f) return b.value;
+            float s = (t - a.time) / dt, s2 = s * s, s3 = s2 * s;
+            return (2 * s3 - 3 * s2 + 1) * a.value + (s3 - 2 * s2 + s) * dt * a.outTangent + (-2 * s3 + 3 * s2) * b.value + (s3 - s2) * dt * b.inTangent;
+        }
+        public static AnimationCurve Linear(float t0, float v0, float t1, float v1) { float tan = t1 != t0 ? (v1 - v0) / (t1 - t0) : 0f; return new AnimationCurve(new Keyframe(t0, v0, 0f, tan), new Keyframe(t1, v1, tan, 0f)); }
+        public static AnimationCurve EaseInOut(float t0, float v0, float t1, float v1) => new AnimationCurve(new Keyframe(t0, v0), new Keyframe(t1, v1));
+    }
+
+    public sealed class AnimationEvent
+    {
+        public float time { get; set; }
+        public string functionName { get; set; }
+        public string stringParameter { get; set; }
+        public float floatParameter { get; set; }
+        public int intParameter { get; set; }
+        public Object objectReferenceParameter { get; set; }
+    }
+
+    public sealed class AnimationClip : Object
+    {
+        readonly List<AnimationEvent> m_events = new List<AnimationEvent>();
+        public float length { get; set; }
+        public float frameRate { get; set; } = 30f;
+        public WrapMode wrapMode { get; set; }
+        public bool legacy { get; set; }
+        public Bounds localBounds { get; set; }
+        public AnimationEvent[] events { get => m_events.ToArray(); set { m_events.Clear(); if (value != null) m_events.AddRange(value); } }
+        public void AddEvent(AnimationEvent e) => m_events.Add(e);
+        public void SetCurve(string relativePath, Type type, string propertyName, AnimationCurve curve) { }
+        public void SampleAnimation(GameObject go, float time) { }
+    }
+
+    public sealed class AnimationState
+    {
+        internal float m_start;
+        internal bool m_playing;
+        public AnimationClip clip { get; internal set; }
+        public string name { get; set; }
+        public bool enabled { get => m_playing; set => m_playing = value; }
+        public float speed { get; set; } = 1f;
+        public float weight { get; set; } = 1f;
+        public int layer { get; set; }
+        public WrapMode wrapMode { get; set; }
+        public float length => clip != null ? clip.length : 0f;
+        public float time { get => m_playing ? (Time.time - m_start) * speed : 0f; set => m_start = Time.time - (speed != 0f ? value / speed : 0f); }
+        public float normalizedTime { get => length > 0f ? time / length : 1f; set => time = value * length; }
+        public AnimationBlendMode blendMode { get; set; }
+        internal bool Running => m_playing && (wrapMode == WrapMode.Loop || wrapMode == WrapMode.PingPong || wrapMode == WrapMode.ClampForever || time < length);
+    }
+    public enum AnimationBlendMode { Blend = 0, Additive = 1 }
+
+    public sealed class Animation : Behaviour, IEnumerable
+    {
+        readonly List<AnimationState> m_states = new List<AnimationState>();
+        public AnimationClip clip { get; set; }
+        public bool playAutomatically { get; set; } = true;
+        public WrapMode wrapMode { get; set; }
+        public bool animatePhysics { get; set; }
+        public AnimationCullingType cullingType { get; set; }
+        public AnimationState this[string name] => m_states.Find(s => s.name == name);
+        public void AddClip(AnimationClip clip, string newName)
+        {
+            RemoveClip(newName);
+            m_states.Add(new AnimationState { clip = clip, name = newName, wrapMode = clip != null && clip.wrapMode != WrapMode.Default ? clip.wrapMode : wrapMode });
+        }
+        public void RemoveClip(string clipName) => m_states.RemoveAll(s => s.name == clipName);
+        public void RemoveClip(AnimationClip clip) => m_states.RemoveAll(s => s.clip == clip);
+        public AnimationClip GetClip(string name) => this[name]?.clip;
+        public int GetClipCount() => m_states.Count;
+        AnimationState State(string name)
+        {
+            var s = this[name];
+            if (s == null && clip != null && clip.name == name) { AddClip(clip, name); s = this[name]; }
+            return s;
+        }
+        public bool Play() => clip != null ? Play(clip.name) : m_states.Count > 0 && Play(m_states[0].name);
+        public bool Play(string animation) => Play(animation, PlayMode.StopSameLayer);
+        public bool Play(PlayMode mode) => Play();
+        public bool Play(string animation, PlayMode mode)
+        {
+            var s = State(animation); if (s == null) return false;
+            foreach (var o in m_states) if (o != s) o.m_playing = false;
+            s.m_playing = true; s.m_start = Time.time; return true;
+        }
+        public void CrossFade(string animation) => Play(animation);
+        public void CrossFade(string animation, float fadeLength) => Play(animation);
+        public void CrossFade(string animation, float fadeLength, PlayMode mode) => Play(animation);
+        public AnimationState CrossFadeQueued(string animation) { Play(animation); return this[animation]; }
+        public AnimationState CrossFadeQueued(string animation, float fadeLength, QueueMode queue) { Play(animation); return this[animation]; }
+        public AnimationState PlayQueued(string animation) { Play(animation); return this[animation]; }
+        public AnimationState PlayQueued(string animation, QueueMode queue) { Play(animation); return this[animation]; }
+        public void Blend(string animation) => Play(animation);
+        public void Blend(string animation, float targetWeight) => Play(animation);
+        public void Blend(string animation, float targetWeight, float fadeLength) => Play(animation);
+        public void Stop() { foreach (var s in m_states) s.m_playing = false; }
+        public void Stop(string name) { var s = this[name]; if (s != null) s.m_playing = false; }
+        public void Rewind() { foreach (var s in m_states) s.m_start = Time.time; }
+        public void Rewind(string name) { var s = this[name]; if (s != null) s.m_start = Time.time; }
+        public void Sample() { }
+        public bool isPlaying => m_states.Exists(s => s.Running);
+        public bool IsPlaying(string name) => this[name]?.Running ?? false;
+        public IEnumerator GetEnumerator() => m_states.ToArray().GetEnumerator();
+    }
+
+    public class RuntimeAnimatorController : Object { public AnimationClip[] animationClips { get; set; } = new AnimationClip[0]; }
+    public class AnimatorOverrideController : RuntimeAnimatorController
+    {
+        readonly Dictionary<string, AnimationClip> m_over = new Dictionary<string, AnimationClip>();
+        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
+        public AnimationClip this[string name] { get => m_over.TryGetValue(name, out var c) ? c : null; set => m_over[name] = value; }
+    }
+    public class Avatar : Object { public bool isValid => true; public bool isHuman => false; }
+
+    public struct AnimatorStateInfo
+    {
+        internal int m_hash, m_tag; internal float m_norm, m_len, m_speed; internal bool m_loop;
+        public bool IsName(string name) => Animator.StringToHash(name) == m_hash || Animator.StringToHash(name.Substring(name.LastIndexOf('.') + 1)) == m_hash;
+        public bool IsTag(string tag) => Animator.StringToHash(tag) == m_tag;
+        public int fullPathHash => m_hash;
+        public int nameHash => m_hash;
+        public int shortNameHash => m_hash;
+        public int tagHash => m_tag;
+        public float normalizedTime => m_norm;
+        public float length => m_len;
+        public float speed => m_speed;
+        public float speedMultiplier => 1f;
+        public bool loop => m_loop;
+    }
+
+    public enum AnimatorControllerParameterType { Float = 1, Int = 3, Bool = 4, Trigger = 9 }
+
+    public class Animator : Behaviour
+    {
+        readonly Dictionary<int, object> m_params = new Dictionary<int, object>();
+        readonly Dictionary<int, (int hash, float start, float length)> m_layers = new Dictionary<int, (int, float, float)>();
+        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
+        public Avatar avatar { get; set; }
+        public float speed { get; set; } = 1f;
+        public bool applyRootMotion { get; set; }
+        public AnimatorCullingMode cullingMode { get; set; }
+        public AnimatorUpdateMode updateMode { get; set; }
+        public bool isInitialized => true;
+        public bool hasRootMotion => false;
+        public bool isHuman => false;
+        public int layerCount => 1;
+        public Vector3 deltaPosition => Vector3.zero;
+        public Quaternion deltaRotation => Quaternion.identity;
+        public bool stabilizeFeet { get; set; }
+        public bool logWarnings { get; set; }
+        public bool fireEvents { get; set; } = true;
+
+        // Unity hashes names with CRC32; so does this.
+        public static int StringToHash(string name)
+        {
+            uint crc = 0xFFFFFFFF;
+            foreach (var b in System.Text.Encoding.UTF8.GetBytes(name ?? ""))
+            {
+                crc ^= b;
+                for (int k = 0; k < 8; k++) crc = (crc & 1) != 0 ? (crc >> 1) ^ 0xEDB88320u : crc >> 1;
+            }
+            return (int)~crc;
+        }
+        float ClipLength(string state)
+        {
+            if (runtimeAnimatorController != null) foreach (var c in runtimeAnimatorController.animationClips) if (c != null && c.name == state) return c.length;
+            return 0f;
+        }
+        public void Play(string stateName) => Play(stateName, -1, float.NegativeInfinity);
+        public void Play(string stateName, int layer) => Play(stateName, layer, float.NegativeInfinity);
+        public void Play(string stateName, int layer, float normalizedTime)
+        {
+            float len = ClipLength(stateName);
+            float start = float.IsNegativeInfinity(normalizedTime) ? Time.time : Time.time - normalizedTime * len;
+            m_layers[Math.Max(layer, 0)] = (StringToHash(stateName), start, len);
+        }
+        public void Play(int stateNameHash) => Play(stateNameHash, -1, float.NegativeInfinity);
+        public void Play(int stateNameHash, int layer) => Play(stateNameHash, layer, float.NegativeInfinity);
+        public void Play(int stateNameHash, int layer, float normalizedTime) => m_layers[Math.Max(layer, 0)] = (stateNameHash, Time.time, 0f);
+        public void CrossFade(string stateName, float transitionDuration) => Play(stateName);
+        public void CrossFade(string stateName, float transitionDuration, int layer) => Play(stateName, layer);
+        public void CrossFade(string stateName, float transitionDuration, int layer, float normalizedTime) => Play(stateName, layer, normalizedTime);
+        public void CrossFade(int hash, float transitionDuration) => Play(hash);
+        public void CrossFade(int hash, float transitionDuration, int layer) => Play(hash, layer);
+        public void CrossFade(int hash, float transitionDuration, int layer, float normalizedTime) => Play(hash, layer, normalizedTime);
+        public void CrossFadeInFixedTime(string stateName, float transitionDuration) => Play(stateName);
+        public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer)
+        {
+            if (!m_layers.TryGetValue(layer, out var s)) return new AnimatorStateInfo { m_norm = 1f, m_speed = speed };
+            float t = (Time.time - s.start) * speed;
+            return new AnimatorStateInfo { m_hash = s.hash, m_len = s.length, m_speed = speed, m_norm = s.length > 0f ? t / s.length : 1f };
+        }
+        public AnimatorStateInfo GetNextAnimatorStateInfo(int layer) => new AnimatorStateInfo();
+        public bool IsInTransition(int layer) => false;
+        public bool HasState(int layer, int stateID) => true;
+        public float GetLayerWeight(int layer) => 1f;
+        public void SetLayerWeight(int layer, float weight) { }
+        public string GetLayerName(int layer) => "Base Layer";
+
+        public void SetBool(string name, bool v) => m_params[StringToHash(name)] = v;
+        public void SetBool(int id, bool v) => m_params[id] = v;
+        public bool GetBool(string name) => GetBool(StringToHash(name));
+        public bool GetBool(int id) => m_params.TryGetValue(id, out var v) && v is bool b && b;
+        public void SetFloat(string name, float v) => m_params[StringToHash(name)] = v;
+        public void SetFloat(int id, float v) => m_params[id] = v;
+        public void SetFloat(string name, float v, float dampTime, float deltaTime) => SetFloat(name, v);
+        public float GetFloat(string name) => GetFloat(StringToHash(name));
+        public float GetFloat(int id) => m_params.TryGetValue(id, out var v) && v is float f ? f : 0f;
+        public void SetInteger(string name, int v) => m_params[StringToHash(name)] = v;
+        public void SetInteger(int id, int v) => m_params[id] = v;
+        public int GetInteger(string name) => GetInteger(StringToHash(name));
+        public int GetInteger(int id) => m_params.TryGetValue(id, out var v) && v is int i ? i : 0;
+        public void SetTrigger(string name) => m_params[StringToHash(name)] = "trigger";
+        public void SetTrigger(int id) => m_params[id] = "trigger";
+        public void ResetTrigger(string name) => m_params.Remove(StringToHash(name));
+        public void ResetTrigger(int id) => m_params.Remove(id);
+        public bool IsParameterControlledByCurve(string name) => false;
+        public void Rebind() { m_layers.Clear(); }
+        public void Update(float deltaTime) { }
+        public void StopPlayback() { }
+        public void StartPlayback() { }
+        public void MatchTarget(Vector3 p, Quaternion r, AvatarTarget t, MatchTargetWeightMask m, float start, float end) { }
+        public Transform GetBoneTransform(HumanBodyBones bone) => null;
+    }
+    public enum AvatarTarget { Root = 0, Body = 1, LeftFoot = 2, RightFoot = 3, LeftHand = 4, RightHand = 5 }
+    public struct MatchTargetWeightMask { public MatchTargetWeightMask(Vector3 positionXYZWeight, float rotationWeight) { } }
+    public enum HumanBodyBones { Hips = 0, Head = 10, LeftHand = 17, RightHand = 18 }
+}
