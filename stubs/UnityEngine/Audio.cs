@@ -36,6 +36,10 @@ namespace UnityEngine
         public int priority { get; set; } = 128;
         public float spatialBlend { get; set; }
         public float panStereo { get; set; }
+        public float pan { get => panStereo; set => panStereo = value; }
+        public float panLevel { get => spatialBlend; set => spatialBlend = value; }
+        public float spread { get; set; }
+        public bool bypassListenerEffects { get; set; }
         public float minDistance { get; set; } = 1f;
         public float maxDistance { get; set; } = 500f;
         public float dopplerLevel { get; set; } = 1f;

@@ -13,6 +13,10 @@ namespace UnityEngine
         internal override void SetName(string v) { if (m_gameObject != null) m_gameObject.name = v; else base.SetName(v); }
         public string tag { get => m_gameObject.tag; set => m_gameObject.tag = value; }
         public bool CompareTag(string t) => m_gameObject.CompareTag(t);
+        public Renderer renderer => m_gameObject.renderer;
+        public Collider collider => m_gameObject.collider;
+        public Camera camera => m_gameObject.camera;
+        public ParticleSystem particleSystem => m_gameObject.particleSystem;
 
         public Component GetComponent(Type type) => m_gameObject.GetComponent(type);
         public T GetComponent<T>() => m_gameObject.GetComponent<T>();

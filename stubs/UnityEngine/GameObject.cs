@@ -34,6 +34,10 @@ namespace UnityEngine
         public int layer { get => m_layer; set => m_layer = value; }
         public string tag { get => m_tag; set => m_tag = value ?? "Untagged"; }
         public bool CompareTag(string t) => m_tag == t;
+        public Renderer renderer => GetComponent<Renderer>();
+        public Collider collider => GetComponent<Collider>();
+        public Camera camera => GetComponent<Camera>();
+        public ParticleSystem particleSystem => GetComponent<ParticleSystem>();
         public bool isStatic { get; set; }
         public bool activeSelf => m_activeSelf;
         public bool activeInHierarchy { get { for (var t = m_transform; t != null; t = t.m_parent) if (!t.m_gameObject.m_activeSelf) return false; return true; } }

@@ -419,6 +419,7 @@ namespace UnityEngine
     {
         float m_x, m_y, m_w, m_h;
         public Rect(float x, float y, float width, float height) { m_x = x; m_y = y; m_w = width; m_h = height; }
+        public Rect(Rect source) : this(source.m_x, source.m_y, source.m_w, source.m_h) { }
         public Rect(Vector2 position, Vector2 size) : this(position.x, position.y, size.x, size.y) { }
         public static Rect MinMaxRect(float xmin, float ymin, float xmax, float ymax) => new Rect(xmin, ymin, xmax - xmin, ymax - ymin);
         public static Rect zero => new Rect(0, 0, 0, 0);

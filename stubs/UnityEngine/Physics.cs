@@ -79,8 +79,18 @@ namespace UnityEngine
     [Flags] public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
     public class PhysicMaterial : Object { public float bounciness { get; set; } public float dynamicFriction { get; set; } public float staticFriction { get; set; } }
 
-    public class Collider2D : Behaviour { public bool isTrigger { get; set; } public Vector2 offset { get; set; } }
-    public class BoxCollider2D : Collider2D { public Vector2 size { get; set; } = Vector2.one; }
+    public class Collider2D : Behaviour
+    {
+        public bool isTrigger { get; set; }
+        public Vector2 offset { get; set; }
+        internal virtual Vector2 Size => Vector2.zero;
+        public bool OverlapPoint(Vector2 point)
+        {
+            var l = (Vector2)transform.InverseTransformPoint(point) - offset; var h = Size * 0.5f;
+            return Mathf.Abs(l.x) <= h.x && Mathf.Abs(l.y) <= h.y;
+        }
+    }
+    public class BoxCollider2D : Collider2D { public Vector2 size { get; set; } = Vector2.one; internal override Vector2 Size => size; }
 
     public class Rigidbody : Component
     {

@@ -146,6 +146,7 @@ namespace UnityEngine
         public RenderTextureFormat format { get; set; }
         public int antiAliasing { get; set; } = 1;
         public bool useMipMap { get; set; }
+        public bool isPowerOfTwo { get; set; }
         public static RenderTexture active { get; set; }
         bool m_created;
         public bool Create() => m_created = true;
