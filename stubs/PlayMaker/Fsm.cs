@@ -160,25 +160,23 @@ namespace HutongGames.PlayMaker
 			}
 		}
 
-		/// <summary>Takes the transition that the active state (or a global transition) has for the event.</summary>
+		/// <summary>Takes the global transition for the event, else the active state's one.</summary>
 		public void Event(FsmEvent fsmEvent)
 		{
 			if (fsmEvent == null || !Started || ActiveState == null)
 			{
 				return;
 			}
-			FsmTransition transition = ActiveState?.GetTransition(fsmEvent);
-			if (transition == null)
+			FsmTransition transition = null;
+			foreach (FsmTransition global in GlobalTransitions)
 			{
-				foreach (FsmTransition global in GlobalTransitions)
+				if (global != null && global.EventName == fsmEvent.Name)
 				{
-					if (global != null && global.EventName == fsmEvent.Name)
-					{
-						transition = global;
-						break;
-					}
+					transition = global;
+					break;
 				}
 			}
+			transition ??= ActiveState.GetTransition(fsmEvent);
 			if (transition == null)
 			{
 				return;
