@@ -1,0 +1,112 @@
+// Stand-in for NGUI's UICamera: the event state (current touch, hovered and selected objects) and Notify, which delivers an event message to an object.
+using System;
+using UnityEngine;
+
+public class UICamera : MonoBehaviour
+{
+	public enum ClickNotification { None, Always, BasedOnDelta }
+
+	/// One finger or mouse button and what it is doing.
+	public class MouseOrTouch
+	{
+		public Vector2 pos;
+		public Vector2 lastPos;
+		public Vector2 delta;
+		public Vector2 totalDelta;
+		public Camera pressedCam;
+		public GameObject last;
+		public GameObject current;
+		public GameObject pressed;
+		public GameObject dragged;
+		public float pressTime;
+		public float clickTime;
+		public ClickNotification clickNotification = ClickNotification.Always;
+		public bool touchBegan = true;
+		public bool pressStarted;
+		public bool dragStarted;
+		public bool isOverUI { get { return current != null; } }
+	}
+
+	public static UICamera current;
+	public static Camera currentCamera;
+	public static int currentTouchID = -100;
+	public static MouseOrTouch currentTouch;
+	public static RaycastHit lastHit;
+	public static Vector2 lastTouchPosition;
+	public static GameObject hoveredObject;
+	public static bool inputHasFocus;
+	public static bool CanClickMove = true;
+	/// How many touches the input reports; the game caps it.
+	public static Func<int> GetInputTouchCount = () => Input.touchCount;
+
+	public static int touchCount { get { return GetInputTouchCount != null ? GetInputTouchCount() : 0; } }
+
+	static GameObject mSelected;
+
+	/// The object that has the selection; changing it sends OnSelect(false) to the old one and OnSelect(true) to the new one.
+	public static GameObject selectedObject
+	{
+		get { return mSelected; }
+		set
+		{
+			if (mSelected == value) return;
+			GameObject old = mSelected;
+			mSelected = value;
+			if (old != null) Notify(old, "OnSelect", false);
+			if (value != null) Notify(value, "OnSelect", true);
+		}
+	}
+
+	public bool useMouse = true;
+	public bool useTouch = true;
+	public LayerMask eventReceiverMask = -1;
+
+	Camera mCam;
+	public Camera cachedCamera { get { if (mCam == null) mCam = GetComponent<Camera>(); return mCam; } }
+
+	void Awake()
+	{
+		if (current == null) current = this;
+		if (currentCamera == null) currentCamera = cachedCamera;
+	}
+
+	void OnDestroy()
+	{
+		if (current == this) current = null;
+	}
+
+	/// Whether a UI object lies under the screen position; nothing is drawn, so nothing is ever hit.
+	public static bool Raycast(Vector3 inPos)
+	{
+		hoveredObject = null;
+		return false;
+	}
+
+	/// Sends the event message to the object (no receiver required), with current, currentTouch and hoveredObject set for the call.
+	public static void Notify(GameObject go, string funcName, object obj)
+	{
+		if (go == null || !go.activeInHierarchy) return;
+		MouseOrTouch oldTouch = currentTouch;
+		int oldId = currentTouchID;
+		GameObject oldHover = hoveredObject;
+		if (currentTouch == null)
+		{
+			currentTouch = new MouseOrTouch();
+			currentTouch.current = go;
+			currentTouch.pressed = go;
+			currentTouch.last = go;
+			currentTouchID = -1;
+			hoveredObject = go;
+		}
+		try
+		{
+			go.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);
+		}
+		finally
+		{
+			currentTouch = oldTouch;
+			currentTouchID = oldId;
+			hoveredObject = oldHover;
+		}
+	}
+}
