@@ -125,15 +125,19 @@ public static class NGUITools
 		return t.gameObject;
 	}
 
-	/// The first enabled camera whose culling mask holds the layer.
+	/// The camera of a UICamera (else the main camera) whose culling mask holds the layer.
 	public static Camera FindCameraForLayer(int layer)
 	{
 		int mask = 1 << layer;
 		Camera cam = UICamera.currentCamera;
 		if (cam != null && (cam.cullingMask & mask) != 0) return cam;
-		foreach (Camera c in Camera.allCameras)
+		foreach (UICamera uc in UICamera.list)
+		{
+			Camera c = uc != null ? uc.cachedCamera : null;
 			if (c != null && (c.cullingMask & mask) != 0) return c;
-		return null;
+		}
+		cam = Camera.main;
+		return cam != null && (cam.cullingMask & mask) != 0 ? cam : null;
 	}
 
 	/// A random whole number from min to max, both included.

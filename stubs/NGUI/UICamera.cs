@@ -1,5 +1,6 @@
 // Stand-in for NGUI's UICamera: the event state (current touch, hovered and selected objects) and Notify, which delivers an event message to an object.
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 public class UICamera : MonoBehaviour
@@ -27,6 +28,8 @@ public class UICamera : MonoBehaviour
 		public bool isOverUI { get { return current != null; } }
 	}
 
+	/// Every enabled UICamera.
+	public static List<UICamera> list = new List<UICamera>();
 	public static UICamera current;
 	public static Camera currentCamera;
 	public static int currentTouchID = -100;
@@ -64,13 +67,17 @@ public class UICamera : MonoBehaviour
 	Camera mCam;
 	public Camera cachedCamera { get { if (mCam == null) mCam = GetComponent<Camera>(); return mCam; } }
 
-	void Awake()
+	protected virtual void Awake()
 	{
 		if (current == null) current = this;
 		if (currentCamera == null) currentCamera = cachedCamera;
 	}
 
-	void OnDestroy()
+	protected virtual void OnEnable() { if (!list.Contains(this)) list.Add(this); }
+
+	protected virtual void OnDisable() { list.Remove(this); }
+
+	protected virtual void OnDestroy()
 	{
 		if (current == this) current = null;
 	}

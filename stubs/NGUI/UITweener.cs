@@ -20,6 +20,8 @@ public abstract class UITweener : MonoBehaviour
 	public List<EventDelegate> onFinished = new List<EventDelegate>();
 	public GameObject eventReceiver;
 	public string callWhenFinished;
+	/// Frames to wait before the tween starts moving (the game's frame skip).
+	public int _skipFpsCount;
 
 	bool mStarted;
 	float mStartTime;
@@ -53,6 +55,11 @@ public abstract class UITweener : MonoBehaviour
 
 	protected virtual void Update()
 	{
+		if (_skipFpsCount > 0 && !mStarted)
+		{
+			--_skipFpsCount;
+			return;
+		}
 		float delta = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
 		float time = ignoreTimeScale ? Time.unscaledTime : Time.time;
 		if (!mStarted)

@@ -66,8 +66,21 @@ public class UIWidget : UIRect
 	public virtual Material material { get { return null; } set { } }
 	public virtual Shader shader { get { return null; } set { } }
 
-	/// The panel this widget belongs to: the nearest one above it.
-	public UIPanel panel { get { return NGUITools.FindInParents<UIPanel>(cachedTransform); } }
+	UIPanel mPanel;
+
+	/// The panel this widget belongs to: the nearest one above it, looked up when not known.
+	public UIPanel panel
+	{
+		get { if (mPanel == null) CreatePanel(); return mPanel; }
+		set { mPanel = value; }
+	}
+
+	/// Finds the panel again (after the widget moved to another parent).
+	public UIPanel CreatePanel()
+	{
+		if (mPanel == null) mPanel = NGUITools.FindInParents<UIPanel>(cachedTransform);
+		return mPanel;
+	}
 
 	public bool isVisible { get { return enabled && cachedGameObject.activeInHierarchy && finalAlpha > 0.001f; } }
 
