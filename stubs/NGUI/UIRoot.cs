@@ -9,7 +9,7 @@ public class UIRoot : MonoBehaviour
 	/// Every enabled root.
 	public static List<UIRoot> list = new List<UIRoot>();
 
-	public Scaling scalingStyle = Scaling.Flexible;
+	public Scaling scalingStyle = Scaling.Constrained;
 	public int manualWidth = 1280;
 	public int manualHeight = 720;
 	public int minimumHeight = 320;
