@@ -20,7 +20,7 @@ public static class NGUITools
 		return go;
 	}
 
-	/// A copy of the prefab as a child of the parent, keeping the prefab's local position, rotation and scale.
+	/// A copy of the prefab as a child of the parent, at the parent's origin with no rotation and unit scale.
 	public static GameObject AddChild(GameObject parent, GameObject prefab)
 	{
 		GameObject go = Object.Instantiate(prefab) as GameObject;
@@ -28,9 +28,9 @@ public static class NGUITools
 		{
 			Transform t = go.transform;
 			t.parent = parent.transform;
-			t.localPosition = prefab.transform.localPosition;
-			t.localRotation = prefab.transform.localRotation;
-			t.localScale = prefab.transform.localScale;
+			t.localPosition = Vector3.zero;
+			t.localRotation = Quaternion.identity;
+			t.localScale = Vector3.one;
 			go.layer = parent.layer;
 		}
 		return go;

@@ -14,23 +14,22 @@ public class UIButton : UIButtonColor
 
 	[System.NonSerialized] UISprite mSprite;
 	[System.NonSerialized] string mNormalSprite;
-	bool mEnabled = true;
 
-	/// Whether the button takes clicks: the component is enabled and its collider (if any) too.
+	/// Whether the button takes clicks: the component is enabled and its collider (if it has one) too.
 	public override bool isEnabled
 	{
 		get
 		{
-			if (!enabled || !mEnabled) return false;
+			if (!enabled) return false;
 			Collider col = GetComponent<Collider>();
 			return col == null || col.enabled;
 		}
 		set
 		{
 			if (isEnabled == value) return;
-			mEnabled = value;
 			Collider col = GetComponent<Collider>();
 			if (col != null) col.enabled = value;
+			else enabled = value;
 			SetState(value ? State.Normal : State.Disabled, false);
 		}
 	}

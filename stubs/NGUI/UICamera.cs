@@ -89,13 +89,16 @@ public class UICamera : MonoBehaviour
 		return false;
 	}
 
-	/// Sends the event message to the object (no receiver required), with current, currentTouch and hoveredObject set for the call.
+	/// Sends the event message to the object (no receiver required), with current, currentTouch and hoveredObject
+	/// set for the call. A press or a click selects the object first, as a finger's press does.
 	public static void Notify(GameObject go, string funcName, object obj)
 	{
 		if (go == null || !go.activeInHierarchy) return;
 		MouseOrTouch oldTouch = currentTouch;
 		int oldId = currentTouchID;
 		GameObject oldHover = hoveredObject;
+		UICamera oldCurrent = current;
+		if (current == null && list.Count > 0) current = list[0];
 		if (currentTouch == null)
 		{
 			currentTouch = new MouseOrTouch();
@@ -107,6 +110,7 @@ public class UICamera : MonoBehaviour
 		}
 		try
 		{
+			if ((funcName == "OnPress" && obj is bool pressed && pressed) || funcName == "OnClick") selectedObject = go;
 			go.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);
 		}
 		finally
@@ -114,6 +118,7 @@ public class UICamera : MonoBehaviour
 			currentTouch = oldTouch;
 			currentTouchID = oldId;
 			hoveredObject = oldHover;
+			current = oldCurrent;
 		}
 	}
 }
