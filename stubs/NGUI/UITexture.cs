@@ -77,3 +77,9 @@ public class UITexture : UIBasicSprite
 		if (releaseResWhenDestroy && mTexture != null && mTextureName != null) Destroy(mTexture);
 	}
 }
+
+public static class UITextureExtensions
+{
+	/// Whether the texture widget is missing or destroyed (callable on a null reference).
+	public static bool IsNull(this UITexture texture) { return texture == null; }
+}
