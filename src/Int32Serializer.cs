@@ -1,0 +1,61 @@
+using System;
+using System.Collections.Generic;
+
+/// <summary>
+/// Writes and reads Int32 (and lists of it: a UInt32 count, then the items) on the Vi streams.
+/// Read(IS, out v) takes any stream; Read(IS, ref v) leaves v unchanged when the read fails.
+/// </summary>
+public static class Int32Serializer
+{
+	public static void Append(ViOStream OS, Int32 value)
+	{
+		OS.Append(value);
+	}
+
+	public static bool Read(ViIStream IS, out Int32 value)
+	{
+		return IS.Read(out value);
+	}
+
+	public static bool Read<TStream>(TStream IS, ref Int32 value) where TStream : ViIStream
+	{
+		Int32 v;
+		if (!IS.Read(out v))
+			return false;
+		value = v;
+		return true;
+	}
+
+	public static void Append(ViOStream OS, List<Int32> list)
+	{
+		int count = list == null ? 0 : list.Count;
+		OS.Append((UInt32)count);
+		for (int i = 0; i < count; ++i)
+			OS.Append(list[i]);
+	}
+
+	public static bool Read(ViIStream IS, out List<Int32> list)
+	{
+		list = new List<Int32>();
+		UInt32 count;
+		if (!IS.Read(out count))
+			return false;
+		for (UInt32 i = 0; i < count; ++i)
+		{
+			Int32 v;
+			if (!IS.Read(out v))
+				return false;
+			list.Add(v);
+		}
+		return true;
+	}
+
+	public static bool Read<TStream>(TStream IS, ref List<Int32> list) where TStream : ViIStream
+	{
+		List<Int32> v;
+		if (!Read(IS, out v))
+			return false;
+		list = v;
+		return true;
+	}
+}
