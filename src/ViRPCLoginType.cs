@@ -1,0 +1,6 @@
+
+/// <summary>How an account logs in (sent as the login type byte).</summary>
+public enum ViRPCLoginType
+{
+	NORMAL = 0,
+}
