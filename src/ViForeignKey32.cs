@@ -1,7 +1,7 @@
 using System;
 
 /// <summary>A reference by ID to a row of the table of T; Data looks the row up.</summary>
-public struct ViForeignKey32<T> where T : class
+public struct ViForeignKey32<T> where T : ViSealedData
 {
 	public Int32 Value;
 

@@ -1,0 +1,14 @@
+using System;
+
+/// <summary>
+/// A row of a data table (ViSealedDB): every table has the row's ID, its Name and a Note; the
+/// table classes (*Struct) add their own fields.
+/// </summary>
+public class ViSealedData
+{
+	public Int32 ID;
+	public string Name = string.Empty;
+	public string Note = string.Empty;
+
+	public override string ToString() { return GetType().Name + "(" + ID + ")"; }
+}
