@@ -18,6 +18,8 @@ public struct ViStreamUInt16 : IEquatable<ViStreamUInt16>
 	public override int GetHashCode() { return Value.GetHashCode(); }
 	public override string ToString() { return Value.ToString(); }
 
+	public static implicit operator ViStreamUInt16(UInt16 value) { return new ViStreamUInt16(value); }
+
 	public static bool operator ==(ViStreamUInt16 a, ViStreamUInt16 b) { return a.Value == b.Value; }
 	public static bool operator !=(ViStreamUInt16 a, ViStreamUInt16 b) { return a.Value != b.Value; }
 

@@ -18,6 +18,8 @@ public struct ViStreamUInt32 : IEquatable<ViStreamUInt32>
 	public override int GetHashCode() { return Value.GetHashCode(); }
 	public override string ToString() { return Value.ToString(); }
 
+	public static implicit operator ViStreamUInt32(UInt32 value) { return new ViStreamUInt32(value); }
+
 	public static bool operator ==(ViStreamUInt32 a, ViStreamUInt32 b) { return a.Value == b.Value; }
 	public static bool operator !=(ViStreamUInt32 a, ViStreamUInt32 b) { return a.Value != b.Value; }
 

@@ -18,6 +18,8 @@ public struct ViStreamUInt64 : IEquatable<ViStreamUInt64>
 	public override int GetHashCode() { return Value.GetHashCode(); }
 	public override string ToString() { return Value.ToString(); }
 
+	public static implicit operator ViStreamUInt64(UInt64 value) { return new ViStreamUInt64(value); }
+
 	public static bool operator ==(ViStreamUInt64 a, ViStreamUInt64 b) { return a.Value == b.Value; }
 	public static bool operator !=(ViStreamUInt64 a, ViStreamUInt64 b) { return a.Value != b.Value; }
 

@@ -1,0 +1,5 @@
+
+/// <summary>An entity that has a place in the world.</summary>
+public interface ViGeographicInterface
+{
+}

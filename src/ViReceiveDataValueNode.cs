@@ -1,0 +1,45 @@
+using System;
+using System.Collections.Generic;
+
+/// <summary>
+/// A received plain value: Start reads it, Update reads the new one and raises the callbacks with
+/// the old one. Converts implicitly to the value.
+/// </summary>
+public abstract class ViReceiveDataValueNode<T> : ViReceiveDataNode
+{
+	public T Value;
+
+	protected abstract bool ReadValue(ViIStream IS, out T value);
+
+	public override void Start(ViIStream IS, ViEntity entity)
+	{
+		T value;
+		if (ReadValue(IS, out value))
+			Value = value;
+	}
+
+	public override void Update(ViIStream IS, ViEntity entity)
+	{
+		T value;
+		if (!ReadValue(IS, out value))
+			return;
+		T old = Value;
+		Value = value;
+		OnUpdateInvoke(old);
+	}
+
+	public override void End(ViEntity entity)
+	{
+		Value = default(T);
+	}
+
+	public static implicit operator T(ViReceiveDataValueNode<T> node)
+	{
+		return node == null ? default(T) : node.Value;
+	}
+
+	public override string ToString()
+	{
+		return Value == null ? string.Empty : Value.ToString();
+	}
+}

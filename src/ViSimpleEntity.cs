@@ -1,0 +1,34 @@
+using System;
+
+/// <summary>
+/// Base of an entity whose received properties are a TProperty tree: Enable gives it its ID, then
+/// PreStart, Start and End mark its life.
+/// </summary>
+public abstract class ViSimpleEntity<TProperty>
+{
+	private UInt64 _id;
+	private bool _active;
+
+	public UInt64 ID { get { return _id; } }
+
+	public bool Active { get { return _active; } }
+
+	public void Enable(UInt64 id)
+	{
+		_id = id;
+	}
+
+	public void PreStart()
+	{
+	}
+
+	public void Start()
+	{
+		_active = true;
+	}
+
+	public void End()
+	{
+		_active = false;
+	}
+}
