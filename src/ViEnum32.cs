@@ -12,5 +12,7 @@ public struct ViEnum32<T>
 
 	public T Enum { get { return (T)System.Enum.ToObject(typeof(T), Value); } }
 
+	public static implicit operator Int32(ViEnum32<T> value) { return value.Value; }
+
 	public override string ToString() { return Value.ToString(); }
 }

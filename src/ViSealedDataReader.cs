@@ -80,6 +80,13 @@ public static class ViSealedDataReader
 					continue;
 				field.SetValue(current, ReadValue(json[key], field.FieldType, field.GetValue(current)));
 			}
+			// Keys left out of the row still get an (ID 0) key object rather than null.
+			foreach (FieldInfo field in type.GetFields(BindingFlags.Public | BindingFlags.Instance))
+			{
+				Type fieldType = field.FieldType;
+				if (fieldType.IsGenericType && fieldType.GetGenericTypeDefinition() == typeof(ViForeignKey32<>) && field.GetValue(current) == null)
+					field.SetValue(current, Activator.CreateInstance(fieldType));
+			}
 		}
 		return current;
 	}

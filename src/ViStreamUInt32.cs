@@ -20,6 +20,9 @@ public struct ViStreamUInt32 : IEquatable<ViStreamUInt32>
 
 	public static implicit operator ViStreamUInt32(UInt32 value) { return new ViStreamUInt32(value); }
 
+	public static explicit operator UInt32(ViStreamUInt32 value) { return value.Value; }
+	public static explicit operator Int32(ViStreamUInt32 value) { return (Int32)value.Value; }
+
 	public static bool operator ==(ViStreamUInt32 a, ViStreamUInt32 b) { return a.Value == b.Value; }
 	public static bool operator !=(ViStreamUInt32 a, ViStreamUInt32 b) { return a.Value != b.Value; }
 

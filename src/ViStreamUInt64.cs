@@ -20,6 +20,9 @@ public struct ViStreamUInt64 : IEquatable<ViStreamUInt64>
 
 	public static implicit operator ViStreamUInt64(UInt64 value) { return new ViStreamUInt64(value); }
 
+	public static explicit operator UInt64(ViStreamUInt64 value) { return value.Value; }
+	public static explicit operator Int32(ViStreamUInt64 value) { return (Int32)value.Value; }
+
 	public static bool operator ==(ViStreamUInt64 a, ViStreamUInt64 b) { return a.Value == b.Value; }
 	public static bool operator !=(ViStreamUInt64 a, ViStreamUInt64 b) { return a.Value != b.Value; }
 

@@ -26,6 +26,15 @@ public struct ViVector3
 		this.z = 0;
 	}
 
+	public ViVector3 normalized
+	{
+		get
+		{
+			float length = Length;
+			return length > 1e-6f ? this * (1.0f / length) : ZERO;
+		}
+	}
+
 	public float Length { get { return (float)Math.Sqrt(x * x + y * y + z * z); } }
 
 	public static float Distance(ViVector3 a, ViVector3 b)

@@ -11,6 +11,9 @@ public class ViWorkFlowEvent
 	private HashSet<string> _waits = new HashSet<string>();
 	private Callback _callback;
 
+	/// <summary>Steps still waited for.</summary>
+	public int Count { get { return _waits.Count; } }
+
 	public void Reset(Callback callback)
 	{
 		_waits.Clear();
