@@ -1,0 +1,15 @@
+/// <summary>
+/// 预设转身指令：思考树的叶子，把决策结果交给运行时上下文执行
+/// </summary>
+public class AIDecisionNode_Command_RotateTo : AIDecisionNodeBaseInterface
+{
+    public override void DecisionNodeProcess()
+    {
+        Host.AICommand_RotateTo(Host.Rotate);
+    }
+
+    public override AIDecisionNodeDefine.AIDecision IDENTIFIER
+    {
+        get { return AIDecisionNodeDefine.AIDecision.AIDECISION_Command_RotateTo; }
+    }
+}
