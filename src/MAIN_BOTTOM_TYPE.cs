@@ -1,0 +1,3 @@
+public enum MAIN_BOTTOM_TYPE
+{
+}
