@@ -37,10 +37,6 @@ public class iCharacterAgentExecutorInterface
     {
     }
 
-    public virtual void Revive()
-    {
-    }
-
     public virtual void Destory()
     {
         Master = null;
