@@ -1,0 +1,7 @@
+/// <summary>
+/// The button an alert box was closed with.
+/// </summary>
+public enum AlertAction
+{
+	Sure_Action,
+}

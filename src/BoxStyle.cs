@@ -1,0 +1,10 @@
+/// <summary>
+/// Looks of a cornucopia stage box.
+/// </summary>
+public enum BoxStyle
+{
+	None,
+	lowBox,
+	betterBox,
+	bestBox,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Currencies by item ID.
+/// </summary>
+public enum ECurrency
+{
+	E_YuanBao,
+}

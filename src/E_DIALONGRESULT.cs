@@ -1,0 +1,7 @@
+/// <summary>
+/// Results of a dialog.
+/// </summary>
+public enum E_DIALONGRESULT
+{
+	DIALONGRESULT_OK,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Indexes into CommonResourceName.UISoundNames.
+/// </summary>
+public enum E_UISound
+{
+	Click,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// States of a task.
+/// </summary>
+public enum EnumTaskState
+{
+	TASK_ACTIVE,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Messages attached to an entity's event caller.
+/// </summary>
+public enum MessageID
+{
+	ACTOR_FIRST_CREATE,
+}

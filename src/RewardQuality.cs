@@ -1,0 +1,7 @@
+/// <summary>
+/// Qualities of a reward item.
+/// </summary>
+public enum RewardQuality
+{
+	Common,
+}
