@@ -1,0 +1,15 @@
+/// <summary>
+/// What a battle entity is: its ID, template, level, name, kind, side and element, and whether it
+/// is dead. A value kept inside each GameBattleEntity.
+/// </summary>
+public struct GameEntityInfo
+{
+	public ulong _ID;
+	public uint _TemplateID;
+	public int _Level;
+	public string _Name;
+	public GameEntityEype _eType;
+	public Faction _eFaction;
+	public ElementTypeEnum _ElementType;
+	public bool _Dead;
+}
