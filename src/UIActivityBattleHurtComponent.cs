@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Activity battle panel showing the damage dealt.
+/// </summary>
+public class UIActivityBattleHurtComponent : MonoBehaviour
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Daily task panel of the tasks window.
+/// </summary>
+public class UIDayTaskComponent : MonoBehaviour
+{
+}

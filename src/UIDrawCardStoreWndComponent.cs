@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Draw-card store window panel.
+/// </summary>
+public class UIDrawCardStoreWndComponent : BaseWinPanel
+{
+}

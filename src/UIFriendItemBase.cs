@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Friend/mate head item.
+/// </summary>
+public class UIFriendItemBase : MonoBehaviour
+{
+}

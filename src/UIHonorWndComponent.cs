@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Honor window panel.
+/// </summary>
+public class UIHonorWndComponent : BaseWinPanel
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Stage information window panel.
+/// </summary>
+public class UILevelInfoComponent : BaseWinPanel
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Main-window button of the time-limited recharge activity.
+/// </summary>
+public class UIMainActivityTimeLimitRechargeBtnComponent : MonoBehaviour
+{
+}

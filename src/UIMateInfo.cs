@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Information block of the selected mate.
+/// </summary>
+public class UIMateInfo : MonoBehaviour
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Collects the atlases a UI module uses.
+/// </summary>
+public class UIModuleAtlasCollectComp : MonoBehaviour
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Package (bag) window panel.
+/// </summary>
+public class UIPackageComponent : BaseWinPanel
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Base of the role board panels.
+/// </summary>
+public class UIRoleBoardLeftBase : BaseSubPanelComp
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// One reward item of a settlement panel.
+/// </summary>
+public class UISettleAccountRewardTemplate : MonoBehaviour
+{
+}

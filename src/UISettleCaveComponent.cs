@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Cave settlement window panel.
+/// </summary>
+public class UISettleCaveComponent : BaseWinPanel
+{
+}

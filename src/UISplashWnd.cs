@@ -1,0 +1,10 @@
+/// <summary>
+/// UISplashWnd window controller.
+/// </summary>
+public class UISplashWnd : ViewController
+{
+    public UISplashWnd(WndModuleDefine.WNDMODULE model, string wndName, string prefabName)
+        : base(model, wndName, prefabName)
+    {
+    }
+}

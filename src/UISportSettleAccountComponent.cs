@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Arena settlement window panel.
+/// </summary>
+public class UISportSettleAccountComponent : BaseWinPanel
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Canvas that draws into a texture.
+/// </summary>
+public class UITextureCanvasController : MonoBehaviour
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Texture canvas that can be dragged by touch.
+/// </summary>
+public class UITextureCanvasControllerWithTouch : UITextureCanvasController
+{
+}

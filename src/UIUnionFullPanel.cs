@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Panel shown when the union is full.
+/// </summary>
+public class UIUnionFullPanel : MonoBehaviour
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Union information panel.
+/// </summary>
+public class UIUnionInfoComponent : MonoBehaviour
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Union stage chapter window panel.
+/// </summary>
+public class UIUnionLevelChapterWndComponent : BaseWinPanel
+{
+}

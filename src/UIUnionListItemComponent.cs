@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// One union of the union list.
+/// </summary>
+public class UIUnionListItemComponent : MonoBehaviour
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Rival panel (new layout) of the martial tournament.
+/// </summary>
+public class UIWuDaoHuiPanelNew : MonoBehaviour
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Stage reward box of the martial tournament.
+/// </summary>
+public class UIWuDaoHuiRewardBox : MonoBehaviour
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Rival information of the martial tournament.
+/// </summary>
+public class UIWuDaoHuiRivalInfo : MonoBehaviour
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Wulin rank window panel.
+/// </summary>
+public class UIWuLinRankWndComponent : BaseWinPanel
+{
+}
