@@ -1,8 +1,12 @@
 /// <summary>
-/// Single instance of the UIBattleWndDAL.
+/// Battle-window state kept outside the window: which character is the boss, whether the boss
+/// entrance is playing and whether the battle is being settled.
 /// </summary>
 public class UIBattleWndDAL
 {
+    public UIBattleWndDAL() { }
+
+    #region 单体实例
     static UIBattleWndDAL _mInstance = null;
     public static UIBattleWndDAL Instance
     {
@@ -14,5 +18,62 @@ public class UIBattleWndDAL
             }
             return _mInstance;
         }
+    }
+    #endregion
+
+    private ulong _bossID = 0;
+    private bool _hasBoss = false;
+    private bool _isBossAppearing = false;
+    private bool _isSettleIng = false;
+
+    public void SetBossID(ulong bossID)
+    {
+        _bossID = bossID;
+        _hasBoss = true;
+    }
+
+    public bool IsBoss(ulong characterID)
+    {
+        return _hasBoss && _bossID == characterID;
+    }
+
+    /// <summary>
+    /// Opens the boss warning once per entrance; a second call before EndBossAppear is ignored.
+    /// </summary>
+    public void StartBossAppear()
+    {
+        if (_isBossAppearing)
+        {
+            return;
+        }
+        _isBossAppearing = true;
+        cWndManager.Instance.OutCallActiveResidentWnd(WndModuleDefine.WNDMODULE.WND_BOSSAPPEAR);
+        AllWndInstance.Instance.BossAppearInstance.BossWarning();
+    }
+
+    public void EndBossAppear()
+    {
+        if (!_isBossAppearing)
+        {
+            return;
+        }
+        _isBossAppearing = false;
+        cWndManager.Instance.OutCallDeactiveResidentWnd(WndModuleDefine.WNDMODULE.WND_BOSSAPPEAR);
+    }
+
+    public bool IsSettleIng()
+    {
+        return _isSettleIng;
+    }
+
+    /// <summary>
+    /// Forgets the boss and the settle state at the start and end of a battle.
+    /// </summary>
+    public void Reset()
+    {
+        _bossID = 0;
+        _hasBoss = false;
+        _isBossAppearing = false;
+        _isSettleIng = false;
     }
 }

@@ -1,8 +1,11 @@
 /// <summary>
-/// Single instance of the UITextDAL.
+/// Reads texts of the UI text table by id.
 /// </summary>
 public class UITextDAL
 {
+    public UITextDAL() { }
+
+    #region 单体实例
     static UITextDAL _mInstance = null;
     public static UITextDAL Instance
     {
@@ -14,5 +17,19 @@ public class UITextDAL
             }
             return _mInstance;
         }
+    }
+    #endregion
+
+    /// <summary>
+    /// Empty when the table has no row with that id.
+    /// </summary>
+    public string GetTextName(int id)
+    {
+        UITextStruct text = ViSealedDB<UITextStruct>.GetData(id);
+        if (text == null)
+        {
+            return string.Empty;
+        }
+        return text.Name;
     }
 }
