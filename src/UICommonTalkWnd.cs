@@ -1,10 +1,34 @@
 /// <summary>
-/// UICommonTalkWnd window controller.
+/// Guide page window for a talk step (GuideTemplateType.CommonTalk).
+/// Shows the page handed over by UIGuideDataManager; the prefab draws it.
 /// </summary>
-public class UICommonTalkWnd : ViewController
+public class UICommonTalkWnd : ViewController, UIGuidePageTemplateInterface
 {
+    private GuidePageStruct _page;
+
     public UICommonTalkWnd(WndModuleDefine.WNDMODULE model, string wndName, string prefabName)
         : base(model, wndName, prefabName)
+    {
+    }
+
+    public GuidePageStruct Page
+    {
+        get { return _page; }
+    }
+
+    public void SetData(GuidePageStruct page)
+    {
+        _page = page;
+        cWndManager.Instance.OutCallActiveResidentWnd(WndModuleDefine.WNDMODULE.WND_GuidePageCommonTalk);
+    }
+
+    public void hidePage()
+    {
+        _page = null;
+        cWndManager.Instance.OutCallDeactiveResidentWnd(WndModuleDefine.WNDMODULE.WND_GuidePageCommonTalk);
+    }
+
+    public void handleWaitingEvent(string eventName)
     {
     }
 }
