@@ -1,9 +1,11 @@
 /// <summary>
-/// Red packet window controller.
+/// Red packet window controller; the broadcast message that announced the packet reaches its
+/// UIRedPacketComponent, also when the window is built after the message came.
 /// </summary>
 public class UIRedPacketWnd : ViewController
 {
     private UIRedPacketComponent _comp;
+    private NoticeMessage _message;
 
     public UIRedPacketWnd(WndModuleDefine.WNDMODULE model, string wndName, string prefabName)
         : base(model, wndName, prefabName)
@@ -27,5 +29,23 @@ public class UIRedPacketWnd : ViewController
         }
 
         AddSubPanel(_comp);
+    }
+
+    public override void SwitchSubPanel()
+    {
+        base.SwitchSubPanel();
+        if (_comp != null && _message != null)
+        {
+            _comp.ShowMessage(_message);
+        }
+    }
+
+    public void ShowMessage(NoticeMessage message)
+    {
+        _message = message;
+        if (_comp != null)
+        {
+            _comp.ShowMessage(message);
+        }
     }
 }
