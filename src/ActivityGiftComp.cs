@@ -1,9 +1,7 @@
 using System;
 
-using Peldatro.Entertainment.Game;
 using UnityEngine;
 
-using Module.Log;
 
 /// <summary>
 /// 天降福利活动

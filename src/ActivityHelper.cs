@@ -1,8 +1,6 @@
-using DRAVARELUtility;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using VicTime;
 
 public class ActivityHelper
 {

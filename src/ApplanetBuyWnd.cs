@@ -1,8 +1,5 @@
 using System;
 using UnityEngine;
-using dradelin.fire.mirror;
-using Module.Log;
-using GameClientBase;
 
 /// <summary>
 /// Purchase dialog for one shop slot: the caller sets mShopItem before opening, since every handler

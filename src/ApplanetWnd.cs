@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using dradelin.fire.mirror;
 
 /// <summary>
 /// Shop list window: it shows every slot with a nonzero ItemID and runs two one-second countdowns,

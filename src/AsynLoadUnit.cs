@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Braveza.HayResourceSystem.Unity;
 
 /// <summary>
 /// One pending background load, taken from a shared pool and returned to it. Reset and InitObject

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using Braveza.HayResourceSystem.Unity;
 /// <summary>
 /// Loads UI atlases by kind and keeps one loaded object per kind, plus one greyed copy per kind.
 /// Entries are never removed, and an entry that has been destroyed is reloaded on the next request.

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 using Assets.Script.Common;
 using Assets.Script.Game;
-using CSProtocol;
-using DataTable;
 using UnityEngine;
 
 static class BattleDamageHelper

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ScriptableFramework;
-using GNET;
 using Assets.Script.Game;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using DataTable;
 
 #region BuffManager
 /******************************************************

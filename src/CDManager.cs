@@ -1,4 +1,3 @@
-using DataTable;
 
 
 #region CDItem

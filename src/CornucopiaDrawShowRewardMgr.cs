@@ -1,4 +1,3 @@
-using NGUI.Meshing.Extend;
 using System;
 using System.Collections;
 using System.Collections.Generic;

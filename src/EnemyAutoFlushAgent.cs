@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using DataTable;
 /// <summary>
 /// Polls every AutoFlushTimeDelta seconds until a character stands inside a box area, then fires a
 /// level FSM event. While a check runs, a loop alongside it can switch on auto-combat.

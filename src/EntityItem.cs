@@ -1,6 +1,4 @@
 using UnityEngine;
-using HaySerializer;
-using ViNetworkMessage;
 
 /// <summary>
 /// Icon entry in a hero list; clicking reports this entry's id through OnSelected, and the TipPoint

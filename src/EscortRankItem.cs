@@ -1,6 +1,4 @@
 using UnityEngine;
-using UI.Message;
-using VirtualRoll;
 
 /// <summary>
 /// Leaderboard row showing one player's portrait, level, VIP level, power and score.

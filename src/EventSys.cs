@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
 using System;
-using ViEnum;
 
 class EventSys{
 	private static EventSys _instance = null;

@@ -2,9 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-using UCommon.UI;
-using UCommon;
-using Games;
 using HotFix;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using UCommon.UI;
 
 /// <summary>
 /// Front for the fate tip; every show rebuilds the resident window and then fills it.

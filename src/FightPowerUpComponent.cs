@@ -1,8 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using UCommon.UI;
-using UCommon;
-using Games;
 
 /// <summary>
 /// Shows combat power counting up from the old value to the new one, then closes its window.

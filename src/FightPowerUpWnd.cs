@@ -1,4 +1,3 @@
-using UCommon.UI;
 using HotFix;
 using UnityEngine;
 

@@ -1,4 +1,3 @@
-using Module.ClassPool;
 using UnityEngine;
 
 /// <summary>

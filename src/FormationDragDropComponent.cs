@@ -1,8 +1,5 @@
 using System;
-using Module.Util;
-using Module.Log;
 using UnityEngine;
-using Module.ClassPool;
 /// <summary>
 /// Drag handle for one formation slot that owns the 3D hero preview parented under it.
 /// </summary>

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using ViGame.Table;
 
 /// <summary>
 /// Holds the slot layout for the local party: one hero (the manual character) plus up to three

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ViEnum;
 
 /// <summary>
 /// 所有的计算友情度信物的公式的入口

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ProtoObject;
 
 /// <summary>
 /// Friends tab of the friend window: the player's own friends, online first, plus send-all and

@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Engine.Utility;
-using Engine.Helper;
-using Log;
 
 public class GameBattleEntity
 {  

@@ -1,4 +1,3 @@
-using NBF_CLIENT;
 using System;
 
 // client execer

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ProtoObject;
 
 /// <summary>
 /// Recommended-players tab; it also handles the server replies for add-friend and friend search.

@@ -1,9 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ScriptableFramework;
-using GNET;
 using System.Text;
-using Loader;
 
 public class JiangHuSpaceProgress : SpaceBattleProgress
 {

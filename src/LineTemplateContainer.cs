@@ -1,5 +1,4 @@
 using UnityEngine;
-using Vectrosity;
 
 [System.Serializable]
 public class LineTemplate

@@ -1,6 +1,5 @@
 using System;
 using ViTimer;
-using ViGameCamera;
 using System.Collections.Generic;
 using UnityEngine;
 using HayUtilDebug;

@@ -1,8 +1,6 @@
 using UnityEngine;
 
 using ProtoBuf;
-using Fentarel;
-using ViGame.Proto;
 
 /// <summary>
 /// Static handles to the main-city buttons; they must be assigned before ActiveMainCity is called.

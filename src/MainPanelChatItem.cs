@@ -1,4 +1,3 @@
-using GamePlay.InteractiveMap;
 
 using UnityEngine;
 

@@ -1,6 +1,5 @@
 using System.Security;
 using UnityEngine;
-using UI_BagDB_Namespace;
 
 /// <summary>
 /// The player's trigger: listens for taps and opens the NPC panel on a tap or on arrival.

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataTable;
 
 /// <summary>
 /// Static auto-play state and the last enemy group target. Owns the one EnemyAutoFlushAgent created

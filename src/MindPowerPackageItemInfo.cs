@@ -1,5 +1,4 @@
 using System;
-using ClientServerCommon;
 using UnityEngine;
 
 /// <summary>

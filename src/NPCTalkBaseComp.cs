@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using StratosUI;
-using SLG.Control;
 using UnityEngine;
 /// <summary>
 /// NPC talk panel: name, note text, a 3D model and up to two choice buttons.

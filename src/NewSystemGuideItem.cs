@@ -1,6 +1,4 @@
-using Newbie;
 using UnityEngine;
-using Vi_Admin_Server.Define;
 
 /// <summary>
 /// One row of the feature-unlock list; SetData derives its unlocked and claimed state from the

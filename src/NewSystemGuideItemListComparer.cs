@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using Vi_Admin_Server.Define;
 
 public class NewSystemGuideItemListComparer : IComparer<FeatureOpenReward>
 {

@@ -1,7 +1,5 @@
 using HutongGames.PlayMaker;
 using UnityEngine;
-using Newbie;
-using Vi_Admin_Server.Define;
 
 /// <summary>
 /// Main-screen entry button: it shows either the normal style or a preview of the next feature with

@@ -1,11 +1,8 @@
-using FlatBuffers;
 using ProtoBuf;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using PathologicalGames;
 using Assets.Script.Network.MessageHandler;
-using Analytics;
 public class Player : ViSimpleEntity<PlayerReceiveProperty>, ViEntity, ViRPCEntity
 {
 	private PlayerReceiveProperty _property;

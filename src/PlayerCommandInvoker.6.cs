@@ -1,7 +1,4 @@
 using System.Collections.Generic;
-using ProtoMmo;
-using NetLib;
-using Alg;
 using UnityEngine;
 
 

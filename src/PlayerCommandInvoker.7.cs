@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using ViTcp;
-using HS.PB;
 
 public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 {

@@ -1,6 +1,4 @@
 using UnityEngine;
-using PlayerHelper;
-using ViGame;
 
 public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 {

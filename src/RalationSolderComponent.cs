@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using ClientDataModel;
-using MathLib;
 
 /// <summary>
 /// Panel pairing two attribute-bonus lists: the total from every companion and the share from the

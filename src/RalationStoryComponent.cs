@@ -1,6 +1,4 @@
 using UnityEngine;
-using ClientDataModel;
-using MathLib;
 
 /// <summary>
 /// Story challenges panel with three slots. Each slot shows its rewards and its unlock level, and

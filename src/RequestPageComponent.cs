@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ProtoObject;
 
 /// <summary>
 /// Incoming friend-request tab, rebuilt from FriendApplyPropertyList on every Show.

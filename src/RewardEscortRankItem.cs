@@ -1,6 +1,5 @@
 using System.Linq;
 using UnityEngine;
-using UI.Message;
 
 /// <summary>
 /// Reward tier row showing a rank range and the reward icons for that range.

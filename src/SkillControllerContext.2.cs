@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using GameSvrMsgStruct;
-using XEngineActor;
 
 /// <summary>
 /// 技能的上下文

@@ -5,9 +5,6 @@ using UnityEngine;
 
 using HutongGames;
 using HutongGames.PlayMaker;
-using ResData;
-using Pathfinding.Serialization.JsonFx;
-using DashFire;
 using LitJson;
 
 public partial class SkillControllerContext:iManagedObjectInterface

@@ -2,7 +2,6 @@ using UnityEngine;
 
 using System.Collections.Generic;
 
-using Skill.AI.Client;
 
 /// <summary>
 /// Pooled per-character skill selector. It keeps three views of the bound skills (by template, by

@@ -1,7 +1,4 @@
 using UnityEngine;
-using UCommon;
-using UCommon.UI;
-using Games;
 
 /// <summary>
 /// Window that hosts the story-dialogue panel and holds the NPC and quest it was last given.

@@ -1,7 +1,4 @@
 using UnityEngine;
-using UCommon.UI;
-using UCommon;
-using Games;
 
 /// <summary>
 /// Test panel with a skill button and an auto-play toggle.

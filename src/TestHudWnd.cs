@@ -1,4 +1,3 @@
-using UCommon.UI;
 
 /// <summary>
 /// Window that hosts the test panel, on its root object.

@@ -1,7 +1,4 @@
-using Games;
 using System.Collections;
-using UCommon;
-using UCommon.UI;
 using UnityEngine;
 
 /// <summary>

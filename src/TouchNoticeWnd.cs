@@ -1,5 +1,3 @@
-using Games;
-using UCommon.UI;
 using UnityEngine;
 
 /// <summary>

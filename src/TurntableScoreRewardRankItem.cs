@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using VisulGM;
-using LuaInterface;
 using System.Collections.Generic;
 
 /// <summary>

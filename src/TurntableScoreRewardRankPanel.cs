@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using VisulGM;
 using System;
 /// <summary>
 /// The leaderboard panel: the player's own rank, score and rank reward, the claim button state, and

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using com.nucleus.h1.logic.core.modules.recharge;
 
 /// <summary>
 /// Panel for the cumulative daily top-up event: period label, one tab per spending tier, final

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using System.Collections;
-using ViNetwork;
 
 /// <summary>
 /// Festival exchange panel: lists the exchange nodes and counts down to the event's end.

@@ -1,12 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Fentarel;
-using Fentarel.Language;
-using VisulGM;
-using VisualRPGDB;
-using GameEvents;
-using LuaInterface;
 
 /// <summary>
 /// Controller for the lucky-wheel window: sends the requests, holds the activity data, and forwards

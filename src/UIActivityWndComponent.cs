@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using ViDB;
-using ViEvent;
 
 /// <summary>
 /// Activity selection window. Buttons are grouped by activity type, and each type holds its

@@ -1,7 +1,5 @@
 using System.Collections.Generic;
-using Mobilizing;
 using UnityEngine;
-using HoloCCTP2.QianKunTaDataDefinition;
 
 
 

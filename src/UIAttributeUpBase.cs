@@ -1,5 +1,4 @@
 using UnityEngine;
-using Mobilizing;
 
 
 // UI属性提升显示

@@ -1,10 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using ProtocGame;
 using ProtoTable;
-using GameLogic;
-using DataCenter;
 using Assets.Script.Common;
 using Assets.Scripts.Model;
 using Assets.Script.Game;

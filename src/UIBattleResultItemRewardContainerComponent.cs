@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections;
-using ViDisplayExtension;
 using ProtoBuf;
 using System.Collections.Generic;
 using System.Linq;

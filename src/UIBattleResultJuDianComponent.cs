@@ -1,6 +1,5 @@
 using UnityEngine;
 using ProtoBuf;
-using ViDisplayExtension;
 using Assets.Script.Game;
 
 /// <summary>

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using ViDisplayExtension;
 using ProtoBuf;
 using System.Collections.Generic;
 using Assets.Script.Game;

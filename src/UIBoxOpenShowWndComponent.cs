@@ -1,9 +1,7 @@
 using System.Collections;
 using System.Collections.Generic;
-using DataTable;
 using UnityEngine;
 using Data;
-using ControllerLayer;
 
 public class UIBoxOpenShowWndComponent : BaseWinPanel
 {

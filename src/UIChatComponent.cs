@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections.Generic;
 using System.Text;
-using Utility;
 
 /// <summary>
 /// 聊天组件

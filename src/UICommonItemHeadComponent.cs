@@ -1,9 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Stream_CS_PlayerInfo_15_ReceiveData;
-using Stream_CS_SystemInfo;
-using Stream_CS_SystemStringInfo;
 
 public class UICommonItemHeadComponent : MonoBehaviour
 {

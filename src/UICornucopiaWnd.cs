@@ -1,6 +1,4 @@
 using ProtoBuf;
-using Fentarel;
-using Fentarel.Localization;
 using System;
 using System.Collections;
 using System.Collections.Generic;

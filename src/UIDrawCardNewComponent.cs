@@ -1,6 +1,4 @@
 using System.Collections.Generic;
-using Logic;
-using ProtoMsg;
 using UnityEngine;
 
 /// <summary>

@@ -1,9 +1,5 @@
-using Games.GlobeDefine;
-using Games.Item;
 using UnityEngine;
 using UnityEngine.UI;
-using Games.Mission;
-using Games.PalaceArea;
 
 /// <summary>
 /// 抽卡杂物商店

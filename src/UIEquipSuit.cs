@@ -1,6 +1,4 @@
 using UnityEngine;
-using UI.Message;
-using VirtualRoll;
 
 /// <summary>
 /// Panel that compares the current suit level with the next tier; both of its buttons only hide it

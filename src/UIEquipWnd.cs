@@ -1,6 +1,4 @@
 using UnityEngine;
-using UI.Message;
-using VirtualRoll;
 
 /// <summary>
 /// Equipment window controller that exposes the equipment panel, the suit comparison panel and the

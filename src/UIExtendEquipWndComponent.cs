@@ -1,8 +1,5 @@
 using UnityEngine;
 
-using UI.Message;
-using UI.Talk;
-using VirtualRoll;
 /// <summary>
 /// Panel showing the current piece and the candidate piece side by side with swap and inherit
 /// buttons.

@@ -1,7 +1,6 @@
 using System.ComponentModel;
 using UnityEngine;
 
-using UI.Message;
 
 /// <summary>
 /// List entry for one candidate hero in the companion transfer chooser.

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
-using Engine.Utility;
 using System;
-using Engine;
 using System.Security.Cryptography;
 
 /// <summary>

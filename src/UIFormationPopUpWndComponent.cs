@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Module.Util;
-using Module.Log;
-using AppServices;
-using Module.Pattern;
 using Assets.Script.Game;
 
 /// <summary>

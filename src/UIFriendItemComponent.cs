@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using ProtoObject;
 
 /// <summary>
 /// One reusable row for all friend pages. Each Set*Data method fills data and toggles only its own

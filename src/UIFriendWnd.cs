@@ -1,4 +1,3 @@
-using ViGraphic.Client;
 
 /// <summary>
 /// Friends window controller; it owns the tabbed component found under "Anchors" and ties itself

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ViGraphic.Client;
 using System.Collections.Generic;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using XmlFileName;
 using System.Collections.Generic;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using XmlFileName;
 
 /// <summary>
 /// Letter-style tutorial page; closing it destroys the window and moves the guide group on from the

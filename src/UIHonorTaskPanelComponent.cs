@@ -1,5 +1,4 @@
 using UnityEngine;
-using DataModel;
 using System.Collections.Generic;
 using ViTimer;
 

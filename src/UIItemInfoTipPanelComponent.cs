@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Quarorel.OrderTable;
 
 /// <summary>
 /// Fills the shared tooltip for items, plain equipment and skill books; the item head is built once

@@ -1,4 +1,3 @@
-using PriConfigDB;
 using System.Collections.Generic;
 using UnityEngine;
 

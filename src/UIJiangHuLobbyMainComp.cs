@@ -1,25 +1,7 @@
 using System.Collections.Generic;
 using System.Collections;
-using ViewModelContext;
-using Impl;
-using PlayerModule;
-using Property;
-using EventEnvironment;
-using RedPointUpdater;
-using MelraTix.Logger;
-using SocialModule;
-using RemoteRoleModule;
-using HeroDefine;
-using FriendDefine;
 using ConstValue;
-using HeroModule;
-using Core.Appu;
-using Core;
-using NewbieDefine;
-using Newbie.StepHandler;
-using Newbie;
 using UnityEngine;
-using RoleSet;
 
 public class UIJiangHuLobbyMainComp : BaseSubPanelComp
 {

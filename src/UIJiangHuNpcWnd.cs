@@ -1,6 +1,4 @@
 using UnityEngine;
-using PriConfigDB;
-using Lang;
 using static WndModuleDefine;
 
 /*

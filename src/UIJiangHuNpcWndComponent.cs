@@ -1,5 +1,3 @@
-using PriConfigDB;
-using PrioAsset.Misc;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,3 @@
-using PriConfigDB;
-using SimpleDataBind;
 using System.Collections.Generic;
 using UnityEngine;
 

@@ -1,8 +1,6 @@
 using System;
 
 using ProtoBuf;
-using Fentarel;
-using ViGame.Proto;
 using UVector3 = UnityEngine.Vector3;
 using UObject = UnityEngine.Object;
 using UnityEngine;

@@ -2,8 +2,6 @@ using System;
 using System.Collections.Generic;
 
 using ProtoBuf;
-using Fentarel;
-using ViGame.Proto;
 using UVector3 = UnityEngine.Vector3;
 using UObject = UnityEngine.Object;
 using UnityEngine;

@@ -1,9 +1,7 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using Fentarel;
 using ProtoBuf;
-using ViGame.Proto;
 
 
 /// <summary>

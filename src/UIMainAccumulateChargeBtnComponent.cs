@@ -1,6 +1,4 @@
 using System;
-using ViGame.Proto;
-using Fentarel;
 using UnityEngine;
 using UVector3 = UnityEngine.Vector3;
 using UObject = UnityEngine.Object;

@@ -1,7 +1,5 @@
 using System;
 using System.Collections;
-using ViGame.Proto;
-using Fentarel;
 using UnityEngine;
 using UVector3 = UnityEngine.Vector3;
 using UObject = UnityEngine.Object;

@@ -6,7 +6,6 @@ using ProtoBuf.Meta;
 using ProtoBuf.ServiceModel;
 using System;
 
-using HighlightingSystem;
 
 public class UIMainComponent : BaseWinPanel
 {

@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using DaGger;
 using UnityEngine;
 
 public class UIMainWnd : ViewController

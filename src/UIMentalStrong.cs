@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 using ProtoBuf;
-using Module.Log;
 
 /// <summary>
 /// Panel for strengthening the skill book in one equip slot of the hero chosen in the mental

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Vi_Admin_Server.Define;
 
 /// <summary>
 /// Controller for the feature-unlock window. It also holds the completion scans that the

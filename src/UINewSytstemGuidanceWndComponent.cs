@@ -5,9 +5,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Newbie;
 using UnityEngine;
-using Vi_Admin_Server.Define;
 
 /// <summary>
 /// Window panel: it fills the scrolling list, shows the selected row's conditions and rewards, and

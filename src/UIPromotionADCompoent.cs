@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using HotaTable;
 
 /// <summary>
 /// Popup that shows each currently valid promotional image in table order, one per close click,

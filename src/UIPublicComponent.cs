@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using HotaTable;
 /// <summary>
 /// Announcement banner that scrolls queued server notices right to left across a 900-unit board,
 /// recycling labels.

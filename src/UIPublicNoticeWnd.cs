@@ -1,6 +1,5 @@
 using static WndModuleDefine;
 using System.Collections.Generic;
-using HotaTable;
 using UnityEngine;
 
 /// <summary>

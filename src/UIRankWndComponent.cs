@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using HotFix_Project.Data;
 
 /// <summary>
 /// Leaderboard window. It fills one scrolling list from server rank data, or a second list from

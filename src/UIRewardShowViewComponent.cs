@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using CommonResource.NameSpace;
 using UnityEngine;
 using System.Collections;
 

@@ -1,11 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using Games.GlobeDefine;
-using GameLogic;
-using Games.Item;
 using UnityEngine;
-using Games.LogicObj;
 
 /// <summary>
 /// Character screen: a hero list on one side and the chosen hero's 3D model in the middle, with

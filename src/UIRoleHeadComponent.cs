@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using StarClan;
 
 /// <summary>
 /// Hero portrait with rank frame, stars, rank gems, level and name; can open a hero view on click

@@ -1,7 +1,6 @@
 using System;
 using System.Linq;
 
-using uLink;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ViGraphic.Client;
 
 /// <summary>
 /// Search-by-name dialog; it hides itself and opens the results panel once a request is sent.

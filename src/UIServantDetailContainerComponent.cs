@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using HeavenCross.Const;
 
 /// <summary>
 /// Attribute list and description tab of the companion screen; SetData only stores the property,

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using HeavenCross.Const;
 
 /// <summary>
 /// One stat row on the training tab: its slot picks the bar colour and the entry in

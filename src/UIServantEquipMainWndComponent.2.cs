@@ -1,9 +1,7 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using ProtocolType;
 using System;
-using CalriTor.Lua;
 
 
 public class UIServantEquipMainWndComponent : BaseWinPanel

@@ -1,6 +1,4 @@
 using UnityEngine;
-using ViGameCommon;
-using ViGameCommon.ReceiveData;
 
 
 /// <summary>

@@ -1,6 +1,4 @@
 using UnityEngine;
-using ViGameCommon;
-using ViGameCommon.ReceiveData;
 
 /// <summary>
 /// One icon in the set panel's grid, showing a single set piece as owned or missing.

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using ViGameCommon;
-using ViGameCommon.ReceiveData;
 
 /// <summary>
 /// Lists every piece of the set that the given equipment belongs to, owned pieces first, and then

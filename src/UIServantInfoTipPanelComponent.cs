@@ -1,5 +1,4 @@
 using UnityEngine;
-using Quarorel.OrderTable;
 
 /// <summary>
 /// Hero tooltip: name in rank colour, type icons, portrait and the first big skill.

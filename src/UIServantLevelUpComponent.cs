@@ -2,7 +2,6 @@ using System.Collections.Generic;
 using System.Collections;
 using UnityEngine;
 using UnityEngine.EventSystems;
-using Game;
 
 /// <summary>
 /// 侠客经验控制器

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using Data;
-using Module.Log;
 
 /// <summary>
 /// 武将升级经验卡组件

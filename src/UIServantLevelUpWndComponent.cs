@@ -3,7 +3,6 @@ using System.Collections;
 using System;
 using System.Collections.Generic;
 using Data;
-using Module.Log;
 
 /// <summary>
 ///  经验卡升级武将界面

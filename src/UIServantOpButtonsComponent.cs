@@ -1,5 +1,4 @@
 using UnityEngine;
-using GameUtilities;
 
 /// <summary>
 /// 侠客的操作按钮控制器

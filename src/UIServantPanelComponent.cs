@@ -1,6 +1,5 @@
 using UnityEngine;
 using PlayerCellAction;
-using Game;
 
 /// <summary>
 /// 侠客界面的信息

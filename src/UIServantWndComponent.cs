@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
-using VM;
 public class UIServantWndComponent : BaseWinPanel
 {
     public enum SERVANT_SHOW_STATE

@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using Distortion;
 
 
 /// <summary> 单挑战胜失败窗口--背景图片 </summary>

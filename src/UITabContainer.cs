@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ClientServerCommon;
 
 /// <summary>
 /// Toggles tab buttons. Each tab has "On" and "Off" children, and the clicked tab shows "On" while

@@ -1,12 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using ViGame.Manager;
-using ViGame.UI;
-using BelteDor;
-using ViGame.Data;
-using ViGame.WndModuleDefineDll;
-using ViGame.Util;
-using ViGame.Audio;
 
 /// <summary>
 /// One row in the salvage list; shows a spare upgraded equip and toggles it in the parent's

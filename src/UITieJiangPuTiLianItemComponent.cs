@@ -1,11 +1,4 @@
 using UnityEngine;
-using ViGame.Manager;
-using ViGame.UI;
-using BelteDor;
-using ViGame.Data;
-using ViGame.WndModuleDefineDll;
-using ViGame.Util;
-using ViGame.Audio;
 
 /// <summary>
 /// One row in the refine list; shows a levelled spare soul book and toggles it in the parent's

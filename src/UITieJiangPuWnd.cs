@@ -1,13 +1,6 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using ViGame.Manager;
-using ViGame.UI;
-using BelteDor;
-using ViGame.Data;
-using ViGame.WndModuleDefineDll;
-using ViGame.Util;
-using ViGame.Audio;
 
 /// <summary>
 /// Window controller for the blacksmith screen; builds the tab lists and forwards server responses

@@ -2,7 +2,6 @@ using System;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Cosmos;
 
 /// <summary>
 /// The challenge row: description text plus three stars, Star0 to Star2, lit up to rewardStarCount.

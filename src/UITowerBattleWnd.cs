@@ -1,5 +1,4 @@
 using UnityEngine;
-using Cosmos;
 
 /*塔副本战斗界面
  */

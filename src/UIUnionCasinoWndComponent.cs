@@ -2,7 +2,6 @@ using System;
 using System.Linq;
 using UnityEngine;
 using System.Collections;
-using Vi;
 using System.Collections.Generic;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Vi;
 
 public class UIUnionCopyFightWnd : ViewController
 {

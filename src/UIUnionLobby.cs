@@ -1,9 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
-using MessWithNetWork;
 using UnityEngine;
-using Protocol;
 
 /// <summary>
 /// Guild lobby panel. It builds six entry buttons from one text record, routes their clicks by

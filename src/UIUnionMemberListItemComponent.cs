@@ -1,6 +1,4 @@
 using UnityEngine;
-using MessWithNetWork;
-using Protocol;
 
 /// <summary>
 /// One row in the member list. It shows a member's rank, activity and contribution, and offers

@@ -1,6 +1,4 @@
 using UnityEngine;
-using MessWithNetWork;
-using Protocol;
 
 /// <summary>
 /// One row for a join request. Accept and refuse send the applicant's id to the server.

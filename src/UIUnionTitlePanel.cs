@@ -1,7 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Debugger;
-using UI.Wnds;
 using UnityEngine;
 
 /// <summary>

@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using BrireLin;
 using UnityEngine;
 
 /// <summary>

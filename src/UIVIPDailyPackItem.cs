@@ -1,4 +1,3 @@
-using ClientDataModel;
 using UnityEngine;
 
 public class UIVIPDailyPackItem : UIVIPPackItem

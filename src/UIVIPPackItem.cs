@@ -1,5 +1,4 @@
 using UnityEngine;
-using ClientDataModel;
 using System;
 
 /// <summary>

@@ -1,4 +1,3 @@
-using ClientDataModel;
 
 /// <summary>
 /// Selection state for one VIP tab. OnSelectStateChange fires only on a real change, and only when

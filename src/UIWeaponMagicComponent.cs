@@ -1,8 +1,5 @@
 using System.Collections.Generic;
 using UnityEngine;
-using ProtobufPacket;
-using Engine;
-using Engine.Utility;
 
     /// <summary>
     /// Material entry for the upgrade list: how many of this template the player picked and how

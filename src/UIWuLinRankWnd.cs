@@ -2,7 +2,6 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using ProtoTable;
-using Module.Log;
 
 public class UIWuLinRankWnd : ViewController {
 

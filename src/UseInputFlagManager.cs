@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using GameHelper;
 
 /// <summary>
 /// Static holder for the input markers; Init must run before any Show/Hide call, since most methods

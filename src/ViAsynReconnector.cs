@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using System.Net.Sockets;
-using ClientNet;
 
 /// <summary>
 /// 重连任务基类

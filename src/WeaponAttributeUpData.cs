@@ -1,5 +1,4 @@
 using UnityEngine;
-using Mobilizing;
 
 
 // 武器属性提升数据

@@ -6,8 +6,6 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 using Assets.Script.Game;
-using Skill.PassiveSkill;
-using Skill.Asset;
 
 public class cGameChiefDispatcherHelper : MonoBehaviour {
     private void Update() {

@@ -1,5 +1,4 @@
 using UnityEngine;
-using PEPacketCmd;
 
 public class cHUDGUI : MonoBehaviour
 {

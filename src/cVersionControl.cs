@@ -1,4 +1,3 @@
-using PEPacketCmd;
 using System;
 using System.Collections;
 using System.Collections.Generic;

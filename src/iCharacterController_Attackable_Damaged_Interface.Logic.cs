@@ -1,5 +1,4 @@
 using UnityEngine;
-using HayTool;
 
 public class iCharacterController_Attackable_Damaged_Interface : iCharacterController_Damaged_Interface 
 {

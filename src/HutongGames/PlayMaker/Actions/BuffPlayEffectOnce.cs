@@ -1,8 +1,5 @@
 using System;
 using UnityEngine;
-using XEngineActor.Gameplay;
-using XEngineActor;
-using XEngineActor.Hurt;
 using Object = UnityEngine.Object;
 
 namespace HutongGames.PlayMaker.Actions

@@ -1,5 +1,4 @@
 using System;
-using APMap;
 using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.Events;

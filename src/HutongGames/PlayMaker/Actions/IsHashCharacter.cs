@@ -1,5 +1,4 @@
 using UnityEngine;
-using Games.FactionCopy;
 
 namespace HutongGames.PlayMaker.Actions
 {
