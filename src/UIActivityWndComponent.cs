@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using ViDB;
 
 /// <summary>
 /// Activity selection window. Buttons are grouped by activity type, and each type holds its
@@ -115,7 +114,7 @@ public class UIActivityWndComponent : BaseWinPanel
         if (InSweep==false)
         {
             cWndManager.Instance.OutCallActiveResidentWnd(WndModuleDefine.WNDMODULE.WND_TouchNotice);
-            AllWndInstance.Instance.TouchNoticeWndInstance.ShowMessage(string.Empty, ViDB.ViSealedDB<UITextStruct>.Data(435).Name);
+            AllWndInstance.Instance.TouchNoticeWndInstance.ShowMessage(string.Empty, ViSealedDB<UITextStruct>.Data(435).Name);
         }
         UpdateActivityInfo();
     }
@@ -197,10 +196,10 @@ public class UIActivityWndComponent : BaseWinPanel
         arr.Add(MaxCount);
 
         cWndManager.Instance.OutCallActiveResidentWnd(WndModuleDefine.WNDMODULE.WND_ALERT);
-        string msg = string.Format(ViDB.ViSealedDB<UITextStruct>.Data(635).Name, HaveCount, MaxCount, 1,
-            ConstValue.BuyActivityCountCostList.Value[(int)HaveCount]) + "\n" + ViDB.ViSealedDB<UITextStruct>.Data(600).Name;
+        string msg = string.Format(ViSealedDB<UITextStruct>.Data(635).Name, HaveCount, MaxCount, 1,
+            ConstValue.BuyActivityCountCostList.Value[(int)HaveCount]) + "\n" + ViSealedDB<UITextStruct>.Data(600).Name;
 
-        AllWndInstance.Instance.AlertWndInstance.SetData(ViDB.ViSealedDB<UITextStruct>.Data(587).Name,
+        AllWndInstance.Instance.AlertWndInstance.SetData(ViSealedDB<UITextStruct>.Data(587).Name,
             msg, 3, new UIDelegate.Dele<int, ArrayList>(OnConfirmBuyCallBack), arr);
     }
 
@@ -983,9 +982,9 @@ public class UIActivityWndComponent : BaseWinPanel
 
         // Description texts follow the same order from ID 1710. Example: type 3 reads 1712. The
         // literal "\n" sequences become line breaks only in m_descriptionLabel.
-        string descText = ViDB.ViSealedDB<UITextStruct>.Data(1710 + m_curActivityType - 1).Name;
+        string descText = ViSealedDB<UITextStruct>.Data(1710 + m_curActivityType - 1).Name;
         m_descriptionLabel.text = descText.Replace("\\n", "\n");
-        _descLabel.text =  ViDB.ViSealedDB<UITextStruct>.Data(1710 + m_curActivityType - 1).Name;
+        _descLabel.text =  ViSealedDB<UITextStruct>.Data(1710 + m_curActivityType - 1).Name;
         _targetLabel.text = m_space.BossText;
         m_challengeCountLabel.text = string.Format(ViSealedDB<UITextStruct>.Data(101290).Name,
             _GetTextName(2000), RemainChallengeCount());
