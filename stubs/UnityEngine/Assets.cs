@@ -145,6 +145,7 @@ namespace UnityEngine
             }
             return l.ToArray();
         }
+        internal static void Clear() { s_cache.Clear(); s_warned.Clear(); }
         internal static void Forget(Object o) { foreach (var k in new List<string>(s_cache.Keys)) if (ReferenceEquals(s_cache[k], o)) s_cache.Remove(k); }
     }
 

@@ -7,7 +7,8 @@
 //                                     Coroutine, AsyncOperation, WWW), LateUpdate, WaitForEndOfFrame, pending scene
 //                                     load, then the Destroy()s of the frame.
 //   EngineLoop.Run(int frames)        Step() that many times, or until QuitRequested.
-//   EngineLoop.Reset()                destroys every object (no callbacks), clears coroutines/invokes/input, resets Time.
+//   EngineLoop.Reset()                destroys every object (no callbacks), clears coroutines/invokes/input, resets Time and
+//                                     Random, forgets cached paths, PlayerPrefs and loaded assets (so GAME_DATA/GAME_RUN may change).
 //   EngineLoop.FrameTime              seconds per frame (default 1/30); runs repeat exactly.
 //   EngineLoop.QuitRequested          set by Application.Quit().
 //   EngineLoop.SceneLoader            called with the scene name when Application.LoadLevel(Async) takes effect
@@ -139,6 +140,7 @@ namespace UnityEngine
             s_objects.Clear(); Behaviours.Clear(); Coroutines.Clear(); s_destroy.Clear(); s_invokes.Clear();
             s_pendingScene = null; s_pendingSceneOp = null; QuitRequested = false;
             Time.ResetTime(); Input.ResetInput(); AsyncOperation.ResetAll();
+            Random.InitState(12345); Application.ResetPaths(); PlayerPrefs.Forget(); AssetFiles.Clear();
         }
 
         // ---- input feed ----

@@ -57,8 +57,8 @@ namespace UnityEngine
         internal static void ActivateTree(GameObject go, bool on)
         {
             if (go.m_isAsset || s_suspend > 0) return;
-            var list = new List<GameObject>();
-            Collect(go, list);
+            var list = new List<GameObject> { go };
+            foreach (var t in go.m_transform.m_children.ToArray()) Collect(t.gameObject, list);
             foreach (var g in list)
                 foreach (var c in g.m_components.ToArray())
                     if (c is MonoBehaviour mb && Alive(mb)) { if (on) mb.Activate(); else mb.Deactivate(); }

@@ -66,7 +66,7 @@ namespace UnityEngine
                 if (!go.activeInHierarchy) continue;
                 if (type.IsAssignableFrom(typeof(GameObject))) { yield return go; continue; }
                 foreach (var c in go.m_components)
-                    if (Alive(c) && type.IsInstanceOfType(c) && (!(c is Behaviour b) || b.enabled)) yield return c;
+                    if (Alive(c) && type.IsInstanceOfType(c)) yield return c;
             }
         }
 
