@@ -107,6 +107,12 @@ public class UICamera : MonoBehaviour
 			currentTouch.last = go;
 			currentTouchID = -1;
 			hoveredObject = go;
+			if (obj is Vector2 delta)
+			{
+				currentTouch.delta = delta;
+				currentTouch.totalDelta = delta;
+				currentTouch.dragged = go;
+			}
 		}
 		try
 		{
