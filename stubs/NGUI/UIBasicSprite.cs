@@ -7,11 +7,11 @@ public abstract class UIBasicSprite : UIWidget
 	public enum FillDirection { Horizontal, Vertical, Radial90, Radial180, Radial360 }
 	public enum Flip { Nothing, Horizontally, Vertically, Both }
 
-	protected Type mType = Type.Simple;
-	protected FillDirection mFillDirection = FillDirection.Radial360;
-	protected float mFillAmount = 1f;
-	protected bool mInvert;
-	protected Flip mFlip = Flip.Nothing;
+	[SerializeField] protected Type mType = Type.Simple;
+	[SerializeField] protected FillDirection mFillDirection = FillDirection.Radial360;
+	[SerializeField] protected float mFillAmount = 1f;
+	[SerializeField] protected bool mInvert;
+	[SerializeField] protected Flip mFlip = Flip.Nothing;
 
 	public virtual Type type { get { return mType; } set { if (mType != value) { mType = value; MarkAsChanged(); } } }
 	public Flip flip { get { return mFlip; } set { if (mFlip != value) { mFlip = value; MarkAsChanged(); } } }

@@ -4,6 +4,7 @@ using UnityEngine;
 public abstract class UIRect : MonoBehaviour
 {
 	/// Where one side of the rectangle is tied to: a target, a relative position on it and a pixel offset.
+	[System.Serializable]
 	public class AnchorPoint
 	{
 		public Transform target;

@@ -1,4 +1,5 @@
 // Stand-in for NGUI's UISpriteData: where one sprite lies in its atlas.
+[System.Serializable]
 public class UISpriteData
 {
 	public string name = "Sprite";

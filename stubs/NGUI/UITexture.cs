@@ -16,7 +16,7 @@ public class UITexture : UIBasicSprite
 	[SerializeField] Material mMat;
 	[SerializeField] Shader mShader;
 	[SerializeField] Rect mRect = new Rect(0f, 0f, 1f, 1f);
-	string mTextureName;
+	[SerializeField] string mTextureName;
 
 	public e_UILOADSTATE mLoadState = e_UILOADSTATE.e_UILOADSTATE_NONE;
 	/// Whether the texture loaded by name is released when the widget is destroyed.

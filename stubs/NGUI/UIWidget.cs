@@ -10,11 +10,11 @@ public class UIWidget : UIRect
 	public OnDimensionsChanged onChange;
 	public bool autoResizeBoxCollider;
 
-	protected Color mColor = Color.white;
-	protected Pivot mPivot = Pivot.Center;
-	protected int mWidth = 100;
-	protected int mHeight = 100;
-	protected int mDepth;
+	[SerializeField] protected Color mColor = Color.white;
+	[SerializeField] protected Pivot mPivot = Pivot.Center;
+	[SerializeField] protected int mWidth = 100;
+	[SerializeField] protected int mHeight = 100;
+	[SerializeField] protected int mDepth;
 	protected bool mChanged = true;
 
 	public Color color
