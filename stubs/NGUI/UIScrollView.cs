@@ -54,12 +54,12 @@ public class UIScrollView : MonoBehaviour
 
 	public virtual bool shouldMoveHorizontally
 	{
-		get { float size = bounds.size.x; return size > panel.GetViewSize().x; }
+		get { return panel != null && bounds.size.x > panel.GetViewSize().x; }
 	}
 
 	public virtual bool shouldMoveVertically
 	{
-		get { float size = bounds.size.y; return size > panel.GetViewSize().y; }
+		get { return panel != null && bounds.size.y > panel.GetViewSize().y; }
 	}
 
 	protected virtual void Awake()
@@ -74,6 +74,7 @@ public class UIScrollView : MonoBehaviour
 	public virtual void MoveRelative(Vector3 relative)
 	{
 		trans.localPosition += relative;
+		if (panel == null) return;
 		Vector2 co = panel.clipOffset;
 		co.x -= relative.x;
 		co.y -= relative.y;
@@ -187,7 +188,7 @@ public class UIScrollView : MonoBehaviour
 		else if (mPressed)
 		{
 			mPressed = false;
-			if (restrictWithinPanel && panel.clipping != UIDrawCall.Clipping.None) RestrictWithinBounds(dragEffect == DragEffect.None, canMoveHorizontally, canMoveVertically);
+			if (restrictWithinPanel && panel != null && panel.clipping != UIDrawCall.Clipping.None) RestrictWithinBounds(dragEffect == DragEffect.None, canMoveHorizontally, canMoveVertically);
 			if (mDragStarted && onDragFinished != null) onDragFinished();
 			mDragStarted = false;
 		}
@@ -206,7 +207,7 @@ public class UIScrollView : MonoBehaviour
 		Vector3 offset = new Vector3(canMoveHorizontally ? d.x : 0f, canMoveVertically ? d.y : 0f, 0f);
 		if (movement == Movement.Custom) offset = new Vector3(d.x * customMovement.x, d.y * customMovement.y, 0f);
 		MoveRelative(offset);
-		if (restrictWithinPanel && dragEffect == DragEffect.None && panel.clipping != UIDrawCall.Clipping.None) RestrictWithinBounds(true, canMoveHorizontally, canMoveVertically);
+		if (restrictWithinPanel && dragEffect == DragEffect.None && panel != null && panel.clipping != UIDrawCall.Clipping.None) RestrictWithinBounds(true, canMoveHorizontally, canMoveVertically);
 	}
 
 	/// Scrolls by a mouse-wheel amount.
@@ -217,7 +218,7 @@ public class UIScrollView : MonoBehaviour
 		float amount = delta * scrollWheelFactor * 100f;
 		Vector3 offset = canMoveVertically ? new Vector3(0f, -amount, 0f) : new Vector3(amount, 0f, 0f);
 		MoveRelative(offset);
-		if (restrictWithinPanel && panel.clipping != UIDrawCall.Clipping.None) RestrictWithinBounds(true, canMoveHorizontally, canMoveVertically);
+		if (restrictWithinPanel && panel != null && panel.clipping != UIDrawCall.Clipping.None) RestrictWithinBounds(true, canMoveHorizontally, canMoveVertically);
 		if (onStoppedMoving != null) onStoppedMoving();
 	}
 }

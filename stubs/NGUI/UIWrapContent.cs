@@ -24,7 +24,7 @@ public class UIWrapContent : MonoBehaviour
 	{
 		SortBasedOnScrollMovement();
 		WrapContent();
-		if (mScroll != null) mScroll.GetComponent<UIPanel>().onClipMove = OnMove;
+		if (mScroll != null && mScroll.panel != null) mScroll.panel.onClipMove = OnMove;
 		mFirstTime = false;
 	}
 
