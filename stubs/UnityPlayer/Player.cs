@@ -1,0 +1,99 @@
+// Stand-in for the Unity player (the host program): it sets up the first scene, runs the engine
+// stand-in's frames, and plays an input script, one step a line:
+//   tap PATH          a click on the object at PATH (through NGUI's UICamera.Notify)
+//   type PATH TEXT    sets the text of the UIInput at PATH and submits it
+//   wait N            runs N frames
+//   show              prints the active objects under the UI root, with each label's text
+// Usage: UnityPlayer [--frames N] [--seconds S] [SCRIPT|-]   (without a script it just runs the frames)
+using System;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+
+public static class UnityPlayer
+{
+	public static int Main(string[] args)
+	{
+		int frames = 600;
+		string scriptPath = null;
+		for (int i = 0; i < args.Length; i++)
+		{
+			if (args[i] == "--frames") frames = int.Parse(args[++i]);
+			else if (args[i] == "--seconds") frames = (int)Math.Ceiling(float.Parse(args[++i]) / EngineLoop.FrameTime);
+			else scriptPath = args[i];
+		}
+		StartScene();
+		if (scriptPath == null)
+		{
+			EngineLoop.Run(frames);
+			return 0;
+		}
+		TextReader script = scriptPath == "-" ? Console.In : new StreamReader(scriptPath);
+		string line;
+		while ((line = script.ReadLine()) != null && !EngineLoop.QuitRequested)
+			Console.Write(Perform(line));
+		return 0;
+	}
+
+	/// <summary>The first scene: the GameStart object with its GameStart component.</summary>
+	public static GameObject StartScene()
+	{
+		// The scene names its components by class, as a Unity scene does; the game is Assembly-CSharp.
+		GameObject go = new GameObject("GameStart");
+		go.AddComponent(Assembly.Load("Assembly-CSharp").GetType("GameStart", true));
+		return go;
+	}
+
+	/// <summary>Plays one step of an input script and returns what it prints.</summary>
+	public static string Perform(string line)
+	{
+		string[] words = line.Trim().Split(new[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+		if (words.Length == 0 || words[0].StartsWith("#")) return "";
+		switch (words[0])
+		{
+			case "wait":
+				EngineLoop.Run(words.Length > 1 ? int.Parse(words[1]) : 1);
+				return "";
+			case "tap":
+				UICamera.Notify(Require(words), "OnClick", null);
+				EngineLoop.Step();
+				return "";
+			case "type":
+				UIInput input = Require(words).GetComponent<UIInput>();
+				input.value = words.Length > 2 ? words[2] : "";
+				input.Submit();
+				EngineLoop.Step();
+				return "";
+			case "show":
+				return Show();
+		}
+		throw new ArgumentException("unknown step: " + line);
+	}
+
+	static GameObject Require(string[] words)
+	{
+		GameObject go = words.Length > 1 ? GameObject.Find(words[1]) : null;
+		if (go == null) throw new ArgumentException("no active object at " + (words.Length > 1 ? words[1] : "(no path)"));
+		return go;
+	}
+
+	/// <summary>The active objects under each UI root, indented by depth, with each label's text.</summary>
+	public static string Show()
+	{
+		StringBuilder sb = new StringBuilder();
+		foreach (UIRoot root in UnityEngine.Object.FindObjectsOfType<UIRoot>())
+			Print(root.transform, 0, sb);
+		return sb.ToString();
+	}
+
+	static void Print(Transform t, int depth, StringBuilder sb)
+	{
+		if (!t.gameObject.activeInHierarchy) return;
+		sb.Append(' ', depth * 2).Append(t.name);
+		UILabel label = t.GetComponent<UILabel>();
+		if (label != null) sb.Append(" \"").Append(label.text).Append('"');
+		sb.Append('\n');
+		for (int i = 0; i < t.childCount; i++) Print(t.GetChild(i), depth + 1, sb);
+	}
+}
