@@ -115,6 +115,7 @@ namespace UnityEngine
                 var f = Find(root, path, TextExts);
                 if (f != null) result = new TextAsset(name, File.ReadAllBytes(f));
             }
+            if (result == null && typeof(ScriptableObject).IsAssignableFrom(type) && !type.IsAbstract) result = LoadScriptable(root, path, type, name);
             if (result == null && IsArt(type)) result = Placeholder(type, name);
             if (result == null && wantsGo && !(typeof(Component).IsAssignableFrom(type)))
             {
@@ -124,6 +125,19 @@ namespace UnityEngine
             }
             if (result != null) s_cache[key] = result;
             return Pick(result, type);
+        }
+        // <path>.asset holds "field=value" lines; a type whose data is one byte array may ship as the raw <path>.bytes instead.
+        static Object LoadScriptable(string root, string path, Type type, string name)
+        {
+            var f = Find(root, path, ".asset");
+            if (f != null) { var so = ScriptableObject.CreateInstance(type); so.name = name; ViewFile.ReadFields(so, f); return so; }
+            f = Find(root, path, ".bytes");
+            var field = type.GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.NonPublic);
+            var bytesField = Array.Find(field, x => x.FieldType == typeof(byte[]));
+            if (f == null || bytesField == null) return null;
+            var o = ScriptableObject.CreateInstance(type); o.name = name;
+            bytesField.SetValue(o, File.ReadAllBytes(f));
+            return o;
         }
         static Object Pick(Object o, Type type) => o is GameObject go && typeof(Component).IsAssignableFrom(type) ? go.GetComponent(type) : type.IsInstanceOfType(o) ? o : null;
 

@@ -9,6 +9,7 @@
 //   @Path/To/Child for an object of this view (the GameObject, or its component of the field's type; "@" alone is the root),
 //   res:Path for Resources.Load(Path, field type).
 // - Commas separate components, spaces separate fields; commas and spaces inside quotes, () or [] do not.
+// A ScriptableObject asset (<path>.asset) is one "field=value" a line, same values (no @ references).
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -60,6 +61,23 @@ namespace UnityEngine
             return root;
         }
 
+        internal static void ReadFields(object target, string file)
+        {
+            var lines = File.ReadAllLines(file, Encoding.UTF8);
+            for (int n = 0; n < lines.Length; n++)
+            {
+                var body = lines[n].Trim();
+                if (body.Length == 0 || body.StartsWith("#")) continue;
+                int eq = body.IndexOf('=');
+                try
+                {
+                    if (eq <= 0) throw new FormatException("expected field=value");
+                    Assign(target, body.Substring(0, eq).Trim(), body.Substring(eq + 1).Trim(), null, null);
+                }
+                catch (Exception e) { Debug.LogError(file + ":" + (n + 1) + ": " + e.Message); }
+            }
+        }
+
         static GameObject ParseObject(string body, List<Action> deferred, Func<GameObject> root)
         {
             int colon = IndexOutside(body, ':');
@@ -105,7 +123,7 @@ namespace UnityEngine
             return go;
         }
 
-        static void Assign(Component c, string member, string text, List<Action> deferred, Func<GameObject> root)
+        static void Assign(object c, string member, string text, List<Action> deferred, Func<GameObject> root)
         {
             for (var t = c.GetType(); t != null; t = t.BaseType)
             {
@@ -118,7 +136,7 @@ namespace UnityEngine
         }
         static void Set(string text, Type type, Action<object> set, List<Action> deferred, Func<GameObject> root)
         {
-            if (text.Contains("@")) deferred.Add(() => set(Convert(text, type, root(), null)));
+            if (deferred != null && (text.StartsWith("@") || (text.StartsWith("[") && text.Contains("@")))) deferred.Add(() => set(Convert(text, type, root(), null)));
             else set(Convert(text, type, null, null));
         }
 
