@@ -35,7 +35,7 @@ public class UIToggle : MonoBehaviour
 	public static UIToggle GetActiveToggle(int group)
 	{
 		foreach (UIToggle t in list)
-			if (t != null && t.group == group && t.mIsActive) return t;
+			if (t != null && t.group == group && t.value) return t;
 		return null;
 	}
 
@@ -72,7 +72,7 @@ public class UIToggle : MonoBehaviour
 		if (group != 0 && state)
 		{
 			foreach (UIToggle t in list.ToArray())
-				if (t != this && t != null && t.group == group && t.mIsActive) t.Set(false);
+				if (t != this && t != null && t.group == group && t.value) t.Set(false);
 		}
 		mIsActive = state;
 		if (activeSprite != null) activeSprite.alpha = invertSpriteState ? (state ? 0f : 1f) : (state ? 1f : 0f);
