@@ -7,6 +7,7 @@ public class EventDelegate
 {
 	public delegate void Callback();
 
+	/// Removed from its list after its first call.
 	public bool oneShot;
 	MonoBehaviour mTarget;
 	string mMethodName;
@@ -24,15 +25,6 @@ public class EventDelegate
 		get { return mCachedCallback != null || (mTarget != null && !string.IsNullOrEmpty(mMethodName)); }
 	}
 
-	public bool isEnabled
-	{
-		get
-		{
-			if (mCachedCallback != null) return !(mCachedCallback.Target is MonoBehaviour mb) || mb == null || mb.enabled;
-			return mTarget != null && mTarget.enabled;
-		}
-	}
-
 	public void Set(Callback call)
 	{
 		mCachedCallback = call;
@@ -47,6 +39,7 @@ public class EventDelegate
 		mCachedCallback = null;
 	}
 
+	/// Calls the delegate, or the named parameterless method of the target; false when there is nothing to call.
 	public bool Execute()
 	{
 		if (mCachedCallback != null) { mCachedCallback(); return true; }
@@ -56,8 +49,6 @@ public class EventDelegate
 		m.Invoke(mTarget, null);
 		return true;
 	}
-
-	public void Clear() { mTarget = null; mMethodName = null; mCachedCallback = null; }
 
 	public override bool Equals(object obj)
 	{
@@ -69,9 +60,7 @@ public class EventDelegate
 
 	public override int GetHashCode() { return mMethodName != null ? mMethodName.GetHashCode() : 0; }
 
-	public override string ToString() { return mTarget != null ? mTarget.GetType().Name + "/" + mMethodName : mMethodName ?? "[delegate]"; }
-
-	/// Calls every valid delegate of the list once; one-shot ones are removed after their call.
+	/// Calls every delegate of the list once; one-shot ones are removed after their call. The list may change during the calls.
 	public static void Execute(List<EventDelegate> list)
 	{
 		if (list == null) return;
@@ -95,6 +84,7 @@ public class EventDelegate
 		return false;
 	}
 
+	/// Makes the callback the only entry of the list.
 	public static EventDelegate Set(List<EventDelegate> list, Callback callback)
 	{
 		if (list == null) return null;
@@ -104,34 +94,22 @@ public class EventDelegate
 		return del;
 	}
 
-	public static void Set(List<EventDelegate> list, EventDelegate del)
-	{
-		if (list == null) return;
-		list.Clear();
-		list.Add(del);
-	}
-
-	public static EventDelegate Add(List<EventDelegate> list, Callback callback) { return Add(list, callback, false); }
-
-	public static EventDelegate Add(List<EventDelegate> list, Callback callback, bool oneShot)
+	/// Adds the callback unless the list holds it already.
+	public static EventDelegate Add(List<EventDelegate> list, Callback callback)
 	{
 		if (list == null) return null;
 		foreach (EventDelegate d in list)
 			if (d != null && d.Equals(callback)) return d;
 		EventDelegate del = new EventDelegate(callback);
-		del.oneShot = oneShot;
 		list.Add(del);
 		return del;
 	}
 
-	public static void Add(List<EventDelegate> list, EventDelegate ev) { Add(list, ev, ev != null && ev.oneShot); }
-
-	public static void Add(List<EventDelegate> list, EventDelegate ev, bool oneShot)
+	public static void Add(List<EventDelegate> list, EventDelegate ev)
 	{
 		if (list == null || ev == null) return;
 		foreach (EventDelegate d in list)
 			if (d != null && d.Equals(ev)) return;
-		ev.oneShot = oneShot;
 		list.Add(ev);
 	}
 
@@ -140,14 +118,6 @@ public class EventDelegate
 		if (list == null) return false;
 		for (int i = 0; i < list.Count; ++i)
 			if (list[i] != null && list[i].Equals(callback)) { list.RemoveAt(i); return true; }
-		return false;
-	}
-
-	public static bool Remove(List<EventDelegate> list, EventDelegate ev)
-	{
-		if (list == null) return false;
-		for (int i = 0; i < list.Count; ++i)
-			if (list[i] != null && list[i].Equals(ev)) { list.RemoveAt(i); return true; }
 		return false;
 	}
 }

@@ -7,8 +7,6 @@ public class IgnoreTimeScale : MonoBehaviour
 	float mRealDelta;
 	bool mStarted;
 
-	public float realTimeDelta { get { return mRealDelta; } }
-
 	/// The real time since the last call, at most one second.
 	protected float UpdateRealTimeDelta()
 	{

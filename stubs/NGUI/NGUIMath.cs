@@ -18,11 +18,6 @@ public static class NGUIMath
 		return Mathf.Lerp(from, to, SpringLerp(strength, deltaTime));
 	}
 
-	public static Vector2 SpringLerp(Vector2 from, Vector2 to, float strength, float deltaTime)
-	{
-		return Vector2.Lerp(from, to, SpringLerp(strength, deltaTime));
-	}
-
 	public static Vector3 SpringLerp(Vector3 from, Vector3 to, float strength, float deltaTime)
 	{
 		return Vector3.Lerp(from, to, SpringLerp(strength, deltaTime));
@@ -38,14 +33,6 @@ public static class NGUIMath
 		Vector3 vTotal = velocity * ((totalDampening - 1f) / Mathf.Log(dampeningFactor));
 		velocity = velocity * totalDampening;
 		return vTotal * 0.06f;
-	}
-
-	public static Vector2 SpringDampen(ref Vector2 velocity, float strength, float deltaTime)
-	{
-		Vector3 v = velocity;
-		Vector3 r = SpringDampen(ref v, strength, deltaTime);
-		velocity = v;
-		return r;
 	}
 
 	/// The bounds of every widget under the content, in the space of relativeTo.
@@ -70,11 +57,6 @@ public static class NGUIMath
 		Bounds b = new Bounds(min, Vector3.zero);
 		b.Encapsulate(max);
 		return b;
-	}
-
-	public static Bounds CalculateRelativeWidgetBounds(Transform trans)
-	{
-		return CalculateRelativeWidgetBounds(trans, trans);
 	}
 
 	/// The offset of a pivot within a rectangle: 0,0 bottom-left to 1,1 top-right.

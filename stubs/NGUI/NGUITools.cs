@@ -84,12 +84,6 @@ public static class NGUITools
 		if (go != null) go.SetActive(state);
 	}
 
-	public static void SetActiveChildren(GameObject go, bool state)
-	{
-		Transform t = go.transform;
-		for (int i = 0; i < t.childCount; ++i) t.GetChild(i).gameObject.SetActive(state);
-	}
-
 	public static bool GetActive(GameObject go) { return go != null && go.activeInHierarchy; }
 
 	public static bool GetActive(Behaviour mb) { return mb != null && mb.enabled && mb.gameObject.activeInHierarchy; }

@@ -12,12 +12,10 @@ public class SpringPanel : MonoBehaviour
 	public OnFinished onFinished;
 
 	UIPanel mPanel;
-	UIScrollView mDrag;
 
 	protected virtual void Start()
 	{
 		mPanel = GetComponent<UIPanel>();
-		mDrag = GetComponent<UIScrollView>();
 	}
 
 	protected virtual void Update() { AdvanceTowardsPosition(); }
@@ -46,7 +44,6 @@ public class SpringPanel : MonoBehaviour
 			cr.y -= offset.y;
 			mPanel.clipOffset = cr;
 		}
-		if (mDrag != null) mDrag.UpdateScrollbars(false);
 		if (trigger && onFinished != null)
 		{
 			current = this;

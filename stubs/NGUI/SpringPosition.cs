@@ -9,7 +9,6 @@ public class SpringPosition : MonoBehaviour
 
 	public Vector3 target = Vector3.zero;
 	public float strength = 10f;
-	public bool worldSpace;
 	public bool ignoreTimeScale;
 	public OnFinished onFinished;
 
@@ -17,27 +16,16 @@ public class SpringPosition : MonoBehaviour
 	{
 		float delta = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
 		Transform t = transform;
-		Vector3 before = worldSpace ? t.position : t.localPosition;
+		Vector3 before = t.localPosition;
 		Vector3 after = NGUIMath.SpringLerp(before, target, strength, delta);
 		bool done = (after - target).sqrMagnitude < 0.01f;
 		if (done) { after = target; enabled = false; }
-		if (worldSpace) t.position = after; else t.localPosition = after;
+		t.localPosition = after;
 		if (done && onFinished != null)
 		{
 			current = this;
 			onFinished();
 			current = null;
 		}
-	}
-
-	public static SpringPosition Begin(GameObject go, Vector3 pos, float strength)
-	{
-		SpringPosition sp = go.GetComponent<SpringPosition>();
-		if (sp == null) sp = go.AddComponent<SpringPosition>();
-		sp.target = pos;
-		sp.strength = strength;
-		sp.onFinished = null;
-		if (!sp.enabled) sp.enabled = true;
-		return sp;
 	}
 }

@@ -5,50 +5,29 @@ public class TweenPosition : UITweener
 {
 	public Vector3 from;
 	public Vector3 to;
-	public bool worldSpace;
 
-	public Vector3 value
-	{
-		get { return worldSpace ? transform.position : transform.localPosition; }
-		set { if (worldSpace) transform.position = value; else transform.localPosition = value; }
-	}
+	public Vector3 value { get { return transform.localPosition; } set { transform.localPosition = value; } }
 
 	protected override void OnUpdate(float factor, bool isFinished) { value = from * (1f - factor) + to * factor; }
 
-	public static TweenPosition Begin(GameObject go, float duration, Vector3 pos) { return Begin(go, duration, pos, false); }
-
-	public static TweenPosition Begin(GameObject go, float duration, Vector3 pos, bool worldSpace)
+	public static TweenPosition Begin(GameObject go, float duration, Vector3 pos)
 	{
 		TweenPosition comp = Begin<TweenPosition>(go, duration);
-		comp.worldSpace = worldSpace;
 		comp.from = comp.value;
 		comp.to = pos;
 		if (duration <= 0f) { comp.Sample(1f, true); comp.enabled = false; }
 		return comp;
 	}
-
-	public override void SetStartToCurrentValue() { from = value; }
-	public override void SetEndToCurrentValue() { to = value; }
 }
 
 public class TweenScale : UITweener
 {
 	public Vector3 from = Vector3.one;
 	public Vector3 to = Vector3.one;
-	public bool updateTable;
-	UITable mTable;
 
 	public Vector3 value { get { return transform.localScale; } set { transform.localScale = value; } }
 
-	protected override void OnUpdate(float factor, bool isFinished)
-	{
-		value = from * (1f - factor) + to * factor;
-		if (updateTable)
-		{
-			if (mTable == null) mTable = NGUITools.FindInParents<UITable>(gameObject);
-			if (mTable != null) mTable.repositionNow = true;
-		}
-	}
+	protected override void OnUpdate(float factor, bool isFinished) { value = from * (1f - factor) + to * factor; }
 
 	public static TweenScale Begin(GameObject go, float duration, Vector3 scale)
 	{
@@ -58,36 +37,19 @@ public class TweenScale : UITweener
 		if (duration <= 0f) { comp.Sample(1f, true); comp.enabled = false; }
 		return comp;
 	}
-
-	public override void SetStartToCurrentValue() { from = value; }
-	public override void SetEndToCurrentValue() { to = value; }
 }
 
 public class TweenRotation : UITweener
 {
 	public Vector3 from;
 	public Vector3 to;
-	public bool quaternionLerp;
 
 	public Quaternion value { get { return transform.localRotation; } set { transform.localRotation = value; } }
 
 	protected override void OnUpdate(float factor, bool isFinished)
 	{
-		value = quaternionLerp ? Quaternion.Slerp(Quaternion.Euler(from), Quaternion.Euler(to), factor)
-			: Quaternion.Euler(new Vector3(Mathf.Lerp(from.x, to.x, factor), Mathf.Lerp(from.y, to.y, factor), Mathf.Lerp(from.z, to.z, factor)));
+		value = Quaternion.Euler(new Vector3(Mathf.Lerp(from.x, to.x, factor), Mathf.Lerp(from.y, to.y, factor), Mathf.Lerp(from.z, to.z, factor)));
 	}
-
-	public static TweenRotation Begin(GameObject go, float duration, Quaternion rot)
-	{
-		TweenRotation comp = Begin<TweenRotation>(go, duration);
-		comp.from = comp.value.eulerAngles;
-		comp.to = rot.eulerAngles;
-		if (duration <= 0f) { comp.Sample(1f, true); comp.enabled = false; }
-		return comp;
-	}
-
-	public override void SetStartToCurrentValue() { from = value.eulerAngles; }
-	public override void SetEndToCurrentValue() { to = value.eulerAngles; }
 }
 
 public class TweenAlpha : UITweener
@@ -123,9 +85,6 @@ public class TweenAlpha : UITweener
 		if (duration <= 0f) { comp.Sample(1f, true); comp.enabled = false; }
 		return comp;
 	}
-
-	public override void SetStartToCurrentValue() { from = value; }
-	public override void SetEndToCurrentValue() { to = value; }
 }
 
 public class TweenColor : UITweener
@@ -142,25 +101,12 @@ public class TweenColor : UITweener
 	}
 
 	protected override void OnUpdate(float factor, bool isFinished) { value = Color.Lerp(from, to, factor); }
-
-	public static TweenColor Begin(GameObject go, float duration, Color color)
-	{
-		TweenColor comp = Begin<TweenColor>(go, duration);
-		comp.from = comp.value;
-		comp.to = color;
-		if (duration <= 0f) { comp.Sample(1f, true); comp.enabled = false; }
-		return comp;
-	}
-
-	public override void SetStartToCurrentValue() { from = value; }
-	public override void SetEndToCurrentValue() { to = value; }
 }
 
 public class TweenTransform : UITweener
 {
 	public Transform from;
 	public Transform to;
-	public bool parentWhenFinished;
 
 	/// Moves, turns and scales the object from the 'from' transform (or where it was) to the 'to' transform.
 	protected override void OnUpdate(float factor, bool isFinished)
@@ -177,17 +123,5 @@ public class TweenTransform : UITweener
 		t.position = from.position * (1f - factor) + to.position * factor;
 		t.localScale = from.localScale * (1f - factor) + to.localScale * factor;
 		t.rotation = Quaternion.Slerp(from.rotation, to.rotation, factor);
-		if (parentWhenFinished && isFinished) t.parent = to;
-	}
-
-	public static TweenTransform Begin(GameObject go, float duration, Transform to) { return Begin(go, duration, null, to); }
-
-	public static TweenTransform Begin(GameObject go, float duration, Transform from, Transform to)
-	{
-		TweenTransform comp = Begin<TweenTransform>(go, duration);
-		comp.from = from;
-		comp.to = to;
-		if (duration <= 0f) { comp.Sample(1f, true); comp.enabled = false; }
-		return comp;
 	}
 }

@@ -5,7 +5,6 @@ public class UIAnchor : MonoBehaviour
 {
 	public enum Side { BottomLeft, Left, TopLeft, Top, TopRight, Right, BottomRight, Bottom, Center }
 
-	public Camera uiCamera;
 	public GameObject container;
 	public Side side = Side.Center;
 	public bool runOnlyOnce = true;

@@ -6,7 +6,6 @@ public class UIAtlas : MonoBehaviour
 {
 	public Material spriteMaterial;
 	public List<UISpriteData> spriteList = new List<UISpriteData>();
-	public float pixelSize = 1f;
 
 	public Texture texture { get { return spriteMaterial != null ? spriteMaterial.mainTexture : null; } }
 
@@ -16,13 +15,5 @@ public class UIAtlas : MonoBehaviour
 		foreach (UISpriteData sd in spriteList)
 			if (sd != null && sd.name == name) return sd;
 		return null;
-	}
-
-	public List<string> GetListOfSprites()
-	{
-		List<string> list = new List<string>();
-		foreach (UISpriteData sd in spriteList)
-			if (sd != null && !string.IsNullOrEmpty(sd.name)) list.Add(sd.name);
-		return list;
 	}
 }

@@ -6,10 +6,6 @@ public class UIButton : UIButtonColor
 {
 	public static UIButton current;
 
-	public bool dragHighlight;
-	public string hoverSprite;
-	public string pressedSprite;
-	public string disabledSprite;
 	public List<EventDelegate> onClick = new List<EventDelegate>();
 
 	[System.NonSerialized] UISprite mSprite;
@@ -68,16 +64,5 @@ public class UIButton : UIButtonColor
 			try { EventDelegate.Execute(onClick); }
 			finally { current = null; }
 		}
-	}
-
-	public override void SetState(State state, bool immediate)
-	{
-		base.SetState(state, immediate);
-		if (mSprite == null) return;
-		string name = mNormalSprite;
-		if (state == State.Hover && !string.IsNullOrEmpty(hoverSprite)) name = hoverSprite;
-		else if (state == State.Pressed && !string.IsNullOrEmpty(pressedSprite)) name = pressedSprite;
-		else if (state == State.Disabled && !string.IsNullOrEmpty(disabledSprite)) name = disabledSprite;
-		if (!string.IsNullOrEmpty(name)) mSprite.spriteName = name;
 	}
 }

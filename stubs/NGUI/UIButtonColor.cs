@@ -16,14 +16,6 @@ public class UIButtonColor : MonoBehaviour
 	protected UIWidget mWidget;
 	protected State mState = State.Normal;
 
-	public State state { get { return mState; } set { SetState(value, false); } }
-
-	public Color defaultColor
-	{
-		get { if (!mInitDone) OnInit(); return mDefaultColor; }
-		set { if (!mInitDone) OnInit(); mDefaultColor = value; if (mState == State.Normal) SetState(State.Normal, true); }
-	}
-
 	public virtual bool isEnabled { get { return enabled; } set { enabled = value; } }
 
 	protected virtual void OnInit()

@@ -11,21 +11,13 @@ public class UICamera : MonoBehaviour
 	public class MouseOrTouch
 	{
 		public Vector2 pos;
-		public Vector2 lastPos;
 		public Vector2 delta;
 		public Vector2 totalDelta;
-		public Camera pressedCam;
 		public GameObject last;
 		public GameObject current;
 		public GameObject pressed;
 		public GameObject dragged;
-		public float pressTime;
-		public float clickTime;
 		public ClickNotification clickNotification = ClickNotification.Always;
-		public bool touchBegan = true;
-		public bool pressStarted;
-		public bool dragStarted;
-		public bool isOverUI { get { return current != null; } }
 	}
 
 	/// Every enabled UICamera.
@@ -35,14 +27,10 @@ public class UICamera : MonoBehaviour
 	public static int currentTouchID = -100;
 	public static MouseOrTouch currentTouch;
 	public static RaycastHit lastHit;
-	public static Vector2 lastTouchPosition;
 	public static GameObject hoveredObject;
-	public static bool inputHasFocus;
 	public static bool CanClickMove = true;
 	/// How many touches the input reports; the game caps it.
 	public static Func<int> GetInputTouchCount = () => Input.touchCount;
-
-	public static int touchCount { get { return GetInputTouchCount != null ? GetInputTouchCount() : 0; } }
 
 	static GameObject mSelected;
 
@@ -59,10 +47,6 @@ public class UICamera : MonoBehaviour
 			if (value != null) Notify(value, "OnSelect", true);
 		}
 	}
-
-	public bool useMouse = true;
-	public bool useTouch = true;
-	public LayerMask eventReceiverMask = -1;
 
 	Camera mCam;
 	public Camera cachedCamera { get { if (mCam == null) mCam = GetComponent<Camera>(); return mCam; } }

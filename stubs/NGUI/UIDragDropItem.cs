@@ -3,11 +3,10 @@ using UnityEngine;
 
 public class UIDragDropItem : MonoBehaviour
 {
-	public enum Restriction { None, Horizontal, Vertical, PressAndHold }
+	public enum Restriction { None, Horizontal, Vertical }
 
 	public Restriction restriction = Restriction.None;
 	public bool cloneOnDrag;
-	public float pressAndHoldDelay = 1f;
 	public bool interactable = true;
 
 	protected Transform mTrans;

@@ -7,10 +7,8 @@ public class UIDragObject : MonoBehaviour
 
 	public Transform target;
 	public Vector3 dragMovement = Vector3.one;
-	public Vector3 scrollMomentum = Vector3.zero;
 	public bool restrictWithinPanel;
 	public DragEffect dragEffect = DragEffect.MomentumAndSpring;
-	public float momentumAmount = 35f;
 
 	bool mPressed;
 

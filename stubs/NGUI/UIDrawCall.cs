@@ -4,9 +4,4 @@ using UnityEngine;
 public class UIDrawCall : MonoBehaviour
 {
 	public enum Clipping { None = 0, TextureMask = 1, SoftClip = 3, ConstrainButDontClip = 4 }
-
-	public int renderQueue;
-	public int depthStart;
-	public int depthEnd;
-	public UIPanel panel;
 }

@@ -8,18 +8,13 @@ public class UIGrid : MonoBehaviour
 	public enum Arrangement { Horizontal, Vertical, CellSnap }
 	public enum Sorting { None, Alphabetic, Horizontal, Vertical, Custom }
 
-	public delegate void OnReposition();
-
 	public Arrangement arrangement = Arrangement.Horizontal;
 	public Sorting sorting = Sorting.None;
 	public UIWidget.Pivot pivot = UIWidget.Pivot.TopLeft;
 	public int maxPerLine;
 	public float cellWidth = 200f;
 	public float cellHeight = 200f;
-	public bool animateSmoothly;
 	public bool hideInactive = true;
-	public bool keepWithinPanel;
-	public OnReposition onReposition;
 	/// The order of the children when set (used before the sorting kind).
 	public Comparison<Transform> onCustomSort;
 
@@ -46,7 +41,6 @@ public class UIGrid : MonoBehaviour
 		else if (sorting == Sorting.Alphabetic) list.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
 		else if (sorting == Sorting.Horizontal) list.Sort((a, b) => a.localPosition.x.CompareTo(b.localPosition.x));
 		else if (sorting == Sorting.Vertical) list.Sort((a, b) => b.localPosition.y.CompareTo(a.localPosition.y));
-		else if (sorting == Sorting.Custom) Sort(list);
 		return list;
 	}
 
@@ -55,27 +49,6 @@ public class UIGrid : MonoBehaviour
 		List<Transform> list = GetChildList();
 		return index < list.Count ? list[index] : null;
 	}
-
-	public int GetIndex(Transform trans) { return GetChildList().IndexOf(trans); }
-
-	public void AddChild(Transform trans) { AddChild(trans, true); }
-
-	public void AddChild(Transform trans, bool sort)
-	{
-		if (trans == null) return;
-		trans.parent = transform;
-		ResetPosition(GetChildList());
-	}
-
-	public bool RemoveChild(Transform t)
-	{
-		List<Transform> list = GetChildList();
-		if (!list.Remove(t)) return false;
-		ResetPosition(list);
-		return true;
-	}
-
-	protected virtual void Sort(List<Transform> list) { }
 
 	protected virtual void Start()
 	{
@@ -92,12 +65,6 @@ public class UIGrid : MonoBehaviour
 	{
 		mReposition = false;
 		ResetPosition(GetChildList());
-		if (keepWithinPanel)
-		{
-			UIPanel panel = NGUITools.FindInParents<UIPanel>(gameObject);
-			if (panel != null) panel.ConstrainTargetToBounds(transform, true);
-		}
-		if (onReposition != null) onReposition();
 	}
 
 	protected void ResetPosition(List<Transform> list)

@@ -5,18 +5,12 @@ using UnityEngine;
 public class UIInput : MonoBehaviour
 {
 	public enum InputType { Standard, AutoCorrect, Password }
-	public enum KeyboardType { Default, ASCIICapable, NumbersAndPunctuation, URL, NumberPad, PhonePad, NamePhonePad, EmailAddress }
-	public enum Validation { None, Integer, Float, Alphanumeric, Username, Name, Filename }
 
 	public static UIInput current;
 	public static UIInput selection;
 
 	public UILabel label;
 	public InputType inputType = InputType.Standard;
-	public KeyboardType keyboardType = KeyboardType.Default;
-	public Validation validation = Validation.None;
-	public int characterLimit;
-	public Color activeTextColor = Color.white;
 	public List<EventDelegate> onSubmit = new List<EventDelegate>();
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 
@@ -36,8 +30,6 @@ public class UIInput : MonoBehaviour
 		get { return mValue ?? ""; }
 		set { Set(value, true); }
 	}
-
-	public string text { get { return value; } set { this.value = value; } }
 
 	public bool isSelected
 	{
@@ -63,8 +55,6 @@ public class UIInput : MonoBehaviour
 		InitDefault();
 		if (value == null) value = "";
 		value = value.Replace("\\b", "\b");
-		value = Validate(value);
-		if (characterLimit > 0 && value.Length > characterLimit) value = value.Substring(0, characterLimit);
 		if (value == this.value && mValue != null) return;
 		mValue = value;
 		UpdateLabel();
@@ -76,25 +66,8 @@ public class UIInput : MonoBehaviour
 		}
 	}
 
-	string Validate(string val)
-	{
-		if (validation == Validation.None) return val;
-		System.Text.StringBuilder sb = new System.Text.StringBuilder(val.Length);
-		foreach (char ch in val)
-		{
-			bool ok;
-			if (validation == Validation.Integer) ok = char.IsDigit(ch) || (ch == '-' && sb.Length == 0);
-			else if (validation == Validation.Float) ok = char.IsDigit(ch) || (ch == '-' && sb.Length == 0) || (ch == '.' && sb.ToString().IndexOf('.') < 0);
-			else if (validation == Validation.Alphanumeric) ok = char.IsLetterOrDigit(ch);
-			else if (validation == Validation.Username) ok = char.IsLetterOrDigit(ch) || ch == '_';
-			else ok = ch != '\n' && ch != '\r';
-			if (ok) sb.Append(validation == Validation.Username ? char.ToLowerInvariant(ch) : ch);
-		}
-		return sb.ToString();
-	}
-
 	/// Shows the value on the label (stars for a password), or the default text when empty.
-	public void UpdateLabel()
+	void UpdateLabel()
 	{
 		if (label == null) return;
 		string v = value;
@@ -117,6 +90,4 @@ public class UIInput : MonoBehaviour
 		try { EventDelegate.Execute(onSubmit); }
 		finally { current = null; }
 	}
-
-	public void RemoveFocus() { isSelected = false; }
 }

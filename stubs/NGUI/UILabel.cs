@@ -6,12 +6,9 @@ public class UILabel : UIWidget
 {
 	public enum Effect { None, Shadow, Outline, Outline8 }
 	public enum Overflow { ShrinkContent, ClampContent, ResizeFreely, ResizeHeight }
-	public enum Crispness { Never, OnDesktop, Always }
 
 	[SerializeField] string mText = "";
 	[SerializeField] int mFontSize = 16;
-	[SerializeField] Font mTrueTypeFont;
-	[SerializeField] FontStyle mFontStyle = FontStyle.Normal;
 	[SerializeField] Effect mEffectStyle = Effect.None;
 	[SerializeField] Color mEffectColor = Color.black;
 	[SerializeField] Vector2 mEffectDistance = Vector2.one;
@@ -21,7 +18,6 @@ public class UILabel : UIWidget
 	[SerializeField] Color mGradientBottom = new Color(0.7f, 0.7f, 0.7f);
 	[SerializeField] int mSpacingX;
 	[SerializeField] int mSpacingY;
-	[SerializeField] int mMaxLineCount;
 	[SerializeField] bool mEncoding = true;
 	string mProcessedText;
 	Vector2 mPrintedSize;
@@ -40,8 +36,6 @@ public class UILabel : UIWidget
 	}
 
 	public int fontSize { get { return mFontSize; } set { value = Mathf.Clamp(value, 0, 256); if (mFontSize != value) { mFontSize = value; MarkAsChanged(); ProcessText(); } } }
-	public Font trueTypeFont { get { return mTrueTypeFont; } set { mTrueTypeFont = value; MarkAsChanged(); } }
-	public FontStyle fontStyle { get { return mFontStyle; } set { mFontStyle = value; MarkAsChanged(); } }
 	public Effect effectStyle { get { return mEffectStyle; } set { mEffectStyle = value; MarkAsChanged(); } }
 	public Color effectColor { get { return mEffectColor; } set { mEffectColor = value; MarkAsChanged(); } }
 	public Vector2 effectDistance { get { return mEffectDistance; } set { mEffectDistance = value; MarkAsChanged(); } }
@@ -51,15 +45,6 @@ public class UILabel : UIWidget
 	public Color gradientBottom { get { return mGradientBottom; } set { mGradientBottom = value; MarkAsChanged(); } }
 	public int spacingX { get { return mSpacingX; } set { mSpacingX = value; MarkAsChanged(); ProcessText(); } }
 	public int spacingY { get { return mSpacingY; } set { mSpacingY = value; MarkAsChanged(); ProcessText(); } }
-	public int maxLineCount { get { return mMaxLineCount; } set { mMaxLineCount = Mathf.Max(value, 0); ProcessText(); } }
-	public bool supportEncoding { get { return mEncoding; } set { mEncoding = value; ProcessText(); } }
-	public bool multiLine { get { return mMaxLineCount != 1; } set { maxLineCount = value ? 0 : 1; } }
-
-	/// The text as shown: markup removed and lines wrapped to the width where the label does not grow sideways.
-	public string processedText { get { if (mProcessedText == null) ProcessText(); return mProcessedText; } }
-
-	/// The size of the shown text.
-	public Vector2 printedSize { get { if (mProcessedText == null) ProcessText(); return mPrintedSize; } }
 
 	/// Lays the text out with a plain measure (half the font size a glyph, CJK glyphs full), growing the label as its overflow allows.
 	public void ProcessText()
@@ -89,13 +74,7 @@ public class UILabel : UIWidget
 			sb.Append(ch);
 		}
 		widest = Mathf.Max(widest, lineW);
-		if (mMaxLineCount > 0 && lines > mMaxLineCount)
-		{
-			string[] parts = sb.ToString().Split('\n');
-			mProcessedText = string.Join("\n", parts, 0, mMaxLineCount);
-			lines = mMaxLineCount;
-		}
-		else mProcessedText = sb.ToString();
+		mProcessedText = sb.ToString();
 		mPrintedSize = new Vector2(Mathf.Ceil(widest), Mathf.Ceil(lines * lineHeight - mSpacingY));
 		if (mOverflow == Overflow.ResizeFreely)
 			SetDimensions(Mathf.Max(2, Mathf.RoundToInt(mPrintedSize.x)), Mathf.Max(2, Mathf.RoundToInt(mPrintedSize.y)));
@@ -104,7 +83,7 @@ public class UILabel : UIWidget
 	}
 
 	/// The text without NGUI's markup ([rrggbb], [-], [b], [i], [u], [s], [sub], [sup], [url=..], [/..]).
-	public static string StripSymbols(string text)
+	static string StripSymbols(string text)
 	{
 		if (string.IsNullOrEmpty(text) || text.IndexOf('[') < 0) return text ?? "";
 		StringBuilder sb = new StringBuilder(text.Length);

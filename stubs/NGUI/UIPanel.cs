@@ -4,20 +4,14 @@ using UnityEngine;
 
 public class UIPanel : UIRect
 {
-	public enum RenderQueue { Automatic, StartAt, Explicit }
-
 	public delegate void OnClippingMoved(UIPanel panel);
 
 	/// Every enabled panel.
 	public static List<UIPanel> list = new List<UIPanel>();
 
 	public OnClippingMoved onClipMove;
-	public RenderQueue renderQueue = RenderQueue.Automatic;
 	public int startingRenderQueue = 3000;
 	public int renderQueueReserved;
-	public int sortingOrder;
-	public bool widgetsAreStatic;
-	public bool cullWhileDragging = true;
 	public List<UIDrawCall> drawCalls = new List<UIDrawCall>();
 
 	[SerializeField] float mAlpha = 1f;
@@ -33,16 +27,6 @@ public class UIPanel : UIRect
 		set { mAlpha = Mathf.Clamp01(value); }
 	}
 
-	public override float finalAlpha
-	{
-		get
-		{
-			Transform t = cachedTransform.parent;
-			UIPanel p = t != null ? NGUITools.FindInParents<UIPanel>(t) : null;
-			return p != null ? mAlpha * p.finalAlpha : mAlpha;
-		}
-	}
-
 	public int depth
 	{
 		get { return mDepth; }
@@ -50,7 +34,6 @@ public class UIPanel : UIRect
 	}
 
 	public UIDrawCall.Clipping clipping { get { return mClipping; } set { mClipping = value; } }
-	public bool hasClipping { get { return mClipping == UIDrawCall.Clipping.SoftClip || mClipping == UIDrawCall.Clipping.TextureMask; } }
 	public Vector2 clipSoftness { get { return mClipSoftness; } set { mClipSoftness = value; } }
 
 	public Vector2 clipOffset
@@ -101,24 +84,6 @@ public class UIPanel : UIRect
 
 	public void SetDirty() { }
 	public void Refresh() { }
-	public void RebuildAllDrawCalls() { }
-
-	/// Whether the point (world space) lies inside the clip region.
-	public bool IsVisible(Vector3 worldPos)
-	{
-		if (!hasClipping) return true;
-		Vector3 p = cachedTransform.InverseTransformPoint(worldPos);
-		Vector4 cr = clipRange;
-		return Mathf.Abs(p.x - cr.x) <= cr.z * 0.5f && Mathf.Abs(p.y - cr.y) <= cr.w * 0.5f;
-	}
-
-	public bool IsVisible(UIWidget w)
-	{
-		if (w == null || !w.isVisible) return false;
-		if (!hasClipping) return true;
-		foreach (Vector3 c in w.worldCorners) if (IsVisible(c)) return true;
-		return false;
-	}
 
 	/// How far the target bounds must move to lie within the clip region (in panel space).
 	public Vector3 CalculateConstrainOffset(Vector2 min, Vector2 max)
@@ -169,6 +134,4 @@ public class UIPanel : UIRect
 		}
 		return panel;
 	}
-
-	public static UIPanel Find(Transform trans) { return Find(trans, false); }
 }

@@ -6,13 +6,9 @@ public class UIProgressBar : MonoBehaviour
 {
 	public enum FillDirection { LeftToRight, RightToLeft, BottomToTop, TopToBottom }
 
-	public delegate void OnDragFinished();
-
+	/// The bar whose onChange delegates are running.
 	public static UIProgressBar current;
 
-	public OnDragFinished onDragFinished;
-	public Transform thumb;
-	public int numberOfSteps;
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 
 	[SerializeField] protected UIWidget mBG;
@@ -20,21 +16,13 @@ public class UIProgressBar : MonoBehaviour
 	[SerializeField] protected float mValue = 1f;
 	[SerializeField] protected FillDirection mFill = FillDirection.LeftToRight;
 
-	public UIWidget foregroundWidget { get { return mFG; } set { if (mFG != value) { mFG = value; ForceUpdate(); } } }
-	public UIWidget backgroundWidget { get { return mBG; } set { if (mBG != value) { mBG = value; ForceUpdate(); } } }
-	public FillDirection fillDirection { get { return mFill; } set { if (mFill != value) { mFill = value; ForceUpdate(); } } }
-
-	/// The value, snapped to the steps when there are any.
 	public float value
 	{
-		get
-		{
-			if (numberOfSteps > 1) return Mathf.Round(mValue * (numberOfSteps - 1)) / (numberOfSteps - 1);
-			return mValue;
-		}
+		get { return mValue; }
 		set { Set(value, true); }
 	}
 
+	/// The alpha of the foreground and background widgets.
 	public float alpha
 	{
 		get
@@ -47,11 +35,6 @@ public class UIProgressBar : MonoBehaviour
 		{
 			if (mFG != null) mFG.alpha = value;
 			if (mBG != null) mBG.alpha = value;
-			if (thumb != null)
-			{
-				UIWidget w = thumb.GetComponent<UIWidget>();
-				if (w != null) w.alpha = value;
-			}
 		}
 	}
 
@@ -59,9 +42,8 @@ public class UIProgressBar : MonoBehaviour
 	{
 		float val = Mathf.Clamp01(input);
 		if (mValue == val) return;
-		float before = value;
 		mValue = val;
-		if (notify && before != value && current == null && EventDelegate.IsValid(onChange))
+		if (notify && current == null && EventDelegate.IsValid(onChange))
 		{
 			current = this;
 			try { EventDelegate.Execute(onChange); }
@@ -73,27 +55,12 @@ public class UIProgressBar : MonoBehaviour
 	/// Shows the value: a filled foreground sprite gets it as its fill amount.
 	public virtual void ForceUpdate()
 	{
-		float v = value;
 		UIBasicSprite sprite = mFG as UIBasicSprite;
-		if (sprite != null && sprite.type == UIBasicSprite.Type.Filled)
-		{
-			if (mFill == FillDirection.LeftToRight || mFill == FillDirection.RightToLeft) sprite.fillDirection = UIBasicSprite.FillDirection.Horizontal;
-			else sprite.fillDirection = UIBasicSprite.FillDirection.Vertical;
-			sprite.invert = mFill == FillDirection.RightToLeft || mFill == FillDirection.TopToBottom;
-			sprite.fillAmount = v;
-		}
-		if (thumb != null && mBG != null)
-		{
-			Vector3[] c = mBG.localCorners;
-			Vector3 pos = thumb.localPosition;
-			bool horizontal = mFill == FillDirection.LeftToRight || mFill == FillDirection.RightToLeft;
-			bool inverted = mFill == FillDirection.RightToLeft || mFill == FillDirection.TopToBottom;
-			float f = inverted ? 1f - v : v;
-			Vector3 local = horizontal ? new Vector3(Mathf.Lerp(c[0].x, c[2].x, f), (c[0].y + c[1].y) * 0.5f) : new Vector3((c[0].x + c[2].x) * 0.5f, Mathf.Lerp(c[0].y, c[1].y, f));
-			Vector3 world = mBG.cachedTransform.TransformPoint(local);
-			Vector3 inParent = thumb.parent != null ? thumb.parent.InverseTransformPoint(world) : world;
-			thumb.localPosition = new Vector3(inParent.x, inParent.y, pos.z);
-		}
+		if (sprite == null || sprite.type != UIBasicSprite.Type.Filled) return;
+		bool horizontal = mFill == FillDirection.LeftToRight || mFill == FillDirection.RightToLeft;
+		sprite.fillDirection = horizontal ? UIBasicSprite.FillDirection.Horizontal : UIBasicSprite.FillDirection.Vertical;
+		sprite.invert = mFill == FillDirection.RightToLeft || mFill == FillDirection.TopToBottom;
+		sprite.fillAmount = mValue;
 	}
 
 	protected virtual void Start() { ForceUpdate(); }

@@ -43,23 +43,6 @@ public abstract class UIRect : MonoBehaviour
 
 	public abstract float alpha { get; set; }
 
-	public bool isAnchored
-	{
-		get { return leftAnchor.target != null || rightAnchor.target != null || bottomAnchor.target != null || topAnchor.target != null; }
-	}
-
-	/// The alpha of this rectangle times that of every panel above it.
-	public virtual float finalAlpha
-	{
-		get
-		{
-			float a = alpha;
-			Transform t = cachedTransform.parent;
-			UIPanel p = t != null ? NGUITools.FindInParents<UIPanel>(t) : null;
-			return p != null ? a * p.finalAlpha : a;
-		}
-	}
-
 	public virtual void Invalidate(bool includeChildren) { }
 
 	/// Ties all four sides to the target, keeping offsets of zero.
@@ -81,14 +64,4 @@ public abstract class UIRect : MonoBehaviour
 		bottomAnchor.Set(t, 0f, bottom);
 		topAnchor.Set(t, 1f, top);
 	}
-
-	public void ResetAnchors()
-	{
-		leftAnchor.Set(null, 0f, 0f);
-		rightAnchor.Set(null, 1f, 0f);
-		bottomAnchor.Set(null, 0f, 0f);
-		topAnchor.Set(null, 1f, 0f);
-	}
-
-	public virtual void UpdateAnchors() { }
 }

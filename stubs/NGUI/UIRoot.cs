@@ -16,8 +16,6 @@ public class UIRoot : MonoBehaviour
 	public int maximumHeight = 1536;
 	public bool fitWidth;
 	public bool fitHeight = true;
-	public bool adjustByDPI;
-	public bool shrinkPortraitUI;
 
 	/// The height the UI is laid out for.
 	public int activeHeight

@@ -10,18 +10,6 @@ public class UIScrollBar : UISlider
 	public float barSize
 	{
 		get { return mSize; }
-		set
-		{
-			float val = Mathf.Clamp01(value);
-			if (mSize == val) return;
-			mSize = val;
-			if (current == null && EventDelegate.IsValid(onChange))
-			{
-				current = this;
-				try { EventDelegate.Execute(onChange); }
-				finally { current = null; }
-			}
-			ForceUpdate();
-		}
+		set { mSize = Mathf.Clamp01(value); }
 	}
 }

@@ -6,27 +6,14 @@ public class UIScrollView : MonoBehaviour
 {
 	public enum Movement { Horizontal, Vertical, Unrestricted, Custom }
 	public enum DragEffect { None, Momentum, MomentumAndSpring }
-	public enum ShowCondition { Always, OnlyIfNeeded, WhenDragging }
-
 	public delegate void OnDragNotification();
-
-	public static List<UIScrollView> list = new List<UIScrollView>();
 
 	public Movement movement = Movement.Horizontal;
 	public DragEffect dragEffect = DragEffect.MomentumAndSpring;
 	public bool restrictWithinPanel = true;
 	public bool disableDragIfFits;
-	public bool smoothDragStart = true;
-	public float momentumAmount = 35f;
 	public float scrollWheelFactor = 0.25f;
-	public Vector2 customMovement = new Vector2(1f, 0f);
-	public UIProgressBar horizontalScrollBar;
-	public UIProgressBar verticalScrollBar;
-	public ShowCondition showScrollBars = ShowCondition.OnlyIfNeeded;
-	public OnDragNotification onDragStarted;
 	public OnDragNotification onDragFinished;
-	public OnDragNotification onMomentumMove;
-	public OnDragNotification onStoppedMoving;
 	public UICenterOnChild centerOnChild;
 
 	Transform mTrans;
@@ -37,19 +24,17 @@ public class UIScrollView : MonoBehaviour
 	public UIPanel panel { get { if (mPanel == null) mPanel = GetComponent<UIPanel>(); return mPanel; } }
 	Transform trans { get { if (mTrans == null) mTrans = transform; return mTrans; } }
 
-	public bool isDragging { get { return mPressed && mDragStarted; } }
-
 	/// The bounds of the content, in the panel's space.
 	public virtual Bounds bounds { get { return NGUIMath.CalculateRelativeWidgetBounds(trans, trans); } }
 
 	public bool canMoveHorizontally
 	{
-		get { return movement == Movement.Horizontal || movement == Movement.Unrestricted || (movement == Movement.Custom && customMovement.x != 0f); }
+		get { return movement == Movement.Horizontal || movement == Movement.Unrestricted; }
 	}
 
 	public bool canMoveVertically
 	{
-		get { return movement == Movement.Vertical || movement == Movement.Unrestricted || (movement == Movement.Custom && customMovement.y != 0f); }
+		get { return movement == Movement.Vertical || movement == Movement.Unrestricted; }
 	}
 
 	public virtual bool shouldMoveHorizontally
@@ -67,9 +52,6 @@ public class UIScrollView : MonoBehaviour
 		if (panel != null && panel.clipping == UIDrawCall.Clipping.None) panel.clipping = UIDrawCall.Clipping.ConstrainButDontClip;
 	}
 
-	protected virtual void OnEnable() { if (!list.Contains(this)) list.Add(this); }
-	protected virtual void OnDisable() { list.Remove(this); }
-
 	/// Moves the content by the amount (panel space), moving the clip region the other way.
 	public virtual void MoveRelative(Vector3 relative)
 	{
@@ -79,14 +61,6 @@ public class UIScrollView : MonoBehaviour
 		co.x -= relative.x;
 		co.y -= relative.y;
 		panel.clipOffset = co;
-		UpdateScrollbars(false);
-	}
-
-	public void MoveAbsolute(Vector3 absolute)
-	{
-		Vector3 a = trans.InverseTransformPoint(absolute);
-		Vector3 b = trans.InverseTransformPoint(Vector3.zero);
-		MoveRelative(a - b);
 	}
 
 	/// Moves the content back inside the clip region; true when it had to move.
@@ -141,7 +115,6 @@ public class UIScrollView : MonoBehaviour
 		if (canMoveVertically) clip.y = oy;
 		Vector4 cr = panel.baseClipRegion;
 		panel.clipOffset = new Vector2(clip.x - cr.x, clip.y - cr.y);
-		if (updateScrollbars) UpdateScrollbars(false);
 	}
 
 	/// Puts the content back at its start (top or left).
@@ -149,30 +122,6 @@ public class UIScrollView : MonoBehaviour
 	{
 		SetDragAmount(0f, 0f, false);
 		SetDragAmount(0f, 0f, true);
-	}
-
-	public void InvalidateBounds() { }
-
-	public void UpdatePosition() { }
-
-	/// Sets the scroll bars to where the content is.
-	public virtual void UpdateScrollbars(bool recalculateBounds)
-	{
-		if (panel == null || (horizontalScrollBar == null && verticalScrollBar == null)) return;
-		Bounds b = bounds;
-		Vector4 clip = panel.finalClipRegion;
-		if (horizontalScrollBar != null && b.size.x > clip.z)
-			horizontalScrollBar.value = Mathf.Clamp01((clip.x - clip.z * 0.5f - b.min.x) / (b.size.x - clip.z));
-		if (verticalScrollBar != null && b.size.y > clip.w)
-			verticalScrollBar.value = Mathf.Clamp01((b.max.y - clip.y - clip.w * 0.5f) / (b.size.y - clip.w));
-	}
-
-	/// Called by a scroll bar that the user moved.
-	public void OnScrollBar()
-	{
-		float x = horizontalScrollBar != null ? horizontalScrollBar.value : 0f;
-		float y = verticalScrollBar != null ? verticalScrollBar.value : 0f;
-		SetDragAmount(x, y, false);
 	}
 
 	public void Press(bool pressed)
@@ -201,11 +150,9 @@ public class UIScrollView : MonoBehaviour
 		if (!mDragStarted)
 		{
 			mDragStarted = true;
-			if (onDragStarted != null) onDragStarted();
 		}
 		Vector2 d = UICamera.currentTouch.delta * UIRoot.GetPixelSizeAdjustment(gameObject);
 		Vector3 offset = new Vector3(canMoveHorizontally ? d.x : 0f, canMoveVertically ? d.y : 0f, 0f);
-		if (movement == Movement.Custom) offset = new Vector3(d.x * customMovement.x, d.y * customMovement.y, 0f);
 		MoveRelative(offset);
 		if (restrictWithinPanel && dragEffect == DragEffect.None && panel != null && panel.clipping != UIDrawCall.Clipping.None) RestrictWithinBounds(true, canMoveHorizontally, canMoveVertically);
 	}
@@ -219,6 +166,5 @@ public class UIScrollView : MonoBehaviour
 		Vector3 offset = canMoveVertically ? new Vector3(0f, -amount, 0f) : new Vector3(amount, 0f, 0f);
 		MoveRelative(offset);
 		if (restrictWithinPanel && panel != null && panel.clipping != UIDrawCall.Clipping.None) RestrictWithinBounds(true, canMoveHorizontally, canMoveVertically);
-		if (onStoppedMoving != null) onStoppedMoving();
 	}
 }

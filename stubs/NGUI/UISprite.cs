@@ -18,9 +18,6 @@ public class UISprite : UIBasicSprite
 		set { if (mSpriteName != value) { mSpriteName = value; MarkAsChanged(); } }
 	}
 
-	/// Whether the atlas holds the named sprite.
-	public bool isValid { get { return GetAtlasSprite() != null; } }
-
 	public override Material material { get { return mAtlas != null ? mAtlas.spriteMaterial : null; } set { } }
 	public override Texture mainTexture { get { return mAtlas != null ? mAtlas.texture : null; } set { } }
 

@@ -8,17 +8,12 @@ public class UITable : MonoBehaviour
 	public enum Direction { Down, Up }
 	public enum Sorting { None, Alphabetic, Horizontal, Vertical, Custom }
 
-	public delegate void OnReposition();
-
 	public int columns;
 	public Direction direction = Direction.Down;
 	public Sorting sorting = Sorting.None;
 	public UIWidget.Pivot pivot = UIWidget.Pivot.TopLeft;
-	public UIWidget.Pivot cellAlignment = UIWidget.Pivot.TopLeft;
 	public bool hideInactive = true;
-	public bool keepWithinPanel;
 	public Vector2 padding = Vector2.zero;
-	public OnReposition onReposition;
 	public Comparison<Transform> onCustomSort;
 
 	bool mReposition;
@@ -59,12 +54,6 @@ public class UITable : MonoBehaviour
 		mReposition = false;
 		List<Transform> children = GetChildList();
 		if (children.Count > 0) RepositionVariableSize(children);
-		if (keepWithinPanel)
-		{
-			UIPanel panel = NGUITools.FindInParents<UIPanel>(gameObject);
-			if (panel != null) panel.ConstrainTargetToBounds(transform, true);
-		}
-		if (onReposition != null) onReposition();
 	}
 
 	void RepositionVariableSize(List<Transform> children)

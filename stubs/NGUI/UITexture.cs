@@ -15,7 +15,6 @@ public class UITexture : UIBasicSprite
 	[SerializeField] Texture mTexture;
 	[SerializeField] Material mMat;
 	[SerializeField] Shader mShader;
-	[SerializeField] Rect mRect = new Rect(0f, 0f, 1f, 1f);
 	[SerializeField] string mTextureName;
 
 	public e_UILOADSTATE mLoadState = e_UILOADSTATE.e_UILOADSTATE_NONE;
@@ -30,7 +29,6 @@ public class UITexture : UIBasicSprite
 
 	public override Material material { get { return mMat; } set { if (mMat != value) { mMat = value; MarkAsChanged(); } } }
 	public override Shader shader { get { return mShader; } set { if (mShader != value) { mShader = value; MarkAsChanged(); } } }
-	public Rect uvRect { get { return mRect; } set { mRect = value; MarkAsChanged(); } }
 
 	/// The image file shown; setting it loads the file (a blank placeholder, as nothing is drawn).
 	public string textureName
@@ -67,7 +65,7 @@ public class UITexture : UIBasicSprite
 		Texture tex = mainTexture;
 		if (tex != null && (type == Type.Simple || type == Type.Filled))
 		{
-			int w = Mathf.RoundToInt(tex.width * mRect.width), h = Mathf.RoundToInt(tex.height * mRect.height);
+			int w = tex.width, h = tex.height;
 			if (w > 0 && h > 0) SetDimensions(w, h);
 		}
 	}

@@ -29,16 +29,6 @@ public class UIToggle : MonoBehaviour
 		}
 	}
 
-	public bool isChecked { get { return value; } set { this.value = value; } }
-
-	/// The active toggle of the group.
-	public static UIToggle GetActiveToggle(int group)
-	{
-		foreach (UIToggle t in list)
-			if (t != null && t.group == group && t.value) return t;
-		return null;
-	}
-
 	protected virtual void OnEnable() { if (!list.Contains(this)) list.Add(this); }
 	protected virtual void OnDisable() { list.Remove(this); }
 

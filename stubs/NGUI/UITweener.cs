@@ -44,13 +44,6 @@ public abstract class UITweener : MonoBehaviour
 		}
 	}
 
-	/// How far the tween has come, 0 to 1.
-	public float tweenFactor { get { return mFactor; } set { mFactor = Mathf.Clamp01(value); } }
-
-	public bool isForward { get { return amountPerDelta > 0f; } }
-
-	protected virtual void Reset() { }
-
 	protected virtual void Start() { Update(); }
 
 	protected virtual void Update()
@@ -101,7 +94,7 @@ public abstract class UITweener : MonoBehaviour
 						for (int i = 0; i < mTemp.Count; ++i)
 						{
 							EventDelegate ed = mTemp[i];
-							if (ed != null && !ed.oneShot) EventDelegate.Add(onFinished, ed, ed.oneShot);
+							if (ed != null && !ed.oneShot) EventDelegate.Add(onFinished, ed);
 						}
 						mTemp = null;
 					}
@@ -114,17 +107,8 @@ public abstract class UITweener : MonoBehaviour
 		else Sample(mFactor, false);
 	}
 
-	/// Replaces the onFinished delegates with this one.
-	public void SetOnFinished(EventDelegate.Callback del) { EventDelegate.Set(onFinished, del); }
-	public void SetOnFinished(EventDelegate del) { EventDelegate.Set(onFinished, del); }
 	public void AddOnFinished(EventDelegate.Callback del) { EventDelegate.Add(onFinished, del); }
 	public void AddOnFinished(EventDelegate del) { EventDelegate.Add(onFinished, del); }
-
-	public void RemoveOnFinished(EventDelegate del)
-	{
-		if (onFinished != null) onFinished.Remove(del);
-		if (mTemp != null) mTemp.Remove(del);
-	}
 
 	protected virtual void OnDisable() { mStarted = false; }
 
@@ -184,7 +168,6 @@ public abstract class UITweener : MonoBehaviour
 
 	public void PlayForward() { Play(true); }
 	public void PlayReverse() { Play(false); }
-	public void Toggle() { if (mFactor > 0f) mAmountPerDelta = -amountPerDelta; else mAmountPerDelta = Mathf.Abs(amountPerDelta); enabled = true; }
 
 	/// Goes back to the start (the 'to' end when playing in reverse), to run again.
 	public void ResetToBeginning()
@@ -218,7 +201,4 @@ public abstract class UITweener : MonoBehaviour
 		comp.enabled = true;
 		return comp;
 	}
-
-	public virtual void SetStartToCurrentValue() { }
-	public virtual void SetEndToCurrentValue() { }
 }

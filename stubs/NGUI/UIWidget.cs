@@ -8,7 +8,6 @@ public class UIWidget : UIRect
 	public delegate void OnDimensionsChanged();
 
 	public OnDimensionsChanged onChange;
-	public bool autoResizeBoxCollider;
 
 	[SerializeField] protected Color mColor = Color.white;
 	[SerializeField] protected Pivot mPivot = Pivot.Center;
@@ -35,8 +34,8 @@ public class UIWidget : UIRect
 		set { if (mDepth != value) { mDepth = value; mChanged = true; } }
 	}
 
-	public virtual int minWidth { get { return 2; } }
-	public virtual int minHeight { get { return 2; } }
+	const int minWidth = 2;
+	const int minHeight = 2;
 
 	public int width
 	{
@@ -50,8 +49,6 @@ public class UIWidget : UIRect
 		set { SetDimensions(mWidth, value); }
 	}
 
-	public Vector2 localSize { get { return new Vector2(mWidth, mHeight); } }
-
 	public Pivot pivot
 	{
 		get { return mPivot; }
@@ -59,8 +56,6 @@ public class UIWidget : UIRect
 	}
 
 	public Vector2 pivotOffset { get { return NGUIMath.GetPivotOffset(mPivot); } }
-
-	public bool hasChanged { get { return mChanged; } }
 
 	public virtual Texture mainTexture { get { return null; } set { } }
 	public virtual Material material { get { return null; } set { } }
@@ -81,8 +76,6 @@ public class UIWidget : UIRect
 		if (mPanel == null) mPanel = NGUITools.FindInParents<UIPanel>(cachedTransform);
 		return mPanel;
 	}
-
-	public bool isVisible { get { return enabled && cachedGameObject.activeInHierarchy && finalAlpha > 0.001f; } }
 
 	public void SetDimensions(int w, int h)
 	{

@@ -58,20 +58,6 @@ public class UIWrapContent : MonoBehaviour
 		ResetChildPositions();
 	}
 
-	public void SortAlphabetically()
-	{
-		if (!CacheScrollView()) return;
-		mChildren.Clear();
-		for (int i = 0; i < mTrans.childCount; ++i)
-		{
-			Transform t = mTrans.GetChild(i);
-			if (hideInactive && !t.gameObject.activeInHierarchy) continue;
-			mChildren.Add(t);
-		}
-		mChildren.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
-		ResetChildPositions();
-	}
-
 	void ResetChildPositions()
 	{
 		for (int i = 0; i < mChildren.Count; ++i)
