@@ -1,11 +1,11 @@
 // Stand-in for NGUI's UIScrollView: moves its panel's content by drags and scroll amounts, keeping the clip region in place.
-using System.Collections.Generic;
 using UnityEngine;
 
 public class UIScrollView : MonoBehaviour
 {
 	public enum Movement { Horizontal, Vertical, Unrestricted, Custom }
 	public enum DragEffect { None, Momentum, MomentumAndSpring }
+
 	public delegate void OnDragNotification();
 
 	public Movement movement = Movement.Horizontal;
