@@ -19,8 +19,6 @@ public class UILabel : UIWidget
 	[SerializeField] int mSpacingX;
 	[SerializeField] int mSpacingY;
 	[SerializeField] bool mEncoding = true;
-	string mProcessedText;
-	Vector2 mPrintedSize;
 
 	public string text
 	{
@@ -53,7 +51,6 @@ public class UILabel : UIWidget
 		float lineHeight = mFontSize + mSpacingY;
 		bool wrap = mOverflow != Overflow.ResizeFreely;
 		int maxW = wrap ? mWidth : int.MaxValue;
-		StringBuilder sb = new StringBuilder();
 		float lineW = 0f, widest = 0f;
 		int lines = 1;
 		foreach (char ch in plain)
@@ -61,25 +58,23 @@ public class UILabel : UIWidget
 			if (ch == '\n')
 			{
 				widest = Mathf.Max(widest, lineW);
-				lineW = 0f; ++lines; sb.Append(ch);
+				lineW = 0f; ++lines;
 				continue;
 			}
 			float cw = (ch > 0x2e80 ? mFontSize : mFontSize * 0.5f) + mSpacingX;
 			if (wrap && lineW > 0f && lineW + cw > maxW)
 			{
 				widest = Mathf.Max(widest, lineW);
-				lineW = 0f; ++lines; sb.Append('\n');
+				lineW = 0f; ++lines;
 			}
 			lineW += cw;
-			sb.Append(ch);
 		}
 		widest = Mathf.Max(widest, lineW);
-		mProcessedText = sb.ToString();
-		mPrintedSize = new Vector2(Mathf.Ceil(widest), Mathf.Ceil(lines * lineHeight - mSpacingY));
+		int w = Mathf.Max(2, Mathf.CeilToInt(widest)), h = Mathf.Max(2, Mathf.CeilToInt(lines * lineHeight - mSpacingY));
 		if (mOverflow == Overflow.ResizeFreely)
-			SetDimensions(Mathf.Max(2, Mathf.RoundToInt(mPrintedSize.x)), Mathf.Max(2, Mathf.RoundToInt(mPrintedSize.y)));
+			SetDimensions(w, h);
 		else if (mOverflow == Overflow.ResizeHeight)
-			SetDimensions(mWidth, Mathf.Max(2, Mathf.RoundToInt(mPrintedSize.y)));
+			SetDimensions(mWidth, h);
 	}
 
 	/// The text without NGUI's markup ([rrggbb], [-], [b], [i], [u], [s], [sub], [sup], [url=..], [/..]).
@@ -108,13 +103,9 @@ public class UILabel : UIWidget
 		return true;
 	}
 
-	public override void MarkAsChanged() { base.MarkAsChanged(); mProcessedText = null; }
-
 	public override void MakePixelPerfect()
 	{
 		base.MakePixelPerfect();
 		if (mOverflow == Overflow.ResizeFreely || mOverflow == Overflow.ResizeHeight) ProcessText();
 	}
-
-	public override void Invalidate(bool includeChildren) { base.Invalidate(includeChildren); mProcessedText = null; }
 }
