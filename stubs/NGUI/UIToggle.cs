@@ -29,16 +29,6 @@ public class UIToggle : MonoBehaviour
 		}
 	}
 
-	public bool isChecked { get { return value; } set { this.value = value; } }
-
-	/// The active toggle of the group.
-	public static UIToggle GetActiveToggle(int group)
-	{
-		foreach (UIToggle t in list)
-			if (t != null && t.group == group && t.mIsActive) return t;
-		return null;
-	}
-
 	protected virtual void OnEnable() { if (!list.Contains(this)) list.Add(this); }
 	protected virtual void OnDisable() { list.Remove(this); }
 
@@ -72,7 +62,7 @@ public class UIToggle : MonoBehaviour
 		if (group != 0 && state)
 		{
 			foreach (UIToggle t in list.ToArray())
-				if (t != this && t != null && t.group == group && t.mIsActive) t.Set(false);
+				if (t != this && t != null && t.group == group && t.value) t.Set(false);
 		}
 		mIsActive = state;
 		if (activeSprite != null) activeSprite.alpha = invertSpriteState ? (state ? 0f : 1f) : (state ? 1f : 0f);
