@@ -1,13 +1,21 @@
 // Stand-in for PlayMaker's Fsm (HutongGames.PlayMaker): the state machine that runs states, actions and transitions.
 using System;
+using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 
 namespace HutongGames.PlayMaker
 {
+	/// <summary>Serializable so that Instantiate gives the copy of a PlayMakerFSM its own Fsm object; that copy still
+	/// shares the states and variables of the original until <see cref="EnsureOwnCopy"/> duplicates them.</summary>
+	[Serializable]
 	public class Fsm
 	{
 		private const int MaxLoopCount = 1000;
+
+		/// <summary>Fsm objects made by a constructor; an Fsm missing here is a shallow engine copy.</summary>
+		private static readonly ConditionalWeakTable<Fsm, object> constructed = new ConditionalWeakTable<Fsm, object>();
 
 		private int visit;
 		private int loopCount;
@@ -16,6 +24,18 @@ namespace HutongGames.PlayMaker
 		public Fsm()
 		{
 			Variables = new FsmVariables();
+			constructed.Add(this, null);
+		}
+
+		/// <summary>A copy of the source's states, transitions, actions and variables (a new instance of an FSM).</summary>
+		public Fsm(Fsm source) : this()
+		{
+			Name = source.Name;
+			StartState = source.StartState;
+			Events = (FsmEvent[])source.Events.Clone();
+			GlobalTransitions = source.GlobalTransitions.Select(t => new FsmTransition(t)).ToArray();
+			Variables = new FsmVariables(source.Variables);
+			States = source.States.Select(s => new FsmState(s, this)).ToArray();
 		}
 
 		public string Name { get; set; } = "FSM";
@@ -46,6 +66,27 @@ namespace HutongGames.PlayMaker
 		public bool IsRunning => Started && ActiveState != null;
 
 		public FsmEvent LastTransitionEvent { get; private set; }
+
+		/// <summary>After Instantiate has copied a PlayMakerFSM, gives this Fsm its own states, actions and variables.</summary>
+		internal void EnsureOwnCopy()
+		{
+			if (constructed.TryGetValue(this, out _))
+			{
+				return;
+			}
+			constructed.Add(this, null);
+			var copy = new Fsm(this);
+			Variables = copy.Variables;
+			States = copy.States;
+			GlobalTransitions = copy.GlobalTransitions;
+			foreach (FsmState state in States)
+			{
+				state.Fsm = this;
+			}
+			ActiveState = null;
+			Started = false;
+			initialised = false;
+		}
 
 		public void Init(MonoBehaviour owner)
 		{

@@ -1,5 +1,6 @@
 // Stand-in for PlayMaker's FsmState (HutongGames.PlayMaker): a named state holding its actions and its transitions by event.
 using System;
+using System.Linq;
 
 namespace HutongGames.PlayMaker
 {
@@ -8,6 +9,15 @@ namespace HutongGames.PlayMaker
 		public FsmState(Fsm fsm)
 		{
 			Fsm = fsm;
+		}
+
+		/// <summary>A copy of the source state, its transitions and its actions, for another FSM.</summary>
+		public FsmState(FsmState source, Fsm fsm)
+		{
+			Fsm = fsm;
+			Name = source.Name;
+			Transitions = source.Transitions.Select(t => new FsmTransition(t)).ToArray();
+			Actions = source.Actions.Select(a => a.Copy()).ToArray();
 		}
 
 		public string Name { get; set; } = string.Empty;

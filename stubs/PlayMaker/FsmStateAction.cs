@@ -1,4 +1,6 @@
 // Stand-in for PlayMaker's FsmStateAction (HutongGames.PlayMaker): the base of every action a state runs.
+using System;
+using System.Reflection;
 using UnityEngine;
 
 namespace HutongGames.PlayMaker
@@ -32,6 +34,40 @@ namespace HutongGames.PlayMaker
 		public GameObject Owner => Fsm?.GameObject;
 
 		internal bool Awoken { get; set; }
+
+		/// <summary>A copy of the action with its own variable fields (as a new instance of a prefab would have).</summary>
+		internal FsmStateAction Copy()
+		{
+			var copy = (FsmStateAction)MemberwiseClone();
+			copy.Awoken = copy.Active = copy.Entered = copy.Finished = false;
+			copy.Fsm = null;
+			copy.State = null;
+			for (Type type = GetType(); type != null && type != typeof(FsmStateAction); type = type.BaseType)
+			{
+				foreach (FieldInfo field in type.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+				{
+					object value = field.GetValue(this);
+					if (value is NamedVariable variable)
+					{
+						field.SetValue(copy, variable.Copy());
+					}
+					else if (value is NamedVariable[] variables)
+					{
+						var array = (NamedVariable[])Array.CreateInstance(field.FieldType.GetElementType(), variables.Length);
+						for (int i = 0; i < array.Length; i++)
+						{
+							array[i] = variables[i]?.Copy();
+						}
+						field.SetValue(copy, array);
+					}
+					else if (value is FsmOwnerDefault ownerDefault)
+					{
+						field.SetValue(copy, new FsmOwnerDefault { OwnerOption = ownerDefault.OwnerOption, GameObject = (FsmGameObject)ownerDefault.GameObject?.Copy() });
+					}
+				}
+			}
+			return copy;
+		}
 
 		/// <summary>Binds the action to its state and FSM.</summary>
 		public virtual void Init(FsmState state)

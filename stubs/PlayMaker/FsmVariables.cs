@@ -1,6 +1,7 @@
 // Stand-in for PlayMaker's FsmVariables (HutongGames.PlayMaker): an FSM's (or the globals') variables, one array a type, found by name.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 
 namespace HutongGames.PlayMaker
 {
@@ -19,6 +20,28 @@ namespace HutongGames.PlayMaker
 		public FsmObject[] ObjectVariables { get; set; } = Array.Empty<FsmObject>();
 		public FsmMaterial[] MaterialVariables { get; set; } = Array.Empty<FsmMaterial>();
 		public FsmTexture[] TextureVariables { get; set; } = Array.Empty<FsmTexture>();
+
+		public FsmVariables() { }
+
+		/// <summary>A copy of every variable of the source (same names and values, new objects).</summary>
+		public FsmVariables(FsmVariables source)
+		{
+			FloatVariables = CopyAll(source.FloatVariables);
+			IntVariables = CopyAll(source.IntVariables);
+			BoolVariables = CopyAll(source.BoolVariables);
+			StringVariables = CopyAll(source.StringVariables);
+			Vector2Variables = CopyAll(source.Vector2Variables);
+			Vector3Variables = CopyAll(source.Vector3Variables);
+			ColorVariables = CopyAll(source.ColorVariables);
+			RectVariables = CopyAll(source.RectVariables);
+			QuaternionVariables = CopyAll(source.QuaternionVariables);
+			GameObjectVariables = CopyAll(source.GameObjectVariables);
+			ObjectVariables = CopyAll(source.ObjectVariables);
+			MaterialVariables = CopyAll(source.MaterialVariables);
+			TextureVariables = CopyAll(source.TextureVariables);
+		}
+
+		private static T[] CopyAll<T>(T[] variables) where T : NamedVariable => variables.Select(v => (T)v.Copy()).ToArray();
 
 		/// <summary>Every variable of every type, in the order of the type arrays.</summary>
 		public NamedVariable[] GetAllNamedVariables()

@@ -37,6 +37,9 @@ namespace HutongGames.PlayMaker
 
 		public abstract object RawValue { get; set; }
 
+		/// <summary>A new variable of the same type, name and value (through the type's copy constructor).</summary>
+		internal NamedVariable Copy() => (NamedVariable)System.Activator.CreateInstance(GetType(), this);
+
 		public override string ToString() => RawValue == null ? "None" : RawValue.ToString();
 	}
 }

@@ -4,6 +4,7 @@ using UnityEngine;
 
 public class PlayMakerFSM : MonoBehaviour
 {
+	[SerializeField]
 	private Fsm fsm;
 	private bool started;
 
@@ -16,6 +17,7 @@ public class PlayMakerFSM : MonoBehaviour
 			{
 				fsm = new Fsm { Owner = this };
 			}
+			fsm.EnsureOwnCopy();
 			return fsm;
 		}
 		set
@@ -47,6 +49,12 @@ public class PlayMakerFSM : MonoBehaviour
 		{
 			Fsm.Start();
 		}
+	}
+
+	/// <summary>Binds the FSM to this component and its actions to their variables (PlayMaker does this on Awake).</summary>
+	public void Awake()
+	{
+		Fsm.Init(this);
 	}
 
 	public void Start()
