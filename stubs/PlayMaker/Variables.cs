@@ -39,6 +39,8 @@ namespace HutongGames.PlayMaker
 		public FsmInt() { }
 		public FsmInt(string name) : base(name) { }
 		public FsmInt(FsmInt source) : base(source) { }
+
+		public static implicit operator FsmInt(int value) => new FsmInt { Value = value };
 	}
 
 	public class FsmBool : FsmVariable<bool>
@@ -71,6 +73,8 @@ namespace HutongGames.PlayMaker
 		public FsmVector3() { }
 		public FsmVector3(string name) : base(name) { }
 		public FsmVector3(FsmVector3 source) : base(source) { }
+
+		public static implicit operator FsmVector3(Vector3 value) => new FsmVector3 { Value = value };
 	}
 
 	public class FsmColor : FsmVariable<Color>
@@ -78,6 +82,8 @@ namespace HutongGames.PlayMaker
 		public FsmColor() { }
 		public FsmColor(string name) : base(name) { }
 		public FsmColor(FsmColor source) : base(source) { }
+
+		public static implicit operator FsmColor(Color value) => new FsmColor { Value = value };
 	}
 
 	public class FsmQuaternion : FsmVariable<Quaternion>
