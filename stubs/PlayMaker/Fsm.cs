@@ -63,10 +63,6 @@ namespace HutongGames.PlayMaker
 
 		public bool Started { get; private set; }
 
-		public bool IsRunning => Started && ActiveState != null;
-
-		public FsmEvent LastTransitionEvent { get; private set; }
-
 		/// <summary>After Instantiate has copied a PlayMakerFSM, gives this Fsm its own states, actions and variables.</summary>
 		internal void EnsureOwnCopy()
 		{
@@ -181,7 +177,7 @@ namespace HutongGames.PlayMaker
 			return null;
 		}
 
-		public FsmEvent GetEvent(string eventName)
+		private FsmEvent GetEvent(string eventName)
 		{
 			foreach (FsmEvent fsmEvent in Events)
 			{
@@ -228,7 +224,6 @@ namespace HutongGames.PlayMaker
 				Debug.LogError(Name + ": no state named " + transition.ToState);
 				return;
 			}
-			LastTransitionEvent = fsmEvent;
 			SwitchState(toState);
 		}
 

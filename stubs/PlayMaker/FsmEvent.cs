@@ -1,10 +1,9 @@
 // Stand-in for PlayMaker's FsmEvent (HutongGames.PlayMaker): a named event that moves an FSM along a transition.
-using System;
 using System.Collections.Generic;
 
 namespace HutongGames.PlayMaker
 {
-	public class FsmEvent : IComparable
+	public class FsmEvent
 	{
 		private static readonly Dictionary<string, FsmEvent> eventList = new Dictionary<string, FsmEvent>();
 
@@ -34,8 +33,6 @@ namespace HutongGames.PlayMaker
 		}
 
 		public static bool IsNullOrEmpty(FsmEvent fsmEvent) => fsmEvent == null || string.IsNullOrEmpty(fsmEvent.Name);
-
-		public int CompareTo(object obj) => string.CompareOrdinal(Name, (obj as FsmEvent)?.Name);
 
 		public override string ToString() => Name;
 	}

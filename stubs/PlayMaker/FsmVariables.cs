@@ -63,10 +63,8 @@ namespace HutongGames.PlayMaker
 			return all.ToArray();
 		}
 
-		/// <summary>The variable of any type with this name, or null.</summary>
+		/// <summary>The variable of any type with this name, or null. (GetFsmXxx give a new variable that belongs to no FSM when the name is not found.)</summary>
 		public NamedVariable GetVariable(string name) => Find(GetAllNamedVariables(), name);
-
-		public bool Contains(string name) => GetVariable(name) != null;
 
 		private static T Find<T>(T[] variables, string name) where T : NamedVariable
 		{
@@ -94,15 +92,9 @@ namespace HutongGames.PlayMaker
 
 		public FsmBool FindFsmBool(string name) => Find(BoolVariables, name);
 
-		public FsmBool GetFsmBool(string name) => FindFsmBool(name) ?? new FsmBool(name);
-
 		public FsmString FindFsmString(string name) => Find(StringVariables, name);
 
-		public FsmString GetFsmString(string name) => FindFsmString(name) ?? new FsmString(name);
-
 		public FsmVector2 FindFsmVector2(string name) => Find(Vector2Variables, name);
-
-		public FsmVector2 GetFsmVector2(string name) => FindFsmVector2(name) ?? new FsmVector2(name);
 
 		public FsmVector3 FindFsmVector3(string name) => Find(Vector3Variables, name);
 
@@ -110,30 +102,16 @@ namespace HutongGames.PlayMaker
 
 		public FsmColor FindFsmColor(string name) => Find(ColorVariables, name);
 
-		public FsmColor GetFsmColor(string name) => FindFsmColor(name) ?? new FsmColor(name);
-
 		public FsmRect FindFsmRect(string name) => Find(RectVariables, name);
-
-		public FsmRect GetFsmRect(string name) => FindFsmRect(name) ?? new FsmRect(name);
 
 		public FsmQuaternion FindFsmQuaternion(string name) => Find(QuaternionVariables, name);
 
-		public FsmQuaternion GetFsmQuaternion(string name) => FindFsmQuaternion(name) ?? new FsmQuaternion(name);
-
 		public FsmGameObject FindFsmGameObject(string name) => Find(GameObjectVariables, name);
-
-		public FsmGameObject GetFsmGameObject(string name) => FindFsmGameObject(name) ?? new FsmGameObject(name);
 
 		public FsmObject FindFsmObject(string name) => Find(ObjectVariables, name);
 
-		public FsmObject GetFsmObject(string name) => FindFsmObject(name) ?? new FsmObject(name);
-
 		public FsmMaterial FindFsmMaterial(string name) => Find(MaterialVariables, name);
 
-		public FsmMaterial GetFsmMaterial(string name) => FindFsmMaterial(name) ?? new FsmMaterial(name);
-
 		public FsmTexture FindFsmTexture(string name) => Find(TextureVariables, name);
-
-		public FsmTexture GetFsmTexture(string name) => FindFsmTexture(name) ?? new FsmTexture(name);
 	}
 }

@@ -57,8 +57,6 @@ namespace HutongGames.PlayMaker
 		public FsmString() { Value = string.Empty; }
 		public FsmString(string name) : base(name) { Value = string.Empty; }
 		public FsmString(FsmString source) : base(source) { }
-
-		public static bool IsNullOrEmpty(FsmString fsmString) => fsmString == null || fsmString.IsNone || string.IsNullOrEmpty(fsmString.Value);
 	}
 
 	public class FsmVector2 : FsmVariable<Vector2>
