@@ -32,7 +32,6 @@ namespace HutongGames.PlayMaker
 		{
 			Name = source.Name;
 			StartState = source.StartState;
-			Events = (FsmEvent[])source.Events.Clone();
 			GlobalTransitions = source.GlobalTransitions.Select(t => new FsmTransition(t)).ToArray();
 			Variables = new FsmVariables(source.Variables);
 			States = source.States.Select(s => new FsmState(s, this)).ToArray();
@@ -49,8 +48,6 @@ namespace HutongGames.PlayMaker
 		public string StartState { get; set; }
 
 		public FsmState[] States { get; set; } = Array.Empty<FsmState>();
-
-		public FsmEvent[] Events { get; set; } = Array.Empty<FsmEvent>();
 
 		/// <summary>Transitions taken from any state.</summary>
 		public FsmTransition[] GlobalTransitions { get; set; } = Array.Empty<FsmTransition>();
@@ -177,23 +174,11 @@ namespace HutongGames.PlayMaker
 			return null;
 		}
 
-		private FsmEvent GetEvent(string eventName)
-		{
-			foreach (FsmEvent fsmEvent in Events)
-			{
-				if (fsmEvent != null && fsmEvent.Name == eventName)
-				{
-					return fsmEvent;
-				}
-			}
-			return FsmEvent.GetFsmEvent(eventName);
-		}
-
 		public void Event(string fsmEventName)
 		{
 			if (!string.IsNullOrEmpty(fsmEventName))
 			{
-				Event(GetEvent(fsmEventName));
+				Event(FsmEvent.GetFsmEvent(fsmEventName));
 			}
 		}
 
