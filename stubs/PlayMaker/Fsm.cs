@@ -114,9 +114,13 @@ namespace HutongGames.PlayMaker
 			}
 		}
 
-		/// <summary>Enters the start state.</summary>
+		/// <summary>Enters the start state (leaving the active one first if the FSM runs already).</summary>
 		public void Start()
 		{
+			if (ActiveState != null)
+			{
+				Stop();
+			}
 			if (!initialised)
 			{
 				InitData();
