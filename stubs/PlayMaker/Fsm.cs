@@ -1,13 +1,21 @@
 // Stand-in for PlayMaker's Fsm (HutongGames.PlayMaker): the state machine that runs states, actions and transitions.
 using System;
+using System.Linq;
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using UnityEngine;
 
 namespace HutongGames.PlayMaker
 {
+	/// <summary>Serializable so that Instantiate gives the copy of a PlayMakerFSM its own Fsm object; that copy still
+	/// shares the states and variables of the original until <see cref="EnsureOwnCopy"/> duplicates them.</summary>
+	[Serializable]
 	public class Fsm
 	{
 		private const int MaxLoopCount = 1000;
+
+		/// <summary>Fsm objects made by a constructor; an Fsm missing here is a shallow engine copy.</summary>
+		private static readonly ConditionalWeakTable<Fsm, object> constructed = new ConditionalWeakTable<Fsm, object>();
 
 		private int visit;
 		private int loopCount;
@@ -16,6 +24,17 @@ namespace HutongGames.PlayMaker
 		public Fsm()
 		{
 			Variables = new FsmVariables();
+			constructed.Add(this, null);
+		}
+
+		/// <summary>A copy of the source's states, transitions, actions and variables (a new instance of an FSM).</summary>
+		public Fsm(Fsm source) : this()
+		{
+			Name = source.Name;
+			StartState = source.StartState;
+			GlobalTransitions = source.GlobalTransitions.Select(t => new FsmTransition(t)).ToArray();
+			Variables = new FsmVariables(source.Variables);
+			States = source.States.Select(s => new FsmState(s, this)).ToArray();
 		}
 
 		public string Name { get; set; } = "FSM";
@@ -30,8 +49,6 @@ namespace HutongGames.PlayMaker
 
 		public FsmState[] States { get; set; } = Array.Empty<FsmState>();
 
-		public FsmEvent[] Events { get; set; } = Array.Empty<FsmEvent>();
-
 		/// <summary>Transitions taken from any state.</summary>
 		public FsmTransition[] GlobalTransitions { get; set; } = Array.Empty<FsmTransition>();
 
@@ -43,9 +60,26 @@ namespace HutongGames.PlayMaker
 
 		public bool Started { get; private set; }
 
-		public bool IsRunning => Started && ActiveState != null;
-
-		public FsmEvent LastTransitionEvent { get; private set; }
+		/// <summary>After Instantiate has copied a PlayMakerFSM, gives this Fsm its own states, actions and variables.</summary>
+		internal void EnsureOwnCopy()
+		{
+			if (constructed.TryGetValue(this, out _))
+			{
+				return;
+			}
+			constructed.Add(this, null);
+			var copy = new Fsm(this);
+			Variables = copy.Variables;
+			States = copy.States;
+			GlobalTransitions = copy.GlobalTransitions;
+			foreach (FsmState state in States)
+			{
+				state.Fsm = this;
+			}
+			ActiveState = null;
+			Started = false;
+			initialised = false;
+		}
 
 		public void Init(MonoBehaviour owner)
 		{
@@ -80,9 +114,13 @@ namespace HutongGames.PlayMaker
 			}
 		}
 
-		/// <summary>Enters the start state.</summary>
+		/// <summary>Enters the start state (leaving the active one first if the FSM runs already).</summary>
 		public void Start()
 		{
+			if (ActiveState != null)
+			{
+				Stop();
+			}
 			if (!initialised)
 			{
 				InitData();
@@ -140,23 +178,11 @@ namespace HutongGames.PlayMaker
 			return null;
 		}
 
-		public FsmEvent GetEvent(string eventName)
-		{
-			foreach (FsmEvent fsmEvent in Events)
-			{
-				if (fsmEvent != null && fsmEvent.Name == eventName)
-				{
-					return fsmEvent;
-				}
-			}
-			return FsmEvent.GetFsmEvent(eventName);
-		}
-
 		public void Event(string fsmEventName)
 		{
 			if (!string.IsNullOrEmpty(fsmEventName))
 			{
-				Event(GetEvent(fsmEventName));
+				Event(FsmEvent.GetFsmEvent(fsmEventName));
 			}
 		}
 
@@ -187,7 +213,6 @@ namespace HutongGames.PlayMaker
 				Debug.LogError(Name + ": no state named " + transition.ToState);
 				return;
 			}
-			LastTransitionEvent = fsmEvent;
 			SwitchState(toState);
 		}
 
