@@ -14,5 +14,13 @@ public struct ViEnum32<T>
 
 	public static implicit operator Int32(ViEnum32<T> value) { return value.Value; }
 
+	public static explicit operator UInt32(ViEnum32<T> value) { return (UInt32)value.Value; }
+
+	public static bool operator ==(ViEnum32<T> a, T b) { return a.Value == Convert.ToInt32(b); }
+	public static bool operator !=(ViEnum32<T> a, T b) { return !(a == b); }
+
+	public override bool Equals(object obj) { return obj is ViEnum32<T> && ((ViEnum32<T>)obj).Value == Value; }
+	public override int GetHashCode() { return Value; }
+
 	public override string ToString() { return Value.ToString(); }
 }

@@ -28,6 +28,8 @@ public class ViStaticArray<T> : IEnumerable<T>
 
 	public T[] Array { get { return _array; } }
 
+	public static implicit operator T[](ViStaticArray<T> array) { return array == null ? null : array._array; }
+
 	public IEnumerator<T> GetEnumerator() { return ((IEnumerable<T>)_array).GetEnumerator(); }
 	IEnumerator IEnumerable.GetEnumerator() { return _array.GetEnumerator(); }
 }
