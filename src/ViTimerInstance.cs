@@ -10,7 +10,6 @@ public static class ViTimerInstance
 {
 	private static long _startTime1970;
 	private static double _accumulate;
-	private static float _deltaTime;
 	private static List<ViTimeNodeInterface> _nodes = new List<ViTimeNodeInterface>();
 
 	public static UInt64 LastAsyncServerTime;
@@ -18,7 +17,8 @@ public static class ViTimerInstance
 	/// <summary>Seconds passed on the game clock since Start.</summary>
 	public static double Time { get { return _accumulate; } }
 
-	public static float DeltaTime { get { return _deltaTime; } }
+	/// <summary>The engine's time of the current frame, in seconds.</summary>
+	public static float DeltaTime { get { return UnityEngine.Time.deltaTime; } }
 
 	/// <summary>Milliseconds on the local clock, for measuring intervals.</summary>
 	public static long LocalTime { get { return DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond; } }
@@ -65,7 +65,6 @@ public static class ViTimerInstance
 
 	public static void Update(float deltaTime)
 	{
-		_deltaTime = deltaTime;
 		_accumulate += deltaTime;
 		while (true)
 		{
