@@ -1,8 +1,9 @@
 
 /// <summary>
-/// Event IDs raised by the received-data arrays and dictionaries (ViReceiveDataArrayNode's
-/// UpdateArrayCallbackList, ViReceiveDataDictionary). The nodes raise Add, Remove, Update, Clear
-/// and Reset; the other names are kept distinct so switches over them stay valid.
+/// Event IDs raised by the received arrays and dictionaries (UpdateArrayCallbackList): Add (an
+/// element came), Remove, Update (an element changed), Clear and Reset (all replaced). The game's
+/// windows name them in several ways; each name below that means one of those five has its
+/// number, the others (never raised) have numbers of their own.
 /// </summary>
 public enum ViDataArrayOperator
 {
@@ -11,11 +12,13 @@ public enum ViDataArrayOperator
 	Update = 2,
 	Clear = 3,
 	Reset = 4,
-	Insert, Delete, Modify, Sort, Put, Resize, Append, Assign, InsertAtIndex, LoadFinished,
-	UpdateItems, UpdateSeveralNode, BEFORE_CLEAR,
-	ADD, REMOVE, UPDATE, CLEAR,
-	OperatorAdd, OperatorAssign, OperatorAssignAll, OperatorRemoveAll, OperatorRemoveAtIndex, OperatorSet,
-	DATA_ARRAY_OPERATOR_DELETE, DATA_ARRAY_OPERATOR_INSERT, DATA_ARRAY_OPERATOR_OTHER, DATA_ARRAY_OPERATOR_SET,
-	DATA_ARRAY_OPERATOR_SWAP, DATA_ARRAY_OPERATOR_UPDATE,
-	DATA_ARRAY_OP_CLEAR, DATA_ARRAY_OP_DELETE, DATA_ARRAY_OP_INSERT, DATA_ARRAY_OP_RESET, DATA_ARRAY_OP_UPDATE,
+
+	ADD = Add, REMOVE = Remove, UPDATE = Update, CLEAR = Clear,
+	Append = Add, Delete = Remove, Modify = Update,
+	OperatorAdd = Add, OperatorRemoveAtIndex = Remove, OperatorSet = Update, OperatorRemoveAll = Clear, OperatorAssignAll = Reset,
+	DATA_ARRAY_OPERATOR_INSERT = Add, DATA_ARRAY_OPERATOR_DELETE = Remove, DATA_ARRAY_OPERATOR_UPDATE = Update,
+	DATA_ARRAY_OP_INSERT = Add, DATA_ARRAY_OP_DELETE = Remove, DATA_ARRAY_OP_UPDATE = Update, DATA_ARRAY_OP_CLEAR = Clear, DATA_ARRAY_OP_RESET = Reset,
+
+	Insert = 10, Sort, Put, Resize, Assign, InsertAtIndex, LoadFinished, UpdateItems, UpdateSeveralNode, BEFORE_CLEAR,
+	OperatorAssign, DATA_ARRAY_OPERATOR_OTHER, DATA_ARRAY_OPERATOR_SET, DATA_ARRAY_OPERATOR_SWAP,
 }
