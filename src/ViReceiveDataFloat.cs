@@ -3,6 +3,7 @@ using System;
 /// <summary>A received float value (see ViReceiveDataValueNode); it casts to every numeric type.</summary>
 public class ViReceiveDataFloat : ViReceiveDataValueNode<float>
 {
+	public static implicit operator float(ViReceiveDataFloat node) { return node == null ? default(float) : node.Value; }
 	public static explicit operator sbyte(ViReceiveDataFloat node) { return node == null ? (sbyte)0 : (sbyte)node.Value; }
 	public static explicit operator byte(ViReceiveDataFloat node) { return node == null ? (byte)0 : (byte)node.Value; }
 	public static explicit operator Int16(ViReceiveDataFloat node) { return node == null ? (Int16)0 : (Int16)node.Value; }

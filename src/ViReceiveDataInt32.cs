@@ -3,6 +3,7 @@ using System;
 /// <summary>A received Int32 value (see ViReceiveDataValueNode); it casts to every numeric type.</summary>
 public class ViReceiveDataInt32 : ViReceiveDataValueNode<Int32>
 {
+	public static implicit operator Int32(ViReceiveDataInt32 node) { return node == null ? default(Int32) : node.Value; }
 	public static explicit operator sbyte(ViReceiveDataInt32 node) { return node == null ? (sbyte)0 : (sbyte)node.Value; }
 	public static explicit operator byte(ViReceiveDataInt32 node) { return node == null ? (byte)0 : (byte)node.Value; }
 	public static explicit operator Int16(ViReceiveDataInt32 node) { return node == null ? (Int16)0 : (Int16)node.Value; }

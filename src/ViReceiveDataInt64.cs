@@ -3,6 +3,7 @@ using System;
 /// <summary>A received Int64 value (see ViReceiveDataValueNode); it casts to every numeric type.</summary>
 public class ViReceiveDataInt64 : ViReceiveDataValueNode<Int64>
 {
+	public static implicit operator Int64(ViReceiveDataInt64 node) { return node == null ? default(Int64) : node.Value; }
 	public static explicit operator sbyte(ViReceiveDataInt64 node) { return node == null ? (sbyte)0 : (sbyte)node.Value; }
 	public static explicit operator byte(ViReceiveDataInt64 node) { return node == null ? (byte)0 : (byte)node.Value; }
 	public static explicit operator Int16(ViReceiveDataInt64 node) { return node == null ? (Int16)0 : (Int16)node.Value; }

@@ -3,6 +3,7 @@ using System;
 /// <summary>A received UInt16 value (see ViReceiveDataValueNode); it casts to every numeric type.</summary>
 public class ViReceiveDataUInt16 : ViReceiveDataValueNode<UInt16>
 {
+	public static implicit operator UInt16(ViReceiveDataUInt16 node) { return node == null ? default(UInt16) : node.Value; }
 	public static explicit operator sbyte(ViReceiveDataUInt16 node) { return node == null ? (sbyte)0 : (sbyte)node.Value; }
 	public static explicit operator byte(ViReceiveDataUInt16 node) { return node == null ? (byte)0 : (byte)node.Value; }
 	public static explicit operator Int16(ViReceiveDataUInt16 node) { return node == null ? (Int16)0 : (Int16)node.Value; }

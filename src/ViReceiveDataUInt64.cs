@@ -3,6 +3,7 @@ using System;
 /// <summary>A received UInt64 value (see ViReceiveDataValueNode); it casts to every numeric type.</summary>
 public class ViReceiveDataUInt64 : ViReceiveDataValueNode<UInt64>
 {
+	public static implicit operator UInt64(ViReceiveDataUInt64 node) { return node == null ? default(UInt64) : node.Value; }
 	public static explicit operator sbyte(ViReceiveDataUInt64 node) { return node == null ? (sbyte)0 : (sbyte)node.Value; }
 	public static explicit operator byte(ViReceiveDataUInt64 node) { return node == null ? (byte)0 : (byte)node.Value; }
 	public static explicit operator Int16(ViReceiveDataUInt64 node) { return node == null ? (Int16)0 : (Int16)node.Value; }

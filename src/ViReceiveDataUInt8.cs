@@ -3,6 +3,7 @@ using System;
 /// <summary>A received byte value (see ViReceiveDataValueNode); it casts to every numeric type.</summary>
 public class ViReceiveDataUInt8 : ViReceiveDataValueNode<byte>
 {
+	public static implicit operator byte(ViReceiveDataUInt8 node) { return node == null ? default(byte) : node.Value; }
 	public static explicit operator sbyte(ViReceiveDataUInt8 node) { return node == null ? (sbyte)0 : (sbyte)node.Value; }
 	public static explicit operator Int16(ViReceiveDataUInt8 node) { return node == null ? (Int16)0 : (Int16)node.Value; }
 	public static explicit operator UInt16(ViReceiveDataUInt8 node) { return node == null ? (UInt16)0 : (UInt16)node.Value; }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 /// <summary>
 /// A received plain value: Start reads it, Update reads the new one and raises the callbacks with
-/// the old one. Converts implicitly to the value.
+/// the old one. Each kind converts implicitly to its value.
 /// </summary>
 public abstract class ViReceiveDataValueNode<T> : ViReceiveDataNode
 {
@@ -31,11 +31,6 @@ public abstract class ViReceiveDataValueNode<T> : ViReceiveDataNode
 	public override void End(ViEntity entity)
 	{
 		Value = default(T);
-	}
-
-	public static implicit operator T(ViReceiveDataValueNode<T> node)
-	{
-		return node == null ? default(T) : node.Value;
 	}
 
 	public override string ToString()
