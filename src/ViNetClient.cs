@@ -6,7 +6,8 @@ using System.Net.Sockets;
 /// The TCP connection to the game server. Packets both ways are framed as a UInt32 little-endian
 /// byte count followed by that many bytes. Reliable packets sent are handed to Export (the game's
 /// monitor keeps them to resend after a reconnect); CachePkg holds those to resend, which
-/// HandleReconnect sends again.
+/// HandleReconnect sends again. A connection the server closed is closed here too (Connected turns
+/// false).
 /// </summary>
 public class ViNetClient
 {
@@ -113,7 +114,12 @@ public class ViNetClient
 		payload = null;
 		try
 		{
-			if (Connected && _tcp.Available > 0)
+			if (Connected && _tcp.Available == 0 && _tcp.Client.Poll(0, SelectMode.SelectRead))
+			{
+				// Readable with nothing to read: the server closed the connection.
+				_tcp.Close();
+			}
+			else if (Connected && _tcp.Available > 0)
 			{
 				byte[] buffer = new byte[_tcp.Available];
 				int read = _tcp.GetStream().Read(buffer, 0, buffer.Length);

@@ -14,6 +14,7 @@ public class ViSealedDB<T> where T : ViSealedData
 	private static List<T> _list = new List<T>();
 	private static Dictionary<Int32, T> _dict = new Dictionary<Int32, T>();
 	private static bool _loaded;
+	private static HashSet<Int32> _missing = new HashSet<Int32>();
 
 	public static string FilePath
 	{
@@ -65,11 +66,11 @@ public class ViSealedDB<T> where T : ViSealedData
 		_Add(Encoding.UTF8.GetString(bytes));
 	}
 
-	/// <summary>The row with this ID, or null (with an error logged) when there is none.</summary>
+	/// <summary>The row with this ID, or null (a warning is logged once per ID) when there is none.</summary>
 	public static T Data(Int32 id)
 	{
 		T data = GetData(id);
-		if (data == null)
+		if (data == null && _missing.Add(id))
 			ViDebuger.Warning("ViSealedDB<" + typeof(T).Name + ">.Data: no row", id);
 		return data;
 	}
