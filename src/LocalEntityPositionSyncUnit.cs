@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -14,8 +13,6 @@ public class LocalEntityPositionSyncUnit
     /// 超过此时间未同步时，下一次检查会重新同步最后的位置
     /// </summary>
     public static readonly float SyncCheckInterval = 1.0f;
-
-    private static Stack<LocalEntityPositionSyncUnit> mFreeUnits = new Stack<LocalEntityPositionSyncUnit>();
 
     /// <summary>
     /// 绑定的实体
@@ -38,7 +35,6 @@ public class LocalEntityPositionSyncUnit
         _unit.mLastSyncID = cCharacterManager.ErrorUniqueCharacterID;
         _unit.mHasPending = false;
         _unit.mLastSyncTime = float.MinValue;
-        mFreeUnits.Push(_unit);
     }
 
     public void ForceSyncLocalPosition(ulong _id, Vector3 _position)
