@@ -330,6 +330,11 @@ public class PlayerCellInvoker
 		Begin(entity, 242);
 		entity.RPC.SendMessage(0);
 	}
+	public static void PlayerReqGetWenQuXingInfo(Player entity)
+	{
+		Begin(entity, 241);
+		entity.RPC.SendMessage(0);
+	}
 	public static void PlayerReqHandleFightResult(Player entity, UInt32 dwType, UInt64 pPlayerID, byte btFightResult, byte byBoom)
 	{
 		Begin(entity, 223);
@@ -730,6 +735,11 @@ public class PlayerCellInvoker
 	public static void PlayerRequestDismissFaction(Player entity)
 	{
 		Begin(entity, 299);
+		entity.RPC.SendMessage(0);
+	}
+	public static void PlayerRequestDoubleRewardData(Player entity)
+	{
+		Begin(entity, 190);
 		entity.RPC.SendMessage(0);
 	}
 	public static void PlayerRequestEnterCraftFight(Player entity)
@@ -1365,6 +1375,16 @@ public class PlayerCellInvoker
 	{
 		Begin(entity, 218);
 		UInt32Serializer.Append(entity.RPC.OS, dwType);
+		entity.RPC.SendMessage(0);
+	}
+	public static void PlayerRequestStrongholdReward(Player entity)
+	{
+		Begin(entity, 230);
+		entity.RPC.SendMessage(0);
+	}
+	public static void PlayerRequestStrongholdSimpleMessage(Player entity)
+	{
+		Begin(entity, 231);
 		entity.RPC.SendMessage(0);
 	}
 	public static void PlayerRequestSweepActivitySpace(Player entity, uint arg0)
