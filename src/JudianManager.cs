@@ -48,7 +48,7 @@ public class JudianManager
 
 	/// <summary>
 	/// The kind of the stronghold with this ID (a stronghold row ID, or a stronghold instance ID,
-	/// which is the row ID times 1000 plus an index); StrongholdNone when no kind has it.
+	/// which is the row ID times 1000 plus an index); STRONG_TYPE_NULL when no kind has it.
 	/// </summary>
 	public static StrongholdType ConvertIDToJudianType(int id)
 	{
@@ -61,7 +61,7 @@ public class JudianManager
 				return pair.Key;
 			}
 		}
-		return StrongholdType.StrongholdNone;
+		return StrongholdType.STRONG_TYPE_NULL;
 	}
 
 	public JudianStruct GetJudianStruct(StrongholdType type)
