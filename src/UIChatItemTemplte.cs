@@ -1,8 +1,63 @@
 using UnityEngine;
 
 /// <summary>
-/// One message row of the chat list.
+/// One message row of the chat list: the speaker on "NameLabel", the text on "ContentLabel". A
+/// click on the name of another player starts a private chat with them.
 /// </summary>
 public class UIChatItemTemplte : MonoBehaviour
 {
+    private UILabel _nameLabel;
+    private UILabel _contentLabel;
+    private UIChatData _data;
+
+    public UIChatData Data
+    {
+        get { return _data; }
+    }
+
+    public void AddReference()
+    {
+        _nameLabel = _FindLabel("NameLabel");
+        _contentLabel = _FindLabel("ContentLabel");
+    }
+
+    public void SetData(UIChatData data)
+    {
+        _data = data;
+        if (_nameLabel != null)
+        {
+            _nameLabel.text = data.Speaker;
+        }
+        if (_contentLabel != null)
+        {
+            _contentLabel.text = data.Content;
+        }
+    }
+
+    public void AddEventListener()
+    {
+        if (_nameLabel != null)
+        {
+            UIEventListener.Get(_nameLabel.gameObject).onClick = _NameOnClick;
+        }
+    }
+
+    private void _NameOnClick(GameObject go)
+    {
+        if (_data == null || _data.ID == Player.LocalPlayerID)
+        {
+            return;
+        }
+        UIChatComponent chat = AllWndInstance.Instance.ChatWndInstance.HudComp;
+        if (chat != null)
+        {
+            chat.SetPrivateTarget(_data.ID, _data.Speaker);
+        }
+    }
+
+    private UILabel _FindLabel(string path)
+    {
+        Transform trans = transform.Find(path);
+        return trans != null ? trans.GetComponent<UILabel>() : null;
+    }
 }
