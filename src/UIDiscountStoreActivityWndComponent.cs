@@ -1,8 +1,99 @@
 using UnityEngine;
 
 /// <summary>
-/// Discount store activity window panel.
+/// Panel of the discount store activity window, with three tabs: time-limited discounts
+/// ("Tabs/Tab0"), recharge favours ("Tabs/Tab1") and general welfare ("Tabs/Tab2"). Each tab has a
+/// "RedDot" child that follows the window's checks; the panel listens to the player's shop data
+/// to keep them right.
 /// </summary>
 public class UIDiscountStoreActivityWndComponent : BaseWinPanel
 {
+    /// <summary>
+    /// One discounted offer and its index in the player's shop list (the index buys it).
+    /// </summary>
+    public class TimeLimitDiscountItem
+    {
+        public uint theIndex;
+        public MarketShopItemProperty theProperty;
+    }
+
+    /// <summary>
+    /// One general welfare step: the total number of purchases it needs and its reward row.
+    /// </summary>
+    public class GeneraWelfareProperty
+    {
+        public int number;
+        public int rewardId;
+    }
+
+    private ViCallback<ViStreamUInt16, ReceiveDataMarketShopItemProperty> _itemListCallback = new ViCallback<ViStreamUInt16, ReceiveDataMarketShopItemProperty>();
+    private ViCallback<ViStreamUInt32, ReceiveDataInt8Property> _rewardListCallback = new ViCallback<ViStreamUInt32, ReceiveDataInt8Property>();
+    private ViAsynCallback<ViReceiveDataNode, object> _nowShopIDCallback = new ViAsynCallback<ViReceiveDataNode, object>();
+
+    public override void AddEventListener()
+    {
+        base.AddEventListener();
+        RechargeShopItemListBindEventListener();
+        RechargeShopRewardListBindEventListener();
+        NowRechargeShopIDBindEventListener();
+        RefreshTabsRedDot();
+    }
+
+    public override void RemoveEventListener()
+    {
+        base.RemoveEventListener();
+        _itemListCallback.End();
+        _rewardListCallback.End();
+        _nowShopIDCallback.End();
+    }
+
+    public void RechargeShopItemListBindEventListener()
+    {
+        _itemListCallback.End();
+        Player.LocalPlayer.Property.RechargeShopItemList.UpdateArrayCallbackList.Attach(_itemListCallback, _OnItemListChanged);
+    }
+
+    public void RechargeShopRewardListBindEventListener()
+    {
+        _rewardListCallback.End();
+        Player.LocalPlayer.Property.RechargeShopRewardList.UpdateArrayCallbackList.Attach(_rewardListCallback, _OnRewardListChanged);
+    }
+
+    public void NowRechargeShopIDBindEventListener()
+    {
+        _nowShopIDCallback.End();
+        Player.LocalPlayer.Property.NowRechargeShopID.CallbackList.Attach(_nowShopIDCallback, _OnNowShopIDChanged);
+    }
+
+    public void RefreshTabsRedDot()
+    {
+        UIDiscountStoreActivityWnd wnd = AllWndInstance.Instance.DiscountStoreWndInstance;
+        _SetRedDot("Tabs/Tab0/RedDot", wnd.TabDiscountRedDotShow());
+        _SetRedDot("Tabs/Tab1/RedDot", wnd.TabRechargeFavorableRedDotShow());
+        _SetRedDot("Tabs/Tab2/RedDot", wnd.TabGeneralWelfareRedDotShow());
+    }
+
+    private void _OnItemListChanged(uint eventID, ViStreamUInt16 key, ReceiveDataMarketShopItemProperty node)
+    {
+        RefreshTabsRedDot();
+    }
+
+    private void _OnRewardListChanged(uint eventID, ViStreamUInt32 key, ReceiveDataInt8Property node)
+    {
+        RefreshTabsRedDot();
+    }
+
+    private void _OnNowShopIDChanged(uint eventID, ViReceiveDataNode node, object oldValue)
+    {
+        RefreshTabsRedDot();
+    }
+
+    private void _SetRedDot(string path, bool show)
+    {
+        Transform dot = transform.Find(path);
+        if (dot != null)
+        {
+            dot.gameObject.SetActive(show);
+        }
+    }
 }

@@ -1,8 +1,26 @@
 using UnityEngine;
 
 /// <summary>
-/// Lets drags on an item pass on to the scroll view that holds it.
+/// Put on an item inside a UIDragPanelOptimise: presses and drags that NGUI sends to the item are
+/// passed on to the panel, so the list still scrolls when the drag starts on the item.
 /// </summary>
 public class UIDragPanelOptimiseContent : MonoBehaviour
 {
+    public UIDragPanelOptimise uiDragPanelOptimise;
+
+    public void OnPress(bool pressed)
+    {
+        if (enabled && uiDragPanelOptimise != null)
+        {
+            uiDragPanelOptimise.OnPress(pressed);
+        }
+    }
+
+    public void OnDrag(Vector2 delta)
+    {
+        if (enabled && uiDragPanelOptimise != null)
+        {
+            uiDragPanelOptimise.OnDrag(delta);
+        }
+    }
 }

@@ -1,8 +1,29 @@
 using UnityEngine;
 
 /// <summary>
-/// One card of the draw-card reward list.
+/// One reward of a card draw: the item's icon and name, and its count on "NumLabel" when more
+/// than one was drawn.
 /// </summary>
-public class UIDrawCardItemComponent : MonoBehaviour
+public class UIDrawCardItemComponent : UIItemTempleteWithName2
 {
+    private UILabel _numLabel;
+
+    public override void AddReference()
+    {
+        base.AddReference();
+        Transform num = transform.Find("NumLabel");
+        _numLabel = num != null ? num.GetComponent<UILabel>() : null;
+    }
+
+    protected override void _Bind()
+    {
+        base._Bind();
+        if (_numLabel == null)
+        {
+            return;
+        }
+        int num = ((RewardItemDataBase)_data).Num;
+        _numLabel.gameObject.SetActive(num > 1);
+        _numLabel.text = num.ToString();
+    }
 }
