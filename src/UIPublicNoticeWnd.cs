@@ -1,6 +1,5 @@
-using WndModuleDefine;
+using static WndModuleDefine;
 using System.Collections.Generic;
-using HotaTable;
 using UnityEngine;
 
 /// <summary>
