@@ -1,3 +1,6 @@
+using System;
+
 public class AccumulateRewardDataProperty
 {
+    public UInt64 ActionHeader;
 }

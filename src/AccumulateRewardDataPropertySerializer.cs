@@ -1,53 +1,60 @@
+using System;
 using System.Collections.Generic;
 
+/// <summary>Writes and reads AccumulateRewardDataProperty field by field; lists as a UInt32 count, then the items.</summary>
 public static class AccumulateRewardDataPropertySerializer
 {
-    public static void Append(ViOStream OS, AccumulateRewardDataProperty value)
-    {
-    }
+	public static void Append(ViOStream OS, AccumulateRewardDataProperty value)
+	{
+		OS.Append(value.ActionHeader);
+	}
 
-    public static void Append(ViOStream OS, List<AccumulateRewardDataProperty> list)
-    {
-        UInt32Serializer.Append(OS, (uint)list.Count);
-        foreach (AccumulateRewardDataProperty value in list)
-        {
-            Append(OS, value);
-        }
-    }
+	public static bool Read(ViIStream IS, out AccumulateRewardDataProperty value)
+	{
+		value = new AccumulateRewardDataProperty();
+		if (!IS.Read(out value.ActionHeader)) return false;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, ref AccumulateRewardDataProperty value)
-    {
-    }
+	public static bool Read<TStream>(TStream IS, ref AccumulateRewardDataProperty value) where TStream : ViIStream
+	{
+		AccumulateRewardDataProperty v;
+		if (!Read(IS, out v))
+			return false;
+		value = v;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, out List<AccumulateRewardDataProperty> list)
-    {
-        uint count;
-        UInt32Serializer.Read(IS, out count);
-        list = new List<AccumulateRewardDataProperty>();
-        for (uint i = 0; i < count; ++i)
-        {
-            AccumulateRewardDataProperty value = new AccumulateRewardDataProperty();
-            Read(IS, ref value);
-            list.Add(value);
-        }
-    }
+	public static void Append(ViOStream OS, List<AccumulateRewardDataProperty> list)
+	{
+		int count = list == null ? 0 : list.Count;
+		OS.Append((UInt32)count);
+		for (int i = 0; i < count; ++i)
+			Append(OS, list[i]);
+	}
 
-    public static bool Read(ViStringIStream IS, ref AccumulateRewardDataProperty value)
-    {
-        return true;
-    }
+	public static bool Read(ViIStream IS, out List<AccumulateRewardDataProperty> list)
+	{
+		list = new List<AccumulateRewardDataProperty>();
+		UInt32 count;
+		if (!IS.Read(out count))
+			return false;
+		for (UInt32 i = 0; i < count; ++i)
+		{
+			AccumulateRewardDataProperty v;
+			if (!Read(IS, out v))
+				return false;
+			list.Add(v);
+		}
+		return true;
+	}
 
-    public static bool Read(ViStringIStream IS, ref List<AccumulateRewardDataProperty> list)
-    {
-        uint count = 0;
-        if (!UInt32Serializer.Read(IS, ref count)) return false;
-        list = new List<AccumulateRewardDataProperty>();
-        for (uint i = 0; i < count; ++i)
-        {
-            AccumulateRewardDataProperty value = new AccumulateRewardDataProperty();
-            if (!Read(IS, ref value)) return false;
-            list.Add(value);
-        }
-        return true;
-    }
+	public static bool Read<TStream>(TStream IS, ref List<AccumulateRewardDataProperty> list) where TStream : ViIStream
+	{
+		List<AccumulateRewardDataProperty> v;
+		if (!Read(IS, out v))
+			return false;
+		list = v;
+		return true;
+	}
 }

@@ -1,53 +1,64 @@
+using System;
 using System.Collections.Generic;
 
+/// <summary>Writes and reads ActivityBattleResult field by field; lists as a UInt32 count, then the items.</summary>
 public static class ActivityBattleResultSerializer
 {
-    public static void Append(ViOStream OS, ActivityBattleResult value)
-    {
-    }
+	public static void Append(ViOStream OS, ActivityBattleResult value)
+	{
+		OS.Append(value.AddTeamExp);
+		UInt32Serializer.Append(OS, value.BattleDropItemList);
+		OS.Append(value.FightResult);
+	}
 
-    public static void Append(ViOStream OS, List<ActivityBattleResult> list)
-    {
-        UInt32Serializer.Append(OS, (uint)list.Count);
-        foreach (ActivityBattleResult value in list)
-        {
-            Append(OS, value);
-        }
-    }
+	public static bool Read(ViIStream IS, out ActivityBattleResult value)
+	{
+		value = new ActivityBattleResult();
+		if (!IS.Read(out value.AddTeamExp)) return false;
+		if (!UInt32Serializer.Read(IS, out value.BattleDropItemList)) return false;
+		if (!IS.Read(out value.FightResult)) return false;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, ref ActivityBattleResult value)
-    {
-    }
+	public static bool Read<TStream>(TStream IS, ref ActivityBattleResult value) where TStream : ViIStream
+	{
+		ActivityBattleResult v;
+		if (!Read(IS, out v))
+			return false;
+		value = v;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, out List<ActivityBattleResult> list)
-    {
-        uint count;
-        UInt32Serializer.Read(IS, out count);
-        list = new List<ActivityBattleResult>();
-        for (uint i = 0; i < count; ++i)
-        {
-            ActivityBattleResult value = new ActivityBattleResult();
-            Read(IS, ref value);
-            list.Add(value);
-        }
-    }
+	public static void Append(ViOStream OS, List<ActivityBattleResult> list)
+	{
+		int count = list == null ? 0 : list.Count;
+		OS.Append((UInt32)count);
+		for (int i = 0; i < count; ++i)
+			Append(OS, list[i]);
+	}
 
-    public static bool Read(ViStringIStream IS, ref ActivityBattleResult value)
-    {
-        return true;
-    }
+	public static bool Read(ViIStream IS, out List<ActivityBattleResult> list)
+	{
+		list = new List<ActivityBattleResult>();
+		UInt32 count;
+		if (!IS.Read(out count))
+			return false;
+		for (UInt32 i = 0; i < count; ++i)
+		{
+			ActivityBattleResult v;
+			if (!Read(IS, out v))
+				return false;
+			list.Add(v);
+		}
+		return true;
+	}
 
-    public static bool Read(ViStringIStream IS, ref List<ActivityBattleResult> list)
-    {
-        uint count = 0;
-        if (!UInt32Serializer.Read(IS, ref count)) return false;
-        list = new List<ActivityBattleResult>();
-        for (uint i = 0; i < count; ++i)
-        {
-            ActivityBattleResult value = new ActivityBattleResult();
-            if (!Read(IS, ref value)) return false;
-            list.Add(value);
-        }
-        return true;
-    }
+	public static bool Read<TStream>(TStream IS, ref List<ActivityBattleResult> list) where TStream : ViIStream
+	{
+		List<ActivityBattleResult> v;
+		if (!Read(IS, out v))
+			return false;
+		list = v;
+		return true;
+	}
 }

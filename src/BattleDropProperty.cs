@@ -1,3 +1,11 @@
+using System;
+
 public class BattleDropProperty
 {
+    public UInt32 ItemCount;
+    public UInt32 ItemID;
+    public UInt32 ItemKind;
+    public UInt32 ItemNumber;
+    public UInt32 ItemTmplID;
+    public UInt32 ItemType;
 }

@@ -1,3 +1,6 @@
+using System;
+
 public class BattleProperty
 {
+    public UInt32 DefaultMoveSpeed;
 }

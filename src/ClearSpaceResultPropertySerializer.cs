@@ -1,53 +1,76 @@
+using System;
 using System.Collections.Generic;
 
+/// <summary>Writes and reads ClearSpaceResultProperty field by field; lists as a UInt32 count, then the items.</summary>
 public static class ClearSpaceResultPropertySerializer
 {
-    public static void Append(ViOStream OS, ClearSpaceResultProperty value)
-    {
-    }
+	public static void Append(ViOStream OS, ClearSpaceResultProperty value)
+	{
+		BattleDropPropertySerializer.Append(OS, value.BattleDropPropertyList);
+		UInt32Serializer.Append(OS, value.CompleteConditonList);
+		OS.Append(value.Flag);
+		OS.Append(value.PlayerExp);
+		OS.Append(value.RewaredMoney);
+		OS.Append(value.RewaredZhenqi);
+		OS.Append(value.ServantExp);
+		OS.Append(value.SpaceID);
+		OS.Append(value.Star);
+	}
 
-    public static void Append(ViOStream OS, List<ClearSpaceResultProperty> list)
-    {
-        UInt32Serializer.Append(OS, (uint)list.Count);
-        foreach (ClearSpaceResultProperty value in list)
-        {
-            Append(OS, value);
-        }
-    }
+	public static bool Read(ViIStream IS, out ClearSpaceResultProperty value)
+	{
+		value = new ClearSpaceResultProperty();
+		if (!BattleDropPropertySerializer.Read(IS, out value.BattleDropPropertyList)) return false;
+		if (!UInt32Serializer.Read(IS, out value.CompleteConditonList)) return false;
+		if (!IS.Read(out value.Flag)) return false;
+		if (!IS.Read(out value.PlayerExp)) return false;
+		if (!IS.Read(out value.RewaredMoney)) return false;
+		if (!IS.Read(out value.RewaredZhenqi)) return false;
+		if (!IS.Read(out value.ServantExp)) return false;
+		if (!IS.Read(out value.SpaceID)) return false;
+		if (!IS.Read(out value.Star)) return false;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, ref ClearSpaceResultProperty value)
-    {
-    }
+	public static bool Read<TStream>(TStream IS, ref ClearSpaceResultProperty value) where TStream : ViIStream
+	{
+		ClearSpaceResultProperty v;
+		if (!Read(IS, out v))
+			return false;
+		value = v;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, out List<ClearSpaceResultProperty> list)
-    {
-        uint count;
-        UInt32Serializer.Read(IS, out count);
-        list = new List<ClearSpaceResultProperty>();
-        for (uint i = 0; i < count; ++i)
-        {
-            ClearSpaceResultProperty value = new ClearSpaceResultProperty();
-            Read(IS, ref value);
-            list.Add(value);
-        }
-    }
+	public static void Append(ViOStream OS, List<ClearSpaceResultProperty> list)
+	{
+		int count = list == null ? 0 : list.Count;
+		OS.Append((UInt32)count);
+		for (int i = 0; i < count; ++i)
+			Append(OS, list[i]);
+	}
 
-    public static bool Read(ViStringIStream IS, ref ClearSpaceResultProperty value)
-    {
-        return true;
-    }
+	public static bool Read(ViIStream IS, out List<ClearSpaceResultProperty> list)
+	{
+		list = new List<ClearSpaceResultProperty>();
+		UInt32 count;
+		if (!IS.Read(out count))
+			return false;
+		for (UInt32 i = 0; i < count; ++i)
+		{
+			ClearSpaceResultProperty v;
+			if (!Read(IS, out v))
+				return false;
+			list.Add(v);
+		}
+		return true;
+	}
 
-    public static bool Read(ViStringIStream IS, ref List<ClearSpaceResultProperty> list)
-    {
-        uint count = 0;
-        if (!UInt32Serializer.Read(IS, ref count)) return false;
-        list = new List<ClearSpaceResultProperty>();
-        for (uint i = 0; i < count; ++i)
-        {
-            ClearSpaceResultProperty value = new ClearSpaceResultProperty();
-            if (!Read(IS, ref value)) return false;
-            list.Add(value);
-        }
-        return true;
-    }
+	public static bool Read<TStream>(TStream IS, ref List<ClearSpaceResultProperty> list) where TStream : ViIStream
+	{
+		List<ClearSpaceResultProperty> v;
+		if (!Read(IS, out v))
+			return false;
+		list = v;
+		return true;
+	}
 }

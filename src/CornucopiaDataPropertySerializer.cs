@@ -1,53 +1,62 @@
+using System;
 using System.Collections.Generic;
 
+/// <summary>Writes and reads CornucopiaDataProperty field by field; lists as a UInt32 count, then the items.</summary>
 public static class CornucopiaDataPropertySerializer
 {
-    public static void Append(ViOStream OS, CornucopiaDataProperty value)
-    {
-    }
+	public static void Append(ViOStream OS, CornucopiaDataProperty value)
+	{
+		OS.Append(value.EndTime);
+		OS.Append(value.StartTime);
+	}
 
-    public static void Append(ViOStream OS, List<CornucopiaDataProperty> list)
-    {
-        UInt32Serializer.Append(OS, (uint)list.Count);
-        foreach (CornucopiaDataProperty value in list)
-        {
-            Append(OS, value);
-        }
-    }
+	public static bool Read(ViIStream IS, out CornucopiaDataProperty value)
+	{
+		value = new CornucopiaDataProperty();
+		if (!IS.Read(out value.EndTime)) return false;
+		if (!IS.Read(out value.StartTime)) return false;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, ref CornucopiaDataProperty value)
-    {
-    }
+	public static bool Read<TStream>(TStream IS, ref CornucopiaDataProperty value) where TStream : ViIStream
+	{
+		CornucopiaDataProperty v;
+		if (!Read(IS, out v))
+			return false;
+		value = v;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, out List<CornucopiaDataProperty> list)
-    {
-        uint count;
-        UInt32Serializer.Read(IS, out count);
-        list = new List<CornucopiaDataProperty>();
-        for (uint i = 0; i < count; ++i)
-        {
-            CornucopiaDataProperty value = new CornucopiaDataProperty();
-            Read(IS, ref value);
-            list.Add(value);
-        }
-    }
+	public static void Append(ViOStream OS, List<CornucopiaDataProperty> list)
+	{
+		int count = list == null ? 0 : list.Count;
+		OS.Append((UInt32)count);
+		for (int i = 0; i < count; ++i)
+			Append(OS, list[i]);
+	}
 
-    public static bool Read(ViStringIStream IS, ref CornucopiaDataProperty value)
-    {
-        return true;
-    }
+	public static bool Read(ViIStream IS, out List<CornucopiaDataProperty> list)
+	{
+		list = new List<CornucopiaDataProperty>();
+		UInt32 count;
+		if (!IS.Read(out count))
+			return false;
+		for (UInt32 i = 0; i < count; ++i)
+		{
+			CornucopiaDataProperty v;
+			if (!Read(IS, out v))
+				return false;
+			list.Add(v);
+		}
+		return true;
+	}
 
-    public static bool Read(ViStringIStream IS, ref List<CornucopiaDataProperty> list)
-    {
-        uint count = 0;
-        if (!UInt32Serializer.Read(IS, ref count)) return false;
-        list = new List<CornucopiaDataProperty>();
-        for (uint i = 0; i < count; ++i)
-        {
-            CornucopiaDataProperty value = new CornucopiaDataProperty();
-            if (!Read(IS, ref value)) return false;
-            list.Add(value);
-        }
-        return true;
-    }
+	public static bool Read<TStream>(TStream IS, ref List<CornucopiaDataProperty> list) where TStream : ViIStream
+	{
+		List<CornucopiaDataProperty> v;
+		if (!Read(IS, out v))
+			return false;
+		list = v;
+		return true;
+	}
 }

@@ -1,53 +1,62 @@
+using System;
 using System.Collections.Generic;
 
+/// <summary>Writes and reads CraftBattleResult field by field; lists as a UInt32 count, then the items.</summary>
 public static class CraftBattleResultSerializer
 {
-    public static void Append(ViOStream OS, CraftBattleResult value)
-    {
-    }
+	public static void Append(ViOStream OS, CraftBattleResult value)
+	{
+		OS.Append(value.FightResult);
+		UInt32Serializer.Append(OS, value.TreasureItemsList);
+	}
 
-    public static void Append(ViOStream OS, List<CraftBattleResult> list)
-    {
-        UInt32Serializer.Append(OS, (uint)list.Count);
-        foreach (CraftBattleResult value in list)
-        {
-            Append(OS, value);
-        }
-    }
+	public static bool Read(ViIStream IS, out CraftBattleResult value)
+	{
+		value = new CraftBattleResult();
+		if (!IS.Read(out value.FightResult)) return false;
+		if (!UInt32Serializer.Read(IS, out value.TreasureItemsList)) return false;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, ref CraftBattleResult value)
-    {
-    }
+	public static bool Read<TStream>(TStream IS, ref CraftBattleResult value) where TStream : ViIStream
+	{
+		CraftBattleResult v;
+		if (!Read(IS, out v))
+			return false;
+		value = v;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, out List<CraftBattleResult> list)
-    {
-        uint count;
-        UInt32Serializer.Read(IS, out count);
-        list = new List<CraftBattleResult>();
-        for (uint i = 0; i < count; ++i)
-        {
-            CraftBattleResult value = new CraftBattleResult();
-            Read(IS, ref value);
-            list.Add(value);
-        }
-    }
+	public static void Append(ViOStream OS, List<CraftBattleResult> list)
+	{
+		int count = list == null ? 0 : list.Count;
+		OS.Append((UInt32)count);
+		for (int i = 0; i < count; ++i)
+			Append(OS, list[i]);
+	}
 
-    public static bool Read(ViStringIStream IS, ref CraftBattleResult value)
-    {
-        return true;
-    }
+	public static bool Read(ViIStream IS, out List<CraftBattleResult> list)
+	{
+		list = new List<CraftBattleResult>();
+		UInt32 count;
+		if (!IS.Read(out count))
+			return false;
+		for (UInt32 i = 0; i < count; ++i)
+		{
+			CraftBattleResult v;
+			if (!Read(IS, out v))
+				return false;
+			list.Add(v);
+		}
+		return true;
+	}
 
-    public static bool Read(ViStringIStream IS, ref List<CraftBattleResult> list)
-    {
-        uint count = 0;
-        if (!UInt32Serializer.Read(IS, ref count)) return false;
-        list = new List<CraftBattleResult>();
-        for (uint i = 0; i < count; ++i)
-        {
-            CraftBattleResult value = new CraftBattleResult();
-            if (!Read(IS, ref value)) return false;
-            list.Add(value);
-        }
-        return true;
-    }
+	public static bool Read<TStream>(TStream IS, ref List<CraftBattleResult> list) where TStream : ViIStream
+	{
+		List<CraftBattleResult> v;
+		if (!Read(IS, out v))
+			return false;
+		list = v;
+		return true;
+	}
 }

@@ -1,3 +1,4 @@
 public class CreateRoleProperty
 {
+    public string RoleName;
 }

@@ -1,53 +1,60 @@
+using System;
 using System.Collections.Generic;
 
+/// <summary>Writes and reads CreateRoleProperty field by field; lists as a UInt32 count, then the items.</summary>
 public static class CreateRolePropertySerializer
 {
-    public static void Append(ViOStream OS, CreateRoleProperty value)
-    {
-    }
+	public static void Append(ViOStream OS, CreateRoleProperty value)
+	{
+		OS.Append(value.RoleName);
+	}
 
-    public static void Append(ViOStream OS, List<CreateRoleProperty> list)
-    {
-        UInt32Serializer.Append(OS, (uint)list.Count);
-        foreach (CreateRoleProperty value in list)
-        {
-            Append(OS, value);
-        }
-    }
+	public static bool Read(ViIStream IS, out CreateRoleProperty value)
+	{
+		value = new CreateRoleProperty();
+		if (!IS.Read(out value.RoleName)) return false;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, ref CreateRoleProperty value)
-    {
-    }
+	public static bool Read<TStream>(TStream IS, ref CreateRoleProperty value) where TStream : ViIStream
+	{
+		CreateRoleProperty v;
+		if (!Read(IS, out v))
+			return false;
+		value = v;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, out List<CreateRoleProperty> list)
-    {
-        uint count;
-        UInt32Serializer.Read(IS, out count);
-        list = new List<CreateRoleProperty>();
-        for (uint i = 0; i < count; ++i)
-        {
-            CreateRoleProperty value = new CreateRoleProperty();
-            Read(IS, ref value);
-            list.Add(value);
-        }
-    }
+	public static void Append(ViOStream OS, List<CreateRoleProperty> list)
+	{
+		int count = list == null ? 0 : list.Count;
+		OS.Append((UInt32)count);
+		for (int i = 0; i < count; ++i)
+			Append(OS, list[i]);
+	}
 
-    public static bool Read(ViStringIStream IS, ref CreateRoleProperty value)
-    {
-        return true;
-    }
+	public static bool Read(ViIStream IS, out List<CreateRoleProperty> list)
+	{
+		list = new List<CreateRoleProperty>();
+		UInt32 count;
+		if (!IS.Read(out count))
+			return false;
+		for (UInt32 i = 0; i < count; ++i)
+		{
+			CreateRoleProperty v;
+			if (!Read(IS, out v))
+				return false;
+			list.Add(v);
+		}
+		return true;
+	}
 
-    public static bool Read(ViStringIStream IS, ref List<CreateRoleProperty> list)
-    {
-        uint count = 0;
-        if (!UInt32Serializer.Read(IS, ref count)) return false;
-        list = new List<CreateRoleProperty>();
-        for (uint i = 0; i < count; ++i)
-        {
-            CreateRoleProperty value = new CreateRoleProperty();
-            if (!Read(IS, ref value)) return false;
-            list.Add(value);
-        }
-        return true;
-    }
+	public static bool Read<TStream>(TStream IS, ref List<CreateRoleProperty> list) where TStream : ViIStream
+	{
+		List<CreateRoleProperty> v;
+		if (!Read(IS, out v))
+			return false;
+		list = v;
+		return true;
+	}
 }

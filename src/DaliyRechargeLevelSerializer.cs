@@ -1,53 +1,62 @@
+using System;
 using System.Collections.Generic;
 
+/// <summary>Writes and reads DaliyRechargeLevel field by field; lists as a UInt32 count, then the items.</summary>
 public static class DaliyRechargeLevelSerializer
 {
-    public static void Append(ViOStream OS, DaliyRechargeLevel value)
-    {
-    }
+	public static void Append(ViOStream OS, DaliyRechargeLevel value)
+	{
+		OS.Append(value.NeedRMBMin);
+		RewardItemsListSerializer.Append(OS, value.RewardItemsList);
+	}
 
-    public static void Append(ViOStream OS, List<DaliyRechargeLevel> list)
-    {
-        UInt32Serializer.Append(OS, (uint)list.Count);
-        foreach (DaliyRechargeLevel value in list)
-        {
-            Append(OS, value);
-        }
-    }
+	public static bool Read(ViIStream IS, out DaliyRechargeLevel value)
+	{
+		value = new DaliyRechargeLevel();
+		if (!IS.Read(out value.NeedRMBMin)) return false;
+		if (!RewardItemsListSerializer.Read(IS, out value.RewardItemsList)) return false;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, ref DaliyRechargeLevel value)
-    {
-    }
+	public static bool Read<TStream>(TStream IS, ref DaliyRechargeLevel value) where TStream : ViIStream
+	{
+		DaliyRechargeLevel v;
+		if (!Read(IS, out v))
+			return false;
+		value = v;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, out List<DaliyRechargeLevel> list)
-    {
-        uint count;
-        UInt32Serializer.Read(IS, out count);
-        list = new List<DaliyRechargeLevel>();
-        for (uint i = 0; i < count; ++i)
-        {
-            DaliyRechargeLevel value = new DaliyRechargeLevel();
-            Read(IS, ref value);
-            list.Add(value);
-        }
-    }
+	public static void Append(ViOStream OS, List<DaliyRechargeLevel> list)
+	{
+		int count = list == null ? 0 : list.Count;
+		OS.Append((UInt32)count);
+		for (int i = 0; i < count; ++i)
+			Append(OS, list[i]);
+	}
 
-    public static bool Read(ViStringIStream IS, ref DaliyRechargeLevel value)
-    {
-        return true;
-    }
+	public static bool Read(ViIStream IS, out List<DaliyRechargeLevel> list)
+	{
+		list = new List<DaliyRechargeLevel>();
+		UInt32 count;
+		if (!IS.Read(out count))
+			return false;
+		for (UInt32 i = 0; i < count; ++i)
+		{
+			DaliyRechargeLevel v;
+			if (!Read(IS, out v))
+				return false;
+			list.Add(v);
+		}
+		return true;
+	}
 
-    public static bool Read(ViStringIStream IS, ref List<DaliyRechargeLevel> list)
-    {
-        uint count = 0;
-        if (!UInt32Serializer.Read(IS, ref count)) return false;
-        list = new List<DaliyRechargeLevel>();
-        for (uint i = 0; i < count; ++i)
-        {
-            DaliyRechargeLevel value = new DaliyRechargeLevel();
-            if (!Read(IS, ref value)) return false;
-            list.Add(value);
-        }
-        return true;
-    }
+	public static bool Read<TStream>(TStream IS, ref List<DaliyRechargeLevel> list) where TStream : ViIStream
+	{
+		List<DaliyRechargeLevel> v;
+		if (!Read(IS, out v))
+			return false;
+		list = v;
+		return true;
+	}
 }

@@ -1,3 +1,8 @@
+using System;
+using System.Collections.Generic;
+
 public class DayConsumeRewardDataProperty
 {
+    public UInt32 ActionHeader;
+    public List<UInt32> DayChargeRewardList = new List<UInt32>();
 }

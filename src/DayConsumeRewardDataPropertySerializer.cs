@@ -1,53 +1,62 @@
+using System;
 using System.Collections.Generic;
 
+/// <summary>Writes and reads DayConsumeRewardDataProperty field by field; lists as a UInt32 count, then the items.</summary>
 public static class DayConsumeRewardDataPropertySerializer
 {
-    public static void Append(ViOStream OS, DayConsumeRewardDataProperty value)
-    {
-    }
+	public static void Append(ViOStream OS, DayConsumeRewardDataProperty value)
+	{
+		OS.Append(value.ActionHeader);
+		UInt32Serializer.Append(OS, value.DayChargeRewardList);
+	}
 
-    public static void Append(ViOStream OS, List<DayConsumeRewardDataProperty> list)
-    {
-        UInt32Serializer.Append(OS, (uint)list.Count);
-        foreach (DayConsumeRewardDataProperty value in list)
-        {
-            Append(OS, value);
-        }
-    }
+	public static bool Read(ViIStream IS, out DayConsumeRewardDataProperty value)
+	{
+		value = new DayConsumeRewardDataProperty();
+		if (!IS.Read(out value.ActionHeader)) return false;
+		if (!UInt32Serializer.Read(IS, out value.DayChargeRewardList)) return false;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, ref DayConsumeRewardDataProperty value)
-    {
-    }
+	public static bool Read<TStream>(TStream IS, ref DayConsumeRewardDataProperty value) where TStream : ViIStream
+	{
+		DayConsumeRewardDataProperty v;
+		if (!Read(IS, out v))
+			return false;
+		value = v;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, out List<DayConsumeRewardDataProperty> list)
-    {
-        uint count;
-        UInt32Serializer.Read(IS, out count);
-        list = new List<DayConsumeRewardDataProperty>();
-        for (uint i = 0; i < count; ++i)
-        {
-            DayConsumeRewardDataProperty value = new DayConsumeRewardDataProperty();
-            Read(IS, ref value);
-            list.Add(value);
-        }
-    }
+	public static void Append(ViOStream OS, List<DayConsumeRewardDataProperty> list)
+	{
+		int count = list == null ? 0 : list.Count;
+		OS.Append((UInt32)count);
+		for (int i = 0; i < count; ++i)
+			Append(OS, list[i]);
+	}
 
-    public static bool Read(ViStringIStream IS, ref DayConsumeRewardDataProperty value)
-    {
-        return true;
-    }
+	public static bool Read(ViIStream IS, out List<DayConsumeRewardDataProperty> list)
+	{
+		list = new List<DayConsumeRewardDataProperty>();
+		UInt32 count;
+		if (!IS.Read(out count))
+			return false;
+		for (UInt32 i = 0; i < count; ++i)
+		{
+			DayConsumeRewardDataProperty v;
+			if (!Read(IS, out v))
+				return false;
+			list.Add(v);
+		}
+		return true;
+	}
 
-    public static bool Read(ViStringIStream IS, ref List<DayConsumeRewardDataProperty> list)
-    {
-        uint count = 0;
-        if (!UInt32Serializer.Read(IS, ref count)) return false;
-        list = new List<DayConsumeRewardDataProperty>();
-        for (uint i = 0; i < count; ++i)
-        {
-            DayConsumeRewardDataProperty value = new DayConsumeRewardDataProperty();
-            if (!Read(IS, ref value)) return false;
-            list.Add(value);
-        }
-        return true;
-    }
+	public static bool Read<TStream>(TStream IS, ref List<DayConsumeRewardDataProperty> list) where TStream : ViIStream
+	{
+		List<DayConsumeRewardDataProperty> v;
+		if (!Read(IS, out v))
+			return false;
+		list = v;
+		return true;
+	}
 }

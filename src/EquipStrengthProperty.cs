@@ -1,3 +1,7 @@
+using System;
+
 public class EquipStrengthProperty
 {
+    public UInt64 EquipID;
+    public UInt32 StrengthLevel;
 }

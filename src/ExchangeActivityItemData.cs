@@ -1,3 +1,8 @@
+using System;
+
 public class ExchangeActivityItemData
 {
+    public UInt32 OnExchangeStateChange;
+    public UInt32 extraData;
+    public UInt32 tabKey;
 }

@@ -1,53 +1,68 @@
+using System;
 using System.Collections.Generic;
 
+/// <summary>Writes and reads ExchangeNodeProperty field by field; lists as a UInt32 count, then the items.</summary>
 public static class ExchangeNodePropertySerializer
 {
-    public static void Append(ViOStream OS, ExchangeNodeProperty value)
-    {
-    }
+	public static void Append(ViOStream OS, ExchangeNodeProperty value)
+	{
+		OS.Append(value.GetItem);
+		OS.Append(value.ID);
+		OS.Append(value.NeedItem1);
+		OS.Append(value.NeedItem2);
+		OS.Append(value.Times);
+	}
 
-    public static void Append(ViOStream OS, List<ExchangeNodeProperty> list)
-    {
-        UInt32Serializer.Append(OS, (uint)list.Count);
-        foreach (ExchangeNodeProperty value in list)
-        {
-            Append(OS, value);
-        }
-    }
+	public static bool Read(ViIStream IS, out ExchangeNodeProperty value)
+	{
+		value = new ExchangeNodeProperty();
+		if (!IS.Read(out value.GetItem)) return false;
+		if (!IS.Read(out value.ID)) return false;
+		if (!IS.Read(out value.NeedItem1)) return false;
+		if (!IS.Read(out value.NeedItem2)) return false;
+		if (!IS.Read(out value.Times)) return false;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, ref ExchangeNodeProperty value)
-    {
-    }
+	public static bool Read<TStream>(TStream IS, ref ExchangeNodeProperty value) where TStream : ViIStream
+	{
+		ExchangeNodeProperty v;
+		if (!Read(IS, out v))
+			return false;
+		value = v;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, out List<ExchangeNodeProperty> list)
-    {
-        uint count;
-        UInt32Serializer.Read(IS, out count);
-        list = new List<ExchangeNodeProperty>();
-        for (uint i = 0; i < count; ++i)
-        {
-            ExchangeNodeProperty value = new ExchangeNodeProperty();
-            Read(IS, ref value);
-            list.Add(value);
-        }
-    }
+	public static void Append(ViOStream OS, List<ExchangeNodeProperty> list)
+	{
+		int count = list == null ? 0 : list.Count;
+		OS.Append((UInt32)count);
+		for (int i = 0; i < count; ++i)
+			Append(OS, list[i]);
+	}
 
-    public static bool Read(ViStringIStream IS, ref ExchangeNodeProperty value)
-    {
-        return true;
-    }
+	public static bool Read(ViIStream IS, out List<ExchangeNodeProperty> list)
+	{
+		list = new List<ExchangeNodeProperty>();
+		UInt32 count;
+		if (!IS.Read(out count))
+			return false;
+		for (UInt32 i = 0; i < count; ++i)
+		{
+			ExchangeNodeProperty v;
+			if (!Read(IS, out v))
+				return false;
+			list.Add(v);
+		}
+		return true;
+	}
 
-    public static bool Read(ViStringIStream IS, ref List<ExchangeNodeProperty> list)
-    {
-        uint count = 0;
-        if (!UInt32Serializer.Read(IS, ref count)) return false;
-        list = new List<ExchangeNodeProperty>();
-        for (uint i = 0; i < count; ++i)
-        {
-            ExchangeNodeProperty value = new ExchangeNodeProperty();
-            if (!Read(IS, ref value)) return false;
-            list.Add(value);
-        }
-        return true;
-    }
+	public static bool Read<TStream>(TStream IS, ref List<ExchangeNodeProperty> list) where TStream : ViIStream
+	{
+		List<ExchangeNodeProperty> v;
+		if (!Read(IS, out v))
+			return false;
+		list = v;
+		return true;
+	}
 }

@@ -1,3 +1,19 @@
+using System;
+using System.Collections.Generic;
+
 public class FactionProperty
 {
+    public UInt32 ActiveValue;
+    public Int64 FactionCreateTime;
+    public UInt32 FactionID;
+    public UInt32 FactionLevel;
+    public string FactionName;
+    public string MasterName;
+    public UInt32 MasterShowHeroID;
+    public UInt32 MemberCount;
+    public string NoticeMessage;
+    public List<UInt32> SpacePropertyList = new List<UInt32>();
+    public string StragegyNotice;
+    public List<UInt32> TechPropertyList = new List<UInt32>();
+    public Int32 TodayDonateCount;
 }

@@ -1,53 +1,84 @@
+using System;
 using System.Collections.Generic;
 
+/// <summary>Writes and reads FactionProperty field by field; lists as a UInt32 count, then the items.</summary>
 public static class FactionPropertySerializer
 {
-    public static void Append(ViOStream OS, FactionProperty value)
-    {
-    }
+	public static void Append(ViOStream OS, FactionProperty value)
+	{
+		OS.Append(value.ActiveValue);
+		OS.Append(value.FactionCreateTime);
+		OS.Append(value.FactionID);
+		OS.Append(value.FactionLevel);
+		OS.Append(value.FactionName);
+		OS.Append(value.MasterName);
+		OS.Append(value.MasterShowHeroID);
+		OS.Append(value.MemberCount);
+		OS.Append(value.NoticeMessage);
+		UInt32Serializer.Append(OS, value.SpacePropertyList);
+		OS.Append(value.StragegyNotice);
+		UInt32Serializer.Append(OS, value.TechPropertyList);
+		OS.Append(value.TodayDonateCount);
+	}
 
-    public static void Append(ViOStream OS, List<FactionProperty> list)
-    {
-        UInt32Serializer.Append(OS, (uint)list.Count);
-        foreach (FactionProperty value in list)
-        {
-            Append(OS, value);
-        }
-    }
+	public static bool Read(ViIStream IS, out FactionProperty value)
+	{
+		value = new FactionProperty();
+		if (!IS.Read(out value.ActiveValue)) return false;
+		if (!IS.Read(out value.FactionCreateTime)) return false;
+		if (!IS.Read(out value.FactionID)) return false;
+		if (!IS.Read(out value.FactionLevel)) return false;
+		if (!IS.Read(out value.FactionName)) return false;
+		if (!IS.Read(out value.MasterName)) return false;
+		if (!IS.Read(out value.MasterShowHeroID)) return false;
+		if (!IS.Read(out value.MemberCount)) return false;
+		if (!IS.Read(out value.NoticeMessage)) return false;
+		if (!UInt32Serializer.Read(IS, out value.SpacePropertyList)) return false;
+		if (!IS.Read(out value.StragegyNotice)) return false;
+		if (!UInt32Serializer.Read(IS, out value.TechPropertyList)) return false;
+		if (!IS.Read(out value.TodayDonateCount)) return false;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, ref FactionProperty value)
-    {
-    }
+	public static bool Read<TStream>(TStream IS, ref FactionProperty value) where TStream : ViIStream
+	{
+		FactionProperty v;
+		if (!Read(IS, out v))
+			return false;
+		value = v;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, out List<FactionProperty> list)
-    {
-        uint count;
-        UInt32Serializer.Read(IS, out count);
-        list = new List<FactionProperty>();
-        for (uint i = 0; i < count; ++i)
-        {
-            FactionProperty value = new FactionProperty();
-            Read(IS, ref value);
-            list.Add(value);
-        }
-    }
+	public static void Append(ViOStream OS, List<FactionProperty> list)
+	{
+		int count = list == null ? 0 : list.Count;
+		OS.Append((UInt32)count);
+		for (int i = 0; i < count; ++i)
+			Append(OS, list[i]);
+	}
 
-    public static bool Read(ViStringIStream IS, ref FactionProperty value)
-    {
-        return true;
-    }
+	public static bool Read(ViIStream IS, out List<FactionProperty> list)
+	{
+		list = new List<FactionProperty>();
+		UInt32 count;
+		if (!IS.Read(out count))
+			return false;
+		for (UInt32 i = 0; i < count; ++i)
+		{
+			FactionProperty v;
+			if (!Read(IS, out v))
+				return false;
+			list.Add(v);
+		}
+		return true;
+	}
 
-    public static bool Read(ViStringIStream IS, ref List<FactionProperty> list)
-    {
-        uint count = 0;
-        if (!UInt32Serializer.Read(IS, ref count)) return false;
-        list = new List<FactionProperty>();
-        for (uint i = 0; i < count; ++i)
-        {
-            FactionProperty value = new FactionProperty();
-            if (!Read(IS, ref value)) return false;
-            list.Add(value);
-        }
-        return true;
-    }
+	public static bool Read<TStream>(TStream IS, ref List<FactionProperty> list) where TStream : ViIStream
+	{
+		List<FactionProperty> v;
+		if (!Read(IS, out v))
+			return false;
+		list = v;
+		return true;
+	}
 }

@@ -1,53 +1,66 @@
+using System;
 using System.Collections.Generic;
 
+/// <summary>Writes and reads FactionScoreRankProperty field by field; lists as a UInt32 count, then the items.</summary>
 public static class FactionScoreRankPropertySerializer
 {
-    public static void Append(ViOStream OS, FactionScoreRankProperty value)
-    {
-    }
+	public static void Append(ViOStream OS, FactionScoreRankProperty value)
+	{
+		OS.Append(value.FactionLevel);
+		OS.Append(value.FactionName);
+		OS.Append(value.ShowHeroID);
+		OS.Append(value.SpaceScore);
+	}
 
-    public static void Append(ViOStream OS, List<FactionScoreRankProperty> list)
-    {
-        UInt32Serializer.Append(OS, (uint)list.Count);
-        foreach (FactionScoreRankProperty value in list)
-        {
-            Append(OS, value);
-        }
-    }
+	public static bool Read(ViIStream IS, out FactionScoreRankProperty value)
+	{
+		value = new FactionScoreRankProperty();
+		if (!IS.Read(out value.FactionLevel)) return false;
+		if (!IS.Read(out value.FactionName)) return false;
+		if (!IS.Read(out value.ShowHeroID)) return false;
+		if (!IS.Read(out value.SpaceScore)) return false;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, ref FactionScoreRankProperty value)
-    {
-    }
+	public static bool Read<TStream>(TStream IS, ref FactionScoreRankProperty value) where TStream : ViIStream
+	{
+		FactionScoreRankProperty v;
+		if (!Read(IS, out v))
+			return false;
+		value = v;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, out List<FactionScoreRankProperty> list)
-    {
-        uint count;
-        UInt32Serializer.Read(IS, out count);
-        list = new List<FactionScoreRankProperty>();
-        for (uint i = 0; i < count; ++i)
-        {
-            FactionScoreRankProperty value = new FactionScoreRankProperty();
-            Read(IS, ref value);
-            list.Add(value);
-        }
-    }
+	public static void Append(ViOStream OS, List<FactionScoreRankProperty> list)
+	{
+		int count = list == null ? 0 : list.Count;
+		OS.Append((UInt32)count);
+		for (int i = 0; i < count; ++i)
+			Append(OS, list[i]);
+	}
 
-    public static bool Read(ViStringIStream IS, ref FactionScoreRankProperty value)
-    {
-        return true;
-    }
+	public static bool Read(ViIStream IS, out List<FactionScoreRankProperty> list)
+	{
+		list = new List<FactionScoreRankProperty>();
+		UInt32 count;
+		if (!IS.Read(out count))
+			return false;
+		for (UInt32 i = 0; i < count; ++i)
+		{
+			FactionScoreRankProperty v;
+			if (!Read(IS, out v))
+				return false;
+			list.Add(v);
+		}
+		return true;
+	}
 
-    public static bool Read(ViStringIStream IS, ref List<FactionScoreRankProperty> list)
-    {
-        uint count = 0;
-        if (!UInt32Serializer.Read(IS, ref count)) return false;
-        list = new List<FactionScoreRankProperty>();
-        for (uint i = 0; i < count; ++i)
-        {
-            FactionScoreRankProperty value = new FactionScoreRankProperty();
-            if (!Read(IS, ref value)) return false;
-            list.Add(value);
-        }
-        return true;
-    }
+	public static bool Read<TStream>(TStream IS, ref List<FactionScoreRankProperty> list) where TStream : ViIStream
+	{
+		List<FactionScoreRankProperty> v;
+		if (!Read(IS, out v))
+			return false;
+		list = v;
+		return true;
+	}
 }

@@ -1,53 +1,62 @@
+using System;
 using System.Collections.Generic;
 
+/// <summary>Writes and reads FactionSpaceEnemy field by field; lists as a UInt32 count, then the items.</summary>
 public static class FactionSpaceEnemySerializer
 {
-    public static void Append(ViOStream OS, FactionSpaceEnemy value)
-    {
-    }
+	public static void Append(ViOStream OS, FactionSpaceEnemy value)
+	{
+		OS.Append(value.TriggerID);
+		OS.Append(value.LeftHP);
+	}
 
-    public static void Append(ViOStream OS, List<FactionSpaceEnemy> list)
-    {
-        UInt32Serializer.Append(OS, (uint)list.Count);
-        foreach (FactionSpaceEnemy value in list)
-        {
-            Append(OS, value);
-        }
-    }
+	public static bool Read(ViIStream IS, out FactionSpaceEnemy value)
+	{
+		value = new FactionSpaceEnemy();
+		if (!IS.Read(out value.TriggerID)) return false;
+		if (!IS.Read(out value.LeftHP)) return false;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, ref FactionSpaceEnemy value)
-    {
-    }
+	public static bool Read<TStream>(TStream IS, ref FactionSpaceEnemy value) where TStream : ViIStream
+	{
+		FactionSpaceEnemy v;
+		if (!Read(IS, out v))
+			return false;
+		value = v;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, out List<FactionSpaceEnemy> list)
-    {
-        uint count;
-        UInt32Serializer.Read(IS, out count);
-        list = new List<FactionSpaceEnemy>();
-        for (uint i = 0; i < count; ++i)
-        {
-            FactionSpaceEnemy value = new FactionSpaceEnemy();
-            Read(IS, ref value);
-            list.Add(value);
-        }
-    }
+	public static void Append(ViOStream OS, List<FactionSpaceEnemy> list)
+	{
+		int count = list == null ? 0 : list.Count;
+		OS.Append((UInt32)count);
+		for (int i = 0; i < count; ++i)
+			Append(OS, list[i]);
+	}
 
-    public static bool Read(ViStringIStream IS, ref FactionSpaceEnemy value)
-    {
-        return true;
-    }
+	public static bool Read(ViIStream IS, out List<FactionSpaceEnemy> list)
+	{
+		list = new List<FactionSpaceEnemy>();
+		UInt32 count;
+		if (!IS.Read(out count))
+			return false;
+		for (UInt32 i = 0; i < count; ++i)
+		{
+			FactionSpaceEnemy v;
+			if (!Read(IS, out v))
+				return false;
+			list.Add(v);
+		}
+		return true;
+	}
 
-    public static bool Read(ViStringIStream IS, ref List<FactionSpaceEnemy> list)
-    {
-        uint count = 0;
-        if (!UInt32Serializer.Read(IS, ref count)) return false;
-        list = new List<FactionSpaceEnemy>();
-        for (uint i = 0; i < count; ++i)
-        {
-            FactionSpaceEnemy value = new FactionSpaceEnemy();
-            if (!Read(IS, ref value)) return false;
-            list.Add(value);
-        }
-        return true;
-    }
+	public static bool Read<TStream>(TStream IS, ref List<FactionSpaceEnemy> list) where TStream : ViIStream
+	{
+		List<FactionSpaceEnemy> v;
+		if (!Read(IS, out v))
+			return false;
+		list = v;
+		return true;
+	}
 }

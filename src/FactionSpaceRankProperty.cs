@@ -1,3 +1,9 @@
+using System;
+
 public class FactionSpaceRankProperty
 {
+    public UInt32 PlayerLevel;
+    public string PlayerName;
+    public UInt32 RankScore;
+    public UInt32 ShowHeroID;
 }

@@ -1,3 +1,7 @@
+using System;
+
 public class FactionTechProperty
 {
+    public Int32 TechExp;
+    public UInt32 TechLevel;
 }

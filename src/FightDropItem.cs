@@ -1,3 +1,8 @@
+using System;
+
 public class FightDropItem
 {
+    public UInt32 BeOwner;
+    public UInt32 ItemID;
+    public UInt32 ItemType;
 }

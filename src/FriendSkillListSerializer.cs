@@ -1,53 +1,60 @@
+using System;
 using System.Collections.Generic;
 
+/// <summary>Writes and reads FriendSkillList field by field; lists as a UInt32 count, then the items.</summary>
 public static class FriendSkillListSerializer
 {
-    public static void Append(ViOStream OS, FriendSkillList value)
-    {
-    }
+	public static void Append(ViOStream OS, FriendSkillList value)
+	{
 
-    public static void Append(ViOStream OS, List<FriendSkillList> list)
-    {
-        UInt32Serializer.Append(OS, (uint)list.Count);
-        foreach (FriendSkillList value in list)
-        {
-            Append(OS, value);
-        }
-    }
+	}
 
-    public static void Read(ViIStream IS, ref FriendSkillList value)
-    {
-    }
+	public static bool Read(ViIStream IS, out FriendSkillList value)
+	{
+		value = new FriendSkillList();
 
-    public static void Read(ViIStream IS, out List<FriendSkillList> list)
-    {
-        uint count;
-        UInt32Serializer.Read(IS, out count);
-        list = new List<FriendSkillList>();
-        for (uint i = 0; i < count; ++i)
-        {
-            FriendSkillList value = new FriendSkillList();
-            Read(IS, ref value);
-            list.Add(value);
-        }
-    }
+		return true;
+	}
 
-    public static bool Read(ViStringIStream IS, ref FriendSkillList value)
-    {
-        return true;
-    }
+	public static bool Read<TStream>(TStream IS, ref FriendSkillList value) where TStream : ViIStream
+	{
+		FriendSkillList v;
+		if (!Read(IS, out v))
+			return false;
+		value = v;
+		return true;
+	}
 
-    public static bool Read(ViStringIStream IS, ref List<FriendSkillList> list)
-    {
-        uint count = 0;
-        if (!UInt32Serializer.Read(IS, ref count)) return false;
-        list = new List<FriendSkillList>();
-        for (uint i = 0; i < count; ++i)
-        {
-            FriendSkillList value = new FriendSkillList();
-            if (!Read(IS, ref value)) return false;
-            list.Add(value);
-        }
-        return true;
-    }
+	public static void Append(ViOStream OS, List<FriendSkillList> list)
+	{
+		int count = list == null ? 0 : list.Count;
+		OS.Append((UInt32)count);
+		for (int i = 0; i < count; ++i)
+			Append(OS, list[i]);
+	}
+
+	public static bool Read(ViIStream IS, out List<FriendSkillList> list)
+	{
+		list = new List<FriendSkillList>();
+		UInt32 count;
+		if (!IS.Read(out count))
+			return false;
+		for (UInt32 i = 0; i < count; ++i)
+		{
+			FriendSkillList v;
+			if (!Read(IS, out v))
+				return false;
+			list.Add(v);
+		}
+		return true;
+	}
+
+	public static bool Read<TStream>(TStream IS, ref List<FriendSkillList> list) where TStream : ViIStream
+	{
+		List<FriendSkillList> v;
+		if (!Read(IS, out v))
+			return false;
+		list = v;
+		return true;
+	}
 }

@@ -1,53 +1,70 @@
+using System;
 using System.Collections.Generic;
 
+/// <summary>Writes and reads HangRewardItem field by field; lists as a UInt32 count, then the items.</summary>
 public static class HangRewardItemSerializer
 {
-    public static void Append(ViOStream OS, HangRewardItem value)
-    {
-    }
+	public static void Append(ViOStream OS, HangRewardItem value)
+	{
+		OS.Append(value.FailCount);
+		UInt32Serializer.Append(OS, value.HangFightResultList);
+		OS.Append(value.JinBi);
+		OS.Append(value.WinCount);
+		OS.Append(value.XianYu);
+		OS.Append(value.YuanBao);
+	}
 
-    public static void Append(ViOStream OS, List<HangRewardItem> list)
-    {
-        UInt32Serializer.Append(OS, (uint)list.Count);
-        foreach (HangRewardItem value in list)
-        {
-            Append(OS, value);
-        }
-    }
+	public static bool Read(ViIStream IS, out HangRewardItem value)
+	{
+		value = new HangRewardItem();
+		if (!IS.Read(out value.FailCount)) return false;
+		if (!UInt32Serializer.Read(IS, out value.HangFightResultList)) return false;
+		if (!IS.Read(out value.JinBi)) return false;
+		if (!IS.Read(out value.WinCount)) return false;
+		if (!IS.Read(out value.XianYu)) return false;
+		if (!IS.Read(out value.YuanBao)) return false;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, ref HangRewardItem value)
-    {
-    }
+	public static bool Read<TStream>(TStream IS, ref HangRewardItem value) where TStream : ViIStream
+	{
+		HangRewardItem v;
+		if (!Read(IS, out v))
+			return false;
+		value = v;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, out List<HangRewardItem> list)
-    {
-        uint count;
-        UInt32Serializer.Read(IS, out count);
-        list = new List<HangRewardItem>();
-        for (uint i = 0; i < count; ++i)
-        {
-            HangRewardItem value = new HangRewardItem();
-            Read(IS, ref value);
-            list.Add(value);
-        }
-    }
+	public static void Append(ViOStream OS, List<HangRewardItem> list)
+	{
+		int count = list == null ? 0 : list.Count;
+		OS.Append((UInt32)count);
+		for (int i = 0; i < count; ++i)
+			Append(OS, list[i]);
+	}
 
-    public static bool Read(ViStringIStream IS, ref HangRewardItem value)
-    {
-        return true;
-    }
+	public static bool Read(ViIStream IS, out List<HangRewardItem> list)
+	{
+		list = new List<HangRewardItem>();
+		UInt32 count;
+		if (!IS.Read(out count))
+			return false;
+		for (UInt32 i = 0; i < count; ++i)
+		{
+			HangRewardItem v;
+			if (!Read(IS, out v))
+				return false;
+			list.Add(v);
+		}
+		return true;
+	}
 
-    public static bool Read(ViStringIStream IS, ref List<HangRewardItem> list)
-    {
-        uint count = 0;
-        if (!UInt32Serializer.Read(IS, ref count)) return false;
-        list = new List<HangRewardItem>();
-        for (uint i = 0; i < count; ++i)
-        {
-            HangRewardItem value = new HangRewardItem();
-            if (!Read(IS, ref value)) return false;
-            list.Add(value);
-        }
-        return true;
-    }
+	public static bool Read<TStream>(TStream IS, ref List<HangRewardItem> list) where TStream : ViIStream
+	{
+		List<HangRewardItem> v;
+		if (!Read(IS, out v))
+			return false;
+		list = v;
+		return true;
+	}
 }

@@ -1,3 +1,8 @@
+using System;
+
 public class LevelLimitChargeGiftDataProperty
 {
+    public UInt32 ChargeRMB;
+    public UInt32 ID;
+    public UInt32 Level;
 }

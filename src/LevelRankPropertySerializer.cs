@@ -1,53 +1,66 @@
+using System;
 using System.Collections.Generic;
 
+/// <summary>Writes and reads LevelRankProperty field by field; lists as a UInt32 count, then the items.</summary>
 public static class LevelRankPropertySerializer
 {
-    public static void Append(ViOStream OS, LevelRankProperty value)
-    {
-    }
+	public static void Append(ViOStream OS, LevelRankProperty value)
+	{
+		OS.Append(value.PlayerID);
+		OS.Append(value.PlayerLevel);
+		OS.Append(value.PlayerName);
+		OS.Append(value.ServantID);
+	}
 
-    public static void Append(ViOStream OS, List<LevelRankProperty> list)
-    {
-        UInt32Serializer.Append(OS, (uint)list.Count);
-        foreach (LevelRankProperty value in list)
-        {
-            Append(OS, value);
-        }
-    }
+	public static bool Read(ViIStream IS, out LevelRankProperty value)
+	{
+		value = new LevelRankProperty();
+		if (!IS.Read(out value.PlayerID)) return false;
+		if (!IS.Read(out value.PlayerLevel)) return false;
+		if (!IS.Read(out value.PlayerName)) return false;
+		if (!IS.Read(out value.ServantID)) return false;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, ref LevelRankProperty value)
-    {
-    }
+	public static bool Read<TStream>(TStream IS, ref LevelRankProperty value) where TStream : ViIStream
+	{
+		LevelRankProperty v;
+		if (!Read(IS, out v))
+			return false;
+		value = v;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, out List<LevelRankProperty> list)
-    {
-        uint count;
-        UInt32Serializer.Read(IS, out count);
-        list = new List<LevelRankProperty>();
-        for (uint i = 0; i < count; ++i)
-        {
-            LevelRankProperty value = new LevelRankProperty();
-            Read(IS, ref value);
-            list.Add(value);
-        }
-    }
+	public static void Append(ViOStream OS, List<LevelRankProperty> list)
+	{
+		int count = list == null ? 0 : list.Count;
+		OS.Append((UInt32)count);
+		for (int i = 0; i < count; ++i)
+			Append(OS, list[i]);
+	}
 
-    public static bool Read(ViStringIStream IS, ref LevelRankProperty value)
-    {
-        return true;
-    }
+	public static bool Read(ViIStream IS, out List<LevelRankProperty> list)
+	{
+		list = new List<LevelRankProperty>();
+		UInt32 count;
+		if (!IS.Read(out count))
+			return false;
+		for (UInt32 i = 0; i < count; ++i)
+		{
+			LevelRankProperty v;
+			if (!Read(IS, out v))
+				return false;
+			list.Add(v);
+		}
+		return true;
+	}
 
-    public static bool Read(ViStringIStream IS, ref List<LevelRankProperty> list)
-    {
-        uint count = 0;
-        if (!UInt32Serializer.Read(IS, ref count)) return false;
-        list = new List<LevelRankProperty>();
-        for (uint i = 0; i < count; ++i)
-        {
-            LevelRankProperty value = new LevelRankProperty();
-            if (!Read(IS, ref value)) return false;
-            list.Add(value);
-        }
-        return true;
-    }
+	public static bool Read<TStream>(TStream IS, ref List<LevelRankProperty> list) where TStream : ViIStream
+	{
+		List<LevelRankProperty> v;
+		if (!Read(IS, out v))
+			return false;
+		list = v;
+		return true;
+	}
 }

@@ -1,53 +1,62 @@
+using System;
 using System.Collections.Generic;
 
+/// <summary>Writes and reads MSpaceSwordsmanInfo field by field; lists as a UInt32 count, then the items.</summary>
 public static class MSpaceSwordsmanInfoSerializer
 {
-    public static void Append(ViOStream OS, MSpaceSwordsmanInfo value)
-    {
-    }
+	public static void Append(ViOStream OS, MSpaceSwordsmanInfo value)
+	{
+		OS.Append(value.PlayerID);
+		ViVector3Serializer.Append(OS, value.Pos);
+	}
 
-    public static void Append(ViOStream OS, List<MSpaceSwordsmanInfo> list)
-    {
-        UInt32Serializer.Append(OS, (uint)list.Count);
-        foreach (MSpaceSwordsmanInfo value in list)
-        {
-            Append(OS, value);
-        }
-    }
+	public static bool Read(ViIStream IS, out MSpaceSwordsmanInfo value)
+	{
+		value = new MSpaceSwordsmanInfo();
+		if (!IS.Read(out value.PlayerID)) return false;
+		if (!ViVector3Serializer.Read(IS, out value.Pos)) return false;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, ref MSpaceSwordsmanInfo value)
-    {
-    }
+	public static bool Read<TStream>(TStream IS, ref MSpaceSwordsmanInfo value) where TStream : ViIStream
+	{
+		MSpaceSwordsmanInfo v;
+		if (!Read(IS, out v))
+			return false;
+		value = v;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, out List<MSpaceSwordsmanInfo> list)
-    {
-        uint count;
-        UInt32Serializer.Read(IS, out count);
-        list = new List<MSpaceSwordsmanInfo>();
-        for (uint i = 0; i < count; ++i)
-        {
-            MSpaceSwordsmanInfo value = new MSpaceSwordsmanInfo();
-            Read(IS, ref value);
-            list.Add(value);
-        }
-    }
+	public static void Append(ViOStream OS, List<MSpaceSwordsmanInfo> list)
+	{
+		int count = list == null ? 0 : list.Count;
+		OS.Append((UInt32)count);
+		for (int i = 0; i < count; ++i)
+			Append(OS, list[i]);
+	}
 
-    public static bool Read(ViStringIStream IS, ref MSpaceSwordsmanInfo value)
-    {
-        return true;
-    }
+	public static bool Read(ViIStream IS, out List<MSpaceSwordsmanInfo> list)
+	{
+		list = new List<MSpaceSwordsmanInfo>();
+		UInt32 count;
+		if (!IS.Read(out count))
+			return false;
+		for (UInt32 i = 0; i < count; ++i)
+		{
+			MSpaceSwordsmanInfo v;
+			if (!Read(IS, out v))
+				return false;
+			list.Add(v);
+		}
+		return true;
+	}
 
-    public static bool Read(ViStringIStream IS, ref List<MSpaceSwordsmanInfo> list)
-    {
-        uint count = 0;
-        if (!UInt32Serializer.Read(IS, ref count)) return false;
-        list = new List<MSpaceSwordsmanInfo>();
-        for (uint i = 0; i < count; ++i)
-        {
-            MSpaceSwordsmanInfo value = new MSpaceSwordsmanInfo();
-            if (!Read(IS, ref value)) return false;
-            list.Add(value);
-        }
-        return true;
-    }
+	public static bool Read<TStream>(TStream IS, ref List<MSpaceSwordsmanInfo> list) where TStream : ViIStream
+	{
+		List<MSpaceSwordsmanInfo> v;
+		if (!Read(IS, out v))
+			return false;
+		list = v;
+		return true;
+	}
 }

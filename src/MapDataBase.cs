@@ -1,3 +1,6 @@
+using System;
+
 public class MapDataBase
 {
+    public UInt32 ChapterID;
 }

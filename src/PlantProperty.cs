@@ -1,3 +1,6 @@
+using System;
+
 public class PlantProperty
 {
+    public UInt32 PropertyValue;
 }

@@ -1,53 +1,68 @@
+using System;
 using System.Collections.Generic;
 
+/// <summary>Writes and reads PopularRankProperty field by field; lists as a UInt32 count, then the items.</summary>
 public static class PopularRankPropertySerializer
 {
-    public static void Append(ViOStream OS, PopularRankProperty value)
-    {
-    }
+	public static void Append(ViOStream OS, PopularRankProperty value)
+	{
+		OS.Append(value.PlayerID);
+		OS.Append(value.PlayerLevel);
+		OS.Append(value.PlayerName);
+		OS.Append(value.PlayerPolular);
+		OS.Append(value.ServantID);
+	}
 
-    public static void Append(ViOStream OS, List<PopularRankProperty> list)
-    {
-        UInt32Serializer.Append(OS, (uint)list.Count);
-        foreach (PopularRankProperty value in list)
-        {
-            Append(OS, value);
-        }
-    }
+	public static bool Read(ViIStream IS, out PopularRankProperty value)
+	{
+		value = new PopularRankProperty();
+		if (!IS.Read(out value.PlayerID)) return false;
+		if (!IS.Read(out value.PlayerLevel)) return false;
+		if (!IS.Read(out value.PlayerName)) return false;
+		if (!IS.Read(out value.PlayerPolular)) return false;
+		if (!IS.Read(out value.ServantID)) return false;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, ref PopularRankProperty value)
-    {
-    }
+	public static bool Read<TStream>(TStream IS, ref PopularRankProperty value) where TStream : ViIStream
+	{
+		PopularRankProperty v;
+		if (!Read(IS, out v))
+			return false;
+		value = v;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, out List<PopularRankProperty> list)
-    {
-        uint count;
-        UInt32Serializer.Read(IS, out count);
-        list = new List<PopularRankProperty>();
-        for (uint i = 0; i < count; ++i)
-        {
-            PopularRankProperty value = new PopularRankProperty();
-            Read(IS, ref value);
-            list.Add(value);
-        }
-    }
+	public static void Append(ViOStream OS, List<PopularRankProperty> list)
+	{
+		int count = list == null ? 0 : list.Count;
+		OS.Append((UInt32)count);
+		for (int i = 0; i < count; ++i)
+			Append(OS, list[i]);
+	}
 
-    public static bool Read(ViStringIStream IS, ref PopularRankProperty value)
-    {
-        return true;
-    }
+	public static bool Read(ViIStream IS, out List<PopularRankProperty> list)
+	{
+		list = new List<PopularRankProperty>();
+		UInt32 count;
+		if (!IS.Read(out count))
+			return false;
+		for (UInt32 i = 0; i < count; ++i)
+		{
+			PopularRankProperty v;
+			if (!Read(IS, out v))
+				return false;
+			list.Add(v);
+		}
+		return true;
+	}
 
-    public static bool Read(ViStringIStream IS, ref List<PopularRankProperty> list)
-    {
-        uint count = 0;
-        if (!UInt32Serializer.Read(IS, ref count)) return false;
-        list = new List<PopularRankProperty>();
-        for (uint i = 0; i < count; ++i)
-        {
-            PopularRankProperty value = new PopularRankProperty();
-            if (!Read(IS, ref value)) return false;
-            list.Add(value);
-        }
-        return true;
-    }
+	public static bool Read<TStream>(TStream IS, ref List<PopularRankProperty> list) where TStream : ViIStream
+	{
+		List<PopularRankProperty> v;
+		if (!Read(IS, out v))
+			return false;
+		list = v;
+		return true;
+	}
 }

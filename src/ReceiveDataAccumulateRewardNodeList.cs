@@ -1,3 +1,4 @@
 public class ReceiveDataAccumulateRewardNodeList : ViReceiveDataNode
 {
+    public ViReceiveDataUInt32 Count;
 }

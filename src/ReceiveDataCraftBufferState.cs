@@ -1,3 +1,5 @@
 public class ReceiveDataCraftBufferState : ViReceiveDataNode
 {
+    public ViReceiveDataUInt32 CRAFT_BUFFER_STATE_END;
+    public ViReceiveDataUInt32 CRAFT_BUFFER_STATE_NEW;
 }

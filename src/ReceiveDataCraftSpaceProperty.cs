@@ -1,3 +1,4 @@
 public class ReceiveDataCraftSpaceProperty : ViReceiveDataNode
 {
+    public ViReceiveDataUInt32 MaxStar;
 }

@@ -1,3 +1,4 @@
 public class ReceiveDataDailyRewardProperty : ViReceiveDataNode
 {
+    public ViReceiveDataUInt32 ReceiveState;
 }

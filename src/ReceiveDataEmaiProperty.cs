@@ -1,3 +1,16 @@
+using System;
+
 public class ReceiveDataEmaiProperty : ViReceiveDataNode
 {
+    public ViReceiveDataArray<ReceiveDataUInt32Property, UInt32Property> AttachItemList;
+    public ViReceiveDataString DeliverName;
+    public ViReceiveDataString EmailContext;
+    public ViReceiveDataUInt64 EmailID;
+    public ViReceiveDataString EmailParameter;
+    public ViReceiveDataUInt32 ForwardType;
+    public ViReceiveDataUInt32 ForwardValue;
+    public ViReceiveDataUInt32 ReadState;
+    public ViReceiveDataUInt32 ReceiveState;
+    public ViReceiveDataInt64 SendTime;
+    public ViReceiveDataString Title;
 }

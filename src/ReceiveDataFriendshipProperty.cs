@@ -1,3 +1,14 @@
 public class ReceiveDataFriendshipProperty : ViReceiveDataNode
 {
+    public ViReceiveDataUInt32 TodayFightStoreCount;
+
+    /// <summary>
+    /// A plain copy of the node's current values.
+    /// </summary>
+    public static explicit operator FriendshipProperty(ReceiveDataFriendshipProperty node)
+    {
+        FriendshipProperty value = new FriendshipProperty();
+
+        return value;
+    }
 }

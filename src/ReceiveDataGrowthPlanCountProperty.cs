@@ -1,3 +1,4 @@
 public class ReceiveDataGrowthPlanCountProperty : ViReceiveDataNode
 {
+    public ViReceiveDataUInt32 PlanCountState;
 }

@@ -1,3 +1,4 @@
 public class ReceiveDataGrowthPlanProperty : ViReceiveDataNode
 {
+    public ViReceiveDataUInt32 ReceiveState;
 }

@@ -1,3 +1,4 @@
 public class ReceiveDataHalfRewardProperty : ViReceiveDataNode
 {
+    public ViReceiveDataUInt32 HalfBuyState;
 }

@@ -1,3 +1,4 @@
 public class ReceiveDataInt32Property : ViReceiveDataNode
 {
+    public ViReceiveDataInt32 Value;
 }

@@ -1,3 +1,4 @@
 public class ReceiveDataInt8Property : ViReceiveDataNode
 {
+    public ViReceiveDataInt8 Value;
 }

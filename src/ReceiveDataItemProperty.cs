@@ -1,3 +1,18 @@
 public class ReceiveDataItemProperty : ViReceiveDataNode
 {
+    public ViReceiveDataUInt32 ID;
+    public ViReceiveDataUInt32 StackCount;
+    public ViReceiveDataUInt32 TemplateID;
+
+    /// <summary>
+    /// A plain copy of the node's current values.
+    /// </summary>
+    public static explicit operator ItemProperty(ReceiveDataItemProperty node)
+    {
+        ItemProperty value = new ItemProperty();
+        value.ID = (UInt32)node.ID.Value;
+        value.StackCount = (UInt32)node.StackCount.Value;
+        value.TemplateID = (UInt32)node.TemplateID.Value;
+        return value;
+    }
 }

@@ -1,3 +1,4 @@
 public class ReceiveDataLevelRewardProperty : ViReceiveDataNode
 {
+    public ViReceiveDataInt32 ReceiveState;
 }

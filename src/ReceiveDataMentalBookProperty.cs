@@ -1,3 +1,20 @@
 public class ReceiveDataMentalBookProperty : ViReceiveDataNode
 {
+    public ViReceiveDataUInt32 EquipHero;
+    public ViReceiveDataUInt32 MentalID;
+    public ViReceiveDataUInt32 StrengthLevel;
+    public ViReceiveDataUInt32 TemplateID;
+
+    /// <summary>
+    /// A plain copy of the node's current values.
+    /// </summary>
+    public static explicit operator MentalBookProperty(ReceiveDataMentalBookProperty node)
+    {
+        MentalBookProperty value = new MentalBookProperty();
+        value.EquipHero = (UInt64)node.EquipHero.Value;
+        value.MentalID = (UInt64)node.MentalID.Value;
+        value.StrengthLevel = (UInt32)node.StrengthLevel.Value;
+        value.TemplateID = (UInt32)node.TemplateID.Value;
+        return value;
+    }
 }

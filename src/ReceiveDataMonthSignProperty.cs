@@ -1,3 +1,4 @@
 public class ReceiveDataMonthSignProperty : ViReceiveDataNode
 {
+    public ViReceiveDataUInt32 HaveReceived;
 }

@@ -1,3 +1,4 @@
 public class ReceiveDataPlayerAccumulateDataProperty : ViReceiveDataNode
 {
+    public ViReceiveDataUInt32 TotalAccumulateValue;
 }

@@ -1,3 +1,5 @@
 public class ReceiveDataPlayerTitleProperty : ViReceiveDataNode
 {
+    public ViReceiveDataString TitleID;
+    public ViReceiveDataString TitleLifeTime;
 }

@@ -1,3 +1,8 @@
 public class ReceiveDataPlayerTurntableProperty : ViReceiveDataNode
 {
+    public ViReceiveDataUInt32 DayCostYuanBao;
+    public ViReceiveDataUInt32 PrizeState;
+    public ViReceiveDataUInt32 Score;
+    public ViReceiveDataUInt32 TotalCostYuanBao;
+    public ViReceiveDataUInt32 TurnTimes;
 }

@@ -1,3 +1,4 @@
 public class ReceiveDataRechargeExchangeProperty : ViReceiveDataNode
 {
+    public ViReceiveDataInt64 ExchangeTime;
 }

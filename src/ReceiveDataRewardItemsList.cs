@@ -1,3 +1,4 @@
 public class ReceiveDataRewardItemsList : ViReceiveDataNode
 {
+    public ViReceiveDataUInt32 Count;
 }

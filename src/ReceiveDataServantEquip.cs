@@ -1,3 +1,5 @@
 public class ReceiveDataServantEquip : ViReceiveDataNode
 {
+    public ViReceiveDataUInt32 EquipID;
+    public ViReceiveDataUInt32 StarLevel;
 }

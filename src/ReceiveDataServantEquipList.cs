@@ -1,3 +1,4 @@
 public class ReceiveDataServantEquipList : ViReceiveDataNode
 {
+    public ViReceiveDataUInt32 Count;
 }

@@ -1,3 +1,4 @@
 public class ReceiveDataServantList : ViReceiveDataNode
 {
+    public ViReceiveDataUInt32 Count;
 }

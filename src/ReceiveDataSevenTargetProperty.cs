@@ -1,3 +1,8 @@
 public class ReceiveDataSevenTargetProperty : ViReceiveDataNode
 {
+    public ViReceiveDataUInt32 ArchiveCount;
+    public ViReceiveDataUInt32 IsTargetCompleted;
+    public ViReceiveDataUInt32 IsTargetReceived;
+    public ViReceiveDataUInt32 TargetID;
+    public ViReceiveDataUInt32 TotalCount;
 }

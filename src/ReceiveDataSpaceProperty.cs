@@ -1,3 +1,4 @@
 public class ReceiveDataSpaceProperty : ViReceiveDataNode
 {
+    public ViReceiveDataUInt32 Star;
 }

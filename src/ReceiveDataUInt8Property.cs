@@ -1,3 +1,4 @@
 public class ReceiveDataUInt8Property : ViReceiveDataNode
 {
+    public ViReceiveDataUInt8 Value;
 }

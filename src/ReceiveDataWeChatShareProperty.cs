@@ -1,3 +1,4 @@
 public class ReceiveDataWeChatShareProperty : ViReceiveDataNode
 {
+    public ViReceiveDataUInt32 AlreadyReceived;
 }

@@ -1,53 +1,74 @@
+using System;
 using System.Collections.Generic;
 
+/// <summary>Writes and reads RechargeFestivalProperty field by field; lists as a UInt32 count, then the items.</summary>
 public static class RechargeFestivalPropertySerializer
 {
-    public static void Append(ViOStream OS, RechargeFestivalProperty value)
-    {
-    }
+	public static void Append(ViOStream OS, RechargeFestivalProperty value)
+	{
+		OS.Append(value.Banner);
+		ExchangeNodePropertySerializer.Append(OS, value.ExchangeNodeList);
+		OS.Append(value.ID);
+		OS.Append(value.Icon);
+		OS.Append(value.IconNote);
+		OS.Append(value.Picture);
+		OS.Append(value.StartEnd);
+		OS.Append(value.StartTime);
+	}
 
-    public static void Append(ViOStream OS, List<RechargeFestivalProperty> list)
-    {
-        UInt32Serializer.Append(OS, (uint)list.Count);
-        foreach (RechargeFestivalProperty value in list)
-        {
-            Append(OS, value);
-        }
-    }
+	public static bool Read(ViIStream IS, out RechargeFestivalProperty value)
+	{
+		value = new RechargeFestivalProperty();
+		if (!IS.Read(out value.Banner)) return false;
+		if (!ExchangeNodePropertySerializer.Read(IS, out value.ExchangeNodeList)) return false;
+		if (!IS.Read(out value.ID)) return false;
+		if (!IS.Read(out value.Icon)) return false;
+		if (!IS.Read(out value.IconNote)) return false;
+		if (!IS.Read(out value.Picture)) return false;
+		if (!IS.Read(out value.StartEnd)) return false;
+		if (!IS.Read(out value.StartTime)) return false;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, ref RechargeFestivalProperty value)
-    {
-    }
+	public static bool Read<TStream>(TStream IS, ref RechargeFestivalProperty value) where TStream : ViIStream
+	{
+		RechargeFestivalProperty v;
+		if (!Read(IS, out v))
+			return false;
+		value = v;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, out List<RechargeFestivalProperty> list)
-    {
-        uint count;
-        UInt32Serializer.Read(IS, out count);
-        list = new List<RechargeFestivalProperty>();
-        for (uint i = 0; i < count; ++i)
-        {
-            RechargeFestivalProperty value = new RechargeFestivalProperty();
-            Read(IS, ref value);
-            list.Add(value);
-        }
-    }
+	public static void Append(ViOStream OS, List<RechargeFestivalProperty> list)
+	{
+		int count = list == null ? 0 : list.Count;
+		OS.Append((UInt32)count);
+		for (int i = 0; i < count; ++i)
+			Append(OS, list[i]);
+	}
 
-    public static bool Read(ViStringIStream IS, ref RechargeFestivalProperty value)
-    {
-        return true;
-    }
+	public static bool Read(ViIStream IS, out List<RechargeFestivalProperty> list)
+	{
+		list = new List<RechargeFestivalProperty>();
+		UInt32 count;
+		if (!IS.Read(out count))
+			return false;
+		for (UInt32 i = 0; i < count; ++i)
+		{
+			RechargeFestivalProperty v;
+			if (!Read(IS, out v))
+				return false;
+			list.Add(v);
+		}
+		return true;
+	}
 
-    public static bool Read(ViStringIStream IS, ref List<RechargeFestivalProperty> list)
-    {
-        uint count = 0;
-        if (!UInt32Serializer.Read(IS, ref count)) return false;
-        list = new List<RechargeFestivalProperty>();
-        for (uint i = 0; i < count; ++i)
-        {
-            RechargeFestivalProperty value = new RechargeFestivalProperty();
-            if (!Read(IS, ref value)) return false;
-            list.Add(value);
-        }
-        return true;
-    }
+	public static bool Read<TStream>(TStream IS, ref List<RechargeFestivalProperty> list) where TStream : ViIStream
+	{
+		List<RechargeFestivalProperty> v;
+		if (!Read(IS, out v))
+			return false;
+		list = v;
+		return true;
+	}
 }

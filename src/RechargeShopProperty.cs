@@ -1,3 +1,7 @@
+using System;
+
 public class RechargeShopProperty
 {
+    public Int64 EndTime;
+    public Int64 StartTime;
 }

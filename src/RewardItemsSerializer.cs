@@ -1,53 +1,64 @@
+using System;
 using System.Collections.Generic;
 
+/// <summary>Writes and reads RewardItems field by field; lists as a UInt32 count, then the items.</summary>
 public static class RewardItemsSerializer
 {
-    public static void Append(ViOStream OS, RewardItems value)
-    {
-    }
+	public static void Append(ViOStream OS, RewardItems value)
+	{
+		OS.Append(value.ItemCount);
+		OS.Append(value.ItemID);
+		OS.Append(value.ItemType);
+	}
 
-    public static void Append(ViOStream OS, List<RewardItems> list)
-    {
-        UInt32Serializer.Append(OS, (uint)list.Count);
-        foreach (RewardItems value in list)
-        {
-            Append(OS, value);
-        }
-    }
+	public static bool Read(ViIStream IS, out RewardItems value)
+	{
+		value = new RewardItems();
+		if (!IS.Read(out value.ItemCount)) return false;
+		if (!IS.Read(out value.ItemID)) return false;
+		if (!IS.Read(out value.ItemType)) return false;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, ref RewardItems value)
-    {
-    }
+	public static bool Read<TStream>(TStream IS, ref RewardItems value) where TStream : ViIStream
+	{
+		RewardItems v;
+		if (!Read(IS, out v))
+			return false;
+		value = v;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, out List<RewardItems> list)
-    {
-        uint count;
-        UInt32Serializer.Read(IS, out count);
-        list = new List<RewardItems>();
-        for (uint i = 0; i < count; ++i)
-        {
-            RewardItems value = new RewardItems();
-            Read(IS, ref value);
-            list.Add(value);
-        }
-    }
+	public static void Append(ViOStream OS, List<RewardItems> list)
+	{
+		int count = list == null ? 0 : list.Count;
+		OS.Append((UInt32)count);
+		for (int i = 0; i < count; ++i)
+			Append(OS, list[i]);
+	}
 
-    public static bool Read(ViStringIStream IS, ref RewardItems value)
-    {
-        return true;
-    }
+	public static bool Read(ViIStream IS, out List<RewardItems> list)
+	{
+		list = new List<RewardItems>();
+		UInt32 count;
+		if (!IS.Read(out count))
+			return false;
+		for (UInt32 i = 0; i < count; ++i)
+		{
+			RewardItems v;
+			if (!Read(IS, out v))
+				return false;
+			list.Add(v);
+		}
+		return true;
+	}
 
-    public static bool Read(ViStringIStream IS, ref List<RewardItems> list)
-    {
-        uint count = 0;
-        if (!UInt32Serializer.Read(IS, ref count)) return false;
-        list = new List<RewardItems>();
-        for (uint i = 0; i < count; ++i)
-        {
-            RewardItems value = new RewardItems();
-            if (!Read(IS, ref value)) return false;
-            list.Add(value);
-        }
-        return true;
-    }
+	public static bool Read<TStream>(TStream IS, ref List<RewardItems> list) where TStream : ViIStream
+	{
+		List<RewardItems> v;
+		if (!Read(IS, out v))
+			return false;
+		list = v;
+		return true;
+	}
 }

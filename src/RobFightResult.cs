@@ -1,3 +1,11 @@
+using System;
+using System.Collections.Generic;
+
 public class RobFightResult
 {
+    public List<FightDropItem> FightDropItemList = new List<FightDropItem>();
+    public UInt32 FightResult;
+    public UInt32 ItemCount;
+    public UInt32 ItemID;
+    public UInt32 ItemType;
 }

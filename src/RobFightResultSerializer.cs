@@ -1,53 +1,68 @@
+using System;
 using System.Collections.Generic;
 
+/// <summary>Writes and reads RobFightResult field by field; lists as a UInt32 count, then the items.</summary>
 public static class RobFightResultSerializer
 {
-    public static void Append(ViOStream OS, RobFightResult value)
-    {
-    }
+	public static void Append(ViOStream OS, RobFightResult value)
+	{
+		FightDropItemSerializer.Append(OS, value.FightDropItemList);
+		OS.Append(value.FightResult);
+		OS.Append(value.ItemCount);
+		OS.Append(value.ItemID);
+		OS.Append(value.ItemType);
+	}
 
-    public static void Append(ViOStream OS, List<RobFightResult> list)
-    {
-        UInt32Serializer.Append(OS, (uint)list.Count);
-        foreach (RobFightResult value in list)
-        {
-            Append(OS, value);
-        }
-    }
+	public static bool Read(ViIStream IS, out RobFightResult value)
+	{
+		value = new RobFightResult();
+		if (!FightDropItemSerializer.Read(IS, out value.FightDropItemList)) return false;
+		if (!IS.Read(out value.FightResult)) return false;
+		if (!IS.Read(out value.ItemCount)) return false;
+		if (!IS.Read(out value.ItemID)) return false;
+		if (!IS.Read(out value.ItemType)) return false;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, ref RobFightResult value)
-    {
-    }
+	public static bool Read<TStream>(TStream IS, ref RobFightResult value) where TStream : ViIStream
+	{
+		RobFightResult v;
+		if (!Read(IS, out v))
+			return false;
+		value = v;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, out List<RobFightResult> list)
-    {
-        uint count;
-        UInt32Serializer.Read(IS, out count);
-        list = new List<RobFightResult>();
-        for (uint i = 0; i < count; ++i)
-        {
-            RobFightResult value = new RobFightResult();
-            Read(IS, ref value);
-            list.Add(value);
-        }
-    }
+	public static void Append(ViOStream OS, List<RobFightResult> list)
+	{
+		int count = list == null ? 0 : list.Count;
+		OS.Append((UInt32)count);
+		for (int i = 0; i < count; ++i)
+			Append(OS, list[i]);
+	}
 
-    public static bool Read(ViStringIStream IS, ref RobFightResult value)
-    {
-        return true;
-    }
+	public static bool Read(ViIStream IS, out List<RobFightResult> list)
+	{
+		list = new List<RobFightResult>();
+		UInt32 count;
+		if (!IS.Read(out count))
+			return false;
+		for (UInt32 i = 0; i < count; ++i)
+		{
+			RobFightResult v;
+			if (!Read(IS, out v))
+				return false;
+			list.Add(v);
+		}
+		return true;
+	}
 
-    public static bool Read(ViStringIStream IS, ref List<RobFightResult> list)
-    {
-        uint count = 0;
-        if (!UInt32Serializer.Read(IS, ref count)) return false;
-        list = new List<RobFightResult>();
-        for (uint i = 0; i < count; ++i)
-        {
-            RobFightResult value = new RobFightResult();
-            if (!Read(IS, ref value)) return false;
-            list.Add(value);
-        }
-        return true;
-    }
+	public static bool Read<TStream>(TStream IS, ref List<RobFightResult> list) where TStream : ViIStream
+	{
+		List<RobFightResult> v;
+		if (!Read(IS, out v))
+			return false;
+		list = v;
+		return true;
+	}
 }

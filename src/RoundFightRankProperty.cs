@@ -1,3 +1,10 @@
+using System;
+
 public class RoundFightRankProperty
 {
+    public UInt64 PlayerID;
+    public UInt32 PlayerLevel;
+    public string PlayerName;
+    public UInt32 PlayerRoundScore;
+    public UInt32 ServantID;
 }

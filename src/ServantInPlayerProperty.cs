@@ -1,3 +1,23 @@
+using System;
+using System.Collections.Generic;
+
 public class ServantInPlayerProperty
 {
+    public BaseBattleProperty BaseBattleProperty;
+    public GameUnitBattleProperty BattleProperty;
+    public List<UInt32> EquipFateList = new List<UInt32>();
+    public UInt32 FightPower;
+    public List<UInt32> HeroEquipList = new List<UInt32>();
+    public UInt32 HeroExp;
+    public List<UInt32> HeroFateList = new List<UInt32>();
+    public UInt32 HeroLevel;
+    public List<UInt32> HeroMentalBookList = new List<UInt32>();
+    public Int32 HeroRank;
+    public Int32 HeroStar;
+    public UInt64 ID;
+    public MagicProperty MagicProperty;
+    public List<PlantProperty> PlantPropertyList = new List<PlantProperty>();
+    public List<UInt32> SpellPropertyList = new List<UInt32>();
+    public UInt32 TemplateID;
+    public UInt32 Value;
 }

@@ -1,3 +1,12 @@
+using System;
+using System.Collections.Generic;
+
 public class SimplePlayerProperty
 {
+    public List<UInt32> ArenaDefenseList = new List<UInt32>();
+    public UInt32 FightPower;
+    public UInt32 HeroID;
+    public UInt64 PlayerID;
+    public UInt32 PlayerLevel;
+    public string PlayerName;
 }

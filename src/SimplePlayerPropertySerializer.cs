@@ -1,53 +1,70 @@
+using System;
 using System.Collections.Generic;
 
+/// <summary>Writes and reads SimplePlayerProperty field by field; lists as a UInt32 count, then the items.</summary>
 public static class SimplePlayerPropertySerializer
 {
-    public static void Append(ViOStream OS, SimplePlayerProperty value)
-    {
-    }
+	public static void Append(ViOStream OS, SimplePlayerProperty value)
+	{
+		UInt32Serializer.Append(OS, value.ArenaDefenseList);
+		OS.Append(value.FightPower);
+		OS.Append(value.HeroID);
+		OS.Append(value.PlayerID);
+		OS.Append(value.PlayerLevel);
+		OS.Append(value.PlayerName);
+	}
 
-    public static void Append(ViOStream OS, List<SimplePlayerProperty> list)
-    {
-        UInt32Serializer.Append(OS, (uint)list.Count);
-        foreach (SimplePlayerProperty value in list)
-        {
-            Append(OS, value);
-        }
-    }
+	public static bool Read(ViIStream IS, out SimplePlayerProperty value)
+	{
+		value = new SimplePlayerProperty();
+		if (!UInt32Serializer.Read(IS, out value.ArenaDefenseList)) return false;
+		if (!IS.Read(out value.FightPower)) return false;
+		if (!IS.Read(out value.HeroID)) return false;
+		if (!IS.Read(out value.PlayerID)) return false;
+		if (!IS.Read(out value.PlayerLevel)) return false;
+		if (!IS.Read(out value.PlayerName)) return false;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, ref SimplePlayerProperty value)
-    {
-    }
+	public static bool Read<TStream>(TStream IS, ref SimplePlayerProperty value) where TStream : ViIStream
+	{
+		SimplePlayerProperty v;
+		if (!Read(IS, out v))
+			return false;
+		value = v;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, out List<SimplePlayerProperty> list)
-    {
-        uint count;
-        UInt32Serializer.Read(IS, out count);
-        list = new List<SimplePlayerProperty>();
-        for (uint i = 0; i < count; ++i)
-        {
-            SimplePlayerProperty value = new SimplePlayerProperty();
-            Read(IS, ref value);
-            list.Add(value);
-        }
-    }
+	public static void Append(ViOStream OS, List<SimplePlayerProperty> list)
+	{
+		int count = list == null ? 0 : list.Count;
+		OS.Append((UInt32)count);
+		for (int i = 0; i < count; ++i)
+			Append(OS, list[i]);
+	}
 
-    public static bool Read(ViStringIStream IS, ref SimplePlayerProperty value)
-    {
-        return true;
-    }
+	public static bool Read(ViIStream IS, out List<SimplePlayerProperty> list)
+	{
+		list = new List<SimplePlayerProperty>();
+		UInt32 count;
+		if (!IS.Read(out count))
+			return false;
+		for (UInt32 i = 0; i < count; ++i)
+		{
+			SimplePlayerProperty v;
+			if (!Read(IS, out v))
+				return false;
+			list.Add(v);
+		}
+		return true;
+	}
 
-    public static bool Read(ViStringIStream IS, ref List<SimplePlayerProperty> list)
-    {
-        uint count = 0;
-        if (!UInt32Serializer.Read(IS, ref count)) return false;
-        list = new List<SimplePlayerProperty>();
-        for (uint i = 0; i < count; ++i)
-        {
-            SimplePlayerProperty value = new SimplePlayerProperty();
-            if (!Read(IS, ref value)) return false;
-            list.Add(value);
-        }
-        return true;
-    }
+	public static bool Read<TStream>(TStream IS, ref List<SimplePlayerProperty> list) where TStream : ViIStream
+	{
+		List<SimplePlayerProperty> v;
+		if (!Read(IS, out v))
+			return false;
+		list = v;
+		return true;
+	}
 }

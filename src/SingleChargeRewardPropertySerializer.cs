@@ -1,53 +1,62 @@
+using System;
 using System.Collections.Generic;
 
+/// <summary>Writes and reads SingleChargeRewardProperty field by field; lists as a UInt32 count, then the items.</summary>
 public static class SingleChargeRewardPropertySerializer
 {
-    public static void Append(ViOStream OS, SingleChargeRewardProperty value)
-    {
-    }
+	public static void Append(ViOStream OS, SingleChargeRewardProperty value)
+	{
+		OS.Append(value.ChargeID);
+		UInt32Serializer.Append(OS, value.RewardList);
+	}
 
-    public static void Append(ViOStream OS, List<SingleChargeRewardProperty> list)
-    {
-        UInt32Serializer.Append(OS, (uint)list.Count);
-        foreach (SingleChargeRewardProperty value in list)
-        {
-            Append(OS, value);
-        }
-    }
+	public static bool Read(ViIStream IS, out SingleChargeRewardProperty value)
+	{
+		value = new SingleChargeRewardProperty();
+		if (!IS.Read(out value.ChargeID)) return false;
+		if (!UInt32Serializer.Read(IS, out value.RewardList)) return false;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, ref SingleChargeRewardProperty value)
-    {
-    }
+	public static bool Read<TStream>(TStream IS, ref SingleChargeRewardProperty value) where TStream : ViIStream
+	{
+		SingleChargeRewardProperty v;
+		if (!Read(IS, out v))
+			return false;
+		value = v;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, out List<SingleChargeRewardProperty> list)
-    {
-        uint count;
-        UInt32Serializer.Read(IS, out count);
-        list = new List<SingleChargeRewardProperty>();
-        for (uint i = 0; i < count; ++i)
-        {
-            SingleChargeRewardProperty value = new SingleChargeRewardProperty();
-            Read(IS, ref value);
-            list.Add(value);
-        }
-    }
+	public static void Append(ViOStream OS, List<SingleChargeRewardProperty> list)
+	{
+		int count = list == null ? 0 : list.Count;
+		OS.Append((UInt32)count);
+		for (int i = 0; i < count; ++i)
+			Append(OS, list[i]);
+	}
 
-    public static bool Read(ViStringIStream IS, ref SingleChargeRewardProperty value)
-    {
-        return true;
-    }
+	public static bool Read(ViIStream IS, out List<SingleChargeRewardProperty> list)
+	{
+		list = new List<SingleChargeRewardProperty>();
+		UInt32 count;
+		if (!IS.Read(out count))
+			return false;
+		for (UInt32 i = 0; i < count; ++i)
+		{
+			SingleChargeRewardProperty v;
+			if (!Read(IS, out v))
+				return false;
+			list.Add(v);
+		}
+		return true;
+	}
 
-    public static bool Read(ViStringIStream IS, ref List<SingleChargeRewardProperty> list)
-    {
-        uint count = 0;
-        if (!UInt32Serializer.Read(IS, ref count)) return false;
-        list = new List<SingleChargeRewardProperty>();
-        for (uint i = 0; i < count; ++i)
-        {
-            SingleChargeRewardProperty value = new SingleChargeRewardProperty();
-            if (!Read(IS, ref value)) return false;
-            list.Add(value);
-        }
-        return true;
-    }
+	public static bool Read<TStream>(TStream IS, ref List<SingleChargeRewardProperty> list) where TStream : ViIStream
+	{
+		List<SingleChargeRewardProperty> v;
+		if (!Read(IS, out v))
+			return false;
+		list = v;
+		return true;
+	}
 }

@@ -1,3 +1,7 @@
+using System;
+
 public class SkillLevelUpProperty
 {
+    public UInt32 DestLevel;
+    public UInt32 SlotID;
 }

@@ -1,53 +1,62 @@
+using System;
 using System.Collections.Generic;
 
+/// <summary>Writes and reads SkillLevelUpProperty field by field; lists as a UInt32 count, then the items.</summary>
 public static class SkillLevelUpPropertySerializer
 {
-    public static void Append(ViOStream OS, SkillLevelUpProperty value)
-    {
-    }
+	public static void Append(ViOStream OS, SkillLevelUpProperty value)
+	{
+		OS.Append(value.DestLevel);
+		OS.Append(value.SlotID);
+	}
 
-    public static void Append(ViOStream OS, List<SkillLevelUpProperty> list)
-    {
-        UInt32Serializer.Append(OS, (uint)list.Count);
-        foreach (SkillLevelUpProperty value in list)
-        {
-            Append(OS, value);
-        }
-    }
+	public static bool Read(ViIStream IS, out SkillLevelUpProperty value)
+	{
+		value = new SkillLevelUpProperty();
+		if (!IS.Read(out value.DestLevel)) return false;
+		if (!IS.Read(out value.SlotID)) return false;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, ref SkillLevelUpProperty value)
-    {
-    }
+	public static bool Read<TStream>(TStream IS, ref SkillLevelUpProperty value) where TStream : ViIStream
+	{
+		SkillLevelUpProperty v;
+		if (!Read(IS, out v))
+			return false;
+		value = v;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, out List<SkillLevelUpProperty> list)
-    {
-        uint count;
-        UInt32Serializer.Read(IS, out count);
-        list = new List<SkillLevelUpProperty>();
-        for (uint i = 0; i < count; ++i)
-        {
-            SkillLevelUpProperty value = new SkillLevelUpProperty();
-            Read(IS, ref value);
-            list.Add(value);
-        }
-    }
+	public static void Append(ViOStream OS, List<SkillLevelUpProperty> list)
+	{
+		int count = list == null ? 0 : list.Count;
+		OS.Append((UInt32)count);
+		for (int i = 0; i < count; ++i)
+			Append(OS, list[i]);
+	}
 
-    public static bool Read(ViStringIStream IS, ref SkillLevelUpProperty value)
-    {
-        return true;
-    }
+	public static bool Read(ViIStream IS, out List<SkillLevelUpProperty> list)
+	{
+		list = new List<SkillLevelUpProperty>();
+		UInt32 count;
+		if (!IS.Read(out count))
+			return false;
+		for (UInt32 i = 0; i < count; ++i)
+		{
+			SkillLevelUpProperty v;
+			if (!Read(IS, out v))
+				return false;
+			list.Add(v);
+		}
+		return true;
+	}
 
-    public static bool Read(ViStringIStream IS, ref List<SkillLevelUpProperty> list)
-    {
-        uint count = 0;
-        if (!UInt32Serializer.Read(IS, ref count)) return false;
-        list = new List<SkillLevelUpProperty>();
-        for (uint i = 0; i < count; ++i)
-        {
-            SkillLevelUpProperty value = new SkillLevelUpProperty();
-            if (!Read(IS, ref value)) return false;
-            list.Add(value);
-        }
-        return true;
-    }
+	public static bool Read<TStream>(TStream IS, ref List<SkillLevelUpProperty> list) where TStream : ViIStream
+	{
+		List<SkillLevelUpProperty> v;
+		if (!Read(IS, out v))
+			return false;
+		list = v;
+		return true;
+	}
 }

@@ -1,3 +1,6 @@
+using System;
+
 public class SpaceConditionStruct
 {
+    public UInt32 ContitionNode1;
 }

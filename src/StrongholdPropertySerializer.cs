@@ -1,53 +1,80 @@
+using System;
 using System.Collections.Generic;
 
+/// <summary>Writes and reads StrongholdProperty field by field; lists as a UInt32 count, then the items.</summary>
 public static class StrongholdPropertySerializer
 {
-    public static void Append(ViOStream OS, StrongholdProperty value)
-    {
-    }
+	public static void Append(ViOStream OS, StrongholdProperty value)
+	{
+		UInt32Serializer.Append(OS, value.DefenceList);
+		OS.Append(value.DurableLeft);
+		OS.Append(value.FightTeamPower);
+		OS.Append(value.HasValue);
+		OS.Append(value.ID);
+		OS.Append(value.OccupyEndTime);
+		OS.Append(value.OccupyPlayerID);
+		OS.Append(value.PlayerLevel);
+		OS.Append(value.PlayerName);
+		OS.Append(value.ShowHeroID);
+		OS.Append(value.Value);
+	}
 
-    public static void Append(ViOStream OS, List<StrongholdProperty> list)
-    {
-        UInt32Serializer.Append(OS, (uint)list.Count);
-        foreach (StrongholdProperty value in list)
-        {
-            Append(OS, value);
-        }
-    }
+	public static bool Read(ViIStream IS, out StrongholdProperty value)
+	{
+		value = new StrongholdProperty();
+		if (!UInt32Serializer.Read(IS, out value.DefenceList)) return false;
+		if (!IS.Read(out value.DurableLeft)) return false;
+		if (!IS.Read(out value.FightTeamPower)) return false;
+		if (!IS.Read(out value.HasValue)) return false;
+		if (!IS.Read(out value.ID)) return false;
+		if (!IS.Read(out value.OccupyEndTime)) return false;
+		if (!IS.Read(out value.OccupyPlayerID)) return false;
+		if (!IS.Read(out value.PlayerLevel)) return false;
+		if (!IS.Read(out value.PlayerName)) return false;
+		if (!IS.Read(out value.ShowHeroID)) return false;
+		if (!IS.Read(out value.Value)) return false;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, ref StrongholdProperty value)
-    {
-    }
+	public static bool Read<TStream>(TStream IS, ref StrongholdProperty value) where TStream : ViIStream
+	{
+		StrongholdProperty v;
+		if (!Read(IS, out v))
+			return false;
+		value = v;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, out List<StrongholdProperty> list)
-    {
-        uint count;
-        UInt32Serializer.Read(IS, out count);
-        list = new List<StrongholdProperty>();
-        for (uint i = 0; i < count; ++i)
-        {
-            StrongholdProperty value = new StrongholdProperty();
-            Read(IS, ref value);
-            list.Add(value);
-        }
-    }
+	public static void Append(ViOStream OS, List<StrongholdProperty> list)
+	{
+		int count = list == null ? 0 : list.Count;
+		OS.Append((UInt32)count);
+		for (int i = 0; i < count; ++i)
+			Append(OS, list[i]);
+	}
 
-    public static bool Read(ViStringIStream IS, ref StrongholdProperty value)
-    {
-        return true;
-    }
+	public static bool Read(ViIStream IS, out List<StrongholdProperty> list)
+	{
+		list = new List<StrongholdProperty>();
+		UInt32 count;
+		if (!IS.Read(out count))
+			return false;
+		for (UInt32 i = 0; i < count; ++i)
+		{
+			StrongholdProperty v;
+			if (!Read(IS, out v))
+				return false;
+			list.Add(v);
+		}
+		return true;
+	}
 
-    public static bool Read(ViStringIStream IS, ref List<StrongholdProperty> list)
-    {
-        uint count = 0;
-        if (!UInt32Serializer.Read(IS, ref count)) return false;
-        list = new List<StrongholdProperty>();
-        for (uint i = 0; i < count; ++i)
-        {
-            StrongholdProperty value = new StrongholdProperty();
-            if (!Read(IS, ref value)) return false;
-            list.Add(value);
-        }
-        return true;
-    }
+	public static bool Read<TStream>(TStream IS, ref List<StrongholdProperty> list) where TStream : ViIStream
+	{
+		List<StrongholdProperty> v;
+		if (!Read(IS, out v))
+			return false;
+		list = v;
+		return true;
+	}
 }

@@ -1,53 +1,60 @@
+using System;
 using System.Collections.Generic;
 
+/// <summary>Writes and reads SwordTopRankMessage field by field; lists as a UInt32 count, then the items.</summary>
 public static class SwordTopRankMessageSerializer
 {
-    public static void Append(ViOStream OS, SwordTopRankMessage value)
-    {
-    }
+	public static void Append(ViOStream OS, SwordTopRankMessage value)
+	{
 
-    public static void Append(ViOStream OS, List<SwordTopRankMessage> list)
-    {
-        UInt32Serializer.Append(OS, (uint)list.Count);
-        foreach (SwordTopRankMessage value in list)
-        {
-            Append(OS, value);
-        }
-    }
+	}
 
-    public static void Read(ViIStream IS, ref SwordTopRankMessage value)
-    {
-    }
+	public static bool Read(ViIStream IS, out SwordTopRankMessage value)
+	{
+		value = new SwordTopRankMessage();
 
-    public static void Read(ViIStream IS, out List<SwordTopRankMessage> list)
-    {
-        uint count;
-        UInt32Serializer.Read(IS, out count);
-        list = new List<SwordTopRankMessage>();
-        for (uint i = 0; i < count; ++i)
-        {
-            SwordTopRankMessage value = new SwordTopRankMessage();
-            Read(IS, ref value);
-            list.Add(value);
-        }
-    }
+		return true;
+	}
 
-    public static bool Read(ViStringIStream IS, ref SwordTopRankMessage value)
-    {
-        return true;
-    }
+	public static bool Read<TStream>(TStream IS, ref SwordTopRankMessage value) where TStream : ViIStream
+	{
+		SwordTopRankMessage v;
+		if (!Read(IS, out v))
+			return false;
+		value = v;
+		return true;
+	}
 
-    public static bool Read(ViStringIStream IS, ref List<SwordTopRankMessage> list)
-    {
-        uint count = 0;
-        if (!UInt32Serializer.Read(IS, ref count)) return false;
-        list = new List<SwordTopRankMessage>();
-        for (uint i = 0; i < count; ++i)
-        {
-            SwordTopRankMessage value = new SwordTopRankMessage();
-            if (!Read(IS, ref value)) return false;
-            list.Add(value);
-        }
-        return true;
-    }
+	public static void Append(ViOStream OS, List<SwordTopRankMessage> list)
+	{
+		int count = list == null ? 0 : list.Count;
+		OS.Append((UInt32)count);
+		for (int i = 0; i < count; ++i)
+			Append(OS, list[i]);
+	}
+
+	public static bool Read(ViIStream IS, out List<SwordTopRankMessage> list)
+	{
+		list = new List<SwordTopRankMessage>();
+		UInt32 count;
+		if (!IS.Read(out count))
+			return false;
+		for (UInt32 i = 0; i < count; ++i)
+		{
+			SwordTopRankMessage v;
+			if (!Read(IS, out v))
+				return false;
+			list.Add(v);
+		}
+		return true;
+	}
+
+	public static bool Read<TStream>(TStream IS, ref List<SwordTopRankMessage> list) where TStream : ViIStream
+	{
+		List<SwordTopRankMessage> v;
+		if (!Read(IS, out v))
+			return false;
+		list = v;
+		return true;
+	}
 }

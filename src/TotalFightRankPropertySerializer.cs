@@ -1,53 +1,68 @@
+using System;
 using System.Collections.Generic;
 
+/// <summary>Writes and reads TotalFightRankProperty field by field; lists as a UInt32 count, then the items.</summary>
 public static class TotalFightRankPropertySerializer
 {
-    public static void Append(ViOStream OS, TotalFightRankProperty value)
-    {
-    }
+	public static void Append(ViOStream OS, TotalFightRankProperty value)
+	{
+		OS.Append(value.PlayerID);
+		OS.Append(value.PlayerLevel);
+		OS.Append(value.PlayerName);
+		OS.Append(value.ServantID);
+		OS.Append(value.TotalFightPower);
+	}
 
-    public static void Append(ViOStream OS, List<TotalFightRankProperty> list)
-    {
-        UInt32Serializer.Append(OS, (uint)list.Count);
-        foreach (TotalFightRankProperty value in list)
-        {
-            Append(OS, value);
-        }
-    }
+	public static bool Read(ViIStream IS, out TotalFightRankProperty value)
+	{
+		value = new TotalFightRankProperty();
+		if (!IS.Read(out value.PlayerID)) return false;
+		if (!IS.Read(out value.PlayerLevel)) return false;
+		if (!IS.Read(out value.PlayerName)) return false;
+		if (!IS.Read(out value.ServantID)) return false;
+		if (!IS.Read(out value.TotalFightPower)) return false;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, ref TotalFightRankProperty value)
-    {
-    }
+	public static bool Read<TStream>(TStream IS, ref TotalFightRankProperty value) where TStream : ViIStream
+	{
+		TotalFightRankProperty v;
+		if (!Read(IS, out v))
+			return false;
+		value = v;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, out List<TotalFightRankProperty> list)
-    {
-        uint count;
-        UInt32Serializer.Read(IS, out count);
-        list = new List<TotalFightRankProperty>();
-        for (uint i = 0; i < count; ++i)
-        {
-            TotalFightRankProperty value = new TotalFightRankProperty();
-            Read(IS, ref value);
-            list.Add(value);
-        }
-    }
+	public static void Append(ViOStream OS, List<TotalFightRankProperty> list)
+	{
+		int count = list == null ? 0 : list.Count;
+		OS.Append((UInt32)count);
+		for (int i = 0; i < count; ++i)
+			Append(OS, list[i]);
+	}
 
-    public static bool Read(ViStringIStream IS, ref TotalFightRankProperty value)
-    {
-        return true;
-    }
+	public static bool Read(ViIStream IS, out List<TotalFightRankProperty> list)
+	{
+		list = new List<TotalFightRankProperty>();
+		UInt32 count;
+		if (!IS.Read(out count))
+			return false;
+		for (UInt32 i = 0; i < count; ++i)
+		{
+			TotalFightRankProperty v;
+			if (!Read(IS, out v))
+				return false;
+			list.Add(v);
+		}
+		return true;
+	}
 
-    public static bool Read(ViStringIStream IS, ref List<TotalFightRankProperty> list)
-    {
-        uint count = 0;
-        if (!UInt32Serializer.Read(IS, ref count)) return false;
-        list = new List<TotalFightRankProperty>();
-        for (uint i = 0; i < count; ++i)
-        {
-            TotalFightRankProperty value = new TotalFightRankProperty();
-            if (!Read(IS, ref value)) return false;
-            list.Add(value);
-        }
-        return true;
-    }
+	public static bool Read<TStream>(TStream IS, ref List<TotalFightRankProperty> list) where TStream : ViIStream
+	{
+		List<TotalFightRankProperty> v;
+		if (!Read(IS, out v))
+			return false;
+		list = v;
+		return true;
+	}
 }

@@ -1,3 +1,6 @@
+using System;
+
 public class UIBindData
 {
+    public UInt32 UserData;
 }

@@ -1,3 +1,6 @@
+using System;
+
 public class UInt64Property
 {
+    public UInt32 Value;
 }

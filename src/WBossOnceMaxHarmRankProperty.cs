@@ -1,3 +1,11 @@
+using System;
+
 public class WBossOnceMaxHarmRankProperty
 {
+    public UInt32 OnceMaxHarm;
+    public UInt64 PlayerID;
+    public UInt32 PlayerLevel;
+    public string PlayerName;
+    public UInt32 ServantID;
+    public UInt32 TotalFightPower;
 }

@@ -1,53 +1,70 @@
+using System;
 using System.Collections.Generic;
 
+/// <summary>Writes and reads WBossOnceMaxHarmRankProperty field by field; lists as a UInt32 count, then the items.</summary>
 public static class WBossOnceMaxHarmRankPropertySerializer
 {
-    public static void Append(ViOStream OS, WBossOnceMaxHarmRankProperty value)
-    {
-    }
+	public static void Append(ViOStream OS, WBossOnceMaxHarmRankProperty value)
+	{
+		OS.Append(value.OnceMaxHarm);
+		OS.Append(value.PlayerID);
+		OS.Append(value.PlayerLevel);
+		OS.Append(value.PlayerName);
+		OS.Append(value.ServantID);
+		OS.Append(value.TotalFightPower);
+	}
 
-    public static void Append(ViOStream OS, List<WBossOnceMaxHarmRankProperty> list)
-    {
-        UInt32Serializer.Append(OS, (uint)list.Count);
-        foreach (WBossOnceMaxHarmRankProperty value in list)
-        {
-            Append(OS, value);
-        }
-    }
+	public static bool Read(ViIStream IS, out WBossOnceMaxHarmRankProperty value)
+	{
+		value = new WBossOnceMaxHarmRankProperty();
+		if (!IS.Read(out value.OnceMaxHarm)) return false;
+		if (!IS.Read(out value.PlayerID)) return false;
+		if (!IS.Read(out value.PlayerLevel)) return false;
+		if (!IS.Read(out value.PlayerName)) return false;
+		if (!IS.Read(out value.ServantID)) return false;
+		if (!IS.Read(out value.TotalFightPower)) return false;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, ref WBossOnceMaxHarmRankProperty value)
-    {
-    }
+	public static bool Read<TStream>(TStream IS, ref WBossOnceMaxHarmRankProperty value) where TStream : ViIStream
+	{
+		WBossOnceMaxHarmRankProperty v;
+		if (!Read(IS, out v))
+			return false;
+		value = v;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, out List<WBossOnceMaxHarmRankProperty> list)
-    {
-        uint count;
-        UInt32Serializer.Read(IS, out count);
-        list = new List<WBossOnceMaxHarmRankProperty>();
-        for (uint i = 0; i < count; ++i)
-        {
-            WBossOnceMaxHarmRankProperty value = new WBossOnceMaxHarmRankProperty();
-            Read(IS, ref value);
-            list.Add(value);
-        }
-    }
+	public static void Append(ViOStream OS, List<WBossOnceMaxHarmRankProperty> list)
+	{
+		int count = list == null ? 0 : list.Count;
+		OS.Append((UInt32)count);
+		for (int i = 0; i < count; ++i)
+			Append(OS, list[i]);
+	}
 
-    public static bool Read(ViStringIStream IS, ref WBossOnceMaxHarmRankProperty value)
-    {
-        return true;
-    }
+	public static bool Read(ViIStream IS, out List<WBossOnceMaxHarmRankProperty> list)
+	{
+		list = new List<WBossOnceMaxHarmRankProperty>();
+		UInt32 count;
+		if (!IS.Read(out count))
+			return false;
+		for (UInt32 i = 0; i < count; ++i)
+		{
+			WBossOnceMaxHarmRankProperty v;
+			if (!Read(IS, out v))
+				return false;
+			list.Add(v);
+		}
+		return true;
+	}
 
-    public static bool Read(ViStringIStream IS, ref List<WBossOnceMaxHarmRankProperty> list)
-    {
-        uint count = 0;
-        if (!UInt32Serializer.Read(IS, ref count)) return false;
-        list = new List<WBossOnceMaxHarmRankProperty>();
-        for (uint i = 0; i < count; ++i)
-        {
-            WBossOnceMaxHarmRankProperty value = new WBossOnceMaxHarmRankProperty();
-            if (!Read(IS, ref value)) return false;
-            list.Add(value);
-        }
-        return true;
-    }
+	public static bool Read<TStream>(TStream IS, ref List<WBossOnceMaxHarmRankProperty> list) where TStream : ViIStream
+	{
+		List<WBossOnceMaxHarmRankProperty> v;
+		if (!Read(IS, out v))
+			return false;
+		list = v;
+		return true;
+	}
 }

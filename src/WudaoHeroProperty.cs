@@ -1,3 +1,9 @@
+using System;
+using System.Collections.Generic;
+
 public class WudaoHeroProperty
 {
+    public UInt32 HeroID;
+    public UInt32 LeftHP;
+    public List<UInt32> WudaoHeroSkillCDList = new List<UInt32>();
 }

@@ -1,53 +1,64 @@
+using System;
 using System.Collections.Generic;
 
+/// <summary>Writes and reads WudaoHeroProperty field by field; lists as a UInt32 count, then the items.</summary>
 public static class WudaoHeroPropertySerializer
 {
-    public static void Append(ViOStream OS, WudaoHeroProperty value)
-    {
-    }
+	public static void Append(ViOStream OS, WudaoHeroProperty value)
+	{
+		OS.Append(value.HeroID);
+		OS.Append(value.LeftHP);
+		UInt32Serializer.Append(OS, value.WudaoHeroSkillCDList);
+	}
 
-    public static void Append(ViOStream OS, List<WudaoHeroProperty> list)
-    {
-        UInt32Serializer.Append(OS, (uint)list.Count);
-        foreach (WudaoHeroProperty value in list)
-        {
-            Append(OS, value);
-        }
-    }
+	public static bool Read(ViIStream IS, out WudaoHeroProperty value)
+	{
+		value = new WudaoHeroProperty();
+		if (!IS.Read(out value.HeroID)) return false;
+		if (!IS.Read(out value.LeftHP)) return false;
+		if (!UInt32Serializer.Read(IS, out value.WudaoHeroSkillCDList)) return false;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, ref WudaoHeroProperty value)
-    {
-    }
+	public static bool Read<TStream>(TStream IS, ref WudaoHeroProperty value) where TStream : ViIStream
+	{
+		WudaoHeroProperty v;
+		if (!Read(IS, out v))
+			return false;
+		value = v;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, out List<WudaoHeroProperty> list)
-    {
-        uint count;
-        UInt32Serializer.Read(IS, out count);
-        list = new List<WudaoHeroProperty>();
-        for (uint i = 0; i < count; ++i)
-        {
-            WudaoHeroProperty value = new WudaoHeroProperty();
-            Read(IS, ref value);
-            list.Add(value);
-        }
-    }
+	public static void Append(ViOStream OS, List<WudaoHeroProperty> list)
+	{
+		int count = list == null ? 0 : list.Count;
+		OS.Append((UInt32)count);
+		for (int i = 0; i < count; ++i)
+			Append(OS, list[i]);
+	}
 
-    public static bool Read(ViStringIStream IS, ref WudaoHeroProperty value)
-    {
-        return true;
-    }
+	public static bool Read(ViIStream IS, out List<WudaoHeroProperty> list)
+	{
+		list = new List<WudaoHeroProperty>();
+		UInt32 count;
+		if (!IS.Read(out count))
+			return false;
+		for (UInt32 i = 0; i < count; ++i)
+		{
+			WudaoHeroProperty v;
+			if (!Read(IS, out v))
+				return false;
+			list.Add(v);
+		}
+		return true;
+	}
 
-    public static bool Read(ViStringIStream IS, ref List<WudaoHeroProperty> list)
-    {
-        uint count = 0;
-        if (!UInt32Serializer.Read(IS, ref count)) return false;
-        list = new List<WudaoHeroProperty>();
-        for (uint i = 0; i < count; ++i)
-        {
-            WudaoHeroProperty value = new WudaoHeroProperty();
-            if (!Read(IS, ref value)) return false;
-            list.Add(value);
-        }
-        return true;
-    }
+	public static bool Read<TStream>(TStream IS, ref List<WudaoHeroProperty> list) where TStream : ViIStream
+	{
+		List<WudaoHeroProperty> v;
+		if (!Read(IS, out v))
+			return false;
+		list = v;
+		return true;
+	}
 }

@@ -1,3 +1,7 @@
+using System;
+
 public class WulinMasterMessage
 {
+    public string PlayerName;
+    public UInt32 ServantID;
 }

@@ -1,53 +1,62 @@
+using System;
 using System.Collections.Generic;
 
+/// <summary>Writes and reads WulinMasterMessage field by field; lists as a UInt32 count, then the items.</summary>
 public static class WulinMasterMessageSerializer
 {
-    public static void Append(ViOStream OS, WulinMasterMessage value)
-    {
-    }
+	public static void Append(ViOStream OS, WulinMasterMessage value)
+	{
+		OS.Append(value.PlayerName);
+		OS.Append(value.ServantID);
+	}
 
-    public static void Append(ViOStream OS, List<WulinMasterMessage> list)
-    {
-        UInt32Serializer.Append(OS, (uint)list.Count);
-        foreach (WulinMasterMessage value in list)
-        {
-            Append(OS, value);
-        }
-    }
+	public static bool Read(ViIStream IS, out WulinMasterMessage value)
+	{
+		value = new WulinMasterMessage();
+		if (!IS.Read(out value.PlayerName)) return false;
+		if (!IS.Read(out value.ServantID)) return false;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, ref WulinMasterMessage value)
-    {
-    }
+	public static bool Read<TStream>(TStream IS, ref WulinMasterMessage value) where TStream : ViIStream
+	{
+		WulinMasterMessage v;
+		if (!Read(IS, out v))
+			return false;
+		value = v;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, out List<WulinMasterMessage> list)
-    {
-        uint count;
-        UInt32Serializer.Read(IS, out count);
-        list = new List<WulinMasterMessage>();
-        for (uint i = 0; i < count; ++i)
-        {
-            WulinMasterMessage value = new WulinMasterMessage();
-            Read(IS, ref value);
-            list.Add(value);
-        }
-    }
+	public static void Append(ViOStream OS, List<WulinMasterMessage> list)
+	{
+		int count = list == null ? 0 : list.Count;
+		OS.Append((UInt32)count);
+		for (int i = 0; i < count; ++i)
+			Append(OS, list[i]);
+	}
 
-    public static bool Read(ViStringIStream IS, ref WulinMasterMessage value)
-    {
-        return true;
-    }
+	public static bool Read(ViIStream IS, out List<WulinMasterMessage> list)
+	{
+		list = new List<WulinMasterMessage>();
+		UInt32 count;
+		if (!IS.Read(out count))
+			return false;
+		for (UInt32 i = 0; i < count; ++i)
+		{
+			WulinMasterMessage v;
+			if (!Read(IS, out v))
+				return false;
+			list.Add(v);
+		}
+		return true;
+	}
 
-    public static bool Read(ViStringIStream IS, ref List<WulinMasterMessage> list)
-    {
-        uint count = 0;
-        if (!UInt32Serializer.Read(IS, ref count)) return false;
-        list = new List<WulinMasterMessage>();
-        for (uint i = 0; i < count; ++i)
-        {
-            WulinMasterMessage value = new WulinMasterMessage();
-            if (!Read(IS, ref value)) return false;
-            list.Add(value);
-        }
-        return true;
-    }
+	public static bool Read<TStream>(TStream IS, ref List<WulinMasterMessage> list) where TStream : ViIStream
+	{
+		List<WulinMasterMessage> v;
+		if (!Read(IS, out v))
+			return false;
+		list = v;
+		return true;
+	}
 }

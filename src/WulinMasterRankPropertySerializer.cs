@@ -1,53 +1,60 @@
+using System;
 using System.Collections.Generic;
 
+/// <summary>Writes and reads WulinMasterRankProperty field by field; lists as a UInt32 count, then the items.</summary>
 public static class WulinMasterRankPropertySerializer
 {
-    public static void Append(ViOStream OS, WulinMasterRankProperty value)
-    {
-    }
+	public static void Append(ViOStream OS, WulinMasterRankProperty value)
+	{
 
-    public static void Append(ViOStream OS, List<WulinMasterRankProperty> list)
-    {
-        UInt32Serializer.Append(OS, (uint)list.Count);
-        foreach (WulinMasterRankProperty value in list)
-        {
-            Append(OS, value);
-        }
-    }
+	}
 
-    public static void Read(ViIStream IS, ref WulinMasterRankProperty value)
-    {
-    }
+	public static bool Read(ViIStream IS, out WulinMasterRankProperty value)
+	{
+		value = new WulinMasterRankProperty();
 
-    public static void Read(ViIStream IS, out List<WulinMasterRankProperty> list)
-    {
-        uint count;
-        UInt32Serializer.Read(IS, out count);
-        list = new List<WulinMasterRankProperty>();
-        for (uint i = 0; i < count; ++i)
-        {
-            WulinMasterRankProperty value = new WulinMasterRankProperty();
-            Read(IS, ref value);
-            list.Add(value);
-        }
-    }
+		return true;
+	}
 
-    public static bool Read(ViStringIStream IS, ref WulinMasterRankProperty value)
-    {
-        return true;
-    }
+	public static bool Read<TStream>(TStream IS, ref WulinMasterRankProperty value) where TStream : ViIStream
+	{
+		WulinMasterRankProperty v;
+		if (!Read(IS, out v))
+			return false;
+		value = v;
+		return true;
+	}
 
-    public static bool Read(ViStringIStream IS, ref List<WulinMasterRankProperty> list)
-    {
-        uint count = 0;
-        if (!UInt32Serializer.Read(IS, ref count)) return false;
-        list = new List<WulinMasterRankProperty>();
-        for (uint i = 0; i < count; ++i)
-        {
-            WulinMasterRankProperty value = new WulinMasterRankProperty();
-            if (!Read(IS, ref value)) return false;
-            list.Add(value);
-        }
-        return true;
-    }
+	public static void Append(ViOStream OS, List<WulinMasterRankProperty> list)
+	{
+		int count = list == null ? 0 : list.Count;
+		OS.Append((UInt32)count);
+		for (int i = 0; i < count; ++i)
+			Append(OS, list[i]);
+	}
+
+	public static bool Read(ViIStream IS, out List<WulinMasterRankProperty> list)
+	{
+		list = new List<WulinMasterRankProperty>();
+		UInt32 count;
+		if (!IS.Read(out count))
+			return false;
+		for (UInt32 i = 0; i < count; ++i)
+		{
+			WulinMasterRankProperty v;
+			if (!Read(IS, out v))
+				return false;
+			list.Add(v);
+		}
+		return true;
+	}
+
+	public static bool Read<TStream>(TStream IS, ref List<WulinMasterRankProperty> list) where TStream : ViIStream
+	{
+		List<WulinMasterRankProperty> v;
+		if (!Read(IS, out v))
+			return false;
+		list = v;
+		return true;
+	}
 }

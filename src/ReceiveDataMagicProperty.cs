@@ -1,0 +1,20 @@
+using System;
+
+public class ReceiveDataMagicProperty : ViReceiveDataNode
+{
+    public ViReceiveDataUInt32 MagicID;
+    public ViReceiveDataInt32 MagicStar;
+    public ViReceiveDataInt32 MagicUpgrade;
+
+    /// <summary>
+    /// A plain copy of the node's current values.
+    /// </summary>
+    public static explicit operator MagicProperty(ReceiveDataMagicProperty node)
+    {
+        MagicProperty value = new MagicProperty();
+        value.MagicID = (UInt32)node.MagicID.Value;
+        value.MagicStar = (Int32)node.MagicStar.Value;
+        value.MagicUpgrade = (Int32)node.MagicUpgrade.Value;
+        return value;
+    }
+}

@@ -1,0 +1,16 @@
+using System;
+
+public class ReceiveDataPlantProperty : ViReceiveDataNode
+{
+    public ViReceiveDataUInt32 PropertyValue;
+
+    /// <summary>
+    /// A plain copy of the node's current values.
+    /// </summary>
+    public static explicit operator PlantProperty(ReceiveDataPlantProperty node)
+    {
+        PlantProperty value = new PlantProperty();
+        value.PropertyValue = (UInt32)node.PropertyValue.Value;
+        return value;
+    }
+}
