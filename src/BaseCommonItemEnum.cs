@@ -12,6 +12,7 @@ public enum BaseCommonItemEnum
     Honour,
     MentalBook,
     ServantChip,
+    Chip,
     Mental,
     CommonType_Money,
     CommonType_Item,

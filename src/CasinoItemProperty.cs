@@ -1,3 +1,6 @@
-public class CasinoItemProperty
+namespace Vi
 {
+    public class CasinoItemProperty
+    {
+    }
 }

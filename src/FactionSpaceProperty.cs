@@ -2,6 +2,9 @@ using System;
 
 public class FactionSpaceProperty
 {
+    public string EnterPlayerName;
+    public UInt64 EnterPlayerID;
+    public Int64 EndFightTime;
     public string LastHitName;
     public Int32 NowComplete;
     public UInt32 SpaceID;

@@ -1,3 +1,5 @@
+using System;
+
 public class ReceiveDataBaseBattleProperty : ViReceiveDataNode
 {
     public ViReceiveDataUInt32 AttackAddValue;

@@ -1,3 +1,4 @@
 public class ReceiveDataBuffProperty : ViReceiveDataNode
 {
+    public ViReceiveDataUInt32 ID;
 }

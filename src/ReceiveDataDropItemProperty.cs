@@ -1,3 +1,5 @@
+using System;
+
 public class ReceiveDataDropItemProperty : ViReceiveDataNode
 {
     public ViReceiveDataUInt32 DropTypeID;

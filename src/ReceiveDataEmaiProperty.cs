@@ -2,7 +2,7 @@ using System;
 
 public class ReceiveDataEmaiProperty : ViReceiveDataNode
 {
-    public ViReceiveDataArray<ReceiveDataUInt32Property, UInt32Property> AttachItemList;
+    public ReceiveDataRewardItemsList AttachItemList;
     public ViReceiveDataString DeliverName;
     public ViReceiveDataString EmailContext;
     public ViReceiveDataUInt64 EmailID;

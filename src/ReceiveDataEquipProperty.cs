@@ -1,3 +1,5 @@
+using System;
+
 public class ReceiveDataEquipProperty : ViReceiveDataNode
 {
     public ViReceiveDataUInt32 EquipHero;

@@ -1,3 +1,5 @@
+using System;
+
 public class ReceiveDataGameUnitBattleProperty : ViReceiveDataNode
 {
     public ViReceiveDataUInt32 AttackAddScale;

@@ -1,3 +1,5 @@
+using System;
+
 public class ReceiveDataItemProperty : ViReceiveDataNode
 {
     public ViReceiveDataUInt32 ID;

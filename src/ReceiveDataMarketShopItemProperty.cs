@@ -1,3 +1,5 @@
+using System;
+
 public class ReceiveDataMarketShopItemProperty : ViReceiveDataNode
 {
     public ViReceiveDataUInt32 AlreadyBuy;

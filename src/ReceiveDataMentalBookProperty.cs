@@ -1,3 +1,5 @@
+using System;
+
 public class ReceiveDataMentalBookProperty : ViReceiveDataNode
 {
     public ViReceiveDataUInt32 EquipHero;

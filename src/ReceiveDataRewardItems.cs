@@ -1,3 +1,5 @@
+using System;
+
 public class ReceiveDataRewardItems : ViReceiveDataNode
 {
     public ViReceiveDataUInt32 ItemCount;

@@ -9,11 +9,11 @@ public class ReceiveDataServantInPlayerProperty : ViReceiveDataNode
     public ViReceiveDataUInt32 EquipMasterStrengthID;
     public ViReceiveDataUInt32 EquipMasterUpgradeID;
     public ViReceiveDataUInt32 FightPower;
-    public ViReceiveDataArray<ReceiveDataUInt32Property, UInt32Property> HeroEquipList;
+    public ReceiveDataServantEquipList HeroEquipList;
     public ViReceiveDataUInt32 HeroExp;
     public ViReceiveDataArray<ReceiveDataUInt32Property, UInt32Property> HeroFateList;
     public ViReceiveDataUInt32 HeroLevel;
-    public ViReceiveDataArray<ReceiveDataUInt32Property, UInt32Property> HeroMentalBookList;
+    public ReceiveDataMentalBookList HeroMentalBookList;
     public ViReceiveDataUInt32 HeroRank;
     public ViReceiveDataUInt32 HeroStar;
     public ViReceiveDataUInt32 ID;
@@ -34,23 +34,15 @@ public class ReceiveDataServantInPlayerProperty : ViReceiveDataNode
         value.BattleProperty = (GameUnitBattleProperty)node.BattleProperty;
         foreach (ViReceiveDataArrayNode<ReceiveDataUInt32Property> element in node.EquipFateList.Array)
         {
-            value.EquipFateList.Add((UInt32)element.Property.Value.Value);
+            value.EquipFateList.Add((UInt32Property)element.Property);
         }
         value.FightPower = (UInt32)node.FightPower.Value;
-        foreach (ViReceiveDataArrayNode<ReceiveDataUInt32Property> element in node.HeroEquipList.Array)
-        {
-            value.HeroEquipList.Add((UInt32)element.Property.Value.Value);
-        }
         value.HeroExp = (UInt32)node.HeroExp.Value;
         foreach (ViReceiveDataArrayNode<ReceiveDataUInt32Property> element in node.HeroFateList.Array)
         {
-            value.HeroFateList.Add((UInt32)element.Property.Value.Value);
+            value.HeroFateList.Add((UInt32Property)element.Property);
         }
         value.HeroLevel = (UInt32)node.HeroLevel.Value;
-        foreach (ViReceiveDataArrayNode<ReceiveDataUInt32Property> element in node.HeroMentalBookList.Array)
-        {
-            value.HeroMentalBookList.Add((UInt32)element.Property.Value.Value);
-        }
         value.HeroRank = (Int32)node.HeroRank.Value;
         value.HeroStar = (Int32)node.HeroStar.Value;
         value.ID = (UInt64)node.ID.Value;

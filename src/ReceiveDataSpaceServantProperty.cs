@@ -2,5 +2,5 @@ using System;
 
 public class ReceiveDataSpaceServantProperty : ViReceiveDataNode
 {
-    public ViReceiveDataArray<ReceiveDataUInt32Property, UInt32Property> Servants;
+    public ReceiveDataServantList Servants;
 }

@@ -1,3 +1,5 @@
+using System;
+
 public class ReceiveDataUInt32Property : ViReceiveDataNode
 {
     public ViReceiveDataUInt32 Value;

@@ -1,3 +1,4 @@
 public class ReceiveDataWuDaoEnemyProperty : ViReceiveDataNode
 {
+    public ViReceiveDataUInt32 CurrentScreen;
 }

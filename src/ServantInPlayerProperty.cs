@@ -5,11 +5,11 @@ public class ServantInPlayerProperty
 {
     public BaseBattleProperty BaseBattleProperty;
     public GameUnitBattleProperty BattleProperty;
-    public List<UInt32> EquipFateList = new List<UInt32>();
+    public List<UInt32Property> EquipFateList = new List<UInt32Property>();
     public UInt32 FightPower;
     public List<UInt32> HeroEquipList = new List<UInt32>();
     public UInt32 HeroExp;
-    public List<UInt32> HeroFateList = new List<UInt32>();
+    public List<UInt32Property> HeroFateList = new List<UInt32Property>();
     public UInt32 HeroLevel;
     public List<UInt32> HeroMentalBookList = new List<UInt32>();
     public Int32 HeroRank;

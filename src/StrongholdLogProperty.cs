@@ -1,14 +1,18 @@
 using System;
 
-public class StrongholdLogProperty
+/// <summary>
+/// One entry of the stronghold battle log, kept in step by the server.
+/// </summary>
+public class StrongholdLogProperty : ViReceiveDataNode
 {
-    public UInt32 FightWin;
-    public UInt64 PlayerID;
-    public UInt32 PlayerLevel;
-    public string PlayerName;
-    public Int64 RecordTime;
-    public UInt32 ShowHeroID;
-    public UInt32 StrongholdID;
-    public UInt64 TargetPlayerID;
-    public UInt32 WinReward;
+    public ViReceiveDataUInt8 AlreadyRead;
+    public ViReceiveDataUInt8 FightWin;
+    public ViReceiveDataUInt64 PlayerID;
+    public ViReceiveDataUInt32 PlayerLevel;
+    public ViReceiveDataString PlayerName;
+    public ViReceiveDataInt64 RecordTime;
+    public ViReceiveDataUInt32 ShowHeroID;
+    public ViReceiveDataUInt32 StrongholdID;
+    public ViReceiveDataUInt64 TargetPlayerID;
+    public ViReceiveDataUInt32 WinReward;
 }
