@@ -1,8 +1,8 @@
-using System;
-
-public class CombineItemData
+/// <summary>
+/// An item needed for a combine, with how many the player owns and how many it takes.
+/// </summary>
+public class CombineItemData : ItemDataBase
 {
-    public UInt32 ItemTemplate;
-    public UInt32 OwnNum;
-    public UInt32 RequiredNum;
+    public int OwnNum;
+    public int RequiredNum;
 }

@@ -14,6 +14,11 @@ public static class ConstValue
         {
             Value = value;
         }
+
+        public static implicit operator T(Item<T> item)
+        {
+            return item.Value;
+        }
     }
 
     /// <summary>

@@ -1,8 +1,14 @@
-using System;
-
+/// <summary>
+/// An item shown in a reward, settle or package list: what kind it is, its template and count.
+/// </summary>
 public class ItemDataBase
 {
-    public Int32 ItemTemplate;
-    public UInt32 ItemType;
-    public UInt32 Num;
+    public BaseCommonItemEnum ItemType;
+    public int ItemTemplate;
+    public int Num;
+
+    public virtual int GetNum()
+    {
+        return Num;
+    }
 }

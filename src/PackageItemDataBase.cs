@@ -1,8 +1,7 @@
-using System;
-
-public class PackageItemDataBase
+/// <summary>
+/// An item of the package (bag), with the ID of the entry it stands for.
+/// </summary>
+public class PackageItemDataBase : ItemDataBase
 {
-    public UInt32 ID;
-    public UInt32 ItemTemplate;
-    public UInt32 Num;
+    public ulong ID;
 }

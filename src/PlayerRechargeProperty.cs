@@ -1,7 +1,10 @@
 using System;
 
-public class PlayerRechargeProperty
+/// <summary>
+/// One recharge the player made, kept in step by the server.
+/// </summary>
+public class PlayerRechargeProperty : ViReceiveDataNode
 {
-    public Int64 IsFristTime;
-    public UInt32 RechargeID;
+    public ViReceiveDataUInt8 IsFristTime;
+    public ViReceiveDataUInt32 RechargeID;
 }

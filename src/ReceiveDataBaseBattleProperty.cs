@@ -12,7 +12,7 @@ public class ReceiveDataBaseBattleProperty : ViReceiveDataNode
     /// <summary>
     /// A plain copy of the node's current values.
     /// </summary>
-    public static explicit operator BaseBattleProperty(ReceiveDataBaseBattleProperty node)
+    public static implicit operator BaseBattleProperty(ReceiveDataBaseBattleProperty node)
     {
         BaseBattleProperty value = new BaseBattleProperty();
         value.AttackAddValue = (UInt32)node.AttackAddValue.Value;

@@ -7,7 +7,7 @@ public class ReceiveDataCraftHaveBuffer : ViReceiveDataNode
     /// <summary>
     /// A plain copy of the node's current values.
     /// </summary>
-    public static explicit operator CraftHaveBuffer(ReceiveDataCraftHaveBuffer node)
+    public static implicit operator CraftHaveBuffer(ReceiveDataCraftHaveBuffer node)
     {
         CraftHaveBuffer value = new CraftHaveBuffer();
         value.BufferType = (uint)node.BufferType.Value;

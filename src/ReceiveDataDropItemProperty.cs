@@ -11,7 +11,7 @@ public class ReceiveDataDropItemProperty : ViReceiveDataNode
     /// <summary>
     /// A plain copy of the node's current values.
     /// </summary>
-    public static explicit operator DropItemProperty(ReceiveDataDropItemProperty node)
+    public static implicit operator DropItemProperty(ReceiveDataDropItemProperty node)
     {
         DropItemProperty value = new DropItemProperty();
         value.DropTypeID = (UInt32)node.DropTypeID.Value;

@@ -15,7 +15,7 @@ public class ReceiveDataEquipProperty : ViReceiveDataNode
     /// <summary>
     /// A plain copy of the node's current values.
     /// </summary>
-    public static explicit operator EquipProperty(ReceiveDataEquipProperty node)
+    public static implicit operator EquipProperty(ReceiveDataEquipProperty node)
     {
         EquipProperty value = new EquipProperty();
         value.EquipHero = (UInt64)node.EquipHero.Value;

@@ -5,7 +5,7 @@ public class ReceiveDataFriendshipProperty : ViReceiveDataNode
     /// <summary>
     /// A plain copy of the node's current values.
     /// </summary>
-    public static explicit operator FriendshipProperty(ReceiveDataFriendshipProperty node)
+    public static implicit operator FriendshipProperty(ReceiveDataFriendshipProperty node)
     {
         FriendshipProperty value = new FriendshipProperty();
 

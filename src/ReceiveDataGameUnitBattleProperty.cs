@@ -78,7 +78,7 @@ public class ReceiveDataGameUnitBattleProperty : ViReceiveDataNode
     /// <summary>
     /// A plain copy of the node's current values.
     /// </summary>
-    public static explicit operator GameUnitBattleProperty(ReceiveDataGameUnitBattleProperty node)
+    public static implicit operator GameUnitBattleProperty(ReceiveDataGameUnitBattleProperty node)
     {
         GameUnitBattleProperty value = new GameUnitBattleProperty();
         value.AttackAddScale = (UInt32)node.AttackAddScale.Value;

@@ -9,7 +9,7 @@ public class ReceiveDataItemProperty : ViReceiveDataNode
     /// <summary>
     /// A plain copy of the node's current values.
     /// </summary>
-    public static explicit operator ItemProperty(ReceiveDataItemProperty node)
+    public static implicit operator ItemProperty(ReceiveDataItemProperty node)
     {
         ItemProperty value = new ItemProperty();
         value.ID = (UInt32)node.ID.Value;

@@ -9,7 +9,7 @@ public class ReceiveDataMagicProperty : ViReceiveDataNode
     /// <summary>
     /// A plain copy of the node's current values.
     /// </summary>
-    public static explicit operator MagicProperty(ReceiveDataMagicProperty node)
+    public static implicit operator MagicProperty(ReceiveDataMagicProperty node)
     {
         MagicProperty value = new MagicProperty();
         value.MagicID = (UInt32)node.MagicID.Value;

@@ -9,7 +9,7 @@ public class ReceiveDataMarketShopItemProperty : ViReceiveDataNode
     /// <summary>
     /// A plain copy of the node's current values.
     /// </summary>
-    public static explicit operator MarketShopItemProperty(ReceiveDataMarketShopItemProperty node)
+    public static implicit operator MarketShopItemProperty(ReceiveDataMarketShopItemProperty node)
     {
         MarketShopItemProperty value = new MarketShopItemProperty();
         value.AlreadyBuy = (UInt32)node.AlreadyBuy.Value;

@@ -10,7 +10,7 @@ public class ReceiveDataMentalBookProperty : ViReceiveDataNode
     /// <summary>
     /// A plain copy of the node's current values.
     /// </summary>
-    public static explicit operator MentalBookProperty(ReceiveDataMentalBookProperty node)
+    public static implicit operator MentalBookProperty(ReceiveDataMentalBookProperty node)
     {
         MentalBookProperty value = new MentalBookProperty();
         value.EquipHero = (UInt64)node.EquipHero.Value;

@@ -7,7 +7,7 @@ public class ReceiveDataPlantProperty : ViReceiveDataNode
     /// <summary>
     /// A plain copy of the node's current values.
     /// </summary>
-    public static explicit operator PlantProperty(ReceiveDataPlantProperty node)
+    public static implicit operator PlantProperty(ReceiveDataPlantProperty node)
     {
         PlantProperty value = new PlantProperty();
         value.PropertyValue = (UInt32)node.PropertyValue.Value;

@@ -9,7 +9,7 @@ public class ReceiveDataRewardItems : ViReceiveDataNode
     /// <summary>
     /// A plain copy of the node's current values.
     /// </summary>
-    public static explicit operator RewardItems(ReceiveDataRewardItems node)
+    public static implicit operator RewardItems(ReceiveDataRewardItems node)
     {
         RewardItems value = new RewardItems();
         value.ItemCount = (UInt32)node.ItemCount.Value;

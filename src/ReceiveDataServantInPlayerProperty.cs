@@ -27,7 +27,7 @@ public class ReceiveDataServantInPlayerProperty : ViReceiveDataNode
     /// <summary>
     /// A plain copy of the node's current values.
     /// </summary>
-    public static explicit operator ServantInPlayerProperty(ReceiveDataServantInPlayerProperty node)
+    public static implicit operator ServantInPlayerProperty(ReceiveDataServantInPlayerProperty node)
     {
         ServantInPlayerProperty value = new ServantInPlayerProperty();
         value.BaseBattleProperty = (BaseBattleProperty)node.BaseBattleProperty;

@@ -9,7 +9,7 @@ public class ReceiveDataWudaoHeroProperty : ViReceiveDataNode
     /// <summary>
     /// A plain copy of the node's current values.
     /// </summary>
-    public static explicit operator WudaoHeroProperty(ReceiveDataWudaoHeroProperty node)
+    public static implicit operator WudaoHeroProperty(ReceiveDataWudaoHeroProperty node)
     {
         WudaoHeroProperty value = new WudaoHeroProperty();
         value.HeroID = (UInt32)node.HeroID.Value;

@@ -1,8 +1,6 @@
-using System;
-
-public class SettleItemDataBase
+/// <summary>
+/// An item shown on a settle (battle result) window.
+/// </summary>
+public class SettleItemDataBase : ItemDataBase
 {
-    public UInt32 ItemTemplate;
-    public UInt32 ItemType;
-    public UInt32 Num;
 }
