@@ -6,6 +6,7 @@ public static class ActivityBattleResultSerializer
 {
 	public static void Append(ViOStream OS, ActivityBattleResult value)
 	{
+		OS.Append(value.ComplateCount);
 		OS.Append(value.AddTeamExp);
 		UInt32Serializer.Append(OS, value.BattleDropItemList);
 		OS.Append(value.FightResult);
@@ -14,6 +15,7 @@ public static class ActivityBattleResultSerializer
 	public static bool Read(ViIStream IS, out ActivityBattleResult value)
 	{
 		value = new ActivityBattleResult();
+		if (!IS.Read(out value.ComplateCount)) return false;
 		if (!IS.Read(out value.AddTeamExp)) return false;
 		if (!UInt32Serializer.Read(IS, out value.BattleDropItemList)) return false;
 		if (!IS.Read(out value.FightResult)) return false;

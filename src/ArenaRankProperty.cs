@@ -4,7 +4,7 @@ using System.Collections.Generic;
 public class ArenaRankProperty
 {
     public UInt32 ArenaRank;
-    public List<UInt32> DefenceList = new List<UInt32>();
+    public ArenaDefencePropertyList DefenceList = new ArenaDefencePropertyList();
     public UInt32 FightPower;
     public UInt64 PlayerID;
     public UInt32 PlayerLevel;

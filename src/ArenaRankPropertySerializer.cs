@@ -7,7 +7,7 @@ public static class ArenaRankPropertySerializer
 	public static void Append(ViOStream OS, ArenaRankProperty value)
 	{
 		OS.Append(value.ArenaRank);
-		UInt32Serializer.Append(OS, value.DefenceList);
+		ArenaDefencePropertyListSerializer.Append(OS, value.DefenceList);
 		OS.Append(value.FightPower);
 		OS.Append(value.PlayerID);
 		OS.Append(value.PlayerLevel);
@@ -20,7 +20,7 @@ public static class ArenaRankPropertySerializer
 	{
 		value = new ArenaRankProperty();
 		if (!IS.Read(out value.ArenaRank)) return false;
-		if (!UInt32Serializer.Read(IS, out value.DefenceList)) return false;
+		if (!ArenaDefencePropertyListSerializer.Read(IS, out value.DefenceList)) return false;
 		if (!IS.Read(out value.FightPower)) return false;
 		if (!IS.Read(out value.PlayerID)) return false;
 		if (!IS.Read(out value.PlayerLevel)) return false;

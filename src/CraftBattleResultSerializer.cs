@@ -6,6 +6,11 @@ public static class CraftBattleResultSerializer
 {
 	public static void Append(ViOStream OS, CraftBattleResult value)
 	{
+		OS.Append(value.ShowConditionID);
+		OS.Append(value.ServantRewardStar);
+		OS.Append(value.RewardScore);
+		OS.Append(value.DefaultRewardStar);
+		OS.Append(value.ConditonRewardStar);
 		OS.Append(value.FightResult);
 		UInt32Serializer.Append(OS, value.TreasureItemsList);
 	}
@@ -13,6 +18,11 @@ public static class CraftBattleResultSerializer
 	public static bool Read(ViIStream IS, out CraftBattleResult value)
 	{
 		value = new CraftBattleResult();
+		if (!IS.Read(out value.ShowConditionID)) return false;
+		if (!IS.Read(out value.ServantRewardStar)) return false;
+		if (!IS.Read(out value.RewardScore)) return false;
+		if (!IS.Read(out value.DefaultRewardStar)) return false;
+		if (!IS.Read(out value.ConditonRewardStar)) return false;
 		if (!IS.Read(out value.FightResult)) return false;
 		if (!UInt32Serializer.Read(IS, out value.TreasureItemsList)) return false;
 		return true;

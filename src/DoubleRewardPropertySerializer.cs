@@ -6,6 +6,7 @@ public static class DoubleRewardPropertySerializer
 {
 	public static void Append(ViOStream OS, DoubleRewardProperty value)
 	{
+		OS.Append(value.DoubleType);
 		OS.Append(value.DoubleNote);
 		OS.Append(value.EndTime);
 		OS.Append(value.StartTime);
@@ -14,6 +15,7 @@ public static class DoubleRewardPropertySerializer
 	public static bool Read(ViIStream IS, out DoubleRewardProperty value)
 	{
 		value = new DoubleRewardProperty();
+		if (!IS.Read(out value.DoubleType)) return false;
 		if (!IS.Read(out value.DoubleNote)) return false;
 		if (!IS.Read(out value.EndTime)) return false;
 		if (!IS.Read(out value.StartTime)) return false;

@@ -12,8 +12,8 @@ public class FactionProperty
     public UInt32 MasterShowHeroID;
     public UInt32 MemberCount;
     public string NoticeMessage;
-    public List<UInt32> SpacePropertyList = new List<UInt32>();
+    public FactionSpacePropertyList SpacePropertyList = new FactionSpacePropertyList();
     public string StragegyNotice;
-    public List<UInt32> TechPropertyList = new List<UInt32>();
+    public FactionTechPropertyList TechPropertyList = new FactionTechPropertyList();
     public Int32 TodayDonateCount;
 }

@@ -15,9 +15,9 @@ public static class FactionPropertySerializer
 		OS.Append(value.MasterShowHeroID);
 		OS.Append(value.MemberCount);
 		OS.Append(value.NoticeMessage);
-		UInt32Serializer.Append(OS, value.SpacePropertyList);
+		FactionSpacePropertyListSerializer.Append(OS, value.SpacePropertyList);
 		OS.Append(value.StragegyNotice);
-		UInt32Serializer.Append(OS, value.TechPropertyList);
+		FactionTechPropertyListSerializer.Append(OS, value.TechPropertyList);
 		OS.Append(value.TodayDonateCount);
 	}
 
@@ -33,9 +33,9 @@ public static class FactionPropertySerializer
 		if (!IS.Read(out value.MasterShowHeroID)) return false;
 		if (!IS.Read(out value.MemberCount)) return false;
 		if (!IS.Read(out value.NoticeMessage)) return false;
-		if (!UInt32Serializer.Read(IS, out value.SpacePropertyList)) return false;
+		if (!FactionSpacePropertyListSerializer.Read(IS, out value.SpacePropertyList)) return false;
 		if (!IS.Read(out value.StragegyNotice)) return false;
-		if (!UInt32Serializer.Read(IS, out value.TechPropertyList)) return false;
+		if (!FactionTechPropertyListSerializer.Read(IS, out value.TechPropertyList)) return false;
 		if (!IS.Read(out value.TodayDonateCount)) return false;
 		return true;
 	}

@@ -6,6 +6,7 @@ public static class FactionSpaceRankPropertySerializer
 {
 	public static void Append(ViOStream OS, FactionSpaceRankProperty value)
 	{
+		OS.Append(value.PlayerID);
 		OS.Append(value.PlayerLevel);
 		OS.Append(value.PlayerName);
 		OS.Append(value.RankScore);
@@ -15,6 +16,7 @@ public static class FactionSpaceRankPropertySerializer
 	public static bool Read(ViIStream IS, out FactionSpaceRankProperty value)
 	{
 		value = new FactionSpaceRankProperty();
+		if (!IS.Read(out value.PlayerID)) return false;
 		if (!IS.Read(out value.PlayerLevel)) return false;
 		if (!IS.Read(out value.PlayerName)) return false;
 		if (!IS.Read(out value.RankScore)) return false;

@@ -6,6 +6,7 @@ public static class FightDropItemSerializer
 {
 	public static void Append(ViOStream OS, FightDropItem value)
 	{
+		OS.Append(value.ItemCount);
 		OS.Append(value.BeOwner);
 		OS.Append(value.ItemID);
 		OS.Append(value.ItemType);
@@ -14,6 +15,7 @@ public static class FightDropItemSerializer
 	public static bool Read(ViIStream IS, out FightDropItem value)
 	{
 		value = new FightDropItem();
+		if (!IS.Read(out value.ItemCount)) return false;
 		if (!IS.Read(out value.BeOwner)) return false;
 		if (!IS.Read(out value.ItemID)) return false;
 		if (!IS.Read(out value.ItemType)) return false;

@@ -10,7 +10,7 @@ public class MSpacePlayerProperty
     public UInt32 PlayerLevel;
     public UInt32 ServantTemplateID;
     public UInt32 SuitRank;
-    public List<UInt32> SwordsmanList = new List<UInt32>();
+    public MSpaceSwordsmanPropertyList SwordsmanList = new MSpaceSwordsmanPropertyList();
     public string TitleID;
     public UInt32 VipLevel;
 }

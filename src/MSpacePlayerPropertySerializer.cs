@@ -13,7 +13,7 @@ public static class MSpacePlayerPropertySerializer
 		OS.Append(value.PlayerLevel);
 		OS.Append(value.ServantTemplateID);
 		OS.Append(value.SuitRank);
-		UInt32Serializer.Append(OS, value.SwordsmanList);
+		MSpaceSwordsmanPropertyListSerializer.Append(OS, value.SwordsmanList);
 		OS.Append(value.TitleID);
 		OS.Append(value.VipLevel);
 	}
@@ -28,7 +28,7 @@ public static class MSpacePlayerPropertySerializer
 		if (!IS.Read(out value.PlayerLevel)) return false;
 		if (!IS.Read(out value.ServantTemplateID)) return false;
 		if (!IS.Read(out value.SuitRank)) return false;
-		if (!UInt32Serializer.Read(IS, out value.SwordsmanList)) return false;
+		if (!MSpaceSwordsmanPropertyListSerializer.Read(IS, out value.SwordsmanList)) return false;
 		if (!IS.Read(out value.TitleID)) return false;
 		if (!IS.Read(out value.VipLevel)) return false;
 		return true;

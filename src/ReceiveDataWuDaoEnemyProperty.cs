@@ -1,3 +1,5 @@
+using System;
+
 public class ReceiveDataWuDaoEnemyProperty : ViReceiveDataNode
 {
     public ViReceiveDataUInt32 CurrentScreen;

@@ -8,11 +8,11 @@ public static class ServantInPlayerPropertySerializer
 	{
 		BaseBattlePropertySerializer.Append(OS, value.BaseBattleProperty);
 		GameUnitBattlePropertySerializer.Append(OS, value.BattleProperty);
-		UInt32Serializer.Append(OS, value.EquipFateList);
+		UInt32PropertySerializer.Append(OS, value.EquipFateList);
 		OS.Append(value.FightPower);
 		UInt32Serializer.Append(OS, value.HeroEquipList);
 		OS.Append(value.HeroExp);
-		UInt32Serializer.Append(OS, value.HeroFateList);
+		UInt32PropertySerializer.Append(OS, value.HeroFateList);
 		OS.Append(value.HeroLevel);
 		UInt32Serializer.Append(OS, value.HeroMentalBookList);
 		OS.Append(value.HeroRank);
@@ -30,11 +30,11 @@ public static class ServantInPlayerPropertySerializer
 		value = new ServantInPlayerProperty();
 		if (!BaseBattlePropertySerializer.Read(IS, out value.BaseBattleProperty)) return false;
 		if (!GameUnitBattlePropertySerializer.Read(IS, out value.BattleProperty)) return false;
-		if (!UInt32Serializer.Read(IS, out value.EquipFateList)) return false;
+		if (!UInt32PropertySerializer.Read(IS, out value.EquipFateList)) return false;
 		if (!IS.Read(out value.FightPower)) return false;
 		if (!UInt32Serializer.Read(IS, out value.HeroEquipList)) return false;
 		if (!IS.Read(out value.HeroExp)) return false;
-		if (!UInt32Serializer.Read(IS, out value.HeroFateList)) return false;
+		if (!UInt32PropertySerializer.Read(IS, out value.HeroFateList)) return false;
 		if (!IS.Read(out value.HeroLevel)) return false;
 		if (!UInt32Serializer.Read(IS, out value.HeroMentalBookList)) return false;
 		if (!IS.Read(out value.HeroRank)) return false;

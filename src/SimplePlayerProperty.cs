@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 public class SimplePlayerProperty
 {
-    public List<UInt32> ArenaDefenseList = new List<UInt32>();
+    public ArenaDefencePropertyList ArenaDefenseList = new ArenaDefencePropertyList();
     public UInt32 FightPower;
     public UInt32 HeroID;
     public UInt64 PlayerID;

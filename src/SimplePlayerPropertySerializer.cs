@@ -6,7 +6,7 @@ public static class SimplePlayerPropertySerializer
 {
 	public static void Append(ViOStream OS, SimplePlayerProperty value)
 	{
-		UInt32Serializer.Append(OS, value.ArenaDefenseList);
+		ArenaDefencePropertyListSerializer.Append(OS, value.ArenaDefenseList);
 		OS.Append(value.FightPower);
 		OS.Append(value.HeroID);
 		OS.Append(value.PlayerID);
@@ -17,7 +17,7 @@ public static class SimplePlayerPropertySerializer
 	public static bool Read(ViIStream IS, out SimplePlayerProperty value)
 	{
 		value = new SimplePlayerProperty();
-		if (!UInt32Serializer.Read(IS, out value.ArenaDefenseList)) return false;
+		if (!ArenaDefencePropertyListSerializer.Read(IS, out value.ArenaDefenseList)) return false;
 		if (!IS.Read(out value.FightPower)) return false;
 		if (!IS.Read(out value.HeroID)) return false;
 		if (!IS.Read(out value.PlayerID)) return false;
