@@ -4,7 +4,7 @@ public class BattleDropProperty
 {
     public UInt32 ItemCount;
     public UInt32 ItemID;
-    public UInt32 ItemKind;
+    public GameItemType ItemKind;
     public UInt32 ItemNumber;
     public UInt32 ItemTmplID;
     public UInt32 ItemType;

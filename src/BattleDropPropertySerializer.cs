@@ -8,7 +8,7 @@ public static class BattleDropPropertySerializer
 	{
 		OS.Append(value.ItemCount);
 		OS.Append(value.ItemID);
-		OS.Append(value.ItemKind);
+		OS.Append((Int32)value.ItemKind);
 		OS.Append(value.ItemNumber);
 		OS.Append(value.ItemTmplID);
 		OS.Append(value.ItemType);
@@ -19,7 +19,9 @@ public static class BattleDropPropertySerializer
 		value = new BattleDropProperty();
 		if (!IS.Read(out value.ItemCount)) return false;
 		if (!IS.Read(out value.ItemID)) return false;
-		if (!IS.Read(out value.ItemKind)) return false;
+		Int32 itemKind;
+		if (!IS.Read(out itemKind)) return false;
+		value.ItemKind = (GameItemType)itemKind;
 		if (!IS.Read(out value.ItemNumber)) return false;
 		if (!IS.Read(out value.ItemTmplID)) return false;
 		if (!IS.Read(out value.ItemType)) return false;

@@ -4,7 +4,7 @@ using System.Collections.Generic;
 public class ClearSpaceResultProperty
 {
     public List<BattleDropProperty> BattleDropPropertyList = new List<BattleDropProperty>();
-    public List<UInt32> CompleteConditonList = new List<UInt32>();
+    public List<Int32> CompleteConditonList = new List<Int32>();
     public UInt32 Flag;
     public UInt32 PlayerExp;
     public UInt32 RewaredMoney;

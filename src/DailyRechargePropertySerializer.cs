@@ -7,10 +7,10 @@ public static class DailyRechargePropertySerializer
 	public static void Append(ViOStream OS, DailyRechargeProperty value)
 	{
 		OS.Append(value.FinalRewardCount);
-		UInt32Serializer.Append(OS, value.FinalRewardItemsList);
+		RewardItemsSerializer.Append(OS, value.FinalRewardItemsList);
 		OS.Append(value.ID);
 		OS.Append(value.ResignMoney);
-		UInt32Serializer.Append(OS, value.ResignRewardItemsList);
+		RewardItemsSerializer.Append(OS, value.ResignRewardItemsList);
 		OS.Append(value.StartEnd);
 		OS.Append(value.StartTime);
 	}
@@ -19,10 +19,10 @@ public static class DailyRechargePropertySerializer
 	{
 		value = new DailyRechargeProperty();
 		if (!IS.Read(out value.FinalRewardCount)) return false;
-		if (!UInt32Serializer.Read(IS, out value.FinalRewardItemsList)) return false;
+		if (!RewardItemsSerializer.Read(IS, out value.FinalRewardItemsList)) return false;
 		if (!IS.Read(out value.ID)) return false;
 		if (!IS.Read(out value.ResignMoney)) return false;
-		if (!UInt32Serializer.Read(IS, out value.ResignRewardItemsList)) return false;
+		if (!RewardItemsSerializer.Read(IS, out value.ResignRewardItemsList)) return false;
 		if (!IS.Read(out value.StartEnd)) return false;
 		if (!IS.Read(out value.StartTime)) return false;
 		return true;

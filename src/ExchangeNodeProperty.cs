@@ -2,9 +2,9 @@ using System;
 
 public class ExchangeNodeProperty
 {
-    public UInt32 GetItem;
+    public RewardItems GetItem;
     public UInt32 ID;
-    public UInt32 NeedItem1;
-    public UInt32 NeedItem2;
+    public RewardItems NeedItem1;
+    public RewardItems NeedItem2;
     public UInt32 Times;
 }

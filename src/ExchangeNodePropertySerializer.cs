@@ -6,20 +6,20 @@ public static class ExchangeNodePropertySerializer
 {
 	public static void Append(ViOStream OS, ExchangeNodeProperty value)
 	{
-		OS.Append(value.GetItem);
+		RewardItemsSerializer.Append(OS, value.GetItem);
 		OS.Append(value.ID);
-		OS.Append(value.NeedItem1);
-		OS.Append(value.NeedItem2);
+		RewardItemsSerializer.Append(OS, value.NeedItem1);
+		RewardItemsSerializer.Append(OS, value.NeedItem2);
 		OS.Append(value.Times);
 	}
 
 	public static bool Read(ViIStream IS, out ExchangeNodeProperty value)
 	{
 		value = new ExchangeNodeProperty();
-		if (!IS.Read(out value.GetItem)) return false;
+		if (!RewardItemsSerializer.Read(IS, out value.GetItem)) return false;
 		if (!IS.Read(out value.ID)) return false;
-		if (!IS.Read(out value.NeedItem1)) return false;
-		if (!IS.Read(out value.NeedItem2)) return false;
+		if (!RewardItemsSerializer.Read(IS, out value.NeedItem1)) return false;
+		if (!RewardItemsSerializer.Read(IS, out value.NeedItem2)) return false;
 		if (!IS.Read(out value.Times)) return false;
 		return true;
 	}

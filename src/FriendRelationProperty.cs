@@ -1,6 +1,6 @@
 using System;
 
-public class FriendRelationProperty
+public struct FriendRelationProperty
 {
     public UInt32 FightPower;
     public Int64 LastLoginTime;
@@ -11,6 +11,5 @@ public class FriendRelationProperty
     public UInt32 ServantTemplateID;
     public UInt32 TiliReceiveState;
     public UInt32 TiliSendState;
-    public UInt32 Value;
     public UInt32 VipLevel;
 }

@@ -15,7 +15,6 @@ public static class FriendRelationPropertySerializer
 		OS.Append(value.ServantTemplateID);
 		OS.Append(value.TiliReceiveState);
 		OS.Append(value.TiliSendState);
-		OS.Append(value.Value);
 		OS.Append(value.VipLevel);
 	}
 
@@ -31,7 +30,6 @@ public static class FriendRelationPropertySerializer
 		if (!IS.Read(out value.ServantTemplateID)) return false;
 		if (!IS.Read(out value.TiliReceiveState)) return false;
 		if (!IS.Read(out value.TiliSendState)) return false;
-		if (!IS.Read(out value.Value)) return false;
 		if (!IS.Read(out value.VipLevel)) return false;
 		return true;
 	}

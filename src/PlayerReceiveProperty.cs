@@ -93,7 +93,7 @@ public class PlayerReceiveProperty : ViReceiveDataNode
     public ViReceiveDataInt64 LastMonthCardTime;
     public ViReceiveDataInt64 LastOnLineRewardTime;
     public ViReceiveDataInt64 LastSwordHeroWinTime;
-    public ViReceiveDataUInt32 Level;
+    public ViReceiveDataInt16 Level;
     public ViReceiveDataDictionary<ViStreamUInt32, UInt32, ReceiveDataInt32Property, ReceiveDataInt32Property> LevelLimitChargeGiftList;
     public ViReceiveDataDictionary<ViStreamUInt32, UInt32, ReceiveDataLevelRewardProperty, ReceiveDataLevelRewardProperty> LevelRewardPropertyList;
     public ViReceiveDataUInt32 LifeTimeCardBought;
@@ -151,7 +151,7 @@ public class PlayerReceiveProperty : ViReceiveDataNode
     public ViReceiveDataUInt32 TodayTiliReceiveCount;
     public ViReceiveDataUInt32 TotalChargeRMB;
     public ViReceiveDataDictionary<ViStreamUInt32, UInt32, ReceiveDataUInt32Property, UInt32Property> TotalChargeRewardList;
-    public ViReceiveDataUInt32 VIPLevel;
+    public ViReceiveDataInt32 VIPLevel;
     public ViReceiveDataDictionary<ViStreamUInt32, UInt32, ReceiveDataUInt8Property, ReceiveDataUInt8Property> VipBuyList;
     public ViReceiveDataUInt32 VipDailyReceived;
     public ViReceiveDataUInt32 VipExp;

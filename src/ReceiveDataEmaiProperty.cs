@@ -8,7 +8,7 @@ public class ReceiveDataEmaiProperty : ViReceiveDataNode
     public ViReceiveDataUInt64 EmailID;
     public ViReceiveDataString EmailParameter;
     public ViReceiveDataUInt32 ForwardType;
-    public ViReceiveDataUInt32 ForwardValue;
+    public ViReceiveDataString ForwardValue;
     public ViReceiveDataUInt32 ReadState;
     public ViReceiveDataUInt32 ReceiveState;
     public ViReceiveDataInt64 SendTime;

@@ -1,6 +1,6 @@
 public class ReceiveDataSevenTargetProperty : ViReceiveDataNode
 {
-    public ViReceiveDataUInt32 ArchiveCount;
+    public ViReceiveDataInt32 ArchiveCount;
     public ViReceiveDataUInt32 IsTargetCompleted;
     public ViReceiveDataUInt32 IsTargetReceived;
     public ViReceiveDataUInt32 TargetID;

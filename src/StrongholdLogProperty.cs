@@ -10,9 +10,9 @@ public class StrongholdLogProperty : ViReceiveDataNode
     public ViReceiveDataUInt64 PlayerID;
     public ViReceiveDataUInt32 PlayerLevel;
     public ViReceiveDataString PlayerName;
-    public ViReceiveDataInt64 RecordTime;
+    public ViReceiveDataUInt64 RecordTime;
     public ViReceiveDataUInt32 ShowHeroID;
     public ViReceiveDataUInt32 StrongholdID;
     public ViReceiveDataUInt64 TargetPlayerID;
-    public ViReceiveDataUInt32 WinReward;
+    public ReceiveDataRewardItems WinReward;
 }

@@ -6,33 +6,29 @@ public static class StrongholdPropertySerializer
 {
 	public static void Append(ViOStream OS, StrongholdProperty value)
 	{
-		UInt32Serializer.Append(OS, value.DefenceList);
+		DefenseServantListSerializer.Append(OS, value.DefenceList);
 		OS.Append(value.DurableLeft);
 		OS.Append(value.FightTeamPower);
-		OS.Append(value.HasValue);
 		OS.Append(value.ID);
 		OS.Append(value.OccupyEndTime);
 		OS.Append(value.OccupyPlayerID);
 		OS.Append(value.PlayerLevel);
 		OS.Append(value.PlayerName);
 		OS.Append(value.ShowHeroID);
-		OS.Append(value.Value);
 	}
 
 	public static bool Read(ViIStream IS, out StrongholdProperty value)
 	{
 		value = new StrongholdProperty();
-		if (!UInt32Serializer.Read(IS, out value.DefenceList)) return false;
+		if (!DefenseServantListSerializer.Read(IS, out value.DefenceList)) return false;
 		if (!IS.Read(out value.DurableLeft)) return false;
 		if (!IS.Read(out value.FightTeamPower)) return false;
-		if (!IS.Read(out value.HasValue)) return false;
 		if (!IS.Read(out value.ID)) return false;
 		if (!IS.Read(out value.OccupyEndTime)) return false;
 		if (!IS.Read(out value.OccupyPlayerID)) return false;
 		if (!IS.Read(out value.PlayerLevel)) return false;
 		if (!IS.Read(out value.PlayerName)) return false;
 		if (!IS.Read(out value.ShowHeroID)) return false;
-		if (!IS.Read(out value.Value)) return false;
 		return true;
 	}
 
