@@ -49,4 +49,83 @@ public class CharacterConfigDefine
     public const string ReviveEffectName = "ReviveEffectName";
     public const string EmptyDeadResName = "EmptyDeadResName";
     public static readonly Vector3 FriendSYBYPosition = Vector3.zero;
+
+    public readonly uint mCharacterTemplateID;
+    public readonly string mCharacterPrefabName;
+    public string mStrName = string.Empty;
+    public MonsterType ChararcterType;
+    public CharacterCategory mCharacterCategory;
+    public CharacterTableType mCharacterTableType;
+    public float mCharacterRadius = DefaultCharacterRadius;
+    public float m_fRadius = DefaultCharacterRadius;
+    public float CameraDistance = DefaultCharacterRadius;
+    public float mCharacterBaseMoveSpeed = DefaultMoveSpeed;
+    public bool m_bIsRun = true;
+    public bool IsPlayer;
+    public bool IsSummon;
+    public float DeadDelayTime;
+    public bool mAntiPush;
+    public bool mAntiHeavyHitDownEvent;
+    public float HitEffectScale = 1.0f;
+    public float HitDownIdleTimeLenght = DefaultHitDownIdleTimeLenght;
+    public string HitedEffectName = string.Empty;
+    public float HitedEffectTiemLenght;
+    public string mCharacterDeadEffectName_Standard = string.Empty;
+    public string mCharacterDeadEffectName_HeavyHit = string.Empty;
+    public float mCharacterDeadEffectTimeLenght_Standard = DeadEffectDefaultTimeLenght;
+    public float mCharacterDeadEffectTimeLenght_HeavyHit = DeadEffectDefaultTimeLenght;
+    public string mCharacterDeadSoundName_Standard = string.Empty;
+    public string mCharacterDeadSoundName_HeavyHit = string.Empty;
+    public AIConfigDataDefine AIConfig;
+    /// <summary>Linked skill groups by section, group and position.</summary>
+    public int[][][] BindSkills;
+    public int BornSkill = SkillControllerContextManager.ErrorSkillTemplateID;
+    public int SprintSkill = SkillControllerContextManager.ErrorSkillTemplateID;
+    public MonsterAction BindMonsterAction;
+
+    public CharacterConfigDefine(uint templateID, string prefabName)
+    {
+        mCharacterTemplateID = templateID;
+        mCharacterPrefabName = prefabName;
+    }
+
+    public bool HasBornSkill { get { return BornSkill != SkillControllerContextManager.ErrorSkillTemplateID; } }
+
+    public bool HasSprintSkill { get { return SprintSkill != SkillControllerContextManager.ErrorSkillTemplateID; } }
+
+    public bool HasBindMonsterAction { get { return BindMonsterAction != null; } }
+
+    public bool IsBoss { get { return ChararcterType == MonsterType.MonsterType_Boss; } }
+
+    public bool IsHeroTable { get { return mCharacterTableType == CharacterTableType.TABLE_HERO; } }
+
+    /// <summary>
+    /// The monster table's type number as a MonsterType; a number outside the enum is a normal monster.
+    /// </summary>
+    public static MonsterType MonsterTypeTran(int monsterType)
+    {
+        if (System.Enum.IsDefined(typeof(MonsterType), monsterType))
+        {
+            return (MonsterType)monsterType;
+        }
+        return MonsterType.MonsterType_Normal;
+    }
+
+    public static CharacterCategory CharacterCategoryTran(MonsterType type)
+    {
+        switch (type)
+        {
+            case MonsterType.MonsterType_Hero:
+                return CharacterCategory.CATE_FRIEND;
+            case MonsterType.MonsterType_MainCityNPC:
+                return CharacterCategory.CATE_FUNCTION_NPC;
+            default:
+                return CharacterCategory.CATE_MOVABLE_DAMAGEDABLE_ATTACKABLE_ENEMY_NPC;
+        }
+    }
+
+    public static AIAlgorithmDefine.AIType GetAIType(MonsterType type)
+    {
+        return AIConfigDataDefine.AI_Default;
+    }
 }

@@ -1,6 +1,6 @@
 public enum EquipSlotType
 {
-    WEAPON,
+    WEAPON = 1,
     CLOTH,
     HELMET,
     CUFF,

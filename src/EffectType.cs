@@ -1,0 +1,6 @@
+public enum EffectType
+{
+    controller_silent,
+    controller_stun,
+    controller_slow,
+}

@@ -1,0 +1,4 @@
+public enum RankRewardType
+{
+    ArenaReward,
+}
