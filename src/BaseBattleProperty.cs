@@ -2,11 +2,11 @@ using System;
 
 public class BaseBattleProperty
 {
-    public UInt32 AttackAddValue;
-    public UInt32 DefsenseAddValue;
-    public UInt32 HPMax;
-    public UInt32 MagicAttack;
-    public UInt32 MagicDefence;
-    public UInt32 PhyAttack;
-    public UInt32 PhyDefence;
+    public Int32 AttackAddValue;
+    public Int32 DefsenseAddValue;
+    public Int32 HPMax;
+    public Int32 MagicAttack;
+    public Int32 MagicDefence;
+    public Int32 PhyAttack;
+    public Int32 PhyDefence;
 }
