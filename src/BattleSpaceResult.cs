@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 public class BattleSpaceResult
 {
-    public List<Int32> CompleteConditonList = new List<Int32>();
+    public List<UInt32Property> CompleteConditonList = new List<UInt32Property>();
     public UInt32 IsFightWin;
     public UInt32 SpaceID;
     public UInt32 StarValue;

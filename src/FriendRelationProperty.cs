@@ -1,6 +1,6 @@
 using System;
 
-public struct FriendRelationProperty
+public class FriendRelationProperty
 {
     public UInt32 FightPower;
     public Int64 LastLoginTime;

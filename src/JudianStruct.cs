@@ -1,10 +1,10 @@
-using System;
-
-public class JudianStruct
+/// <summary>
+/// A row of the stronghold groups: its stronghold of each level, from primary up to high.
+/// </summary>
+public class JudianStruct : ViSealedData
 {
-    public UInt32 ID;
-    public UInt32 High;
-    public UInt32 Low;
-    public UInt32 Middle;
-    public UInt32 Primary;
+    public StrongholdStruct Primary;
+    public StrongholdStruct Low;
+    public StrongholdStruct Middle;
+    public StrongholdStruct High;
 }

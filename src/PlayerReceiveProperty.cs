@@ -105,7 +105,7 @@ public class PlayerReceiveProperty : ViReceiveDataNode
     public ViReceiveDataDictionary<ViStreamUInt64, UInt64, ReceiveDataRobFightPlayer, ReceiveDataRobFightPlayer> MentalRobFightList;
     public ViReceiveDataUInt32 MentalScore;
     public ViReceiveDataDictionary<ViStreamUInt32, UInt32, ReceiveDataUInt32Property, UInt32Property> MentalScoreRewardList;
-    public ViReceiveDataInt64 MonthCardEndTime;
+    public ViReceiveDataUInt64 MonthCardEndTime;
     public ViReceiveDataDictionary<ViStreamUInt32, UInt32, ReceiveDataMonthSignProperty, ReceiveDataMonthSignProperty> MonthSignPropertyList;
     public ViReceiveDataDictionary<ViStreamUInt16, UInt16, ReceiveDataMarketShopItemProperty, MarketShopItemProperty> NormalShopItemList;
     public ViReceiveDataUInt32 NowOnlineID;

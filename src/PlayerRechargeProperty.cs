@@ -5,6 +5,6 @@ using System;
 /// </summary>
 public class PlayerRechargeProperty : ViReceiveDataNode
 {
-    public ViReceiveDataUInt8 IsFristTime;
-    public ViReceiveDataUInt32 RechargeID;
+    public ViReceiveDataInt32 IsFristTime;
+    public ViReceiveDataInt32 RechargeID;
 }

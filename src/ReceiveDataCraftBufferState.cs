@@ -1,5 +1,5 @@
-public class ReceiveDataCraftBufferState : ViReceiveDataNode
+public enum ReceiveDataCraftBufferState
 {
-    public ViReceiveDataUInt32 CRAFT_BUFFER_STATE_END;
-    public ViReceiveDataUInt32 CRAFT_BUFFER_STATE_NEW;
+    CRAFT_BUFFER_STATE_NEW,
+    CRAFT_BUFFER_STATE_END,
 }

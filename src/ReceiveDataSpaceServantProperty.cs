@@ -3,4 +3,5 @@ using System;
 public class ReceiveDataSpaceServantProperty : ViReceiveDataNode
 {
     public ReceiveDataServantList Servants;
+    public ViReceiveDataUInt32 TemplateId;
 }

@@ -13,7 +13,7 @@ public class RewardDataBase
     public UInt32 isGain;
     public UInt32 listRewardItem;
     public UInt32 needNumber;
-    public UInt32 rewardItem;
+    public BattleResultRewardStruct rewardItem;
     public List<UInt32> rewardItemList = new List<UInt32>();
     public UInt32 tabKey;
     public UInt32 title;

@@ -26,6 +26,12 @@ public class SKillCDItem
         _cdLeft = cd;
     }
 
+    /// <summary>Restarts the cooldown with the CD the item was set up with.</summary>
+    public void Start()
+    {
+        _cdLeft = _cd;
+    }
+
     public bool IsCDIng()
     {
         return _cdLeft > 0;

@@ -1,4 +1,7 @@
-public enum SpaceEventActivityType
+/// <summary>
+/// Activity types of an event space, compared with the space's ActivityType value.
+/// </summary>
+public static class SpaceEventActivityType
 {
-    EM_BABELTOWERBATTLE,
+    public const int EM_BABELTOWERBATTLE = 1;
 }
