@@ -6,7 +6,7 @@ public static class BattleSpaceResultSerializer
 {
 	public static void Append(ViOStream OS, BattleSpaceResult value)
 	{
-		Int32Serializer.Append(OS, value.CompleteConditonList);
+		UInt32PropertySerializer.Append(OS, value.CompleteConditonList);
 		OS.Append(value.IsFightWin);
 		OS.Append(value.SpaceID);
 		OS.Append(value.StarValue);
@@ -20,7 +20,7 @@ public static class BattleSpaceResultSerializer
 	public static bool Read(ViIStream IS, out BattleSpaceResult value)
 	{
 		value = new BattleSpaceResult();
-		if (!Int32Serializer.Read(IS, out value.CompleteConditonList)) return false;
+		if (!UInt32PropertySerializer.Read(IS, out value.CompleteConditonList)) return false;
 		if (!IS.Read(out value.IsFightWin)) return false;
 		if (!IS.Read(out value.SpaceID)) return false;
 		if (!IS.Read(out value.StarValue)) return false;

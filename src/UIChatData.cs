@@ -1,13 +1,30 @@
-using System;
-
+/// <summary>
+/// One chat message as the chat windows keep it.
+/// </summary>
 public class UIChatData
 {
-    public UInt32 ChanelID;
+    public ulong ID;
+    public uint HeroTempleteID;
+    public string Speaker;
     public string Content;
-    public UInt32 HeroTempleteID;
-    public UInt32 ID;
-    public UInt32 Level;
-    public Int64 SendTime;
-    public UInt32 Speaker;
-    public UInt32 VIP;
+    public int ChanelID;
+    public int Level;
+    public int VIP;
+    public ulong SendTime;
+    public ulong TargetID;
+    public string TargetName;
+
+    public void Init(ulong id, uint heroTempleteID, string speaker, string content, int chanelID, int level, int vip, ulong sendTime, ulong targetID, string targetName)
+    {
+        ID = id;
+        HeroTempleteID = heroTempleteID;
+        Speaker = speaker;
+        Content = content;
+        ChanelID = chanelID;
+        Level = level;
+        VIP = vip;
+        SendTime = sendTime;
+        TargetID = targetID;
+        TargetName = targetName;
+    }
 }

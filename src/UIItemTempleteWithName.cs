@@ -1,9 +1,37 @@
-using System;
+using UnityEngine;
 
-public class UIItemTempleteWithName
+/// <summary>
+/// An item template that also shows the item's name, in its "Name" label when the prefab has one.
+/// </summary>
+public class UIItemTempleteWithName : UIItemTemplete
 {
-    public string OnIconClick;
-    public UInt32 gameObject;
-    public UInt32 name;
-    public UInt32 transform;
+    protected UILabel _nameLabel;
+
+    public override void AddReference()
+    {
+        base.AddReference();
+        Transform name = transform.Find("Name");
+        _nameLabel = name != null ? name.GetComponent<UILabel>() : null;
+    }
+
+    protected override void _Bind()
+    {
+        base._Bind();
+        if (_nameLabel != null)
+        {
+            _nameLabel.text = _GetName();
+        }
+    }
+
+    protected virtual string _GetName()
+    {
+        ItemDataBase node = _GetCommonItemStruct();
+        switch (node.ItemType)
+        {
+            case BaseCommonItemEnum.Weapon:
+                return _GetWeaponStruct(node.ItemTemplate).Name;
+            default:
+                return _GetItemStruct(node.ItemTemplate).Name;
+        }
+    }
 }
