@@ -12,5 +12,5 @@ public class ActionHeaderProperty
     public string Note;
     public Int64 StartTime;
     public UInt32 State;
-    public UInt32 TimeType;
+    public EActivityTimeType TimeType;
 }

@@ -1,4 +1,7 @@
-public enum BattleEntityType
+/// <summary>
+/// The battle entity kinds the spaces test for, as GameEntityEype values.
+/// </summary>
+public static class BattleEntityType
 {
-    BET_Monster,
+    public const GameEntityEype BET_Monster = GameEntityEype.NPC;
 }

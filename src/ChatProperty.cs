@@ -5,11 +5,11 @@ public class ChatProperty
     public UInt32 Channel;
     public Int64 ChatTime;
     public string Content;
-    public UInt32 Level;
+    public Int32 Level;
     public UInt32 ParameterID;
     public string ReceiveName;
     public string SendName;
     public UInt64 SenderID;
     public UInt32 SenderTemplateID;
-    public UInt32 VIP;
+    public Int32 VIP;
 }

@@ -33,7 +33,7 @@ public static class ConstValue
             _value = value;
         }
 
-        public static explicit operator int(Misc value) { return value._value; }
+        public static implicit operator int(Misc value) { return value._value; }
         public static explicit operator uint(Misc value) { return (uint)value._value; }
         public static explicit operator float(Misc value) { return value._value; }
         public static explicit operator bool(Misc value) { return value._value != 0; }

@@ -1,6 +1,6 @@
 using System;
 
-public class FriendRelationProperty
+public struct FriendRelationProperty
 {
     public UInt32 FightPower;
     public Int64 LastLoginTime;

@@ -1,4 +1,7 @@
-public enum JudianType
+/// <summary>
+/// Stronghold kinds the stronghold windows test for, as StrongholdType values.
+/// </summary>
+public static class JudianType
 {
-    JudianType_Invalid,
+    public const StrongholdType JudianType_Invalid = StrongholdType.STRONG_TYPE_NULL;
 }

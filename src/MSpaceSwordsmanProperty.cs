@@ -5,6 +5,8 @@ using System;
 /// </summary>
 public class MSpaceSwordsmanProperty
 {
+    public Int32 Star;
+    public Int32 Rank;
     public UInt64 ID;
     public UInt16 Level;
     public ViVector3 Pos;

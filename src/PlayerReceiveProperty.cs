@@ -80,7 +80,7 @@ public class PlayerReceiveProperty : ViReceiveDataNode
     public ViReceiveDataArray<ReceiveDataUInt32Property, UInt32Property> HangRandomEventList;
     public ViReceiveDataDictionary<ViStreamUInt16, UInt16, ReceiveDataMarketShopItemProperty, MarketShopItemProperty> HeroShopItemList;
     public ViReceiveDataUInt32 Honour;
-    public ViReceiveDataUInt32 IsCompensateReceived;
+    public ViReceiveDataInt8 IsCompensateReceived;
     public ViReceiveDataUInt32 IsMarketShopUpdated;
     public ViReceiveDataArray<ReceiveDataItemProperty, ItemProperty> ItemPropertyList;
     public ViReceiveDataUInt32 JinBi;
@@ -89,8 +89,8 @@ public class PlayerReceiveProperty : ViReceiveDataNode
     public ViReceiveDataUInt32 JingliBuyCount;
     public ViReceiveDataInt64 LastBlackRefreshTime;
     public ViReceiveDataInt64 LastFactionQuitTime;
-    public ViReceiveDataInt64 LastLifeCardTime;
-    public ViReceiveDataInt64 LastMonthCardTime;
+    public ViReceiveDataUInt64 LastLifeCardTime;
+    public ViReceiveDataUInt64 LastMonthCardTime;
     public ViReceiveDataInt64 LastOnLineRewardTime;
     public ViReceiveDataInt64 LastSwordHeroWinTime;
     public ViReceiveDataInt16 Level;

@@ -1,4 +1,4 @@
-public enum RankType
+public enum RankType : byte
 {
     Cornucopia,
 }

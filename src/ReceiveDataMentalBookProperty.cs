@@ -2,6 +2,7 @@ using System;
 
 public class ReceiveDataMentalBookProperty : ViReceiveDataNode
 {
+    public ViReceiveDataUInt32 GoldCost;
     public ViReceiveDataUInt32 EquipHero;
     public ViReceiveDataUInt32 MentalID;
     public ViReceiveDataUInt32 StrengthLevel;

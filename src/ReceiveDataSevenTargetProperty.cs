@@ -4,5 +4,5 @@ public class ReceiveDataSevenTargetProperty : ViReceiveDataNode
     public ViReceiveDataUInt32 IsTargetCompleted;
     public ViReceiveDataUInt32 IsTargetReceived;
     public ViReceiveDataUInt32 TargetID;
-    public ViReceiveDataUInt32 TotalCount;
+    public ViReceiveDataInt32 TotalCount;
 }
