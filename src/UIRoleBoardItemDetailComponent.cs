@@ -1,8 +1,17 @@
 using UnityEngine;
 
 /// <summary>
-/// Item detail panel of the role board.
+/// Item detail pop-up of the role board.
 /// </summary>
 public class UIRoleBoardItemDetailComponent : MonoBehaviour
 {
+    public void Show()
+    {
+        gameObject.SetActive(true);
+    }
+
+    public void Hide()
+    {
+        gameObject.SetActive(false);
+    }
 }
