@@ -1,8 +1,25 @@
 using UnityEngine;
 
 /// <summary>
-/// One reward item of a settlement panel.
+/// One reward of a settlement panel: the item's icon and name, and its count on "NumLabel".
 /// </summary>
-public class UISettleAccountRewardTemplate : MonoBehaviour
+public class UISettleAccountRewardTemplate : UIItemTempleteWithName2
 {
+    private UILabel _numLabel;
+
+    public override void AddReference()
+    {
+        base.AddReference();
+        Transform num = transform.Find("NumLabel");
+        _numLabel = num != null ? num.GetComponent<UILabel>() : null;
+    }
+
+    protected override void _Bind()
+    {
+        base._Bind();
+        if (_numLabel != null)
+        {
+            _numLabel.text = ((SettleItemDataBase)_data).Num.ToString();
+        }
+    }
 }
