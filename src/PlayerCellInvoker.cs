@@ -330,6 +330,11 @@ public class PlayerCellInvoker
 		Begin(entity, 242);
 		entity.RPC.SendMessage(0);
 	}
+	public static void PlayerReqGetWenQuXingInfo(Player entity)
+	{
+		Begin(entity, 241);
+		entity.RPC.SendMessage(0);
+	}
 	public static void PlayerReqHandleFightResult(Player entity, UInt32 dwType, UInt64 pPlayerID, byte btFightResult, byte byBoom)
 	{
 		Begin(entity, 223);
@@ -562,151 +567,9 @@ public class PlayerCellInvoker
 		UInt8Serializer.Append(entity.RPC.OS, param2_Cell_344_PlayerRequestCornucopiaDrawReward);
 		entity.RPC.SendMessage(0);
 	}
-	public static void PlayerRequestCornucopiaMoney(Player entity, UInt32 param_Client_0_OnEnterSpace, ViVector3 param2_Client_0_OnEnterSpace, Int32 param3_Client_0_OnEnterSpace, UInt32 param_Client_1_OnExitSpace, List<Int32> param_Client_2_OnAddBlockDoor, List<Int32> param_Client_3_OnDelBlockDoor, Int32 param_Client_4_OnAddBlockDoor, Int32 param_Client_5_OnDelBlockDoor, UInt32 param_Client_6_StartMovie, UInt32 param_Client_8_ActiveAreaTrigger, UInt32 param_Client_9_DeactiveAreaTrigger, UInt64 param_Client_10_UpdateNPCFocus, UInt64 param2_Client_10_UpdateNPCFocus, ViVector3 param_Client_11_OnDash, float param2_Client_11_OnDash, Int32 param_Client_12_OnAddGroupNPC, ViVector3 param2_Client_12_OnAddGroupNPC, UInt32 param_Client_13_AddNPC, UInt32 param_Client_14_AddNPC, UInt32 param2_Client_14_AddNPC, UInt32 param_Client_15_AddNPC, UInt32 param2_Client_15_AddNPC, UInt32 param3_Client_15_AddNPC, UInt32 param_Client_16_OnAddNPC, List<SpaceNPCProperty> param2_Client_16_OnAddNPC, UInt32 param_Client_17_OnLootItem, List<RewardItems> param2_Client_17_OnLootItem, UInt32 param_Client_18_OnEnterSpace, List<SpaceNPCProperty> param2_Client_18_OnEnterSpace, UInt32 param_Client_19_OnEnterArenaSpace, List<ServantInPlayerProperty> param2_Client_19_OnEnterArenaSpace, FriendSkillList param3_Client_19_OnEnterArenaSpace, UInt32 param_Client_20_OnEnterBattleSpace, List<SpaceNPCProperty> param2_Client_20_OnEnterBattleSpace, UInt32 param_Client_21_OnEnterActivitySpace, List<SpaceNPCProperty> param2_Client_21_OnEnterActivitySpace, List<ServantInPlayerProperty> param3_Client_21_OnEnterActivitySpace, UInt32 param_Client_22_OnArenaBattle, Int32 param_Client_23_DoOwnSpell, ClearSpaceResultProperty param_Client_24_OnClearSpace, UInt32 param_Client_25_OnSpaceSweepResult, List<RewardItems> param2_Client_25_OnSpaceSweepResult, List<ClearSpaceResultProperty> param3_Client_25_OnSpaceSweepResult, UInt32 param_Client_26_AddBuff, UInt32 param2_Client_26_AddBuff, UInt32 param_Client_27_ModValue, UInt32 param2_Client_27_ModValue, Int32 param3_Client_27_ModValue, UInt32 param_Client_28_SetValue, UInt32 param2_Client_28_SetValue, Int32 param3_Client_28_SetValue, List<ArenaRankProperty> param_Client_29_OnResponePlayerArenaFightList, List<ArenaRankProperty> param_Client_30_OnUpdateArenaRankInfo, ArenaBattleResultProperty param_Client_31_OnArenaBattleResult, uint value_0, uint value_0, uint value_0, uint value_0, int value_1, uint value_0, int value_1, float value_2, float value_3, uint value_0, uint value_0, uint value_0, uint value_0, uint value_0, uint value_0, uint value_0, uint value_0, uint value_0, int value_1, float value_2, float value_3, uint value_4, uint value_0, uint value_0, uint value_0, uint value_0, int value_1, uint value_0, int value_1, uint value_0, uint value_0, uint value_0, uint value_0, uint value_0, uint value_0, uint value_0, int value_1, uint value_0, uint value_0, uint value_0, uint value_0, int value_1, uint value_0, uint value_0, int value_1, float value_2, uint value_0, uint value_0, uint value_0, uint value_0, uint value_0, uint value_0, uint value_0, uint value_0, uint value_0, uint value_0, int value_1, uint value_0, int value_1, uint value_0, int value_1, uint value_0, int value_1, uint value_0, int value_1, uint value_0, int value_1, uint value_0, int value_1, uint value_0, int value_1, uint value_0, int value_1, uint value_0, int value_1, uint value_0, int value_1, uint value_0, int value_1, uint value_0, int value_1, float value_2, uint value_0, int value_1, uint value_0, int value_1, uint value_0, int value_1)
+	public static void PlayerRequestCornucopiaMoney(Player entity)
 	{
 		Begin(entity, 346);
-		UInt32Serializer.Append(entity.RPC.OS, param_Client_0_OnEnterSpace);
-		ViVector3Serializer.Append(entity.RPC.OS, param2_Client_0_OnEnterSpace);
-		Int32Serializer.Append(entity.RPC.OS, param3_Client_0_OnEnterSpace);
-		UInt32Serializer.Append(entity.RPC.OS, param_Client_1_OnExitSpace);
-		Int32Serializer.Append(entity.RPC.OS, param_Client_2_OnAddBlockDoor);
-		Int32Serializer.Append(entity.RPC.OS, param_Client_3_OnDelBlockDoor);
-		Int32Serializer.Append(entity.RPC.OS, param_Client_4_OnAddBlockDoor);
-		Int32Serializer.Append(entity.RPC.OS, param_Client_5_OnDelBlockDoor);
-		UInt32Serializer.Append(entity.RPC.OS, param_Client_6_StartMovie);
-		UInt32Serializer.Append(entity.RPC.OS, param_Client_8_ActiveAreaTrigger);
-		UInt32Serializer.Append(entity.RPC.OS, param_Client_9_DeactiveAreaTrigger);
-		UInt64Serializer.Append(entity.RPC.OS, param_Client_10_UpdateNPCFocus);
-		UInt64Serializer.Append(entity.RPC.OS, param2_Client_10_UpdateNPCFocus);
-		ViVector3Serializer.Append(entity.RPC.OS, param_Client_11_OnDash);
-		FloatSerializer.Append(entity.RPC.OS, param2_Client_11_OnDash);
-		Int32Serializer.Append(entity.RPC.OS, param_Client_12_OnAddGroupNPC);
-		ViVector3Serializer.Append(entity.RPC.OS, param2_Client_12_OnAddGroupNPC);
-		UInt32Serializer.Append(entity.RPC.OS, param_Client_13_AddNPC);
-		UInt32Serializer.Append(entity.RPC.OS, param_Client_14_AddNPC);
-		UInt32Serializer.Append(entity.RPC.OS, param2_Client_14_AddNPC);
-		UInt32Serializer.Append(entity.RPC.OS, param_Client_15_AddNPC);
-		UInt32Serializer.Append(entity.RPC.OS, param2_Client_15_AddNPC);
-		UInt32Serializer.Append(entity.RPC.OS, param3_Client_15_AddNPC);
-		UInt32Serializer.Append(entity.RPC.OS, param_Client_16_OnAddNPC);
-		SpaceNPCPropertySerializer.Append(entity.RPC.OS, param2_Client_16_OnAddNPC);
-		UInt32Serializer.Append(entity.RPC.OS, param_Client_17_OnLootItem);
-		RewardItemsSerializer.Append(entity.RPC.OS, param2_Client_17_OnLootItem);
-		UInt32Serializer.Append(entity.RPC.OS, param_Client_18_OnEnterSpace);
-		SpaceNPCPropertySerializer.Append(entity.RPC.OS, param2_Client_18_OnEnterSpace);
-		UInt32Serializer.Append(entity.RPC.OS, param_Client_19_OnEnterArenaSpace);
-		ServantInPlayerPropertySerializer.Append(entity.RPC.OS, param2_Client_19_OnEnterArenaSpace);
-		FriendSkillListSerializer.Append(entity.RPC.OS, param3_Client_19_OnEnterArenaSpace);
-		UInt32Serializer.Append(entity.RPC.OS, param_Client_20_OnEnterBattleSpace);
-		SpaceNPCPropertySerializer.Append(entity.RPC.OS, param2_Client_20_OnEnterBattleSpace);
-		UInt32Serializer.Append(entity.RPC.OS, param_Client_21_OnEnterActivitySpace);
-		SpaceNPCPropertySerializer.Append(entity.RPC.OS, param2_Client_21_OnEnterActivitySpace);
-		ServantInPlayerPropertySerializer.Append(entity.RPC.OS, param3_Client_21_OnEnterActivitySpace);
-		UInt32Serializer.Append(entity.RPC.OS, param_Client_22_OnArenaBattle);
-		Int32Serializer.Append(entity.RPC.OS, param_Client_23_DoOwnSpell);
-		ClearSpaceResultPropertySerializer.Append(entity.RPC.OS, param_Client_24_OnClearSpace);
-		UInt32Serializer.Append(entity.RPC.OS, param_Client_25_OnSpaceSweepResult);
-		RewardItemsSerializer.Append(entity.RPC.OS, param2_Client_25_OnSpaceSweepResult);
-		ClearSpaceResultPropertySerializer.Append(entity.RPC.OS, param3_Client_25_OnSpaceSweepResult);
-		UInt32Serializer.Append(entity.RPC.OS, param_Client_26_AddBuff);
-		UInt32Serializer.Append(entity.RPC.OS, param2_Client_26_AddBuff);
-		UInt32Serializer.Append(entity.RPC.OS, param_Client_27_ModValue);
-		UInt32Serializer.Append(entity.RPC.OS, param2_Client_27_ModValue);
-		Int32Serializer.Append(entity.RPC.OS, param3_Client_27_ModValue);
-		UInt32Serializer.Append(entity.RPC.OS, param_Client_28_SetValue);
-		UInt32Serializer.Append(entity.RPC.OS, param2_Client_28_SetValue);
-		Int32Serializer.Append(entity.RPC.OS, param3_Client_28_SetValue);
-		ArenaRankPropertySerializer.Append(entity.RPC.OS, param_Client_29_OnResponePlayerArenaFightList);
-		ArenaRankPropertySerializer.Append(entity.RPC.OS, param_Client_30_OnUpdateArenaRankInfo);
-		ArenaBattleResultPropertySerializer.Append(entity.RPC.OS, param_Client_31_OnArenaBattleResult);
-		UInt32Serializer.Append(entity.RPC.OS, value_0);
-		Int32Serializer.Append(entity.RPC.OS, value_0);
-		Int32Serializer.Append(entity.RPC.OS, value_0);
-		Int32Serializer.Append(entity.RPC.OS, value_0);
-		Int32Serializer.Append(entity.RPC.OS, value_1);
-		FloatSerializer.Append(entity.RPC.OS, value_0);
-		FloatSerializer.Append(entity.RPC.OS, value_1);
-		FloatSerializer.Append(entity.RPC.OS, value_2);
-		FloatSerializer.Append(entity.RPC.OS, value_3);
-		FloatSerializer.Append(entity.RPC.OS, value_0);
-		FloatSerializer.Append(entity.RPC.OS, value_0);
-		FloatSerializer.Append(entity.RPC.OS, value_0);
-		FloatSerializer.Append(entity.RPC.OS, value_0);
-		UInt32Serializer.Append(entity.RPC.OS, value_0);
-		UInt32Serializer.Append(entity.RPC.OS, value_0);
-		UInt32Serializer.Append(entity.RPC.OS, value_0);
-		Int32Serializer.Append(entity.RPC.OS, value_0);
-		UInt32Serializer.Append(entity.RPC.OS, value_0);
-		UInt32Serializer.Append(entity.RPC.OS, value_1);
-		UInt32Serializer.Append(entity.RPC.OS, value_2);
-		UInt32Serializer.Append(entity.RPC.OS, value_3);
-		UInt32Serializer.Append(entity.RPC.OS, value_4);
-		ChatPropertySerializer.Append(entity.RPC.OS, value_0);
-		Int32Serializer.Append(entity.RPC.OS, value_0);
-		RewardItemsSerializer.Append(entity.RPC.OS, value_0);
-		ActivityBattleResultSerializer.Append(entity.RPC.OS, value_0);
-		UInt8Serializer.Append(entity.RPC.OS, value_1);
-		ClearSpaceResultPropertySerializer.Append(entity.RPC.OS, value_0);
-		UInt8Serializer.Append(entity.RPC.OS, value_1);
-		CraftBattleResultSerializer.Append(entity.RPC.OS, value_0);
-		UInt32Serializer.Append(entity.RPC.OS, value_0);
-		RewardItemsSerializer.Append(entity.RPC.OS, value_0);
-		HangRewardItemSerializer.Append(entity.RPC.OS, value_0);
-		UInt32Serializer.Append(entity.RPC.OS, value_0);
-		HangRewardItemSerializer.Append(entity.RPC.OS, value_0);
-		UInt32Serializer.Append(entity.RPC.OS, value_0);
-		Int32Serializer.Append(entity.RPC.OS, value_1);
-		RewardItemsSerializer.Append(entity.RPC.OS, value_0);
-		UInt32Serializer.Append(entity.RPC.OS, value_0);
-		NoticeMessageSerializer.Append(entity.RPC.OS, value_0);
-		UInt8Serializer.Append(entity.RPC.OS, value_0);
-		UInt64Serializer.Append(entity.RPC.OS, value_1);
-		RobFightPlayerSerializer.Append(entity.RPC.OS, value_0);
-		UInt32Serializer.Append(entity.RPC.OS, value_0);
-		ServantInPlayerPropertySerializer.Append(entity.RPC.OS, value_1);
-		FriendSkillListSerializer.Append(entity.RPC.OS, value_2);
-		RobFightResultSerializer.Append(entity.RPC.OS, value_0);
-		UInt32Serializer.Append(entity.RPC.OS, value_0);
-		UInt32Serializer.Append(entity.RPC.OS, value_0);
-		RewardItemsSerializer.Append(entity.RPC.OS, value_0);
-		UInt64Serializer.Append(entity.RPC.OS, value_0);
-		UInt32Serializer.Append(entity.RPC.OS, value_0);
-		UInt32Serializer.Append(entity.RPC.OS, value_0);
-		UInt32Serializer.Append(entity.RPC.OS, value_0);
-		UInt32Serializer.Append(entity.RPC.OS, value_0);
-		Int32Serializer.Append(entity.RPC.OS, value_0);
-		LevelRankPropertySerializer.Append(entity.RPC.OS, value_1);
-		Int32Serializer.Append(entity.RPC.OS, value_0);
-		SpaceRankPropertySerializer.Append(entity.RPC.OS, value_1);
-		Int32Serializer.Append(entity.RPC.OS, value_0);
-		TotalFightRankPropertySerializer.Append(entity.RPC.OS, value_1);
-		Int32Serializer.Append(entity.RPC.OS, value_0);
-		SingleFightRankPropertySerializer.Append(entity.RPC.OS, value_1);
-		Int32Serializer.Append(entity.RPC.OS, value_0);
-		CraftRankPropertySerializer.Append(entity.RPC.OS, value_1);
-		Int32Serializer.Append(entity.RPC.OS, value_0);
-		PopularRankPropertySerializer.Append(entity.RPC.OS, value_1);
-		Int32Serializer.Append(entity.RPC.OS, value_0);
-		RoundFightRankPropertySerializer.Append(entity.RPC.OS, value_1);
-		Int32Serializer.Append(entity.RPC.OS, value_0);
-		WudaoFightRankPropertySerializer.Append(entity.RPC.OS, value_1);
-		Int32Serializer.Append(entity.RPC.OS, value_0);
-		TurntableRankPropertySerializer.Append(entity.RPC.OS, value_1);
-		Int32Serializer.Append(entity.RPC.OS, value_0);
-		WulinDetailRankPropertySerializer.Append(entity.RPC.OS, value_1);
-		Int32Serializer.Append(entity.RPC.OS, value_0);
-		WulinMasterRankPropertySerializer.Append(entity.RPC.OS, value_1);
-		Int32Serializer.Append(entity.RPC.OS, value_0);
-		FactionRankPropertySerializer.Append(entity.RPC.OS, value_1);
-		UInt8Serializer.Append(entity.RPC.OS, value_0);
-		Int32Serializer.Append(entity.RPC.OS, value_1);
-		Int32Serializer.Append(entity.RPC.OS, value_2);
-		Int32Serializer.Append(entity.RPC.OS, value_0);
-		FactionScoreRankPropertySerializer.Append(entity.RPC.OS, value_1);
-		Int32Serializer.Append(entity.RPC.OS, value_0);
-		RechargeRankPropertySerializer.Append(entity.RPC.OS, value_1);
-		ClearSpaceResultPropertySerializer.Append(entity.RPC.OS, value_0);
-		Int32Serializer.Append(entity.RPC.OS, value_1);
 		entity.RPC.SendMessage(0);
 	}
 	public static void PlayerRequestCraftSweep(Player entity, byte arg0)
@@ -730,6 +593,11 @@ public class PlayerCellInvoker
 	public static void PlayerRequestDismissFaction(Player entity)
 	{
 		Begin(entity, 299);
+		entity.RPC.SendMessage(0);
+	}
+	public static void PlayerRequestDoubleRewardData(Player entity)
+	{
+		Begin(entity, 190);
 		entity.RPC.SendMessage(0);
 	}
 	public static void PlayerRequestEnterCraftFight(Player entity)
@@ -1365,6 +1233,16 @@ public class PlayerCellInvoker
 	{
 		Begin(entity, 218);
 		UInt32Serializer.Append(entity.RPC.OS, dwType);
+		entity.RPC.SendMessage(0);
+	}
+	public static void PlayerRequestStrongholdReward(Player entity)
+	{
+		Begin(entity, 230);
+		entity.RPC.SendMessage(0);
+	}
+	public static void PlayerRequestStrongholdSimpleMessage(Player entity)
+	{
+		Begin(entity, 231);
 		entity.RPC.SendMessage(0);
 	}
 	public static void PlayerRequestSweepActivitySpace(Player entity, uint arg0)
