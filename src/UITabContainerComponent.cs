@@ -14,6 +14,8 @@ public class UITabContainerComponent : MonoBehaviour
         public int TabIndex;
         public int SortIndex;
         public string TabName = string.Empty;
+        public string SpriteName = string.Empty;    // tab background sprite; empty keeps the prefab's
+        public int offSetY = 0;                     // moves the tab's label up by this much
     }
 
     public UIGrid TabGrid;

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// One tab of a UITabContainerComponent: its data, its name on "Label" and a red "Point" mark
-/// the owner can show.
+/// One tab of a UITabContainerComponent: its data, its name on "Label" (raised by offSetY), its
+/// "Background" sprite when the data names one, and a red "Point" mark the owner can show.
 /// </summary>
 public class UITabItemComponent : MonoBehaviour
 {
@@ -20,6 +20,13 @@ public class UITabItemComponent : MonoBehaviour
         if (label != null)
         {
             label.GetComponent<UILabel>().text = data.TabName;
+            Vector3 pos = label.localPosition;
+            label.localPosition = new Vector3(pos.x, pos.y + data.offSetY, pos.z);
+        }
+        Transform background = transform.Find("Background");
+        if (background != null && !string.IsNullOrEmpty(data.SpriteName))
+        {
+            background.GetComponent<UISprite>().spriteName = data.SpriteName;
         }
         ShowPoint(false);
     }
