@@ -1,8 +1,46 @@
 using UnityEngine;
 
 /// <summary>
-/// Stage reward box of the martial tournament.
+/// Reward box of the martial tournament: empty until enough rounds are won, full while the reward
+/// waits (its "Effect" plays), opened once collected; the matching "Empty", "Full" or "Opened"
+/// child is shown. A click opens the tournament reward window.
 /// </summary>
 public class UIWuDaoHuiRewardBox : MonoBehaviour
 {
+    public enum State
+    {
+        empty,
+        full,
+        opened,
+    }
+
+    private State _state = State.empty;
+
+    public State CurrentState
+    {
+        get { return _state; }
+    }
+
+    public void SetState(State state)
+    {
+        _state = state;
+        _SetChild("Empty", state == State.empty);
+        _SetChild("Full", state == State.full);
+        _SetChild("Opened", state == State.opened);
+        _SetChild("Effect", state == State.full);
+    }
+
+    public void OnClicked()
+    {
+        AllWndInstance.Instance.WuDaoHuiWndInstance.PopChild(WndModuleDefine.WNDMODULE.WND_WUDAO_REWARD);
+    }
+
+    private void _SetChild(string path, bool active)
+    {
+        Transform child = transform.Find(path);
+        if (child != null)
+        {
+            child.gameObject.SetActive(active);
+        }
+    }
 }
