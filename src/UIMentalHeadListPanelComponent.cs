@@ -38,7 +38,7 @@ public class UIMentalHeadListPanelComponent : MonoBehaviour
         _servants.Sort(_Compare);
         if (_dragPanel != null)
         {
-            _dragPanel.Begin<ReceiveDataServantInPlayerProperty>(_servants, _OnRefreshItemCallback, 9);
+            _dragPanel.Begin<ReceiveDataServantInPlayerProperty>(_servants, _OnRefreshItemCallback, 9, 0);
         }
     }
 
@@ -94,7 +94,8 @@ public class UIMentalHeadListPanelComponent : MonoBehaviour
         Transform tip = go.transform.Find("Tip");
         if (tip != null)
         {
-            tip.gameObject.SetActive(AllWndInstance.Instance.MentalWndInstance.hasTip(servant));
+            tip.gameObject.SetActive(AllWndInstance.Instance.MentalWndInstance.hasTip(
+                LocalPlayerControler.Instance.GetServantProperty((ulong)servant.ID.Value)));
         }
         if ((int)servant.TemplateID.Value == _selectedID && _selectView != null)
         {

@@ -79,7 +79,7 @@ public class UIWuDaoHuiWnd : ViewController
         {
             return false;
         }
-        if ((int)Player.LocalPlayer.Property.WuDaoScreen >= (int)ConstValue.WuDaoWinRewardMin
+        if ((int)Player.LocalPlayer.Property.WuDaoScreen >= ConstValue.WuDaoWinRewardMin.Value
             && Player.LocalPlayer.Property.WudaoRewardReceiveCount == 0)
         {
             return true;
