@@ -10,7 +10,7 @@ public class ViStaticArray<T> : IEnumerable<T>
 	public ViStaticArray(int size)
 	{
 		_array = new T[size];
-		if (!typeof(T).IsValueType && typeof(T) != typeof(string))
+		if (!typeof(T).IsValueType && !typeof(T).IsAbstract && typeof(T).GetConstructor(Type.EmptyTypes) != null)
 		{
 			for (int i = 0; i < size; ++i)
 				_array[i] = (T)Activator.CreateInstance(typeof(T));

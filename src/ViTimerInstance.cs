@@ -29,8 +29,12 @@ public static class ViTimerInstance
 
 	public static void Start(long time1970, long timeAccumulate, UInt32 span, UInt32 rollSize0, UInt32 rollSize1)
 	{
+		double accumulate = timeAccumulate / 100.0;
+		// Armed nodes keep the time they still have to wait.
+		for (int i = 0; i < _nodes.Count; ++i)
+			_nodes[i]._fireTime += accumulate - _accumulate;
 		_startTime1970 = time1970 - timeAccumulate;
-		_accumulate = timeAccumulate / 100.0;
+		_accumulate = accumulate;
 	}
 
 	/// <summary>Sets the accumulated game time (1/100 s) the server reports.</summary>
