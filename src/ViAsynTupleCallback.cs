@@ -9,8 +9,6 @@ public class ViAsynTupleCallback
 	internal UInt32 _eventId;
 	internal Callback _dele;
 
-	public bool IsAttach() { return _caller != null; }
-
 	public void End()
 	{
 		if (_caller != null)

@@ -11,8 +11,6 @@ public class ViCallback<T0, T1>
 	internal ViEventList<T0, T1> _list;
 	internal Callback _dele;
 
-	public bool IsAttach() { return _list != null; }
-
 	public void End()
 	{
 		if (_list != null)
@@ -35,8 +33,6 @@ public class ViCallback<T>
 
 	internal ViEventList<T> _list;
 	internal Callback _dele;
-
-	public bool IsAttach() { return _list != null; }
 
 	public void End()
 	{

@@ -21,15 +21,9 @@ public class ViDoubleLink3<T>
 		node = node._next;
 	}
 
-	public static void Pre(ref ViDoubleLinkNode3<T> node)
-	{
-		node = node._pre;
-	}
-
 	public ViDoubleLinkNode3<T> GetHead() { return _root._next; }
 	public ViDoubleLinkNode3<T> GetTail() { return _root._pre; }
 	public bool IsEnd(ViDoubleLinkNode3<T> node) { return node == null || node == _root; }
-	public bool IsEmpty() { return _count == 0; }
 	public int Count() { return _count; }
 	public int Size() { return _count; }
 

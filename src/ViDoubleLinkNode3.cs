@@ -17,8 +17,6 @@ public class ViDoubleLinkNode3<T>
 		Data = data;
 	}
 
-	public bool IsAttach() { return _list != null; }
-
 	public void Detach()
 	{
 		if (_list != null)

@@ -31,9 +31,4 @@ public class ViEntityManager
 		_entitys.TryGetValue(id, out entity);
 		return entity;
 	}
-
-	public void Clear()
-	{
-		_entitys.Clear();
-	}
 }

@@ -10,8 +10,6 @@ public struct ViEnum32<T>
 		Value = value;
 	}
 
-	public T Enum { get { return (T)System.Enum.ToObject(typeof(T), Value); } }
-
 	public static implicit operator Int32(ViEnum32<T> value) { return value.Value; }
 
 	public static explicit operator UInt32(ViEnum32<T> value) { return (UInt32)value.Value; }

@@ -19,11 +19,6 @@ public class ViIStream
 		_end = offset + length;
 	}
 
-	public void Init(byte[] buffer)
-	{
-		Init(buffer, 0, buffer == null ? 0 : buffer.Length);
-	}
-
 	/// <summary>Bytes (or, for a string stream, tokens) not read yet.</summary>
 	public virtual int RemainLength { get { return _end - _pos; } }
 

@@ -27,8 +27,6 @@ public class ViNetClient
 
 	public bool Connected { get { return _tcp != null && _tcp.Connected; } }
 
-	public int SendCount { get { return _sendCount; } }
-
 	public string GetToken() { return _token; }
 
 	public void SetTokens(string token) { _token = token; }

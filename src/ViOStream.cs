@@ -16,18 +16,6 @@ public class ViOStream
 
 	public byte[] ToArray() { return _buffer.ToArray(); }
 
-	public void AppendBytes(byte[] data, int offset, int count)
-	{
-		for (int i = 0; i < count; ++i)
-			_buffer.Add(data[offset + i]);
-	}
-
-	public void AppendBytes(byte[] data)
-	{
-		if (data != null)
-			_buffer.AddRange(data);
-	}
-
 	public void Append(bool value) { _buffer.Add(value ? (byte)1 : (byte)0); }
 	public void Append(byte value) { _buffer.Add(value); }
 	public void Append(sbyte value) { _buffer.Add((byte)value); }

@@ -6,18 +6,16 @@ using System.Collections.Generic;
 /// </summary>
 public class ViPixelNavigator
 {
-	private int _maxStep;
 	private int _sizeX;
 	private int _sizeY;
 	private bool[] _blocks = new bool[0];
 	private Dictionary<int, int> _dynamicBlocks = new Dictionary<int, int>();
 
+	/// <summary>maxStep bounds a path search; the client only asks about cells.</summary>
 	public ViPixelNavigator(int maxStep)
 	{
-		_maxStep = maxStep;
 	}
 
-	public int MaxStep { get { return _maxStep; } }
 	public int SizeX { get { return _sizeX; } }
 	public int SizeY { get { return _sizeY; } }
 

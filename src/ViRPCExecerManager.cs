@@ -45,7 +45,6 @@ public class ViRPCExecerManager
 	public byte SELF_PROPERTY_MASK;
 	public byte OTHER_PROPERTY_MASK;
 
-	private ViNet _net;
 	private ViEntityManager _entityManager = new ViEntityManager();
 	private System.Collections.Generic.Dictionary<UInt64, ViRPCExecer> _execers = new System.Collections.Generic.Dictionary<UInt64, ViRPCExecer>();
 
@@ -56,19 +55,9 @@ public class ViRPCExecerManager
 
 	public ViEntityManager EntityManager { get { return _entityManager; } }
 
-	public ViNet Net { get { return _net; } }
-
 	public void Start(ViNet net)
 	{
-		_net = net;
 		ViRPCInvoker.Net = net;
-	}
-
-	public ViRPCExecer GetExecer(UInt64 id)
-	{
-		ViRPCExecer execer;
-		_execers.TryGetValue(id, out execer);
-		return execer;
 	}
 
 	public void OnMessage(UInt16 funcID, ViIStream IS)

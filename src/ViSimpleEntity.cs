@@ -7,11 +7,8 @@ using System;
 public abstract class ViSimpleEntity<TProperty>
 {
 	private UInt64 _id;
-	private bool _active;
 
 	public UInt64 ID { get { return _id; } }
-
-	public bool Active { get { return _active; } }
 
 	public void Enable(UInt64 id)
 	{
@@ -24,11 +21,9 @@ public abstract class ViSimpleEntity<TProperty>
 
 	public void Start()
 	{
-		_active = true;
 	}
 
 	public void End()
 	{
-		_active = false;
 	}
 }

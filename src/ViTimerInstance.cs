@@ -94,9 +94,4 @@ public static class ViTimerInstance
 	{
 		return Date(Time1970);
 	}
-
-	internal static UInt64 ServerTimeAt(double accumulate)
-	{
-		return (UInt64)Math.Max(0L, _startTime1970 + (long)(accumulate * 100.0));
-	}
 }
