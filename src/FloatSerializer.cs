@@ -3,7 +3,8 @@ using System.Collections.Generic;
 
 /// <summary>
 /// Writes and reads float (and lists of it: a UInt32 count, then the items) on the Vi streams.
-/// Read(IS, out v) takes any stream; Read(IS, ref v) leaves v unchanged when the read fails.
+/// Read(IS, out v) takes any stream; Read(IS, ref v) leaves v unchanged when the read fails (its
+/// stream type is generic because ref and out cannot overload the same parameter types).
 /// </summary>
 public static class FloatSerializer
 {
