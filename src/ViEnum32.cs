@@ -17,6 +17,12 @@ public struct ViEnum32<T>
 	public static bool operator ==(ViEnum32<T> a, T b) { return a.Value == Convert.ToInt32(b); }
 	public static bool operator !=(ViEnum32<T> a, T b) { return !(a == b); }
 
+	/// <summary>Compares by number with a value of another enum.</summary>
+	public static bool operator ==(ViEnum32<T> a, Enum b) { return (object)b != null && a.Value == Convert.ToInt32(b); }
+	public static bool operator !=(ViEnum32<T> a, Enum b) { return !(a == b); }
+
+	public static implicit operator ViEnum32<T>(T value) { return new ViEnum32<T>(Convert.ToInt32(value)); }
+
 	public override bool Equals(object obj) { return obj is ViEnum32<T> && ((ViEnum32<T>)obj).Value == Value; }
 	public override int GetHashCode() { return Value; }
 
