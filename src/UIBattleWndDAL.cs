@@ -1,6 +1,6 @@
 /// <summary>
 /// Battle-window state kept outside the window: which character is the boss, whether the boss
-/// entrance is playing and whether the battle is being settled.
+/// entrance is playing; whether the battle is being settled comes from the dispatcher.
 /// </summary>
 public class UIBattleWndDAL
 {
@@ -24,7 +24,6 @@ public class UIBattleWndDAL
     private ulong _bossID = 0;
     private bool _hasBoss = false;
     private bool _isBossAppearing = false;
-    private bool _isSettleIng = false;
 
     public void SetBossID(ulong bossID)
     {
@@ -61,19 +60,21 @@ public class UIBattleWndDAL
         cWndManager.Instance.OutCallDeactiveResidentWnd(WndModuleDefine.WNDMODULE.WND_BOSSAPPEAR);
     }
 
+    /// <summary>
+    /// True once the battle has gone into settlement (the dispatcher's settle state).
+    /// </summary>
     public bool IsSettleIng()
     {
-        return _isSettleIng;
+        return cGameChiefDispatcher.Instance.State == cGameChiefDispatcher.MainState.CHALLENGESETTLESTATE;
     }
 
     /// <summary>
-    /// Forgets the boss and the settle state at the start and end of a battle.
+    /// Forgets the boss at the start and end of a battle.
     /// </summary>
     public void Reset()
     {
         _bossID = 0;
         _hasBoss = false;
         _isBossAppearing = false;
-        _isSettleIng = false;
     }
 }
