@@ -1099,7 +1099,7 @@ public class Player : ViSimpleEntity<PlayerReceiveProperty>, ViEntity, ViRPCEnti
 		// computation is kept.
 		if (GameWorld.Instance.IsInBigSpace())
 		{
-            if (Assets.Script.Game.UIGuideData.UIGuideDataManager.Instance.GetActiveGuideByGroupId(ConstValue.GuideArenaGroupId.Value) != null)
+            if (UIGuideDataManager.Instance.GetActiveGuideByGroupId(ConstValue.GuideArenaGroupId.Value) != null)
             {
                 AllWndInstance.Instance.PvpWndInstance.battleSelf = true;
             }
