@@ -24,7 +24,7 @@ public class UIWrapContent : MonoBehaviour
 	{
 		SortBasedOnScrollMovement();
 		WrapContent();
-		if (mScroll != null) mScroll.GetComponent<UIPanel>().onClipMove = OnMove;
+		if (mScroll != null && mScroll.panel != null) mScroll.panel.onClipMove = OnMove;
 		mFirstTime = false;
 	}
 
@@ -55,20 +55,6 @@ public class UIWrapContent : MonoBehaviour
 		}
 		if (mHorizontal) mChildren.Sort((a, b) => a.localPosition.x.CompareTo(b.localPosition.x));
 		else mChildren.Sort((a, b) => b.localPosition.y.CompareTo(a.localPosition.y));
-		ResetChildPositions();
-	}
-
-	public void SortAlphabetically()
-	{
-		if (!CacheScrollView()) return;
-		mChildren.Clear();
-		for (int i = 0; i < mTrans.childCount; ++i)
-		{
-			Transform t = mTrans.GetChild(i);
-			if (hideInactive && !t.gameObject.activeInHierarchy) continue;
-			mChildren.Add(t);
-		}
-		mChildren.Sort((a, b) => string.CompareOrdinal(a.name, b.name));
 		ResetChildPositions();
 	}
 
