@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Diagnostics;
 
 /// <summary>
 /// 内存事件接口：管理器登记后，在内存紧张时统一收到立即释放内存的通知
@@ -23,5 +24,23 @@ public class iMemoryEventInterface
     /// </summary>
     public virtual void ReleaseMemoryImmediately()
     {
+    }
+
+    /// <summary>
+    /// 调用处的源文件名（用于日志）
+    /// </summary>
+    protected static string __FILE__()
+    {
+        StackFrame _frame = new StackFrame(1, true);
+        return _frame.GetFileName() ?? string.Empty;
+    }
+
+    /// <summary>
+    /// 调用处的行号（用于日志）
+    /// </summary>
+    protected static int __LINE__()
+    {
+        StackFrame _frame = new StackFrame(1, true);
+        return _frame.GetFileLineNumber();
     }
 }
