@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using Hay.Utils.Debug;
 using UnityEngine;
 
 /// <summary>

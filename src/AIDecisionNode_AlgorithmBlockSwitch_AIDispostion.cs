@@ -1,5 +1,4 @@
 using System.Xml.Serialization;
-using Hay.Utils.Debug;
 
 /// <summary>
 /// AIDisp中的算法开关

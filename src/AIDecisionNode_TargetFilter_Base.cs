@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Xml.Serialization;
-using Hay.Utils.Debug;
 
 /// <summary>
 /// 技能目标过滤节点_基础型

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using HayUtil;
 
 /// <summary>
 /// Marks a pooled helper object as in use. Only the manager should flip Used.

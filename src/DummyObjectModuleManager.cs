@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using HayUtil;
 
 /// <summary>
 /// A pooled transform holder that lets modules pass position and rotation between them. IsValid is

@@ -6,7 +6,7 @@ using System.Collections.Generic;
 /// This is the base for pooled objects that return themselves to the pool after a delay, after a
 /// maximum lifetime, or when they are disabled while IsAutoDiscard is set.
 /// </summary>
-public class DynamicObjectInterface : ResOptimizeInterface {
+public class DynamicObjectInterface : MonoBehaviour {
 	
 	[System.NonSerialized]
 	[HideInInspector]
@@ -47,6 +47,11 @@ public class DynamicObjectInterface : ResOptimizeInterface {
 	public virtual void Init()
 	{
 		
+	}
+
+	/// <summary>Drops what the current render quality does not need; ResourceModule calls it on pooled objects.</summary>
+	public virtual void Optimize()
+	{
 	}
 	
 	

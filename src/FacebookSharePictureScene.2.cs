@@ -1,5 +1,4 @@
 using UnityEngine;
-using HayUtil;
 
 public partial class FacebookSharePictureScene : SceneInterface
 {

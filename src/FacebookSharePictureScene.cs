@@ -3,7 +3,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using HayUtil;
 
 public partial class FacebookSharePictureScene : SceneInterface {
 

@@ -3,7 +3,6 @@ using System;
 using System.IO;
 using System.Collections;
 using System.Collections.Generic;
-using HayUtil;
 
 public class ResourceModule : MonoBehaviour
 {
@@ -918,7 +917,7 @@ public class ResourceModule : MonoBehaviour
         }
 
         //There is a special class to do some clean up on GameObject
-        ResOptimizeInterface optimizer = _gameobject.GetComponent<ResOptimizeInterface>();
+        DynamicObjectInterface optimizer = _gameobject.GetComponent<DynamicObjectInterface>();
         if (optimizer != null)
         {
             optimizer.Optimize();
