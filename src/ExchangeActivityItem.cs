@@ -176,7 +176,7 @@ public class ExchangeActivityItem : MonoBehaviour
         {
             // With no reward item, the method returns here, so the grid is not repositioned and
             // the limit label is not updated.
-            HayUtilDebug.HayDebug.LogError("exchange config is error the target item id is <= 0");
+            HayDebug.LogError("exchange config is error the target item id is <= 0");
             return;
         }
 

@@ -2,7 +2,6 @@ using System;
 using ViTimer;
 using System.Collections.Generic;
 using UnityEngine;
-using HayUtilDebug;
 
 class LocalPlayerControler
 {
@@ -488,7 +487,7 @@ class LocalPlayerControler
 
     public void OnClickNPC(uint uiNPCTemplate)
     {
-        HayUtilDebug.HayDebug.LogWarning("点击NPC：" + uiNPCTemplate);
+        HayDebug.LogWarning("点击NPC：" + uiNPCTemplate);
         NPCStruct npc = ViSealedDB<NPCStruct>.Data(uiNPCTemplate);
 
         _ShowNPCTaskWin(uiNPCTemplate);

@@ -25,7 +25,7 @@ public class UIMailDataManager : ViDoubleLink3<UIMailData>
 
     public void AddData(ulong id, string title, string content, long sendTime, bool isDrawed, string speaker, int channelID, int num, uint itemTempleteID, bool isRead)
     {
-        HayUtilDebug.HayDebug.LogWarning("id:" + id);
+        HayDebug.LogWarning("id:" + id);
         var data = new UIMailData();
         PushBack(data);
 

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
-using HayUtility;
 
 /// <summary>
 /// Panel listing the books that share the target book's attribute, so one can be worn in or swapped

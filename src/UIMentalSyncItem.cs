@@ -71,7 +71,7 @@ public class UIMentalSyncItem : MonoBehaviour
         }
         else
         {
-            HayUtility.HayDebug.Log("the MentalResonanceStruct is null!");
+            HayDebug.Log("the MentalResonanceStruct is null!");
         }
     }
 

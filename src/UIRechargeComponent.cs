@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UnityEngine;
 
-using Debug = HayUtility.CommonDebug.HayDebug;
+using Debug = HayDebug;
 
 /// <summary>
 /// Recharge panel. It shows the list of packages and the VIP level, deposit progress and the

@@ -2,7 +2,7 @@ using System;
 using System.Collections.Generic;
 using UnityEngine;
 
-using Debug = HayUtility.CommonDebug.HayDebug;
+using Debug = HayDebug;
 
 /// <summary>
 /// Scrolling banner that announces red envelopes, one at a time, with a claim button. The window

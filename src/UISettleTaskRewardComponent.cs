@@ -75,7 +75,7 @@ public class UISettleTaskRewardComponent : BaseSubPanelComp
     //动画开始
     public void StartFontScale()
     {
-        HayUtilDebug.HayDebug.LogWarning("StartFontScale");
+        HayDebug.LogWarning("StartFontScale");
         _StartObjScale(_titleFont, 4f, 1f, 0.2f, _EndFontScale);
     }
     void _EndFontScale()
@@ -194,7 +194,7 @@ public class UISettleTaskRewardComponent : BaseSubPanelComp
     }
     void _StartExpBarflow()
     {
-        HayUtilDebug.HayDebug.LogWarning("_StartExpBarflow");
+        HayDebug.LogWarning("_StartExpBarflow");
         if (_IsBreaking())
         {
             _TryEndAnim();
@@ -218,7 +218,7 @@ public class UISettleTaskRewardComponent : BaseSubPanelComp
     }
     void _EndExpBarFlow()
     {
-        HayUtilDebug.HayDebug.LogWarning("_EndExpBarFlow:" + _rewardsData.PlayerExp);
+        HayDebug.LogWarning("_EndExpBarFlow:" + _rewardsData.PlayerExp);
         if (_IsBreaking())
         {
             _TryEndAnim();
@@ -276,7 +276,7 @@ public class UISettleTaskRewardComponent : BaseSubPanelComp
     /// </summary>
     void _SetExpProcess(int exp, int maxExp)
     {
-        HayUtilDebug.HayDebug.LogWarning("exp:" + exp + "," + maxExp);
+        HayDebug.LogWarning("exp:" + exp + "," + maxExp);
         float expProcess = 0;
         if (maxExp == 0)
         {
@@ -299,7 +299,7 @@ public class UISettleTaskRewardComponent : BaseSubPanelComp
     }
     void _ProcessLevelAndExp(float time)
     {
-        HayUtilDebug.HayDebug.LogWarning("_ProcessLevelAndExp:" + time);
+        HayDebug.LogWarning("_ProcessLevelAndExp:" + time);
         _upGradeMethod.ProcessTime(time);
     }
     void _AddTestRewards()
@@ -335,13 +335,13 @@ public class UISettleTaskRewardComponent : BaseSubPanelComp
     {
         if (rewards == null)
         {
-            HayUtilDebug.HayDebug.LogWarning("_StartRewards is null");
+            HayDebug.LogWarning("_StartRewards is null");
             _StartToClose();
             return;
         }
         if (rewards.Count == 0)
         {
-            HayUtilDebug.HayDebug.LogWarning("_StartRewards is null");
+            HayDebug.LogWarning("_StartRewards is null");
             _StartToClose(); return;
         }
         _rewards = rewards;

@@ -67,9 +67,9 @@ public class UISettleTaskWnd : ViewController
         _isSuccess = true;
         _SetTestData();
         _rewardsData = rewardItems;
-        HayUtilDebug.HayDebug.LogWarning("_ShowPanel:" + rewardItems.PlayerExp); if (_hudComp != null)
+        HayDebug.LogWarning("_ShowPanel:" + rewardItems.PlayerExp); if (_hudComp != null)
         {
-            HayUtilDebug.HayDebug.LogWarning("ShowSuccess:");
+            HayDebug.LogWarning("ShowSuccess:");
             _hudComp.ShowSuccess(rewardItems);
         }
     }

@@ -499,7 +499,7 @@ public class cGameChiefDispatcher
         // measures only its own time.
         float tempTime = Time.realtimeSinceStartup - recordStatTime;
         recordStatTime = Time.realtimeSinceStartup;
-        HayUtilDebug.HayDebug.LogError("OnCheckGroupFinished:::::::::::" + tempTime);
+        HayDebug.LogError("OnCheckGroupFinished:::::::::::" + tempTime);
         mCurrentUsedState = MainState.VERCHECK;
     }
 
@@ -595,7 +595,7 @@ public class cGameChiefDispatcher
         float tempTime = Time.realtimeSinceStartup - recordStatTime;
         StatManager.RecordMainStatData("OnCheckVersionCmp", string.Empty, ((int)(tempTime * 10)).ToString());
         recordStatTime = Time.realtimeSinceStartup;
-        HayUtilDebug.HayDebug.LogError("OnCheckVersionCmp:::::::::::" + tempTime);
+        HayDebug.LogError("OnCheckVersionCmp:::::::::::" + tempTime);
     }
 
     private bool mbResCheckAndUpdateFlag = false;
@@ -1102,14 +1102,14 @@ public class cGameChiefDispatcher
         // later settlement for this battle.
         if (EnterChallengeSellteCount > 0)
         {
-            HayUtilDebug.HayDebug.LogError("======================= [[ 发现严重错误!!多次收到结算命令!!! ]] =======================");
+            HayDebug.LogError("======================= [[ 发现严重错误!!多次收到结算命令!!! ]] =======================");
             return;
         }
         EnterChallengeSellteCount++;
 
         if (GameWorld.Instance.IsInBigSpace())
         {
-            HayUtilDebug.HayDebug.LogError("======================= [[ 严重错误!!主城收到结算指令!!! ]] =======================");
+            HayDebug.LogError("======================= [[ 严重错误!!主城收到结算指令!!! ]] =======================");
             return;
         }
 
@@ -1188,7 +1188,7 @@ public class cGameChiefDispatcher
     {
         // currentTime is the time of the last switch. The logged cost is in tenths of a second, so
         // 2.37 s prints as 23.
-        HayUtilDebug.HayDebug.LogError("切换状态" + mCurrentUsedState + "==>" + wantMainState + "::耗时::::" + ((int)((Time.realtimeSinceStartup - currentTime) * 10)));
+        HayDebug.LogError("切换状态" + mCurrentUsedState + "==>" + wantMainState + "::耗时::::" + ((int)((Time.realtimeSinceStartup - currentTime) * 10)));
         currentTime = Time.realtimeSinceStartup;
         // The logout teardown runs before any of the guards below, so it happens even if the state
         // switch itself is then refused.
