@@ -1,3 +1,6 @@
+using System;
+
 public class ReceiveDataSpaceServantProperty : ViReceiveDataNode
 {
+    public ReceiveDataServantList Servants;
 }

@@ -1,3 +1,6 @@
-public class SettleItemDataBase
+/// <summary>
+/// An item shown on a settle (battle result) window.
+/// </summary>
+public class SettleItemDataBase : ItemDataBase
 {
 }
