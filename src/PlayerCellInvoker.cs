@@ -688,6 +688,12 @@ public class PlayerCellInvoker
 		Begin(entity, 328);
 		entity.RPC.SendMessage(0);
 	}
+	public static void PlayerRequestFactionDonateReward(Player entity, UInt32 index_0)
+	{
+		Begin(entity, 317);
+		UInt32Serializer.Append(entity.RPC.OS, index_0);
+		entity.RPC.SendMessage(0);
+	}
 	public static void PlayerRequestFactionInviteList(Player entity)
 	{
 		Begin(entity, 314);
@@ -716,6 +722,13 @@ public class PlayerCellInvoker
 	{
 		Begin(entity, 327);
 		UInt32Serializer.Append(entity.RPC.OS, param_Cell_327_PlayerRequestFactionSpaceRankList);
+		entity.RPC.SendMessage(0);
+	}
+	public static void PlayerRequestFactionTechDonate(Player entity, UInt32 index_0, byte index_1)
+	{
+		Begin(entity, 315);
+		UInt32Serializer.Append(entity.RPC.OS, index_0);
+		UInt8Serializer.Append(entity.RPC.OS, index_1);
 		entity.RPC.SendMessage(0);
 	}
 	public static void PlayerRequestFightFactionSpaceResult(Player entity, UInt32 index_0, int index_1)
@@ -1543,6 +1556,13 @@ public class PlayerCellInvoker
 	{
 		Begin(entity, 60);
 		UInt32Serializer.Append(entity.RPC.OS, fightID);
+		entity.RPC.SendMessage(0);
+	}
+	public static void SweepBattleSpace(Player entity, UInt32 spaceConfigId, UInt16 count)
+	{
+		Begin(entity, 59);
+		UInt32Serializer.Append(entity.RPC.OS, spaceConfigId);
+		UInt16Serializer.Append(entity.RPC.OS, count);
 		entity.RPC.SendMessage(0);
 	}
 	public static void UseExpCard(Player entity, UInt64 itemID, UInt32 num)
