@@ -1,0 +1,51 @@
+using UnityEngine;
+
+/// <summary>
+/// Preloads the JiangHu lobby. Loading a space works out what it needs (the characters, then
+/// their skills, buffs and effects) and hands the tables to a JiangHuLobbyPreLoadingExecutor on the preload object,
+/// which loads them over several frames and calls PreLoadIsFinished at the end.
+/// </summary>
+public class JiangHuLobbyPreLoadingModule : PreLoadingModuleBase
+{
+	static JiangHuLobbyPreLoadingModule _instance;
+
+	public static JiangHuLobbyPreLoadingModule Instance
+	{
+		get
+		{
+			if (_instance == null)
+			{
+				_instance = new JiangHuLobbyPreLoadingModule();
+			}
+			return _instance;
+		}
+	}
+
+	// Called once while the game starts: the module listens for low-memory events from then on.
+	public void Init()
+	{
+		RegisterListenMemoryEvent();
+	}
+
+	public override void StartPreLoad(int _spaceID)
+	{
+		base.StartPreLoad(_spaceID);
+		if (PreLoadExecutorObject == null)
+		{
+			PreLoadExecutorObject = new GameObject(PreLoadExecutorObjectName);
+			Object.DontDestroyOnLoad(PreLoadExecutorObject);
+		}
+		PreLoadingExecutor old = PreLoadExecutorObject.GetComponent<PreLoadingExecutor>();
+		if (old != null)
+		{
+			Object.DestroyImmediate(old);
+		}
+		PreLoadExecutorObject.AddComponent<JiangHuLobbyPreLoadingExecutor>().StartPreLoad();
+	}
+
+	// Loading is over: the game moves on to the space.
+	public static void PreLoadIsFinished()
+	{
+		cGameChiefDispatcher.Instance.SwitchMainState(cGameChiefDispatcher.MainState.JIANGHULOBBYSTATE);
+	}
+}
