@@ -28,6 +28,8 @@ public class NetMonitor
 	public bool Pause = false;
 	// The last server time known when the connection was seen to drop.
 	public ulong disconnectServerTime = 0;
+	// Set while the result of a battle space is asked for, so a reconnect asks for it again.
+	public bool RequestBattleSpaceResult = false;
 
 	public Dictionary<int, MsgData> DataList
 	{
