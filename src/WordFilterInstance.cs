@@ -1,10 +1,8 @@
 using System.Collections.Generic;
-using UnityEngine;
 
 /// <summary>
-/// Checks names and chat text against the list of forbidden words, the text asset "WordFilter"
-/// (one word a line; without it nothing is forbidden). Filter puts a '*' for each letter of a
-/// forbidden word.
+/// Checks names and chat text against the forbidden words (the names of the ForbidedStringStruct
+/// table). Filter puts a '*' for each letter of a forbidden word.
 /// </summary>
 public class WordFilterInstance
 {
@@ -26,15 +24,10 @@ public class WordFilterInstance
 
 	void _Load()
 	{
-		TextAsset asset = Resources.Load<TextAsset>("WordFilter");
-		if (asset == null)
+		List<ForbidedStringStruct> rows = ViSealedDB<ForbidedStringStruct>.Datas;
+		for (int i = 0; i < rows.Count; i++)
 		{
-			return;
-		}
-		string[] lines = asset.text.Split('\n');
-		for (int i = 0; i < lines.Length; i++)
-		{
-			string word = lines[i].Trim();
+			string word = rows[i].Name == null ? string.Empty : rows[i].Name.Trim();
 			if (word.Length > 0)
 			{
 				_words.Add(word);
