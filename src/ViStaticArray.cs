@@ -10,7 +10,7 @@ public class ViStaticArray<T> : IEnumerable<T>
 	public ViStaticArray(int size)
 	{
 		_array = new T[size];
-		if (!typeof(T).IsValueType && typeof(T) != typeof(string))
+		if (!typeof(T).IsValueType && !typeof(T).IsAbstract && typeof(T).GetConstructor(Type.EmptyTypes) != null)
 		{
 			for (int i = 0; i < size; ++i)
 				_array[i] = (T)Activator.CreateInstance(typeof(T));
@@ -27,6 +27,8 @@ public class ViStaticArray<T> : IEnumerable<T>
 	}
 
 	public T[] Array { get { return _array; } }
+
+	public static implicit operator T[](ViStaticArray<T> array) { return array == null ? null : array._array; }
 
 	public IEnumerator<T> GetEnumerator() { return ((IEnumerable<T>)_array).GetEnumerator(); }
 	IEnumerator IEnumerable.GetEnumerator() { return _array.GetEnumerator(); }

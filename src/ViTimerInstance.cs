@@ -10,7 +10,6 @@ public static class ViTimerInstance
 {
 	private static long _startTime1970;
 	private static double _accumulate;
-	private static float _deltaTime;
 	private static List<ViTimeNodeInterface> _nodes = new List<ViTimeNodeInterface>();
 
 	public static UInt64 LastAsyncServerTime;
@@ -18,7 +17,8 @@ public static class ViTimerInstance
 	/// <summary>Seconds passed on the game clock since Start.</summary>
 	public static double Time { get { return _accumulate; } }
 
-	public static float DeltaTime { get { return _deltaTime; } }
+	/// <summary>The engine's time of the current frame, in seconds.</summary>
+	public static float DeltaTime { get { return UnityEngine.Time.deltaTime; } }
 
 	/// <summary>Milliseconds on the local clock, for measuring intervals.</summary>
 	public static long LocalTime { get { return DateTime.Now.Ticks / TimeSpan.TicksPerMillisecond; } }
@@ -29,8 +29,12 @@ public static class ViTimerInstance
 
 	public static void Start(long time1970, long timeAccumulate, UInt32 span, UInt32 rollSize0, UInt32 rollSize1)
 	{
+		double accumulate = timeAccumulate / 100.0;
+		// Armed nodes keep the time they still have to wait.
+		for (int i = 0; i < _nodes.Count; ++i)
+			_nodes[i]._fireTime += accumulate - _accumulate;
 		_startTime1970 = time1970 - timeAccumulate;
-		_accumulate = timeAccumulate / 100.0;
+		_accumulate = accumulate;
 	}
 
 	/// <summary>Sets the accumulated game time (1/100 s) the server reports.</summary>
@@ -65,7 +69,6 @@ public static class ViTimerInstance
 
 	public static void Update(float deltaTime)
 	{
-		_deltaTime = deltaTime;
 		_accumulate += deltaTime;
 		while (true)
 		{
@@ -90,10 +93,5 @@ public static class ViTimerInstance
 	public static DateTime ServerDateTime()
 	{
 		return Date(Time1970);
-	}
-
-	internal static UInt64 ServerTimeAt(double accumulate)
-	{
-		return (UInt64)Math.Max(0L, _startTime1970 + (long)(accumulate * 100.0));
 	}
 }
