@@ -129,7 +129,7 @@ public class GuideGroup
 		for (int i = 0; i < _pages.Count; i++)
 		{
 			GuidePageStruct page = _pages[i];
-			if (page.IsCheckPoint.Value == BoolValue.TRUE && TestOnlineRecord(page.ID))
+			if (page.IsCheckPoint.Value == (int)BoolValue.TRUE && TestOnlineRecord(page.ID))
 			{
 				UIGuidePageManager.Instance.CompleteGuideGroup(_groupID);
 				return;

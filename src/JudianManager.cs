@@ -29,7 +29,7 @@ public class JudianManager
 
 	public event Action OnJudianTipUpdated;
 
-	// Each kind of stronghold by its type; the row's ID is the type.
+	// Each kind of stronghold, by its type: the stronghold rows of that type at their four levels.
 	public Dictionary<StrongholdType, JudianStruct> dictJudianStruct
 	{
 		get
@@ -37,9 +37,22 @@ public class JudianManager
 			if (_dictJudianStruct == null)
 			{
 				_dictJudianStruct = new Dictionary<StrongholdType, JudianStruct>();
-				foreach (JudianStruct row in ViSealedDB<JudianStruct>.Datas)
+				foreach (StrongholdStruct row in ViSealedDB<StrongholdStruct>.Datas)
 				{
-					_dictJudianStruct[(StrongholdType)row.ID] = row;
+					StrongholdType type = (StrongholdType)row.StrongholdRewardType.Value;
+					JudianStruct judian;
+					if (!_dictJudianStruct.TryGetValue(type, out judian))
+					{
+						judian = new JudianStruct();
+						_dictJudianStruct.Add(type, judian);
+					}
+					switch ((EJudianLevel)row.StrongholdLevel)
+					{
+						case EJudianLevel.High: judian.High = row; break;
+						case EJudianLevel.Middle: judian.Middle = row; break;
+						case EJudianLevel.Primary: judian.Primary = row; break;
+						case EJudianLevel.Low: judian.Low = row; break;
+					}
 				}
 			}
 			return _dictJudianStruct;
@@ -48,20 +61,13 @@ public class JudianManager
 
 	/// <summary>
 	/// The kind of the stronghold with this ID (a stronghold row ID, or a stronghold instance ID,
-	/// which is the row ID times 1000 plus an index); STRONG_TYPE_NULL when no kind has it.
+	/// which is the row ID times 1000 plus an index); STRONG_TYPE_NULL when no row has it.
 	/// </summary>
 	public static StrongholdType ConvertIDToJudianType(int id)
 	{
 		int rowID = id >= 1000 ? id / 1000 : id;
-		foreach (KeyValuePair<StrongholdType, JudianStruct> pair in Instance.dictJudianStruct)
-		{
-			JudianStruct row = pair.Value;
-			if (row.High.ID == rowID || row.Middle.ID == rowID || row.Primary.ID == rowID || row.Low.ID == rowID)
-			{
-				return pair.Key;
-			}
-		}
-		return StrongholdType.STRONG_TYPE_NULL;
+		StrongholdStruct row = ViSealedDB<StrongholdStruct>.GetData(rowID);
+		return row == null ? StrongholdType.STRONG_TYPE_NULL : (StrongholdType)row.StrongholdRewardType.Value;
 	}
 
 	public JudianStruct GetJudianStruct(StrongholdType type)
@@ -71,15 +77,16 @@ public class JudianManager
 		return row;
 	}
 
-	// The kind whose top level is the lowest: the first stronghold to go for. Null with no kinds.
+	// The kind open at the lowest player level (by its top stronghold): the first to go for. Null
+	// with no kinds.
 	public JudianStruct GetLowestLevelJudian()
 	{
 		JudianStruct lowest = null;
-		foreach (JudianStruct row in dictJudianStruct.Values)
+		foreach (JudianStruct judian in dictJudianStruct.Values)
 		{
-			if (lowest == null || row.ID < lowest.ID)
+			if (judian.High != null && (lowest == null || judian.High.LevelLimit < lowest.High.LevelLimit))
 			{
-				lowest = row;
+				lowest = judian;
 			}
 		}
 		return lowest;
