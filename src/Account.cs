@@ -21,6 +21,12 @@ public class Account : ViSimpleEntity<object>, ViEntity, ViRPCEntity
 		get { return _RPC; }
 	}
 
+	// The name the account logged in with.
+	public string Name
+	{
+		get { return GameApplication.Instance != null ? GameApplication.Instance.AccountName : string.Empty; }
+	}
+
 	public void StartProperty(UInt16 channelMask, ViIStream IS)
 	{
 		_instance = this;
