@@ -8,10 +8,17 @@ public class RoleSPDampTemplete : UIBaseDampTemplete
 {
 	UISlider _slider;
 	UILabel _label;
+	bool _bound = false;
 
 	public override void AddReference()
 	{
 		base.AddReference();
+		_Bind();
+	}
+
+	void _Bind()
+	{
+		_bound = true;
 		_slider = GetComponentInChildren<UISlider>();
 		Transform label = transform.Find("Label");
 		if (label != null)
@@ -23,9 +30,9 @@ public class RoleSPDampTemplete : UIBaseDampTemplete
 	protected override void _BindData()
 	{
 		base._BindData();
-		if (_slider == null && _label == null)
+		if (!_bound)
 		{
-			AddReference();
+			_Bind();
 		}
 		if (_slider != null)
 		{
