@@ -1,11 +1,11 @@
 /// <summary>
-/// The attributes whose names the servant window shows.
+/// The attributes the servant window names, as attribute types (their PropertyIndex numbers).
 /// </summary>
-public enum AttributeModel
+public static class AttributeModel
 {
-	Life,
-	MagicAttack,
-	MagicDef,
-	PhyAttack,
-	PhyDef,
+	public const int Life = (int)PropertyIndex.HPMax;
+	public const int PhyAttack = (int)PropertyIndex.PhyAttack;
+	public const int MagicAttack = (int)PropertyIndex.MagicAttack;
+	public const int PhyDef = (int)PropertyIndex.PhyDefence;
+	public const int MagicDef = (int)PropertyIndex.MagicDefence;
 }

@@ -10,6 +10,8 @@ public class BuyTurntableTimesPanel : MonoBehaviour
 	public UILabel UnitPriceLb;
 	public UILabel TurntablRemainTimesLb;
 	public GameObject GetTimesFact;
+	// The number of turns to buy, shown in the panel.
+	public UILabel BuyTimesLb;
 
 	public int UnitPrice { get; private set; }
 
@@ -30,6 +32,16 @@ public class BuyTurntableTimesPanel : MonoBehaviour
 	public void HideDetailPanel()
 	{
 		_SetActive(DetailPanel, false);
+	}
+
+	// Prefills the panel with the turns missing for the spin asked for.
+	public void SmartBuyTurntableTimesDisplay(int remainTimes, int wantedTimes)
+	{
+		int missing = wantedTimes - remainTimes;
+		if (BuyTimesLb != null)
+		{
+			BuyTimesLb.text = (missing > 0 ? missing : 1).ToString();
+		}
 	}
 
 	public void ShowBuyTurntableGetTimesFact()

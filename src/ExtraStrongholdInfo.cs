@@ -1,7 +1,13 @@
 /// <summary>
-/// The player's extra stronghold state sent with the stronghold list: when the extra reward period started (server time, hundredths of a second).
+/// The extra (top) stronghold sent with the stronghold list: who holds it (ID, name, level, the hero
+/// shown) and its extra reward period (server time, hundredths of a second).
 /// </summary>
 public class ExtraStrongholdInfo
 {
+	public ulong PlayerID;
+	public string PlayerName;
+	public int PlayerLevel;
+	public uint ShowTemplateID;
 	public ulong ExtraRewardStartTime;
+	public ulong ExtraRewardEndTime;
 }

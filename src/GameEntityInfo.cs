@@ -12,4 +12,10 @@ public struct GameEntityInfo
 	public Faction _eFaction;
 	public ElementTypeEnum _ElementType;
 	public bool _Dead;
+
+	// Servants of either side (the player's own or hired ones).
+	public bool IsServant
+	{
+		get { return _eType == GameEntityEype.SERVANT || _eType == GameEntityEype.PLAYER_SERVANT; }
+	}
 }

@@ -14,6 +14,12 @@ public class GameRecord : ViSimpleEntity<object>, ViEntity, ViRPCEntity
 		get { return _RPC; }
 	}
 
+	// Printed in command output; the record is named by its ID.
+	public string Name
+	{
+		get { return "GameRecord" + ID; }
+	}
+
 	public void StartProperty(UInt16 channelMask, ViIStream IS)
 	{
 	}

@@ -12,6 +12,11 @@ public class MateCommonInfo
 	public int Quality;
 	public string Name;
 	public string PrefabName;
+	// The model shown for the companion: its prefab.
+	public string Prefab
+	{
+		get { return PrefabName; }
+	}
 	public string Icon;
 	public string FragIcon;
 

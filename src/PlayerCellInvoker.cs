@@ -249,6 +249,11 @@ public class PlayerCellInvoker
 		UInt64Serializer.Append(entity.RPC.OS, lstPInfo);
 		entity.RPC.SendMessage(0);
 	}
+	public static void OnRequestReceiveWuDaoStageReward(Player entity)
+	{
+		Begin(entity, 258);
+		entity.RPC.SendMessage(0);
+	}
 	public static void OnRequestWDSChallengeResult(Player entity, uint wdsID, uint accumulateScore)
 	{
 		Begin(entity, 257);
@@ -384,7 +389,7 @@ public class PlayerCellInvoker
 		UInt32Serializer.Append(entity.RPC.OS, _id);
 		entity.RPC.SendMessage(0);
 	}
-	public static void PlayerRequestActionConfig(Player entity, uint actionID, ulong guid, uint sID)
+	public static void PlayerRequestActionConfig(Player entity, uint actionID, ulong guid, uint sID = 0)
 	{
 		Begin(entity, 277);
 		UInt32Serializer.Append(entity.RPC.OS, actionID);
@@ -1124,6 +1129,11 @@ public class PlayerCellInvoker
 		UInt64Serializer.Append(entity.RPC.OS, index_0);
 		entity.RPC.SendMessage(0);
 	}
+	public static void PlayerRequestResetWudaoEnemies(Player entity)
+	{
+		Begin(entity, 260);
+		entity.RPC.SendMessage(0);
+	}
 	public static void PlayerRequestRoundFightRankUp(Player entity)
 	{
 		Begin(entity, 275);
@@ -1195,6 +1205,15 @@ public class PlayerCellInvoker
 	{
 		Begin(entity, 264);
 		UInt32Serializer.Append(entity.RPC.OS, titleID);
+		entity.RPC.SendMessage(0);
+	}
+	public static void PlayerRequestSetWudaoFigthData(Player entity, int energy, List<WudaoHeroProperty> heroFightProperties, List<WudaoHeroProperty> assistFightProperties, List<UInt32Property> talentFightProperties)
+	{
+		Begin(entity, 259);
+		Int32Serializer.Append(entity.RPC.OS, energy);
+		WudaoHeroPropertySerializer.Append(entity.RPC.OS, heroFightProperties);
+		WudaoHeroPropertySerializer.Append(entity.RPC.OS, assistFightProperties);
+		UInt32PropertySerializer.Append(entity.RPC.OS, talentFightProperties);
 		entity.RPC.SendMessage(0);
 	}
 	public static void PlayerRequestSingleChargeReward(Player entity, uint sID)
