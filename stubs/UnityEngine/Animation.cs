@@ -6,9 +6,6 @@ using System.Collections.Generic;
 namespace UnityEngine
 {
     public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
-    public enum PlayMode { StopSameLayer = 0, StopAll = 4 }
-    public enum QueueMode { CompleteOthers = 0, PlayNow = 2 }
-    public enum AnimationCullingType { AlwaysAnimate = 0, BasedOnRenderers = 1 }
     public enum AnimatorCullingMode { AlwaysAnimate = 0, CullUpdateTransforms = 1, CullCompletely = 2, BasedOnRenderers = 1 }
     public enum AnimatorUpdateMode { Normal = 0, AnimatePhysics = 1, UnscaledTime = 2 }
 
@@ -32,12 +29,6 @@ namespace UnityEngine
         public Keyframe[] keys { get => m_keys.ToArray(); set { m_keys = new List<Keyframe>(value ?? new Keyframe[0]); m_keys.Sort((a, b) => a.time.CompareTo(b.time)); } }
         public int length => m_keys.Count;
         public Keyframe this[int i] => m_keys[i];
-        public WrapMode preWrapMode { get; set; }
-        public WrapMode postWrapMode { get; set; }
-        public int AddKey(float time, float value) => AddKey(new Keyframe(time, value));
-        public int AddKey(Keyframe k) { int i = m_keys.FindIndex(x => x.time > k.time); if (i < 0) i = m_keys.Count; m_keys.Insert(i, k); return i; }
-        public void RemoveKey(int i) => m_keys.RemoveAt(i);
-        public int MoveKey(int i, Keyframe k) { m_keys.RemoveAt(i); return AddKey(k); }
         // Cubic Hermite between keys, as Unity evaluates curves.
         public float Evaluate(float t)
         {
@@ -55,28 +46,12 @@ namespace UnityEngine
         public static AnimationCurve EaseInOut(float t0, float v0, float t1, float v1) => new AnimationCurve(new Keyframe(t0, v0), new Keyframe(t1, v1));
     }
 
-    public sealed class AnimationEvent
-    {
-        public float time { get; set; }
-        public string functionName { get; set; }
-        public string stringParameter { get; set; }
-        public float floatParameter { get; set; }
-        public int intParameter { get; set; }
-        public Object objectReferenceParameter { get; set; }
-    }
 
     public sealed class AnimationClip : Object
     {
-        readonly List<AnimationEvent> m_events = new List<AnimationEvent>();
         public float length { get; set; }
-        public float frameRate { get; set; } = 30f;
         public WrapMode wrapMode { get; set; }
-        public bool legacy { get; set; }
         public Bounds localBounds { get; set; }
-        public AnimationEvent[] events { get => m_events.ToArray(); set { m_events.Clear(); if (value != null) m_events.AddRange(value); } }
-        public void AddEvent(AnimationEvent e) => m_events.Add(e);
-        public void SetCurve(string relativePath, Type type, string propertyName, AnimationCurve curve) { }
-        public void SampleAnimation(GameObject go, float time) { }
     }
 
     public sealed class AnimationState
@@ -93,19 +68,14 @@ namespace UnityEngine
         public float length => clip != null ? clip.length : 0f;
         public float time { get => m_playing ? (Time.time - m_start) * speed : 0f; set => m_start = Time.time - (speed != 0f ? value / speed : 0f); }
         public float normalizedTime { get => length > 0f ? time / length : 1f; set => time = value * length; }
-        public AnimationBlendMode blendMode { get; set; }
         internal bool Running => m_playing && (wrapMode == WrapMode.Loop || wrapMode == WrapMode.PingPong || wrapMode == WrapMode.ClampForever || time < length);
     }
-    public enum AnimationBlendMode { Blend = 0, Additive = 1 }
 
     public sealed class Animation : Behaviour, IEnumerable
     {
         readonly List<AnimationState> m_states = new List<AnimationState>();
         public AnimationClip clip { get; set; }
-        public bool playAutomatically { get; set; } = true;
         public WrapMode wrapMode { get; set; }
-        public bool animatePhysics { get; set; }
-        public AnimationCullingType cullingType { get; set; }
         public AnimationState this[string name] => m_states.Find(s => s.name == name);
         public void AddClip(AnimationClip clip, string newName)
         {
@@ -114,8 +84,6 @@ namespace UnityEngine
         }
         public void RemoveClip(string clipName) => m_states.RemoveAll(s => s.name == clipName);
         public void RemoveClip(AnimationClip clip) => m_states.RemoveAll(s => s.clip == clip);
-        public AnimationClip GetClip(string name) => this[name]?.clip;
-        public int GetClipCount() => m_states.Count;
         AnimationState State(string name)
         {
             var s = this[name];
@@ -123,9 +91,7 @@ namespace UnityEngine
             return s;
         }
         public bool Play() => clip != null ? Play(clip.name) : m_states.Count > 0 && Play(m_states[0].name);
-        public bool Play(string animation) => Play(animation, PlayMode.StopSameLayer);
-        public bool Play(PlayMode mode) => Play();
-        public bool Play(string animation, PlayMode mode)
+        public bool Play(string animation)
         {
             var s = State(animation); if (s == null) return false;
             foreach (var o in m_states) if (o != s) o.m_playing = false;
@@ -133,70 +99,39 @@ namespace UnityEngine
         }
         public void CrossFade(string animation) => Play(animation);
         public void CrossFade(string animation, float fadeLength) => Play(animation);
-        public void CrossFade(string animation, float fadeLength, PlayMode mode) => Play(animation);
-        public AnimationState CrossFadeQueued(string animation) { Play(animation); return this[animation]; }
-        public AnimationState CrossFadeQueued(string animation, float fadeLength, QueueMode queue) { Play(animation); return this[animation]; }
-        public AnimationState PlayQueued(string animation) { Play(animation); return this[animation]; }
-        public AnimationState PlayQueued(string animation, QueueMode queue) { Play(animation); return this[animation]; }
-        public void Blend(string animation) => Play(animation);
-        public void Blend(string animation, float targetWeight) => Play(animation);
-        public void Blend(string animation, float targetWeight, float fadeLength) => Play(animation);
         public void Stop() { foreach (var s in m_states) s.m_playing = false; }
         public void Stop(string name) { var s = this[name]; if (s != null) s.m_playing = false; }
-        public void Rewind() { foreach (var s in m_states) s.m_start = Time.time; }
-        public void Rewind(string name) { var s = this[name]; if (s != null) s.m_start = Time.time; }
         public void Sample() { }
         public bool isPlaying => m_states.Exists(s => s.Running);
-        public bool IsPlaying(string name) => this[name]?.Running ?? false;
         public IEnumerator GetEnumerator() => m_states.ToArray().GetEnumerator();
     }
 
     public class RuntimeAnimatorController : Object { public AnimationClip[] animationClips { get; set; } = new AnimationClip[0]; }
-    public class AnimatorOverrideController : RuntimeAnimatorController
-    {
-        readonly Dictionary<string, AnimationClip> m_over = new Dictionary<string, AnimationClip>();
-        public RuntimeAnimatorController runtimeAnimatorController { get; set; }
-        public AnimationClip this[string name] { get => m_over.TryGetValue(name, out var c) ? c : null; set => m_over[name] = value; }
-    }
-    public class Avatar : Object { public bool isValid => true; public bool isHuman => false; }
 
     public struct AnimatorStateInfo
     {
         internal int m_hash, m_tag; internal float m_norm, m_len, m_speed; internal bool m_loop;
         public bool IsName(string name) => Animator.StringToHash(name) == m_hash || Animator.StringToHash(name.Substring(name.LastIndexOf('.') + 1)) == m_hash;
-        public bool IsTag(string tag) => Animator.StringToHash(tag) == m_tag;
         public int fullPathHash => m_hash;
-        public int nameHash => m_hash;
-        public int shortNameHash => m_hash;
-        public int tagHash => m_tag;
         public float normalizedTime => m_norm;
         public float length => m_len;
         public float speed => m_speed;
-        public float speedMultiplier => 1f;
         public bool loop => m_loop;
     }
 
-    public enum AnimatorControllerParameterType { Float = 1, Int = 3, Bool = 4, Trigger = 9 }
 
     public class Animator : Behaviour
     {
         readonly Dictionary<int, object> m_params = new Dictionary<int, object>();
         readonly Dictionary<int, (int hash, float start, float length)> m_layers = new Dictionary<int, (int, float, float)>();
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
-        public Avatar avatar { get; set; }
         public float speed { get; set; } = 1f;
         public bool applyRootMotion { get; set; }
         public AnimatorCullingMode cullingMode { get; set; }
         public AnimatorUpdateMode updateMode { get; set; }
         public bool isInitialized => true;
-        public bool hasRootMotion => false;
         public bool isHuman => false;
-        public int layerCount => 1;
         public Vector3 deltaPosition => Vector3.zero;
-        public Quaternion deltaRotation => Quaternion.identity;
-        public bool stabilizeFeet { get; set; }
-        public bool logWarnings { get; set; }
-        public bool fireEvents { get; set; } = true;
 
         // Unity hashes names with CRC32; so does this.
         public static int StringToHash(string name)
@@ -231,19 +166,12 @@ namespace UnityEngine
         public void CrossFade(int hash, float transitionDuration) => Play(hash);
         public void CrossFade(int hash, float transitionDuration, int layer) => Play(hash, layer);
         public void CrossFade(int hash, float transitionDuration, int layer, float normalizedTime) => Play(hash, layer, normalizedTime);
-        public void CrossFadeInFixedTime(string stateName, float transitionDuration) => Play(stateName);
         public AnimatorStateInfo GetCurrentAnimatorStateInfo(int layer)
         {
             if (!m_layers.TryGetValue(layer, out var s)) return new AnimatorStateInfo { m_norm = 1f, m_speed = speed };
             float t = (Time.time - s.start) * speed;
             return new AnimatorStateInfo { m_hash = s.hash, m_len = s.length, m_speed = speed, m_norm = s.length > 0f ? t / s.length : 1f };
         }
-        public AnimatorStateInfo GetNextAnimatorStateInfo(int layer) => new AnimatorStateInfo();
-        public bool IsInTransition(int layer) => false;
-        public bool HasState(int layer, int stateID) => true;
-        public float GetLayerWeight(int layer) => 1f;
-        public void SetLayerWeight(int layer, float weight) { }
-        public string GetLayerName(int layer) => "Base Layer";
 
         public void SetBool(string name, bool v) => m_params[StringToHash(name)] = v;
         public void SetBool(int id, bool v) => m_params[id] = v;
@@ -262,15 +190,6 @@ namespace UnityEngine
         public void SetTrigger(int id) => m_params[id] = "trigger";
         public void ResetTrigger(string name) => m_params.Remove(StringToHash(name));
         public void ResetTrigger(int id) => m_params.Remove(id);
-        public bool IsParameterControlledByCurve(string name) => false;
-        public void Rebind() { m_layers.Clear(); }
         public void Update(float deltaTime) { }
-        public void StopPlayback() { }
-        public void StartPlayback() { }
-        public void MatchTarget(Vector3 p, Quaternion r, AvatarTarget t, MatchTargetWeightMask m, float start, float end) { }
-        public Transform GetBoneTransform(HumanBodyBones bone) => null;
     }
-    public enum AvatarTarget { Root = 0, Body = 1, LeftFoot = 2, RightFoot = 3, LeftHand = 4, RightHand = 5 }
-    public struct MatchTargetWeightMask { public MatchTargetWeightMask(Vector3 positionXYZWeight, float rotationWeight) { } }
-    public enum HumanBodyBones { Hips = 0, Head = 10, LeftHand = 17, RightHand = 18 }
 }

@@ -17,13 +17,11 @@ namespace UnityEngine
         public bool isDone => m_done;
         public float progress => m_done ? 1f : 0f;
         public int priority { get; set; }
-        public bool allowSceneActivation { get; set; } = true;
         internal static void CompleteFrame() { foreach (var op in s_pending.ToArray()) if (!ReferenceEquals(op, EngineLoop.s_pendingSceneOp)) { op.m_done = true; s_pending.Remove(op); } }
         internal static void ResetAll() => s_pending.Clear();
     }
     public class ResourceRequest : AsyncOperation { internal ResourceRequest(Object asset) : base(false) { this.asset = asset; } public Object asset { get; } }
     public class AssetBundleRequest : AsyncOperation { internal AssetBundleRequest(Object asset, Object[] all) : base(false) { this.asset = asset; allAssets = all; } public Object asset { get; } public Object[] allAssets { get; } }
-    public class AssetBundleCreateRequest : AsyncOperation { internal AssetBundleCreateRequest(AssetBundle b) : base(false) { assetBundle = b; } public AssetBundle assetBundle { get; } }
 
     public class TextAsset : Object
     {
@@ -49,7 +47,6 @@ namespace UnityEngine
         public static T[] LoadAll<T>(string path) where T : Object { var l = new List<T>(); foreach (var o in LoadAll(path, typeof(T))) if (o is T t) l.Add(t); return l.ToArray(); }
         public static void UnloadAsset(Object assetToUnload) => AssetFiles.Forget(assetToUnload);
         public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation(false);
-        public static Object[] FindObjectsOfTypeAll(Type type) => Object.FindObjectsOfType(type);
         public static T[] FindObjectsOfTypeAll<T>() where T : Object => Object.FindObjectsOfType<T>();
     }
 
@@ -83,7 +80,7 @@ namespace UnityEngine
         }
 
         static bool IsArt(Type t) => typeof(Texture).IsAssignableFrom(t) || t == typeof(Sprite) || t == typeof(Material) || t == typeof(Shader) || t == typeof(AudioClip)
-            || t == typeof(AnimationClip) || t == typeof(Mesh) || t == typeof(Font) || typeof(RuntimeAnimatorController).IsAssignableFrom(t) || t == typeof(PhysicMaterial) || t == typeof(Avatar);
+            || t == typeof(AnimationClip) || t == typeof(Mesh) || t == typeof(Font) || typeof(RuntimeAnimatorController).IsAssignableFrom(t);
 
         static Object Placeholder(Type t, string name)
         {
@@ -179,11 +176,7 @@ namespace UnityEngine
         public static AssetBundle LoadFromFile(string path) => Open(path);
         public static AssetBundle LoadFromFile(string path, uint crc) => Open(path);
         public static AssetBundle CreateFromFile(string path) => Open(path);
-        public static AssetBundleCreateRequest LoadFromFileAsync(string path) => new AssetBundleCreateRequest(Open(path));
         public static AssetBundle LoadFromMemory(byte[] binary) => binary == null ? null : new AssetBundle { m_bytes = binary, name = "memory" };
-        public static AssetBundle CreateFromMemoryImmediate(byte[] binary) => LoadFromMemory(binary);
-        public static AssetBundleCreateRequest CreateFromMemory(byte[] binary) => new AssetBundleCreateRequest(LoadFromMemory(binary));
-        public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary) => new AssetBundleCreateRequest(LoadFromMemory(binary));
         internal static AssetBundle FromUrlFile(string path, byte[] bytes) { var b = File.Exists(path) || Directory.Exists(path) ? Open(path) : null; if (b == null && bytes != null) b = LoadFromMemory(bytes); return b; }
 
         string Rel(string name)
@@ -198,7 +191,6 @@ namespace UnityEngine
             return null;
         }
         public bool Contains(string name) => Rel(name) != null;
-        public Object mainAsset => null;
         public Object Load(string name) => LoadAsset(name, typeof(Object));
         public Object Load(string name, Type type) => LoadAsset(name, type);
         public T Load<T>(string name) where T : Object => LoadAsset(name, typeof(T)) as T;
@@ -206,18 +198,9 @@ namespace UnityEngine
         public T LoadAsset<T>(string name) where T : Object => LoadAsset(name, typeof(T)) as T;
         public Object LoadAsset(string name, Type type) { var rel = Rel(name); return rel == null ? null : AssetFiles.Load(m_root, rel, type); }
         public AssetBundleRequest LoadAsync(string name, Type type) => new AssetBundleRequest(LoadAsset(name, type), null);
-        public AssetBundleRequest LoadAssetAsync(string name, Type type) => new AssetBundleRequest(LoadAsset(name, type), null);
         public AssetBundleRequest LoadAssetAsync<T>(string name) => new AssetBundleRequest(LoadAsset(name, typeof(T)), null);
         public Object[] LoadAll() => LoadAll(typeof(Object));
         public Object[] LoadAll(Type type) => m_root == null ? new Object[0] : AssetFiles.LoadAll(m_root, "", type);
-        public Object[] LoadAllAssets() => LoadAll(typeof(Object));
-        public Object[] LoadAllAssets(Type type) => LoadAll(type);
-        public string[] GetAllAssetNames()
-        {
-            if (m_root == null || !Directory.Exists(m_root)) return new string[0];
-            var l = new List<string>(); foreach (var f in Directory.GetFiles(m_root, "*", SearchOption.AllDirectories)) l.Add(Path.GetRelativePath(m_root, f).Replace('\\', '/').ToLowerInvariant());
-            l.Sort(StringComparer.Ordinal); return l.ToArray();
-        }
         public void Unload(bool unloadAllLoadedObjects) { m_destroyed = true; }
     }
 
@@ -265,24 +248,13 @@ namespace UnityEngine
         public string error { get; }
         public bool isDone => true;
         public float progress => 1f;
-        public float uploadProgress => 1f;
-        public int bytesDownloaded => m_bytes.Length;
-        public ThreadPriority threadPriority { get; set; }
-        public Dictionary<string, string> responseHeaders { get; } = new Dictionary<string, string>();
         public byte[] bytes => m_bytes;
         public string text { get { var s = Encoding.UTF8.GetString(m_bytes); return s.Length > 0 && s[0] == '\uFEFF' ? s.Substring(1) : s; } }
         public AssetBundle assetBundle => error != null ? null : m_bundle ?? (m_bundle = AssetBundle.FromUrlFile(m_path, m_bytes));
         public Texture2D texture { get { var t = new Texture2D(4, 4) { name = Path.GetFileNameWithoutExtension(m_path ?? url) }; t.LoadImage(m_bytes); return t; } }
-        public Texture2D textureNonReadable => texture;
-        public void LoadImageIntoTexture(Texture2D tex) => tex.LoadImage(m_bytes);
         public AudioClip audioClip => GetAudioClip(false);
         public AudioClip GetAudioClip(bool threeD) => new AudioClip { name = Path.GetFileNameWithoutExtension(m_path ?? url) };
         public AudioClip GetAudioClip(bool threeD, bool stream) => GetAudioClip(threeD);
-        public AudioClip GetAudioClip(bool threeD, bool stream, AudioType audioType) => GetAudioClip(threeD);
-        public static string EscapeURL(string s) => Uri.EscapeDataString(s ?? "");
-        public static string UnEscapeURL(string s) => Uri.UnescapeDataString(s ?? "");
-        public static WWW LoadFromCacheOrDownload(string url, int version) => new WWW(url);
         public void Dispose() { }
     }
-    public enum AudioType { UNKNOWN = 0, OGGVORBIS = 14, WAV = 20, MPEG = 13 }
 }

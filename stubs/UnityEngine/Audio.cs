@@ -3,8 +3,6 @@ using System;
 
 namespace UnityEngine
 {
-    public enum AudioRolloffMode { Logarithmic = 0, Linear = 1, Custom = 2 }
-    public enum AudioDataLoadState { Unloaded = 0, Loading = 1, Loaded = 2, Failed = 3 }
 
     public sealed class AudioClip : Object
     {
@@ -12,9 +10,6 @@ namespace UnityEngine
         public int samples { get; set; }
         public int channels { get; set; } = 1;
         public int frequency { get; set; } = 44100;
-        public AudioDataLoadState loadState => AudioDataLoadState.Loaded;
-        public bool LoadAudioData() => true;
-        public bool UnloadAudioData() => true;
         public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) => new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency, length = frequency > 0 ? (float)lengthSamples / frequency : 0f };
     }
 
@@ -40,29 +35,20 @@ namespace UnityEngine
         public float panLevel { get => spatialBlend; set => spatialBlend = value; }
         public float spread { get; set; }
         public bool bypassListenerEffects { get; set; }
-        public float minDistance { get; set; } = 1f;
         public float maxDistance { get; set; } = 500f;
         public float dopplerLevel { get; set; } = 1f;
         public bool ignoreListenerVolume { get; set; }
         public bool ignoreListenerPause { get; set; }
         public bool bypassEffects { get; set; }
-        public AudioRolloffMode rolloffMode { get; set; }
         public float time { get => m_playing ? Time.time - m_start : 0f; set => m_start = Time.time - value; }
         public bool isPlaying => m_playing && !m_paused && (loop || (clip != null && time < clip.length));
         public void Play() { m_playing = true; m_paused = false; m_start = Time.time; }
         public void Play(ulong delay) => Play();
         public void PlayDelayed(float delay) { Play(); m_start += delay; }
-        public void PlayOneShot(AudioClip clip) { }
-        public void PlayOneShot(AudioClip clip, float volumeScale) { }
         public void Stop() { m_playing = false; m_paused = false; }
         public void Pause() => m_paused = true;
-        public void UnPause() => m_paused = false;
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position) { }
-        public static void PlayClipAtPoint(AudioClip clip, Vector3 position, float volume) { }
     }
 
-    public enum ParticleSystemSimulationSpace { Local = 0, World = 1 }
-    public enum ParticleSystemStopBehavior { StopEmittingAndClear = 0, StopEmitting = 1 }
 
     public class ParticleSystem : Component
     {
@@ -71,12 +57,10 @@ namespace UnityEngine
             public Vector3 position { get; set; }
             public Vector3 velocity { get; set; }
             public float lifetime { get; set; }
-            public float remainingLifetime { get => lifetime; set => lifetime = value; }
             public float startLifetime { get; set; }
             public float size { get; set; }
             public float startSize { get => size; set => size = value; }
             public float rotation { get; set; }
-            public float angularVelocity { get; set; }
             public Color32 color { get; set; }
             public Color32 startColor { get => color; set => color = value; }
             public uint randomSeed { get; set; }
@@ -86,31 +70,19 @@ namespace UnityEngine
         public float duration { get; set; } = 5f;
         public bool loop { get; set; } = true;
         public bool playOnAwake { get; set; } = true;
-        public float playbackSpeed { get; set; } = 1f;
-        public float startDelay { get; set; }
         public float startLifetime { get; set; } = 5f;
         public float startSpeed { get; set; } = 5f;
         public float startSize { get; set; } = 1f;
-        public float startRotation { get; set; }
         public Color startColor { get; set; } = Color.white;
-        public float gravityModifier { get; set; }
-        public float emissionRate { get; set; } = 10f;
-        public bool enableEmission { get; set; } = true;
-        public int maxParticles { get; set; } = 1000;
         public uint randomSeed { get; set; }
-        public ParticleSystemSimulationSpace simulationSpace { get; set; }
-        public float time { get => m_playing ? (Time.time - m_start) * playbackSpeed : 0f; set => m_start = Time.time - value; }
+        public float time { get => m_playing ? Time.time - m_start : 0f; set => m_start = Time.time - value; }
         public int particleCount => m_particles.Length;
         public bool isPlaying => m_playing && !m_paused && (loop || time < duration + startLifetime);
-        public bool isPaused => m_paused;
-        public bool isStopped => !isPlaying && !m_paused;
-        public bool isEmitting => isPlaying;
         ParticleSystem[] Tree(bool withChildren) => withChildren ? GetComponentsInChildren<ParticleSystem>(true) : new[] { this };
         public void Play() => Play(true);
         public void Play(bool withChildren) { foreach (var p in Tree(withChildren)) { p.m_playing = true; p.m_paused = false; p.m_start = Time.time; } }
         public void Stop() => Stop(true);
         public void Stop(bool withChildren) { foreach (var p in Tree(withChildren)) { p.m_playing = false; p.m_paused = false; } }
-        public void Stop(bool withChildren, ParticleSystemStopBehavior b) { Stop(withChildren); if (b == ParticleSystemStopBehavior.StopEmittingAndClear) Clear(withChildren); }
         public void Pause() => Pause(true);
         public void Pause(bool withChildren) { foreach (var p in Tree(withChildren)) p.m_paused = true; }
         public void Clear() => Clear(true);
@@ -120,9 +92,7 @@ namespace UnityEngine
         public void Simulate(float t, bool withChildren, bool restart) { foreach (var p in Tree(withChildren)) { p.m_playing = true; p.m_paused = true; p.m_start = Time.time - t; } }
         public bool IsAlive() => IsAlive(true);
         public bool IsAlive(bool withChildren) { foreach (var p in Tree(withChildren)) if (p.isPlaying || p.particleCount > 0) return true; return false; }
-        public void Emit(int count) { var l = new Particle[m_particles.Length + count]; m_particles.CopyTo(l, 0); for (int i = m_particles.Length; i < l.Length; i++) l[i] = new Particle { size = startSize, lifetime = startLifetime, startLifetime = startLifetime, color = startColor, position = transform.position }; m_particles = l; }
         public int GetParticles(Particle[] particles) { int n = Math.Min(particles.Length, m_particles.Length); Array.Copy(m_particles, particles, n); return n; }
         public void SetParticles(Particle[] particles, int size) { m_particles = new Particle[size]; Array.Copy(particles, m_particles, size); }
     }
-    public class ParticleSystemRenderer : Renderer { public float lengthScale { get; set; } = 2f; public float maxParticleSize { get; set; } = 0.5f; public Mesh mesh { get; set; } }
 }

@@ -12,7 +12,6 @@ namespace UnityEngine
         internal override string GetName() => m_gameObject != null ? m_gameObject.name : base.GetName();
         internal override void SetName(string v) { if (m_gameObject != null) m_gameObject.name = v; else base.SetName(v); }
         public string tag { get => m_gameObject.tag; set => m_gameObject.tag = value; }
-        public bool CompareTag(string t) => m_gameObject.CompareTag(t);
         public Renderer renderer => m_gameObject.renderer;
         public Collider collider => m_gameObject.collider;
         public Camera camera => m_gameObject.camera;

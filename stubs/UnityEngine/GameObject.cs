@@ -6,7 +6,6 @@ using System.Reflection;
 namespace UnityEngine
 {
     public enum SendMessageOptions { RequireReceiver = 0, DontRequireReceiver = 1 }
-    public enum PrimitiveType { Sphere = 0, Capsule = 1, Cylinder = 2, Cube = 3, Plane = 4, Quad = 5 }
 
     public sealed class GameObject : Object
     {
@@ -33,7 +32,6 @@ namespace UnityEngine
         public Transform transform => m_transform;
         public int layer { get => m_layer; set => m_layer = value; }
         public string tag { get => m_tag; set => m_tag = value ?? "Untagged"; }
-        public bool CompareTag(string t) => m_tag == t;
         public Renderer renderer => GetComponent<Renderer>();
         public Collider collider => GetComponent<Collider>();
         public Camera camera => GetComponent<Camera>();
@@ -214,17 +212,6 @@ namespace UnityEngine
                 if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
             }
             return null;
-        }
-        public static GameObject FindWithTag(string tag) => FindGameObjectWithTag(tag);
-        public static GameObject FindGameObjectWithTag(string tag) { foreach (var go in EngineLoop.SceneObjects()) if (go.activeInHierarchy && go.m_tag == tag) return go; return null; }
-        public static GameObject[] FindGameObjectsWithTag(string tag) { var l = new List<GameObject>(); foreach (var go in EngineLoop.SceneObjects()) if (go.activeInHierarchy && go.m_tag == tag) l.Add(go); return l.ToArray(); }
-        public static GameObject CreatePrimitive(PrimitiveType type)
-        {
-            var go = new GameObject(type.ToString());
-            go.AddComponent<MeshFilter>().sharedMesh = new Mesh { name = type.ToString() };
-            go.AddComponent<MeshRenderer>();
-            if (type == PrimitiveType.Sphere) go.AddComponent<SphereCollider>(); else if (type == PrimitiveType.Capsule) go.AddComponent<CapsuleCollider>(); else go.AddComponent<BoxCollider>();
-            return go;
         }
 
         internal override void DestroyNow()

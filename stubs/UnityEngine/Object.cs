@@ -20,7 +20,6 @@ namespace UnityEngine
         internal virtual string GetName() => m_name;
         internal virtual void SetName(string v) { m_name = v ?? ""; }
         public HideFlags hideFlags { get; set; }
-        public int GetInstanceID() => m_id;
         public override int GetHashCode() => m_id;
         public override string ToString() => m_destroyed ? "null" : name + " (" + GetType().FullName + ")";
 

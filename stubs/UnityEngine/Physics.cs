@@ -4,17 +4,11 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
-    public enum QueryTriggerInteraction { UseGlobal = 0, Ignore = 1, Collide = 2 }
-    [Flags] public enum RigidbodyConstraints { None = 0, FreezePositionX = 2, FreezePositionY = 4, FreezePositionZ = 8, FreezeRotationX = 16, FreezeRotationY = 32, FreezeRotationZ = 64, FreezePosition = 14, FreezeRotation = 112, FreezeAll = 126 }
 
     public class Collider : Component
     {
         public bool enabled { get; set; } = true;
         public bool isTrigger { get; set; }
-        public PhysicMaterial sharedMaterial { get; set; }
-        public PhysicMaterial material { get; set; }
-        public Rigidbody attachedRigidbody => GetComponentInParent<Rigidbody>();
         public Bounds bounds { get { var (c, e) = WorldBox(); return new Bounds(c, e * 2f); } }
         internal virtual (Vector3 center, Vector3 extents) LocalBox() => (Vector3.zero, Vector3.zero);
         (Vector3, Vector3) WorldBox()
@@ -24,7 +18,6 @@ namespace UnityEngine
             var ax = m.MultiplyVector(new Vector3(e.x, 0, 0)); var ay = m.MultiplyVector(new Vector3(0, e.y, 0)); var az = m.MultiplyVector(new Vector3(0, 0, e.z));
             return (wc, new Vector3(Mathf.Abs(ax.x) + Mathf.Abs(ay.x) + Mathf.Abs(az.x), Mathf.Abs(ax.y) + Mathf.Abs(ay.y) + Mathf.Abs(az.y), Mathf.Abs(ax.z) + Mathf.Abs(ay.z) + Mathf.Abs(az.z)));
         }
-        public Vector3 ClosestPointOnBounds(Vector3 p) => bounds.ClosestPoint(p);
         // Ray against the collider's box in its own space (spheres and capsules use their bounding box).
         public bool Raycast(Ray ray, out RaycastHit hit, float maxDistance)
         {
@@ -48,12 +41,6 @@ namespace UnityEngine
         public Vector3 size { get; set; } = Vector3.one;
         internal override (Vector3, Vector3) LocalBox() => (center, size * 0.5f);
     }
-    public class SphereCollider : Collider
-    {
-        public Vector3 center { get; set; }
-        public float radius { get; set; } = 0.5f;
-        internal override (Vector3, Vector3) LocalBox() => (center, new Vector3(radius, radius, radius));
-    }
     public class CapsuleCollider : Collider
     {
         public Vector3 center { get; set; }
@@ -62,22 +49,16 @@ namespace UnityEngine
         public int direction { get; set; } = 1;
         internal override (Vector3, Vector3) LocalBox() { var e = new Vector3(radius, radius, radius); e[direction] = Mathf.Max(radius, height * 0.5f); return (center, e); }
     }
-    public class MeshCollider : Collider { public Mesh sharedMesh { get; set; } public bool convex { get; set; } internal override (Vector3, Vector3) LocalBox() => sharedMesh != null ? (sharedMesh.bounds.center, sharedMesh.bounds.extents) : (Vector3.zero, Vector3.zero); }
     public class CharacterController : Collider
     {
         public float radius { get; set; } = 0.5f;
         public float height { get; set; } = 2f;
         public Vector3 center { get; set; }
-        public float slopeLimit { get; set; } = 45f;
-        public float stepOffset { get; set; } = 0.3f;
-        public bool isGrounded => true;
         public Vector3 velocity { get; private set; }
         public CollisionFlags Move(Vector3 motion) { transform.position += motion; velocity = Time.deltaTime > 0 ? motion / Time.deltaTime : Vector3.zero; return CollisionFlags.None; }
-        public bool SimpleMove(Vector3 speed) { Move(speed * Time.deltaTime); return true; }
         internal override (Vector3, Vector3) LocalBox() => (center, new Vector3(radius, height * 0.5f, radius));
     }
     [Flags] public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
-    public class PhysicMaterial : Object { public float bounciness { get; set; } public float dynamicFriction { get; set; } public float staticFriction { get; set; } }
 
     public class Collider2D : Behaviour
     {
@@ -90,29 +71,19 @@ namespace UnityEngine
             return Mathf.Abs(l.x) <= h.x && Mathf.Abs(l.y) <= h.y;
         }
     }
+
     public class BoxCollider2D : Collider2D { public Vector2 size { get; set; } = Vector2.one; internal override Vector2 Size => size; }
 
     public class Rigidbody : Component
     {
         public Vector3 velocity { get; set; }
-        public Vector3 angularVelocity { get; set; }
         public float mass { get; set; } = 1f;
         public float drag { get; set; }
-        public float angularDrag { get; set; } = 0.05f;
         public bool useGravity { get; set; } = true;
-        public bool isKinematic { get; set; }
-        public bool detectCollisions { get; set; } = true;
-        public RigidbodyConstraints constraints { get; set; }
         public Vector3 position { get => transform.position; set => transform.position = value; }
         public Quaternion rotation { get => transform.rotation; set => transform.rotation = value; }
         public void MovePosition(Vector3 p) => transform.position = p;
-        public void MoveRotation(Quaternion r) => transform.rotation = r;
-        public void AddForce(Vector3 f) { }
-        public void AddForce(Vector3 f, ForceMode mode) { }
-        public void AddTorque(Vector3 t) { }
         public void Sleep() { }
-        public void WakeUp() { }
-        public bool IsSleeping() => false;
     }
 
     public struct RaycastHit
@@ -122,27 +93,15 @@ namespace UnityEngine
         public float distance { get; set; }
         public Collider collider { get; set; }
         public Transform transform => collider != null ? collider.transform : null;
-        public Rigidbody rigidbody => collider != null ? collider.attachedRigidbody : null;
-        public Vector2 textureCoord => Vector2.zero;
-        public int triangleIndex => -1;
     }
 
-    public struct ContactPoint { public Vector3 point { get; set; } public Vector3 normal { get; set; } public Collider thisCollider { get; set; } public Collider otherCollider { get; set; } }
-    public class Collision { public Collider collider { get; set; } public GameObject gameObject => collider?.gameObject; public Transform transform => collider?.transform; public ContactPoint[] contacts { get; set; } = new ContactPoint[0]; public Vector3 relativeVelocity { get; set; } }
 
     public static class Physics
     {
         public const int DefaultRaycastLayers = -5;
-        public const int IgnoreRaycastLayer = 4;
-        public const int AllLayers = -1;
         public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
         public static bool queriesHitTriggers { get; set; } = true;
         static readonly HashSet<(int, int)> s_ignored = new HashSet<(int, int)>();
-        public static void IgnoreLayerCollision(int a, int b) => IgnoreLayerCollision(a, b, true);
-        public static void IgnoreLayerCollision(int a, int b, bool ignore) { if (ignore) { s_ignored.Add((a, b)); s_ignored.Add((b, a)); } else { s_ignored.Remove((a, b)); s_ignored.Remove((b, a)); } }
-        public static bool GetIgnoreLayerCollision(int a, int b) => s_ignored.Contains((a, b));
-        public static void IgnoreCollision(Collider a, Collider b) { }
-        public static void IgnoreCollision(Collider a, Collider b, bool ignore) { }
 
         public static RaycastHit[] RaycastAll(Ray ray) => RaycastAll(ray.origin, ray.direction, Mathf.Infinity, DefaultRaycastLayers);
         public static RaycastHit[] RaycastAll(Ray ray, float maxDistance) => RaycastAll(ray.origin, ray.direction, maxDistance, DefaultRaycastLayers);
@@ -171,7 +130,7 @@ namespace UnityEngine
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit) => Raycast(new Ray(origin, direction), out hit, Mathf.Infinity, DefaultRaycastLayers);
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance) => Raycast(new Ray(origin, direction), out hit, maxDistance, DefaultRaycastLayers);
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance, int layerMask) => Raycast(new Ray(origin, direction), out hit, maxDistance, layerMask);
-        public static Collider[] OverlapSphere(Vector3 position, float radius) => OverlapSphere(position, radius, AllLayers);
+        public static Collider[] OverlapSphere(Vector3 position, float radius) => OverlapSphere(position, radius, -1);
         public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask)
         {
             var l = new List<Collider>();

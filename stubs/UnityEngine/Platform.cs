@@ -13,15 +13,11 @@ namespace UnityEngine
         public T CallStatic<T>(string methodName, params object[] args) => default;
         public T Get<T>(string fieldName) => default;
         public void Set<T>(string fieldName, T val) { }
+        public void Dispose() { }
         public T GetStatic<T>(string fieldName) => default;
         public void SetStatic<T>(string fieldName, T val) { }
-        public IntPtr GetRawObject() => IntPtr.Zero;
-        public IntPtr GetRawClass() => IntPtr.Zero;
-        public void Dispose() { }
     }
     public class AndroidJavaClass : AndroidJavaObject { public AndroidJavaClass(string className) : base(className) { } }
-    public class AndroidJavaProxy { public readonly string javaInterface; public AndroidJavaProxy(string javaInterface) { this.javaInterface = javaInterface; } }
-    public delegate void AndroidJavaRunnable();
     public static class AndroidJNI
     {
         public static int AttachCurrentThread() => 0;
@@ -29,33 +25,14 @@ namespace UnityEngine
     }
 
     public enum FullScreenMovieControlMode { Full = 0, Minimal = 1, CancelOnInput = 2, Hidden = 3 }
-    public enum FullScreenMovieScalingMode { None = 0, AspectFit = 1, AspectFill = 2, Fill = 3 }
     public static class Handheld
     {
         public static bool PlayFullScreenMovie(string path) => false;
         public static bool PlayFullScreenMovie(string path, Color bgColor) => false;
         public static bool PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode) => false;
-        public static bool PlayFullScreenMovie(string path, Color bgColor, FullScreenMovieControlMode controlMode, FullScreenMovieScalingMode scalingMode) => false;
-        public static void Vibrate() { }
-        public static void StartActivityIndicator() { }
-        public static void StopActivityIndicator() { }
     }
 }
 
-namespace UnityEngine.Events
-{
-    public delegate void UnityAction();
-    public delegate void UnityAction<T0>(T0 arg0);
-    [Serializable]
-    public class UnityEvent
-    {
-        event UnityAction m_calls;
-        public void AddListener(UnityAction call) => m_calls += call;
-        public void RemoveListener(UnityAction call) => m_calls -= call;
-        public void RemoveAllListeners() => m_calls = null;
-        public void Invoke() => m_calls?.Invoke();
-    }
-}
-
+namespace UnityEngine.Events { internal static class NamespaceMarker { } }
 namespace UnityEngine.UI { internal static class NamespaceMarker { } }
 namespace UnityEngine.EventSystems { internal static class NamespaceMarker { } }

@@ -19,11 +19,7 @@ namespace UnityEngine
         public static float unscaledDeltaTime => s_udt;
         public static float realtimeSinceStartup => s_unscaled;
         public static float timeSinceLevelLoad => s_time - s_levelLoadTime;
-        public static float fixedTime => s_time;
-        public static float fixedDeltaTime { get; set; } = 0.02f;
-        public static float maximumDeltaTime { get; set; } = 0.333f;
         public static int frameCount => s_frame;
-        public static int captureFramerate { get; set; }
         internal static void Advance(float step)
         {
             s_frame++;
@@ -37,21 +33,16 @@ namespace UnityEngine
 
     public static class Debug
     {
-        public static bool isDebugBuild => true;
-        public static bool developerConsoleVisible { get; set; }
         static void Write(LogType type, object message, Exception e = null)
         {
             var text = message?.ToString() ?? "Null";
             var w = type == LogType.Log ? Console.Out : Console.Error;
             w.WriteLine((type == LogType.Log ? "" : type + ": ") + text);
-            Application.Report(text, e?.StackTrace ?? "", type);
         }
         public static void Log(object message) => Write(LogType.Log, message);
         public static void Log(object message, Object context) => Write(LogType.Log, message);
-        public static void LogFormat(string format, params object[] args) => Write(LogType.Log, string.Format(format, args));
         public static void LogWarning(object message) => Write(LogType.Warning, message);
         public static void LogWarning(object message, Object context) => Write(LogType.Warning, message);
-        public static void LogWarningFormat(string format, params object[] args) => Write(LogType.Warning, string.Format(format, args));
         public static void LogError(object message) => Write(LogType.Error, message);
         public static void LogError(object message, Object context) => Write(LogType.Error, message);
         public static void LogErrorFormat(string format, params object[] args) => Write(LogType.Error, string.Format(format, args));
@@ -59,37 +50,14 @@ namespace UnityEngine
         public static void LogException(Exception exception, Object context) => LogException(exception);
         public static void Assert(bool condition) { if (!condition) Write(LogType.Assert, "Assertion failed"); }
         public static void Assert(bool condition, object message) { if (!condition) Write(LogType.Assert, message); }
-        public static void DrawLine(Vector3 start, Vector3 end) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
-        public static void DrawLine(Vector3 start, Vector3 end, Color color, float duration) { }
-        public static void DrawRay(Vector3 start, Vector3 dir) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
-        public static void DrawRay(Vector3 start, Vector3 dir, Color color, float duration) { }
         public static void Break() { }
     }
 
     public enum RuntimePlatform { OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, OSXWebPlayer = 3, OSXDashboardPlayer = 4, WindowsWebPlayer = 5, WindowsEditor = 7, IPhonePlayer = 8, Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17 }
-    public enum SystemLanguage { Chinese = 6, English = 10, Japanese = 22, Korean = 23, ChineseSimplified = 40, ChineseTraditional = 41, Unknown = 42 }
-    public enum NetworkReachability { NotReachable = 0, ReachableViaCarrierDataNetwork = 1, ReachableViaLocalAreaNetwork = 2 }
     public enum ThreadPriority { Low = 0, BelowNormal = 1, Normal = 2, High = 4 }
 
     public static class Application
     {
-        public delegate void LogCallback(string condition, string stackTrace, LogType type);
-        public static event LogCallback logMessageReceived;
-        public static event LogCallback logMessageReceivedThreaded;
-        static LogCallback s_legacyLog;
-        public static void RegisterLogCallback(LogCallback handler) => s_legacyLog = handler;
-        public static void RegisterLogCallbackThreaded(LogCallback handler) => s_legacyLog = handler;
-        static bool s_reporting;
-        internal static void Report(string text, string stack, LogType type)
-        {
-            if (s_reporting) return;
-            s_reporting = true;
-            try { logMessageReceived?.Invoke(text, stack, type); logMessageReceivedThreaded?.Invoke(text, stack, type); s_legacyLog?.Invoke(text, stack, type); }
-            finally { s_reporting = false; }
-        }
-
         static string s_dataPath;
         // GAME_DATA, else the nearest folder named "res" walking up from the current directory, then from the program's folder.
         public static string dataPath
@@ -127,25 +95,14 @@ namespace UnityEngine
         public static RuntimePlatform platform => RuntimePlatform.Android;
         public static bool isEditor => false;
         public static bool isPlaying => true;
-        public static bool isMobilePlatform => true;
-        public static bool isWebPlayer => false;
-        public static bool runInBackground { get; set; }
         public static int targetFrameRate { get; set; } = -1;
         public static string version => "1.0";
-        public static string unityVersion => "5.3.0f1";
-        public static string bundleIdentifier => "game.client";
-        public static string identifier => bundleIdentifier;
+        public static string identifier => "game.client";
         public static string productName => "game";
-        public static string companyName => "";
-        public static SystemLanguage systemLanguage => SystemLanguage.ChineseSimplified;
-        public static NetworkReachability internetReachability => NetworkReachability.ReachableViaLocalAreaNetwork;
-        public static ThreadPriority backgroundLoadingPriority { get; set; } = ThreadPriority.Normal;
-        public static readonly List<string> OpenedUrls = new List<string>();
-        public static void OpenURL(string url) { OpenedUrls.Add(url); Debug.Log("OpenURL: " + url); }
+        public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
         public static void Quit() => EngineLoop.QuitRequested = true;
 
         internal static string s_loadedLevelName = "";
-        public static string loadedLevelName => s_loadedLevelName;
         public static int loadedLevel => 0;
         public static bool isLoadingLevel => EngineLoop.s_pendingScene != null;
         public static void LoadLevel(string name) => EngineLoop.s_pendingScene = name ?? "";
@@ -169,15 +126,12 @@ namespace UnityEngine
         public static int height { get; private set; } = 720;
         public static float dpi => 320f;
         public static Resolution currentResolution => new Resolution { width = width, height = height, refreshRate = 60 };
-        public static void SetResolution(int w, int h, bool fullscreen) { width = w; height = h; fullScreen = fullscreen; }
-        public static bool fullScreen { get; set; } = true;
         public static ScreenOrientation orientation { get; set; } = ScreenOrientation.LandscapeLeft;
         public static bool autorotateToPortrait { get; set; }
         public static bool autorotateToPortraitUpsideDown { get; set; }
         public static bool autorotateToLandscapeLeft { get; set; } = true;
         public static bool autorotateToLandscapeRight { get; set; } = true;
         public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-        public static bool showCursor { get; set; } = true;
     }
 
     public static class SystemInfo
@@ -194,8 +148,6 @@ namespace UnityEngine
         public static string graphicsDeviceVersion => "OpenGL ES 3.0";
         public static int graphicsMemorySize => 512;
         public static int graphicsShaderLevel => 30;
-        public static bool supportsImageEffects => true;
-        public static bool supportsRenderTextures => true;
     }
 
     // Kept in <persistentDataPath>/playerprefs.txt, one "key<TAB>type<TAB>value" a line (value escaped).
@@ -247,7 +199,6 @@ namespace UnityEngine
         public static string GetString(string key, string defaultValue) => Prefs.TryGetValue(key, out var v) && v.Item1 == 's' ? v.Item2 : defaultValue;
         public static bool HasKey(string key) => Prefs.ContainsKey(key);
         public static void DeleteKey(string key) { if (Prefs.Remove(key)) Save(); }
-        public static void DeleteAll() { Prefs.Clear(); Save(); }
         internal static void Forget() => s_prefs = null;
     }
 
@@ -268,7 +219,6 @@ namespace UnityEngine
         public Vector2 position { get; set; }
         public Vector2 deltaPosition { get; set; }
         public float deltaTime { get; set; }
-        public int tapCount { get; set; }
         public TouchPhase phase { get; set; }
     }
 
@@ -293,27 +243,10 @@ namespace UnityEngine
         public static bool GetMouseButtonDown(int b) => GetKeyDown(KeyCode.Mouse0 + b);
         public static bool GetMouseButtonUp(int b) => GetKeyUp(KeyCode.Mouse0 + b);
         public static bool GetButton(string name) => s_axes.TryGetValue(name, out var v) && v != 0f;
-        public static bool GetButtonDown(string name) => GetButton(name);
-        public static bool GetButtonUp(string name) => false;
         public static float GetAxis(string name) => s_axes.TryGetValue(name, out var v) ? v : 0f;
-        public static float GetAxisRaw(string name) => GetAxis(name);
         public static Vector3 mousePosition => s_mousePosition;
-        public static bool anyKey => s_frameHeld.Count > 0;
-        public static bool anyKeyDown { get { foreach (var k in s_frameHeld) if (!s_prev.Contains(k)) return true; return false; } }
-        public static string inputString => s_inputString;
         public static int touchCount => s_touches.Length;
         public static Touch[] touches => (Touch[])s_touches.Clone();
         public static Touch GetTouch(int index) => s_touches[index];
-        public static bool multiTouchEnabled { get; set; } = true;
-        public static bool touchSupported => true;
-        public static bool mousePresent => true;
-        public static Vector3 acceleration => Vector3.zero;
-        public static bool imeIsSelected => false;
-        public static string compositionString => "";
-        public static Vector2 compositionCursorPos { get; set; }
-        public static IMECompositionMode imeCompositionMode { get; set; }
-        public static Vector2 mouseScrollDelta => new Vector2(0f, GetAxis("Mouse ScrollWheel"));
-        public static void ResetInputAxes() { s_axes.Clear(); }
     }
-    public enum IMECompositionMode { Auto = 0, On = 1, Off = 2 }
 }
