@@ -51,7 +51,6 @@ namespace UnityEngine
     {
         public float length { get; set; }
         public WrapMode wrapMode { get; set; }
-        public Bounds localBounds { get; set; }
     }
 
     public sealed class AnimationState
@@ -77,13 +76,12 @@ namespace UnityEngine
         public AnimationClip clip { get; set; }
         public WrapMode wrapMode { get; set; }
         public AnimationState this[string name] => m_states.Find(s => s.name == name);
-        public void AddClip(AnimationClip clip, string newName)
+        internal void AddClip(AnimationClip clip, string newName)
         {
             RemoveClip(newName);
             m_states.Add(new AnimationState { clip = clip, name = newName, wrapMode = clip != null && clip.wrapMode != WrapMode.Default ? clip.wrapMode : wrapMode });
         }
-        public void RemoveClip(string clipName) => m_states.RemoveAll(s => s.name == clipName);
-        public void RemoveClip(AnimationClip clip) => m_states.RemoveAll(s => s.clip == clip);
+        internal void RemoveClip(string clipName) => m_states.RemoveAll(s => s.name == clipName);
         AnimationState State(string name)
         {
             var s = this[name];
@@ -106,7 +104,7 @@ namespace UnityEngine
         public IEnumerator GetEnumerator() => m_states.ToArray().GetEnumerator();
     }
 
-    public class RuntimeAnimatorController : Object { public AnimationClip[] animationClips { get; set; } = new AnimationClip[0]; }
+    public class RuntimeAnimatorController : Object { internal AnimationClip[] animationClips { get; set; } = new AnimationClip[0]; }
 
     public struct AnimatorStateInfo
     {
@@ -130,8 +128,6 @@ namespace UnityEngine
         public AnimatorCullingMode cullingMode { get; set; }
         public AnimatorUpdateMode updateMode { get; set; }
         public bool isInitialized => true;
-        public bool isHuman => false;
-        public Vector3 deltaPosition => Vector3.zero;
 
         // Unity hashes names with CRC32; so does this.
         public static int StringToHash(string name)
@@ -173,23 +169,9 @@ namespace UnityEngine
             return new AnimatorStateInfo { m_hash = s.hash, m_len = s.length, m_speed = speed, m_norm = s.length > 0f ? t / s.length : 1f };
         }
 
-        public void SetBool(string name, bool v) => m_params[StringToHash(name)] = v;
-        public void SetBool(int id, bool v) => m_params[id] = v;
-        public bool GetBool(string name) => GetBool(StringToHash(name));
-        public bool GetBool(int id) => m_params.TryGetValue(id, out var v) && v is bool b && b;
         public void SetFloat(string name, float v) => m_params[StringToHash(name)] = v;
         public void SetFloat(int id, float v) => m_params[id] = v;
         public void SetFloat(string name, float v, float dampTime, float deltaTime) => SetFloat(name, v);
-        public float GetFloat(string name) => GetFloat(StringToHash(name));
-        public float GetFloat(int id) => m_params.TryGetValue(id, out var v) && v is float f ? f : 0f;
-        public void SetInteger(string name, int v) => m_params[StringToHash(name)] = v;
-        public void SetInteger(int id, int v) => m_params[id] = v;
-        public int GetInteger(string name) => GetInteger(StringToHash(name));
-        public int GetInteger(int id) => m_params.TryGetValue(id, out var v) && v is int i ? i : 0;
-        public void SetTrigger(string name) => m_params[StringToHash(name)] = "trigger";
-        public void SetTrigger(int id) => m_params[id] = "trigger";
-        public void ResetTrigger(string name) => m_params.Remove(StringToHash(name));
-        public void ResetTrigger(int id) => m_params.Remove(id);
         public void Update(float deltaTime) { }
     }
 }

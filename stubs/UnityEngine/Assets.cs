@@ -42,9 +42,6 @@ namespace UnityEngine
         public static ResourceRequest LoadAsync(string path) => new ResourceRequest(Load(path));
         public static ResourceRequest LoadAsync(string path, Type type) => new ResourceRequest(Load(path, type));
         public static ResourceRequest LoadAsync<T>(string path) where T : Object => new ResourceRequest(Load(path, typeof(T)));
-        public static Object[] LoadAll(string path) => LoadAll(path, typeof(Object));
-        public static Object[] LoadAll(string path, Type type) => AssetFiles.LoadAll(Path.Combine(Application.dataPath, "Resources"), path, type);
-        public static T[] LoadAll<T>(string path) where T : Object { var l = new List<T>(); foreach (var o in LoadAll(path, typeof(T))) if (o is T t) l.Add(t); return l.ToArray(); }
         public static void UnloadAsset(Object assetToUnload) => AssetFiles.Forget(assetToUnload);
         public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation(false);
         public static T[] FindObjectsOfTypeAll<T>() where T : Object => Object.FindObjectsOfType<T>();
@@ -138,24 +135,6 @@ namespace UnityEngine
         }
         static Object Pick(Object o, Type type) => o is GameObject go && typeof(Component).IsAssignableFrom(type) ? go.GetComponent(type) : type.IsInstanceOfType(o) ? o : null;
 
-        internal static Object[] LoadAll(string root, string folder, Type type)
-        {
-            var l = new List<Object>();
-            var dir = Path.Combine(root, (folder ?? "").Replace('\\', '/'));
-            if (!Directory.Exists(dir)) return l.ToArray();
-            var files = Directory.GetFiles(dir, "*", SearchOption.AllDirectories);
-            Array.Sort(files, StringComparer.Ordinal);
-            var seen = new HashSet<string>();
-            foreach (var f in files)
-            {
-                var rel = Path.GetRelativePath(root, f).Replace('\\', '/');
-                rel = rel.Substring(0, rel.Length - Path.GetExtension(rel).Length);
-                if (!seen.Add(rel)) continue;
-                var o = Load(root, rel, type);
-                if (o != null && type.IsInstanceOfType(o)) l.Add(o);
-            }
-            return l.ToArray();
-        }
         internal static void Clear() { s_cache.Clear(); s_warned.Clear(); }
         internal static void Forget(Object o) { foreach (var k in new List<string>(s_cache.Keys)) if (ReferenceEquals(s_cache[k], o)) s_cache.Remove(k); }
     }
@@ -199,8 +178,6 @@ namespace UnityEngine
         public Object LoadAsset(string name, Type type) { var rel = Rel(name); return rel == null ? null : AssetFiles.Load(m_root, rel, type); }
         public AssetBundleRequest LoadAsync(string name, Type type) => new AssetBundleRequest(LoadAsset(name, type), null);
         public AssetBundleRequest LoadAssetAsync<T>(string name) => new AssetBundleRequest(LoadAsset(name, typeof(T)), null);
-        public Object[] LoadAll() => LoadAll(typeof(Object));
-        public Object[] LoadAll(Type type) => m_root == null ? new Object[0] : AssetFiles.LoadAll(m_root, "", type);
         public void Unload(bool unloadAllLoadedObjects) { m_destroyed = true; }
     }
 

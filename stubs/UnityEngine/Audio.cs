@@ -29,13 +29,10 @@ namespace UnityEngine
         public bool mute { get; set; }
         public bool playOnAwake { get; set; } = true;
         public int priority { get; set; } = 128;
-        public float spatialBlend { get; set; }
-        public float panStereo { get; set; }
-        public float pan { get => panStereo; set => panStereo = value; }
-        public float panLevel { get => spatialBlend; set => spatialBlend = value; }
+        public float pan { get; set; }
+        public float panLevel { get; set; }
         public float spread { get; set; }
         public bool bypassListenerEffects { get; set; }
-        public float maxDistance { get; set; } = 500f;
         public float dopplerLevel { get; set; } = 1f;
         public bool ignoreListenerVolume { get; set; }
         public bool ignoreListenerPause { get; set; }
@@ -57,7 +54,6 @@ namespace UnityEngine
             public Vector3 position { get; set; }
             public Vector3 velocity { get; set; }
             public float lifetime { get; set; }
-            public float startLifetime { get; set; }
             public float size { get; set; }
             public float startSize { get => size; set => size = value; }
             public float rotation { get; set; }
@@ -70,14 +66,13 @@ namespace UnityEngine
         public float duration { get; set; } = 5f;
         public bool loop { get; set; } = true;
         public bool playOnAwake { get; set; } = true;
-        public float startLifetime { get; set; } = 5f;
         public float startSpeed { get; set; } = 5f;
         public float startSize { get; set; } = 1f;
         public Color startColor { get; set; } = Color.white;
         public uint randomSeed { get; set; }
         public float time { get => m_playing ? Time.time - m_start : 0f; set => m_start = Time.time - value; }
         public int particleCount => m_particles.Length;
-        public bool isPlaying => m_playing && !m_paused && (loop || time < duration + startLifetime);
+        public bool isPlaying => m_playing && !m_paused && (loop || time < duration);
         ParticleSystem[] Tree(bool withChildren) => withChildren ? GetComponentsInChildren<ParticleSystem>(true) : new[] { this };
         public void Play() => Play(true);
         public void Play(bool withChildren) { foreach (var p in Tree(withChildren)) { p.m_playing = true; p.m_paused = false; p.m_start = Time.time; } }
@@ -87,11 +82,6 @@ namespace UnityEngine
         public void Pause(bool withChildren) { foreach (var p in Tree(withChildren)) p.m_paused = true; }
         public void Clear() => Clear(true);
         public void Clear(bool withChildren) { foreach (var p in Tree(withChildren)) p.m_particles = new Particle[0]; }
-        public void Simulate(float t) => Simulate(t, true, true);
-        public void Simulate(float t, bool withChildren) => Simulate(t, withChildren, true);
-        public void Simulate(float t, bool withChildren, bool restart) { foreach (var p in Tree(withChildren)) { p.m_playing = true; p.m_paused = true; p.m_start = Time.time - t; } }
-        public bool IsAlive() => IsAlive(true);
-        public bool IsAlive(bool withChildren) { foreach (var p in Tree(withChildren)) if (p.isPlaying || p.particleCount > 0) return true; return false; }
         public int GetParticles(Particle[] particles) { int n = Math.Min(particles.Length, m_particles.Length); Array.Copy(m_particles, particles, n); return n; }
         public void SetParticles(Particle[] particles, int size) { m_particles = new Particle[size]; Array.Copy(particles, m_particles, size); }
     }

@@ -130,14 +130,5 @@ namespace UnityEngine
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit) => Raycast(new Ray(origin, direction), out hit, Mathf.Infinity, DefaultRaycastLayers);
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance) => Raycast(new Ray(origin, direction), out hit, maxDistance, DefaultRaycastLayers);
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hit, float maxDistance, int layerMask) => Raycast(new Ray(origin, direction), out hit, maxDistance, layerMask);
-        public static Collider[] OverlapSphere(Vector3 position, float radius) => OverlapSphere(position, radius, -1);
-        public static Collider[] OverlapSphere(Vector3 position, float radius, int layerMask)
-        {
-            var l = new List<Collider>();
-            foreach (var go in EngineLoop.SceneObjects())
-                if (go.activeInHierarchy && (layerMask & (1 << go.layer)) != 0)
-                    foreach (var c in go.m_components) if (c is Collider col && Object.Alive(col) && col.enabled && col.bounds.SqrDistance(position) <= radius * radius) l.Add(col);
-            return l.ToArray();
-        }
     }
 }

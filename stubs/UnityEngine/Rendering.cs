@@ -45,7 +45,6 @@ namespace UnityEngine
         public void SetColor(string n, Color v) => m_props[n] = v;
         public Color GetColor(string n) => Get(n, Color.white);
         public void SetFloat(string n, float v) => m_props[n] = v;
-        public float GetFloat(string n) => Get(n, 0f);
         public void SetInt(string n, int v) => m_props[n] = (float)v;
         public int GetInt(string n) => (int)Get(n, 0f);
         public void SetVector(string n, Vector4 v) => m_props[n] = v;
@@ -79,18 +78,13 @@ namespace UnityEngine
         static Color[] Fill(int n, Color c) { var a = new Color[n]; for (int i = 0; i < n; i++) a[i] = c; return a; }
         public bool Resize(int w, int h) { width = Math.Max(0, w); height = Math.Max(0, h); m_pixels = new Color32[width * height]; return true; }
         public bool Resize(int w, int h, TextureFormat f, bool mip) { format = f; return Resize(w, h); }
-        public Color GetPixel(int x, int y) { if (width == 0 || height == 0) return Color.clear; x = Mathf.Clamp(x, 0, width - 1); y = Mathf.Clamp(y, 0, height - 1); return m_pixels[y * width + x]; }
         public void SetPixel(int x, int y, Color c) { if (x >= 0 && y >= 0 && x < width && y < height) m_pixels[y * width + x] = c; }
-        public Color[] GetPixels() { var r = new Color[m_pixels.Length]; for (int i = 0; i < r.Length; i++) r[i] = m_pixels[i]; return r; }
-        public Color[] GetPixels(int x, int y, int w, int h) { var r = new Color[w * h]; for (int j = 0; j < h; j++) for (int i = 0; i < w; i++) r[j * w + i] = GetPixel(x + i, y + j); return r; }
-        public void SetPixels(Color[] colors) { for (int i = 0; i < m_pixels.Length && i < colors.Length; i++) m_pixels[i] = colors[i]; }
-        public void SetPixels(int x, int y, int w, int h, Color[] colors) { for (int j = 0; j < h; j++) for (int i = 0; i < w; i++) SetPixel(x + i, y + j, colors[j * w + i]); }
         public void Apply() { }
         public void Apply(bool updateMipmaps) { }
         public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
         // No image decoder: the bytes are kept; the size stays as it was.
         public byte[] rawBytes { get; private set; }
-        public bool LoadImage(byte[] data) { rawBytes = data; return data != null; }
+        internal bool LoadImage(byte[] data) { rawBytes = data; return data != null; }
     }
 
     public class Cubemap : Texture { public Cubemap(int size, TextureFormat format, bool mipmap) { width = height = size; } }
@@ -104,8 +98,6 @@ namespace UnityEngine
         bool m_created;
         public bool Create() => m_created = true;
         public void Release() => m_created = false;
-        public static RenderTexture GetTemporary(int width, int height) => new RenderTexture(width, height, 0);
-        public static RenderTexture GetTemporary(int width, int height, int depth) => new RenderTexture(width, height, depth);
     }
 
     public sealed class Sprite : Object
@@ -175,31 +167,20 @@ namespace UnityEngine
     {
         public Mesh sharedMesh { get; set; }
         public Transform[] bones { get; set; } = new Transform[0];
-        public Bounds localBounds { get; set; }
         public void BakeMesh(Mesh mesh) { }
     }
     public class LineRenderer : Renderer
     {
-        Vector3[] m_positions = new Vector3[0];
-        public float startWidth { get; set; } = 1f;
-        public float endWidth { get; set; } = 1f;
-        public Color startColor { get; set; } = Color.white;
-        public int positionCount { get => m_positions.Length; set => Array.Resize(ref m_positions, Math.Max(0, value)); }
+        Vector3[] m_positions = new Vector3[2];
         public void SetPosition(int index, Vector3 p) => m_positions[index] = p;
         public Vector3 GetPosition(int index) => m_positions[index];
     }
-    public class TrailRenderer : Renderer
-    {
-        public float time { get; set; } = 5f;
-        public float startWidth { get; set; } = 1f;
-        public float endWidth { get; set; } = 1f;
-        public void Clear() { }
-    }
+    public class TrailRenderer : Renderer { public float time { get; set; } = 5f; }
 
     public class Camera : Behaviour
     {
         public float fieldOfView { get; set; } = 60f;
-        public bool orthographic { get; set; }
+        internal bool orthographic { get; set; }
         public float orthographicSize { get; set; } = 5f;
         public float nearClipPlane { get; set; } = 0.3f;
         public float farClipPlane { get; set; } = 1000f;
@@ -213,7 +194,7 @@ namespace UnityEngine
         public float aspect { get => m_aspect ?? (pixelHeight > 0 ? pixelWidth / pixelHeight : 1f); set => m_aspect = value; }
         float TargetW => targetTexture != null ? targetTexture.width : Screen.width;
         float TargetH => targetTexture != null ? targetTexture.height : Screen.height;
-        public Rect pixelRect { get => new Rect(rect.x * TargetW, rect.y * TargetH, rect.width * TargetW, rect.height * TargetH); set => rect = new Rect(value.x / TargetW, value.y / TargetH, value.width / TargetW, value.height / TargetH); }
+        internal Rect pixelRect { get => new Rect(rect.x * TargetW, rect.y * TargetH, rect.width * TargetW, rect.height * TargetH); set => rect = new Rect(value.x / TargetW, value.y / TargetH, value.width / TargetW, value.height / TargetH); }
         public float pixelWidth => pixelRect.width;
         public float pixelHeight => pixelRect.height;
 

@@ -103,7 +103,7 @@ namespace UnityEngine
         public static void Quit() => EngineLoop.QuitRequested = true;
 
         internal static string s_loadedLevelName = "";
-        public static int loadedLevel => 0;
+        internal static int loadedLevel => 0;
         public static bool isLoadingLevel => EngineLoop.s_pendingScene != null;
         public static void LoadLevel(string name) => EngineLoop.s_pendingScene = name ?? "";
         public static void LoadLevel(int index) => LoadLevel(index.ToString());
@@ -217,7 +217,6 @@ namespace UnityEngine
     {
         public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public Vector2 deltaPosition { get; set; }
         public float deltaTime { get; set; }
         public TouchPhase phase { get; set; }
     }

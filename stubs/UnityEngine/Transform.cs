@@ -49,11 +49,6 @@ namespace UnityEngine
         public Vector3 TransformVector(Vector3 v) => localToWorldMatrix.MultiplyVector(v);
         public Vector3 InverseTransformVector(Vector3 v) => worldToLocalMatrix.MultiplyVector(v);
 
-        public void Translate(Vector3 t) => Translate(t, Space.Self);
-        public void Translate(Vector3 t, Space relativeTo) { if (relativeTo == Space.World) position += t; else position += TransformDirection(t); }
-        public void Translate(float x, float y, float z) => Translate(new Vector3(x, y, z), Space.Self);
-        public void Translate(float x, float y, float z, Space relativeTo) => Translate(new Vector3(x, y, z), relativeTo);
-        public void Translate(Vector3 t, Transform relativeTo) { if (relativeTo != null) position += relativeTo.TransformDirection(t); else position += t; }
         public void Rotate(Vector3 euler) => Rotate(euler, Space.Self);
         public void Rotate(Vector3 euler, Space relativeTo) { var q = Quaternion.Euler(euler); if (relativeTo == Space.Self) localRotation = m_localRotation * q; else rotation = q * rotation; }
         public void Rotate(float x, float y, float z) => Rotate(new Vector3(x, y, z), Space.Self);
@@ -71,8 +66,7 @@ namespace UnityEngine
         public int childCount => m_children.Count;
         public int GetChildCount() => m_children.Count;
         public Transform GetChild(int index) => m_children[index];
-        public void SetParent(Transform p) => SetParent(p, true);
-        public void SetParent(Transform p, bool worldPositionStays)
+        internal void SetParent(Transform p, bool worldPositionStays)
         {
             if (p == m_parent) return;
             for (var t = p; t != null; t = t.m_parent) if (t == this) { Debug.LogError("SetParent: cannot make a transform its own ancestor"); return; }
@@ -114,7 +108,6 @@ namespace UnityEngine
         }
         public Transform FindChild(string name) => Find(name);
         public bool IsChildOf(Transform p) { for (var t = this; t != null; t = t.m_parent) if (t == p) return true; return false; }
-        public void SetSiblingIndex(int i) { if (m_parent == null) return; var l = m_parent.m_children; l.Remove(this); l.Insert(Mathf.Clamp(i, 0, l.Count), this); }
         public IEnumerator GetEnumerator() => m_children.ToArray().GetEnumerator();
     }
 }
