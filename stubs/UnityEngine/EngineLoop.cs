@@ -207,17 +207,22 @@ namespace UnityEngine
         }
 
         static readonly Dictionary<string, Type> s_types = new Dictionary<string, Type>();
-        // Finds a type by (full or short) name in every loaded assembly.
-        public static Type FindType(string name)
+        // Finds a type by full or short name in every loaded assembly; a full name, then a component, wins.
+        internal static Type FindType(string name)
         {
             if (string.IsNullOrEmpty(name)) return null;
             if (s_types.TryGetValue(name, out var t)) return t;
+            int best = 0;
             foreach (var a in AppDomain.CurrentDomain.GetAssemblies())
             {
                 Type[] types;
                 try { types = a.GetTypes(); } catch (ReflectionTypeLoadException e) { types = e.Types; }
-                foreach (var ty in types) if (ty != null && (ty.FullName == name || ty.Name == name)) { t = ty; if (ty.FullName == name) break; }
-                if (t != null && t.FullName == name) break;
+                foreach (var ty in types)
+                {
+                    if (ty == null || (ty.FullName != name && ty.Name != name)) continue;
+                    int score = ty.FullName == name ? 3 : typeof(Component).IsAssignableFrom(ty) ? 2 : 1;
+                    if (score > best) { best = score; t = ty; }
+                }
             }
             if (t != null) s_types[name] = t;
             return t;
