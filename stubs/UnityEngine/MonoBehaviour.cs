@@ -36,7 +36,7 @@ namespace UnityEngine
                 if (m_stopped) return;
                 if (!moved) { m_stack.Pop(); continue; }
                 var cur = top.Current;
-                if (cur is IEnumerator nested && !(cur is WWW)) { m_stack.Push(nested); continue; }
+                if (cur is IEnumerator nested) { m_stack.Push(nested); continue; }
                 m_wait = cur;
                 m_frame = Time.frameCount;
                 if (cur is WaitForSeconds ws) m_until = Time.time + ws.m_Seconds;
