@@ -12,23 +12,16 @@ namespace UnityEngine
     [Serializable]
     public struct Keyframe
     {
-        public float time { get; set; }
-        public float value { get; set; }
-        public float inTangent { get; set; }
-        public float outTangent { get; set; }
-        public Keyframe(float time, float value) : this(time, value, 0f, 0f) { }
-        public Keyframe(float time, float value, float inTangent, float outTangent) { this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent; }
+        internal float time, value, inTangent, outTangent;
+        internal Keyframe(float time, float value, float inTangent, float outTangent) { this.time = time; this.value = value; this.inTangent = inTangent; this.outTangent = outTangent; }
     }
 
+    // The keys come from a view file ("keys=[(t,v), (t,v,in,out)]"); Evaluate interpolates them.
     [Serializable]
     public class AnimationCurve
     {
         List<Keyframe> m_keys = new List<Keyframe>();
-        public AnimationCurve() { }
-        public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
-        public Keyframe[] keys { get => m_keys.ToArray(); set { m_keys = new List<Keyframe>(value ?? new Keyframe[0]); m_keys.Sort((a, b) => a.time.CompareTo(b.time)); } }
-        public int length => m_keys.Count;
-        public Keyframe this[int i] => m_keys[i];
+        internal Keyframe[] keys { get => m_keys.ToArray(); set { m_keys = new List<Keyframe>(value ?? new Keyframe[0]); m_keys.Sort((a, b) => a.time.CompareTo(b.time)); } }
         // Cubic Hermite between keys, as Unity evaluates curves.
         public float Evaluate(float t)
         {
@@ -42,10 +35,7 @@ namespace UnityEngine
             float s = (t - a.time) / dt, s2 = s * s, s3 = s2 * s;
             return (2 * s3 - 3 * s2 + 1) * a.value + (s3 - 2 * s2 + s) * dt * a.outTangent + (-2 * s3 + 3 * s2) * b.value + (s3 - s2) * dt * b.inTangent;
         }
-        public static AnimationCurve Linear(float t0, float v0, float t1, float v1) { float tan = t1 != t0 ? (v1 - v0) / (t1 - t0) : 0f; return new AnimationCurve(new Keyframe(t0, v0, 0f, tan), new Keyframe(t1, v1, tan, 0f)); }
-        public static AnimationCurve EaseInOut(float t0, float v0, float t1, float v1) => new AnimationCurve(new Keyframe(t0, v0), new Keyframe(t1, v1));
     }
-
 
     public sealed class AnimationClip : Object
     {
@@ -61,7 +51,6 @@ namespace UnityEngine
         public string name { get; set; }
         public bool enabled { get => m_playing; set => m_playing = value; }
         public float speed { get; set; } = 1f;
-        public float weight { get; set; } = 1f;
         public int layer { get; set; }
         public WrapMode wrapMode { get; set; }
         public float length => clip != null ? clip.length : 0f;
@@ -110,7 +99,6 @@ namespace UnityEngine
     {
         internal int m_hash, m_tag; internal float m_norm, m_len, m_speed; internal bool m_loop;
         public bool IsName(string name) => Animator.StringToHash(name) == m_hash || Animator.StringToHash(name.Substring(name.LastIndexOf('.') + 1)) == m_hash;
-        public int fullPathHash => m_hash;
         public float normalizedTime => m_norm;
         public float length => m_len;
         public float speed => m_speed;
@@ -127,7 +115,6 @@ namespace UnityEngine
         public bool applyRootMotion { get; set; }
         public AnimatorCullingMode cullingMode { get; set; }
         public AnimatorUpdateMode updateMode { get; set; }
-        public bool isInitialized => true;
 
         // Unity hashes names with CRC32; so does this.
         public static int StringToHash(string name)

@@ -44,7 +44,6 @@ namespace UnityEngine
         public static ResourceRequest LoadAsync<T>(string path) where T : Object => new ResourceRequest(Load(path, typeof(T)));
         public static void UnloadAsset(Object assetToUnload) => AssetFiles.Forget(assetToUnload);
         public static AsyncOperation UnloadUnusedAssets() => new AsyncOperation(false);
-        public static T[] FindObjectsOfTypeAll<T>() where T : Object => Object.FindObjectsOfType<T>();
     }
 
     // Finding and reading asset files under a root folder (case-insensitive, like Unity's asset paths).
@@ -177,7 +176,6 @@ namespace UnityEngine
         public T LoadAsset<T>(string name) where T : Object => LoadAsset(name, typeof(T)) as T;
         public Object LoadAsset(string name, Type type) { var rel = Rel(name); return rel == null ? null : AssetFiles.Load(m_root, rel, type); }
         public AssetBundleRequest LoadAsync(string name, Type type) => new AssetBundleRequest(LoadAsset(name, type), null);
-        public AssetBundleRequest LoadAssetAsync<T>(string name) => new AssetBundleRequest(LoadAsset(name, typeof(T)), null);
         public void Unload(bool unloadAllLoadedObjects) { m_destroyed = true; }
     }
 
@@ -213,24 +211,23 @@ namespace UnityEngine
         public WWW(string url, byte[] postData) : this(url, postData, null) { }
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
-            this.url = url ?? "";
-            if (this.url.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || this.url.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
+            url = url ?? "";
+            if (url.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || url.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
             { error = "Cannot connect to destination host (no network)"; return; }
-            m_path = this.url.StartsWith("file://", StringComparison.OrdinalIgnoreCase) ? Uri.UnescapeDataString(this.url.Substring(7)) : this.url;
+            m_path = url.StartsWith("file://", StringComparison.OrdinalIgnoreCase) ? Uri.UnescapeDataString(url.Substring(7)) : url;
             if (m_path.StartsWith("/") && m_path.Length > 2 && m_path[2] == ':') m_path = m_path.Substring(1);
             if (File.Exists(m_path)) m_bytes = File.ReadAllBytes(m_path);
             else if (!Directory.Exists(m_path)) error = "Couldn't open file " + m_path;
         }
-        public string url { get; }
         public string error { get; }
         public bool isDone => true;
         public float progress => 1f;
         public byte[] bytes => m_bytes;
         public string text { get { var s = Encoding.UTF8.GetString(m_bytes); return s.Length > 0 && s[0] == '\uFEFF' ? s.Substring(1) : s; } }
         public AssetBundle assetBundle => error != null ? null : m_bundle ?? (m_bundle = AssetBundle.FromUrlFile(m_path, m_bytes));
-        public Texture2D texture { get { var t = new Texture2D(4, 4) { name = Path.GetFileNameWithoutExtension(m_path ?? url) }; t.LoadImage(m_bytes); return t; } }
+        public Texture2D texture { get { var t = new Texture2D(4, 4) { name = Path.GetFileNameWithoutExtension(m_path ?? "") }; t.LoadImage(m_bytes); return t; } }
         public AudioClip audioClip => GetAudioClip(false);
-        public AudioClip GetAudioClip(bool threeD) => new AudioClip { name = Path.GetFileNameWithoutExtension(m_path ?? url) };
+        public AudioClip GetAudioClip(bool threeD) => new AudioClip { name = Path.GetFileNameWithoutExtension(m_path ?? "") };
         public AudioClip GetAudioClip(bool threeD, bool stream) => GetAudioClip(threeD);
         public void Dispose() { }
     }

@@ -7,16 +7,11 @@ namespace UnityEngine
     public sealed class AudioClip : Object
     {
         public float length { get; set; }
-        public int samples { get; set; }
-        public int channels { get; set; } = 1;
-        public int frequency { get; set; } = 44100;
-        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) => new AudioClip { name = name, samples = lengthSamples, channels = channels, frequency = frequency, length = frequency > 0 ? (float)lengthSamples / frequency : 0f };
     }
 
     public sealed class AudioListener : Behaviour
     {
         public static float volume { get; set; } = 1f;
-        public static bool pause { get; set; }
     }
 
     public sealed class AudioSource : Behaviour
@@ -24,7 +19,6 @@ namespace UnityEngine
         float m_start; bool m_playing, m_paused;
         public AudioClip clip { get; set; }
         public float volume { get; set; } = 1f;
-        public float pitch { get; set; } = 1f;
         public bool loop { get; set; }
         public bool mute { get; set; }
         public bool playOnAwake { get; set; } = true;
@@ -52,14 +46,11 @@ namespace UnityEngine
         public struct Particle
         {
             public Vector3 position { get; set; }
-            public Vector3 velocity { get; set; }
-            public float lifetime { get; set; }
             public float size { get; set; }
             public float startSize { get => size; set => size = value; }
             public float rotation { get; set; }
             public Color32 color { get; set; }
             public Color32 startColor { get => color; set => color = value; }
-            public uint randomSeed { get; set; }
         }
         Particle[] m_particles = new Particle[0];
         float m_start; bool m_playing, m_paused;
@@ -69,7 +60,6 @@ namespace UnityEngine
         public float startSpeed { get; set; } = 5f;
         public float startSize { get; set; } = 1f;
         public Color startColor { get; set; } = Color.white;
-        public uint randomSeed { get; set; }
         public float time { get => m_playing ? Time.time - m_start : 0f; set => m_start = Time.time - value; }
         public int particleCount => m_particles.Length;
         public bool isPlaying => m_playing && !m_paused && (loop || time < duration);

@@ -14,7 +14,7 @@
 //   EngineLoop.SceneLoader            called with the scene name when Application.LoadLevel(Async) takes effect
 //                                     (after the objects not marked DontDestroyOnLoad are destroyed).
 //   Input:  EngineLoop.SetKey(KeyCode, bool down), SetMousePosition(Vector3), SetMouseButton(int, bool down),
-//           SetTouches(params Touch[]), SetAxis(string, float), SetInputString(string). Key/button "Down"/"Up"
+//           SetTouches(params Touch[]). Key/button "Down"/"Up"
 //           edges are seen by Input for the one frame after the change.
 using System;
 using System.Collections.Generic;
@@ -148,8 +148,6 @@ namespace UnityEngine
         public static void SetMousePosition(Vector3 position) => Input.s_mousePosition = position;
         public static void SetMouseButton(int button, bool down) => Input.SetKey(KeyCode.Mouse0 + button, down);
         public static void SetTouches(params Touch[] touches) => Input.s_touches = touches ?? new Touch[0];
-        public static void SetAxis(string axis, float value) => Input.s_axes[axis] = value;
-        public static void SetInputString(string s) => Input.s_inputString = s ?? "";
 
         // ---- registry ----
         internal static void Register(GameObject go) => s_objects.Add(go);

@@ -39,7 +39,6 @@ namespace UnityEngine
         public bool isStatic { get; set; }
         public bool activeSelf => m_activeSelf;
         public bool activeInHierarchy { get { for (var t = m_transform; t != null; t = t.m_parent) if (!t.m_gameObject.m_activeSelf) return false; return true; } }
-        public bool active { get => activeInHierarchy; set => SetActive(value); }
         public void SetActiveRecursively(bool state) { foreach (var t in m_transform.m_children.ToArray()) t.gameObject.SetActiveRecursively(state); SetActive(state); }
 
         public void SetActive(bool value)

@@ -9,7 +9,7 @@ namespace UnityEngine
     {
         public bool enabled { get; set; } = true;
         public bool isTrigger { get; set; }
-        public Bounds bounds { get { var (c, e) = WorldBox(); return new Bounds(c, e * 2f); } }
+        internal Bounds bounds { get { var (c, e) = WorldBox(); return new Bounds(c, e * 2f); } }
         internal virtual (Vector3 center, Vector3 extents) LocalBox() => (Vector3.zero, Vector3.zero);
         (Vector3, Vector3) WorldBox()
         {
@@ -54,8 +54,7 @@ namespace UnityEngine
         public float radius { get; set; } = 0.5f;
         public float height { get; set; } = 2f;
         public Vector3 center { get; set; }
-        public Vector3 velocity { get; private set; }
-        public CollisionFlags Move(Vector3 motion) { transform.position += motion; velocity = Time.deltaTime > 0 ? motion / Time.deltaTime : Vector3.zero; return CollisionFlags.None; }
+        public CollisionFlags Move(Vector3 motion) { transform.position += motion; return CollisionFlags.None; }
         internal override (Vector3, Vector3) LocalBox() => (center, new Vector3(radius, height * 0.5f, radius));
     }
     [Flags] public enum CollisionFlags { None = 0, Sides = 1, Above = 2, Below = 4 }
@@ -76,9 +75,7 @@ namespace UnityEngine
 
     public class Rigidbody : Component
     {
-        public Vector3 velocity { get; set; }
         public float mass { get; set; } = 1f;
-        public float drag { get; set; }
         public bool useGravity { get; set; } = true;
         public Vector3 position { get => transform.position; set => transform.position = value; }
         public Quaternion rotation { get => transform.rotation; set => transform.rotation = value; }
@@ -98,9 +95,9 @@ namespace UnityEngine
 
     public static class Physics
     {
-        public const int DefaultRaycastLayers = -5;
+        internal const int DefaultRaycastLayers = -5;
         public static Vector3 gravity { get; set; } = new Vector3(0f, -9.81f, 0f);
-        public static bool queriesHitTriggers { get; set; } = true;
+        internal static bool queriesHitTriggers { get; set; } = true;
         static readonly HashSet<(int, int)> s_ignored = new HashSet<(int, int)>();
 
         public static RaycastHit[] RaycastAll(Ray ray) => RaycastAll(ray.origin, ray.direction, Mathf.Infinity, DefaultRaycastLayers);

@@ -15,7 +15,6 @@ namespace UnityEngine
         public void Set<T>(string fieldName, T val) { }
         public void Dispose() { }
         public T GetStatic<T>(string fieldName) => default;
-        public void SetStatic<T>(string fieldName, T val) { }
     }
     public class AndroidJavaClass : AndroidJavaObject { public AndroidJavaClass(string className) : base(className) { } }
     public static class AndroidJNI

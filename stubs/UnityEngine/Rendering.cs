@@ -51,7 +51,6 @@ namespace UnityEngine
         public Vector4 GetVector(string n) => Get(n, Vector4.zero);
         public void SetTexture(string n, Texture v) => m_props[n] = v;
         public Texture GetTexture(string n) => Get<Texture>(n, null);
-        public Vector2 GetTextureScale(string n) => Get(n + "_ST.scale", Vector2.one);
         public void SetMatrix(string n, Matrix4x4 v) => m_props[n] = v;
         public void SetColor(int id, Color v) => m_props["#" + id] = v;
         public void SetFloat(int id, float v) => m_props["#" + id] = v;
@@ -83,7 +82,7 @@ namespace UnityEngine
         public void Apply(bool updateMipmaps) { }
         public void Apply(bool updateMipmaps, bool makeNoLongerReadable) { }
         // No image decoder: the bytes are kept; the size stays as it was.
-        public byte[] rawBytes { get; private set; }
+        internal byte[] rawBytes { get; private set; }
         internal bool LoadImage(byte[] data) { rawBytes = data; return data != null; }
     }
 
@@ -94,7 +93,6 @@ namespace UnityEngine
         public RenderTexture(int width, int height, int depth) { this.width = width; this.height = height; this.depth = depth; }
         public int depth { get; set; }
         public bool isPowerOfTwo { get; set; }
-        public static RenderTexture active { get; set; }
         bool m_created;
         public bool Create() => m_created = true;
         public void Release() => m_created = false;
@@ -115,7 +113,6 @@ namespace UnityEngine
         public Font() { }
         public Font(string name) { this.name = name; }
         public Material material { get; set; }
-        public bool dynamic => true;
         public int fontSize { get; set; } = 16;
         public bool HasCharacter(char c) => true;
     }
@@ -160,13 +157,11 @@ namespace UnityEngine
         public Bounds bounds { get { var p = transform != null ? transform.position : Vector3.zero; return new Bounds(p, Vector3.zero); } }
         public bool castShadows { get; set; }
         public bool receiveShadows { get; set; }
-        public int sortingOrder { get; set; }
     }
     public class MeshRenderer : Renderer { }
     public class SkinnedMeshRenderer : Renderer
     {
         public Mesh sharedMesh { get; set; }
-        public Transform[] bones { get; set; } = new Transform[0];
         public void BakeMesh(Mesh mesh) { }
     }
     public class LineRenderer : Renderer
@@ -211,12 +206,12 @@ namespace UnityEngine
             if (h == 0f) return new Vector3(0.5f, 0.5f, l.z);
             return new Vector3(l.x / (h * aspect) * 0.5f + 0.5f, l.y / h * 0.5f + 0.5f, l.z);
         }
-        public Vector3 ViewportToWorldPoint(Vector3 v) { float h = HalfH(v.z); return FromLocal(new Vector3((v.x - 0.5f) * 2f * h * aspect, (v.y - 0.5f) * 2f * h, v.z)); }
-        public Vector3 ViewportToScreenPoint(Vector3 v) { var r = pixelRect; return new Vector3(r.x + v.x * r.width, r.y + v.y * r.height, v.z); }
-        public Vector3 ScreenToViewportPoint(Vector3 s) { var r = pixelRect; return new Vector3(r.width != 0 ? (s.x - r.x) / r.width : 0f, r.height != 0 ? (s.y - r.y) / r.height : 0f, s.z); }
+        internal Vector3 ViewportToWorldPoint(Vector3 v) { float h = HalfH(v.z); return FromLocal(new Vector3((v.x - 0.5f) * 2f * h * aspect, (v.y - 0.5f) * 2f * h, v.z)); }
+        internal Vector3 ViewportToScreenPoint(Vector3 v) { var r = pixelRect; return new Vector3(r.x + v.x * r.width, r.y + v.y * r.height, v.z); }
+        internal Vector3 ScreenToViewportPoint(Vector3 s) { var r = pixelRect; return new Vector3(r.width != 0 ? (s.x - r.x) / r.width : 0f, r.height != 0 ? (s.y - r.y) / r.height : 0f, s.z); }
         public Vector3 WorldToScreenPoint(Vector3 p) => ViewportToScreenPoint(WorldToViewportPoint(p));
         public Vector3 ScreenToWorldPoint(Vector3 s) => ViewportToWorldPoint(ScreenToViewportPoint(s));
-        public Ray ViewportPointToRay(Vector3 v)
+        internal Ray ViewportPointToRay(Vector3 v)
         {
             var o = ViewportToWorldPoint(new Vector3(v.x, v.y, nearClipPlane));
             var d = orthographic ? transform.forward : ViewportToWorldPoint(new Vector3(v.x, v.y, nearClipPlane + 1f)) - o;
@@ -244,7 +239,6 @@ namespace UnityEngine
         public LightType type { get; set; } = LightType.Point;
         public Color color { get; set; } = Color.white;
         public float intensity { get; set; } = 1f;
-        public float range { get; set; } = 10f;
         public LightShadows shadows { get; set; }
         public LightRenderMode renderMode { get; set; }
         public int cullingMask { get; set; } = -1;
@@ -289,7 +283,6 @@ namespace UnityEngine
         public static int depth { get; set; }
         public static void Label(Rect position, string text) { }
         public static void Label(Rect position, Texture image) { }
-        public static void Box(Rect position, string text) { }
         public static bool Button(Rect position, string text) => false;
         public static bool Button(Rect position, Texture image) => false;
         public static string TextField(Rect position, string text) => text;

@@ -96,9 +96,6 @@ namespace UnityEngine
         public static bool isEditor => false;
         public static bool isPlaying => true;
         public static int targetFrameRate { get; set; } = -1;
-        public static string version => "1.0";
-        public static string identifier => "game.client";
-        public static string productName => "game";
         public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
         public static void Quit() => EngineLoop.QuitRequested = true;
 
@@ -193,8 +190,6 @@ namespace UnityEngine
         public static void SetString(string key, string value) => Set(key, 's', value ?? "");
         public static int GetInt(string key) => GetInt(key, 0);
         public static int GetInt(string key, int defaultValue) => Prefs.TryGetValue(key, out var v) && v.Item1 == 'i' && int.TryParse(v.Item2, out var r) ? r : defaultValue;
-        public static float GetFloat(string key) => GetFloat(key, 0f);
-        public static float GetFloat(string key, float defaultValue) => Prefs.TryGetValue(key, out var v) && v.Item1 == 'f' && float.TryParse(v.Item2, System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var r) ? r : defaultValue;
         public static string GetString(string key) => GetString(key, "");
         public static string GetString(string key, string defaultValue) => Prefs.TryGetValue(key, out var v) && v.Item1 == 's' ? v.Item2 : defaultValue;
         public static bool HasKey(string key) => Prefs.ContainsKey(key);
@@ -217,7 +212,6 @@ namespace UnityEngine
     {
         public int fingerId { get; set; }
         public Vector2 position { get; set; }
-        public float deltaTime { get; set; }
         public TouchPhase phase { get; set; }
     }
 
@@ -227,22 +221,16 @@ namespace UnityEngine
         static readonly HashSet<KeyCode> s_held = new HashSet<KeyCode>(), s_prev = new HashSet<KeyCode>(), s_frameHeld = new HashSet<KeyCode>();
         internal static Vector3 s_mousePosition;
         internal static Touch[] s_touches = new Touch[0];
-        internal static readonly Dictionary<string, float> s_axes = new Dictionary<string, float>();
-        internal static string s_inputString = "";
         internal static void SetKey(KeyCode k, bool down) { if (down) s_held.Add(k); else s_held.Remove(k); }
         internal static void BeginFrame() { s_prev.Clear(); s_prev.UnionWith(s_frameHeld); s_frameHeld.Clear(); s_frameHeld.UnionWith(s_held); }
-        internal static void ResetInput() { s_held.Clear(); s_prev.Clear(); s_frameHeld.Clear(); s_touches = new Touch[0]; s_axes.Clear(); s_inputString = ""; s_mousePosition = Vector3.zero; }
+        internal static void ResetInput() { s_held.Clear(); s_prev.Clear(); s_frameHeld.Clear(); s_touches = new Touch[0]; s_mousePosition = Vector3.zero; }
         public static bool GetKey(KeyCode k) => s_frameHeld.Contains(k);
         public static bool GetKeyDown(KeyCode k) => s_frameHeld.Contains(k) && !s_prev.Contains(k);
         public static bool GetKeyUp(KeyCode k) => !s_frameHeld.Contains(k) && s_prev.Contains(k);
-        public static bool GetKey(string name) => Enum.TryParse<KeyCode>(name, true, out var k) && GetKey(k);
         public static bool GetKeyDown(string name) => Enum.TryParse<KeyCode>(name, true, out var k) && GetKeyDown(k);
-        public static bool GetKeyUp(string name) => Enum.TryParse<KeyCode>(name, true, out var k) && GetKeyUp(k);
         public static bool GetMouseButton(int b) => GetKey(KeyCode.Mouse0 + b);
         public static bool GetMouseButtonDown(int b) => GetKeyDown(KeyCode.Mouse0 + b);
         public static bool GetMouseButtonUp(int b) => GetKeyUp(KeyCode.Mouse0 + b);
-        public static bool GetButton(string name) => s_axes.TryGetValue(name, out var v) && v != 0f;
-        public static float GetAxis(string name) => s_axes.TryGetValue(name, out var v) ? v : 0f;
         public static Vector3 mousePosition => s_mousePosition;
         public static int touchCount => s_touches.Length;
         public static Touch[] touches => (Touch[])s_touches.Clone();

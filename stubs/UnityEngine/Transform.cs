@@ -14,13 +14,12 @@ namespace UnityEngine
         Vector3 m_localPosition, m_localScale = Vector3.one;
         Quaternion m_localRotation = Quaternion.identity;
 
-        public bool hasChanged { get; set; }
-        public Vector3 localPosition { get => m_localPosition; set { m_localPosition = value; hasChanged = true; } }
-        public Quaternion localRotation { get => m_localRotation; set { m_localRotation = value.normalized; hasChanged = true; } }
-        public Vector3 localScale { get => m_localScale; set { m_localScale = value; hasChanged = true; } }
+        public Vector3 localPosition { get => m_localPosition; set { m_localPosition = value; } }
+        public Quaternion localRotation { get => m_localRotation; set { m_localRotation = value.normalized; } }
+        public Vector3 localScale { get => m_localScale; set { m_localScale = value; } }
         public Vector3 localEulerAngles { get => m_localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
 
-        public Matrix4x4 localToWorldMatrix { get { var m = Matrix4x4.TRS(m_localPosition, m_localRotation, m_localScale); return m_parent == null ? m : m_parent.localToWorldMatrix * m; } }
+        internal Matrix4x4 localToWorldMatrix { get { var m = Matrix4x4.TRS(m_localPosition, m_localRotation, m_localScale); return m_parent == null ? m : m_parent.localToWorldMatrix * m; } }
         public Matrix4x4 worldToLocalMatrix => localToWorldMatrix.inverse;
         public Vector3 position
         {
@@ -89,7 +88,6 @@ namespace UnityEngine
             m_parent?.m_children.Remove(this);
             m_parent = p;
             p?.m_children.Add(this);
-            hasChanged = true;
         }
         public void DetachChildren() { foreach (var c in m_children.ToArray()) c.SetParent(null, true); }
         public Transform Find(string name)

@@ -174,6 +174,7 @@ namespace UnityEngine
                 if (type == typeof(Color32)) return new Color32((byte)N(0), (byte)N(1), (byte)N(2), (byte)(n.Count > 3 ? N(3) : 255));
                 if (type == typeof(Rect)) return new Rect(N(0), N(1), N(2), N(3));
                 if (type == typeof(Quaternion)) return n.Count == 3 ? Quaternion.Euler(N(0), N(1), N(2)) : new Quaternion(N(0), N(1), N(2), N(3));
+                if (type == typeof(Keyframe)) return new Keyframe(N(0), N(1), N(2), N(3));
                 if (type == typeof(Bounds)) return new Bounds(new Vector3(N(0), N(1), N(2)), new Vector3(N(3), N(4), N(5)));
             }
             if (text.StartsWith("[") && text.EndsWith("]"))
