@@ -61,7 +61,7 @@ namespace UnityEngine
 
     public sealed class Animation : Behaviour, IEnumerable
     {
-        readonly List<AnimationState> m_states = new List<AnimationState>();
+        [NonSerialized] readonly List<AnimationState> m_states = new List<AnimationState>();
         public AnimationClip clip { get; set; }
         public WrapMode wrapMode { get; set; }
         public AnimationState this[string name] => m_states.Find(s => s.name == name);
@@ -108,8 +108,8 @@ namespace UnityEngine
 
     public class Animator : Behaviour
     {
-        readonly Dictionary<int, object> m_params = new Dictionary<int, object>();
-        readonly Dictionary<int, (int hash, float start, float length)> m_layers = new Dictionary<int, (int, float, float)>();
+        [NonSerialized] readonly Dictionary<int, object> m_params = new Dictionary<int, object>();
+        [NonSerialized] readonly Dictionary<int, (int hash, float start, float length)> m_layers = new Dictionary<int, (int, float, float)>();
         public RuntimeAnimatorController runtimeAnimatorController { get; set; }
         public float speed { get; set; } = 1f;
         public bool applyRootMotion { get; set; }

@@ -175,8 +175,12 @@ namespace UnityEngine
             if (t.IsPrimitive || t.IsEnum || t == typeof(string) || t.IsValueType || typeof(Object).IsAssignableFrom(t)) return true;
             if (t.IsArray) return IsSerializableType(t.GetElementType());
             if (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)) return IsSerializableType(t.GetGenericArguments()[0]);
-            return t.IsClass && !t.IsAbstract && (t.Attributes & TypeAttributes.Serializable) != 0 && !typeof(Delegate).IsAssignableFrom(t) && !typeof(IDictionary).IsAssignableFrom(t);
+            return IsUserSerializable(t);
         }
+
+        // A [Serializable] class of the game or a library (not a .NET collection or delegate) is copied field by field.
+        static bool IsUserSerializable(Type t) => t.IsClass && !t.IsAbstract && (t.Attributes & TypeAttributes.Serializable) != 0
+            && !typeof(Delegate).IsAssignableFrom(t) && !(t.Namespace ?? "").StartsWith("System");
 
         static readonly MethodInfo s_memberwise = typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic);
         static object CopyValue(object v, Dictionary<Object, Object> map, int depth)
@@ -198,12 +202,14 @@ namespace UnityEngine
                 foreach (var e in src) nl.Add(CopyValue(e, map, depth + 1));
                 return nl;
             }
-            if ((t.Attributes & TypeAttributes.Serializable) != 0 && !typeof(Delegate).IsAssignableFrom(t) && !(v is IDictionary))
+            if (IsUserSerializable(t))
             {
-                var c = s_memberwise.Invoke(v, null);
+                // A fresh object (its own initial values), then the serialized fields copied over, as Unity deserializes it.
+                bool fresh = t.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null;
+                var c = fresh ? Activator.CreateInstance(t, true) : s_memberwise.Invoke(v, null);
                 for (var bt = t; bt != null && bt != typeof(object); bt = bt.BaseType)
                     foreach (var f in bt.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-                        if (!f.IsInitOnly && !f.FieldType.IsPrimitive && !f.FieldType.IsEnum && f.FieldType != typeof(string))
+                        if (!f.IsInitOnly && (f.Attributes & FieldAttributes.NotSerialized) == 0 && IsSerialized(f))
                             f.SetValue(c, CopyValue(f.GetValue(v), map, depth + 1));
                 return c;
             }
