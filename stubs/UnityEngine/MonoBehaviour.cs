@@ -47,9 +47,7 @@ namespace UnityEngine
 
     public class ScriptableObject : Object
     {
-        public static ScriptableObject CreateInstance(string className) => CreateInstance(EngineLoop.FindType(className));
-        public static T CreateInstance<T>() where T : ScriptableObject => (T)CreateInstance(typeof(T));
-        public static ScriptableObject CreateInstance(Type type)
+        internal static ScriptableObject CreateInstance(Type type)
         {
             var o = (ScriptableObject)Activator.CreateInstance(type, true);
             foreach (var m in new[] { "Awake", "OnEnable" }) { var mi = EngineLoop.FindMessage(type, m, null); if (mi != null && mi.GetParameters().Length == 0) EngineLoop.Call(o, mi, null); }
