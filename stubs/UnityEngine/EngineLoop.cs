@@ -13,6 +13,7 @@
 //   EngineLoop.QuitRequested          set by Application.Quit().
 //   EngineLoop.SceneLoader            called with the scene name when Application.LoadLevel(Async) takes effect
 //                                     (after the objects not marked DontDestroyOnLoad are destroyed).
+//   EngineLoop.FindType(name)        a type by full or short name in every loaded assembly (components preferred).
 //   Input:  EngineLoop.SetKey(KeyCode, bool down), SetMousePosition(Vector3), SetMouseButton(int, bool down),
 //           SetTouches(params Touch[]). Key/button "Down"/"Up"
 //           edges are seen by Input for the one frame after the change.
@@ -206,7 +207,7 @@ namespace UnityEngine
 
         static readonly Dictionary<string, Type> s_types = new Dictionary<string, Type>();
         // Finds a type by full or short name in every loaded assembly; a full name, then a component, wins.
-        internal static Type FindType(string name)
+        public static Type FindType(string name)
         {
             if (string.IsNullOrEmpty(name)) return null;
             if (s_types.TryGetValue(name, out var t)) return t;

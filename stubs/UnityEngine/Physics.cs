@@ -77,6 +77,7 @@ namespace UnityEngine
     {
         public float mass { get; set; } = 1f;
         public bool useGravity { get; set; } = true;
+        public bool isKinematic { get; set; }
         public Vector3 position { get => transform.position; set => transform.position = value; }
         public Quaternion rotation { get => transform.rotation; set => transform.rotation = value; }
         public void MovePosition(Vector3 p) => transform.position = p;

@@ -95,6 +95,8 @@ namespace UnityEngine
         public static RuntimePlatform platform => RuntimePlatform.Android;
         public static bool isEditor => false;
         public static bool isPlaying => true;
+        public static string version => "1.0";
+        public static string identifier => "game.client";
         public static int targetFrameRate { get; set; } = -1;
         public static void OpenURL(string url) { Debug.Log("OpenURL: " + url); }
         public static void Quit() => EngineLoop.QuitRequested = true;
