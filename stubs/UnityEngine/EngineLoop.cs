@@ -13,8 +13,9 @@
 //   EngineLoop.QuitRequested          set by Application.Quit().
 //   EngineLoop.SceneLoader            called with the scene name when Application.LoadLevel(Async) takes effect
 //                                     (after the objects not marked DontDestroyOnLoad are destroyed).
+//   EngineLoop.FindType(name)        a type by full or short name in every loaded assembly (components preferred).
 //   Input:  EngineLoop.SetKey(KeyCode, bool down), SetMousePosition(Vector3), SetMouseButton(int, bool down),
-//           SetTouches(params Touch[]), SetAxis(string, float), SetInputString(string). Key/button "Down"/"Up"
+//           SetTouches(params Touch[]). Key/button "Down"/"Up"
 //           edges are seen by Input for the one frame after the change.
 using System;
 using System.Collections.Generic;
@@ -148,8 +149,6 @@ namespace UnityEngine
         public static void SetMousePosition(Vector3 position) => Input.s_mousePosition = position;
         public static void SetMouseButton(int button, bool down) => Input.SetKey(KeyCode.Mouse0 + button, down);
         public static void SetTouches(params Touch[] touches) => Input.s_touches = touches ?? new Touch[0];
-        public static void SetAxis(string axis, float value) => Input.s_axes[axis] = value;
-        public static void SetInputString(string s) => Input.s_inputString = s ?? "";
 
         // ---- registry ----
         internal static void Register(GameObject go) => s_objects.Add(go);
@@ -207,17 +206,22 @@ namespace UnityEngine
         }
 
         static readonly Dictionary<string, Type> s_types = new Dictionary<string, Type>();
-        // Finds a type by (full or short) name in every loaded assembly.
+        // Finds a type by full or short name in every loaded assembly; a full name, then a component, wins.
         public static Type FindType(string name)
         {
             if (string.IsNullOrEmpty(name)) return null;
             if (s_types.TryGetValue(name, out var t)) return t;
+            int best = 0;
             foreach (var a in AppDomain.CurrentDomain.GetAssemblies())
             {
                 Type[] types;
                 try { types = a.GetTypes(); } catch (ReflectionTypeLoadException e) { types = e.Types; }
-                foreach (var ty in types) if (ty != null && (ty.FullName == name || ty.Name == name)) { t = ty; if (ty.FullName == name) break; }
-                if (t != null && t.FullName == name) break;
+                foreach (var ty in types)
+                {
+                    if (ty == null || (ty.FullName != name && ty.Name != name)) continue;
+                    int score = ty.FullName == name ? 3 : typeof(Component).IsAssignableFrom(ty) ? 2 : 1;
+                    if (score > best) { best = score; t = ty; }
+                }
             }
             if (t != null) s_types[name] = t;
             return t;
