@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// 窗口级别的面板
 /// </summary>
-public class BaseWinPanel : BaseSubPanelComp {
+public class BaseWinPanel : BaseSubPanelComp, IHUDObject {
 
     /// <summary>
     /// 窗口界面的背景盖板

@@ -2,7 +2,6 @@ using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
-using HotFix;
 
 /// <summary>
 /// Pop-up tip for an unlocked item, hero, suite, skill, title, talent or blessing. Each show
@@ -110,7 +109,7 @@ public class FateTipComponent : BaseSubPanelComp
 
         SuiteTipLabel.gameObject.SetActive(true);
         // UI text 1349 is a format string and takes the suite name as {0}.
-        SuiteTipLabel.text = string.Format(HotFix.ActivityHelper.GetStrFromUITextStruct(1349), suiteInfo.Name);
+        SuiteTipLabel.text = string.Format(ActivityHelper.GetStrFromUITextStruct(1349), suiteInfo.Name);
 
         StartCoroutine(DelayedDestroy());
     }

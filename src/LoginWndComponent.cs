@@ -124,7 +124,7 @@ public class LoginWndComponent : BaseSubPanelComp
         cWndManager.Instance.OutCallActiveResidentWnd(WndModuleDefine.WNDMODULE.WND_ALERT);
         AllWndInstance.Instance.AlertWndInstance.SetData(strTitle, strNotify, 1, null, null, null, null, UIAlertWnd.E_AlertWndPriority.E_AlertWndPriority_Normal);
 
-        yield return new AsyncOperation();
+        yield return new UnityEngine.AsyncOperation();
     }
 
     IEnumerator DelayToPromptAndroidLowendDeviceAsync()
@@ -140,7 +140,7 @@ public class LoginWndComponent : BaseSubPanelComp
         cWndManager.Instance.OutCallActiveResidentWnd(WndModuleDefine.WNDMODULE.WND_ALERT);
         AllWndInstance.Instance.AlertWndInstance.SetData(strTitle, strNotify, 1, OnConfirmReconnect, null, null, null, UIAlertWnd.E_AlertWndPriority.E_AlertWndPriority_Normal);
 
-        yield return new AsyncOperation();
+        yield return new UnityEngine.AsyncOperation();
     }
 
     void OnConfirmReconnect(int action, ArrayList callBackData = null)

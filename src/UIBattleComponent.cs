@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using ProtoTable;
 using Assets.Script.Common;
 using Assets.Scripts.Model;
 using Assets.Script.Game;

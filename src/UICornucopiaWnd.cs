@@ -239,7 +239,7 @@ public class UICornucopiaWnd : ViewController
     /// <summary>
     /// 响应活动数据请求。
     /// </summary>
-    public void OnResponseCornucopiaData(List<Procedure.CornucopiaDataProperty> CornucopiaDataProperty)
+    public void OnResponseCornucopiaData(List<CornucopiaDataProperty> CornucopiaDataProperty)
     {
         if(CornucopiaDataProperty.Count>0)
         {
@@ -308,7 +308,7 @@ public class UICornucopiaWnd : ViewController
         }
     }
     /// <summary> 响应精英榜单数据请求 </summary>
-    public void OnResponseCornucopiaRankList(int RankValue, List<Procedure.CornucopiaRankProperty> CornucopiaRankPropertyList)
+    public void OnResponseCornucopiaRankList(int RankValue, List<CornucopiaRankProperty> CornucopiaRankPropertyList)
     {
         CornucopiaRankNormalList.Clear();
         CornucopiaRankEliteList.Clear();
@@ -384,7 +384,7 @@ public class UICornucopiaWnd : ViewController
 
     public List<CornucopiaRewardRankItem> RewardItemList = new List<CornucopiaRewardRankItem>();
 
-    public void SetRewardItemsList(List<Procedure.RewardItems> list)
+    public void SetRewardItemsList(List<RewardItems> list)
     {
         if (Comp!=null)
         {

@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System;
 using System.Collections;
 using UnityEngine;
+using BoxStyle = BaseWinCompBehavior.BoxStyle;
 
 public class UICornucopiaWndComponent : BaseWinPanel
 {

@@ -172,7 +172,7 @@ public class UIDampTemplate : BaseSubPanelComp
 
         float outValue = 0;
         float velocity = 0;
-        _method.ProcessTime(Time.deltaTime, out outValue, out velocity);
+        _method.ProcessTime(Time.deltaTime, ref outValue, ref velocity);
         _currentFloatValue += outValue;
         _currentValue = (int)_currentFloatValue;
         _BindData();

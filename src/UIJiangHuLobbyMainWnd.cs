@@ -1,4 +1,3 @@
-using ProtoTable;
 using System.Collections.Generic;
 using UnityEngine;
 

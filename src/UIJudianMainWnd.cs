@@ -310,7 +310,7 @@ public class UIJudianMainWnd : ViewController
     public void RequestPreviousJudianInfo(bool _TryOpenJudianWnd)
     {
         // Nothing is requested until a first reply has set a type.
-        if (CurrentJudianType != StrongholdType.StrongholdNone)
+        if (CurrentJudianType != StrongholdType.STRONG_TYPE_NULL)
         {
             RequestJudianInfo(CurrentJudianType, _TryOpenJudianWnd);
         }

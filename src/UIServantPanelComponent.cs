@@ -1,5 +1,4 @@
 using UnityEngine;
-using PlayerCellAction;
 
 /// <summary>
 /// 侠客界面的信息

@@ -178,7 +178,7 @@ public class UIServantRankPanelComponent : MonoBehaviour
             // Keep the pre-rank-up data so the attribute window can compare old and new when the
             // server confirms.
             oldServantProperty = servantInPlayerProperty;
-            PlayerCellAction.PlayerCellInvoker.LevelUpServantRank(Player.LocalPlayer, id);
+            PlayerCellInvoker.LevelUpServantRank(Player.LocalPlayer, id);
             // Block input briefly while waiting for the server's rank-up reply.
             UIWaitingResponseWnd.OpenResponseWnd(1f, false, "");
             AllWndInstance.Instance.FightPowerUpWnd.WatchProperty();

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ProtoTable;
 
 /// <summary>
 /// One row of a ranking board: rank badge or number, score, name, reward icons, and a click that

@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using System.Collections.Generic;
-using ProtoTable;
 
 public class UIWuLinRankWnd : ViewController {
 
@@ -25,7 +24,7 @@ public class UIWuLinRankWnd : ViewController {
         get { return _comp; }
     }
 
-    public UIWuLinRankWnd(ProtoTable.WndModuleDefine.WNDMODULE model, string wndName, string prefabName) : 
+    public UIWuLinRankWnd(WndModuleDefine.WNDMODULE model, string wndName, string prefabName) : 
         base(model, wndName, prefabName)
     {
 

@@ -53,7 +53,7 @@ public class WuDaoHuiSpace : SpaceBattleProgress
         foreach (var pair in GameEntityManager.Entities)
         {
             GameBattleEntity battleEntity = pair.Value;
-            if (battleEntity.Info._eType == BattleEntityType.BET_Monster)
+            if (battleEntity.Info._eType == GameEntityEype.NPC)
             {
                 iCharacterControllerBaseInterface character = new iCharacterControllerBaseInterface();
                 if (battleEntity.Info._eFaction == Faction.FACTION_GOOD)

@@ -1285,7 +1285,7 @@ public class cGameChiefDispatcherHelper : MonoBehaviour {
 
         foreach (var item in GameEntityManager.Entities) {
             GameBattleEntity entityHero = item.Value;
-            if (entityHero.Info._eType == E_TYPE.E_TYPE_CHARACTER) {
+            if (entityHero.Info._eType == GameEntityEype.HERO) {
                 iCharacterControllerBaseInterface enemy = cCharacterManager.Instance.GetEnemyCharacter(entityHero.ID);
                 if (entityHero.Info._eFaction == Faction.ENEMY) { //Hero info of opposite player
                     WudaoHeroProperty oppHero = new WudaoHeroProperty();
