@@ -1,54 +1,64 @@
 using System;
 using System.Collections.Generic;
 
+/// <summary>Writes and reads DefenseServantList field by field; lists as a UInt32 count, then the items.</summary>
 public static class DefenseServantListSerializer
 {
-    public static void Append(ViOStream OS, DefenseServantList value)
-    {
-    }
+	public static void Append(ViOStream OS, DefenseServantList value)
+	{
+		OS.Append(value.Element0);
+		OS.Append(value.Element1);
+		OS.Append(value.Element2);
+	}
 
-    public static void Append(ViOStream OS, List<DefenseServantList> list)
-    {
-        UInt32Serializer.Append(OS, (uint)list.Count);
-        foreach (DefenseServantList value in list)
-        {
-            Append(OS, value);
-        }
-    }
+	public static bool Read(ViIStream IS, out DefenseServantList value)
+	{
+		value = new DefenseServantList();
+		if (!IS.Read(out value.Element0)) return false;
+		if (!IS.Read(out value.Element1)) return false;
+		if (!IS.Read(out value.Element2)) return false;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, ref DefenseServantList value)
-    {
-    }
+	public static bool Read<TStream>(TStream IS, ref DefenseServantList value) where TStream : ViIStream
+	{
+		DefenseServantList v;
+		if (!Read(IS, out v))
+			return false;
+		value = v;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, out List<DefenseServantList> list)
-    {
-        uint count;
-        UInt32Serializer.Read(IS, out count);
-        list = new List<DefenseServantList>();
-        for (uint i = 0; i < count; ++i)
-        {
-            DefenseServantList value = new DefenseServantList();
-            Read(IS, ref value);
-            list.Add(value);
-        }
-    }
+	public static void Append(ViOStream OS, List<DefenseServantList> list)
+	{
+		int count = list == null ? 0 : list.Count;
+		OS.Append((UInt32)count);
+		for (int i = 0; i < count; ++i)
+			Append(OS, list[i]);
+	}
 
-    public static bool Read(ViStringIStream IS, ref DefenseServantList value)
-    {
-        return true;
-    }
+	public static bool Read(ViIStream IS, out List<DefenseServantList> list)
+	{
+		list = new List<DefenseServantList>();
+		UInt32 count;
+		if (!IS.Read(out count))
+			return false;
+		for (UInt32 i = 0; i < count; ++i)
+		{
+			DefenseServantList v;
+			if (!Read(IS, out v))
+				return false;
+			list.Add(v);
+		}
+		return true;
+	}
 
-    public static bool Read(ViStringIStream IS, ref List<DefenseServantList> list)
-    {
-        uint count = 0;
-        if (!UInt32Serializer.Read(IS, ref count)) return false;
-        list = new List<DefenseServantList>();
-        for (uint i = 0; i < count; ++i)
-        {
-            DefenseServantList value = new DefenseServantList();
-            if (!Read(IS, ref value)) return false;
-            list.Add(value);
-        }
-        return true;
-    }
+	public static bool Read<TStream>(TStream IS, ref List<DefenseServantList> list) where TStream : ViIStream
+	{
+		List<DefenseServantList> v;
+		if (!Read(IS, out v))
+			return false;
+		list = v;
+		return true;
+	}
 }

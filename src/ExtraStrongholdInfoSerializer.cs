@@ -1,54 +1,70 @@
 using System;
 using System.Collections.Generic;
 
+/// <summary>Writes and reads ExtraStrongholdInfo field by field; lists as a UInt32 count, then the items.</summary>
 public static class ExtraStrongholdInfoSerializer
 {
-    public static void Append(ViOStream OS, ExtraStrongholdInfo value)
-    {
-    }
+	public static void Append(ViOStream OS, ExtraStrongholdInfo value)
+	{
+		OS.Append(value.PlayerID);
+		OS.Append(value.PlayerName);
+		OS.Append(value.PlayerLevel);
+		OS.Append(value.ShowTemplateID);
+		OS.Append(value.ExtraRewardStartTime);
+		OS.Append(value.ExtraRewardEndTime);
+	}
 
-    public static void Append(ViOStream OS, List<ExtraStrongholdInfo> list)
-    {
-        UInt32Serializer.Append(OS, (uint)list.Count);
-        foreach (ExtraStrongholdInfo value in list)
-        {
-            Append(OS, value);
-        }
-    }
+	public static bool Read(ViIStream IS, out ExtraStrongholdInfo value)
+	{
+		value = new ExtraStrongholdInfo();
+		if (!IS.Read(out value.PlayerID)) return false;
+		if (!IS.Read(out value.PlayerName)) return false;
+		if (!IS.Read(out value.PlayerLevel)) return false;
+		if (!IS.Read(out value.ShowTemplateID)) return false;
+		if (!IS.Read(out value.ExtraRewardStartTime)) return false;
+		if (!IS.Read(out value.ExtraRewardEndTime)) return false;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, ref ExtraStrongholdInfo value)
-    {
-    }
+	public static bool Read<TStream>(TStream IS, ref ExtraStrongholdInfo value) where TStream : ViIStream
+	{
+		ExtraStrongholdInfo v;
+		if (!Read(IS, out v))
+			return false;
+		value = v;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, out List<ExtraStrongholdInfo> list)
-    {
-        uint count;
-        UInt32Serializer.Read(IS, out count);
-        list = new List<ExtraStrongholdInfo>();
-        for (uint i = 0; i < count; ++i)
-        {
-            ExtraStrongholdInfo value = new ExtraStrongholdInfo();
-            Read(IS, ref value);
-            list.Add(value);
-        }
-    }
+	public static void Append(ViOStream OS, List<ExtraStrongholdInfo> list)
+	{
+		int count = list == null ? 0 : list.Count;
+		OS.Append((UInt32)count);
+		for (int i = 0; i < count; ++i)
+			Append(OS, list[i]);
+	}
 
-    public static bool Read(ViStringIStream IS, ref ExtraStrongholdInfo value)
-    {
-        return true;
-    }
+	public static bool Read(ViIStream IS, out List<ExtraStrongholdInfo> list)
+	{
+		list = new List<ExtraStrongholdInfo>();
+		UInt32 count;
+		if (!IS.Read(out count))
+			return false;
+		for (UInt32 i = 0; i < count; ++i)
+		{
+			ExtraStrongholdInfo v;
+			if (!Read(IS, out v))
+				return false;
+			list.Add(v);
+		}
+		return true;
+	}
 
-    public static bool Read(ViStringIStream IS, ref List<ExtraStrongholdInfo> list)
-    {
-        uint count = 0;
-        if (!UInt32Serializer.Read(IS, ref count)) return false;
-        list = new List<ExtraStrongholdInfo>();
-        for (uint i = 0; i < count; ++i)
-        {
-            ExtraStrongholdInfo value = new ExtraStrongholdInfo();
-            if (!Read(IS, ref value)) return false;
-            list.Add(value);
-        }
-        return true;
-    }
+	public static bool Read<TStream>(TStream IS, ref List<ExtraStrongholdInfo> list) where TStream : ViIStream
+	{
+		List<ExtraStrongholdInfo> v;
+		if (!Read(IS, out v))
+			return false;
+		list = v;
+		return true;
+	}
 }

@@ -1,54 +1,60 @@
 using System;
 using System.Collections.Generic;
 
+/// <summary>Writes and reads PlayerFactionInvite field by field; lists as a UInt32 count, then the items.</summary>
 public static class PlayerFactionInviteSerializer
 {
-    public static void Append(ViOStream OS, PlayerFactionInvite value)
-    {
-    }
+	public static void Append(ViOStream OS, PlayerFactionInvite value)
+	{
 
-    public static void Append(ViOStream OS, List<PlayerFactionInvite> list)
-    {
-        UInt32Serializer.Append(OS, (uint)list.Count);
-        foreach (PlayerFactionInvite value in list)
-        {
-            Append(OS, value);
-        }
-    }
+	}
 
-    public static void Read(ViIStream IS, ref PlayerFactionInvite value)
-    {
-    }
+	public static bool Read(ViIStream IS, out PlayerFactionInvite value)
+	{
+		value = new PlayerFactionInvite();
 
-    public static void Read(ViIStream IS, out List<PlayerFactionInvite> list)
-    {
-        uint count;
-        UInt32Serializer.Read(IS, out count);
-        list = new List<PlayerFactionInvite>();
-        for (uint i = 0; i < count; ++i)
-        {
-            PlayerFactionInvite value = new PlayerFactionInvite();
-            Read(IS, ref value);
-            list.Add(value);
-        }
-    }
+		return true;
+	}
 
-    public static bool Read(ViStringIStream IS, ref PlayerFactionInvite value)
-    {
-        return true;
-    }
+	public static bool Read<TStream>(TStream IS, ref PlayerFactionInvite value) where TStream : ViIStream
+	{
+		PlayerFactionInvite v;
+		if (!Read(IS, out v))
+			return false;
+		value = v;
+		return true;
+	}
 
-    public static bool Read(ViStringIStream IS, ref List<PlayerFactionInvite> list)
-    {
-        uint count = 0;
-        if (!UInt32Serializer.Read(IS, ref count)) return false;
-        list = new List<PlayerFactionInvite>();
-        for (uint i = 0; i < count; ++i)
-        {
-            PlayerFactionInvite value = new PlayerFactionInvite();
-            if (!Read(IS, ref value)) return false;
-            list.Add(value);
-        }
-        return true;
-    }
+	public static void Append(ViOStream OS, List<PlayerFactionInvite> list)
+	{
+		int count = list == null ? 0 : list.Count;
+		OS.Append((UInt32)count);
+		for (int i = 0; i < count; ++i)
+			Append(OS, list[i]);
+	}
+
+	public static bool Read(ViIStream IS, out List<PlayerFactionInvite> list)
+	{
+		list = new List<PlayerFactionInvite>();
+		UInt32 count;
+		if (!IS.Read(out count))
+			return false;
+		for (UInt32 i = 0; i < count; ++i)
+		{
+			PlayerFactionInvite v;
+			if (!Read(IS, out v))
+				return false;
+			list.Add(v);
+		}
+		return true;
+	}
+
+	public static bool Read<TStream>(TStream IS, ref List<PlayerFactionInvite> list) where TStream : ViIStream
+	{
+		List<PlayerFactionInvite> v;
+		if (!Read(IS, out v))
+			return false;
+		list = v;
+		return true;
+	}
 }

@@ -1,54 +1,74 @@
 using System;
 using System.Collections.Generic;
 
+/// <summary>Writes and reads RobFightPlayer field by field; lists as a UInt32 count, then the items.</summary>
 public static class RobFightPlayerSerializer
 {
-    public static void Append(ViOStream OS, RobFightPlayer value)
-    {
-    }
+	public static void Append(ViOStream OS, RobFightPlayer value)
+	{
+		OS.Append(value.PlayerID);
+		OS.Append(value.PlayerName);
+		OS.Append(value.PlayerLevel);
+		OS.Append(value.ShowTemplateID);
+		OS.Append(value.FightPower);
+		OS.Append(value.RobType);
+		OS.Append(value.MentalTemplateID);
+		ArenaDefencePropertyListSerializer.Append(OS, value.DefenseList);
+	}
 
-    public static void Append(ViOStream OS, List<RobFightPlayer> list)
-    {
-        UInt32Serializer.Append(OS, (uint)list.Count);
-        foreach (RobFightPlayer value in list)
-        {
-            Append(OS, value);
-        }
-    }
+	public static bool Read(ViIStream IS, out RobFightPlayer value)
+	{
+		value = new RobFightPlayer();
+		if (!IS.Read(out value.PlayerID)) return false;
+		if (!IS.Read(out value.PlayerName)) return false;
+		if (!IS.Read(out value.PlayerLevel)) return false;
+		if (!IS.Read(out value.ShowTemplateID)) return false;
+		if (!IS.Read(out value.FightPower)) return false;
+		if (!IS.Read(out value.RobType)) return false;
+		if (!IS.Read(out value.MentalTemplateID)) return false;
+		if (!ArenaDefencePropertyListSerializer.Read(IS, out value.DefenseList)) return false;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, ref RobFightPlayer value)
-    {
-    }
+	public static bool Read<TStream>(TStream IS, ref RobFightPlayer value) where TStream : ViIStream
+	{
+		RobFightPlayer v;
+		if (!Read(IS, out v))
+			return false;
+		value = v;
+		return true;
+	}
 
-    public static void Read(ViIStream IS, out List<RobFightPlayer> list)
-    {
-        uint count;
-        UInt32Serializer.Read(IS, out count);
-        list = new List<RobFightPlayer>();
-        for (uint i = 0; i < count; ++i)
-        {
-            RobFightPlayer value = new RobFightPlayer();
-            Read(IS, ref value);
-            list.Add(value);
-        }
-    }
+	public static void Append(ViOStream OS, List<RobFightPlayer> list)
+	{
+		int count = list == null ? 0 : list.Count;
+		OS.Append((UInt32)count);
+		for (int i = 0; i < count; ++i)
+			Append(OS, list[i]);
+	}
 
-    public static bool Read(ViStringIStream IS, ref RobFightPlayer value)
-    {
-        return true;
-    }
+	public static bool Read(ViIStream IS, out List<RobFightPlayer> list)
+	{
+		list = new List<RobFightPlayer>();
+		UInt32 count;
+		if (!IS.Read(out count))
+			return false;
+		for (UInt32 i = 0; i < count; ++i)
+		{
+			RobFightPlayer v;
+			if (!Read(IS, out v))
+				return false;
+			list.Add(v);
+		}
+		return true;
+	}
 
-    public static bool Read(ViStringIStream IS, ref List<RobFightPlayer> list)
-    {
-        uint count = 0;
-        if (!UInt32Serializer.Read(IS, ref count)) return false;
-        list = new List<RobFightPlayer>();
-        for (uint i = 0; i < count; ++i)
-        {
-            RobFightPlayer value = new RobFightPlayer();
-            if (!Read(IS, ref value)) return false;
-            list.Add(value);
-        }
-        return true;
-    }
+	public static bool Read<TStream>(TStream IS, ref List<RobFightPlayer> list) where TStream : ViIStream
+	{
+		List<RobFightPlayer> v;
+		if (!Read(IS, out v))
+			return false;
+		list = v;
+		return true;
+	}
 }

@@ -14,4 +14,39 @@ public struct StrongholdProperty
     public UInt32 PlayerLevel;
     public string PlayerName;
     public UInt32 ShowHeroID;
+
+    /// <summary>The stronghold's table row (its ID over 1000), or null when it names none.</summary>
+    public StrongholdStruct GetStrongholdStruct()
+    {
+        if (ID == 0)
+        {
+            return null;
+        }
+        return ViSealedDB<StrongholdStruct>.GetData((int)(ID / 1000));
+    }
+
+    public EJudianLevel GetJudianLevel()
+    {
+        StrongholdStruct row = GetStrongholdStruct();
+        return row == null ? EJudianLevel.Invalid : (EJudianLevel)row.StrongholdLevel;
+    }
+
+    public int GetDurableMax()
+    {
+        StrongholdStruct row = GetStrongholdStruct();
+        return row == null ? 0 : row.DurableMax;
+    }
+
+    /// <summary>The durability left as a share of the maximum, 0 when there is no maximum.</summary>
+    public float GetLeftDurableRatio()
+    {
+        int max = GetDurableMax();
+        return max > 0 ? (float)DurableLeft / max : 0.0f;
+    }
+
+    /// <summary>True when the local player holds the stronghold.</summary>
+    public bool IsMyJudian()
+    {
+        return Player.LocalPlayer != null && OccupyPlayerID != 0 && OccupyPlayerID == Player.LocalPlayer.ID;
+    }
 }
