@@ -5,7 +5,7 @@ public class DayChargeRewardDataProperty
 {
     public UInt32 CalcType;
     public List<UInt32> DayChargeRewardList = new List<UInt32>();
-    public Int64 EndTime;
+    public string EndTime;
     public UInt32 ID;
-    public Int64 StartTime;
+    public string StartTime;
 }

@@ -32,4 +32,17 @@ public class ReceiveDataServantEquipList : ViReceiveDataNode
             }
         }
     }
+
+    /// <summary>
+    /// A plain copy of the slots' current values.
+    /// </summary>
+    public static implicit operator ServantEquipList(ReceiveDataServantEquipList node)
+    {
+        ServantEquipList value = new ServantEquipList();
+        for (int i = 0; i < Count; ++i)
+        {
+            value[i] = node[i];
+        }
+        return value;
+    }
 }

@@ -37,6 +37,7 @@ public class ReceiveDataServantInPlayerProperty : ViReceiveDataNode
             value.EquipFateList.Add((UInt32Property)element.Property);
         }
         value.FightPower = (UInt32)node.FightPower.Value;
+        value.HeroEquipList = node.HeroEquipList;
         value.HeroExp = (UInt32)node.HeroExp.Value;
         foreach (ViReceiveDataArrayNode<ReceiveDataUInt32Property> element in node.HeroFateList.Array)
         {

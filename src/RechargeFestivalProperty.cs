@@ -10,5 +10,5 @@ public class RechargeFestivalProperty
     public string IconNote;
     public string Picture;
     public UInt32 StartEnd;
-    public Int64 StartTime;
+    public string StartTime;
 }

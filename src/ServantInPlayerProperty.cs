@@ -7,7 +7,7 @@ public class ServantInPlayerProperty
     public GameUnitBattleProperty BattleProperty;
     public List<UInt32Property> EquipFateList = new List<UInt32Property>();
     public UInt32 FightPower;
-    public List<UInt32> HeroEquipList = new List<UInt32>();
+    public ServantEquipList HeroEquipList = new ServantEquipList();
     public UInt32 HeroExp;
     public List<UInt32Property> HeroFateList = new List<UInt32Property>();
     public UInt32 HeroLevel;

@@ -10,7 +10,7 @@ public static class ServantInPlayerPropertySerializer
 		GameUnitBattlePropertySerializer.Append(OS, value.BattleProperty);
 		UInt32PropertySerializer.Append(OS, value.EquipFateList);
 		OS.Append(value.FightPower);
-		UInt32Serializer.Append(OS, value.HeroEquipList);
+		ServantEquipListSerializer.Append(OS, value.HeroEquipList);
 		OS.Append(value.HeroExp);
 		UInt32PropertySerializer.Append(OS, value.HeroFateList);
 		OS.Append(value.HeroLevel);
@@ -32,7 +32,7 @@ public static class ServantInPlayerPropertySerializer
 		if (!GameUnitBattlePropertySerializer.Read(IS, out value.BattleProperty)) return false;
 		if (!UInt32PropertySerializer.Read(IS, out value.EquipFateList)) return false;
 		if (!IS.Read(out value.FightPower)) return false;
-		if (!UInt32Serializer.Read(IS, out value.HeroEquipList)) return false;
+		if (!ServantEquipListSerializer.Read(IS, out value.HeroEquipList)) return false;
 		if (!IS.Read(out value.HeroExp)) return false;
 		if (!UInt32PropertySerializer.Read(IS, out value.HeroFateList)) return false;
 		if (!IS.Read(out value.HeroLevel)) return false;

@@ -9,7 +9,7 @@ public class TurntableDataProperty
     public string PrizeEndTime;
     public string RankEndTime;
     public UInt32 RankRewardType;
-    public Int64 StartTime;
+    public string StartTime;
     public UInt32 TurnPrice;
     public UInt32 TurnScore;
 }
