@@ -2,7 +2,7 @@ using System;
 
 public class ActicityRankProperty
 {
-    public UInt32 ActivityRankType;
+    public Int32 ActivityRankType;
     public Int64 EndTime;
     public Int64 StartTime;
 }

@@ -2,15 +2,15 @@ using System;
 
 public class ActionHeaderProperty
 {
-    public UInt32 AccumulateType;
-    public UInt32 ActionType;
-    public UInt32 CalcType;
+    public Int32 AccumulateType;
+    public Int32 ActionType;
+    public Int32 CalcType;
     public string EndTime;
     public UInt32 ID;
-    public UInt32 Index;
+    public Int32 Index;
     public string Name;
     public string Note;
     public string StartTime;
-    public UInt32 State;
+    public Int32 State;
     public Int32 TimeType;
 }

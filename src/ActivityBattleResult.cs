@@ -3,8 +3,8 @@ using System.Collections.Generic;
 
 public class ActivityBattleResult
 {
-    public UInt32 ComplateCount;
-    public UInt32 AddTeamExp;
+    public Int32 ComplateCount;
+    public Int32 AddTeamExp;
     public List<UInt32> BattleDropItemList = new List<UInt32>();
-    public UInt32 FightResult;
+    public Int32 FightResult;
 }

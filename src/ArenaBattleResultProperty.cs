@@ -5,9 +5,9 @@ public class ArenaBattleResultProperty
 {
     public List<ArenaExtraMessge> ArenaExtraMessgeList = new List<ArenaExtraMessge>();
     public List<FightDropItem> FightDropItemList = new List<FightDropItem>();
-    public UInt32 FromBestRank;
-    public UInt32 FromRank;
-    public UInt32 Ret;
-    public UInt32 RewardMoney;
-    public UInt32 ToRank;
+    public Int32 FromBestRank;
+    public Int32 FromRank;
+    public Int32 Ret;
+    public Int32 RewardMoney;
+    public Int32 ToRank;
 }

@@ -2,8 +2,8 @@ using System;
 
 public class ArenaExtraMessge
 {
-    public UInt32 ArenaRank;
-    public UInt32 PlayerLevel;
+    public Int32 ArenaRank;
+    public Int32 PlayerLevel;
     public string RoleName;
     public UInt32 TemplateID;
 }

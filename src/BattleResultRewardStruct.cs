@@ -3,15 +3,15 @@ using System.Collections.Generic;
 
 public class BattleResultRewardStruct
 {
-    public UInt32 ZhenQi;
-    public UInt32 XianYu;
-    public UInt32 TowerStar;
-    public UInt32 TowerShopScore;
+    public Int32 ZhenQi;
+    public Int32 XianYu;
+    public Int32 TowerStar;
+    public Int32 TowerShopScore;
     public UInt32 ShowHeroDropId;
-    public UInt32 ServantExp;
+    public Int32 ServantExp;
     public List<BattleDropProperty> BattleDropPropertyList = new List<BattleDropProperty>();
-    public UInt32 Exp;
-    public UInt32 Honour;
-    public UInt32 Jinbi;
-    public UInt32 Yuanbao;
+    public Int32 Exp;
+    public Int32 Honour;
+    public Int32 Jinbi;
+    public Int32 Yuanbao;
 }

@@ -4,12 +4,12 @@ using System.Collections.Generic;
 public class BattleSpaceResult
 {
     public List<UInt32Property> CompleteConditonList = new List<UInt32Property>();
-    public UInt32 IsFightWin;
+    public Int32 IsFightWin;
     public UInt32 SpaceID;
-    public UInt32 StarValue;
-    public UInt32 parameter1;
-    public UInt32 parameter2;
-    public UInt32 parameter3;
-    public UInt32 parameter4;
-    public UInt32 parameter5;
+    public Int32 StarValue;
+    public Int32 parameter1;
+    public Int32 parameter2;
+    public Int32 parameter3;
+    public Int32 parameter4;
+    public Int32 parameter5;
 }

@@ -5,11 +5,11 @@ public class ClearSpaceResultProperty
 {
     public List<BattleDropProperty> BattleDropPropertyList = new List<BattleDropProperty>();
     public List<Int32> CompleteConditonList = new List<Int32>();
-    public UInt32 Flag;
-    public UInt32 PlayerExp;
-    public UInt32 RewaredMoney;
-    public UInt32 RewaredZhenqi;
-    public UInt32 ServantExp;
+    public Int32 Flag;
+    public Int32 PlayerExp;
+    public Int32 RewaredMoney;
+    public Int32 RewaredZhenqi;
+    public Int32 ServantExp;
     public UInt32 SpaceID;
-    public UInt32 Star;
+    public Int32 Star;
 }

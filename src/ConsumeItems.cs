@@ -2,7 +2,7 @@ using System;
 
 public class ConsumeItems
 {
-    public UInt32 ItemCount;
+    public Int32 ItemCount;
     public UInt32 ItemID;
-    public UInt32 ItemType;
+    public Int32 ItemType;
 }

@@ -3,9 +3,9 @@ using System.Collections.Generic;
 
 public class ConsumeRewardData
 {
-    public UInt32 actionType;
-    public UInt32 chargeKey;
-    public UInt32 needNumber;
+    public Int32 actionType;
+    public Int32 chargeKey;
+    public Int32 needNumber;
     public List<UInt32> rewardItemList = new List<UInt32>();
-    public UInt32 tabKey;
+    public Int32 tabKey;
 }

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 public class DayChargeRewardDataProperty
 {
-    public UInt32 CalcType;
+    public Int32 CalcType;
     public List<UInt32> DayChargeRewardList = new List<UInt32>();
     public string EndTime;
     public UInt32 ID;

@@ -3,6 +3,6 @@ using System.Collections.Generic;
 
 public class DayChargeRewardNode
 {
-    public UInt32 MinValue;
+    public Int32 MinValue;
     public List<RewardItems> RewardItemList = new List<RewardItems>();
 }

@@ -3,6 +3,6 @@ using System.Collections.Generic;
 
 public class DayConsumeRewardDataProperty
 {
-    public UInt32 ActionHeader;
+    public Int32 ActionHeader;
     public List<UInt32> DayChargeRewardList = new List<UInt32>();
 }

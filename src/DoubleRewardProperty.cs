@@ -2,7 +2,7 @@ using System;
 
 public class DoubleRewardProperty
 {
-    public UInt32 DoubleType;
+    public Int32 DoubleType;
     public string DoubleNote;
     public Int64 EndTime;
     public Int64 StartTime;

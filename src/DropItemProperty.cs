@@ -3,5 +3,5 @@ using System;
 public class DropItemProperty
 {
     public UInt32 DropTypeID;
-    public UInt32 HotAccumulateCount;
+    public Int32 HotAccumulateCount;
 }

@@ -4,11 +4,11 @@ public class EquipProperty
 {
     public UInt64 EquipHero;
     public UInt64 EquipID;
-    public UInt32 FightPower;
-    public UInt32 GoldCost;
-    public UInt32 StarLevel;
-    public UInt32 StrengthLevel;
+    public Int32 FightPower;
+    public Int32 GoldCost;
+    public Int32 StarLevel;
+    public Int32 StrengthLevel;
     public UInt32 TemplateID;
     public Int32 UpgradeExp;
-    public UInt32 UpgradeLevel;
+    public Int32 UpgradeLevel;
 }

@@ -2,7 +2,7 @@ using System;
 
 public class ExchangeActivityItemData
 {
-    public UInt32 OnExchangeStateChange;
-    public UInt32 extraData;
-    public UInt32 tabKey;
+    public Int32 OnExchangeStateChange;
+    public Int32 extraData;
+    public Int32 tabKey;
 }

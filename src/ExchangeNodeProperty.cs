@@ -6,5 +6,5 @@ public class ExchangeNodeProperty
     public UInt32 ID;
     public RewardItems NeedItem1;
     public RewardItems NeedItem2;
-    public UInt32 Times;
+    public Int32 Times;
 }

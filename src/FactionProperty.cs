@@ -3,14 +3,14 @@ using System.Collections.Generic;
 
 public class FactionProperty
 {
-    public UInt32 ActiveValue;
+    public Int32 ActiveValue;
     public Int64 FactionCreateTime;
     public UInt32 FactionID;
-    public UInt32 FactionLevel;
+    public Int32 FactionLevel;
     public string FactionName;
     public string MasterName;
     public UInt32 MasterShowHeroID;
-    public UInt32 MemberCount;
+    public Int32 MemberCount;
     public string NoticeMessage;
     public FactionSpacePropertyList SpacePropertyList = new FactionSpacePropertyList();
     public string StragegyNotice;

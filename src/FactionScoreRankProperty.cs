@@ -2,8 +2,8 @@ using System;
 
 public class FactionScoreRankProperty
 {
-    public UInt32 FactionLevel;
+    public Int32 FactionLevel;
     public string FactionName;
     public UInt32 ShowHeroID;
-    public UInt32 SpaceScore;
+    public Int32 SpaceScore;
 }

@@ -8,5 +8,5 @@ public class FactionSpaceProperty
     public string LastHitName;
     public Int32 NowComplete;
     public UInt32 SpaceID;
-    public UInt32 TotalValue;
+    public Int32 TotalValue;
 }

@@ -3,5 +3,5 @@ using System;
 public class FactionTechProperty
 {
     public Int32 TechExp;
-    public UInt32 TechLevel;
+    public Int32 TechLevel;
 }

@@ -2,8 +2,8 @@ using System;
 
 public class FightDropItem
 {
-    public UInt32 ItemCount;
-    public UInt32 BeOwner;
+    public Int32 ItemCount;
+    public Int32 BeOwner;
     public UInt32 ItemID;
-    public UInt32 ItemType;
+    public Int32 ItemType;
 }

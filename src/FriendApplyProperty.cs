@@ -2,11 +2,11 @@ using System;
 
 public class FriendApplyProperty
 {
-    public UInt32 FightPower;
-    public UInt32 PlayerLevel;
+    public Int32 FightPower;
+    public Int32 PlayerLevel;
     public string PlayerName;
-    public UInt32 RenQi;
+    public Int32 RenQi;
     public UInt64 SendPlayerID;
     public UInt32 ServantTemplateID;
-    public UInt32 VipLevel;
+    public Int32 VipLevel;
 }

@@ -1,10 +1,10 @@
 public class GameUnitReceiveProperty : ViReceiveDataNode
 {
-    public ViReceiveDataUInt32 AttackTotalForClient;
+    public ViReceiveDataInt32 AttackTotalForClient;
     public ViReceiveDataArray<ReceiveDataBuffProperty, ReceiveDataBuffProperty> BuffPropertyList;
-    public ViReceiveDataUInt32 DefenceTotalForClient;
+    public ViReceiveDataInt32 DefenceTotalForClient;
     public ViReceiveDataInt32 HP;
-    public ViReceiveDataUInt32 HPMaxTotalForClient;
-    public ViReceiveDataUInt32 MoveSpeedTotalForClient;
-    public ViReceiveDataUInt32 SP;
+    public ViReceiveDataInt32 HPMaxTotalForClient;
+    public ViReceiveDataInt32 MoveSpeedTotalForClient;
+    public ViReceiveDataInt32 SP;
 }

@@ -2,7 +2,7 @@ using System;
 
 public class LevelLimitChargeGiftDataProperty
 {
-    public UInt32 ChargeRMB;
+    public Int32 ChargeRMB;
     public UInt32 ID;
-    public UInt32 Level;
+    public Int32 Level;
 }

@@ -6,6 +6,8 @@ public static class MSpaceSwordsmanPropertySerializer
 {
 	public static void Append(ViOStream OS, MSpaceSwordsmanProperty value)
 	{
+		OS.Append(value.Star);
+		OS.Append(value.Rank);
 		OS.Append(value.ID);
 		OS.Append(value.Level);
 		ViVector3Serializer.Append(OS, value.Pos);
@@ -15,6 +17,8 @@ public static class MSpaceSwordsmanPropertySerializer
 	public static bool Read(ViIStream IS, out MSpaceSwordsmanProperty value)
 	{
 		value = new MSpaceSwordsmanProperty();
+		if (!IS.Read(out value.Star)) return false;
+		if (!IS.Read(out value.Rank)) return false;
 		if (!IS.Read(out value.ID)) return false;
 		if (!IS.Read(out value.Level)) return false;
 		if (!ViVector3Serializer.Read(IS, out value.Pos)) return false;

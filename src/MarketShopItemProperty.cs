@@ -2,7 +2,7 @@ using System;
 
 public class MarketShopItemProperty
 {
-    public UInt32 AlreadyBuy;
-    public UInt32 RandomIndex;
+    public Int32 AlreadyBuy;
+    public Int32 RandomIndex;
     public UInt32 TemplateID;
 }

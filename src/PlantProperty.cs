@@ -2,5 +2,5 @@ using System;
 
 public class PlantProperty
 {
-    public UInt32 PropertyValue;
+    public Int32 PropertyValue;
 }

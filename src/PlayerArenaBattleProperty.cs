@@ -2,9 +2,9 @@ using System;
 
 public class PlayerArenaBattleProperty
 {
-    public UInt32 DeltaRank;
-    public UInt32 FightResult;
-    public UInt32 Level;
+    public Int32 DeltaRank;
+    public Int32 FightResult;
+    public Int32 Level;
     public string Name;
     public UInt32 TargetTemplateID;
     public Int64 Time;

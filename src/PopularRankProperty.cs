@@ -3,8 +3,8 @@ using System;
 public class PopularRankProperty
 {
     public UInt64 PlayerID;
-    public UInt32 PlayerLevel;
+    public Int32 PlayerLevel;
     public string PlayerName;
-    public UInt32 PlayerPolular;
+    public Int32 PlayerPolular;
     public UInt32 ServantID;
 }

@@ -1,5 +1,5 @@
 public class ReceiveDataActivityProperty : ViReceiveDataNode
 {
-    public ViReceiveDataUInt32 TodayBuyCount;
-    public ViReceiveDataUInt32 TodayEnterCount;
+    public ViReceiveDataInt32 TodayBuyCount;
+    public ViReceiveDataInt32 TodayEnterCount;
 }

@@ -1,12 +1,12 @@
 public class ReceiveDataBlackShopItemProperty : ViReceiveDataNode
 {
-    public ViReceiveDataUInt32 BuyCount;
-    public ViReceiveDataUInt32 BuyLimitCount;
-    public ViReceiveDataUInt32 ItemCount;
+    public ViReceiveDataInt32 BuyCount;
+    public ViReceiveDataInt32 BuyLimitCount;
+    public ViReceiveDataInt32 ItemCount;
     public ViReceiveDataUInt32 ItemID;
-    public ViReceiveDataUInt32 ItemNowPrice;
-    public ViReceiveDataUInt32 ItemOldPrice;
-    public ViReceiveDataUInt32 ItemStatus;
-    public ViReceiveDataUInt32 ItemType;
+    public ViReceiveDataInt32 ItemNowPrice;
+    public ViReceiveDataInt32 ItemOldPrice;
+    public ViReceiveDataInt32 ItemStatus;
+    public ViReceiveDataInt32 ItemType;
     public ViReceiveDataUInt32 SlotID;
 }

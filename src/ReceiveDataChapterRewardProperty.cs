@@ -1,5 +1,5 @@
 public class ReceiveDataChapterRewardProperty : ViReceiveDataNode
 {
-    public ViReceiveDataUInt32 EliteRewardMask;
-    public ViReceiveDataUInt32 NomalRewardMask;
+    public ViReceiveDataInt32 EliteRewardMask;
+    public ViReceiveDataInt32 NomalRewardMask;
 }

@@ -2,13 +2,13 @@ using System;
 
 public class ReceiveDataChatBannedProperty : ViReceiveDataNode
 {
-    public ViReceiveDataUInt32 FightPower;
+    public ViReceiveDataInt32 FightPower;
     public ViReceiveDataInt64 LastLoginTime;
     public ViReceiveDataUInt64 PlayerID;
-    public ViReceiveDataUInt32 PlayerLevel;
+    public ViReceiveDataInt32 PlayerLevel;
     public ViReceiveDataString PlayerName;
     public ViReceiveDataUInt32 ShowHeroID;
-    public ViReceiveDataUInt32 VipLevel;
+    public ViReceiveDataInt32 VipLevel;
 
     /// <summary>
     /// A plain copy of the node's current values.
@@ -16,13 +16,13 @@ public class ReceiveDataChatBannedProperty : ViReceiveDataNode
     public static implicit operator ChatBannedProperty(ReceiveDataChatBannedProperty node)
     {
         ChatBannedProperty value = new ChatBannedProperty();
-        value.FightPower = (UInt32)node.FightPower.Value;
+        value.FightPower = (Int32)node.FightPower.Value;
         value.LastLoginTime = (Int64)node.LastLoginTime.Value;
         value.PlayerID = (UInt64)node.PlayerID.Value;
-        value.PlayerLevel = (UInt32)node.PlayerLevel.Value;
+        value.PlayerLevel = (Int32)node.PlayerLevel.Value;
         value.PlayerName = (string)node.PlayerName.Value;
         value.ShowHeroID = (UInt32)node.ShowHeroID.Value;
-        value.VipLevel = (UInt32)node.VipLevel.Value;
+        value.VipLevel = (Int32)node.VipLevel.Value;
         return value;
     }
 }

@@ -1,5 +1,5 @@
 public class ReceiveDataCraftBattleProperty : ViReceiveDataNode
 {
     public ViReceiveDataInt32 EnemyIndex;
-    public ViReceiveDataUInt32 LeftStarCount;
+    public ViReceiveDataInt32 LeftStarCount;
 }

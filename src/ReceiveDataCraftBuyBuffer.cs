@@ -1,5 +1,5 @@
 public class ReceiveDataCraftBuyBuffer : ViReceiveDataNode
 {
     public ViReceiveDataUInt32 BufferID;
-    public ViReceiveDataUInt32 BufferState;
+    public ViReceiveDataInt32 BufferState;
 }

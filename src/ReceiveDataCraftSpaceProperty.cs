@@ -1,4 +1,4 @@
 public class ReceiveDataCraftSpaceProperty : ViReceiveDataNode
 {
-    public ViReceiveDataUInt32 MaxStar;
+    public ViReceiveDataInt32 MaxStar;
 }

@@ -1,6 +1,6 @@
 public class ReceiveDataDailyFirstCharge : ViReceiveDataNode
 {
-    public ViReceiveDataUInt32 DailyRechargeCount;
-    public ViReceiveDataUInt32 DaliyChargeRMB;
-    public ViReceiveDataUInt32 FinalRewardReceived;
+    public ViReceiveDataInt32 DailyRechargeCount;
+    public ViReceiveDataInt32 DaliyChargeRMB;
+    public ViReceiveDataInt32 FinalRewardReceived;
 }

@@ -1,4 +1,4 @@
 public class ReceiveDataDailyRewardProperty : ViReceiveDataNode
 {
-    public ViReceiveDataUInt32 ReceiveState;
+    public ViReceiveDataInt32 ReceiveState;
 }

@@ -3,9 +3,9 @@ using System;
 public class ReceiveDataDropItemProperty : ViReceiveDataNode
 {
     public ViReceiveDataUInt32 DropTypeID;
-    public ViReceiveDataUInt32 HotAccumulateCount;
-    public ViReceiveDataUInt32 LeftCount;
-    public ViReceiveDataUInt32 LeftFreeCount;
+    public ViReceiveDataInt32 HotAccumulateCount;
+    public ViReceiveDataInt32 LeftCount;
+    public ViReceiveDataInt32 LeftFreeCount;
     public ViReceiveDataInt64 NextRecoverTime;
 
     /// <summary>
@@ -15,7 +15,7 @@ public class ReceiveDataDropItemProperty : ViReceiveDataNode
     {
         DropItemProperty value = new DropItemProperty();
         value.DropTypeID = (UInt32)node.DropTypeID.Value;
-        value.HotAccumulateCount = (UInt32)node.HotAccumulateCount.Value;
+        value.HotAccumulateCount = (Int32)node.HotAccumulateCount.Value;
         return value;
     }
 }

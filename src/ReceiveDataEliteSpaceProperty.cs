@@ -1,5 +1,5 @@
 public class ReceiveDataEliteSpaceProperty : ViReceiveDataNode
 {
-    public ViReceiveDataUInt32 TodayEnterCount;
-    public ViReceiveDataUInt32 TodayResetCount;
+    public ViReceiveDataInt32 TodayEnterCount;
+    public ViReceiveDataInt32 TodayResetCount;
 }

@@ -7,10 +7,10 @@ public class ReceiveDataEmaiProperty : ViReceiveDataNode
     public ViReceiveDataString EmailContext;
     public ViReceiveDataUInt64 EmailID;
     public ViReceiveDataString EmailParameter;
-    public ViReceiveDataUInt32 ForwardType;
+    public ViReceiveDataInt32 ForwardType;
     public ViReceiveDataString ForwardValue;
-    public ViReceiveDataUInt32 ReadState;
-    public ViReceiveDataUInt32 ReceiveState;
+    public ViReceiveDataInt32 ReadState;
+    public ViReceiveDataInt32 ReceiveState;
     public ViReceiveDataInt64 SendTime;
     public ViReceiveDataString Title;
 }

@@ -2,12 +2,12 @@ using System;
 
 public class ReceiveDataEquipProperty : ViReceiveDataNode
 {
-    public ViReceiveDataUInt32 EquipHero;
+    public ViReceiveDataInt32 EquipHero;
     public ViReceiveDataUInt32 EquipID;
-    public ViReceiveDataUInt32 FightPower;
-    public ViReceiveDataUInt32 GoldCost;
+    public ViReceiveDataInt32 FightPower;
+    public ViReceiveDataInt32 GoldCost;
     public ViReceiveDataInt32 StarLevel;
-    public ViReceiveDataUInt32 StrengthLevel;
+    public ViReceiveDataInt32 StrengthLevel;
     public ViReceiveDataUInt32 TemplateID;
     public ViReceiveDataInt32 UpgradeExp;
     public ViReceiveDataInt32 UpgradeLevel;
@@ -20,13 +20,13 @@ public class ReceiveDataEquipProperty : ViReceiveDataNode
         EquipProperty value = new EquipProperty();
         value.EquipHero = (UInt64)node.EquipHero.Value;
         value.EquipID = (UInt64)node.EquipID.Value;
-        value.FightPower = (UInt32)node.FightPower.Value;
-        value.GoldCost = (UInt32)node.GoldCost.Value;
-        value.StarLevel = (UInt32)node.StarLevel.Value;
-        value.StrengthLevel = (UInt32)node.StrengthLevel.Value;
+        value.FightPower = (Int32)node.FightPower.Value;
+        value.GoldCost = (Int32)node.GoldCost.Value;
+        value.StarLevel = (Int32)node.StarLevel.Value;
+        value.StrengthLevel = (Int32)node.StrengthLevel.Value;
         value.TemplateID = (UInt32)node.TemplateID.Value;
         value.UpgradeExp = (Int32)node.UpgradeExp.Value;
-        value.UpgradeLevel = (UInt32)node.UpgradeLevel.Value;
+        value.UpgradeLevel = (Int32)node.UpgradeLevel.Value;
         return value;
     }
 }

@@ -1,8 +1,8 @@
 public class ReceiveDataFairyMaidenProperty : ViReceiveDataNode
 {
     public ViReceiveDataUInt32 BoxID;
-    public ViReceiveDataUInt32 BuySingleCount;
+    public ViReceiveDataInt32 BuySingleCount;
     public ViReceiveDataString PictureData;
     public ViReceiveDataString PictureID;
-    public ViReceiveDataUInt32 RefreshCount;
+    public ViReceiveDataInt32 RefreshCount;
 }

@@ -2,13 +2,13 @@ using System;
 
 public class ReceiveDataFriendApplyProperty : ViReceiveDataNode
 {
-    public ViReceiveDataUInt32 FightPower;
-    public ViReceiveDataUInt32 PlayerLevel;
+    public ViReceiveDataInt32 FightPower;
+    public ViReceiveDataInt32 PlayerLevel;
     public ViReceiveDataString PlayerName;
-    public ViReceiveDataUInt32 RenQi;
+    public ViReceiveDataInt32 RenQi;
     public ViReceiveDataUInt64 SendPlayerID;
     public ViReceiveDataUInt32 ServantTemplateID;
-    public ViReceiveDataUInt32 VipLevel;
+    public ViReceiveDataInt32 VipLevel;
 
     /// <summary>
     /// A plain copy of the node's current values.
@@ -16,13 +16,13 @@ public class ReceiveDataFriendApplyProperty : ViReceiveDataNode
     public static implicit operator FriendApplyProperty(ReceiveDataFriendApplyProperty node)
     {
         FriendApplyProperty value = new FriendApplyProperty();
-        value.FightPower = (UInt32)node.FightPower.Value;
-        value.PlayerLevel = (UInt32)node.PlayerLevel.Value;
+        value.FightPower = (Int32)node.FightPower.Value;
+        value.PlayerLevel = (Int32)node.PlayerLevel.Value;
         value.PlayerName = (string)node.PlayerName.Value;
-        value.RenQi = (UInt32)node.RenQi.Value;
+        value.RenQi = (Int32)node.RenQi.Value;
         value.SendPlayerID = (UInt64)node.SendPlayerID.Value;
         value.ServantTemplateID = (UInt32)node.ServantTemplateID.Value;
-        value.VipLevel = (UInt32)node.VipLevel.Value;
+        value.VipLevel = (Int32)node.VipLevel.Value;
         return value;
     }
 }

@@ -2,16 +2,16 @@ using System;
 
 public class ReceiveDataFriendRelationProperty : ViReceiveDataNode
 {
-    public ViReceiveDataUInt32 FightPower;
+    public ViReceiveDataInt32 FightPower;
     public ViReceiveDataInt64 LastLoginTime;
     public ViReceiveDataUInt64 PlayerID;
-    public ViReceiveDataUInt32 PlayerLevel;
+    public ViReceiveDataInt32 PlayerLevel;
     public ViReceiveDataString PlayerName;
-    public ViReceiveDataUInt32 RenQi;
+    public ViReceiveDataInt32 RenQi;
     public ViReceiveDataUInt32 ServantTemplateID;
-    public ViReceiveDataUInt32 TiliReceiveState;
-    public ViReceiveDataUInt32 TiliSendState;
-    public ViReceiveDataUInt32 VipLevel;
+    public ViReceiveDataInt32 TiliReceiveState;
+    public ViReceiveDataInt32 TiliSendState;
+    public ViReceiveDataInt32 VipLevel;
 
     /// <summary>
     /// A plain copy of the node's current values.
@@ -19,16 +19,16 @@ public class ReceiveDataFriendRelationProperty : ViReceiveDataNode
     public static implicit operator FriendRelationProperty(ReceiveDataFriendRelationProperty node)
     {
         FriendRelationProperty value = new FriendRelationProperty();
-        value.FightPower = (UInt32)node.FightPower.Value;
+        value.FightPower = (Int32)node.FightPower.Value;
         value.LastLoginTime = (Int64)node.LastLoginTime.Value;
         value.PlayerID = (UInt64)node.PlayerID.Value;
-        value.PlayerLevel = (UInt32)node.PlayerLevel.Value;
+        value.PlayerLevel = (Int32)node.PlayerLevel.Value;
         value.PlayerName = (string)node.PlayerName.Value;
-        value.RenQi = (UInt32)node.RenQi.Value;
+        value.RenQi = (Int32)node.RenQi.Value;
         value.ServantTemplateID = (UInt32)node.ServantTemplateID.Value;
-        value.TiliReceiveState = (UInt32)node.TiliReceiveState.Value;
-        value.TiliSendState = (UInt32)node.TiliSendState.Value;
-        value.VipLevel = (UInt32)node.VipLevel.Value;
+        value.TiliReceiveState = (Int32)node.TiliReceiveState.Value;
+        value.TiliSendState = (Int32)node.TiliSendState.Value;
+        value.VipLevel = (Int32)node.VipLevel.Value;
         return value;
     }
 }

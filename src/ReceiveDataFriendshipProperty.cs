@@ -1,6 +1,6 @@
 public class ReceiveDataFriendshipProperty : ViReceiveDataNode
 {
-    public ViReceiveDataUInt32 TodayFightStoreCount;
+    public ViReceiveDataInt32 TodayFightStoreCount;
 
     /// <summary>
     /// A plain copy of the node's current values.

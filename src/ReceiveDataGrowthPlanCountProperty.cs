@@ -1,4 +1,4 @@
 public class ReceiveDataGrowthPlanCountProperty : ViReceiveDataNode
 {
-    public ViReceiveDataUInt32 PlanCountState;
+    public ViReceiveDataInt32 PlanCountState;
 }

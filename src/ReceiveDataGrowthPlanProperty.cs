@@ -1,4 +1,4 @@
 public class ReceiveDataGrowthPlanProperty : ViReceiveDataNode
 {
-    public ViReceiveDataUInt32 ReceiveState;
+    public ViReceiveDataInt32 ReceiveState;
 }

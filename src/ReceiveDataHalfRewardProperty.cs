@@ -1,4 +1,4 @@
 public class ReceiveDataHalfRewardProperty : ViReceiveDataNode
 {
-    public ViReceiveDataUInt32 HalfBuyState;
+    public ViReceiveDataInt32 HalfBuyState;
 }

@@ -3,7 +3,7 @@ using System;
 public class ReceiveDataItemProperty : ViReceiveDataNode
 {
     public ViReceiveDataUInt32 ID;
-    public ViReceiveDataUInt32 StackCount;
+    public ViReceiveDataInt32 StackCount;
     public ViReceiveDataUInt32 TemplateID;
 
     /// <summary>
@@ -13,7 +13,7 @@ public class ReceiveDataItemProperty : ViReceiveDataNode
     {
         ItemProperty value = new ItemProperty();
         value.ID = (UInt32)node.ID.Value;
-        value.StackCount = (UInt32)node.StackCount.Value;
+        value.StackCount = (Int32)node.StackCount.Value;
         value.TemplateID = (UInt32)node.TemplateID.Value;
         return value;
     }

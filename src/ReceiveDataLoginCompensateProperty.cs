@@ -1,6 +1,6 @@
 public class ReceiveDataLoginCompensateProperty : ViReceiveDataNode
 {
-    public ViReceiveDataUInt32 BuyReceived;
-    public ViReceiveDataUInt32 FreeReceived;
-    public ViReceiveDataUInt32 LastTotal;
+    public ViReceiveDataInt32 BuyReceived;
+    public ViReceiveDataInt32 FreeReceived;
+    public ViReceiveDataInt32 LastTotal;
 }

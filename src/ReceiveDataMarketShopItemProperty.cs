@@ -2,8 +2,8 @@ using System;
 
 public class ReceiveDataMarketShopItemProperty : ViReceiveDataNode
 {
-    public ViReceiveDataUInt32 AlreadyBuy;
-    public ViReceiveDataUInt32 RandomIndex;
+    public ViReceiveDataInt32 AlreadyBuy;
+    public ViReceiveDataInt32 RandomIndex;
     public ViReceiveDataUInt32 TemplateID;
 
     /// <summary>
@@ -12,8 +12,8 @@ public class ReceiveDataMarketShopItemProperty : ViReceiveDataNode
     public static implicit operator MarketShopItemProperty(ReceiveDataMarketShopItemProperty node)
     {
         MarketShopItemProperty value = new MarketShopItemProperty();
-        value.AlreadyBuy = (UInt32)node.AlreadyBuy.Value;
-        value.RandomIndex = (UInt32)node.RandomIndex.Value;
+        value.AlreadyBuy = (Int32)node.AlreadyBuy.Value;
+        value.RandomIndex = (Int32)node.RandomIndex.Value;
         value.TemplateID = (UInt32)node.TemplateID.Value;
         return value;
     }

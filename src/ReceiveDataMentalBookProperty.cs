@@ -2,10 +2,10 @@ using System;
 
 public class ReceiveDataMentalBookProperty : ViReceiveDataNode
 {
-    public ViReceiveDataUInt32 GoldCost;
-    public ViReceiveDataUInt32 EquipHero;
+    public ViReceiveDataInt32 GoldCost;
+    public ViReceiveDataInt32 EquipHero;
     public ViReceiveDataUInt32 MentalID;
-    public ViReceiveDataUInt32 StrengthLevel;
+    public ViReceiveDataInt32 StrengthLevel;
     public ViReceiveDataUInt32 TemplateID;
 
     /// <summary>
@@ -16,7 +16,7 @@ public class ReceiveDataMentalBookProperty : ViReceiveDataNode
         MentalBookProperty value = new MentalBookProperty();
         value.EquipHero = (UInt64)node.EquipHero.Value;
         value.MentalID = (UInt64)node.MentalID.Value;
-        value.StrengthLevel = (UInt32)node.StrengthLevel.Value;
+        value.StrengthLevel = (Int32)node.StrengthLevel.Value;
         value.TemplateID = (UInt32)node.TemplateID.Value;
         return value;
     }

@@ -1,4 +1,4 @@
 public class ReceiveDataMonthSignProperty : ViReceiveDataNode
 {
-    public ViReceiveDataUInt32 HaveReceived;
+    public ViReceiveDataInt32 HaveReceived;
 }

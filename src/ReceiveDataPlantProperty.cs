@@ -2,7 +2,7 @@ using System;
 
 public class ReceiveDataPlantProperty : ViReceiveDataNode
 {
-    public ViReceiveDataUInt32 PropertyValue;
+    public ViReceiveDataInt32 PropertyValue;
 
     /// <summary>
     /// A plain copy of the node's current values.
@@ -10,7 +10,7 @@ public class ReceiveDataPlantProperty : ViReceiveDataNode
     public static implicit operator PlantProperty(ReceiveDataPlantProperty node)
     {
         PlantProperty value = new PlantProperty();
-        value.PropertyValue = (UInt32)node.PropertyValue.Value;
+        value.PropertyValue = (Int32)node.PropertyValue.Value;
         return value;
     }
 }

@@ -1,4 +1,4 @@
 public class ReceiveDataPlayerAccumulateDataProperty : ViReceiveDataNode
 {
-    public ViReceiveDataUInt32 TotalAccumulateValue;
+    public ViReceiveDataInt32 TotalAccumulateValue;
 }

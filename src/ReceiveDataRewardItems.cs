@@ -2,9 +2,9 @@ using System;
 
 public class ReceiveDataRewardItems : ViReceiveDataNode
 {
-    public ViReceiveDataUInt32 ItemCount;
+    public ViReceiveDataInt32 ItemCount;
     public ViReceiveDataUInt32 ItemID;
-    public ViReceiveDataUInt32 ItemType;
+    public ViReceiveDataInt32 ItemType;
 
     /// <summary>
     /// A plain copy of the node's current values.
@@ -12,9 +12,9 @@ public class ReceiveDataRewardItems : ViReceiveDataNode
     public static implicit operator RewardItems(ReceiveDataRewardItems node)
     {
         RewardItems value = new RewardItems();
-        value.ItemCount = (UInt32)node.ItemCount.Value;
+        value.ItemCount = (Int32)node.ItemCount.Value;
         value.ItemID = (UInt32)node.ItemID.Value;
-        value.ItemType = (UInt32)node.ItemType.Value;
+        value.ItemType = (Int32)node.ItemType.Value;
         return value;
     }
 }

@@ -8,14 +8,14 @@ public class ReceiveDataServantInPlayerProperty : ViReceiveDataNode
     public ViReceiveDataUInt32 EquipMasterStarID;
     public ViReceiveDataUInt32 EquipMasterStrengthID;
     public ViReceiveDataUInt32 EquipMasterUpgradeID;
-    public ViReceiveDataUInt32 FightPower;
+    public ViReceiveDataInt32 FightPower;
     public ReceiveDataServantEquipList HeroEquipList;
-    public ViReceiveDataUInt32 HeroExp;
+    public ViReceiveDataInt32 HeroExp;
     public ViReceiveDataArray<ReceiveDataUInt32Property, UInt32Property> HeroFateList;
-    public ViReceiveDataUInt32 HeroLevel;
+    public ViReceiveDataInt32 HeroLevel;
     public ReceiveDataMentalBookList HeroMentalBookList;
-    public ViReceiveDataUInt32 HeroRank;
-    public ViReceiveDataUInt32 HeroStar;
+    public ViReceiveDataInt32 HeroRank;
+    public ViReceiveDataInt32 HeroStar;
     public ViReceiveDataUInt32 ID;
     public ReceiveDataMagicProperty MagicProperty;
     public ViReceiveDataUInt32 MentalResonanceID;
@@ -36,14 +36,14 @@ public class ReceiveDataServantInPlayerProperty : ViReceiveDataNode
         {
             value.EquipFateList.Add((UInt32Property)element.Property);
         }
-        value.FightPower = (UInt32)node.FightPower.Value;
+        value.FightPower = (Int32)node.FightPower.Value;
         value.HeroEquipList = node.HeroEquipList;
-        value.HeroExp = (UInt32)node.HeroExp.Value;
+        value.HeroExp = (Int32)node.HeroExp.Value;
         foreach (ViReceiveDataArrayNode<ReceiveDataUInt32Property> element in node.HeroFateList.Array)
         {
             value.HeroFateList.Add((UInt32Property)element.Property);
         }
-        value.HeroLevel = (UInt32)node.HeroLevel.Value;
+        value.HeroLevel = (Int32)node.HeroLevel.Value;
         value.HeroRank = (Int32)node.HeroRank.Value;
         value.HeroStar = (Int32)node.HeroStar.Value;
         value.ID = (UInt64)node.ID.Value;

@@ -1,8 +1,8 @@
 public class ReceiveDataSevenTargetProperty : ViReceiveDataNode
 {
     public ViReceiveDataInt32 ArchiveCount;
-    public ViReceiveDataUInt32 IsTargetCompleted;
-    public ViReceiveDataUInt32 IsTargetReceived;
+    public ViReceiveDataInt32 IsTargetCompleted;
+    public ViReceiveDataInt32 IsTargetReceived;
     public ViReceiveDataUInt32 TargetID;
     public ViReceiveDataInt32 TotalCount;
 }

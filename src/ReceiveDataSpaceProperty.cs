@@ -1,4 +1,4 @@
 public class ReceiveDataSpaceProperty : ViReceiveDataNode
 {
-    public ViReceiveDataUInt32 Star;
+    public ViReceiveDataInt32 Star;
 }

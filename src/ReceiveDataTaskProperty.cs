@@ -1,8 +1,8 @@
 public class ReceiveDataTaskProperty : ViReceiveDataNode
 {
-    public ViReceiveDataUInt32 IsTaskCompleted;
-    public ViReceiveDataUInt32 IsTaskReceived;
-    public ViReceiveDataUInt32 TaskCount;
+    public ViReceiveDataInt32 IsTaskCompleted;
+    public ViReceiveDataInt32 IsTaskReceived;
+    public ViReceiveDataInt32 TaskCount;
     public ViReceiveDataUInt32 TaskID;
-    public ViReceiveDataUInt32 TaskMaxCount;
+    public ViReceiveDataInt32 TaskMaxCount;
 }

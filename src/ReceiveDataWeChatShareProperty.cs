@@ -1,4 +1,4 @@
 public class ReceiveDataWeChatShareProperty : ViReceiveDataNode
 {
-    public ViReceiveDataUInt32 AlreadyReceived;
+    public ViReceiveDataInt32 AlreadyReceived;
 }

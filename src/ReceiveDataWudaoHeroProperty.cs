@@ -3,7 +3,7 @@ using System;
 public class ReceiveDataWudaoHeroProperty : ViReceiveDataNode
 {
     public ViReceiveDataUInt32 HeroID;
-    public ViReceiveDataUInt32 LeftHP;
+    public ViReceiveDataInt32 LeftHP;
     public ViReceiveDataArray<ReceiveDataUInt32Property, UInt32Property> WudaoHeroSkillCDList;
 
     /// <summary>
@@ -13,7 +13,7 @@ public class ReceiveDataWudaoHeroProperty : ViReceiveDataNode
     {
         WudaoHeroProperty value = new WudaoHeroProperty();
         value.HeroID = (UInt32)node.HeroID.Value;
-        value.LeftHP = (UInt32)node.LeftHP.Value;
+        value.LeftHP = (Int32)node.LeftHP.Value;
         foreach (ViReceiveDataArrayNode<ReceiveDataUInt32Property> element in node.WudaoHeroSkillCDList.Array)
         {
             value.WudaoHeroSkillCDList.Add((UInt32)element.Property.Value.Value);

@@ -9,6 +9,6 @@ public class RechargeFestivalProperty
     public string Icon;
     public string IconNote;
     public string Picture;
-    public UInt32 StartEnd;
+    public Int32 StartEnd;
     public string StartTime;
 }

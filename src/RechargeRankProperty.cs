@@ -2,11 +2,11 @@ using System;
 
 public class RechargeRankProperty
 {
-    public UInt32 FightPower;
-    public UInt32 LastVipLevel;
-    public UInt32 NowVipLevel;
+    public Int32 FightPower;
+    public Int32 LastVipLevel;
+    public Int32 NowVipLevel;
     public UInt64 PlayerID;
-    public UInt32 PlayerLevel;
+    public Int32 PlayerLevel;
     public string PlayerName;
     public UInt32 ServantID;
 }

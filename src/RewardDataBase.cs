@@ -4,17 +4,17 @@ using System.Collections.Generic;
 public class RewardDataBase
 {
     public UInt32 ID;
-    public UInt32 OnChargeStateUpdate;
-    public UInt32 OnConsumeStateUpdate;
-    public UInt32 OnRewardStateUpdate;
-    public UInt32 actionType;
-    public UInt32 chargeKey;
-    public UInt32 currentNumber;
-    public UInt32 isGain;
-    public UInt32 listRewardItem;
-    public UInt32 needNumber;
+    public Int32 OnChargeStateUpdate;
+    public Int32 OnConsumeStateUpdate;
+    public Int32 OnRewardStateUpdate;
+    public Int32 actionType;
+    public Int32 chargeKey;
+    public Int32 currentNumber;
+    public Int32 isGain;
+    public Int32 listRewardItem;
+    public Int32 needNumber;
     public BattleResultRewardStruct rewardItem;
     public List<UInt32> rewardItemList = new List<UInt32>();
-    public UInt32 tabKey;
-    public UInt32 title;
+    public Int32 tabKey;
+    public Int32 title;
 }

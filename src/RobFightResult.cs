@@ -4,8 +4,8 @@ using System.Collections.Generic;
 public class RobFightResult
 {
     public List<FightDropItem> FightDropItemList = new List<FightDropItem>();
-    public UInt32 FightResult;
-    public UInt32 ItemCount;
+    public Int32 FightResult;
+    public Int32 ItemCount;
     public UInt32 ItemID;
-    public UInt32 ItemType;
+    public Int32 ItemType;
 }

@@ -3,8 +3,8 @@ using System;
 public class RoundFightRankProperty
 {
     public UInt64 PlayerID;
-    public UInt32 PlayerLevel;
+    public Int32 PlayerLevel;
     public string PlayerName;
-    public UInt32 PlayerRoundScore;
+    public Int32 PlayerRoundScore;
     public UInt32 ServantID;
 }

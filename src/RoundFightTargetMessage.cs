@@ -2,11 +2,11 @@ using System;
 
 public class RoundFightTargetMessage
 {
-    public UInt32 PlayerLevel;
+    public Int32 PlayerLevel;
     public string PlayerName;
-    public UInt32 RoundFightRank;
-    public UInt32 RoundFightScore;
+    public Int32 RoundFightRank;
+    public Int32 RoundFightScore;
     public UInt32 ServantID;
-    public UInt32 WeekFailCount;
-    public UInt32 WeekWinCount;
+    public Int32 WeekFailCount;
+    public Int32 WeekWinCount;
 }

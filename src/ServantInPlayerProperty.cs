@@ -6,11 +6,11 @@ public class ServantInPlayerProperty
     public BaseBattleProperty BaseBattleProperty;
     public GameUnitBattleProperty BattleProperty;
     public List<UInt32Property> EquipFateList = new List<UInt32Property>();
-    public UInt32 FightPower;
+    public Int32 FightPower;
     public ServantEquipList HeroEquipList = new ServantEquipList();
-    public UInt32 HeroExp;
+    public Int32 HeroExp;
     public List<UInt32Property> HeroFateList = new List<UInt32Property>();
-    public UInt32 HeroLevel;
+    public Int32 HeroLevel;
     public List<UInt32> HeroMentalBookList = new List<UInt32>();
     public Int32 HeroRank;
     public Int32 HeroStar;
@@ -19,5 +19,5 @@ public class ServantInPlayerProperty
     public List<PlantProperty> PlantPropertyList = new List<PlantProperty>();
     public List<UInt32> SpellPropertyList = new List<UInt32>();
     public UInt32 TemplateID;
-    public UInt32 Value;
+    public Int32 Value;
 }

@@ -2,6 +2,6 @@ using System;
 
 public class ServerItem
 {
-    public UInt32 data;
-    public UInt32 visible;
+    public Int32 data;
+    public Int32 visible;
 }

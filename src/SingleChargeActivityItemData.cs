@@ -2,8 +2,8 @@ using System;
 
 public class SingleChargeActivityItemData
 {
-    public UInt32 OnRewardStateChange;
-    public UInt32 extraData;
-    public UInt32 rewardProperty;
-    public UInt32 tabKey;
+    public Int32 OnRewardStateChange;
+    public Int32 extraData;
+    public Int32 rewardProperty;
+    public Int32 tabKey;
 }

@@ -2,10 +2,10 @@ using System;
 
 public class SingleFightRankProperty
 {
-    public UInt32 HeroFightPower;
+    public Int32 HeroFightPower;
     public UInt64 PlayerID;
-    public UInt32 PlayerLevel;
+    public Int32 PlayerLevel;
     public string PlayerName;
     public UInt32 TopFightHeroID;
-    public UInt32 TopHeroStar;
+    public Int32 TopHeroStar;
 }

@@ -2,10 +2,10 @@ using System;
 
 public class SkillControllerDescData
 {
-    public UInt32 mFsmActionControllerRef;
-    public UInt32 mFsmCharacterPositionControllerRef;
-    public UInt32 mFsmHitEventHandlerRef;
-    public UInt32 mFsmMainControllerRef;
-    public UInt32 mFsmSkillAttributeHandlerRef;
-    public UInt32 mFsmSkillEffectHandlerRef;
+    public Int32 mFsmActionControllerRef;
+    public Int32 mFsmCharacterPositionControllerRef;
+    public Int32 mFsmHitEventHandlerRef;
+    public Int32 mFsmMainControllerRef;
+    public Int32 mFsmSkillAttributeHandlerRef;
+    public Int32 mFsmSkillEffectHandlerRef;
 }

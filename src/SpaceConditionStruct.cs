@@ -2,5 +2,5 @@ using System;
 
 public class SpaceConditionStruct
 {
-    public UInt32 ContitionNode1;
+    public Int32 ContitionNode1;
 }

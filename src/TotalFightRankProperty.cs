@@ -3,8 +3,8 @@ using System;
 public class TotalFightRankProperty
 {
     public UInt64 PlayerID;
-    public UInt32 PlayerLevel;
+    public Int32 PlayerLevel;
     public string PlayerName;
     public UInt32 ServantID;
-    public UInt32 TotalFightPower;
+    public Int32 TotalFightPower;
 }

@@ -3,13 +3,13 @@ using System.Collections.Generic;
 
 public class TurntableDataProperty
 {
-    public UInt32 CostYuanBao;
+    public Int32 CostYuanBao;
     public List<UInt32> DayCostList = new List<UInt32>();
     public UInt32 DropGroupID;
     public string PrizeEndTime;
     public string RankEndTime;
-    public UInt32 RankRewardType;
+    public Int32 RankRewardType;
     public string StartTime;
-    public UInt32 TurnPrice;
-    public UInt32 TurnScore;
+    public Int32 TurnPrice;
+    public Int32 TurnScore;
 }

@@ -4,5 +4,5 @@ public class TurntableRankProperty
 {
     public UInt64 PlayerID;
     public string PlayerName;
-    public UInt32 Score;
+    public Int32 Score;
 }

@@ -2,5 +2,5 @@ using System;
 
 public class UIBindData
 {
-    public UInt32 UserData;
+    public Int32 UserData;
 }

@@ -2,9 +2,9 @@ using System;
 
 public class UIMateItem
 {
-    public UInt32 IsBattle;
-    public UInt32 MateInfo;
-    public UInt32 ShowLeftInfo;
-    public UInt32 gameObject;
-    public UInt32 transform;
+    public Int32 IsBattle;
+    public Int32 MateInfo;
+    public Int32 ShowLeftInfo;
+    public Int32 gameObject;
+    public Int32 transform;
 }

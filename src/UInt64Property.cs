@@ -2,5 +2,5 @@ using System;
 
 public class UInt64Property
 {
-    public UInt32 Value;
+    public Int32 Value;
 }

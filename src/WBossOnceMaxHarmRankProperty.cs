@@ -2,10 +2,10 @@ using System;
 
 public class WBossOnceMaxHarmRankProperty
 {
-    public UInt32 OnceMaxHarm;
+    public Int32 OnceMaxHarm;
     public UInt64 PlayerID;
-    public UInt32 PlayerLevel;
+    public Int32 PlayerLevel;
     public string PlayerName;
     public UInt32 ServantID;
-    public UInt32 TotalFightPower;
+    public Int32 TotalFightPower;
 }

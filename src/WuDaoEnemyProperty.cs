@@ -2,10 +2,10 @@ using System;
 
 public class WuDaoEnemyProperty
 {
-    public UInt32 CurrentScreen;
-    public UInt32 FightPower;
+    public Int32 CurrentScreen;
+    public Int32 FightPower;
     public UInt64 PlayerID;
-    public UInt32 PlayerLevel;
+    public Int32 PlayerLevel;
     public string PlayerName;
     public UInt32 ShowHeroID;
 }

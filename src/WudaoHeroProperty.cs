@@ -4,6 +4,6 @@ using System.Collections.Generic;
 public class WudaoHeroProperty
 {
     public UInt32 HeroID;
-    public UInt32 LeftHP;
+    public Int32 LeftHP;
     public List<UInt32> WudaoHeroSkillCDList = new List<UInt32>();
 }
