@@ -2,7 +2,7 @@ using System;
 
 public class BattleDropProperty
 {
-    public Int32 ItemCount;
+    public UInt32 ItemCount;
     public UInt32 ItemID;
     public GameItemType ItemKind;
     public Int32 ItemNumber;

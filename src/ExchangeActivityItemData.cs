@@ -1,8 +1,9 @@
-using System;
-
-public class ExchangeActivityItemData
+/// <summary>
+/// One exchange of an exchange activity: the exchange node from the server's config, and the
+/// handler its item view sets to hear when the exchange state changes.
+/// </summary>
+public class ExchangeActivityItemData : ActivityItemDataBase
 {
-    public Int32 OnExchangeStateChange;
-    public Int32 extraData;
-    public Int32 tabKey;
+    public ExchangeNodeProperty extraData;
+    public UIDelegate.Dele OnExchangeStateChange;
 }

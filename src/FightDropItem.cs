@@ -2,7 +2,7 @@ using System;
 
 public class FightDropItem
 {
-    public Int32 ItemCount;
+    public UInt32 ItemCount;
     public Int32 BeOwner;
     public UInt32 ItemID;
     public Int32 ItemType;

@@ -20,7 +20,7 @@ public class PlayerReceiveProperty : ViReceiveDataNode
     public ViReceiveDataInt32 ArenaPoint;
     public ViReceiveDataInt32 ArenaPointRewardMask;
     public ViReceiveDataInt32 ArenaRank;
-    public ViReceiveDataArray<ReceiveDataUInt32Property, UInt32Property> ArenaRecordList;
+    public ViReceiveDataArray<ReceiveDataPlayerArenaBattleProperty, PlayerArenaBattleProperty> ArenaRecordList;
     public ViReceiveDataDictionary<ViStreamUInt16, UInt16, ReceiveDataMarketShopItemProperty, MarketShopItemProperty> ArenaShopItemList;
     public ViReceiveDataDictionary<ViStreamUInt32, UInt32, ReceiveDataUInt8Property, ReceiveDataUInt8Property> ArenaTopReawardList;
     public ViReceiveDataDictionary<ViStreamUInt32, UInt32, ReceiveDataUInt8Property, ReceiveDataUInt8Property> ArenaWorshipList;
@@ -102,7 +102,7 @@ public class PlayerReceiveProperty : ViReceiveDataNode
     public ViReceiveDataDictionary<ViStreamUInt32, UInt32, ReceiveDataUInt32Property, UInt32Property> MentalChangeCountList;
     public ViReceiveDataInt32 MentalCollectCount;
     public ViReceiveDataInt32 MentalRefreshCount;
-    public ViReceiveDataDictionary<ViStreamUInt64, UInt64, ReceiveDataRobFightPlayer, ReceiveDataRobFightPlayer> MentalRobFightList;
+    public ViReceiveDataDictionary<ViStreamUInt64, UInt64, ReceiveDataRobFightPlayer, RobFightPlayer> MentalRobFightList;
     public ViReceiveDataInt32 MentalScore;
     public ViReceiveDataDictionary<ViStreamUInt32, UInt32, ReceiveDataUInt32Property, UInt32Property> MentalScoreRewardList;
     public ViReceiveDataUInt64 MonthCardEndTime;

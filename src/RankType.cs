@@ -1,4 +1,7 @@
-public enum RankType : byte
+/// <summary>
+/// The rank lists the client asks the server for, as the byte the request carries.
+/// </summary>
+public static class RankType
 {
-    Cornucopia,
+    public const byte Cornucopia = 1;
 }

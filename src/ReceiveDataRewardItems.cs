@@ -2,7 +2,7 @@ using System;
 
 public class ReceiveDataRewardItems : ViReceiveDataNode
 {
-    public ViReceiveDataInt32 ItemCount;
+    public ViReceiveDataUInt32 ItemCount;
     public ViReceiveDataUInt32 ItemID;
     public ViReceiveDataInt32 ItemType;
 
@@ -12,7 +12,7 @@ public class ReceiveDataRewardItems : ViReceiveDataNode
     public static implicit operator RewardItems(ReceiveDataRewardItems node)
     {
         RewardItems value = new RewardItems();
-        value.ItemCount = (Int32)node.ItemCount.Value;
+        value.ItemCount = (UInt32)node.ItemCount.Value;
         value.ItemID = (UInt32)node.ItemID.Value;
         value.ItemType = (Int32)node.ItemType.Value;
         return value;

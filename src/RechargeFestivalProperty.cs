@@ -4,7 +4,7 @@ using System.Collections.Generic;
 public class RechargeFestivalProperty
 {
     public string Banner;
-    public List<ExchangeNodeProperty> ExchangeNodeList = new List<ExchangeNodeProperty>();
+    public List<RechargeFestivalNode> ExchangeNodeList = new List<RechargeFestivalNode>();
     public UInt32 ID;
     public string Icon;
     public string IconNote;

@@ -7,7 +7,7 @@ public static class RechargeFestivalPropertySerializer
 	public static void Append(ViOStream OS, RechargeFestivalProperty value)
 	{
 		OS.Append(value.Banner);
-		ExchangeNodePropertySerializer.Append(OS, value.ExchangeNodeList);
+		RechargeFestivalNodeSerializer.Append(OS, value.ExchangeNodeList);
 		OS.Append(value.ID);
 		OS.Append(value.Icon);
 		OS.Append(value.IconNote);
@@ -20,7 +20,7 @@ public static class RechargeFestivalPropertySerializer
 	{
 		value = new RechargeFestivalProperty();
 		if (!IS.Read(out value.Banner)) return false;
-		if (!ExchangeNodePropertySerializer.Read(IS, out value.ExchangeNodeList)) return false;
+		if (!RechargeFestivalNodeSerializer.Read(IS, out value.ExchangeNodeList)) return false;
 		if (!IS.Read(out value.ID)) return false;
 		if (!IS.Read(out value.Icon)) return false;
 		if (!IS.Read(out value.IconNote)) return false;

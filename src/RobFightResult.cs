@@ -5,7 +5,7 @@ public class RobFightResult
 {
     public List<FightDropItem> FightDropItemList = new List<FightDropItem>();
     public Int32 FightResult;
-    public Int32 ItemCount;
+    public UInt32 ItemCount;
     public UInt32 ItemID;
     public Int32 ItemType;
 }

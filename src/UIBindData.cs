@@ -1,6 +1,9 @@
-using System;
+using UnityEngine;
 
-public class UIBindData
+/// <summary>
+/// Any object bound to a GameObject (see ActivityHelper.SetBindData).
+/// </summary>
+public class UIBindData : MonoBehaviour
 {
-    public Int32 UserData;
+    public object UserData;
 }
