@@ -285,9 +285,9 @@ public partial class SkillControllerContext:iManagedObjectInterface
         bool _isAll, 
         bool _isEnemy, 
         bool _includeSelf,
-        ref bool _hasTarget, 
-        ref string _targetIDStr, 
-        ref Vector3 _targetPosition)
+        out bool _hasTarget, 
+        out string _targetIDStr, 
+        out Vector3 _targetPosition)
     {
         // All out parameters are reset first, so every early return leaves _hasTarget false, an
         // empty ID string and a zero position.
@@ -376,9 +376,9 @@ public partial class SkillControllerContext:iManagedObjectInterface
         bool _isAll,
         bool _isEnemy,
         bool _includeSelf,
-        ref bool _hasTarget,
-        ref string _targetIDStr,
-        ref Vector3 _targetPosition)
+        out bool _hasTarget,
+        out string _targetIDStr,
+        out Vector3 _targetPosition)
     {
         _hasTarget = false;
         _targetIDStr = string.Empty;
@@ -418,9 +418,9 @@ public partial class SkillControllerContext:iManagedObjectInterface
         bool _isAll,
         bool _isEnemy,
         bool _includeSelf,
-        ref bool _hasTarget,
-        ref string _targetIDStr,
-        ref Vector3 _targetPosition,bool loop = false)
+        out bool _hasTarget,
+        out string _targetIDStr,
+        out Vector3 _targetPosition,bool loop = false)
     {
         _hasTarget = false;
         _targetIDStr = string.Empty;
@@ -523,9 +523,9 @@ public partial class SkillControllerContext:iManagedObjectInterface
         bool _isAll,
         bool _isEnemy,
         bool _includeSelf,
-        ref bool _hasTarget,
-        ref string _targetIDStr,
-        ref Vector3 _targetPosition)
+        out bool _hasTarget,
+        out string _targetIDStr,
+        out Vector3 _targetPosition)
     {
         _hasTarget = false;
         _targetIDStr = string.Empty;
@@ -572,9 +572,9 @@ public partial class SkillControllerContext:iManagedObjectInterface
         bool _isAll,
         bool _isEnemy, 
         bool _includeSelf,
-        ref bool _hasTarget,
-        ref string _targetIDStr, 
-        ref Vector3 _targetPosition)
+        out bool _hasTarget,
+        out string _targetIDStr, 
+        out Vector3 _targetPosition)
     {
         _hasTarget = false;
         _targetIDStr = string.Empty;

@@ -1,3 +1,4 @@
+using UnityEngine;
 namespace HutongGames.PlayMaker.Actions
 {
 	[ActionCategory("@ARPG_Action_Character")]

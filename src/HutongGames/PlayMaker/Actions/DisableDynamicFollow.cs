@@ -1,3 +1,4 @@
+using UnityEngine;
 namespace HutongGames.PlayMaker.Actions
 {
     [Tooltip("设置Attack Object延迟自动销毁")]
