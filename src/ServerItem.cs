@@ -1,7 +1,36 @@
-using System;
+using UnityEngine;
 
-public class ServerItem
+/// <summary>
+/// One server of the server list: shows its data's name in the "Name" label (when the prefab has
+/// one), and visible shows or hides the row.
+/// </summary>
+public class ServerItem : MonoBehaviour
 {
-    public Int32 data;
-    public Int32 visible;
+    private UILabel _nameLabel;
+    private ServerItemData _data;
+
+    public void init()
+    {
+        Transform name = transform.Find("Name");
+        _nameLabel = name != null ? name.GetComponent<UILabel>() : null;
+    }
+
+    public ServerItemData data
+    {
+        get { return _data; }
+        set
+        {
+            _data = value;
+            if (_nameLabel != null)
+            {
+                _nameLabel.text = value != null ? value.serverName : string.Empty;
+            }
+        }
+    }
+
+    public bool visible
+    {
+        get { return gameObject.activeSelf; }
+        set { gameObject.SetActive(value); }
+    }
 }

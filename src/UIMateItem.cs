@@ -1,10 +1,29 @@
-using System;
+using UnityEngine;
 
-public class UIMateItem
+/// <summary>
+/// A mate (hero) of the mate list: the mate it shows, whether it is in the battle line-up, and
+/// the handler a click on it reports to.
+/// </summary>
+public class UIMateItem : MonoBehaviour
 {
-    public Int32 IsBattle;
-    public Int32 MateInfo;
-    public Int32 ShowLeftInfo;
-    public Int32 gameObject;
-    public Int32 transform;
+    public delegate void ShowInfo(MateCommonInfo info, UIMateItem item);
+
+    public MateCommonInfo MateInfo;
+    public bool IsBattle;
+    public ShowInfo ShowLeftInfo;
+
+    /// <summary>The object that flies to the battle line-up: the "Icon" child, or the item itself.</summary>
+    public GameObject GetFlyItem()
+    {
+        Transform icon = transform.Find("Icon");
+        return icon != null ? icon.gameObject : gameObject;
+    }
+
+    private void OnClick()
+    {
+        if (ShowLeftInfo != null)
+        {
+            ShowLeftInfo(MateInfo, this);
+        }
+    }
 }
