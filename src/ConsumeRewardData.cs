@@ -1,11 +1,11 @@
-using System;
-using System.Collections.Generic;
-
-public class ConsumeRewardData
+/// <summary>
+/// A reward tier built from the server's config; the ID is the config's (the action header ID and
+/// the tier index are not kept).
+/// </summary>
+public class ConsumeRewardData : RewardDataBase
 {
-    public Int32 actionType;
-    public Int32 chargeKey;
-    public Int32 needNumber;
-    public List<UInt32> rewardItemList = new List<UInt32>();
-    public Int32 tabKey;
+    public ConsumeRewardData(int id, uint headerID, uint tierIndex)
+    {
+        ID = id;
+    }
 }

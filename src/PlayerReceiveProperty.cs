@@ -150,7 +150,7 @@ public class PlayerReceiveProperty : ViReceiveDataNode
     public ViReceiveDataInt32 TodayBossDamageMax;
     public ViReceiveDataInt32 TodayTiliReceiveCount;
     public ViReceiveDataInt32 TotalChargeRMB;
-    public ViReceiveDataDictionary<ViStreamUInt32, UInt32, ReceiveDataUInt32Property, UInt32Property> TotalChargeRewardList;
+    public ViReceiveDataDictionary<ViStreamUInt32, UInt32, ReceiveDataUInt8Property, ReceiveDataUInt8Property> TotalChargeRewardList;
     public ViReceiveDataInt32 VIPLevel;
     public ViReceiveDataDictionary<ViStreamUInt32, UInt32, ReceiveDataUInt8Property, ReceiveDataUInt8Property> VipBuyList;
     public ViReceiveDataInt32 VipDailyReceived;

@@ -1,20 +1,23 @@
-using System;
 using System.Collections.Generic;
 
-public class RewardDataBase
+/// <summary>
+/// One reward tier of a charge or consume activity: what must be reached (needNumber against
+/// currentNumber), whether it was claimed (isGain), its rewards, and the handlers its item view
+/// sets to hear when the reward, charge or consume state changes.
+/// </summary>
+public class RewardDataBase : ActivityItemDataBase
 {
-    public UInt32 ID;
-    public Int32 OnChargeStateUpdate;
-    public Int32 OnConsumeStateUpdate;
-    public Int32 OnRewardStateUpdate;
-    public Int32 actionType;
-    public Int32 chargeKey;
-    public Int32 currentNumber;
-    public Int32 isGain;
-    public Int32 listRewardItem;
-    public Int32 needNumber;
-    public BattleResultRewardStruct rewardItem;
-    public List<UInt32> rewardItemList = new List<UInt32>();
-    public Int32 tabKey;
-    public Int32 title;
+    public int ID;
+    public string title = string.Empty;
+    public OperatorActionType actionType;
+    public ViStreamUInt32 chargeKey;
+    public uint needNumber;
+    public uint currentNumber;
+    public bool isGain;
+    public RewardStruct rewardItem;
+    public List<RewardItems> rewardItemList = new List<RewardItems>();
+    public List<RewardItems> listRewardItem = new List<RewardItems>();
+    public UIDelegate.Dele OnRewardStateUpdate;
+    public UIDelegate.Dele OnChargeStateUpdate;
+    public UIDelegate.Dele OnConsumeStateUpdate;
 }
