@@ -12,6 +12,40 @@ public class UIMateItem : MonoBehaviour
     public bool IsBattle;
     public ShowInfo ShowLeftInfo;
 
+    /// <summary>Shows or hides the "Selected" child, when the prefab has one.</summary>
+    public bool IsSelected
+    {
+        get { return _selected; }
+        set
+        {
+            _selected = value;
+            SetChildActive("Selected", value);
+        }
+    }
+
+    /// <summary>Shows or hides the "Locked" child, when the prefab has one.</summary>
+    public bool IsLock
+    {
+        get { return _lock; }
+        set
+        {
+            _lock = value;
+            SetChildActive("Locked", value);
+        }
+    }
+
+    private bool _selected;
+    private bool _lock;
+
+    private void SetChildActive(string name, bool active)
+    {
+        Transform child = transform.Find(name);
+        if (child != null)
+        {
+            child.gameObject.SetActive(active);
+        }
+    }
+
     /// <summary>The object that flies to the battle line-up: the "Icon" child, or the item itself.</summary>
     public GameObject GetFlyItem()
     {
