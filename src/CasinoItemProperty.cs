@@ -1,6 +1,3 @@
-namespace Vi
+public class CasinoItemProperty
 {
-    public class CasinoItemProperty
-    {
-    }
 }

@@ -53,7 +53,7 @@ public class PlayerReceiveProperty : ViReceiveDataNode
     public ViReceiveDataDictionary<ViStreamUInt32, UInt32, ReceiveDataEliteSpaceProperty, ReceiveDataEliteSpaceProperty> EliteSpaceRecordList;
     public ViReceiveDataDictionary<ViStreamUInt64, UInt64, ReceiveDataEquipProperty, EquipProperty> EquipPropertyList;
     public ViReceiveDataInt32 Exp;
-    public ViReceiveDataArray<ReceiveDataCasinoItemProperty, Vi.CasinoItemProperty> FactionCasinoItemList;
+    public ViReceiveDataArray<ReceiveDataCasinoItemProperty, CasinoItemProperty> FactionCasinoItemList;
     public ViReceiveDataInt32 FactionDonateCount;
     public ViReceiveDataDictionary<ViStreamUInt32, UInt32, ReceiveDataUInt32Property, UInt32Property> FactionDonateRewardList;
     public ViReceiveDataInt32 FactionKickCount;

@@ -79,7 +79,7 @@ public class UIUnionCasinoWndComponent : BaseWinPanel
         // Read before any card is built, so the buttons and each card's display reflect purchases
         // made on an earlier visit to this window.
         bool isAnyOneOpenedCard = IsAnyOneCardAlreadyBuy();
-        ViReceiveDataArray<ReceiveDataCasinoItemProperty, Vi.CasinoItemProperty> propertyList = Player.LocalPlayer.Property.FactionCasinoItemList;
+        ViReceiveDataArray<ReceiveDataCasinoItemProperty, CasinoItemProperty> propertyList = Player.LocalPlayer.Property.FactionCasinoItemList;
         for (int i = 0; i < propertyList.Count; ++i)
         {
             ReceiveDataCasinoItemProperty property = propertyList[i].Property;
