@@ -49,6 +49,12 @@ namespace UnityEngine
         public int direction { get; set; } = 1;
         internal override (Vector3, Vector3) LocalBox() { var e = new Vector3(radius, radius, radius); e[direction] = Mathf.Max(radius, height * 0.5f); return (center, e); }
     }
+    public class SphereCollider : Collider
+    {
+        public Vector3 center { get; set; }
+        public float radius { get; set; } = 0.5f;
+        internal override (Vector3, Vector3) LocalBox() => (center, new Vector3(radius, radius, radius));
+    }
     public class CharacterController : Collider
     {
         public float radius { get; set; } = 0.5f;
