@@ -16,7 +16,7 @@ public class AccountCellInvoker
 		entity.RPC.OS.Append(nCmdID);
 		entity.RPC.OS.Append(entity.ID);
 		UInt8Serializer.Append(entity.RPC.OS, Gender);
-		entity.RPC.SendMessage((byte)(SessionType.Game));
+		entity.RPC.SendMessage((int)(SessionType.Game));
 	}
 	public static void CreateRole( Account entity, CreateRoleProperty RoleProperty)
 	{
@@ -27,7 +27,7 @@ public class AccountCellInvoker
 		entity.RPC.OS.Append(nCmdID);
 		entity.RPC.OS.Append(entity.ID);
 		CreateRolePropertySerializer.Append(entity.RPC.OS, RoleProperty);
-		entity.RPC.SendMessage((byte)(SessionType.Game));
+		entity.RPC.SendMessage((int)(SessionType.Game));
 	}
 	public static void PlayerRequestRename( Account entity, CreateRoleProperty RoleProperty)
 	{
@@ -38,7 +38,7 @@ public class AccountCellInvoker
 		entity.RPC.OS.Append(nCmdID);
 		entity.RPC.OS.Append(entity.ID);
 		CreateRolePropertySerializer.Append(entity.RPC.OS, RoleProperty);
-		entity.RPC.SendMessage((byte)(SessionType.Game));
+		entity.RPC.SendMessage((int)(SessionType.Game));
 	}
 	public static void Ping( Account entity, Int64 PingTime)
 	{

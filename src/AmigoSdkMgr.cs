@@ -185,7 +185,7 @@ public class AmigoSdkMgr : SdkMgrBase
 	
 			string url = "https://pay.gionee.com/order/create";
 				
-      HttpWebRequest request = WebRequest.Create(url) as HttpWebRequest;	
+      HttpWebRequest request = System.Net.WebRequest.Create(url) as HttpWebRequest;	
 			ServicePointManager.ServerCertificateValidationCallback = CheckValidationResult;	
 			request.ProtocolVersion = HttpVersion.Version10;
 			request.Method = "POST";

@@ -51,7 +51,7 @@ public class CharacterConfigDefine
     public static readonly Vector3 FriendSYBYPosition = Vector3.zero;
 
     public readonly uint mCharacterTemplateID;
-    public readonly string mCharacterPrefabName;
+    public string mCharacterPrefabName;
     public string mStrName = string.Empty;
     public MonsterType ChararcterType;
     public CharacterCategory mCharacterCategory;

@@ -170,7 +170,7 @@ public class cCharacterManager : iMemoryEventInterface
         }
         // Relocking the same target is skipped only in the LianJinTa activity. Elsewhere Locked is
         // called again on the current target.
-        if (_lockID == mLastLockedCharacter && AllWndInstance.Instance.FormationWndInstance.space != null && AllWndInstance.Instance.FormationWndInstance.space.ActivityType.Value == Space.EActivityType.Space_LianJinTa)
+        if (_lockID == mLastLockedCharacter && AllWndInstance.Instance.FormationWndInstance.space != null && AllWndInstance.Instance.FormationWndInstance.space.ActivityType.Value == (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_LIANJINTA)
         {
             return;
         }
@@ -245,7 +245,7 @@ public class cCharacterManager : iMemoryEventInterface
         }
         CharacterConfigDefine config = mCharacterConfigDict[characterTemplateID];
         mPlayerController = new cPlayerController();
-        mPlayerController.InitObject(config.mCharacterPrefabName);
+        mPlayerController.InitObject(config.mCharacterPrefabName, null);
         // The player always binds into Camp_Player and becomes the controlled character.
         mPlayerController.BindToCharacter(config, CharacterID, position, scale, eulerAngleY, BornSkill, CharacterCamp.Camp_Player, _isBattle, _aiBindID, localAI);
         // 角色单元标志为本地玩家
@@ -412,7 +412,7 @@ public class cCharacterManager : iMemoryEventInterface
 
     public void SwitchPlayer(uint characterTemplateID)
     {
-        if (this.mPlayerController == null)
+        if (mPlayerController == null)
         {
             return;
         }
@@ -460,7 +460,7 @@ public class cCharacterManager : iMemoryEventInterface
         mPlayerController.Destroy();
         mPlayerController = null;
         mPlayerController = new cPlayerController();
-        mPlayerController.InitObject(config.mCharacterPrefabName);
+        mPlayerController.InitObject(config.mCharacterPrefabName, null);
         // The rebuilt player gets no born skill, no battle mode and no AI template; only the
         // local-AI flag is kept.
         mPlayerController.BindToCharacter(config, chracterID, pos, scale, eulerAngleY, 0, CharacterCamp.Camp_Player, false, AIContextManager.ErrorAITemplateID, IsBindLocalAI);
