@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using Assets.Script.Common;
 
 /// <summary>
 /// Lazily created singleton list of the windows that hide the scene background. Entries compare

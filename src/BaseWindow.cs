@@ -172,7 +172,7 @@ public class BaseWindow : BaseSubPanelComp
                 mflowItem.OnFlowEnd = new UIDelegate.Dele(this._OnBottomRightFlowEnd);
                 // StartFlow takes a start point and a delta; the delta is the resting point minus
                 // the start point.
-                mflowItem.StartFlow(from, _GetPos(dir) - from, (_floatingTime), DelayTime);
+                mflowItem.StartFlow(from, _GetPos(dir) - from, (_floatingTime), DelayTime, iTween.EaseType.linear, false);
                 break;
             }
 
@@ -189,7 +189,7 @@ public class BaseWindow : BaseSubPanelComp
                 obj.SetActive(true);
                 obj.transform.localScale = Vector3.one;
                 mflowItem.OnFlowIng = new UIDelegate.Dele<float>(this._TestFlowIng);
-                mflowItem.StartFlow(from, _GetPos(dir) - from, (_floatingTime), DelayTime);
+                mflowItem.StartFlow(from, _GetPos(dir) - from, (_floatingTime), DelayTime, iTween.EaseType.linear, false);
                 break;
             }
 
@@ -208,7 +208,7 @@ public class BaseWindow : BaseSubPanelComp
                 obj.transform.localScale = Vector3.one;
                 mflowItem.OnFlowEnd = new UIDelegate.Dele(this._OnTopRightFlowEnd);
                 mflowItem.OnFlowStart = new UIDelegate.Dele(this._OnTopRightFlowStart);
-                mflowItem.StartFlow(from, _GetPos(dir) - from, (_floatingTime), DelayTime);
+                mflowItem.StartFlow(from, _GetPos(dir) - from, (_floatingTime), DelayTime, iTween.EaseType.linear, false);
                 break;
             }
 
@@ -225,7 +225,7 @@ public class BaseWindow : BaseSubPanelComp
                 obj.SetActive(true);
                 obj.transform.localScale = Vector3.one;
                 mflowItem.OnFlowEnd = new UIDelegate.Dele(this._SetAnchors);
-                mflowItem.StartFlow(from, _GetPos(dir) - from, (_floatingTime), DelayTime);
+                mflowItem.StartFlow(from, _GetPos(dir) - from, (_floatingTime), DelayTime, iTween.EaseType.linear, false);
                 break;
             }
             default:

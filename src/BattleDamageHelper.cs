@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using Assets.Script.Common;
 using Assets.Script.Game;
 using UnityEngine;
 

@@ -1,8 +1,6 @@
 using System;
 using System.Collections.Generic;
 
-using NumDataDict = System.Collections.Generic.Dictionary<int, ViBaseKeyBaseValueStruct<float, float>>;
-using NumAnimateDict = System.Collections.Generic.Dictionary<int, System.Collections.Generic.List<ViBaseKeyBaseValueStruct<float,float>>>;
 
 // 内部 Delegate 调用参数
 internal class CallBackStruct

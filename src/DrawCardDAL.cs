@@ -1,7 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 
-using Assets.Script.Common;
 
 /// <summary>
 /// Singleton that reads lottery draw state from the local player's drop-item property list.

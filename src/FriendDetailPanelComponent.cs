@@ -182,7 +182,7 @@ public class FriendDetailPanelComponent : MonoBehaviour
         headGameObject.transform.localPosition = Vector3.zero;
 
         UICommonItemHeadComponent head = headGameObject.transform.GetComponent<UICommonItemHeadComponent>();
-        head.SetData(GameItemType.GAME_ITEM_TYPE_HERO, (int)heroId, true, -1, eHeadQualityType.HeadQualityType_None, 0, 0, false, false, 0);
+        head.SetData(GameItemType.GAME_ITEM_TYPE_HERO, (int)heroId, true, -1, (int)eHeadQualityType.HeadQualityType_None, 0, 0, false, false, 0);
 
         ////显示副将
         _ClearItems();
