@@ -199,7 +199,7 @@ public class ActivityManager
             }
             // Double reward headers are left out here because AddDoubleInServerActivity supplies
             // them separately.
-            if (ahp.ActionType == (uint)OperatorActionType.ACTION_DOUBLE_REWARD)
+            if (ahp.ActionType == (uint)OperatorActionType.ACTION_DOUBLE_GET)
             {
                 continue;
             }

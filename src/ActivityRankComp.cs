@@ -197,19 +197,19 @@ public class ActivityRankComp : ActivityScriptManager
 
         switch (activityType)
         {
-            case (uint)OperatorActionType.RANK_LEVEL_ACTION:
+            case (uint)OperatorActionType.ACTION_RANK_TYPE_LEVEL:
                 type = (int)RankActivityType.LVE_RANK;
                 break;
-            case (uint)OperatorActionType.RANK_POWER_ACTION:
+            case (uint)OperatorActionType.ACTION_RANK_TYPE_TEAM_FIGHTPOWER:
                 type = (int)RankActivityType.POWER_RANK;
                 break;
-            case (uint)OperatorActionType.RANK_CRAFT_ACTION:
+            case (uint)OperatorActionType.ACTION_RANK_TYPE_CRAFT:
                 type = (int)RankActivityType.CRAFT_RANK;
                 break;
-            case (uint)OperatorActionType.RANK_ROUND_FIGHT_ACTION:
+            case (uint)OperatorActionType.ACTION_RANK_TYPE_ROUND:
                 type = (int)RankActivityType.ROUNDFIGHT_RANK;
                 break;
-            case (uint)OperatorActionType.RANK_WUDAO_FIGHT_ACTION:
+            case (uint)OperatorActionType.ACTION_RANK_TYPE_WUDAOHUI:
                 type = (int)RankActivityType.WUDAOFIGHT_RANK;
                 break;
         }

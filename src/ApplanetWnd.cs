@@ -79,7 +79,7 @@ public class ApplanetWnd : ViewController
         }
 
         bool is_running = true;
-        long end_time = ActivityHelper.GetDateTimeTotalSeconds(item.EndTime, item.TimeType);
+        long end_time = ActivityHelper.GetDateTimeTotalSeconds(item.EndTime, (EActivityTimeType)item.TimeType);
 
         while (is_running)
         {

@@ -10,9 +10,9 @@ public class Buff3
     /// </summary>
     public static readonly float TableTimeUnit = 0.01f;
 
-    private static uint mNextID = 1;
+    private static int mNextID = 1;
 
-    private uint mID = 0;
+    private int mID = 0;
     private BuffStruct3 mInfo;
     private GameBattleEntity mTarget;
     private float mEndTime;
@@ -35,7 +35,7 @@ public class Buff3
         return _info != null && _info.DeBuff != 1;
     }
 
-    public uint GetID()
+    public int GetID()
     {
         return mID;
     }
