@@ -4,5 +4,5 @@ public class ConsumeItems
 {
     public UInt32 ItemCount;
     public UInt32 ItemID;
-    public UInt32 ItemType;
+    public Int32 ItemType;
 }

@@ -1,8 +1,9 @@
-using System;
-
-public class ExchangeActivityItemData
+/// <summary>
+/// One exchange of an exchange activity: the exchange node from the server's config, and the
+/// handler its item view sets to hear when the exchange state changes.
+/// </summary>
+public class ExchangeActivityItemData : ActivityItemDataBase
 {
-    public UInt32 OnExchangeStateChange;
-    public UInt32 extraData;
-    public UInt32 tabKey;
+    public ExchangeNodeProperty extraData;
+    public UIDelegate.Dele OnExchangeStateChange;
 }
