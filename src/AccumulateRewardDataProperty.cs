@@ -2,5 +2,5 @@ using System;
 
 public class AccumulateRewardDataProperty
 {
-    public UInt64 ActionHeader;
+    public ActionHeaderProperty ActionHeader = new ActionHeaderProperty();
 }

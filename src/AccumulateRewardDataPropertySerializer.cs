@@ -6,13 +6,13 @@ public static class AccumulateRewardDataPropertySerializer
 {
 	public static void Append(ViOStream OS, AccumulateRewardDataProperty value)
 	{
-		OS.Append(value.ActionHeader);
+		ActionHeaderPropertySerializer.Append(OS, value.ActionHeader);
 	}
 
 	public static bool Read(ViIStream IS, out AccumulateRewardDataProperty value)
 	{
 		value = new AccumulateRewardDataProperty();
-		if (!IS.Read(out value.ActionHeader)) return false;
+		if (!ActionHeaderPropertySerializer.Read(IS, out value.ActionHeader)) return false;
 		return true;
 	}
 

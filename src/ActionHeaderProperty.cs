@@ -3,7 +3,7 @@ using System;
 public class ActionHeaderProperty
 {
     public Int32 AccumulateType;
-    public Int32 ActionType;
+    public UInt32 ActionType;
     public Int32 CalcType;
     public string EndTime;
     public UInt32 ID;

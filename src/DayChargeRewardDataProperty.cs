@@ -4,7 +4,7 @@ using System.Collections.Generic;
 public class DayChargeRewardDataProperty
 {
     public Int32 CalcType;
-    public List<UInt32> DayChargeRewardList = new List<UInt32>();
+    public List<DayChargeRewardNode> DayChargeRewardList = new List<DayChargeRewardNode>();
     public string EndTime;
     public UInt32 ID;
     public string StartTime;

@@ -7,7 +7,7 @@ public static class DayChargeRewardDataPropertySerializer
 	public static void Append(ViOStream OS, DayChargeRewardDataProperty value)
 	{
 		OS.Append(value.CalcType);
-		UInt32Serializer.Append(OS, value.DayChargeRewardList);
+		DayChargeRewardNodeSerializer.Append(OS, value.DayChargeRewardList);
 		OS.Append(value.EndTime);
 		OS.Append(value.ID);
 		OS.Append(value.StartTime);
@@ -17,7 +17,7 @@ public static class DayChargeRewardDataPropertySerializer
 	{
 		value = new DayChargeRewardDataProperty();
 		if (!IS.Read(out value.CalcType)) return false;
-		if (!UInt32Serializer.Read(IS, out value.DayChargeRewardList)) return false;
+		if (!DayChargeRewardNodeSerializer.Read(IS, out value.DayChargeRewardList)) return false;
 		if (!IS.Read(out value.EndTime)) return false;
 		if (!IS.Read(out value.ID)) return false;
 		if (!IS.Read(out value.StartTime)) return false;

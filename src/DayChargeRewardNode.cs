@@ -3,6 +3,6 @@ using System.Collections.Generic;
 
 public class DayChargeRewardNode
 {
-    public Int32 MinValue;
+    public UInt32 MinValue;
     public List<RewardItems> RewardItemList = new List<RewardItems>();
 }

@@ -3,6 +3,6 @@ using System.Collections.Generic;
 
 public class DayConsumeRewardDataProperty
 {
-    public Int32 ActionHeader;
-    public List<UInt32> DayChargeRewardList = new List<UInt32>();
+    public ActionHeaderProperty ActionHeader = new ActionHeaderProperty();
+    public List<DayChargeRewardNode> DayChargeRewardList = new List<DayChargeRewardNode>();
 }

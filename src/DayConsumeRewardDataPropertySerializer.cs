@@ -6,15 +6,15 @@ public static class DayConsumeRewardDataPropertySerializer
 {
 	public static void Append(ViOStream OS, DayConsumeRewardDataProperty value)
 	{
-		OS.Append(value.ActionHeader);
-		UInt32Serializer.Append(OS, value.DayChargeRewardList);
+		ActionHeaderPropertySerializer.Append(OS, value.ActionHeader);
+		DayChargeRewardNodeSerializer.Append(OS, value.DayChargeRewardList);
 	}
 
 	public static bool Read(ViIStream IS, out DayConsumeRewardDataProperty value)
 	{
 		value = new DayConsumeRewardDataProperty();
-		if (!IS.Read(out value.ActionHeader)) return false;
-		if (!UInt32Serializer.Read(IS, out value.DayChargeRewardList)) return false;
+		if (!ActionHeaderPropertySerializer.Read(IS, out value.ActionHeader)) return false;
+		if (!DayChargeRewardNodeSerializer.Read(IS, out value.DayChargeRewardList)) return false;
 		return true;
 	}
 
