@@ -104,7 +104,7 @@ public class ActivityAccumulateViewItemComponent : MonoBehaviour {
             }
         }else {
             // 已完成
-            ViStreamUInt32 rewardStateKey = new ViStreamUInt32((uint)((ulong)accumulateRewardDataProperty.ActionHeader.ID * 100 + slot));
+            ViStreamUInt32 rewardStateKey = new ViStreamUInt32((uint)((ulong)accumulateRewardDataProperty.ActionHeader.ID * 100 + (uint)slot));
             ReceiveDataUInt8Property receiveDataProperty = null;
             Player.LocalPlayer.Property.AccumulateRewardList.TryGetValue(rewardStateKey, out receiveDataProperty);
             if(receiveDataProperty != null && receiveDataProperty.Value > 0) {
