@@ -7,6 +7,18 @@ using System.Collections.Generic;
 /// </summary>
 public class DrawCardDAL
 {
+    /// <summary>
+    /// A lottery's draw kind (LotteryStruct.DropType): 1 is paid with friend points, 2 to 4 each
+    /// have their own draw ticket.
+    /// </summary>
+    public enum DropType
+    {
+        DropType_FRIEND = 1,
+        DropType_HERO = 2,
+        DropType_EQUIP = 3,
+        DropType_ROLE = 4,
+    }
+
     private static DrawCardDAL _Instance;
     public DrawCardDAL() { }
     public static DrawCardDAL Instance
