@@ -2,7 +2,7 @@ using System;
 
 public class ArenaDefenceProperty
 {
-    public Int32 FightPower;
+    public UInt32 FightPower;
     public UInt32 ID;
     public Int32 Level;
     public Int32 Rank;

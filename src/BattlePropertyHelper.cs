@@ -1,3 +1,6 @@
+using System;
+using System.Reflection;
+
 /// <summary>
 /// 战斗属性读取：按属性索引取属性值，并按属性类型格式化显示（比例类属性显示为百分比）
 /// </summary>
@@ -9,7 +12,8 @@ public class BattlePropertyHelper
     public static readonly float ScaleUnit = 0.0001f;
 
     /// <summary>
-    /// The current value of the attribute; 0 without properties.
+    /// The current value of the attribute; 0 without properties. A scale or rate reads as a
+    /// fraction (5000 gives 0.5); another attribute adds the base value of the same name.
     /// </summary>
     public static float GetValue(PropertyIndex _index, BattleProperty _property, BaseBattleProperty _baseProperty)
     {
@@ -17,7 +21,44 @@ public class BattlePropertyHelper
         {
             return 0f;
         }
-        return _property.GetValue(_index);
+        return _ToValue(_index, _property.GetValue(_index), _baseProperty);
+    }
+
+    /// <summary>
+    /// The same for a unit's battle property record, whose fields carry the attribute names.
+    /// </summary>
+    public static float GetValue(PropertyIndex _index, GameUnitBattleProperty _property, BaseBattleProperty _baseProperty)
+    {
+        if (_property == null)
+        {
+            return 0f;
+        }
+        return _ToValue(_index, _ReadField(_property, _index.ToString()), _baseProperty);
+    }
+
+    private static bool _IsScale(string _name)
+    {
+        return _name.EndsWith("Scale") || _name.EndsWith("Rate");
+    }
+
+    private static float _ToValue(PropertyIndex _index, int _raw, BaseBattleProperty _baseProperty)
+    {
+        string _name = _index.ToString();
+        if (_IsScale(_name))
+        {
+            return _raw * ScaleUnit;
+        }
+        return _raw + _ReadField(_baseProperty, _name);
+    }
+
+    private static int _ReadField(object _record, string _name)
+    {
+        if (_record == null)
+        {
+            return 0;
+        }
+        FieldInfo _field = _record.GetType().GetField(_name);
+        return _field == null ? 0 : Convert.ToInt32(_field.GetValue(_record));
     }
 
     /// <summary>
@@ -25,11 +66,19 @@ public class BattlePropertyHelper
     /// </summary>
     public static string GetValueFormatString(PropertyIndex _index, BattleProperty _property, BaseBattleProperty _baseProperty)
     {
-        float _value = GetValue(_index, _property, _baseProperty);
-        string _name = _index.ToString();
-        if (_name.EndsWith("Scale") || _name.EndsWith("Rate"))
+        return _Format(_index, GetValue(_index, _property, _baseProperty));
+    }
+
+    public static string GetValueFormatString(PropertyIndex _index, GameUnitBattleProperty _property, BaseBattleProperty _baseProperty)
+    {
+        return _Format(_index, GetValue(_index, _property, _baseProperty));
+    }
+
+    private static string _Format(PropertyIndex _index, float _value)
+    {
+        if (_IsScale(_index.ToString()))
         {
-            return (_value * ScaleUnit * 100f).ToString("0.##") + "%";
+            return (_value * 100f).ToString("0.##") + "%";
         }
         return ((int)_value).ToString();
     }

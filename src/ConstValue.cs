@@ -69,9 +69,9 @@ public static class ConstValue
     public static readonly Item<int> CraftRankMaxCount = new Item<int>(17);
     public static readonly Item<int> WudaoRankMaxCount = new Item<int>(18);
     public static readonly Item<int> RoundFightMaxCount = new Item<int>(19);
-    public static readonly Item<int> ServantGroupUpAtrrList = new Item<int>(20);
-    public static readonly Item<int> ServantBaseAtrrList = new Item<int>(21);
-    public static readonly Item<int> ServantHurtAtrrList = new Item<int>(22);
+    public static readonly Item<List<int>> ServantGroupUpAtrrList = new Item<List<int>>(new List<int>());
+    public static readonly Item<List<int>> ServantBaseAtrrList = new Item<List<int>>(new List<int>());
+    public static readonly Item<List<int>> ServantHurtAtrrList = new Item<List<int>>(new List<int>());
     public static readonly Item<int> ChatMaxRecord = new Item<int>(23);
     public static readonly Item<int> ChatWordCDTime = new Item<int>(24);
     public static readonly Item<List<int>> TiliBuyGetValue = new Item<List<int>>(new List<int>());
@@ -197,8 +197,8 @@ public static class ConstValue
     public static readonly Item<int> AddStrongholdRateCost = new Item<int>(145);
     public static readonly Item<int> AddStrongholdRateLastTime = new Item<int>(146);
     public static readonly Item<int> AddStrongholdRateValue = new Item<int>(147);
-    public static readonly Item<int> PhyServantFilterAtrrList = new Item<int>(148);
-    public static readonly Item<int> MagicServantFilterAtrrList = new Item<int>(149);
+    public static readonly Item<List<int>> PhyServantFilterAtrrList = new Item<List<int>>(new List<int>());
+    public static readonly Item<List<int>> MagicServantFilterAtrrList = new Item<List<int>>(new List<int>());
     public static readonly Item<List<int>> RecommendEquipRank = new Item<List<int>>(new List<int>());
     public static readonly Item<int> CornuCopia1Cost = new Item<int>(151);
     public static readonly Item<int> CornuCopia10Cost = new Item<int>(152);
@@ -227,7 +227,7 @@ public static class ConstValue
     public static readonly Item<int> ServantStarUpMax = new Item<int>(175);
     public static readonly Item<List<int>> ServantRankLevelLimit = new Item<List<int>>(new List<int>());
     public static readonly Item<List<int>> MentalBookVipLimit = new Item<List<int>>(new List<int>());
-    public static readonly Item<int> ServantPropertyChangeTipAtrrList = new Item<int>(178);
+    public static readonly Item<List<int>> ServantPropertyChangeTipAtrrList = new Item<List<int>>(new List<int>());
     public static readonly Item<int> RefreshNeedMoney = new Item<int>(179);
     public static readonly Item<int> EquipRankUpMax = new Item<int>(180);
     public static readonly Item<int> EquipStarUpZiMaxLimit = new Item<int>(181);

@@ -3,6 +3,6 @@ using System;
 public class ConsumeItems
 {
     public UInt32 ItemCount;
-    public UInt32 ItemID;
+    public UInt64 ItemID;
     public Int32 ItemType;
 }
