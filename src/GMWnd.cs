@@ -1,7 +1,6 @@
 using System;
 using UnityEngine;
 using Object = UnityEngine.Object;
-using Utility = Engine.Utility;
 
 /// <summary>
 /// GM窗体

@@ -30,7 +30,7 @@ public class HPComponent : BaseSubPanelComp
         while (!HPManager.Instance.IsEnd(node))
         {
             SetHP(node.Data.ID, node.Data.CurrValue);
-            node = ViDoubleLink3<HPData>.Next(node);
+            ViDoubleLink3<HPData>.Next(ref node);
         }
     }
 

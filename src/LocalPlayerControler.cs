@@ -1,5 +1,4 @@
 using System;
-using ViTimer;
 using System.Collections.Generic;
 using UnityEngine;
 

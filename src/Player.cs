@@ -2,7 +2,6 @@ using ProtoBuf;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Assets.Script.Network.MessageHandler;
 public class Player : ViSimpleEntity<PlayerReceiveProperty>, ViEntity, ViRPCEntity
 {
 	private PlayerReceiveProperty _property;

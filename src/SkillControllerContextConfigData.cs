@@ -11,6 +11,7 @@ public class SkillControllerContextConfigData {
         MINSKILLDISTANCEERROR,	//技能最小间距限制
         MAXSKILLDISTANCEERROR,	//技能最大距离限制
         SNEERSTATE,
+        INVALIDTARGET,
     }
     public static readonly int DefaultDeadActionMode = 1;
     public static readonly float EnemySkillAliveTimeDefault = 3.0f;

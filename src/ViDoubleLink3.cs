@@ -24,8 +24,9 @@ public class ViDoubleLink3<T>
 	public ViDoubleLinkNode3<T> GetHead() { return _root._next; }
 	public ViDoubleLinkNode3<T> GetTail() { return _root._pre; }
 	public bool IsEnd(ViDoubleLinkNode3<T> node) { return node == null || node == _root; }
-	public int Count() { return _count; }
+	public int Count { get { return _count; } }
 	public int Size() { return _count; }
+	public bool Has(T data) { return _Find(data) != null; }
 
 	public ViDoubleLinkNode3<T> PushBack(T data)
 	{
@@ -66,6 +67,12 @@ public class ViDoubleLink3<T>
 		node._next._pre = node._pre;
 		node._list = null;
 		--_count;
+	}
+
+	public void PopBack()
+	{
+		if (_count > 0)
+			Remove(_root._pre);
 	}
 
 	public void Clear()

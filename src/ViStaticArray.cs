@@ -7,12 +7,12 @@ public class ViStaticArray<T> : IEnumerable<T>
 {
 	private T[] _array;
 
-	public ViStaticArray(int size)
+	public ViStaticArray(uint size)
 	{
 		_array = new T[size];
 		if (!typeof(T).IsValueType && !typeof(T).IsAbstract && typeof(T).GetConstructor(Type.EmptyTypes) != null)
 		{
-			for (int i = 0; i < size; ++i)
+			for (uint i = 0; i < size; ++i)
 				_array[i] = (T)Activator.CreateInstance(typeof(T));
 		}
 	}

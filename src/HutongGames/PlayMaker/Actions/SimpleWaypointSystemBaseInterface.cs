@@ -1,3 +1,5 @@
+using UnityEngine;
+
 namespace HutongGames.PlayMaker.Actions
 {
 	/// <summary>
