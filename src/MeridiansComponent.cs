@@ -1026,7 +1026,7 @@ public class MeridiansComponent : UIRoleBoardLeftBase
 
     void _HideCurrent()
     {
-        if (_type != RoleBoardCompoentType.COMP_NONE
+        if (_type != RoleBoardCompoentType.COMP_None
             &&_comDic.ContainsKey(_type))
         {
             _comDic[_type].Hide();

@@ -6,7 +6,7 @@ public static class PlayerJudianInfo_Extend
 {
 	public static uint GetJudianMajorID(StrongholdProperty property)
 	{
-		return property == null ? 0u : (uint)(property.ID / 1000);
+		return (uint)(property.ID / 1000);
 	}
 
 	public static uint GetJudianMajorID(OfflineStrongHoldProperty property)
@@ -16,7 +16,7 @@ public static class PlayerJudianInfo_Extend
 
 	public static StrongholdStruct GetStrongholdStruct(StrongholdProperty property)
 	{
-		if (property == null || property.ID == 0)
+		if (property.ID == 0)
 		{
 			return null;
 		}
@@ -43,13 +43,13 @@ public static class PlayerJudianInfo_Extend
 	// Strongholds held by no player are defended by robots.
 	public static bool IsRobotJudian(StrongholdProperty property)
 	{
-		return property == null || LocalPlayerControler.IsRobot(property.OccupyPlayerID);
+		return LocalPlayerControler.IsRobot(property.OccupyPlayerID);
 	}
 
 	// Whether the servant is among the defenders the player set for this stronghold.
 	public static bool DefenceListContainsServant(StrongholdProperty property, ulong servantTemplateID)
 	{
-		if (property == null || property.ID == 0)
+		if (property.ID == 0)
 		{
 			return false;
 		}

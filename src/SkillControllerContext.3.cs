@@ -140,7 +140,7 @@ public partial class SkillControllerContext : iManagedObjectInterface{
                     // The hits are not sent now but on a timer tick, so the handler re-checks that
                     // the skill is still running and that each target is still valid when it
                     // fires.
-                    TimeDispatcher.Instance.Timer(SendAllTargetMessageHandler, null);
+                    TimeDispatcher.Instance.Timer(SendAllTargetMessageHandler, null, 1u);
                     return;
                 }
             }
@@ -261,7 +261,7 @@ public partial class SkillControllerContext : iManagedObjectInterface{
 
         if (RoundAttackTargetList != null && RoundAttackTargetList.Count > 0)
         {
-            TimeDispatcher.Instance.Timer(SendAllTargetMessageHandler, null);
+            TimeDispatcher.Instance.Timer(SendAllTargetMessageHandler, null, 1u);
         }
     }
 
@@ -350,7 +350,7 @@ public partial class SkillControllerContext : iManagedObjectInterface{
 
         if (RoundAttackTargetList != null && RoundAttackTargetList.Count > 0)
         {
-            TimeDispatcher.Instance.Timer(SendAllTargetMessageHandler, null);
+            TimeDispatcher.Instance.Timer(SendAllTargetMessageHandler, null, 1u);
         }
     }
 

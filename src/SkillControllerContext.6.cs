@@ -199,10 +199,10 @@ public partial class SkillControllerContext : iManagedObjectInterface
         if (kBuffList.Count > 0)
             kBuffList.Clear();
 
-        // CalculateDamage also returns, through out parameters, the random seed, a checkpoint
+        // CalculateDamage also returns, through ref parameters, the random seed, a checkpoint
         // indicator and the buff list. The indicator is -1 when the hit causes no knockback or hit
         // reaction.
-        kHitRet = BattleDamageHelper.CalculateDamage(mAttackerID, kCharacterController.ID,(uint)SkillTemplate, _SkillExportTypes, out kSeed,out kTemplateIDFromAttacker,out kTemplateIDFromHitted,out kCheckPointIndicator,out kBuffList);
+        kHitRet = BattleDamageHelper.CalculateDamage(mAttackerID, kCharacterController.ID,(uint)SkillTemplate, _SkillExportTypes, ref kSeed,ref kTemplateIDFromAttacker,ref kTemplateIDFromHitted,ref kCheckPointIndicator,ref kBuffList);
 
         // A miss leaves the target in HitedTargetDict, so with the filter or HitOnce on, a missed
         // target cannot be hit again by this skill.

@@ -1652,7 +1652,7 @@ public class iCharacterControllerBaseInterface : iManagedObjectInterface {
 			if (HayDebug.m_s_bIsTestMainControl)
 			{
 				string _curAni = HayAnimatorPlayByFSMHelp.GetcurAniName(Root);
-				if (_curAni == MecanimaControlParameter.MecanimaState_Name[(int)MecanimaControlParameter.MecanimaState.EN_IDLE])
+				if (_curAni == MecanimaControlParameter.MecanimaState_Name[(int)MecanimaControlParameter.MecanimaState_Indicator.MecanimaState_Idle])
 				{
 					return true;
 				}
@@ -3117,7 +3117,7 @@ public class iCharacterControllerBaseInterface : iManagedObjectInterface {
 	{
 		get
 		{
-			return MecanimaControlParameter.MecanimaState_Name[(int)MecanimaControlParameter.MecanimaState.EN_IDLE];
+			return MecanimaControlParameter.MecanimaState_Name[(int)MecanimaControlParameter.MecanimaState_Indicator.MecanimaState_Idle];
         }
     }
     #endregion
@@ -3170,6 +3170,11 @@ public class iCharacterControllerBaseInterface : iManagedObjectInterface {
         get
         {
             return (mCharacterCamp == CharacterCamp.Camp_Friend) || (mCharacterCamp == CharacterCamp.Camp_GuardFrend);
+        }
+        set
+        {
+            if (value != Friend)
+                mCharacterCamp = value ? CharacterCamp.Camp_Friend : CharacterCamp.Camp_Enemy;
         }
     }
     /// <summary>是否为玩家pvp中的另一方</summary>
@@ -6457,7 +6462,7 @@ public class iCharacterControllerBaseInterface : iManagedObjectInterface {
 	{
 		if (AcitvedFsmController != null)
 		{
-			PMHelper.SendEvent(AcitvedFsmController, GlobalDataDefine.GlobalEventName[(int)GlobalDataDefine.GlobalEvent.IdleEventType_Start]);
+			PMHelper.SendEvent(AcitvedFsmController, GlobalDataDefine.GlobalEventName[(int)GlobalDataDefine.GlobalEventIndicator.GlobalEvent_NPC_Command_StopAllToIdle]);
 		}
     }
     #endregion

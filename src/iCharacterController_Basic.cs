@@ -933,12 +933,12 @@ bool _isPreLoad = false)
         SkillExecModule.StopAllSkill();
         HitedReceiverAgent.StopAllBuff();
         AnimationModuleAgent.StopSequenceActionManual(false);
-        PlayAction(MecanimaControlParameter.MecanimaState_Name[(int)MecanimaControlParameter.CharacterMecanima_State.MecanimaState_MovieControlMode]);
+        PlayAction(MecanimaControlParameter.MecanimaState_Name[(int)MecanimaControlParameter.MecanimaState_Indicator.MecanimaState_Idle]);
     }
 
     public override void ExitMovieControl()
     {
-        PlayAction(MecanimaControlParameter.MecanimaState_Name[(int)MecanimaControlParameter.CharacterMecanima_State.MecanimaState_MovieControlMode]);
+        PlayAction(MecanimaControlParameter.MecanimaState_Name[(int)MecanimaControlParameter.MecanimaState_Indicator.MecanimaState_Idle]);
         MainControllerState = true;
     }
     public override void SwitchToManualControl()
