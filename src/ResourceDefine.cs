@@ -23,6 +23,15 @@ public class ResourceDefine
 	  return listInnerAssetBundleTypes.Contains(resType);
 	}
 
+    // 内包资源类型的次级目录(相对 streamingAssetsPath，不含后缀)，与 GetInnerAssetBundlePath 的位置一致
+    public static readonly Dictionary<ResType, string> AssetBundleSubFolderPairs = new Dictionary<ResType, string>
+    {
+        { ResType.T_SkillEffect, "InnerBundles/T_SkillEffect" },
+    };
+
+    // 内包资源文件后缀(不含点)
+    public static readonly string Main_AssetBundle_Postfix = "bundle";
+
     public static string InnerBundleFolder
     {
         get

@@ -92,7 +92,7 @@ public class ResourceModule : MonoBehaviour
     /// <summary>
     private System.Collections.IEnumerator Start()
     {
-        HashSet<ResType>.Enumerator resTypeEnumerator = ResourceDefine.InnerAssetBundleTypes.GetEnumerator();
+        HashSet<ResType>.Enumerator resTypeEnumerator = ResourceDefine.listInnerAssetBundleTypes.GetEnumerator();
         ResType resType = resTypeEnumerator.Current;
         while (resTypeEnumerator.MoveNext())
         {

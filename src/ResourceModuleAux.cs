@@ -78,7 +78,7 @@ public class ResourceModuleAux
         {
             // Built from the local root plus the type's common keyword plus the bundle extension,
             // so it does not depend on the search dictionary having been filled.
-            return LocalAssetBundleFullPath + ResourceDefine.AssetBundleFileNameCommonKeyWord[(int)ResType.T_ShaderLibAssetBundle] + ResourceDefine.AssetBundleFileExt;
+            return LocalAssetBundleFullPath + ResourceDefine.AssetBundleFileNameCommonKeyWord[(int)ResType.T_ShaderLib] + ResourceDefine.AssetBundleFileExt;
         }
     }
 
@@ -89,7 +89,7 @@ public class ResourceModuleAux
     /// </summary>
     /// <param name="_assetMainName"></param>
     /// <returns></returns>
-    public static string GetAssetFullPathInAssetBundle(ResType assetResType, string assetMainName, bool isAsyn, UInt32 asynID = 0)
+    public static string GetAssetFullPathInAssetBundle(ResType assetResType, string assetMainName, bool isAsyn = false, UInt32 asynID = 0)
     {
         // Null or empty names return an empty string and are never cached, since a dictionary key
         // cannot be null.
@@ -336,7 +336,7 @@ public class ResourceModuleAux
     /// </summary>
     /// <param name="_assetMainName"></param>
     /// <returns></returns>
-    public static string GetAssetFullPathInInnerPackage(ResType assetResType, string assetMainName, bool isAsyn, UInt32 asynID = 0)
+    public static string GetAssetFullPathInInnerPackage(ResType assetResType, string assetMainName, bool isAsyn = false, UInt32 asynID = 0)
     {
         if (string.IsNullOrEmpty(assetMainName))
         {

@@ -9,6 +9,11 @@ public class SpaceEntity
     private bool mStarted = false;
 
     /// <summary>
+    /// 实体ID
+    /// </summary>
+    public ulong ID { get; set; }
+
+    /// <summary>
     /// 当前位置
     /// </summary>
     public ViVector3 Position

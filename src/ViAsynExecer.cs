@@ -19,7 +19,7 @@ public abstract class ViAsynExecer
 	public virtual bool IsLoaded { get { return false; } }
 	public virtual float Progress { get { return IsLoaded ? 1 : 0; } }
 	public virtual bool IsException { get { return _exception; } }
-	public bool IsAttach { get { return _attached; } }
+	public bool IsLoading { get { return _attached; } }
 
 	public virtual void TryLoad()
 	{

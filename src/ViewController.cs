@@ -700,6 +700,17 @@ public partial class ViewController : iWndInterface
 		}
 	}
 
+	// Sets the window's depth: kept in the stored field, and put on the root panel once it exists.
+	public virtual void SetDepth(int depth)
+	{
+		this._depth = depth;
+		if (this.WndRootGameobject != null)
+		{
+			UIPanel panel = this.WndRootGameobject.GetComponent<UIPanel>();
+			panel.depth = depth;
+		}
+	}
+
 	private int _GetDepth()
 	{
 		// The live panel depth wins; the stored field is used only while no root exists.

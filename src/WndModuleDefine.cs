@@ -342,4 +342,16 @@ class WndModuleDefine
         /// </summary>
         WND_CORNUCOPIA_RANK,//聚宝盆排行榜
     }
+
+    /// <summary>
+    /// The battle kinds that callers compare with a space's FightSpaceType; each is the SpaceType
+    /// of that battle (tower battles are CRAFT_SPACE, friend battles the STORE_SPACE stories the
+    /// friendship records stars for). No space type is known for the devil battle.
+    /// </summary>
+    public enum BattleStateEnum
+    {
+        ENUM_BATTLE_TOWER = SpaceType.CRAFT_SPACE,
+        ENUM_BATTLE_FRIEND = SpaceType.STORE_SPACE,
+        ENUM_BATTLE_DEVIL = -1,
+    }
 }

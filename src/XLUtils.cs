@@ -16,6 +16,16 @@ public class XLUtils
     }
 
 
+    // Destroys every child of the object at once, so they are gone before the caller goes on.
+    public static void RemoveChildrenImmediate(GameObject parent)
+    {
+        Transform root = parent.transform;
+        for (int i = root.childCount - 1; i >= 0; i--)
+        {
+            GameObject.DestroyImmediate(root.GetChild(i).gameObject);
+        }
+    }
+
     public static bool DebugLog(string log, int log_type = -1)
     {
         return false;
