@@ -1288,11 +1288,11 @@ public class Player : ViSimpleEntity<PlayerReceiveProperty>, ViEntity, ViRPCEnti
 			string tempString = ViSealedDB<NoticeStruct>.Data(kProperty.ParameterID).Name;
 			tempString = String.Format(tempString, kProperty.SendName, kProperty.ReceiveName);
 
-			UIChatDataManager.Instance.AddChatData(kProperty.SenderID, kProperty.SendName, tempString, kProperty.Channel, kProperty.Level, kProperty.VIP, kProperty.SenderTemplateID, kProperty.ChatTime);
+			UIChatDataManager.Instance.AddChatData(kProperty.SenderID, kProperty.SendName, tempString, kProperty.Channel, kProperty.Level, kProperty.VIP, kProperty.SenderTemplateID, kProperty.ChatTime, 0, string.Empty);
 		}
 		else
 		{
-			UIChatDataManager.Instance.AddChatData(kProperty.SenderID, kProperty.SendName, kProperty.Content, kProperty.Channel, kProperty.Level, kProperty.VIP, kProperty.SenderTemplateID, kProperty.ChatTime);
+			UIChatDataManager.Instance.AddChatData(kProperty.SenderID, kProperty.SendName, kProperty.Content, kProperty.Channel, kProperty.Level, kProperty.VIP, kProperty.SenderTemplateID, kProperty.ChatTime, 0, string.Empty);
 		}
 
 		if (kProperty.Channel == (int)CHAT_CHANNEL.CHAT_CHANNEL_WORLD)
@@ -1687,7 +1687,7 @@ public class Player : ViSimpleEntity<PlayerReceiveProperty>, ViEntity, ViRPCEnti
             string contentTxt = AllWndInstance.Instance.UIPublicNoticeWndInstance._GetNoticeText(NoticeMessage);
             UIChatDataManager.Instance.AddChatData(1, "告示消息", contentTxt, (int)CHAT_CHANNEL.CHAT_CHANNEL_SYSTEM,
                 (int)LocalPlayer.Level, LocalPlayer.Property.VIPLevel.Value, 9999,
-                (UInt64)ViTimerInstance.Time1970);
+                (UInt64)ViTimerInstance.Time1970, 0, string.Empty);
         }
 	}
 
@@ -1699,7 +1699,7 @@ public class Player : ViSimpleEntity<PlayerReceiveProperty>, ViEntity, ViRPCEnti
         string contentTxt = AllWndInstance.Instance.UIPublicNoticeWndInstance._GetNoticeText(NoticeMessage);
         UIChatDataManager.Instance.AddChatData(1, "通知消息", contentTxt, (int)CHAT_CHANNEL.CHAT_CHANNEL_SYSTEM,
             (int)LocalPlayer.Level, LocalPlayer.Property.VIPLevel.Value, 9999,
-            (UInt64)ViTimerInstance.Time1970);
+            (UInt64)ViTimerInstance.Time1970, 0, string.Empty);
 	}
 
 	public void OnResponePlayerMentalInfo(byte uiSlotID, UInt64 uiMentalID)
@@ -1797,7 +1797,7 @@ public class Player : ViSimpleEntity<PlayerReceiveProperty>, ViEntity, ViRPCEnti
             data.NormalReward.Add(dataPlus);
         }
         AllWndInstance.Instance.SportSettleAccountInstance.SetResulteData(data);
-        cGameChiefDispatcher.Instance.EnterChallengeSellte(kRobFightResult.FightResult == 1, (kRobFightResult.FightResult == 1) ? cGameChiefDispatcher.ChallengeSellteMode.CHALLENGE_SNATCH_VICTORY : cGameChiefDispatcher.ChallengeSellteMode.CHALLENGE_SNATCH_FAIL);
+        cGameChiefDispatcher.Instance.EnterChallengeSellte(kRobFightResult.FightResult == 1, (kRobFightResult.FightResult == 1) ? cGameChiefDispatcher.ChallengeSellteMode.CHALLENGE_MENTAL_VICTORY : cGameChiefDispatcher.ChallengeSellteMode.CHALLENGE_MENTAL_FAIL);
     }
     public void OnResponeMentalComposeSuccess(UInt32 uiMentalID)
 	{
@@ -2087,7 +2087,7 @@ public class Player : ViSimpleEntity<PlayerReceiveProperty>, ViEntity, ViRPCEnti
             if (cGameChiefDispatcher.IsJiangHuLobbyLoadingMode
                 || cGameChiefDispatcher.IsJiangHuLobbyMode)
             {
-                RemoteSlavePlayerDataManager.Instance.AddSlavePlayerDataToAllDicAndSyncPos(info);
+                RemoteSlavePlayerDataManager.Instance.AddSlavePlayerDataToAllDicAndSyncPos(info, new MSpacePlayerProperty());
             }
         }
     }
@@ -2180,7 +2180,7 @@ public class Player : ViSimpleEntity<PlayerReceiveProperty>, ViEntity, ViRPCEnti
         bool isWin = Success > 0;
         // The mode is stored on the dispatcher before settlement starts, and the same value is
         // passed to it.
-        cGameChiefDispatcher.mSellteMode = isWin ? cGameChiefDispatcher.ChallengeSellteMode.CHALLENGE_JUDIAN_VICTORY : cGameChiefDispatcher.ChallengeSellteMode.CHALLENGE_JUDIAN_LOSE;
+        cGameChiefDispatcher.mSellteMode = isWin ? cGameChiefDispatcher.ChallengeSellteMode.CHALLENGE_JUDIAN_VICTORY : cGameChiefDispatcher.ChallengeSellteMode.CHALLENGE_JUDIAN_FAIL;
         if (isWin)
         {
             // Only the attack formation is uploaded after a win.

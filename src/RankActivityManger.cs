@@ -112,15 +112,15 @@ public class RankActivityManger
     }
 
 
-    void AnalysisActivityHandle(List<ActicityRankProperty> kActicityRankProperty)
+    void AnalysisActivityHandle(List<ActicityRankProperty> kActicityRankPropertyList)
     {
         // Rebuilds ActicityRankPropertyList from scratch; listInActivity is not cleared here and
         // relies on ResetInfo having run first.
         long currentServerTime = (long)(ViTimerInstance.ServerTime / 100);
         ActicityRankPropertyList.Clear();
-        for (int i = 0; i < kActicityRankProperty.Count; i++)
+        for (int i = 0; i < kActicityRankPropertyList.Count; i++)
         {
-            ActicityRankProperty aItem = kActicityRankProperty[i];
+            ActicityRankProperty aItem = kActicityRankPropertyList[i];
             if (currentServerTime >= aItem.StartTime / 100 && currentServerTime <= aItem.EndTime / 100)
             {
                 ActionHeaderProperty kActionHeaderProperty = new ActionHeaderProperty();

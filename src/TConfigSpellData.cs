@@ -240,10 +240,10 @@ public class SpellStruct2 : ViSealedData
     public int Reserv9;
 
 	/// <summary>
-	/// A spell is common when its view mask has the SVEM_CMN bit set.
+	/// A spell is common when its view mask has the TYPE_COMMON_SPELL bit set.
 	/// </summary>
 	public bool IsCommonSpell()
 	{
-		return kSpellViewEffectMask.HasAny (SpellViewEffectMask.SVEM_CMN);
+		return kSpellViewEffectMask.HasAny (SpellViewEffectMask.TYPE_COMMON_SPELL);
 	}
 };

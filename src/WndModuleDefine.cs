@@ -345,13 +345,14 @@ class WndModuleDefine
 
     /// <summary>
     /// The battle kinds that callers compare with a space's FightSpaceType; each is the SpaceType
-    /// of that battle (tower battles are CRAFT_SPACE, friend battles the STORE_SPACE stories the
-    /// friendship records stars for). No space type is known for the devil battle.
+    /// of that battle: tower battles are CRAFT_SPACE, friend battles the STORE_SPACE stories the
+    /// friendship records stars for, devil (heart-demon) battles the ROB_SPACE fights that settle
+    /// as CHALLENGE_MENTAL.
     /// </summary>
     public enum BattleStateEnum
     {
         ENUM_BATTLE_TOWER = SpaceType.CRAFT_SPACE,
         ENUM_BATTLE_FRIEND = SpaceType.STORE_SPACE,
-        ENUM_BATTLE_DEVIL = -1,
+        ENUM_BATTLE_DEVIL = SpaceType.ROB_SPACE,
     }
 }

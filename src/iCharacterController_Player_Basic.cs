@@ -196,7 +196,7 @@ public class iCharacterController_Player_Basic : iCharacterController_Mecanim_Mo
         base.UnbindCharacter();
     }
 
-    public override void InitObject(string _characterPrefabName, iManagedObjectInterface cloneRef)
+    public override void InitObject(string _characterPrefabName, iManagedObjectInterface cloneRef = null)
     {
         base.InitObject(_characterPrefabName, cloneRef);
         GetHandWeaponDummyObject(mCharacterRootGameObjectRef);
