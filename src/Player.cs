@@ -68,7 +68,7 @@ public class Player : ViSimpleEntity<PlayerReceiveProperty>, ViEntity, ViRPCEnti
             foreach (var iter in Player.LocalPlayer.Property.PlayerRechargeList.Array)
             {
                 PlayerRechargeProperty temp = iter.Value.Property;
-                uint tempChargeId = temp.RechargeID;
+                uint tempChargeId = (uint)temp.RechargeID;
                 // Only recharge IDs 30 to 39 inclusive are returned. IDs 29 and 40 are both
                 // skipped.
                 if (tempChargeId < 30 || tempChargeId >= 40)
@@ -737,7 +737,7 @@ public class Player : ViSimpleEntity<PlayerReceiveProperty>, ViEntity, ViRPCEnti
             property.BattleDropPropertyList = Ret.BattleDropItemList;
             ClearSpaceResultList.Add(property);
             AllWndInstance.Instance.ActivityWndWndInstance.PopChild(WndModuleDefine.WNDMODULE.WND_LEVEL_SWEEP);
-            AllWndInstance.Instance.LevelSweepWndInstance.SetData(cGameChiefDispatcher.MapID, ClearSpaceResultList, new List<RewardItems>());
+            AllWndInstance.Instance.LevelSweepWndInstance.SetData((uint)cGameChiefDispatcher.MapID, ClearSpaceResultList, new List<RewardItems>());
         }
         else
         {
@@ -1250,7 +1250,7 @@ public class Player : ViSimpleEntity<PlayerReceiveProperty>, ViEntity, ViRPCEnti
 		}
 		AllWndInstance.Instance.SportSettleAccountInstance.SetResulteData(data);
 		
-		cGameChiefDispatcher.Instance.EnterChallengeSellte(data.IsWin, GetArnaneChallengeSellteMode(kRet.Ret));
+		cGameChiefDispatcher.Instance.EnterChallengeSellte(data.IsWin, GetArnaneChallengeSellteMode((byte)kRet.Ret));
 		AllWndInstance.Instance.SportSettleAccountInstance.SetArenaBattleResultProperty(UISportSettleAccountWnd.BattleFailResultType.BATTLE_ARENA, kRet);
 		AllWndInstance.Instance.ArenaBestRankViewInstance.SetData(kRet);
 	}
@@ -1288,11 +1288,11 @@ public class Player : ViSimpleEntity<PlayerReceiveProperty>, ViEntity, ViRPCEnti
 			string tempString = ViSealedDB<NoticeStruct>.Data(kProperty.ParameterID).Name;
 			tempString = String.Format(tempString, kProperty.SendName, kProperty.ReceiveName);
 
-			UIChatDataManager.Instance.AddChatData(kProperty.SenderID, kProperty.SendName, tempString, kProperty.Channel, kProperty.Level, kProperty.VIP, kProperty.SenderTemplateID, kProperty.ChatTime, 0, string.Empty);
+			UIChatDataManager.Instance.AddChatData(kProperty.SenderID, kProperty.SendName, tempString, (int)kProperty.Channel, kProperty.Level, kProperty.VIP, kProperty.SenderTemplateID, (ulong)kProperty.ChatTime, 0, string.Empty);
 		}
 		else
 		{
-			UIChatDataManager.Instance.AddChatData(kProperty.SenderID, kProperty.SendName, kProperty.Content, kProperty.Channel, kProperty.Level, kProperty.VIP, kProperty.SenderTemplateID, kProperty.ChatTime, 0, string.Empty);
+			UIChatDataManager.Instance.AddChatData(kProperty.SenderID, kProperty.SendName, kProperty.Content, (int)kProperty.Channel, kProperty.Level, kProperty.VIP, kProperty.SenderTemplateID, (ulong)kProperty.ChatTime, 0, string.Empty);
 		}
 
 		if (kProperty.Channel == (int)CHAT_CHANNEL.CHAT_CHANNEL_WORLD)

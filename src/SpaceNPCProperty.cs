@@ -3,8 +3,8 @@ using System;
 public class SpaceNPCProperty
 {
     public Int32 BattleArea;
-    public UInt32 ID;
+    public UInt64 ID;
     public Int32 MaxHP;
-    public Int32 Pos;
+    public ViVector3 Pos;
     public UInt32 TemplateID;
 }

@@ -9,7 +9,7 @@ public static class SpaceNPCPropertySerializer
 		OS.Append(value.BattleArea);
 		OS.Append(value.ID);
 		OS.Append(value.MaxHP);
-		OS.Append(value.Pos);
+		ViVector3Serializer.Append(OS, value.Pos);
 		OS.Append(value.TemplateID);
 	}
 
@@ -19,7 +19,7 @@ public static class SpaceNPCPropertySerializer
 		if (!IS.Read(out value.BattleArea)) return false;
 		if (!IS.Read(out value.ID)) return false;
 		if (!IS.Read(out value.MaxHP)) return false;
-		if (!IS.Read(out value.Pos)) return false;
+		if (!ViVector3Serializer.Read(IS, out value.Pos)) return false;
 		if (!IS.Read(out value.TemplateID)) return false;
 		return true;
 	}

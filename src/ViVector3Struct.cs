@@ -6,7 +6,7 @@ public struct ViVector3Struct
 	public int Y;
 	public int Z;
 
-	public static explicit operator ViVector3(ViVector3Struct value) { return value.ToViVector(); }
+	public static implicit operator ViVector3(ViVector3Struct value) { return value.ToViVector(); }
 
 	/// <summary>Converts to metres.</summary>
 	public ViVector3 ToViVector()
