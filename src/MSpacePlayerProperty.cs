@@ -11,6 +11,6 @@ public class MSpacePlayerProperty
     public UInt32 ServantTemplateID;
     public Int32 SuitRank;
     public MSpaceSwordsmanPropertyList SwordsmanList = new MSpaceSwordsmanPropertyList();
-    public string TitleID;
+    public Int32 TitleID;
     public Int32 VipLevel;
 }

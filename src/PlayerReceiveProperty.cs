@@ -44,7 +44,7 @@ public class PlayerReceiveProperty : ViReceiveDataNode
     public ViReceiveDataDictionary<ViStreamUInt16, UInt16, ReceiveDataMarketShopItemProperty, MarketShopItemProperty> CraftShopItemList;
     public ViReceiveDataDictionary<ViStreamUInt32, UInt32, ReceiveDataCraftSpaceProperty, ReceiveDataCraftSpaceProperty> CraftSpacePropertyList;
     public ViReceiveDataUInt32 CurrentHangID;
-    public ViReceiveDataString CurrentTitleID;
+    public ViReceiveDataUInt32 CurrentTitleID;
     public ViReceiveDataDictionary<ViStreamUInt32, UInt32, ReceiveDataDailyFirstCharge, ReceiveDataDailyFirstCharge> DailyFirstChargeList;
     public ViReceiveDataDictionary<ViStreamUInt32, UInt32, ReceiveDataTaskProperty, TaskProperty> DailyTaskPropertyList;
     public ViReceiveDataInt32 DesignationLevel;

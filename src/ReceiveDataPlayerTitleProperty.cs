@@ -1,5 +1,5 @@
 public class ReceiveDataPlayerTitleProperty : ViReceiveDataNode
 {
-    public ViReceiveDataString TitleID;
-    public ViReceiveDataString TitleLifeTime;
+    public ViReceiveDataUInt32 TitleID;
+    public ViReceiveDataUInt64 TitleLifeTime;
 }

@@ -46,7 +46,7 @@ public class ReceiveDataServantInPlayerProperty : ViReceiveDataNode
         value.HeroLevel = (Int32)node.HeroLevel.Value;
         value.HeroRank = (Int32)node.HeroRank.Value;
         value.HeroStar = (Int32)node.HeroStar.Value;
-        value.ID = (UInt64)node.ID.Value;
+        value.ID = (Int64)node.ID.Value;
         value.MagicProperty = (MagicProperty)node.MagicProperty;
         foreach (ViReceiveDataArrayNode<ReceiveDataPlantProperty> element in node.PlantPropertyList.Array)
         {

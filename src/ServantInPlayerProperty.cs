@@ -14,7 +14,7 @@ public class ServantInPlayerProperty
     public List<UInt32> HeroMentalBookList = new List<UInt32>();
     public Int32 HeroRank;
     public Int32 HeroStar;
-    public UInt64 ID;
+    public Int64 ID;
     public MagicProperty MagicProperty;
     public List<PlantProperty> PlantPropertyList = new List<PlantProperty>();
     public List<UInt32> SpellPropertyList = new List<UInt32>();

@@ -1,11 +1,14 @@
-using System;
+using UnityEngine;
 
-public class SkillControllerDescData
+/// <summary>
+/// 技能预制体上的配置组件：登记技能的各个状态机，技能控制器初始化时从这里取用
+/// </summary>
+public class SkillControllerDescData : MonoBehaviour
 {
-    public Int32 mFsmActionControllerRef;
-    public Int32 mFsmCharacterPositionControllerRef;
-    public Int32 mFsmHitEventHandlerRef;
-    public Int32 mFsmMainControllerRef;
-    public Int32 mFsmSkillAttributeHandlerRef;
-    public Int32 mFsmSkillEffectHandlerRef;
+    public PlayMakerFSM mFsmActionControllerRef;
+    public PlayMakerFSM mFsmCharacterPositionControllerRef;
+    public PlayMakerFSM mFsmHitEventHandlerRef;
+    public PlayMakerFSM mFsmMainControllerRef;
+    public PlayMakerFSM mFsmSkillAttributeHandlerRef;
+    public PlayMakerFSM mFsmSkillEffectHandlerRef;
 }

@@ -244,6 +244,6 @@ public class SpellStruct2 : ViSealedData
 	/// </summary>
 	public bool IsCommonSpell()
 	{
-		return kSpellViewEffectMask.HasAny (SpellViewEffectMask.TYPE_COMMON_SPELL);
+		return kSpellViewEffectMask.HasAny ((long)SpellViewEffectMask.TYPE_COMMON_SPELL);
 	}
 };

@@ -92,6 +92,18 @@ public class ViSealedDB<T> where T : ViSealedData
 	public static T GetData(Int64 id) { return GetData((Int32)id); }
 	public static T GetData(UInt64 id) { return GetData((Int32)id); }
 
+	/// <summary>The first row (in file order) with this Name, or null.</summary>
+	public static T GetData(string name)
+	{
+		List<T> rows = Datas;
+		for (int i = 0; i < rows.Count; ++i)
+		{
+			if (rows[i].Name == name)
+				return rows[i];
+		}
+		return null;
+	}
+
 	private static void _Add(string text)
 	{
 		List<object> rows = ViSealedDataReader.ReadRows(text, typeof(T));
