@@ -63,7 +63,7 @@ public class PlayerReceiveProperty : ViReceiveDataNode
     public ViReceiveDataDictionary<ViStreamUInt32, UInt32, ReceiveDataInt8Property, ReceiveDataInt8Property> FactionSpaceRewardList;
     public ViReceiveDataDictionary<ViStreamUInt32, UInt32, ReceiveDataInt8Property, ReceiveDataInt8Property> FactionStageRewardList;
     public ViReceiveDataDictionary<ViStreamUInt32, UInt32, ReceiveDataInt8Property, ReceiveDataInt8Property> FeatureRewardList;
-    public ViReceiveDataInt32 FightPower;
+    public ViReceiveDataUInt32 FightPower;
     public ViReceiveDataInt64 FirstLoginTime;
     public ViReceiveDataInt32 FirstRechargeReceived;
     public ViReceiveDataUInt32 FollowServantId;

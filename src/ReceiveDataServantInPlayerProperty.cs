@@ -54,7 +54,7 @@ public class ReceiveDataServantInPlayerProperty : ViReceiveDataNode
         }
         foreach (ViReceiveDataArrayNode<ReceiveDataUInt32Property> element in node.SpellPropertyList.Array)
         {
-            value.SpellPropertyList.Add((UInt32)element.Property.Value.Value);
+            value.SpellPropertyList.Add((Int32)element.Property.Value.Value);
         }
         value.TemplateID = (UInt32)node.TemplateID.Value;
         return value;

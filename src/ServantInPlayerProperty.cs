@@ -17,7 +17,7 @@ public class ServantInPlayerProperty
     public Int64 ID;
     public MagicProperty MagicProperty;
     public List<PlantProperty> PlantPropertyList = new List<PlantProperty>();
-    public List<UInt32> SpellPropertyList = new List<UInt32>();
+    public List<Int32> SpellPropertyList = new List<Int32>();
     public UInt32 TemplateID;
     public Int32 Value;
 }

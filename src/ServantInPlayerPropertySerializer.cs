@@ -20,7 +20,7 @@ public static class ServantInPlayerPropertySerializer
 		OS.Append(value.ID);
 		MagicPropertySerializer.Append(OS, value.MagicProperty);
 		PlantPropertySerializer.Append(OS, value.PlantPropertyList);
-		UInt32Serializer.Append(OS, value.SpellPropertyList);
+		Int32Serializer.Append(OS, value.SpellPropertyList);
 		OS.Append(value.TemplateID);
 		OS.Append(value.Value);
 	}
@@ -42,7 +42,7 @@ public static class ServantInPlayerPropertySerializer
 		if (!IS.Read(out value.ID)) return false;
 		if (!MagicPropertySerializer.Read(IS, out value.MagicProperty)) return false;
 		if (!PlantPropertySerializer.Read(IS, out value.PlantPropertyList)) return false;
-		if (!UInt32Serializer.Read(IS, out value.SpellPropertyList)) return false;
+		if (!Int32Serializer.Read(IS, out value.SpellPropertyList)) return false;
 		if (!IS.Read(out value.TemplateID)) return false;
 		if (!IS.Read(out value.Value)) return false;
 		return true;
