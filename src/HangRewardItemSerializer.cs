@@ -7,7 +7,7 @@ public static class HangRewardItemSerializer
 	public static void Append(ViOStream OS, HangRewardItem value)
 	{
 		OS.Append(value.FailCount);
-		UInt32Serializer.Append(OS, value.HangFightResultList);
+		UInt32PropertySerializer.Append(OS, value.HangFightResultList);
 		OS.Append(value.JinBi);
 		OS.Append(value.WinCount);
 		OS.Append(value.XianYu);
@@ -18,7 +18,7 @@ public static class HangRewardItemSerializer
 	{
 		value = new HangRewardItem();
 		if (!IS.Read(out value.FailCount)) return false;
-		if (!UInt32Serializer.Read(IS, out value.HangFightResultList)) return false;
+		if (!UInt32PropertySerializer.Read(IS, out value.HangFightResultList)) return false;
 		if (!IS.Read(out value.JinBi)) return false;
 		if (!IS.Read(out value.WinCount)) return false;
 		if (!IS.Read(out value.XianYu)) return false;

@@ -284,7 +284,7 @@ class LevelDataCensus
                 case (int)ConditionType.UseHero:
                     {
                         int id = int.Parse(CensusList[i].Paramter1);
-                        uint spaceId = cGameChiefDispatcher.MapID;
+                        int spaceId = cGameChiefDispatcher.MapID;
                         // Passes if hero Paramter1 is part of this map's saved formation.
                         if (!AllWndInstance.Instance.FormationWndInstance.FormationDicBySpaceId(spaceId).ContainsValue(id))
                         {
@@ -432,7 +432,7 @@ class LevelDataCensus
             case (int)ConditionType.UseHero:
                 {
                     int id = int.Parse(coStruct.Paramter1);
-                    uint spaceId = cGameChiefDispatcher.MapID;
+                    int spaceId = cGameChiefDispatcher.MapID;
 	                return AllWndInstance.Instance.FormationWndInstance.FormationDicBySpaceId(spaceId).ContainsValue(id);
                     
                 }

@@ -90,7 +90,7 @@ public static class MailDAL
 				continue;
 			}
 			RewardItemDataBase reward = new RewardItemDataBase();
-			reward.ItemType = (int)item.ItemType.Value;
+			reward.ItemType = (BaseCommonItemEnum)item.ItemType.Value;
 			reward.ItemTemplate = (int)item.ItemID.Value;
 			reward.Num = (int)item.ItemCount.Value;
 			list.Add(reward);

@@ -28,5 +28,18 @@ public class MonsterAction : ViSealedData
     /// </summary>
     public static readonly uint MAX_SKILL = 5;
     public static readonly uint MAX_SECTION = 5;
+    /// <summary>
+    /// What triggers a section (a node's ActionType): 0 leaves the section unused; Hp compares the
+    /// HP percent, Time the elapsed-time percent, HpTimeLine marks an HP threshold on the boss bar.
+    /// </summary>
+    public class Section
+    {
+        public enum Type
+        {
+            Hp = 1,
+            Time = 2,
+            HpTimeLine = 3,
+        }
+    }
     public ViStaticArray<MonsterActionNode> Sections = new ViStaticArray<MonsterActionNode>(MAX_SECTION);
 };

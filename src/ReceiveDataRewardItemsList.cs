@@ -3,7 +3,7 @@
 /// </summary>
 public class ReceiveDataRewardItemsList : ViReceiveDataNode
 {
-    public const int Count = 4;
+    public int Count { get { return 4; } }
 
     public ReceiveDataRewardItems Element0;
     public ReceiveDataRewardItems Element1;
