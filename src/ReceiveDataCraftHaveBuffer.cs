@@ -1,7 +1,7 @@
 public class ReceiveDataCraftHaveBuffer : ViReceiveDataNode
 {
-    public ViReceiveDataInt32 BufferType;
-    public ViReceiveDataInt32 BufferValue;
+    public ViReceiveDataUInt32 BufferType;
+    public ViReceiveDataUInt32 BufferValue;
     public ViReceiveDataUInt32 ShowBufferID;
 
     /// <summary>

@@ -5,7 +5,7 @@ using System;
 /// </summary>
 public struct StrongholdProperty
 {
-    public DefenseServantList DefenceList;
+    public ArenaDefencePropertyList DefenceList;
     public UInt32 DurableLeft;
     public UInt32 FightTeamPower;
     public UInt32 ID;

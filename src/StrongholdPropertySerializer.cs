@@ -6,7 +6,7 @@ public static class StrongholdPropertySerializer
 {
 	public static void Append(ViOStream OS, StrongholdProperty value)
 	{
-		DefenseServantListSerializer.Append(OS, value.DefenceList);
+		ArenaDefencePropertyListSerializer.Append(OS, value.DefenceList);
 		OS.Append(value.DurableLeft);
 		OS.Append(value.FightTeamPower);
 		OS.Append(value.ID);
@@ -20,7 +20,7 @@ public static class StrongholdPropertySerializer
 	public static bool Read(ViIStream IS, out StrongholdProperty value)
 	{
 		value = new StrongholdProperty();
-		if (!DefenseServantListSerializer.Read(IS, out value.DefenceList)) return false;
+		if (!ArenaDefencePropertyListSerializer.Read(IS, out value.DefenceList)) return false;
 		if (!IS.Read(out value.DurableLeft)) return false;
 		if (!IS.Read(out value.FightTeamPower)) return false;
 		if (!IS.Read(out value.ID)) return false;

@@ -421,7 +421,7 @@ namespace Assets.Script.Game {
 				if(IsplayerInFormation(kEntity.ID))
 				{
 					//如果是自己队伍的角色，则有角色存活情况
-					if(kEntity.Info._eFaction == GameBattleProperty.BattleFaction.enFriendFaction)
+					if(kEntity.Info._eFaction == Faction.FRIEND)
 					{	
 						if(kEntity.GetHP() > 0)
 						{

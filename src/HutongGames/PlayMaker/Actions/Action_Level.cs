@@ -139,7 +139,7 @@ namespace HutongGames.PlayMaker.Actions
                 GameBattleEntity pEntity = GameEntityManager.EntitieList[i];
                 if (pEntity != null)
                 {
-                    pEntity.ClearBuff(EBuffClearType.EBuffClearType_LevelOver);//清除副本内buff和debuff
+                    pEntity.ClearBuff((int)EBuffClearType.EBuffClearType_LevelOver);//清除副本内buff和debuff
 					iCharacterControllerBaseInterface pCharacter = GameWorld.Instance.GetCharacter(pEntity.ID);
 					if (pCharacter != null){
 						pCharacter.SetCheckAttackTarget(true);
