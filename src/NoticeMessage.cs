@@ -1,6 +1,8 @@
+using System;
+
 public class NoticeMessage
 {
-    public string NoticeID;
+    public UInt32 NoticeID;
     public string Parameter1;
     public string Parameter2;
     public string Parameter3;

@@ -1,9 +1,8 @@
 using System;
 
-public class SingleChargeActivityItemData
+public class SingleChargeActivityItemData : ActivityItemDataBase
 {
     public Int32 OnRewardStateChange;
-    public Int32 extraData;
+    public SingleChargeRewardProperty extraData;
     public Int32 rewardProperty;
-    public Int32 tabKey;
 }

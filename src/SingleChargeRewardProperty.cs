@@ -4,5 +4,6 @@ using System.Collections.Generic;
 public class SingleChargeRewardProperty
 {
     public UInt32 ChargeID;
-    public List<UInt32> RewardList = new List<UInt32>();
+    public List<RewardItems> RewardList = new List<RewardItems>();
+    public UInt32 RewardTimes;
 }

@@ -7,14 +7,16 @@ public static class SingleChargeRewardPropertySerializer
 	public static void Append(ViOStream OS, SingleChargeRewardProperty value)
 	{
 		OS.Append(value.ChargeID);
-		UInt32Serializer.Append(OS, value.RewardList);
+		RewardItemsSerializer.Append(OS, value.RewardList);
+		OS.Append(value.RewardTimes);
 	}
 
 	public static bool Read(ViIStream IS, out SingleChargeRewardProperty value)
 	{
 		value = new SingleChargeRewardProperty();
 		if (!IS.Read(out value.ChargeID)) return false;
-		if (!UInt32Serializer.Read(IS, out value.RewardList)) return false;
+		if (!RewardItemsSerializer.Read(IS, out value.RewardList)) return false;
+		if (!IS.Read(out value.RewardTimes)) return false;
 		return true;
 	}
 
