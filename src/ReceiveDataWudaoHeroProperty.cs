@@ -4,7 +4,7 @@ public class ReceiveDataWudaoHeroProperty : ViReceiveDataNode
 {
     public ViReceiveDataUInt32 HeroID;
     public ViReceiveDataInt32 LeftHP;
-    public ViReceiveDataArray<ReceiveDataUInt32Property, UInt32Property> WudaoHeroSkillCDList;
+    public ReceiveDataSkillCDList WudaoHeroSkillCDList;
 
     /// <summary>
     /// A plain copy of the node's current values.
@@ -14,10 +14,7 @@ public class ReceiveDataWudaoHeroProperty : ViReceiveDataNode
         WudaoHeroProperty value = new WudaoHeroProperty();
         value.HeroID = (UInt32)node.HeroID.Value;
         value.LeftHP = (Int32)node.LeftHP.Value;
-        foreach (ViReceiveDataArrayNode<ReceiveDataUInt32Property> element in node.WudaoHeroSkillCDList.Array)
-        {
-            value.WudaoHeroSkillCDList.Add((UInt32)element.Property.Value.Value);
-        }
+        value.WudaoHeroSkillCDList = node.WudaoHeroSkillCDList;
         return value;
     }
 }

@@ -5,5 +5,5 @@ public class WudaoHeroProperty
 {
     public UInt32 HeroID;
     public Int32 LeftHP;
-    public List<UInt32> WudaoHeroSkillCDList = new List<UInt32>();
+    public SkillCDList WudaoHeroSkillCDList = new SkillCDList();
 }

@@ -8,7 +8,7 @@ public static class WudaoHeroPropertySerializer
 	{
 		OS.Append(value.HeroID);
 		OS.Append(value.LeftHP);
-		UInt32Serializer.Append(OS, value.WudaoHeroSkillCDList);
+		SkillCDListSerializer.Append(OS, value.WudaoHeroSkillCDList);
 	}
 
 	public static bool Read(ViIStream IS, out WudaoHeroProperty value)
@@ -16,7 +16,7 @@ public static class WudaoHeroPropertySerializer
 		value = new WudaoHeroProperty();
 		if (!IS.Read(out value.HeroID)) return false;
 		if (!IS.Read(out value.LeftHP)) return false;
-		if (!UInt32Serializer.Read(IS, out value.WudaoHeroSkillCDList)) return false;
+		if (!SkillCDListSerializer.Read(IS, out value.WudaoHeroSkillCDList)) return false;
 		return true;
 	}
 
