@@ -46,7 +46,7 @@ public class ReceiveDataServantInPlayerProperty : ViReceiveDataNode
         value.HeroLevel = (Int32)node.HeroLevel.Value;
         value.HeroRank = (Int32)node.HeroRank.Value;
         value.HeroStar = (Int32)node.HeroStar.Value;
-        value.ID = (UInt64)node.ID.Value;
+        value.ID = (Int64)node.ID.Value;
         value.MagicProperty = (MagicProperty)node.MagicProperty;
         foreach (ViReceiveDataArrayNode<ReceiveDataPlantProperty> element in node.PlantPropertyList.Array)
         {
@@ -54,7 +54,7 @@ public class ReceiveDataServantInPlayerProperty : ViReceiveDataNode
         }
         foreach (ViReceiveDataArrayNode<ReceiveDataUInt32Property> element in node.SpellPropertyList.Array)
         {
-            value.SpellPropertyList.Add((UInt32)element.Property.Value.Value);
+            value.SpellPropertyList.Add((Int32)element.Property.Value.Value);
         }
         value.TemplateID = (UInt32)node.TemplateID.Value;
         return value;
