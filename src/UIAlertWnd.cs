@@ -22,6 +22,12 @@ public class UIAlertWnd : ViewController
         E_AlertWndPriority_Normal,
     };
 
+    // The button value that SetData's buttons flag shows and the callback receives.
+    public enum E_AlertButtonPress
+    {
+        E_AlertButtonPress_Confirm = UIAlertWndCompoent.BUTTON_CONFIRM,
+    }
+
     public UIAlertWnd(WndModuleDefine.WNDMODULE model, string wndName, string prefabName)
         : base(model, wndName, prefabName, -1)
     {
@@ -54,7 +60,7 @@ public class UIAlertWnd : ViewController
 		AddSubPanel(_comp);
 	}
 
-	public void SetData(string title, string dec, int buttons, UIDelegate.Dele<int, ArrayList> callBack = null,
+	public void SetData(string title, string dec, int buttons = UIAlertWndCompoent.BUTTON_CONFIRM, UIDelegate.Dele<int, ArrayList> callBack = null,
         ArrayList callBackData = null, string confirmText = null, string explain = null,E_AlertWndPriority priority = E_AlertWndPriority.E_AlertWndPriority_Normal)
 	{
 		if (_comp != null)

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Assets.Script.Common;
-using Assets.Scripts.Model;
 using Assets.Script.Game;
 using ProtoBuf;
 

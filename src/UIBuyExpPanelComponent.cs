@@ -1,5 +1,4 @@
 using System;
-using Data;
 using UnityEngine;
 
 public class UIBuyExpPanelComponent:BaseWinPanel

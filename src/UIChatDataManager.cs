@@ -21,7 +21,7 @@ public class UIChatDataManager : ViDoubleLink3<UIChatData>
 
     public UIDelegate.Dele<UIChatData> OnChanged; //外部绑定
 
-    public void AddChatData(ulong id, string speaker, string words, int chanelid, int level, int vip, uint heroTempleteID, ulong sendTime, ulong targetID, string targerName)
+    public void AddChatData(ulong id, string speaker, string words, int chanelid, int level, int vip, uint heroTempleteID, ulong sendTime, ulong targetID = 0, string targerName = "")
     {
         // Messages from blacklisted senders are never stored.
         if (BlackListPageComponent.ContainInBlackList(id))

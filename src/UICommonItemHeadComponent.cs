@@ -1226,7 +1226,7 @@ public class UICommonItemHeadComponent : MonoBehaviour
     /// <param name="hasTips">是否有tip</param>
     /// <param name="rank">品阶，初始化的时候可以提示装备的某个品阶已经解锁</param>
     /// <returns></returns>
-    public static GameObject CreateItemGameObject(Transform parentTransform, GameItemType iItemType, int itemId, int itemCount,
+    public static GameObject CreateItemGameObject(Transform parentTransform, GameItemType iItemType, int itemId, int itemCount = 1,
             bool hasTips = true, bool isOpen = true, int star = 0, int level = 0, int rank = -1, bool showCount = false, bool effect = false)
     {
         GameObject go = CreateItemGameObject(parentTransform);
@@ -1412,7 +1412,7 @@ public class UICommonItemHeadComponent : MonoBehaviour
         return itemStruct.m_ItemIcon;
     }
 
-    public static bool SetSkillIconTexture(UITexture icon, string configIconName, bool bOpen)
+    public static bool SetSkillIconTexture(UITexture icon, string configIconName, bool bOpen = true)
     {
 
         if (icon != null)

@@ -358,7 +358,7 @@ public class UIDrawCardRewardWndComponent : BaseWinPanel
         noticeMessage.Parameter2 = srvData.Name;
         noticeMessage.Parameter3 = string.Empty;
         string strContent = AllWndInstance.Instance.UIPublicNoticeWndInstance._GetNoticeText(noticeMessage);
-        UIChatDataManager.Instance.AddChatData(1, _GetTextName(102050), strContent, (int)UIChatDataManager.UI_CHAT_DATA_TYPE.DATA_TYPE_RECEIVE_SYSTEM_MSG,
+        UIChatDataManager.Instance.AddChatData(1, _GetTextName(102050), strContent, (int)CHAT_CHANNEL.CHAT_CHANNEL_SYSTEM,
             Player.LocalPlayer.Level, Player.LocalPlayer.Property.VIPLevel.Value, 9999, (ulong)ViTimerInstance.Time1970, 0);
         cWndManager.Instance.OutCallActiveResidentWnd(WndModuleDefine.WNDMODULE.WND_PublicNotice);
         AllWndInstance.Instance.UIPublicNoticeWndInstance.ShowMessage(noticeMessage);

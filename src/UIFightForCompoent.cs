@@ -1,4 +1,3 @@
-using Data.Formation_Helper;
 using UnityEngine;
 using ProtoBuf.Meta;
 using System.Collections;

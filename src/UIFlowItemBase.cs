@@ -47,7 +47,7 @@ public class UIFlowItemBase : MonoBehaviour {
 	/// <summary>
 	/// The object's running iTweens are stopped first so an earlier flow cannot keep moving it.
 	/// </summary>
-	public virtual void StartFlow( Vector3 startPos, Vector3 fFlowLength ,float lastTime , float delayTime ,iTween.EaseType easeType ,bool isLocal)
+	public virtual void StartFlow( Vector3 startPos, Vector3 fFlowLength ,float lastTime , float delayTime ,iTween.EaseType easeType = iTween.EaseType.linear ,bool isLocal = false)
 	{
 		_startPos = startPos;
 		_flowLength = fFlowLength;

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ViTimer;
 
 /// <summary>
 /// Task list panel with one tab per task main type, plus the current and next rank header and honor

@@ -1,6 +1,5 @@
 using System.Collections.Generic;
 using System.Collections;
-using ConstValue;
 using UnityEngine;
 
 public class UIJiangHuLobbyMainComp : BaseSubPanelComp

@@ -101,7 +101,7 @@ public class UIJudianDetailComp : BaseWinPanel
             BackgroundSprite.width = BackgroundWidthMulti;
 
             // A grid of three columns; each refresh reapplies the chosen tab.
-            dragPanel.Begin(listShowingProperty, _OnRefreshItemCallback, columnNum: 3);
+            dragPanel.Begin(listShowingProperty, _OnRefreshItemCallback, 3);
             dragPanel.Reset();
             uint showingJudianID = listShowingProperty[0].ID;
             // The chosen tab is kept only if it is still in the list, otherwise the first entry is
