@@ -275,9 +275,9 @@ public class UIActivityWndComponent : BaseWinPanel
     {
         m_activitySpaceDict.Clear();
 
-        m_mopUpButton.SetCallback(OnClickMopUp);
+        m_mopUpButton.SetCallback(OnClickMopUp, null);
         m_mopUpButton.gameObject.SetActive(true);
-        m_challengeButton.SetCallback(OnClickChallenge);
+        m_challengeButton.SetCallback(OnClickChallenge, null);
 
         List<ActivitySpace> activitySpaces = ViSealedDB<ActivitySpace>.Datas;
         // The loop starts at 1, so entry 0 of the table never becomes a button. Spaces of type
@@ -870,7 +870,7 @@ public class UIActivityWndComponent : BaseWinPanel
         // Time1970 is treated as hundredths of a second. The configured time-zone hours are taken
         // away in the same unit, then the result is divided down to whole seconds. Example: a zone
         // value of 8 subtracts 8 × 3600 × 100 = 2,880,000.
-        long longTime1970 = (ViTimerInstance.Time1970 - ConstValue.VALUE_TimeZone * 3600 * 100) / 100;
+        long longTime1970 = (ViTimerInstance.Time1970 - (int)ConstValue.VALUE_TimeZone * 3600 * 100) / 100;
         System.DateTime dateStart = System.TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));// 当地时区
         // One second is 10,000,000 ticks of 100 ns each.
         System.TimeSpan timeSpan = new System.TimeSpan(longTime1970 * 10000000);

@@ -32,7 +32,7 @@ public class UIArenaStoreWnd : ViewController
     /// </summary>
     public override void Open()
     {
-        AllWndInstance.Instance.MainBottomWndInstance.OpenBottomWnd(this, _OnCloseCallBack, MAIN_BOTTOM_TYPE.NULL);
+        AllWndInstance.Instance.MainBottomWndInstance.OpenBottomWnd(this, _OnCloseCallBack, (int)MAIN_BOTTOM_TYPE.NULL);
         AllWndInstance.Instance.MainBottomWndInstance.ShowBackBtn(true);
         base.Open();
         // Once set, ShopEnable returns false for the rest of this window object's life.
@@ -45,7 +45,7 @@ public class UIArenaStoreWnd : ViewController
     /// </summary>
     public override void Show()
     {
-        AllWndInstance.Instance.MainBottomWndInstance.OpenBottomWnd(this, _OnCloseCallBack, MAIN_BOTTOM_TYPE.NULL);
+        AllWndInstance.Instance.MainBottomWndInstance.OpenBottomWnd(this, _OnCloseCallBack, (int)MAIN_BOTTOM_TYPE.NULL);
         AllWndInstance.Instance.MainBottomWndInstance.ShowBackBtn(true);
         base.Show();
     }

@@ -342,7 +342,7 @@ public class UIBattleWnd : ViewController
         {
             if (_hudComp != null)
             {
-                Vector3 vStartPos = UICamera.currentCamera.WorldToScreenPoint(_hudComp.Hetiji.transform.position);
+                Vector3 vStartPos = global::UICamera.currentCamera.WorldToScreenPoint(_hudComp.Hetiji.transform.position);
                 // A depth of 8 units in front of the main camera places the UI slot's screen point
                 // in the world. The error sentinel is mapped to Vector3.zero.
                 vStartPos.z = 8;

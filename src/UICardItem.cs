@@ -68,7 +68,7 @@ public class UICardItem : MonoBehaviour
         uiScale.OnScaleEnd = new UIDelegate.Dele(_OnScaleEnd);
         // The scale value drives the rotation as well as the size; the card turns from 180 to 0
         // degrees around Y while growing from zero.
-        uiScale.StartScale(Vector3.zero, Vector3.one, 0.5f);
+        uiScale.StartScale(Vector3.zero, Vector3.one, 0.5f, 0f);
     }
 
     void _OnScaleIng(GameObject go, float value)

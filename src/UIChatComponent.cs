@@ -678,7 +678,7 @@ public class UIChatComponent : BaseSubPanelComp
     {
         for (int i = 0; i < 10; i++)
         {
-            GameObject obj = NGUITools.AddChild(_table.gameObject, _templete);
+            GameObject obj = NGUITools.AddChild(_table.gameObject, _templete.gameObject);
             _itemPoolList.Add(obj);
         }
     }

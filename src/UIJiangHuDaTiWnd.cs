@@ -39,7 +39,7 @@ public class UIJiangHuDaTiWnd : ViewController
     {
         // The bottom bar with header text 1559 is rebound on both Open and Show, so returning to
         // the window restores its close callback.
-        AllWndInstance.Instance.MainBottomWndInstance.OpenBottomWnd(this, _OnCloseCallBack, HeaderTextIdx: 1559);
+        AllWndInstance.Instance.MainBottomWndInstance.OpenBottomWnd(this, _OnCloseCallBack, titleTextId: 1559);
         AllWndInstance.Instance.MainBottomWndInstance.ShowBackBtn(true);//某些界面打开是默认返回按钮不打开
 
         base.Open();
@@ -47,7 +47,7 @@ public class UIJiangHuDaTiWnd : ViewController
 
     public override void Show()
     {
-        AllWndInstance.Instance.MainBottomWndInstance.OpenBottomWnd(this, _OnCloseCallBack, HeaderTextIdx: 1559);
+        AllWndInstance.Instance.MainBottomWndInstance.OpenBottomWnd(this, _OnCloseCallBack, titleTextId: 1559);
         base.Show();
     }
 
