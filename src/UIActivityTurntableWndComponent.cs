@@ -452,7 +452,7 @@ public class UIActivityTurntableWndComponent : BaseWinPanel
 				var itemSet = UICommonItemHeadComponent.CreateItemGameObject(pos.transform).GetComponent<UICommonItemHeadComponent>();
 				var item = RewardPoollist[i];
 				itemSet.SetEnableTips(true);
-				itemSet.SetData(GameItemType.GAME_ITEM_TYPE_ITEM, item.ItemID, true, count: item.ItemCount);
+				itemSet.SetData(GameItemType.GAME_ITEM_TYPE_ITEM, item.ItemID, true, itemCount: item.ItemCount);
 				// Sets the local position to (1,1,1), not to zero.
 				itemSet.transform.localPosition = Vector3.one;
 			}
@@ -542,7 +542,7 @@ public class UIActivityTurntableWndComponent : BaseWinPanel
 	IEnumerator DelaySetRenderQ()
 	{
 		yield return new WaitForSeconds(0.1f);
-		theEffectRenderQ.renderQueue = UIRenderQueue.UIRenderQ.Q3018;
+		theEffectRenderQ.renderQueue = 3018;
 	}
 
 

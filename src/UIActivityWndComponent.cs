@@ -1095,25 +1095,25 @@ public class UIActivityWndComponent : BaseWinPanel
             case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_FIGHT_BOSS:       //Boss
                 MaxCount = vipData.BuyActivityBossMax;
                 break;
-            case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_STESL://紫金山
+            case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_THIEVE://紫金山
                 MaxCount = vipData.BuyActivityThiefMax;
                 break;
             case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_MONEY://钱庄
                 MaxCount = vipData.BuyActivityMoneyMax;
                 break;
-            case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_POISON://毒沼
+            case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_ENTER_POISON://毒沼
                 MaxCount = vipData.BuyActivityPosionMax;
                 break;
-            case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_KINGDOMESCUT:   //虎牢关 
+            case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_TONGREN:   //虎牢关 
                 MaxCount = vipData.BuyActivityTongRenMax;
                 break;
             case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_NONE:       //无
                 MaxCount = 0;
                 break;
-            case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_ARMY:            //军营
+            case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_FLOUR:            //军营
                 MaxCount = vipData.BuyActivityWanHuaMax;
                 break;
-            case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_PEACH://桃园
+            case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_GOUYU://桃园
                 MaxCount = vipData.BuyActivityGouYuMax;
                 break;
         }
@@ -1131,25 +1131,25 @@ public class UIActivityWndComponent : BaseWinPanel
             case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_FIGHT_BOSS:       //Boss
                 MaxCount = vipData.BuyActivityBossMax;
                 break;
-            case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_STESL://紫金山
+            case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_THIEVE://紫金山
                 MaxCount = vipData.BuyActivityThiefMax;
                 break;
             case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_MONEY://钱庄
                 MaxCount = vipData.BuyActivityMoneyMax;
                 break;
-            case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_POISON://毒沼
+            case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_ENTER_POISON://毒沼
                 MaxCount = vipData.BuyActivityPosionMax;
                 break;
-            case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_KINGDOMESCUT:   //虎牢关 
+            case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_TONGREN:   //虎牢关 
                 MaxCount = vipData.BuyActivityTongRenMax;
                 break;
             case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_NONE:       //无
                 MaxCount = 0;
                 break;
-            case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_ARMY:            //军营
+            case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_FLOUR:            //军营
                 MaxCount = vipData.BuyActivityWanHuaMax;
                 break;
-            case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_PEACH://桃园
+            case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_GOUYU://桃园
                 MaxCount = vipData.BuyActivityGouYuMax;
                 break;
         }

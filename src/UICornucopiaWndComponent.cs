@@ -6,6 +6,9 @@ using BoxStyle = BaseWinCompBehavior.BoxStyle;
 
 public class UICornucopiaWndComponent : BaseWinPanel
 {
+	// The window that owns this panel: every member read through it here is the cornucopia window's.
+	private new UICornucopiaWnd _controller { get { return (UICornucopiaWnd)base._controller; } }
+
 	[Header("聚宝盆活动倒计时")]
 	public UILabel theActivityCDtimeLb;
 
