@@ -250,7 +250,7 @@ public class UIBattleComponent : BaseWinPanel
                 StarBattleContainerComponent.init();
             }
         }
-        else if (GameWorld.Instance.IsArenaSpace() || GameWorld.Instance.GetSpaceType() == (uint)SpaceType.SPACE_DUEL_SINGLE)
+        else if (GameWorld.Instance.IsArenaSpace() || GameWorld.Instance.GetSpaceType() == (uint)SpaceType.DUAL_SPACE)
         {//斗剑模式 无星级挑战 
             BattleStarContainer.SetActive(false);
         }
@@ -270,7 +270,7 @@ public class UIBattleComponent : BaseWinPanel
         }
 
         // Single duels never show the bottom-left anchor.
-        if (GameWorld.Instance.GetSpaceType() == (uint)SpaceType.SPACE_DUEL_SINGLE)
+        if (GameWorld.Instance.GetSpaceType() == (uint)SpaceType.DUAL_SPACE)
         {
             anchorBottomLeftObj.SetActive(false);
         }
@@ -436,7 +436,7 @@ public class UIBattleComponent : BaseWinPanel
             _nengliangcaoXian.SetActive(bActive);
 
         }
-        else if (GameWorld.Instance.GetSpaceType() == (uint)SpaceType.SPACE_DUEL_SINGLE)
+        else if (GameWorld.Instance.GetSpaceType() == (uint)SpaceType.DUAL_SPACE)
         {
             anchorBottomLeftObj.SetActive(false);
             anchorBottomRightObj.SetActive(bActive);
@@ -1122,7 +1122,7 @@ public class UIBattleComponent : BaseWinPanel
             ulong id = (ulong)servantproperty.ID.Value;
 
             // In round battles only the current hero gets a button; other servants are skipped.
-            if (GameWorld.Instance.Scene.GetSenceType() == (uint)SpaceType.SPACE_ROUND_BATTLE)
+            if (GameWorld.Instance.Scene.GetSenceType() == (uint)SpaceType.ROUND_FIGHT_SPACE)
             {
                 RoundSpace battle = GameWorld.Instance.Scene.GetBattleProgress() as RoundSpace;
                 if (null != battle && null != battle.m_pCurHero && id != battle.m_pCurHero.ID)

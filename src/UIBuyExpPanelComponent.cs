@@ -83,7 +83,7 @@ public class UIBuyExpPanelComponent:BaseWinPanel
         _solt = solt;
         useType = value;
 
-        if(this.useType==ExpItemBase.UseType.Exp)
+        if(this.useType==ExpItemBase.UseType.XIAKE)
         {
             // The slot indexes the price table for its use type, so it must be within that list's
             // range.
@@ -123,8 +123,8 @@ public class UIBuyExpPanelComponent:BaseWinPanel
 
     void _BuyBtnOnClick(GameObject go)
     {
-        // Only the Exp use type sends a purchase; for other types the button does nothing.
-        if(_buyNum>0 && useType==ExpItemBase.UseType.Exp)
+        // Only the XIAKE use type sends a purchase; for other types the button does nothing.
+        if(_buyNum>0 && useType==ExpItemBase.UseType.XIAKE)
         {
             PlayerCellInvoker.BuyExpShopItem(Player.LocalPlayer, (Byte)_solt, _buyNum);
         }

@@ -36,10 +36,10 @@ public class UIEliteHPComponent : HPBuffComponet
     public override void SetElementType(int type)
     {
         _eliteObj.gameObject.SetActive(type > 0);
-        if (type < (int)HeroElementType.HERO_NORMOR)
-            type = (int)HeroElementType.HERO_NORMOR;
-        else if (type > (int)HeroElementType.HERO_GRASS)
-            type = (int)HeroElementType.HERO_GRASS;
+        if (type < (int)HeroElementType.ELEMENT_TYPE_EARTH)
+            type = (int)HeroElementType.ELEMENT_TYPE_EARTH;
+        else if (type > (int)HeroElementType.ELEMENT_TYPE_WIND)
+            type = (int)HeroElementType.ELEMENT_TYPE_WIND;
 
         _eliteObj.transform.Find("Tag").GetComponent<UISprite>().spriteName = ElementEnumDAL.Instance.GetIcon((HeroElementType)type);
     }
