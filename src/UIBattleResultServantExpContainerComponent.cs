@@ -3,7 +3,6 @@ using System.Collections;
 using ProtoBuf;
 using System.Collections.Generic;
 using Assets.Script.Game;
-using Assets.Script.Common.Audio;
 
 /// <summary>
 /// Builds one hero head and experience row for each non-null servant in the current battle

@@ -25,7 +25,7 @@ public class UIExtendServantWndComponent : BaseWinPanel
 	/// Null until a target is picked in the chooser; the confirm button refuses to proceed while it
 	/// is null.
 	/// </summary>
-	public ServantInPlayerProperty? extendSrvantProperty = null;
+	public ServantInPlayerProperty extendSrvantProperty = null;
 	private ServantInPlayerProperty servantInPlayerProperty;
     private int chipCount;
     private int zhenQiCount;
@@ -146,7 +146,7 @@ public class UIExtendServantWndComponent : BaseWinPanel
         }
 
 		//提示出战英雄
-		if (!AllWndInstance.Instance.UIServantWndInstance.IsInitialServant(extendSrvantProperty.Value))
+		if (!AllWndInstance.Instance.UIServantWndInstance.IsInitialServant(extendSrvantProperty))
 		{
 			cWndManager.Instance.OutCallActiveResidentWnd(WndModuleDefine.WNDMODULE.WND_ALERT);
 			AllWndInstance.Instance.AlertWndInstance.SetData(_GetTextName(503), _GetTextName(1701), 3, OnConfirmCallBack);    //提示
@@ -178,7 +178,7 @@ public class UIExtendServantWndComponent : BaseWinPanel
 
 		PlayerCellInvoker.PlayerRequestHeroInherit(Player.LocalPlayer,
 		                                           servantInPlayerProperty.TemplateID,
-		                                           extendSrvantProperty.Value.TemplateID);
+		                                           extendSrvantProperty.TemplateID);
 
 		// The currency change is used as the signal that the server handled the request; any
 		// earlier listener is ended first so only one is attached.
@@ -204,7 +204,7 @@ public class UIExtendServantWndComponent : BaseWinPanel
 		yield return 5;
 
 		AllWndInstance.Instance.UIServantWndInstance.PopChild(WndModuleDefine.WNDMODULE.WND_SERVANT_EXTEND_RESULT_WND);
-		AllWndInstance.Instance.UIExtendServantResultWndInstance.SetData(servantInPlayerProperty, extendSrvantProperty.Value, chipCount, zhenQiCount);
+		AllWndInstance.Instance.UIExtendServantResultWndInstance.SetData(servantInPlayerProperty, extendSrvantProperty, chipCount, zhenQiCount);
 
 
 		// The result is opened from the servant window before this window is destroyed.
@@ -236,14 +236,14 @@ public class UIExtendServantWndComponent : BaseWinPanel
             {
                 NGUITools.Destroy(RightHeadContainer.transform.GetChild(0));
             }
-            HeroStruct heroStruct = ViSealedDB<HeroStruct>.Data((int)extendSrvantProperty.Value.TemplateID);
+            HeroStruct heroStruct = ViSealedDB<HeroStruct>.Data((int)extendSrvantProperty.TemplateID);
             GameObject itemHead = UICommonItemHeadComponent.CreateItemGameObject();
             itemHead.transform.parent = RightHeadContainer.transform;
             itemHead.transform.localScale = Vector3.one;
             itemHead.transform.localPosition = Vector3.zero;
             UICommonItemHeadComponent servantHead = itemHead.transform.GetComponent<UICommonItemHeadComponent>();
             servantHead.SetData(GameItemType.GAME_ITEM_TYPE_HERO, heroStruct.ID, true,
-                extendSrvantProperty.Value.HeroRank, 1, extendSrvantProperty.Value.HeroStar, extendSrvantProperty.Value.HeroLevel);
+                extendSrvantProperty.HeroRank, 1, extendSrvantProperty.HeroStar, extendSrvantProperty.HeroLevel);
         }
     }
 
