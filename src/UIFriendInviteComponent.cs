@@ -70,7 +70,7 @@ public class UIFriendInviteComponent : BaseSubPanelComp
         headGameObject.transform.localPosition = Vector3.zero;
 
         UICommonItemHeadComponent head = headGameObject.transform.GetComponent<UICommonItemHeadComponent>();
-        head.SetData(GameItemType.GAME_ITEM_TYPE_HERO, (int)heroId, true, -1, eHeadQualityType.HeadQualityType_None, -1, 0, false, false, 0);
+        head.SetData(GameItemType.GAME_ITEM_TYPE_HERO, (int)heroId, true, -1, (int)eHeadQualityType.HeadQualityType_None, -1, 0, false, false, 0);
     }
    
 	public override void RemoveEventListener()

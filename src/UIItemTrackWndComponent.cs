@@ -88,7 +88,7 @@ public class UIItemTrackWndComponent : BaseWinPanel
         {
             gameObject = UICommonItemHeadComponent.CreateItemGameObject(this.HeadContainer.transform);
             UICommonItemHeadComponent component = gameObject.transform.GetComponent<UICommonItemHeadComponent>();
-            component.SetData(GameItemType.GAME_ITEM_TYPE_EQUIP, itemID, true, -1, count, 0L, 0L, false, false,0);
+            component.SetData(GameItemType.GAME_ITEM_TYPE_EQUIP, itemID, true, -1, count, 0, 0, false, false,0);
             EquipStruct structAtIndex = ViSealedDB<EquipStruct>.Data(itemID);
             this.NameLabel.text = string.Format("[{0}]{1}[-]", ViSealedDB<ColorStruct>.Data(UICommonItemHeadComponent.ConvertRankToColorRank((int) structAtIndex.EquipRankValue)).ColorFormatStr, structAtIndex.Name);
             viStaticArray = structAtIndex.LootNodeList;
@@ -97,8 +97,8 @@ public class UIItemTrackWndComponent : BaseWinPanel
         {
             gameObject = UICommonItemHeadComponent.CreateItemGameObject(this.HeadContainer.transform);
             UICommonItemHeadComponent component2 = gameObject.transform.GetComponent<UICommonItemHeadComponent>();
-            component2.SetData(GameItemType.GAME_ITEM_TYPE_MENTAL, itemID, true, -1, count, 0L, 0L, false, false,0);
-            component2.ShowBetterMentalTipView(0L);
+            component2.SetData(GameItemType.GAME_ITEM_TYPE_MENTAL, itemID, true, -1, count, 0, 0, false, false,0);
+            component2.ShowBetterMentalTipView(0);
             MentalBookStruct structAtIndex = ViSealedDB<MentalBookStruct>.Data(itemID);
             this.NameLabel.text = string.Format("[{0}]{1}[-]", ViSealedDB<ColorStruct>.Data(UICommonItemHeadComponent.ConvertRankToColorRank((int) structAtIndex.MentalRankValue)).ColorFormatStr, structAtIndex.Name);
             viStaticArray = structAtIndex.LootNodeList;
@@ -107,7 +107,7 @@ public class UIItemTrackWndComponent : BaseWinPanel
         {
             gameObject = UICommonItemHeadComponent.CreateItemGameObject(this.HeadContainer.transform);
             UICommonItemHeadComponent component3 = gameObject.transform.GetComponent<UICommonItemHeadComponent>();
-            component3.SetData(GameItemType.GAME_ITEM_TYPE_ITEM, itemID, true, -1, count, 0L, 0L, false, false,0);
+            component3.SetData(GameItemType.GAME_ITEM_TYPE_ITEM, itemID, true, -1, count, 0, 0, false, false,0);
             ItemStruct structAtIndex = ViSealedDB<ItemStruct>.Data(itemID);
             this.NameLabel.text = string.Format("[{0}]{1}[-]", ViSealedDB<ColorStruct>.Data(UICommonItemHeadComponent.ConvertRankToColorRank((int) structAtIndex.m_ItemRank)).ColorFormatStr, structAtIndex.Name);
             viStaticArray = structAtIndex.m_kLootList;

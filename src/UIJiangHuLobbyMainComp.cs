@@ -282,7 +282,7 @@ public class UIJiangHuLobbyMainComp : BaseSubPanelComp
     {
         // The store always opens on the sword shop tab. The default is set before the window opens
         // so the window reads it when it opens.
-        AllWndInstance.Instance.ArenaStoreWndInstance.defaultShopType = ShopDefine.ShopType.MARKET_SHOP_TYPE_SWORD;
+        AllWndInstance.Instance.ArenaStoreWndInstance.defaultShopType = ShopType.MARKET_SHOP_TYPE_SWORD;
         AllWndInstance.Instance.MainWndInstance.TryOpenWnd(WndModuleDefine.WNDMODULE.WND_ARENASTORE, 1);
     }
 
