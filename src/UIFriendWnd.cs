@@ -87,7 +87,7 @@ public class UIFriendWnd : ViewController
         {
             foreach (var itm in Player.LocalPlayer.Property.FriendRelationPropertyList.Array)
             {
-                FriendRelationProperty friend_relation = itm.Value.Property as FriendRelationProperty;
+                FriendRelationProperty friend_relation = (FriendRelationProperty)itm.Value.Property;
                 if (friend_relation.TiliReceiveState == (int)FriendTiliState.STATE_HAS_TO_GET)
                 {
                     return true;
@@ -105,7 +105,7 @@ public class UIFriendWnd : ViewController
     {
         foreach (var itm in Player.LocalPlayer.Property.FriendRelationPropertyList.Array)
         {
-            FriendRelationProperty friend_relation = itm.Value.Property as FriendRelationProperty;
+            FriendRelationProperty friend_relation = (FriendRelationProperty)itm.Value.Property;
             if (friend_relation.TiliSendState == (int)FriendTiliState.STATE_HAS_TO_GET)
             {
                 return true;

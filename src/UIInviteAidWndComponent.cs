@@ -24,8 +24,8 @@ public class UIInviteAidWndComponent : BaseWinPanel
         _friends.Clear();
         foreach (var item in Player.LocalPlayer.Property.FriendRelationPropertyList.Array)
         {
-            FriendRelationProperty friend = item.Value.Property as FriendRelationProperty;
-            if (friend != null)
+            FriendRelationProperty friend = (FriendRelationProperty)item.Value.Property;
+            if (item.Value.Property != null)
             {
                 _friends.Add(friend);
             }
