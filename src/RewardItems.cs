@@ -4,5 +4,5 @@ public class RewardItems
 {
     public UInt32 ItemCount;
     public UInt32 ItemID;
-    public UInt32 ItemType;
+    public Int32 ItemType;
 }
