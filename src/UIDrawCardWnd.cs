@@ -164,7 +164,7 @@ public class UIDrawCardWnd : ViewController
 		// or less disables that drop's check.
 		foreach(var it in Player.LocalPlayer.Property.DropItemPropertyList.Array)
 		{
-			DropItemProperty drop = it.Value.Property as DropItemProperty;
+			DropItemProperty drop = (DropItemProperty)it.Value.Property;
 			LotteryStruct lottery = ViSealedDB<LotteryStruct>.Data(drop.DropTypeID);
 			if (lottery.HotAccumateMax > 0 && drop.HotAccumulateCount >= lottery.HotAccumateMax)
 			{
