@@ -323,7 +323,7 @@ public class UIDragPanelOptimise : IgnoreTimeScale
         Begin(dataList, onRefreshCallBack, showLiines, id.ToString(), scrollValue, gcTarget, onPosIndexChangeCallBack, posChangeChange, mIsResetPosInEffectGC);
     }
 
-    public void Begin<T>(List<T> dataList,OnRefresh onRefreshCallBack,int showLiines = 0,string id = "", float scrollValue = 0,UIGridContainer gcTarget = null,OnPosIndexChange onPosIndexChangeCallBack = null, OnPosChangeChange posChangeChange = null , bool isResetPosInEffectGC = true)
+    public void Begin<T>(List<T> dataList,OnRefresh onRefreshCallBack,int showLiines = -1,string id = "", float scrollValue = 0,UIGridContainer gcTarget = null,OnPosIndexChange onPosIndexChangeCallBack = null, OnPosChangeChange posChangeChange = null , bool isResetPosInEffectGC = true)
     {
         if (gcTarget != null)
         {
@@ -340,7 +340,7 @@ public class UIDragPanelOptimise : IgnoreTimeScale
         }
 
         mID = id;
-        mShowLines = showLiines > 0 ? showLiines : mShowLines;  // 0: keep the lines set on the prefab
+        mShowLines = showLiines >= 0 ? showLiines : mShowLines;  // -1 (omitted): keep the lines set on the prefab
         mIsInit = false;
         isCanDrag = true;
         mIsResetPosInEffectGC = isResetPosInEffectGC;
