@@ -6,12 +6,15 @@ using UnityEngine;
 public class UIItemTempleteWithName : UIItemTemplete
 {
     protected UILabel _nameLabel;
+    protected UISprite _itemEffectSripte;   // rank frame, in its "EffectBG" child when the prefab has one
 
     public override void AddReference()
     {
         base.AddReference();
         Transform name = transform.Find("Name");
         _nameLabel = name != null ? name.GetComponent<UILabel>() : null;
+        Transform effect = transform.Find("EffectBG");
+        _itemEffectSripte = effect != null ? effect.GetComponent<UISprite>() : null;
     }
 
     protected override void _Bind()
