@@ -357,7 +357,7 @@ public class UIBattleComponent : BaseWinPanel
                     // Relies on mListEnemyServantInPlayerProperty and selectHeroId holding at
                     // least five entries each.
                     ServantInPlayerProperty EnemyProperty = AllWndInstance.Instance.CheLunZhanWnd.mListEnemyServantInPlayerProperty[i];
-                    ServantInPlayerProperty HeroProperty = (ServantInPlayerProperty)LocalPlayerControler.Instance.GetServantInPlayerPropertyByTemplateId((uint)AllWndInstance.Instance.CheLunZhanWnd.selectHeroId[i]);
+                    ServantInPlayerProperty HeroProperty = (ServantInPlayerProperty)LocalPlayerControler.Instance.GetServantInPlayerPropertyByTemplateId(AllWndInstance.Instance.CheLunZhanWnd.selectHeroId[i]);
                     bool isWinner = false;
                     float ServantFightPower = HeroProperty.FightPower * ConstValue.ServantSkipHoldDownValue.Value;
                     float EnemyFightPower = EnemyProperty.FightPower * ConstValue.EnemySkipHoldDownValue.Value;

@@ -47,7 +47,7 @@ public class UIJudianMainWnd : ViewController
         // level.
         if (this.FighingFormationType == FormationType.FORMATION_JUDIAN_ROB && PlayerJudianInfo_Extend.GetJudianLevel(this.FightingJudian) != EJudianLevel.Invalid)
         {
-            AllWndInstance.Instance.JudianDetailWnd.RequestOpenJudian(PlayerJudianInfo_Extend.GetJudianMajorID(FightingJudian), false);
+            AllWndInstance.Instance.JudianDetailWnd.RequestOpenJudian((int)PlayerJudianInfo_Extend.GetJudianMajorID(FightingJudian), false);
         }
     }
 
