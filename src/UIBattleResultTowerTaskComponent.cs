@@ -37,7 +37,7 @@ public class UIBattleResultTowerTaskComponent : MonoBehaviour
 
 			bool isCmp = false;
 
-			uint rewardStar = 0;
+			int rewardStar = 0;
 			string desc = string.Empty;
 			if (i == 0) {
 				rewardStar = AllWndInstance.Instance.BattleResultWndWndInstance.towerBatlleResult.ConditonRewardStar;
