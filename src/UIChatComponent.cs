@@ -504,7 +504,7 @@ public class UIChatComponent : BaseSubPanelComp
             taskStruct = ViSealedDB<TaskStruct>.Data(stask.Value.Property.TaskID.Value);
 
             //玩家等级小于任务等级不计数
-            if (taskStruct.ClientLevelLimit.Value > Player.LocalPlayer.Property.Level.Value)
+            if (taskStruct.ClientLevelLimit > Player.LocalPlayer.Property.Level.Value)
             {
                 continue;
             }
