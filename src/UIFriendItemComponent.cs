@@ -111,7 +111,7 @@ public class UIFriendItemComponent:MonoBehaviour
 		if (data.LastLoginTime != 1) {
 			Offline.SetActive (true);
 			Online.SetActive (false);
-			Offline.GetComponent<UILabel> ().text = GetTime (data.LastLoginTime);
+			Offline.GetComponent<UILabel> ().text = GetTime ((ulong)data.LastLoginTime);
 		} else {
 			Online.SetActive (true);
 			Offline.SetActive (false);
