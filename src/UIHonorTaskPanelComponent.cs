@@ -145,7 +145,7 @@ public class UIHonorTaskPanelComponent : MonoBehaviour
         { 
             ConditonExNode node = current_Struct.ConditonExNodeList[i];
 
-            if (node.ConditionType.Value == (int)LevelLimitType.LIMIT_TYPE_ITEM_COUNT)
+            if (node.ConditionType.Value == (int)ConditonExType.CONDITION_TYPE_COST_ITEM)
             { 
                 int itemID = node.ConditonParamter1;
 

@@ -177,7 +177,7 @@ public class UIHonorWnd : ViewController
         {
             ConditonExNode node = _struct.ConditonExNodeList[i];
 
-            if (node.ConditionType.Value == (int)LevelLimitType.LIMIT_TYPE_ITEM_COUNT)
+            if (node.ConditionType.Value == (int)ConditonExType.CONDITION_TYPE_COST_ITEM)
             {
                 int itemID = node.ConditonParamter1;
 
@@ -205,7 +205,7 @@ public class UIHonorWnd : ViewController
                     }
                 }
             }
-            else if (node.ConditionType.Value == (int)LevelLimitType.LIMIT_TYPE_BATTLE)
+            else if (node.ConditionType.Value == (int)ConditonExType.CONDITION_TYPE_FIGHT_POWER)
             {
                 int battleValue = node.ConditonParamter1;
 
