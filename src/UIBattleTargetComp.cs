@@ -139,7 +139,7 @@ public class UIBattleTargetComp : BaseSubPanelComp
             // Rows follow StarConditionList in order; an empty list gives an empty panel.
             for (int i = 0; i < desStruct.StarConditionList.Length; i++)
             {
-                SpaceConditionStruct condition = desStruct.StarConditionList[i];
+                StarConditionNodeList condition = desStruct.StarConditionList[i];
                 bool isValid = i < star;
                 list.Add(condition.ContitionNode1.Data.Name);
             }
