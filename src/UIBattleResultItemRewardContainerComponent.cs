@@ -59,7 +59,7 @@ public class UIBattleResultItemRewardContainerComponent : MonoBehaviour
 			panel.alpha = 0.01f;
 			List<BattleDropProperty> dropList = new List<BattleDropProperty> (AllWndInstance.Instance.BattleResultWndWndInstance.dropList);
 
-			foreach (ServantInPlayerProperty servant in AllWndInstance.Instance.FormationWndInstance.FormationRoleList) {
+			foreach (ServantInPlayerProperty servant in AllWndInstance.Instance.FormationWndInstance.BattleFormationRoleDic.Values) {
 				if (servant != null) {
 					if (AllWndInstance.Instance.GuildWndInstance.GetMyGuild () != null) {
 						// Only one guild score drop is added, for the first non-null formation
