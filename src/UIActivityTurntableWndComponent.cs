@@ -542,7 +542,7 @@ public class UIActivityTurntableWndComponent : BaseWinPanel
 	IEnumerator DelaySetRenderQ()
 	{
 		yield return new WaitForSeconds(0.1f);
-		theEffectRenderQ.renderQueue = 3018;
+		theEffectRenderQ.renderQueue = UIRenderQueue.UIRenderQ.Q3018;
 	}
 
 
