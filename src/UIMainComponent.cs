@@ -3,7 +3,6 @@ using System.Collections;
 using System.Collections.Generic;
 using ProtoBuf;
 using ProtoBuf.Meta;
-using ProtoBuf.ServiceModel;
 using System;
 
 

@@ -330,8 +330,8 @@ public class UIPlayerInfoComponent : MonoBehaviour
 
 	void OnConfirmLogout(int action, System.Collections.ArrayList callbackData)
 	{
-		// Only the second alert button confirms logout; any other button just closes the alert.
-		if (action == (int)UIAlertWnd.AlertButtonID.Second) 
+		// Only the confirm button logs out; any other button just closes the alert.
+		if (action == UIAlertWndCompoent.BUTTON_CONFIRM) 
 		{
 			cCharacterManager.Instance.ReleaseAllNeutralCharacter();
 			cGameChiefDispatcher.Instance.SwitchMainState(cGameChiefDispatcher.MainState.LOGOUTSTATE);

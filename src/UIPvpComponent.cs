@@ -499,7 +499,7 @@ public class UIPvpComponent : BaseWinPanel {
     /// </summary>
     private void OnConfirmCallBack(int action, ArrayList callBackData = null)
     {
-        if (action == (int)UIAlertWnd.E_ButtonName.E_BUTTONNAME_OK)
+        if (action == UIAlertWndCompoent.BUTTON_CONFIRM)
         {
             int actionType = (int)callBackData[0];
             if (actionType == (int)ActionType.TYPE_BuyArenaBattleNumber)

@@ -127,7 +127,7 @@ public class UIRoundResultWnd : ViewController {
     /// </summary>
     public void GenerateRandomSpaceID() {
 	    var list = ViSealedDB<SpaceStruct>.Datas.FindAll(
-                info => info.FightSpaceType.Value == (uint)UKE_MAPFIGHT_TYPE_ENUM.UMFET_ROUND_FIGHT);
+                info => info.FightSpaceType.Value == (uint)SpaceType.ROUND_FIGHT_SPACE);
 		if (list.Count > 0) {
 			NextWuDaoHuiSpceID = (uint)list[UnityEngine.Random.Range(0, list.Count)].ID;
 		}

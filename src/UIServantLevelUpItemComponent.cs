@@ -1,6 +1,5 @@
 using UnityEngine;
 using System;
-using Data;
 
 /// <summary>
 /// 武将升级经验卡组件

@@ -2,7 +2,6 @@ using UnityEngine;
 using System.Collections;
 using System;
 using System.Collections.Generic;
-using Data;
 
 /// <summary>
 ///  经验卡升级武将界面

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Assets.Script.Common;
 
 /// <summary>
 /// Animates one hero's health bar from its old fraction to its new fraction over 0.5s. init must

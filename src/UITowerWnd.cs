@@ -221,7 +221,7 @@ public class UITowerWndComponent : BaseWinPanel
 
     private void OnConfirmCallBack(int action, ArrayList callBackData = null)
     {
-        if (action == (int)UIAlertWnd.UIAlertAction.OnOK)
+        if (action == UIAlertWndCompoent.BUTTON_CONFIRM)
         {
             
         }

@@ -597,7 +597,7 @@ public class UIWuDaoHuiComponent : BaseWinPanel
 
         cWndManager.Instance.OutCallActiveResidentWnd(WndModuleDefine.WNDMODULE.WND_ALERT);
         AllWndInstance.Instance.AlertWndInstance.SetData(_GetTextName(503), content,
-                                                         UIAlertWnd.ALERTTYPE.JUSTYESORNO,
+                                                         UIAlertWndCompoent.BUTTON_CONFIRM | UIAlertWndCompoent.BUTTON_CANCEL,
                                                          OnConfirmCallBack, null, null, null,
                                                          UIAlertWnd.E_AlertWndPriority.E_AlertWndPriority_Normal);
     }
@@ -607,7 +607,7 @@ public class UIWuDaoHuiComponent : BaseWinPanel
     /// </summary>
     void OnConfirmCallBack(int action, System.Collections.ArrayList callBackData = null)
     {
-        if (action == (int)UIAlertWnd.EBUTTONTYPE.YES)
+        if (action == UIAlertWndCompoent.BUTTON_CONFIRM)
         {
             ReceiveDataInt32Property theProperty;
             bool theExist = Player.LocalPlayer.Property.OperationCountList.TryGetValue(new ViStreamUInt32((uint)OperationType.OPERATION_TYPE_RESET_WUDAO_ENEMIES), out theProperty);

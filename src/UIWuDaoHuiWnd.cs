@@ -63,7 +63,7 @@ public class UIWuDaoHuiWnd : ViewController
     public void GenerateRandomSpaceID()
     {
         var list = ViSealedDB<SpaceStruct>.Datas.FindAll(
-            info => info.FightSpaceType.Value == (uint)UKE_MAPFIGHT_TYPE_ENUM.UMFET_ROUND_FIGHT);
+            info => info.FightSpaceType.Value == (uint)SpaceType.ROUND_FIGHT_SPACE);
         if (list.Count > 0)
         {
             NextWuDaoHuiSpceID = (uint)list[Random.Range(0, list.Count)].ID;
