@@ -46,9 +46,9 @@ public class UIMentalEquipItemBase : MonoBehaviour
     }
 
     /// <summary>
-    /// Shows the slot of the servant; selectCallback hears of a click first.
+    /// Finds the children and hooks the click, once; SetData calls it too.
     /// </summary>
-    public void SetData(ReceiveDataServantInPlayerProperty p, UIDelegate.Dele<UIMentalEquipItemBase> selectCallback = null)
+    public void init()
     {
         if (!_isReferenced)
         {
@@ -56,6 +56,14 @@ public class UIMentalEquipItemBase : MonoBehaviour
             AddEventListener();
             _isReferenced = true;
         }
+    }
+
+    /// <summary>
+    /// Shows the slot of the servant; selectCallback hears of a click first.
+    /// </summary>
+    public void SetData(ReceiveDataServantInPlayerProperty p, UIDelegate.Dele<UIMentalEquipItemBase> selectCallback = null)
+    {
+        init();
         servantProperty = p;
         this.selectCallback = selectCallback;
         rcvMentalBookProperty = null;

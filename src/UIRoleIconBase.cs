@@ -138,4 +138,5 @@ public class UIRoleIconBase : EntityIconBase
 public class RoleIconDataBase : EntityIconDataBase
 {
 	public int characterID;
+	public ulong ID;
 }

@@ -50,7 +50,7 @@ public class UIServantEquipInfoPanelComponent : MonoBehaviour {
 
     /// <summary>
     /// The three refresh methods are called directly with empty arguments; they ignore eventID,
-    /// node and oldObject, so the same methods can also serve as data-change callbacks.
+    /// dataNode and oldObject, so the same methods can also serve as data-change callbacks.
     /// </summary>
     void initView()
     {
@@ -118,7 +118,7 @@ public class UIServantEquipInfoPanelComponent : MonoBehaviour {
     /// <summary>
     /// The rank check repeats showStar's so the star attribute list hides along with the stars.
     /// </summary>
-    public void OnEquipStarUpdateCallBack(uint eventID, ViReceiveDataNode node, object oldObject)
+    public void OnEquipStarUpdateCallBack(uint eventID, ViReceiveDataNode dataNode, object oldObject)
     {
         showStar();
         if(equipStruct.EquipRankValue < ConstValue.EquipStarRankLimit.Value)
@@ -164,7 +164,7 @@ public class UIServantEquipInfoPanelComponent : MonoBehaviour {
     /// Besides the rank list, this builds the name label, so it has to run even when the list is
     /// hidden.
     /// </summary>
-    public void OnEquipRankUpdateCallBack(uint eventID, ViReceiveDataNode node, object oldObject)
+    public void OnEquipRankUpdateCallBack(uint eventID, ViReceiveDataNode dataNode, object oldObject)
     {       
         int equipRankValue = receiveDataEquipProperty.UpgradeLevel.Value;
         // The name gets a "+N" suffix only when the upgrade level is above zero; a name with level
@@ -226,7 +226,7 @@ public class UIServantEquipInfoPanelComponent : MonoBehaviour {
     /// The first row is always the strength level against the local player's level, for example
     /// "12/30"; the template's attribute rows follow.
     /// </summary>
-    public void OnEquipStrengthUpdateCallBack(uint eventID, ViReceiveDataNode node, object oldObject)
+    public void OnEquipStrengthUpdateCallBack(uint eventID, ViReceiveDataNode dataNode, object oldObject)
     {       
         int count = StrengAttrGrid.transform.childCount;
         for (int i = StrengAttrGrid.transform.childCount - 1; i > -1; i--)

@@ -99,7 +99,7 @@ public class UIServantEquipMainWnd : ViewController
     {
         // Coming back from the recommend window refreshes the equip list, because that child can
         // change what is equipped.
-        if (this.OpenChildType == (int)WndModuleDefine.WNDMODULE.WND_EQUIP_RECOMMEND)
+        if (this.OpenChildType == (int)WndModuleDefine.WNDMODULE.WND_SERVANT_EQUIP_RECOMMEND)
         {
             _comp.updateEquipListView(false);
         }

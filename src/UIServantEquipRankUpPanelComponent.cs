@@ -172,7 +172,7 @@ public class UIServantEquipRankUpPanelComponent : MonoBehaviour
 			if (!AllWndInstance.Instance.ColorAttributeUPWndInstance.IsOpen()) {
 				AllWndInstance.Instance.UIServantEquipMainInstance.PopChild(WndModuleDefine.WNDMODULE.WND_STAR_UP);
 				AllWndInstance.Instance.ColorAttributeUPWndInstance.SetData(
-					UIColorAttributeType.EquipUp,
+					(int)UIColorAttributeType.EquipUp,
 					(EquipProperty)receiveDataEquipProperty,
 					AllWndInstance.Instance.UIServantWndInstance.oldEquipProperty);
 				SoundManager.Instance.PlayUISound(CommonResourceName.UISoundNames[23]);

@@ -127,15 +127,13 @@ public class UIServantWnd : ViewController
             DelayedAction act = listActions[i];
             if (i > 0)
             {
-                if (listActions[i-1].averageWaitTime > 0 || listActions[i-1].additionalWaitTime > 0)
+                if (listActions[i-1].delay > 0)
                 {
-                    // Each action waits for the previous action's average plus additional wait
-                    // time; the first action runs at once.
-                    act.WaitTimeLeft = listActions[i-1].averageWaitTime + listActions[i-1].additionalWaitTime;
-                    yield return new WaitForSeconds(act.WaitTimeLeft);
+                    // Each action waits for the previous action's delay; the first action runs at once.
+                    yield return new WaitForSeconds(listActions[i-1].delay);
                 }
             }
-            act.OnTimeUp();
+            act.action();
         }
     }
 
