@@ -318,7 +318,7 @@ public class UIMateComponent : BaseWinPanel
             _basicInfo.gameObject.SetActive(false);
             _matesWnd.SetActive(true);
             InitMate();
-            SoundManager.Instance.PlayUISound(CommonResourceName.UISoundNames[(byte)SoundWithCode.BUTTON_CLICK_NORMAL], 150f, 1f);
+            SoundManager.Instance.PlayUISound(CommonResourceName.UISoundNames[(byte)SoundWithCode.BUTTON_CLICK_NORMAL], 150, 1f);
         }
         else
         {
@@ -442,7 +442,7 @@ public class UIMateComponent : BaseWinPanel
 
     private void _ShowMateType(int type, GameObject go)
     {
-        SoundManager.Instance.PlayUISound(CommonResourceName.UISoundNames[(byte)SoundWithCode.BUTTON_CLICK_FUNCTION_NAVI], 150f, 1f);
+        SoundManager.Instance.PlayUISound(CommonResourceName.UISoundNames[(byte)SoundWithCode.BUTTON_CLICK_FUNCTION_NAVI], 150, 1f);
         _SelectType(type);
         ResetSeleted(go);
     }
@@ -551,7 +551,7 @@ public class UIMateComponent : BaseWinPanel
         script.OnScaleEnd = () => 
             {
                 _brokenEffect.SetActive(true);
-                SoundManager.Instance.PlayUISound(CommonResourceName.UISoundNames[(byte)SoundWithCode.FRAG_SYNTHESIS_SUCCEED], 150f, 1f);
+                SoundManager.Instance.PlayUISound(CommonResourceName.UISoundNames[(byte)SoundWithCode.FRAG_SYNTHESIS_SUCCEED], 150, 1f);
             };
     }
 

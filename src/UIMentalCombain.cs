@@ -483,8 +483,8 @@ public class UIMentalCombain : BaseWinPanel
 
     private int SortByStrengthLevel(UIMentalCombineItemData a, UIMentalCombineItemData b)
     {
-        byte aMentalLevel = a.mentalProperty.StrengthLevel;
-        byte bMentalLevel = b.mentalProperty.StrengthLevel;
+        int aMentalLevel = a.mentalProperty.StrengthLevel;
+        int bMentalLevel = b.mentalProperty.StrengthLevel;
         if (aMentalLevel > bMentalLevel)
         {
             return 1;

@@ -201,7 +201,7 @@ public class UIMentalComponent : BaseWinPanel
 
     private bool isRobLevelValid()
     {
-        bool ok = Player.LocalPlayer.Property.Level.Value >= ViSealedDB<LevelLimitStruct>.Data((int)LevelLimitStruct.LevelType.PVP_MODE).iNeedLevel;
+        bool ok = Player.LocalPlayer.Property.Level.Value >= ViSealedDB<LevelLimitStruct>.Data((int)LevelLimitType.LIMIT_TYPE_ROB).iNeedLevel;
         return ok;
     }
 
@@ -315,7 +315,7 @@ public class UIMentalComponent : BaseWinPanel
 
     private bool isMentalMasterOpen()
     {
-        LevelLimitStruct data = ViSealedDB<LevelLimitStruct>.GetData((int)LevelLimitStruct.LevelType.MASTEREY_OPEN);
+        LevelLimitStruct data = ViSealedDB<LevelLimitStruct>.GetData((int)LevelLimitType.LIMIT_TYPE_MENTAL_MASTER);
         return Player.LocalPlayer.Property.Level.Value >= data.iNeedLevel;
     }
 
@@ -352,7 +352,7 @@ public class UIMentalComponent : BaseWinPanel
     {
         if (!isRobLevelValid())
         {
-			int needLevel = ViSealedDB<LevelLimitStruct>.Data((int)LevelLimitStruct.LevelType.PVP_MODE).iNeedLevel;
+			int needLevel = ViSealedDB<LevelLimitStruct>.Data((int)LevelLimitType.LIMIT_TYPE_ROB).iNeedLevel;
 
 			Notice.pop(string.Format(ViSealedDB<UITextStruct>.Data(105).Name, needLevel));
             return;
