@@ -439,7 +439,7 @@ public class UIPvpComponent : BaseWinPanel {
         }
         UIFlowListBase flowComponent = UIFlowListBase.Get(gameObject);
         flowComponent.OnEnd = new UIDelegate.Dele(this._OnEnd2);
-        flowComponent.StartFlow(objList, startPos, pathList);
+        flowComponent.StartFlow(objList, startPos, pathList, 1f);
     }
 
     /// <summary>

@@ -426,7 +426,7 @@ public class UISettleCaveRewardsComponent : BaseSubPanelComp
     }
     void _GetStartLevelAndValue(int startLevel, int startValue, int deltaValue, ref int endLevel, ref int endValue)
     {
-        _upGradeMethod.GetLowLevelAndValue(startLevel, startValue, deltaValue, ref endLevel, ref endValue);
+        _upGradeMethod.GetLowLevelAndValue(startLevel, startValue, deltaValue, out endLevel, out endValue);
     }
     void _InitUpGradeMethod()
     {

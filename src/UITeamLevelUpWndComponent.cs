@@ -71,7 +71,7 @@ public class UITeamLevelUpWndComponent : BaseWinPanel
     public override void Show()
     {
         base.Show();
-        SoundManager.Instance.PlayUISound(CommonResourceName.UISoundNames[(int)SoundEnum.UISOUND_LVLUP], SoundManager.UISoundOrder.NOTICE, 1f);
+        SoundManager.Instance.PlayUISound(CommonResourceName.UISoundNames[(int)SoundEnum.UISOUND_LVLUP], 150, 1f);
     }
 
     public override void Hide()

@@ -70,7 +70,7 @@ public class UITipNoticeWndComponent : BaseWinPanel
         data.startX = startX;
         data.startY = startY;
 
-        if(data.msgType != UITipNoticeWnd.TipMsgTypeEnum.NORMAL)
+        if(data.msgType != UITipNoticeWnd.TipMsgTypeEnum.MSG_NONE)
         {
             for (int i = 0; i < msgList.Count; i++)
             {

@@ -308,7 +308,7 @@ public class UIUnionCasinoItemCard : MonoBehaviour {
 		sc.OnScaleEnd = _OnScaleEnd;
         // Drives value from 0 to 1 over 0.5s; the scale itself is not used, only the progress
         // value fed to _OnScaleIng.
-        sc.StartScale(Vector3.zero, Vector3.one, 0.5f);
+        sc.StartScale(Vector3.zero, Vector3.one, 0.5f, 0f);
 	}
 	private bool _isRotate=false;
     /// <summary>

@@ -332,8 +332,8 @@ public class UIUnionLobby : MonoBehaviour
 
         int positionID = 0;
         // A newly created guild that has not reached its refresh time gets a notice instead. The
-        // out value positionID is a text id that gets formatted into that notice.
-        if (AllWndInstance.Instance.UIUnionCopyWndInstance.IsNewCreateFactionAndNotAriveRefreshTime(out positionID))
+        // ref value positionID is a text id that gets formatted into that notice.
+        if (AllWndInstance.Instance.UIUnionCopyWndInstance.IsNewCreateFactionAndNotAriveRefreshTime(ref positionID))
         {
             string tips = string.Format(ViSealedDB<UITextStruct>.GetData(51531).Name, ViSealedDB<UITextStruct>.GetData(positionID).Name);
 
@@ -347,7 +347,7 @@ public class UIUnionLobby : MonoBehaviour
         // applies to an older guild that still has to be upgraded.
         if (factionProperty.SpacePropertyList.Element0.SpaceID == 0)
         {
-            if (AllWndInstance.Instance.UIUnionCopyWndInstance.IsOldFactionAndHasnotCopyDataWaitForRefresh(out positionID))
+            if (AllWndInstance.Instance.UIUnionCopyWndInstance.IsOldFactionAndHasnotCopyDataWaitForRefresh(ref positionID))
             {
                 string tips = string.Format(ViSealedDB<UITextStruct>.GetData(51531).Name, ViSealedDB<UITextStruct>.GetData(positionID).Name);
 

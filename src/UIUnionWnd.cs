@@ -916,7 +916,7 @@ public class UIUnionWnd : ViewController
             {
                 if (comp != null)
                 {
-                    if (comp.PrepareSelectedType == UIUnionWndComponent.TabBtnType.NONE ||
+                    if (comp.PrepareSelectedType == UIUnionWndComponent.TabBtnType.None ||
                         comp.PrepareSelectedType == UIUnionWndComponent.TabBtnType.REQUEST)
                     {
                         comp.SetPrepareTabTypeUseInApplyUnionList();
@@ -1157,7 +1157,7 @@ public class UIUnionWnd : ViewController
                 // that shows a faction.
                 if (hasUnion == true && IsFirstLogin == true)
                 {
-                    PlayerCellInvoker.PlayerRequestOfflineChatMessage(Player.LocalPlayer, (ushort)ChatChannelTypeEnum.CHAT_CHANNEL_GANG);
+                    PlayerCellInvoker.PlayerRequestOfflineChatMessage(Player.LocalPlayer, (byte)ChatChannelTypeEnum.CHAT_CHANNEL_GANG);
                     IsFirstLogin = false;
                 }
                 else if (hasUnion == true && IsBeAgreed == true)

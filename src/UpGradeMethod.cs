@@ -29,7 +29,7 @@ public class UpGradeMethod
 	/// <summary>
 	/// From a level and exp after a gain of deltaValue, the level and exp before it.
 	/// </summary>
-	public void GetLowLevelAndValue(int startLevel, int startValue, int deltaValue, ref int endLevel, ref int endValue)
+	public void GetLowLevelAndValue(int startLevel, int startValue, int deltaValue, out int endLevel, out int endValue)
 	{
 		int level = startLevel;
 		long value = (long)startValue - deltaValue;
