@@ -294,7 +294,7 @@ public class UIPackageItemInfoComponent : MonoBehaviour
 		// Scrap is combined into the equipment named by m_ComposeID; only the first entry of
 		// ComposeNeedList sets the needed count. With too few pieces the button reads differently
 		// and leads to the item source window instead.
-		if(itemStruct!=null&&itemStruct.m_ItemType.Value==(int)ItemType.Item_Scrap)
+		if(itemStruct!=null&&itemStruct.m_ItemType.Value==(int)ItemType.ITEM_TYPE_EQUIP_CHIP)
 		{				
 			EquipStruct equipStruct = ViSealedDB<EquipStruct>.Data(itemStruct.m_ComposeID);
 			int needCount = equipStruct.ComposeNeedList[0].NeedCount;
@@ -365,7 +365,7 @@ public class UIPackageItemInfoComponent : MonoBehaviour
 		{
 			CountLabel.text = string.Format(ViSealedDB<UITextStruct>.Data(1439).Name, ((EquipProperty)data).StrengthLevel);
 		}
-		else if (data is ItemProperty && itemStruct.m_ItemType.Value == (int)ItemType.Item_Scrap)
+		else if (data is ItemProperty && itemStruct.m_ItemType.Value == (int)ItemType.ITEM_TYPE_EQUIP_CHIP)
 		{
 			EquipStruct equipStruct2 = ViSealedDB<EquipStruct>.Data(itemStruct.m_ComposeID);
 			int needCount = equipStruct2.ComposeNeedList[0].NeedCount;
@@ -397,7 +397,7 @@ public class UIPackageItemInfoComponent : MonoBehaviour
 	/// </summary>
 	private void _ComposeBtnOnClick(GameObject go)
 	{
-		if(itemStruct!=null&&itemStruct.m_ItemType.Value==(int)ItemType.Item_Scrap)
+		if(itemStruct!=null&&itemStruct.m_ItemType.Value==(int)ItemType.ITEM_TYPE_EQUIP_CHIP)
 		{				
 			EquipStruct equipStruct = ViSealedDB<EquipStruct>.Data(itemStruct.m_ComposeID);
 			int needCount = equipStruct.ComposeNeedList[0].NeedCount;

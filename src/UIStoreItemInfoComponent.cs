@@ -145,14 +145,14 @@ public class UIStoreItemInfoComponent : BaseWinPanel
             ItemStruct _ItemStructData = ViSealedDB<ItemStruct>.Data(_property.ItemID);
             
             //装备类型
-            if (_ItemStructData.m_ItemType.Value == (int)ItemType.ItemType_Equip)
+            if (_ItemStructData.m_ItemType.Value == (int)ItemType.ITEM_TYPE_EQUIP_CHIP)
             {
                 EquipStruct mData = ViSealedDB<EquipStruct>.Data(_ItemStructData.m_ComposeID);
                 int _num = LocalPlayerControler.Instance.GetItemCount((uint)_ItemStructData.ID, GameItemType.GAME_ITEM_TYPE_ITEM);
                 int _needNum = mData.ComposeNeedList[0].NeedCount;
                 _numLabel.text = string.Format(ViSealedDB<UITextStruct>.GetData(103950).Name, _num, _needNum);
             }
-            else if (_ItemStructData.m_ItemType.Value == (int)ItemType.ItemType_Hero_Chip)
+            else if (_ItemStructData.m_ItemType.Value == (int)ItemType.ITEM_TYPE_HERO_CHIP)
             {
                 HeroStruct _heroStruct = ViSealedDB<HeroStruct>.Data(_ItemStructData.m_ComposeID);
                 int _num = LocalPlayerControler.Instance.GetItemCount((uint)_heroStruct.ChipID.Value, GameItemType.GAME_ITEM_TYPE_ITEM);
@@ -220,7 +220,7 @@ public class UIStoreItemInfoComponent : BaseWinPanel
         
         // Currency costs show the coin sprite with a tip; any other cost item shows a small item
         // icon at 0.35 scale.
-        if (_itemStruct.m_ItemType.Value == (int)ItemType.ItemType_Price)
+        if (_itemStruct.m_ItemType.Value == (int)ItemType.ITEM_TYPE_RESOURCE)
         {
             coinBg.gameObject.SetActive(true);
             ItemParent.SetActive(false);
