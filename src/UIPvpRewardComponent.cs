@@ -76,7 +76,7 @@ public class UIPvpRewardComponent : BaseWinPanel {
 
     private bool IsResourceItem(RewardStruct.RewardNode rewardNode) {
         ItemStruct itemStruct = ViSealedDB<ItemStruct>.Data(rewardNode.ItemID);
-        return itemStruct.m_ItemType.Value == ItemStruct.ItemType.Resource;
+        return itemStruct.m_ItemType.Value == (int)ItemType.ITEM_TYPE_RESOURCE;
     }
 
     /// <summary>

@@ -185,7 +185,7 @@ public class UIRewardShowViewComponent:BaseWinPanel
         List<RewardItems> otherItems = new List<RewardItems>();
         for (int i = 0, count = rewardItems.Count; i < count; ++i)
         {
-            if (rewardItems[i].ItemType == (int)ItemStruct.ItemType.Resource)
+            if (rewardItems[i].ItemType == (int)ItemType.ITEM_TYPE_RESOURCE)
             {
                 if (itemCount.ContainsKey(rewardItems[i].ItemID))
                 {
