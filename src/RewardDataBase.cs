@@ -1,20 +1,23 @@
-using System;
 using System.Collections.Generic;
 
-public class RewardDataBase
+/// <summary>
+/// One reward tier of a charge or consume activity: what must be reached (needNumber against
+/// currentNumber), whether it was claimed (isGain), its rewards, and the handlers its item view
+/// sets to hear when the reward, charge or consume state changes.
+/// </summary>
+public class RewardDataBase : ActivityItemDataBase
 {
-    public UInt32 ID;
-    public UInt32 OnChargeStateUpdate;
-    public UInt32 OnConsumeStateUpdate;
-    public UInt32 OnRewardStateUpdate;
-    public UInt32 actionType;
-    public UInt32 chargeKey;
-    public UInt32 currentNumber;
-    public UInt32 isGain;
-    public UInt32 listRewardItem;
-    public UInt32 needNumber;
-    public UInt32 rewardItem;
-    public List<UInt32> rewardItemList = new List<UInt32>();
-    public UInt32 tabKey;
-    public UInt32 title;
+    public int ID;
+    public string title = string.Empty;
+    public OperatorActionType actionType;
+    public ViStreamUInt32 chargeKey;
+    public uint needNumber;
+    public uint currentNumber;
+    public bool isGain;
+    public RewardStruct rewardItem;
+    public List<RewardItems> rewardItemList = new List<RewardItems>();
+    public List<RewardItems> listRewardItem = new List<RewardItems>();
+    public UIDelegate.Dele OnRewardStateUpdate;
+    public UIDelegate.Dele OnChargeStateUpdate;
+    public UIDelegate.Dele OnConsumeStateUpdate;
 }
