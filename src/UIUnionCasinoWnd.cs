@@ -211,7 +211,7 @@ public class UIUnionCasinoWnd : ViewController {
         // Opened cards count up the step, e.g. 3 opened gives step 4 and row 4's cost; steps past
         // 8 use row 8.
         int nextStepNumber = 1;//当前需要翻开第几张序号，初始化为1
-        ViReceiveDataArray<ReceiveDataCasinoItemProperty,Vi.CasinoItemProperty> tmpDataArray = Player.LocalPlayer.Property.FactionCasinoItemList;
+        ViReceiveDataArray<ReceiveDataCasinoItemProperty,CasinoItemProperty> tmpDataArray = Player.LocalPlayer.Property.FactionCasinoItemList;
         for (int i = 0; i < tmpDataArray.Count; i++) {
             if (tmpDataArray[i].Property.AlreadyOpened > 0) {
                 nextStepNumber += 1;
