@@ -289,7 +289,7 @@ public class UINewSytstemGuidanceWndComponent : BaseWinPanel
                     GameObject obj = UICommonItemHeadComponent.CreateItemGameObject(ItemRewardGrid.transform);
                     UICommonItemHeadComponent itemComp = obj.GetComponent<UICommonItemHeadComponent>();
                     itemComp.SetEnableTips(true);
-                    itemComp.SetData((GameItemType)n.ItemType.Value, (int)n.ItemID.Value, true, -1, (int)n.ItemCount.Value, 0, 0);
+                    itemComp.SetData((GameItemType)n.ItemType.Value, n.ItemID, true, -1, n.ItemCount, 0, 0);
                     rewardObjList.Add(obj);
                     rewardInfoList.Add(n);
                 }

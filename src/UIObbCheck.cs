@@ -568,7 +568,7 @@ public class UIObbCheck : MonoBehaviour
                         if (needDownloadByteCount > 0 && downloadedByteCount < needDownloadByteCount)
                         {
                             #region 支持断点续传
-                            HttpWebRequest httpWebRequest = (HttpWebRequest)WebRequest.Create(obbURL);
+                            HttpWebRequest httpWebRequest = (HttpWebRequest)System.Net.WebRequest.Create(obbURL);
                             httpWebRequest.AddRange(downloadedByteCount);
                             HttpWebResponse httpWebResponse = (HttpWebResponse)httpWebRequest.GetResponse();
                             fo.Seek(0, SeekOrigin.End);
@@ -625,7 +625,7 @@ public class UIObbCheck : MonoBehaviour
 
     long GetContentLength(string url)
     {
-        HttpWebRequest req = (HttpWebRequest)WebRequest.Create(url);
+        HttpWebRequest req = (HttpWebRequest)System.Net.WebRequest.Create(url);
         req.Method = "HEAD";
         HttpWebResponse res = (HttpWebResponse)req.GetResponse();
         return res.ContentLength;

@@ -2,5 +2,5 @@ using System;
 
 public class UInt64Property
 {
-    public Int32 Value;
+    public UInt64 Value;
 }
