@@ -128,7 +128,7 @@ public class UIServantDevelopItemComponent : MonoBehaviour
     public void OnPlantPropertyListUpdateCallBack(ReceiveDataServantInPlayerProperty servantInPlayerProperty)
     {
         this.servantInPlayerProperty = (ServantInPlayerProperty)servantInPlayerProperty;
-        PlantProperty newValue = (PlantProperty)servantInPlayerProperty.PlantPropertyList[slot];
+        PlantProperty newValue = (PlantProperty)servantInPlayerProperty.PlantPropertyList[slot].Property;
         // Only a rise triggers a redraw; an equal or lower value leaves the row as it is.
         if (newValue.PropertyValue > plantProperty.PropertyValue)
         {

@@ -142,7 +142,7 @@ public class UIServantEquipRecommendItemComponent : MonoBehaviour
         this.headComponent.SetEnableTips(true);
         this.headComponent.SetData(GameItemType.GAME_ITEM_TYPE_EQUIP, equipStruct.ID, true, -1, 0, equipStarLevel, equipStrengthLevel, false, false, equipUpgradeLevel);
 
-        Dictionary<int, float> curEquipAttrDic = AllWndInstance.Instance.UIServantEquipMainInstance.EquipAttrDic(receiveDataEquipProperty as EquipProperty);
+        Dictionary<int, float> curEquipAttrDic = AllWndInstance.Instance.UIServantEquipMainInstance.EquipAttrDic((EquipProperty)receiveDataEquipProperty);
         // Only the first upgrade attribute is described. It is shown only when the current
         // attribute table has a value for it.
         EquipStruct.BasicAttribute upgradeAttr = equipStruct.UpgradeAttributeList[0];

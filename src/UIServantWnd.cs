@@ -803,7 +803,7 @@ public class UIServantWnd : ViewController
             {
                 continue;
             }
-            int servantSkillLevel = servantInPlayerProperty.SpellPropertyList[i].Value;
+            int servantSkillLevel = (int)servantInPlayerProperty.SpellPropertyList[i].Property.Value;
             // A skill may only rise while hero level exceeds skill level plus that slot's limit
             // offset.
             if ((int)servantInPlayerProperty.HeroLevel <= servantSkillLevel + ConstValue.SpellLevelLimitList.Value[i])
@@ -853,7 +853,7 @@ public class UIServantWnd : ViewController
             }
             // HeroFateList is indexed like HeroFateNodeList; 0 there means the fate is still
             // inactive.
-            if (allServantHave && servantInPlayerProperty.HeroFateList[i].Value == 0)
+            if (allServantHave && servantInPlayerProperty.HeroFateList[i].Property.Value == 0)
             {
                 return true;
             }

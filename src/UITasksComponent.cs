@@ -574,7 +574,7 @@ public class UITasksComponent : BaseWindow
     private RewardStruct _CreateRewardsItems(int num)
     {
         RewardStruct reward = new RewardStruct();
-        reward.RewardNodeList[0].ItemType = new ViEnum32<GameItemType>(GameItemType.GAMEITEM_TYPE_BANGZUAN);
+        reward.RewardNodeList[0].ItemType = new ViEnum32<GameItemType>((int)GameItemType.GAMEITEM_TYPE_BANGZUAN);
 		reward.RewardNodeList[0].ItemID = 2;
 		reward.RewardNodeList[0].ItemCount = num;
         return reward;
