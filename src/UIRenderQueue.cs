@@ -5,6 +5,13 @@ using UnityEngine;
 /// </summary>
 public class UIRenderQueue : MonoBehaviour
 {
+    /// <summary>
+    /// Named render queues; each name carries its queue number.
+    /// </summary>
+    public static class UIRenderQ
+    {
+        public const int Q3018 = 3018;
+    }
 
     /// <summary>
     /// run only once

@@ -294,6 +294,22 @@ public class UnityLayerAndTags
 	}
 	public static readonly string mUnityTag_Neutral_pick = "PickNeutralTag";
 
+	public static readonly string mUnityLayer_NPC_pick = "PickNPCLayer";
+	public static int mUnityLayer_NPC_pick_LayerIndex
+	{
+		get
+		{
+			return LayerMask.NameToLayer(mUnityLayer_NPC_pick);
+		}
+	}
+	public static int mUnityLayer_NPC_pick_LayerMask
+	{
+		get
+		{
+			return (1 << mUnityLayer_NPC_pick_LayerIndex);
+		}
+	}
+
 	/**
 	 *  @brief 具备此Layer的任意LivingObject或者Animal-LivingObject都拥有了自己是否可点击的属性
 	 * 
