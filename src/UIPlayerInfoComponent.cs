@@ -331,7 +331,7 @@ public class UIPlayerInfoComponent : MonoBehaviour
 	void OnConfirmLogout(int action, System.Collections.ArrayList callbackData)
 	{
 		// Only the confirm button logs out; any other button just closes the alert.
-		if (action == UIAlertWndCompoent.BUTTON_CONFIRM) 
+		if (action == (int)UIAlertWnd.E_AlertButtonPress.E_AlertButtonPress_Confirm) 
 		{
 			cCharacterManager.Instance.ReleaseAllNeutralCharacter();
 			cGameChiefDispatcher.Instance.SwitchMainState(cGameChiefDispatcher.MainState.LOGOUTSTATE);

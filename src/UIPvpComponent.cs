@@ -499,7 +499,7 @@ public class UIPvpComponent : BaseWinPanel {
     /// </summary>
     private void OnConfirmCallBack(int action, ArrayList callBackData = null)
     {
-        if (action == UIAlertWndCompoent.BUTTON_CONFIRM)
+        if (action == (int)UIAlertWnd.E_AlertButtonPress.E_AlertButtonPress_Confirm)
         {
             int actionType = (int)callBackData[0];
             if (actionType == (int)ActionType.TYPE_BuyArenaBattleNumber)

@@ -127,13 +127,15 @@ public class UIServantWnd : ViewController
             DelayedAction act = listActions[i];
             if (i > 0)
             {
-                if (listActions[i-1].delay > 0)
+                if (listActions[i-1].delay > 0 || listActions[i-1].additionalWaitTime > 0)
                 {
-                    // Each action waits for the previous action's delay; the first action runs at once.
-                    yield return new WaitForSeconds(listActions[i-1].delay);
+                    // Each action waits for the previous action's delay plus additional wait
+                    // time; the first action runs at once.
+                    act.WaitTimeLeft = listActions[i-1].delay + listActions[i-1].additionalWaitTime;
+                    yield return new WaitForSeconds(act.WaitTimeLeft);
                 }
             }
-            act.action();
+            act.OnTimeUp();
         }
     }
 

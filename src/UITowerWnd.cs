@@ -221,7 +221,7 @@ public class UITowerWndComponent : BaseWinPanel
 
     private void OnConfirmCallBack(int action, ArrayList callBackData = null)
     {
-        if (action == UIAlertWndCompoent.BUTTON_CONFIRM)
+        if (action == (int)UIAlertWnd.E_AlertButtonPress.E_AlertButtonPress_Confirm)
         {
             
         }

@@ -597,7 +597,7 @@ public class UIWuDaoHuiComponent : BaseWinPanel
 
         cWndManager.Instance.OutCallActiveResidentWnd(WndModuleDefine.WNDMODULE.WND_ALERT);
         AllWndInstance.Instance.AlertWndInstance.SetData(_GetTextName(503), content,
-                                                         UIAlertWndCompoent.BUTTON_CONFIRM | UIAlertWndCompoent.BUTTON_CANCEL,
+                                                         3,
                                                          OnConfirmCallBack, null, null, null,
                                                          UIAlertWnd.E_AlertWndPriority.E_AlertWndPriority_Normal);
     }
@@ -607,7 +607,7 @@ public class UIWuDaoHuiComponent : BaseWinPanel
     /// </summary>
     void OnConfirmCallBack(int action, System.Collections.ArrayList callBackData = null)
     {
-        if (action == UIAlertWndCompoent.BUTTON_CONFIRM)
+        if (action == (int)UIAlertWnd.E_AlertButtonPress.E_AlertButtonPress_Confirm)
         {
             ReceiveDataInt32Property theProperty;
             bool theExist = Player.LocalPlayer.Property.OperationCountList.TryGetValue(new ViStreamUInt32((uint)OperationType.OPERATION_TYPE_RESET_WUDAO_ENEMIES), out theProperty);
