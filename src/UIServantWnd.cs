@@ -127,11 +127,11 @@ public class UIServantWnd : ViewController
             DelayedAction act = listActions[i];
             if (i > 0)
             {
-                if (listActions[i-1].averageWaitTime > 0 || listActions[i-1].additionalWaitTime > 0)
+                if (listActions[i-1].delay > 0 || listActions[i-1].additionalWaitTime > 0)
                 {
-                    // Each action waits for the previous action's average plus additional wait
+                    // Each action waits for the previous action's delay plus additional wait
                     // time; the first action runs at once.
-                    act.WaitTimeLeft = listActions[i-1].averageWaitTime + listActions[i-1].additionalWaitTime;
+                    act.WaitTimeLeft = listActions[i-1].delay + listActions[i-1].additionalWaitTime;
                     yield return new WaitForSeconds(act.WaitTimeLeft);
                 }
             }
@@ -805,7 +805,7 @@ public class UIServantWnd : ViewController
             {
                 continue;
             }
-            int servantSkillLevel = servantInPlayerProperty.SpellPropertyList[i].Value;
+            int servantSkillLevel = (int)servantInPlayerProperty.SpellPropertyList[i].Property.Value;
             // A skill may only rise while hero level exceeds skill level plus that slot's limit
             // offset.
             if ((int)servantInPlayerProperty.HeroLevel <= servantSkillLevel + ConstValue.SpellLevelLimitList.Value[i])
@@ -855,7 +855,7 @@ public class UIServantWnd : ViewController
             }
             // HeroFateList is indexed like HeroFateNodeList; 0 there means the fate is still
             // inactive.
-            if (allServantHave && servantInPlayerProperty.HeroFateList[i].Value == 0)
+            if (allServantHave && servantInPlayerProperty.HeroFateList[i].Property.Value == 0)
             {
                 return true;
             }
