@@ -242,9 +242,26 @@ namespace UnityEngine
         }
     }
 
-    // file:// URLs and plain paths are read at once; there is no network, so http(s) fails with an error.
+    // file:// URLs and plain paths are read at once; http(s) reaches only this machine (127.0.0.1, localhost: the
+    // stand-in servers), at once too; any other host fails with an error, as with no network.
     public class WWW : IDisposable
     {
+        static readonly System.Net.Http.HttpClient s_http = new System.Net.Http.HttpClient { Timeout = TimeSpan.FromSeconds(10) };
+        void Fetch(byte[] postData, Dictionary<string, string> headers)
+        {
+            var uri = new Uri(url);
+            if (!uri.IsLoopback) { error = "Cannot connect to destination host (no network)"; return; }
+            var req = new System.Net.Http.HttpRequestMessage(postData == null ? System.Net.Http.HttpMethod.Get : System.Net.Http.HttpMethod.Post, uri);
+            if (postData != null) req.Content = new System.Net.Http.ByteArrayContent(postData);
+            if (headers != null) foreach (var h in headers) if (!req.Headers.TryAddWithoutValidation(h.Key, h.Value)) req.Content?.Headers.TryAddWithoutValidation(h.Key, h.Value);
+            try
+            {
+                using var resp = s_http.Send(req);
+                m_bytes = resp.Content.ReadAsByteArrayAsync().GetAwaiter().GetResult();
+                if (!resp.IsSuccessStatusCode) error = (int)resp.StatusCode + " " + resp.ReasonPhrase;
+            }
+            catch (Exception e) { error = "Cannot connect to destination host (" + e.Message + ")"; }
+        }
         byte[] m_bytes = new byte[0];
         string m_path;
         AssetBundle m_bundle;
@@ -255,14 +272,14 @@ namespace UnityEngine
         {
             this.url = url ?? "";
             if (this.url.StartsWith("http://", StringComparison.OrdinalIgnoreCase) || this.url.StartsWith("https://", StringComparison.OrdinalIgnoreCase))
-            { error = "Cannot connect to destination host (no network)"; return; }
+            { Fetch(postData, headers); return; }
             m_path = this.url.StartsWith("file://", StringComparison.OrdinalIgnoreCase) ? Uri.UnescapeDataString(this.url.Substring(7)) : this.url;
             if (m_path.StartsWith("/") && m_path.Length > 2 && m_path[2] == ':') m_path = m_path.Substring(1);
             if (File.Exists(m_path)) m_bytes = File.ReadAllBytes(m_path);
             else if (!Directory.Exists(m_path)) error = "Couldn't open file " + m_path;
         }
         public string url { get; }
-        public string error { get; }
+        public string error { get; private set; }
         public bool isDone => true;
         public float progress => 1f;
         public float uploadProgress => 1f;

@@ -36,9 +36,11 @@ public static class UnityPlayer
 		return 0;
 	}
 
-	/// <summary>The first scene: the GameStart object with its GameStart component.</summary>
+	/// <summary>The first scene: the GameStart object with its GameStart component (and, in this process, the
+	/// stand-in servers that the game's DynUrlConfig names).</summary>
 	public static GameObject StartScene()
 	{
+		GameServer.Start(GameServer.GroupAddress(Application.dataPath));
 		// The scene names its components by class, as a Unity scene does; the game is Assembly-CSharp.
 		GameObject go = new GameObject("GameStart");
 		go.AddComponent(Assembly.Load("Assembly-CSharp").GetType("GameStart", true));
