@@ -93,24 +93,16 @@ public class ResourceModule : MonoBehaviour
     /// <summary>
     private System.Collections.IEnumerator Start()
     {
-        HashSet<ResType>.Enumerator resTypeEnumerator = ResourceDefine.InnerAssetBundleTypes.GetEnumerator();
+        HashSet<ResType>.Enumerator resTypeEnumerator = ResourceDefine.listInnerAssetBundleTypes.GetEnumerator();
         ResType resType = resTypeEnumerator.Current;
         while (resTypeEnumerator.MoveNext())
         {
             resType = resTypeEnumerator.Current;
 
-            //找到文件的根目录
-            string type_innerfolder = resType.ToString();
-            if (ResourceDefine.AssetBundleSubFolderPairs.ContainsKey(resType) == true)
-            {
-                //内包资源类型  查询对应的次级目录
-                type_innerfolder = ResourceDefine.AssetBundleSubFolderPairs[resType];
-            }
-
             //计算出内网包的文件适用路径
-            string path = "file://" + Application.streamingAssetsPath + "/" + type_innerfolder + "." + ResourceDefine.Main_AssetBundle_Postfix;
+            string path = "file://" + ResourceDefine.GetInnerAssetBundlePath(resType);
 #if UNITY_ANDROID
-		    path = Application.streamingAssetsPath + "/" + type_innerfolder + "." + ResourceDefine.Main_AssetBundle_Postfix;
+		    path = ResourceDefine.GetInnerAssetBundlePath(resType);
 #endif
             using (WWW www = new WWW(path))
             {
@@ -364,7 +356,7 @@ public class ResourceModule : MonoBehaviour
             if (MainAssetBundle != null)
             {
                 //	process the path for browsing unity3d bundle 
-                fullpathInAssetBundle = ResourceModuleAux.GetAssetFullPathInAssetBundle(resType, assetName);
+                fullpathInAssetBundle = ResourceModuleAux.GetAssetFullPathInAssetBundle(resType, assetName, false);
                 if (string.IsNullOrEmpty(fullpathInAssetBundle) == false)
                 {
                     if (MainAssetBundle.Contains(fullpathInAssetBundle))
@@ -398,7 +390,7 @@ public class ResourceModule : MonoBehaviour
         string localPath = String.Empty;
         if (loadedObj == null)
         {
-            localPath = ResourceModuleAux.GetAssetFullPathInInnerPackage(resType, assetName);
+            localPath = ResourceModuleAux.GetAssetFullPathInInnerPackage(resType, assetName, false);
             if (string.IsNullOrEmpty(localPath) == false)
             {
                 //从内包AssetBundle里面取得资源

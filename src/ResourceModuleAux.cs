@@ -78,7 +78,7 @@ public class ResourceModuleAux
         {
             // Built from the local root plus the type's common keyword plus the bundle extension,
             // so it does not depend on the search dictionary having been filled.
-            return LocalAssetBundleFullPath + ResourceDefine.AssetBundleFileNameCommonKeyWord[(int)ResType.T_ShaderLibAssetBundle] + ResourceDefine.AssetBundleFileExt;
+            return LocalAssetBundleFullPath + ResourceDefine.AssetBundleFileNameCommonKeyWord[(int)ResType.T_ShaderLib] + ResourceDefine.AssetBundleFileExt;
         }
     }
 

@@ -700,6 +700,18 @@ public partial class ViewController : iWndInterface
 		}
 	}
 
+	/// <summary>
+	/// Keeps the depth, and sets it on the root's panel when the window is loaded.
+	/// </summary>
+	public virtual void SetDepth(int depth)
+	{
+		this._depth = depth;
+		if (this.WndRootGameobject != null)
+		{
+			this.WndRootGameobject.GetComponent<UIPanel>().depth = depth;
+		}
+	}
+
 	private int _GetDepth()
 	{
 		// The live panel depth wins; the stored field is used only while no root exists.
