@@ -5,7 +5,6 @@ using System.Net.Security;
 using System.Security.Cryptography.X509Certificates;
 using System.Text;
 using System.Xml.Serialization;
-using System.ComponentModel;
 using System.Collections.Generic;
 
 using UnityEngine;
@@ -646,31 +645,31 @@ public class LoginWndComponent : BaseSubPanelComp
             ServerItemData data = new ServerItemData();
             // Missing fields keep the ServerItemData defaults. A present field of the wrong JSON
             // type makes the cast throw.
-            if (serverData.Contains("server_id"))
+            if (serverData.ContainsKey("server_id"))
             {
                 data.serverID = (int)serverData["server_id"];
             }
-            if (serverData.Contains("name"))
+            if (serverData.ContainsKey("name"))
             {
                 data.serverName = (string)serverData["name"];
             }
-            if (serverData.Contains("area_id"))
+            if (serverData.ContainsKey("area_id"))
             {
                 data.areaID = (int)serverData["area_id"];
             }
-            if (serverData.Contains("group_id"))
+            if (serverData.ContainsKey("group_id"))
             {
                 data.groupID = (int)serverData["group_id"];
             }
-            if (serverData.Contains("host_out"))
+            if (serverData.ContainsKey("host_out"))
             {
                 data.serverIP = (string)serverData["host_out"];
             }
-            if (serverData.Contains("port_cell"))
+            if (serverData.ContainsKey("port_cell"))
             {
                 data.serverPort = (int)serverData["port_cell"];
             }
-            if (serverData.Contains("status"))
+            if (serverData.ContainsKey("status"))
             {
                 data.status = (int)serverData["status"];
             }
@@ -680,7 +679,7 @@ public class LoginWndComponent : BaseSubPanelComp
             // The displayed area is one based; for example, area_id 0 is shown as "1".
             data.serverNote = string.Format("{0}", data.areaID + 1);
             data.isLocal = false;
-            if (serverData.Contains("is_default"))
+            if (serverData.ContainsKey("is_default"))
             {
                 data.isDefault = (int)serverData["is_default"] != 0;
             }
