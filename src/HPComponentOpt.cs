@@ -39,7 +39,7 @@ public class HPComponentOpt : BaseSubPanelComp
         while (!HPManager.Instance.IsEnd(node))
         {
             SetHP(node.Data.ID, node.Data.CurrValue);
-            node = ViDoubleLink3<HPData>.Next(node);
+            ViDoubleLink3<HPData>.Next(ref node);
         }
     }
 
