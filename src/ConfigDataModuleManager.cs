@@ -11,6 +11,7 @@ public class ConfigDataModuleManager : iMemoryEventInterface
         BuffResDependDescSerialization.BindData();
         SkillResDependDescSerialization.BindData();
         CharacterResDependDescSerialization.BindData();
+        DataInitFlag.SkillConfigDataIsInitalization = true;
     }
 
     private static GameObject _configDataModuleRoot = null;
