@@ -616,6 +616,11 @@ public class cMainCameraManager
 
         BattleShipCamara ship = BattleShipCamaraRef.AddComponent<BattleShipCamara>();
 
+        // The camera parts that the rest of the class reads come from the loaded hierarchy.
+        mCameraProxyController = mMainCameraHierarchyRootGameObjectRef.GetComponentInChildren<CameraProxyController>();
+        mMainCamera = mCameraProxyController.MainCamera;
+        CameraSmoothFollowController = mCameraProxyController.CameraSmoothFollowController;
+
         mMainCameraHierarchyRootGameObjectRef.transform.position = Vector3.zero;
         mMainCameraHierarchyRootGameObjectRef.transform.rotation = Quaternion.identity;
         mMainCameraHierarchyRootGameObjectRef.transform.localScale = Vector3.one;
