@@ -1,3 +1,10 @@
+using System;
+
 public class ExchangeNodeProperty
 {
+    public RewardItems GetItem;
+    public UInt32 ID;
+    public RewardItems NeedItem1;
+    public RewardItems NeedItem2;
+    public UInt32 Times;
 }

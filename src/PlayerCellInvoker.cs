@@ -249,6 +249,11 @@ public class PlayerCellInvoker
 		UInt64Serializer.Append(entity.RPC.OS, lstPInfo);
 		entity.RPC.SendMessage(0);
 	}
+	public static void OnRequestReceiveWuDaoStageReward(Player entity)
+	{
+		Begin(entity, 258);
+		entity.RPC.SendMessage(0);
+	}
 	public static void OnRequestWDSChallengeResult(Player entity, uint wdsID, uint accumulateScore)
 	{
 		Begin(entity, 257);
@@ -384,7 +389,7 @@ public class PlayerCellInvoker
 		UInt32Serializer.Append(entity.RPC.OS, _id);
 		entity.RPC.SendMessage(0);
 	}
-	public static void PlayerRequestActionConfig(Player entity, uint actionID, ulong guid, uint sID)
+	public static void PlayerRequestActionConfig(Player entity, uint actionID, ulong guid, uint sID = 0)
 	{
 		Begin(entity, 277);
 		UInt32Serializer.Append(entity.RPC.OS, actionID);
@@ -688,6 +693,12 @@ public class PlayerCellInvoker
 		Begin(entity, 328);
 		entity.RPC.SendMessage(0);
 	}
+	public static void PlayerRequestFactionDonateReward(Player entity, UInt32 index_0)
+	{
+		Begin(entity, 317);
+		UInt32Serializer.Append(entity.RPC.OS, index_0);
+		entity.RPC.SendMessage(0);
+	}
 	public static void PlayerRequestFactionInviteList(Player entity)
 	{
 		Begin(entity, 314);
@@ -716,6 +727,13 @@ public class PlayerCellInvoker
 	{
 		Begin(entity, 327);
 		UInt32Serializer.Append(entity.RPC.OS, param_Cell_327_PlayerRequestFactionSpaceRankList);
+		entity.RPC.SendMessage(0);
+	}
+	public static void PlayerRequestFactionTechDonate(Player entity, UInt32 index_0, byte index_1)
+	{
+		Begin(entity, 315);
+		UInt32Serializer.Append(entity.RPC.OS, index_0);
+		UInt8Serializer.Append(entity.RPC.OS, index_1);
 		entity.RPC.SendMessage(0);
 	}
 	public static void PlayerRequestFightFactionSpaceResult(Player entity, UInt32 index_0, int index_1)
@@ -1111,6 +1129,11 @@ public class PlayerCellInvoker
 		UInt64Serializer.Append(entity.RPC.OS, index_0);
 		entity.RPC.SendMessage(0);
 	}
+	public static void PlayerRequestResetWudaoEnemies(Player entity)
+	{
+		Begin(entity, 260);
+		entity.RPC.SendMessage(0);
+	}
 	public static void PlayerRequestRoundFightRankUp(Player entity)
 	{
 		Begin(entity, 275);
@@ -1182,6 +1205,15 @@ public class PlayerCellInvoker
 	{
 		Begin(entity, 264);
 		UInt32Serializer.Append(entity.RPC.OS, titleID);
+		entity.RPC.SendMessage(0);
+	}
+	public static void PlayerRequestSetWudaoFigthData(Player entity, int energy, List<WudaoHeroProperty> heroFightProperties, List<WudaoHeroProperty> assistFightProperties, List<UInt32Property> talentFightProperties)
+	{
+		Begin(entity, 259);
+		Int32Serializer.Append(entity.RPC.OS, energy);
+		WudaoHeroPropertySerializer.Append(entity.RPC.OS, heroFightProperties);
+		WudaoHeroPropertySerializer.Append(entity.RPC.OS, assistFightProperties);
+		UInt32PropertySerializer.Append(entity.RPC.OS, talentFightProperties);
 		entity.RPC.SendMessage(0);
 	}
 	public static void PlayerRequestSingleChargeReward(Player entity, uint sID)
@@ -1543,6 +1575,13 @@ public class PlayerCellInvoker
 	{
 		Begin(entity, 60);
 		UInt32Serializer.Append(entity.RPC.OS, fightID);
+		entity.RPC.SendMessage(0);
+	}
+	public static void SweepBattleSpace(Player entity, UInt32 spaceConfigId, UInt16 count)
+	{
+		Begin(entity, 59);
+		UInt32Serializer.Append(entity.RPC.OS, spaceConfigId);
+		UInt16Serializer.Append(entity.RPC.OS, count);
 		entity.RPC.SendMessage(0);
 	}
 	public static void UseExpCard(Player entity, UInt64 itemID, UInt32 num)
