@@ -1,7 +1,4 @@
 using System;
-using Assets.Script.Common;
-using Assets.Scripts.Model;
-using Assets.Scripts.Property;
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
