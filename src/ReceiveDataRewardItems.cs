@@ -4,7 +4,7 @@ public class ReceiveDataRewardItems : ViReceiveDataNode
 {
     public ViReceiveDataUInt32 ItemCount;
     public ViReceiveDataUInt32 ItemID;
-    public ViReceiveDataUInt32 ItemType;
+    public ViReceiveDataInt32 ItemType;
 
     /// <summary>
     /// A plain copy of the node's current values.
@@ -14,7 +14,7 @@ public class ReceiveDataRewardItems : ViReceiveDataNode
         RewardItems value = new RewardItems();
         value.ItemCount = (UInt32)node.ItemCount.Value;
         value.ItemID = (UInt32)node.ItemID.Value;
-        value.ItemType = (UInt32)node.ItemType.Value;
+        value.ItemType = (Int32)node.ItemType.Value;
         return value;
     }
 }
