@@ -700,14 +700,15 @@ public partial class ViewController : iWndInterface
 		}
 	}
 
-	// Sets the window's depth: kept in the stored field, and put on the root panel once it exists.
+	/// <summary>
+	/// Keeps the depth, and sets it on the root's panel when the window is loaded.
+	/// </summary>
 	public virtual void SetDepth(int depth)
 	{
 		this._depth = depth;
 		if (this.WndRootGameobject != null)
 		{
-			UIPanel panel = this.WndRootGameobject.GetComponent<UIPanel>();
-			panel.depth = depth;
+			this.WndRootGameobject.GetComponent<UIPanel>().depth = depth;
 		}
 	}
 
