@@ -1,0 +1,44 @@
+using HutongGames.PlayMaker;
+using HutongGames.PlayMaker.Actions;
+using UnityEngine;
+using Xunit;
+
+// The game's own FSM actions, run by a PlayMakerFSM on the engine frames: "Run" holds the action, FINISHED leads to "Done".
+public class PlayMakerActionTests
+{
+	static PlayMakerFSM Run(GameObject go, FsmStateAction action)
+	{
+		var fsm = go.AddComponent<PlayMakerFSM>();
+		var f = new Fsm { StartState = "Run" };
+		var run = new FsmState(f) { Name = "Run", Actions = new[] { action } };
+		run.Transitions = new[] { new FsmTransition { FsmEvent = FsmEvent.Finished, ToState = "Done" } };
+		f.States = new[] { run, new FsmState(f) { Name = "Done" } };
+		fsm.Fsm = f;
+		return fsm;
+	}
+
+	[Fact]
+	public void TransAnimateSpeedSetsTheAnimatorSpeedAfterItsWait()
+	{
+		EngineLoop.Reset();
+		var go = new GameObject("hero");
+		var anim = go.AddComponent<Animator>();
+		var fsm = Run(go, new TransAnimateSpeed { gameobject = new FsmGameObject { Value = go }, waitTime = 0.5f, speed = 2f });
+		EngineLoop.Run(10);
+		Assert.Equal(1f, anim.speed);
+		Assert.Equal("Run", fsm.ActiveStateName);
+		EngineLoop.Run(10);
+		Assert.Equal(2f, anim.speed);
+		Assert.Equal("Done", fsm.ActiveStateName);
+	}
+
+	[Fact]
+	public void SetTimeScaleChangesGameSpeedAndFinishes()
+	{
+		EngineLoop.Reset();
+		var fsm = Run(new GameObject("level"), new SetTimeScale { TimeSpeed = 0.5f });
+		EngineLoop.Step();
+		Assert.Equal(0.5f, Time.timeScale);
+		Assert.Equal("Done", fsm.ActiveStateName);
+	}
+}
