@@ -1,0 +1,41 @@
+using UnityEngine;
+using Xunit;
+
+// Pools of helper and dummy objects the game's modules borrow and hand back.
+public class PoolTests
+{
+	[Fact]
+	public void HelperObjectComesBackToThePoolAfterADelayedDiscard()
+	{
+		EngineLoop.Reset();
+		var pool = CommonHelperObjectManager.Instance;
+		pool.Init();
+		var go = pool.GetInstance();
+		Assert.Same(CommonHelperObjectManager.CommonHelperObjectManagerRootObjectRef.transform, go.transform.parent);
+		go.GetComponent<CommonHelperObjectAgent>().DelayDiscard(0.5f);
+		EngineLoop.Run(10);
+		Assert.True(go.activeSelf);
+		EngineLoop.Run(10);
+		Assert.False(go.activeSelf);
+		Assert.Null(go.transform.parent);
+		Assert.Same(go, pool.GetInstance());
+		Assert.True(go.activeSelf);
+	}
+
+	[Fact]
+	public void DummyObjectIsReusedAndAPlainObjectIsDestroyed()
+	{
+		EngineLoop.Reset();
+		var pool = DummyObjectModuleManager.Instance;
+		pool.Init();
+		var dummy = pool.GetInstance();
+		pool.Discard(dummy.gameObject);
+		Assert.False(dummy.IsValid);
+		Assert.Same(dummy, pool.GetInstance());
+		Assert.True(dummy.IsValid);
+		var plain = new GameObject("plain");
+		pool.Discard(plain);
+		EngineLoop.Step();
+		Assert.True(plain == null);
+	}
+}
