@@ -1,0 +1,60 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+// The reward flow of the settle windows: items fly one after another (iTween on the engine frames), each end starts the next.
+public class FlowListTests
+{
+	static (UIFlowListWithCallback flow, List<GameObject> items, List<object> ended) Start(GameObject root)
+	{
+		var items = new List<GameObject>();
+		for (int i = 0; i < 2; i++)
+		{
+			var go = new GameObject("item" + i);
+			go.transform.parent = root.transform;
+			go.SetActive(false);
+			items.Add(go);
+		}
+		var ended = new List<object>();
+		var flow = (UIFlowListWithCallback)UIFlowListWithCallback.Get(root);
+		flow.OnParamItemEnd = (go, p) => ended.Add(p);
+		return (flow, items, ended);
+	}
+
+	static void Go(UIFlowListWithCallback flow, List<GameObject> items) =>
+		flow.StartFlow(items, new List<Vector3> { Vector3.zero, Vector3.zero }, new List<Vector3> { new Vector3(100, 0, 0), new Vector3(0, 50, 0) },
+			new List<object> { "a", "b" }, 0.2f, 0.1f);
+
+	[Fact]
+	public void ItemsFlowInTurnToTheirEndsThenTheListEnds()
+	{
+		EngineLoop.Reset();
+		var (flow, items, ended) = Start(new GameObject("Rewards"));
+		int ends = 0;
+		flow.OnEnd = () => ends++;
+		Go(flow, items);
+		EngineLoop.Run(3);
+		Assert.True(items[0].activeSelf);
+		Assert.False(items[1].activeSelf);
+		EngineLoop.Run(60);
+		Assert.Equal(new object[] { "a", "b" }, ended);
+		Assert.Equal(new Vector3(100, 0, 0), items[0].transform.localPosition);
+		Assert.Equal(new Vector3(0, 50, 0), items[1].transform.localPosition);
+		Assert.Equal(1, ends);
+	}
+
+	[Fact]
+	public void BreakTestStopsTheFlowAfterAnItem()
+	{
+		EngineLoop.Reset();
+		var (flow, items, ended) = Start(new GameObject("Rewards"));
+		int ends = 0;
+		flow.OnEnd = () => ends++;
+		flow.OnBreakTest = () => true;
+		Go(flow, items);
+		EngineLoop.Run(60);
+		Assert.Equal(new object[] { "a" }, ended);
+		Assert.False(items[1].activeSelf);
+		Assert.Equal(1, ends);
+	}
+}
