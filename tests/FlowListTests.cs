@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// The reward flow of the settle windows: items fly one after another (iTween on the engine frames), each end starts the next.
+// The settle windows' reward flow and stars: items fly one after another (iTween on the engine frames), each end starts the next.
 public class FlowListTests
 {
 	static (UIFlowListWithCallback flow, List<GameObject> items, List<object> ended) Start(GameObject root)
@@ -56,5 +56,33 @@ public class FlowListTests
 		Assert.Equal(new object[] { "a" }, ended);
 		Assert.False(items[1].activeSelf);
 		Assert.Equal(1, ends);
+	}
+
+	[Fact]
+	public void SettleStarsLandOneAfterAnother()
+	{
+		EngineLoop.Reset();
+		var root = new GameObject("Stars");
+		var stars = new List<GameObject>();
+		for (int i = 0; i < 2; i++)
+		{
+			var star = new GameObject("star" + i);
+			star.transform.parent = root.transform;
+			new GameObject("Background").AddComponent<UISprite>().transform.parent = star.transform;
+			star.SetActive(false);
+			stars.Add(star);
+		}
+		var list = StartScaleList.Get(root);
+		int landed = 0, ends = 0;
+		list.OnItemObjEnd = go => landed++;
+		list.OnEnd = () => ends++;
+		list.StartScale(stars, Vector3.one * 4f, Vector3.one, 0.4f);
+		EngineLoop.Run(20);
+		Assert.True(stars[0].activeSelf);
+		Assert.False(stars[1].activeSelf);
+		EngineLoop.Run(40);
+		Assert.Equal(2, landed);
+		Assert.Equal(1, ends);
+		Assert.All(stars, s => Assert.Equal(Vector3.one, s.transform.localScale));
 	}
 }
