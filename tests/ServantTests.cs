@@ -1,0 +1,69 @@
+using UnityEngine;
+using Xunit;
+
+// Servant (mate) panels: the basic info panel and the equipment suit bonus entries, with their table rows.
+public class ServantTests
+{
+	static GameObject Node(GameObject root, string path)
+	{
+		var t = root.transform;
+		foreach (var n in path.Split('/'))
+		{
+			var c = t.Find(n);
+			if (c == null) { c = new GameObject(n).transform; c.parent = t; }
+			t = c;
+		}
+		return t.gameObject;
+	}
+
+	[Theory]
+	[InlineData(3, 0, 3, "Blaster", "Ann Lv.1")]  // level 0 reads as 1, quality 3 magenta
+	[InlineData(2, 7, 9, "Alley", "Ann Lv.7")]    // quality out of range: yellow
+	[InlineData(9, 7, 1, "", "Ann Lv.7")]         // unknown job: no type text
+	public void MateInfoShowsNameLevelTypeAndQualityColour(int type, int level, int quality, string typeText, string name)
+	{
+		GameData.Use();
+		var go = new GameObject("MateInfo");
+		Node(go, "IconInfo/Icon").AddComponent<UISprite>();
+		foreach (var p in new[] { "IconInfo/LabName", "IconInfo/Power", "RightAttr/Values/Attack", "RightAttr/Values/Defense", "RightAttr/Values/Type", "RightAttr/Values/MaxLv", "RightAttr/Values/HP" })
+			Node(go, p).AddComponent<UILabel>();
+		go.AddComponent<UIMateBasicInfo>().SetData(new MateCommonInfo(1, 10, type, quality, "Ann", "ann_model", "ann") { Level = level, Attack = 40 });
+		var label = Node(go, "IconInfo/LabName").GetComponent<UILabel>();
+		Assert.Equal(name, label.text);
+		Assert.Equal(quality == 3 ? Color.magenta : quality == 1 ? Color.green : Color.yellow, label.color);
+		Assert.Equal(typeText, Node(go, "RightAttr/Values/Type").GetComponent<UILabel>().text);
+		Assert.Equal("40", Node(go, "RightAttr/Values/Attack").GetComponent<UILabel>().text);
+		Assert.Equal("ann", Node(go, "IconInfo/Icon").GetComponent<UISprite>().spriteName);
+	}
+
+	static UIServantEquipEffectItemComponent SuitEntry(GameObject go)
+	{
+		foreach (var n in new[] { "NameLabel", "TipLabel", "ActiveLabel" }) Node(go, n).AddComponent<UILabel>();
+		Node(go, "IconTexture").AddComponent<UITexture>();
+		var item = go.AddComponent<UIServantEquipEffectItemComponent>();
+		item.init();
+		return item;
+	}
+
+	[Theory]
+	[InlineData(1, false)] // suit rank below the bonus's need: locked, the tip shows
+	[InlineData(2, true)]  // rank reached: open, the active label shows
+	public void SelectedSuitBonusShowsOpenOrLocked(int suitRank, bool open)
+	{
+		GameData.Use();
+		var go = new GameObject("Suit");
+		var item = SuitEntry(go);
+		EquipEffectStruct clicked = null;
+		var row = ViSealedDB<EquipEffectStruct>.Data(1);
+		item.SetData(row, suitRank, e => clicked = e);
+		item.UpdateSelectedView(1);
+		Assert.Equal(open, Node(go, "ActiveLabel").activeSelf);
+		Assert.Equal(!open, Node(go, "TipLabel").activeSelf);
+		Assert.Equal("Set2", Node(go, "NameLabel").GetComponent<UILabel>().text);
+		item.UpdateSelectedView(2);
+		Assert.Equal(Vector3.one * 0.8f, go.transform.localScale);
+		Assert.False(Node(go, "ActiveLabel").activeSelf || Node(go, "TipLabel").activeSelf);
+		UICamera.Notify(go, "OnClick", null);
+		Assert.Same(row, clicked);
+	}
+}
