@@ -126,7 +126,7 @@ public class ActivityAccumulateViewItemComponent : MonoBehaviour {
         for (int i = 0; i < ItemHeadComponentList.Count; ++i) {
             ItemHeadComponentList[i].gameObject.SetActive(false);
         }
-        for (int i = 0; i < ReceiveDataRewardItemsList.Count; ++i) {
+        for (int i = 0; i < accumulateRewardNode.RewardItemList.Count; ++i) {
             RewardItems rewardItem = accumulateRewardNode.RewardItemList[i];
             // Entries with a zero item ID or zero count are skipped, so the icons are numbered by
             // the kept rewards and not by their position in the config.
