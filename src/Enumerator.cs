@@ -205,6 +205,16 @@ public enum QuestState
   UN_COMPLETED,            //未放弃任务
   COMPLETED,       //已完成
   COMMITED,      //已提交
+  /// <summary>
+  /// No state can be read (there is no local player); after the server's states, so it matches
+  /// none of them.
+  /// </summary>
+  QUEST_STATE_NULL,
+  /// <summary>
+  /// The quest can be handed in. Tested as a bit of a quest row's Mask, where its value 4 is
+  /// QuestMask.QUEST_COMMIT.
+  /// </summary>
+  QUEST_STATE_CAN_FINISH,
 };
 
 /// <summary>
