@@ -7,7 +7,7 @@ public class ActionHeaderProperty
     public Int32 CalcType;
     public string EndTime;
     public UInt32 ID;
-    public Int32 Index;
+    public UInt32 Index;
     public string Name;
     public string Note;
     public string StartTime;

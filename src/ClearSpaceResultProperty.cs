@@ -4,7 +4,7 @@ using System.Collections.Generic;
 public class ClearSpaceResultProperty
 {
     public List<BattleDropProperty> BattleDropPropertyList = new List<BattleDropProperty>();
-    public List<Int32> CompleteConditonList = new List<Int32>();
+    public List<UInt32Property> CompleteConditonList = new List<UInt32Property>();
     public Int32 Flag;
     public Int32 PlayerExp;
     public Int32 RewaredMoney;

@@ -7,7 +7,7 @@ public static class ClearSpaceResultPropertySerializer
 	public static void Append(ViOStream OS, ClearSpaceResultProperty value)
 	{
 		BattleDropPropertySerializer.Append(OS, value.BattleDropPropertyList);
-		Int32Serializer.Append(OS, value.CompleteConditonList);
+		UInt32PropertySerializer.Append(OS, value.CompleteConditonList);
 		OS.Append(value.Flag);
 		OS.Append(value.PlayerExp);
 		OS.Append(value.RewaredMoney);
@@ -21,7 +21,7 @@ public static class ClearSpaceResultPropertySerializer
 	{
 		value = new ClearSpaceResultProperty();
 		if (!BattleDropPropertySerializer.Read(IS, out value.BattleDropPropertyList)) return false;
-		if (!Int32Serializer.Read(IS, out value.CompleteConditonList)) return false;
+		if (!UInt32PropertySerializer.Read(IS, out value.CompleteConditonList)) return false;
 		if (!IS.Read(out value.Flag)) return false;
 		if (!IS.Read(out value.PlayerExp)) return false;
 		if (!IS.Read(out value.RewaredMoney)) return false;

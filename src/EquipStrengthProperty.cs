@@ -3,5 +3,5 @@ using System;
 public class EquipStrengthProperty
 {
     public UInt64 EquipID;
-    public Int32 StrengthLevel;
+    public UInt32 StrengthLevel;
 }

@@ -4,7 +4,7 @@ public class FactionMemberProperty
 {
     public UInt32 FactionID;
     public Int32 FactionPositon;
-    public Int64 LastActicvityTime;
+    public UInt64 LastActicvityTime;
     public Int32 LastContribution;
     public UInt64 PlayerID;
     public Int32 PlayerLevel;
