@@ -32,6 +32,12 @@ public class ViRPCInvoker
 		SendMessage(channel == (int)ViRPCSendType.Unreliable ? ViRPCSendType.Unreliable : ViRPCSendType.Reliable);
 	}
 
+	/// <summary>The session number as a byte (the account calls pass (byte)SessionType).</summary>
+	public void SendMessage(byte channel)
+	{
+		SendMessage((int)channel);
+	}
+
 	public void SendMessage(ViRPCSendType sendType)
 	{
 		if (Net == null || !Net.Client.Connected)
