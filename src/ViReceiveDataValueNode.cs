@@ -37,4 +37,10 @@ public abstract class ViReceiveDataValueNode<T> : ViReceiveDataNode
 	{
 		return Value == null ? string.Empty : Value.ToString();
 	}
+
+	/// <summary>Orders two received values by their values (a null node counts as the default).</summary>
+	public int CompareTo(ViReceiveDataValueNode<T> other)
+	{
+		return Comparer<T>.Default.Compare(Value, other == null ? default(T) : other.Value);
+	}
 }
