@@ -275,9 +275,9 @@ public class UIActivityWndComponent : BaseWinPanel
     {
         m_activitySpaceDict.Clear();
 
-        m_mopUpButton.SetCallback(OnClickMopUp);
+        m_mopUpButton.SetCallback(OnClickMopUp, null);
         m_mopUpButton.gameObject.SetActive(true);
-        m_challengeButton.SetCallback(OnClickChallenge);
+        m_challengeButton.SetCallback(OnClickChallenge, null);
 
         List<ActivitySpace> activitySpaces = ViSealedDB<ActivitySpace>.Datas;
         // The loop starts at 1, so entry 0 of the table never becomes a button. Spaces of type
@@ -870,7 +870,7 @@ public class UIActivityWndComponent : BaseWinPanel
         // Time1970 is treated as hundredths of a second. The configured time-zone hours are taken
         // away in the same unit, then the result is divided down to whole seconds. Example: a zone
         // value of 8 subtracts 8 × 3600 × 100 = 2,880,000.
-        long longTime1970 = (ViTimerInstance.Time1970 - ConstValue.VALUE_TimeZone * 3600 * 100) / 100;
+        long longTime1970 = (ViTimerInstance.Time1970 - (int)ConstValue.VALUE_TimeZone * 3600 * 100) / 100;
         System.DateTime dateStart = System.TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));// 当地时区
         // One second is 10,000,000 ticks of 100 ns each.
         System.TimeSpan timeSpan = new System.TimeSpan(longTime1970 * 10000000);
@@ -1095,25 +1095,25 @@ public class UIActivityWndComponent : BaseWinPanel
             case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_FIGHT_BOSS:       //Boss
                 MaxCount = vipData.BuyActivityBossMax;
                 break;
-            case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_STESL://紫金山
+            case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_THIEVE://紫金山
                 MaxCount = vipData.BuyActivityThiefMax;
                 break;
             case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_MONEY://钱庄
                 MaxCount = vipData.BuyActivityMoneyMax;
                 break;
-            case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_POISON://毒沼
+            case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_ENTER_POISON://毒沼
                 MaxCount = vipData.BuyActivityPosionMax;
                 break;
-            case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_KINGDOMESCUT:   //虎牢关 
+            case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_TONGREN:   //虎牢关 
                 MaxCount = vipData.BuyActivityTongRenMax;
                 break;
             case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_NONE:       //无
                 MaxCount = 0;
                 break;
-            case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_ARMY:            //军营
+            case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_FLOUR:            //军营
                 MaxCount = vipData.BuyActivityWanHuaMax;
                 break;
-            case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_PEACH://桃园
+            case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_GOUYU://桃园
                 MaxCount = vipData.BuyActivityGouYuMax;
                 break;
         }
@@ -1131,25 +1131,25 @@ public class UIActivityWndComponent : BaseWinPanel
             case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_FIGHT_BOSS:       //Boss
                 MaxCount = vipData.BuyActivityBossMax;
                 break;
-            case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_STESL://紫金山
+            case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_THIEVE://紫金山
                 MaxCount = vipData.BuyActivityThiefMax;
                 break;
             case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_MONEY://钱庄
                 MaxCount = vipData.BuyActivityMoneyMax;
                 break;
-            case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_POISON://毒沼
+            case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_ENTER_POISON://毒沼
                 MaxCount = vipData.BuyActivityPosionMax;
                 break;
-            case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_KINGDOMESCUT:   //虎牢关 
+            case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_TONGREN:   //虎牢关 
                 MaxCount = vipData.BuyActivityTongRenMax;
                 break;
             case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_NONE:       //无
                 MaxCount = 0;
                 break;
-            case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_ARMY:            //军营
+            case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_FLOUR:            //军营
                 MaxCount = vipData.BuyActivityWanHuaMax;
                 break;
-            case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_PEACH://桃园
+            case (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_GOUYU://桃园
                 MaxCount = vipData.BuyActivityGouYuMax;
                 break;
         }

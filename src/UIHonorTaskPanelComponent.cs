@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using ViTimer;
 
 /// <summary>
 /// Task list panel with one tab per task main type, plus the current and next rank header and honor
@@ -146,7 +145,7 @@ public class UIHonorTaskPanelComponent : MonoBehaviour
         { 
             ConditonExNode node = current_Struct.ConditonExNodeList[i];
 
-            if (node.ConditionType.Value == (int)LevelLimitType.LIMIT_TYPE_ITEM_COUNT)
+            if (node.ConditionType.Value == (int)ConditonExType.CONDITION_TYPE_COST_ITEM)
             { 
                 int itemID = node.ConditonParamter1;
 

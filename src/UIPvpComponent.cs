@@ -439,7 +439,7 @@ public class UIPvpComponent : BaseWinPanel {
         }
         UIFlowListBase flowComponent = UIFlowListBase.Get(gameObject);
         flowComponent.OnEnd = new UIDelegate.Dele(this._OnEnd2);
-        flowComponent.StartFlow(objList, startPos, pathList);
+        flowComponent.StartFlow(objList, startPos, pathList, 1f);
     }
 
     /// <summary>
@@ -499,7 +499,7 @@ public class UIPvpComponent : BaseWinPanel {
     /// </summary>
     private void OnConfirmCallBack(int action, ArrayList callBackData = null)
     {
-        if (action == (int)UIAlertWnd.E_ButtonName.E_BUTTONNAME_OK)
+        if (action == (int)UIAlertWnd.E_AlertButtonPress.E_AlertButtonPress_Confirm)
         {
             int actionType = (int)callBackData[0];
             if (actionType == (int)ActionType.TYPE_BuyArenaBattleNumber)
