@@ -69,9 +69,15 @@ public static class PlayerJudianInfo_Extend
 		return log != null && log.FightWin != 0;
 	}
 
-	// The name of a stronghold row, as the logs show it.
-	public static string GetTotalName(StrongholdStruct row)
+	// The name of a stronghold row, as the logs and the info panels show it.
+	public static string GetTotalName(this StrongholdStruct row)
 	{
 		return row == null ? string.Empty : row.Name;
+	}
+
+	// The level of a stronghold row; Invalid without a row.
+	public static EJudianLevel GetJudianLevel(this StrongholdStruct row)
+	{
+		return row == null ? EJudianLevel.Invalid : (EJudianLevel)row.StrongholdLevel;
 	}
 }

@@ -9,7 +9,7 @@ public struct StrongholdProperty
     public UInt32 DurableLeft;
     public UInt32 FightTeamPower;
     public UInt32 ID;
-    public Int64 OccupyEndTime;
+    public UInt64 OccupyEndTime;
     public UInt64 OccupyPlayerID;
     public UInt32 PlayerLevel;
     public string PlayerName;
@@ -42,6 +42,13 @@ public struct StrongholdProperty
     {
         int max = GetDurableMax();
         return max > 0 ? (float)DurableLeft / max : 0.0f;
+    }
+
+    /// <summary>True when its durability is used up, so it can be attacked (the info panel shows
+    /// the attack button then).</summary>
+    public bool Attackable()
+    {
+        return DurableLeft == 0;
     }
 
     /// <summary>True when the local player holds the stronghold.</summary>
