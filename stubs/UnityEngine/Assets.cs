@@ -226,6 +226,14 @@ namespace UnityEngine
         public WWW(string url) : this(url, (byte[])null, null) { }
         public WWW(string url, WWWForm form) : this(url, form?.data, form?.headers) { }
         public WWW(string url, byte[] postData) : this(url, postData, null) { }
+        public WWW(string url, byte[] postData, System.Collections.Hashtable headers) : this(url, postData, ToHeaders(headers)) { }
+        static Dictionary<string, string> ToHeaders(System.Collections.Hashtable table)
+        {
+            if (table == null) return null;
+            var d = new Dictionary<string, string>();
+            foreach (System.Collections.DictionaryEntry e in table) d[e.Key.ToString()] = e.Value?.ToString();
+            return d;
+        }
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
             url = url ?? "";
