@@ -27,7 +27,7 @@ public class UIBattleResultItemRewardContainerComponent : MonoBehaviour
 	IEnumerator ShowAnimator ()
 	{
 		//等待背包初始化完成
-		while (AllWndInstance.Instance.BagWndInstance.isInit == false) {
+		while (AllWndInstance.Instance.PackageInstance.isInit == false) {
 			yield return null;
 		}
 		//如果有掉落
@@ -61,10 +61,10 @@ public class UIBattleResultItemRewardContainerComponent : MonoBehaviour
 
 			foreach (ServantInPlayerProperty servant in AllWndInstance.Instance.FormationWndInstance.BattleFormationRoleDic.Values) {
 				if (servant != null) {
-					if (AllWndInstance.Instance.GuildWndInstance.GetMyGuild () != null) {
+					if (AllWndInstance.Instance.UIUnionWndInstance.GetMyGuild () != null) {
 						// Only one guild score drop is added, for the first non-null formation
 						// member, and only when the player has a guild.
-						BattleDropProperty battleDrop = new BattleDropProperty (GameItemType.GAME_ITEM_TYPE_GUILD_BUILD, AllWndInstance.Instance.GuildWndInstance.GetMyGuild ().GuildBuildID, 1, -1, 0);
+						BattleDropProperty battleDrop = new BattleDropProperty (GameItemType.GAME_ITEM_TYPE_GUILD_BUILD, AllWndInstance.Instance.UIUnionWndInstance.GetMyGuild ().FactionID, 1, -1, 0);
 						Debug.Log ("ss 攻城战加工会积分1:" + battleDrop.ItemKind + "ItemTmplID:" + battleDrop.ItemTmplID + "个数：" + battleDrop.ItemNumber);
 
 						// Example: in 100, out 300, HpDeduct 5 gives 100 + 200 * 15/20 = 250,
@@ -83,7 +83,7 @@ public class UIBattleResultItemRewardContainerComponent : MonoBehaviour
 			foreach (BattleDropProperty battleDrop in dropList) {
 				// Merges drops of the same kind and template; the key assumes template ids stay
 				// below 1000000, or different items could collide.
-				int key = (int)battleDrop.ItemKind * 1000000 + battleDrop.ItemTmplID;
+				int key = (int)battleDrop.ItemKind * 1000000 + (int)battleDrop.ItemTmplID;
 				if (battleDropPropertyDic.ContainsKey (key)) {
 					// The first drop for a key is stored by reference, so its ItemNumber itself
 					// grows with the merged totals.
@@ -101,20 +101,20 @@ public class UIBattleResultItemRewardContainerComponent : MonoBehaviour
 				itemObj.transform.parent = ItemGrid.transform;
 				itemObj.transform.localScale = Vector3.one;
 				Assets.Script.Common.ItemInGame item = new ItemInGame (battleDrop2.ItemKind, battleDrop2.ItemTmplID, (int)battleDrop2.ItemNumber);
-				item = AllWndInstance.Instance.BagWndInstance.getDropItem (item, battleDrop2.ItemKind, battleDrop2.ItemTmplID, (int)battleDrop2.ItemNumber);
+				item = AllWndInstance.Instance.PackageInstance.getDropItem (item, battleDrop2.ItemKind, battleDrop2.ItemTmplID, (int)battleDrop2.ItemNumber);
 				ItemInGame addItem = AllWndInstance.Instance.BattleResultWndWndInstance.AddList.Contains (item);
 				// Heroes and equipment are removed before getItem adds them, so the bag is not
 				// left with a double entry.
 				if (battleDrop2.ItemKind == GameItemType.GAME_ITEM_TYPE_HERO || battleDrop2.ItemKind == GameItemType.GAME_ITEM_TYPE_EQUIPMENT)
-					AllWndInstance.Instance.BagWndInstance.removeItemByItemKind (battleDrop2.ItemKind, battleDrop2.ItemTmplID, battleDrop2.ItemNumber);
+					AllWndInstance.Instance.PackageInstance.removeItemByItemKind (battleDrop2.ItemKind, battleDrop2.ItemTmplID, battleDrop2.ItemNumber);
 				int itemCount = 0;
 				itemCount = (int)battleDrop2.ItemNumber;
-				AllWndInstance.Instance.BagWndInstance.getItem (battleDrop2.ItemKind, battleDrop2.ItemTmplID, battleDrop2.ItemNumber);
+				AllWndInstance.Instance.PackageInstance.getItem (battleDrop2.ItemKind, battleDrop2.ItemTmplID, battleDrop2.ItemNumber);
 		
 				//显示满仓标记
 				UICommonItemHeadComponent com = itemObj.transform.GetComponent<UICommonItemHeadComponent> ();
 
-				com.SetData (battleDrop2.ItemKind, (int)battleDrop2.ItemTmplID, true, -1, itemCount, 1, 1, false, 0, false, addItem != null && addItem.IsFullJar);
+				com.SetData (battleDrop2.ItemKind, (int)battleDrop2.ItemTmplID, true, -1, itemCount, 1, 1, false, false, 0, addItem != null && addItem.IsFullJar);
 				com.gameObject.transform.localPosition = new Vector3 (0f, 81f, 0f);
 
 				//添加并初始化界面

@@ -1,5 +1,6 @@
 using System.Collections.Generic;
 using UnityEngine;
+using Assets.Script.Common;
 
 /// <summary>
 /// Battle result window controller. SetData keeps the result of the battle that just ended, by
@@ -42,6 +43,18 @@ public class UIBattleResultWnd : ViewController
         public int OutBattleScore;
     }
 
+    /// <summary>
+    /// Items the battle added to the bag. Contains answers the kept entry of the same kind and
+    /// template as the given item, or null.
+    /// </summary>
+    public class ItemInGameList : List<ItemInGame>
+    {
+        public new ItemInGame Contains(ItemInGame item)
+        {
+            return Find(x => x.IsSameItem(item));
+        }
+    }
+
     private UIBattleResultWndComponent _comp;
 
     public BattleResultType resultType = BattleResultType.BATTLE_NORMAL;
@@ -59,6 +72,7 @@ public class UIBattleResultWnd : ViewController
     public bool isWorldBossSweep = false;
     public bool isFirstPassReward = false;
     public bool haveGetFirstPassReward = false;
+    public ItemInGameList AddList = new ItemInGameList();
     public int ShengWangCount = 0;
     // Team level and exp before the battle, for the exp bar animation.
     public int LastLevel = 0;
@@ -197,6 +211,7 @@ public class UIBattleResultWnd : ViewController
     private void _Reset(BattleResultType type)
     {
         resultType = type;
+        AddList.Clear();
         rewardStruct = new BattleResultRewardStruct();
         rewardStruct.BattleDropPropertyList = new List<BattleDropProperty>();
     }

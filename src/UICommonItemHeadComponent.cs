@@ -194,6 +194,8 @@ public class UICommonItemHeadComponent : MonoBehaviour
     private uint asynLoadAvatarID; //加载的道具ID，为了区分每次加载
 
     private int _upgradeLevel;
+    // The item came in while its place in the bag was full (battle result drops).
+    private bool _fullJar;
 
     public HeroStruct heroStruct = null;
     public ItemStruct itemStruct = null;
@@ -484,9 +486,11 @@ public class UICommonItemHeadComponent : MonoBehaviour
             int level = 0,
             bool showCount = false,
             bool effect = false,
-            int upgradeLevel = 0)
+            int upgradeLevel = 0,
+            bool fullJar = false)
     {
         _upgradeLevel = upgradeLevel;
+        _fullJar = fullJar;
         _itemType = itemType;
         // GAME_ITEM_TYPE_ERROR is treated as a plain item, so callers may pass it for untyped
         // rewards.

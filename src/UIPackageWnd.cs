@@ -1,6 +1,10 @@
+using System.Collections.Generic;
+using Assets.Script.Common;
+
 /// <summary>
 /// Package (bag) window controller. Also answers, for the red dots of other windows, whether some
-/// equipment can be composed from the fragments in the bag.
+/// equipment can be composed from the fragments in the bag, and keeps the bag's item counts by
+/// kind and template (the drops of a battle result are looked up in it and added to it).
 /// </summary>
 public class UIPackageWnd : ViewController
 {
@@ -23,6 +27,8 @@ public class UIPackageWnd : ViewController
 
     private UIPackageComponent _comp;
     private PackageType _packageType = PackageType.PACKAGE;
+    // Bag items by kind and template; null until the bag has taken the local player's items.
+    private Dictionary<long, ItemInGame> _bagItems = null;
 
     public UIPackageWnd(WndModuleDefine.WNDMODULE model, string wndName, string prefabName)
         : base(model, wndName, prefabName)
@@ -87,5 +93,84 @@ public class UIPackageWnd : ViewController
             }
         }
         return false;
+    }
+
+    /// <summary>
+    /// True once the bag holds the local player's items (they arrive with the player); the first
+    /// call after that fills the bag from the player's item list.
+    /// </summary>
+    public bool isInit
+    {
+        get
+        {
+            if (_bagItems == null && Player.LocalPlayer != null)
+            {
+                _bagItems = new Dictionary<long, ItemInGame>();
+                foreach (var node in Player.LocalPlayer.Property.ItemPropertyList.Array)
+                {
+                    getItem(GameItemType.GAME_ITEM_TYPE_ITEM, node.Property.TemplateID, node.Property.StackCount);
+                }
+            }
+            return _bagItems != null;
+        }
+    }
+
+    static long _BagKey(GameItemType itemKind, uint itemTmplID)
+    {
+        return ((long)itemKind << 32) | itemTmplID;
+    }
+
+    /// <summary>
+    /// The bag's own entry for a dropped item when the bag already holds its kind and template,
+    /// else the dropped item itself.
+    /// </summary>
+    public ItemInGame getDropItem(ItemInGame dropItem, GameItemType itemKind, uint itemTmplID, int itemCount)
+    {
+        ItemInGame bagItem;
+        if (_bagItems != null && _bagItems.TryGetValue(_BagKey(itemKind, itemTmplID), out bagItem))
+        {
+            return bagItem;
+        }
+        return dropItem;
+    }
+
+    /// <summary>
+    /// Adds a count of an item to the bag.
+    /// </summary>
+    public void getItem(GameItemType itemKind, uint itemTmplID, int itemCount)
+    {
+        if (_bagItems == null)
+        {
+            _bagItems = new Dictionary<long, ItemInGame>();
+        }
+        long key = _BagKey(itemKind, itemTmplID);
+        ItemInGame bagItem;
+        if (_bagItems.TryGetValue(key, out bagItem))
+        {
+            bagItem.ItemCount += itemCount;
+        }
+        else
+        {
+            bagItem = new ItemInGame(itemKind, itemTmplID, itemCount);
+            _bagItems.Add(key, bagItem);
+        }
+    }
+
+    /// <summary>
+    /// Takes a count of an item out of the bag; the entry goes when nothing is left.
+    /// </summary>
+    public void removeItemByItemKind(GameItemType itemKind, uint itemTmplID, int itemCount)
+    {
+        long key = _BagKey(itemKind, itemTmplID);
+        ItemInGame bagItem;
+        if (_bagItems == null || !_bagItems.TryGetValue(key, out bagItem))
+        {
+            return;
+        }
+        bagItem.ItemCount -= itemCount;
+        if (bagItem.ItemCount <= 0)
+        {
+            _bagItems.Remove(key);
+        }
     }
 }

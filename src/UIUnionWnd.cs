@@ -977,6 +977,14 @@ public class UIUnionWnd : ViewController
         get { return localProperty; }
     }
 
+    /// <summary>
+    /// The local player's faction, or null when the player has none.
+    /// </summary>
+    public FactionProperty GetMyGuild()
+    {
+        return hasUnion ? localProperty : null;
+    }
+
     public FactionProperty OtherProperty
     {
         get { return otherProperty; }
