@@ -280,11 +280,11 @@ public class UIPackageItemInfoComponent : MonoBehaviour
 		}
 
 		// price > 0 is only ever true for ItemProperty, so itemStruct is non-null whenever the
-		// type checks run. Gift and gem packs are opened rather than sold.
+		// type checks run. Gift packs are opened rather than sold.
 		if(price>0
-		   &&(itemStruct.m_ItemType.Value!=(int)ItemType.Item_Gift)
-		   &&(itemStruct.m_ItemType.Value!=(int)ItemType.Item_GemForHero)
-		   &&(itemStruct.m_ItemType.Value!=(int)ItemType.Item_GemForCastle))
+		   &&(itemStruct.m_ItemType.Value!=(int)ItemType.ITEM_TYPE_FIXED_GIFT)
+		   &&(itemStruct.m_ItemType.Value!=(int)ItemType.ITEM_TYPE_SELECT_GIFT)
+		   &&(itemStruct.m_ItemType.Value!=(int)ItemType.ITEM_TYPE_RANDOM_GIFT))
 		{
 			GameObject saleBtn = NGUITools.AddChild(BtnsGrid.gameObject, ButtonPrefab);
 			saleBtn.SetActive(true);
@@ -333,10 +333,10 @@ public class UIPackageItemInfoComponent : MonoBehaviour
 		}
 		if(itemStruct!=null)
 		{			
-			if(itemStruct.m_ItemType.Value==(int)ItemType.Item_Gift
-			   ||itemStruct.m_ItemType.Value==(int)ItemType.Item_GemForHero
-			   ||itemStruct.m_ItemType.Value==(int)ItemType.Item_GemForCastle
-			   ||itemStruct.m_ItemType.Value==(int)ItemType.Item_FeatureItem)
+			if(itemStruct.m_ItemType.Value==(int)ItemType.ITEM_TYPE_FIXED_GIFT
+			   ||itemStruct.m_ItemType.Value==(int)ItemType.ITEM_TYPE_SELECT_GIFT
+			   ||itemStruct.m_ItemType.Value==(int)ItemType.ITEM_TYPE_RANDOM_GIFT
+			   ||itemStruct.m_ItemType.Value==(int)ItemType.ITEM_TYPE_HERO_GIFT)
 			{
 				GameObject fenJieBtn = NGUITools.AddChild(BtnsGrid.gameObject, ButtonPrefab);
 				fenJieBtn.SetActive(true);
@@ -344,11 +344,11 @@ public class UIPackageItemInfoComponent : MonoBehaviour
 				UIEventListener.Get(fenJieBtn).onClick = _UseBtnOnClick;
 			}
 		}
-		// Use-all appears only for stackable gifts and castle gems; hero gems always go through
+		// Use-all appears only for stackable fixed and random gifts; select gifts always go through
 		// the selection window.
 		if(itemStruct!=null&&itemStruct.m_ItemStack>0)
 		{
-			if(itemStruct.m_ItemType.Value==(int)ItemType.Item_Gift||itemStruct.m_ItemType.Value==(int)ItemType.Item_GemForCastle)
+			if(itemStruct.m_ItemType.Value==(int)ItemType.ITEM_TYPE_FIXED_GIFT||itemStruct.m_ItemType.Value==(int)ItemType.ITEM_TYPE_RANDOM_GIFT)
 			{
 				GameObject fenJieBtn = NGUITools.AddChild(BtnsGrid.gameObject, ButtonPrefab);
 				fenJieBtn.SetActive(true);
@@ -445,16 +445,16 @@ public class UIPackageItemInfoComponent : MonoBehaviour
 
 	private void _UseBtnOnClick(GameObject go)
 	{
-		if(itemStruct.m_ItemType.Value==(int)ItemType.Item_Gift
-		   ||itemStruct.m_ItemType.Value==(int)ItemType.Item_GemForCastle)
+		if(itemStruct.m_ItemType.Value==(int)ItemType.ITEM_TYPE_FIXED_GIFT
+		   ||itemStruct.m_ItemType.Value==(int)ItemType.ITEM_TYPE_RANDOM_GIFT)
 		{
 			PlayerCellInvoker.PlayerRequestOpenGiftItems(Player.LocalPlayer,((ItemProperty)this.data).ID,1,0);
 		}
-		else if(itemStruct.m_ItemType.Value==(int)ItemType.Item_GemForHero)
+		else if(itemStruct.m_ItemType.Value==(int)ItemType.ITEM_TYPE_SELECT_GIFT)
 		{
 			AllWndInstance.Instance.PackageInstance.PopChild(WNDMODULE.WND_GIFT_SELECT_WND);
 			AllWndInstance.Instance.UIGiftSelectWndInstance.SetData(((ItemProperty)this.data).ID, ((ItemProperty)data).StackCount);
-		}else if(itemStruct.m_ItemType.Value==(int)ItemType.Item_FeatureItem)
+		}else if(itemStruct.m_ItemType.Value==(int)ItemType.ITEM_TYPE_HERO_GIFT)
 		{
 			PlayerCellInvoker.PlayerRequestOpenGiftItems(Player.LocalPlayer,((ItemProperty)this.data).ID,1,0);
 		}
@@ -462,8 +462,8 @@ public class UIPackageItemInfoComponent : MonoBehaviour
 
 	private void _UseAllBtnOnClick(GameObject go)
 	{
-		if(itemStruct.m_ItemType.Value==(int)ItemType.Item_Gift
-		   ||itemStruct.m_ItemType.Value==(int)ItemType.Item_GemForCastle)
+		if(itemStruct.m_ItemType.Value==(int)ItemType.ITEM_TYPE_FIXED_GIFT
+		   ||itemStruct.m_ItemType.Value==(int)ItemType.ITEM_TYPE_RANDOM_GIFT)
 		{
 			int value = ((ItemProperty)this.data).StackCount;
 			// Opens at most 12 at once, e.g. a stack of 30 sends 12. This also caps itemCount
@@ -471,7 +471,7 @@ public class UIPackageItemInfoComponent : MonoBehaviour
 			itemCount = itemCount > 12 ? 12 : itemCount;
 			PlayerCellInvoker.PlayerRequestOpenGiftItems(Player.LocalPlayer, ((ItemProperty)this.data).ID, itemCount, 0);
 		}
-		else if(itemStruct.m_ItemType.Value==(int)ItemType.Item_GemForHero)
+		else if(itemStruct.m_ItemType.Value==(int)ItemType.ITEM_TYPE_SELECT_GIFT)
 		{
 			AllWndInstance.Instance.PackageInstance.PopChild(WNDMODULE.WND_GIFT_SELECT_WND);
 			AllWndInstance.Instance.UIGiftSelectWndInstance.SetData(((ItemProperty)this.data).ID, ((ItemProperty)data).StackCount);
