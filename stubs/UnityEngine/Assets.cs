@@ -223,9 +223,9 @@ namespace UnityEngine
         byte[] m_bytes = new byte[0];
         string m_path;
         AssetBundle m_bundle;
-        public WWW(string url) : this(url, (byte[])null, null) { }
+        public WWW(string url) : this(url, (byte[])null, (Dictionary<string, string>)null) { }
         public WWW(string url, WWWForm form) : this(url, form?.data, form?.headers) { }
-        public WWW(string url, byte[] postData) : this(url, postData, null) { }
+        public WWW(string url, byte[] postData) : this(url, postData, (Dictionary<string, string>)null) { }
         public WWW(string url, byte[] postData, System.Collections.Hashtable headers) : this(url, postData, ToHeaders(headers)) { }
         static Dictionary<string, string> ToHeaders(System.Collections.Hashtable table)
         {
