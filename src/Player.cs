@@ -2,7 +2,6 @@ using ProtoBuf;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using Assets.Script.Network.MessageHandler;
 public class Player : ViSimpleEntity<PlayerReceiveProperty>, ViEntity, ViRPCEntity
 {
 	private PlayerReceiveProperty _property;
@@ -69,7 +68,7 @@ public class Player : ViSimpleEntity<PlayerReceiveProperty>, ViEntity, ViRPCEnti
             foreach (var iter in Player.LocalPlayer.Property.PlayerRechargeList.Array)
             {
                 PlayerRechargeProperty temp = iter.Value.Property;
-                uint tempChargeId = temp.RechargeID;
+                uint tempChargeId = (uint)temp.RechargeID;
                 // Only recharge IDs 30 to 39 inclusive are returned. IDs 29 and 40 are both
                 // skipped.
                 if (tempChargeId < 30 || tempChargeId >= 40)
@@ -738,7 +737,7 @@ public class Player : ViSimpleEntity<PlayerReceiveProperty>, ViEntity, ViRPCEnti
             property.BattleDropPropertyList = Ret.BattleDropItemList;
             ClearSpaceResultList.Add(property);
             AllWndInstance.Instance.ActivityWndWndInstance.PopChild(WndModuleDefine.WNDMODULE.WND_LEVEL_SWEEP);
-            AllWndInstance.Instance.LevelSweepWndInstance.SetData(cGameChiefDispatcher.MapID, ClearSpaceResultList, new List<RewardItems>());
+            AllWndInstance.Instance.LevelSweepWndInstance.SetData((uint)cGameChiefDispatcher.MapID, ClearSpaceResultList, new List<RewardItems>());
         }
         else
         {
@@ -1251,7 +1250,7 @@ public class Player : ViSimpleEntity<PlayerReceiveProperty>, ViEntity, ViRPCEnti
 		}
 		AllWndInstance.Instance.SportSettleAccountInstance.SetResulteData(data);
 		
-		cGameChiefDispatcher.Instance.EnterChallengeSellte(data.IsWin, GetArnaneChallengeSellteMode(kRet.Ret));
+		cGameChiefDispatcher.Instance.EnterChallengeSellte(data.IsWin, GetArnaneChallengeSellteMode((byte)kRet.Ret));
 		AllWndInstance.Instance.SportSettleAccountInstance.SetArenaBattleResultProperty(UISportSettleAccountWnd.BattleFailResultType.BATTLE_ARENA, kRet);
 		AllWndInstance.Instance.ArenaBestRankViewInstance.SetData(kRet);
 	}
@@ -1289,11 +1288,11 @@ public class Player : ViSimpleEntity<PlayerReceiveProperty>, ViEntity, ViRPCEnti
 			string tempString = ViSealedDB<NoticeStruct>.Data(kProperty.ParameterID).Name;
 			tempString = String.Format(tempString, kProperty.SendName, kProperty.ReceiveName);
 
-			UIChatDataManager.Instance.AddChatData(kProperty.SenderID, kProperty.SendName, tempString, kProperty.Channel, kProperty.Level, kProperty.VIP, kProperty.SenderTemplateID, kProperty.ChatTime);
+			UIChatDataManager.Instance.AddChatData(kProperty.SenderID, kProperty.SendName, tempString, (int)kProperty.Channel, kProperty.Level, kProperty.VIP, kProperty.SenderTemplateID, (ulong)kProperty.ChatTime, 0, string.Empty);
 		}
 		else
 		{
-			UIChatDataManager.Instance.AddChatData(kProperty.SenderID, kProperty.SendName, kProperty.Content, kProperty.Channel, kProperty.Level, kProperty.VIP, kProperty.SenderTemplateID, kProperty.ChatTime);
+			UIChatDataManager.Instance.AddChatData(kProperty.SenderID, kProperty.SendName, kProperty.Content, (int)kProperty.Channel, kProperty.Level, kProperty.VIP, kProperty.SenderTemplateID, (ulong)kProperty.ChatTime, 0, string.Empty);
 		}
 
 		if (kProperty.Channel == (int)CHAT_CHANNEL.CHAT_CHANNEL_WORLD)
@@ -1688,7 +1687,7 @@ public class Player : ViSimpleEntity<PlayerReceiveProperty>, ViEntity, ViRPCEnti
             string contentTxt = AllWndInstance.Instance.UIPublicNoticeWndInstance._GetNoticeText(NoticeMessage);
             UIChatDataManager.Instance.AddChatData(1, "告示消息", contentTxt, (int)CHAT_CHANNEL.CHAT_CHANNEL_SYSTEM,
                 (int)LocalPlayer.Level, LocalPlayer.Property.VIPLevel.Value, 9999,
-                (UInt64)ViTimerInstance.Time1970);
+                (UInt64)ViTimerInstance.Time1970, 0, string.Empty);
         }
 	}
 
@@ -1700,7 +1699,7 @@ public class Player : ViSimpleEntity<PlayerReceiveProperty>, ViEntity, ViRPCEnti
         string contentTxt = AllWndInstance.Instance.UIPublicNoticeWndInstance._GetNoticeText(NoticeMessage);
         UIChatDataManager.Instance.AddChatData(1, "通知消息", contentTxt, (int)CHAT_CHANNEL.CHAT_CHANNEL_SYSTEM,
             (int)LocalPlayer.Level, LocalPlayer.Property.VIPLevel.Value, 9999,
-            (UInt64)ViTimerInstance.Time1970);
+            (UInt64)ViTimerInstance.Time1970, 0, string.Empty);
 	}
 
 	public void OnResponePlayerMentalInfo(byte uiSlotID, UInt64 uiMentalID)
@@ -1798,7 +1797,7 @@ public class Player : ViSimpleEntity<PlayerReceiveProperty>, ViEntity, ViRPCEnti
             data.NormalReward.Add(dataPlus);
         }
         AllWndInstance.Instance.SportSettleAccountInstance.SetResulteData(data);
-        cGameChiefDispatcher.Instance.EnterChallengeSellte(kRobFightResult.FightResult == 1, (kRobFightResult.FightResult == 1) ? cGameChiefDispatcher.ChallengeSellteMode.CHALLENGE_SNATCH_VICTORY : cGameChiefDispatcher.ChallengeSellteMode.CHALLENGE_SNATCH_FAIL);
+        cGameChiefDispatcher.Instance.EnterChallengeSellte(kRobFightResult.FightResult == 1, (kRobFightResult.FightResult == 1) ? cGameChiefDispatcher.ChallengeSellteMode.CHALLENGE_MENTAL_VICTORY : cGameChiefDispatcher.ChallengeSellteMode.CHALLENGE_MENTAL_FAIL);
     }
     public void OnResponeMentalComposeSuccess(UInt32 uiMentalID)
 	{
@@ -2088,7 +2087,7 @@ public class Player : ViSimpleEntity<PlayerReceiveProperty>, ViEntity, ViRPCEnti
             if (cGameChiefDispatcher.IsJiangHuLobbyLoadingMode
                 || cGameChiefDispatcher.IsJiangHuLobbyMode)
             {
-                RemoteSlavePlayerDataManager.Instance.AddSlavePlayerDataToAllDicAndSyncPos(info);
+                RemoteSlavePlayerDataManager.Instance.AddSlavePlayerDataToAllDicAndSyncPos(info, new MSpacePlayerProperty());
             }
         }
     }
@@ -2181,7 +2180,7 @@ public class Player : ViSimpleEntity<PlayerReceiveProperty>, ViEntity, ViRPCEnti
         bool isWin = Success > 0;
         // The mode is stored on the dispatcher before settlement starts, and the same value is
         // passed to it.
-        cGameChiefDispatcher.mSellteMode = isWin ? cGameChiefDispatcher.ChallengeSellteMode.CHALLENGE_JUDIAN_VICTORY : cGameChiefDispatcher.ChallengeSellteMode.CHALLENGE_JUDIAN_LOSE;
+        cGameChiefDispatcher.mSellteMode = isWin ? cGameChiefDispatcher.ChallengeSellteMode.CHALLENGE_JUDIAN_VICTORY : cGameChiefDispatcher.ChallengeSellteMode.CHALLENGE_JUDIAN_FAIL;
         if (isWin)
         {
             // Only the attack formation is uploaded after a win.

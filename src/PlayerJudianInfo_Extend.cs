@@ -6,7 +6,7 @@ public static class PlayerJudianInfo_Extend
 {
 	public static uint GetJudianMajorID(StrongholdProperty property)
 	{
-		return property == null ? 0u : (uint)(property.ID / 1000);
+		return (uint)(property.ID / 1000);
 	}
 
 	public static uint GetJudianMajorID(OfflineStrongHoldProperty property)
@@ -16,7 +16,7 @@ public static class PlayerJudianInfo_Extend
 
 	public static StrongholdStruct GetStrongholdStruct(StrongholdProperty property)
 	{
-		if (property == null || property.ID == 0)
+		if (property.ID == 0)
 		{
 			return null;
 		}
@@ -43,13 +43,13 @@ public static class PlayerJudianInfo_Extend
 	// Strongholds held by no player are defended by robots.
 	public static bool IsRobotJudian(StrongholdProperty property)
 	{
-		return property == null || LocalPlayerControler.IsRobot(property.OccupyPlayerID);
+		return LocalPlayerControler.IsRobot(property.OccupyPlayerID);
 	}
 
 	// Whether the servant is among the defenders the player set for this stronghold.
 	public static bool DefenceListContainsServant(StrongholdProperty property, ulong servantTemplateID)
 	{
-		if (property == null || property.ID == 0)
+		if (property.ID == 0)
 		{
 			return false;
 		}
@@ -69,9 +69,15 @@ public static class PlayerJudianInfo_Extend
 		return log != null && log.FightWin != 0;
 	}
 
-	// The name of a stronghold row, as the logs show it.
-	public static string GetTotalName(StrongholdStruct row)
+	// The name of a stronghold row, as the logs and the info panels show it.
+	public static string GetTotalName(this StrongholdStruct row)
 	{
 		return row == null ? string.Empty : row.Name;
+	}
+
+	// The level of a stronghold row; Invalid without a row.
+	public static EJudianLevel GetJudianLevel(this StrongholdStruct row)
+	{
+		return row == null ? EJudianLevel.Invalid : (EJudianLevel)row.StrongholdLevel;
 	}
 }

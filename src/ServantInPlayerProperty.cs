@@ -14,10 +14,10 @@ public class ServantInPlayerProperty
     public List<UInt32> HeroMentalBookList = new List<UInt32>();
     public Int32 HeroRank;
     public Int32 HeroStar;
-    public UInt64 ID;
+    public Int64 ID;
     public MagicProperty MagicProperty;
     public List<PlantProperty> PlantPropertyList = new List<PlantProperty>();
-    public List<UInt32> SpellPropertyList = new List<UInt32>();
+    public List<Int32> SpellPropertyList = new List<Int32>();
     public UInt32 TemplateID;
     public Int32 Value;
 }

@@ -504,7 +504,7 @@ public class UIChatComponent : BaseSubPanelComp
             taskStruct = ViSealedDB<TaskStruct>.Data(stask.Value.Property.TaskID.Value);
 
             //玩家等级小于任务等级不计数
-            if (taskStruct.ClientLevelLimit.Value > Player.LocalPlayer.Property.Level.Value)
+            if (taskStruct.ClientLevelLimit > Player.LocalPlayer.Property.Level.Value)
             {
                 continue;
             }
@@ -678,7 +678,7 @@ public class UIChatComponent : BaseSubPanelComp
     {
         for (int i = 0; i < 10; i++)
         {
-            GameObject obj = NGUITools.AddChild(_table.gameObject, _templete);
+            GameObject obj = NGUITools.AddChild(_table.gameObject, _templete.gameObject);
             _itemPoolList.Add(obj);
         }
     }
