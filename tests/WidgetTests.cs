@@ -35,4 +35,41 @@ public class WidgetTests
 		EngineLoop.Run(10);
 		Assert.True(wait.isCmp);
 	}
+
+	[Fact]
+	public void TrialInfoFilledWhileClosedShowsItsTextAndItsBackClickCloses()
+	{
+		EngineLoop.Reset();
+		var go = new GameObject("TrialInfo");
+		go.SetActive(false);
+		foreach (var n in new[] { "Content", "Type", "Title" }) new GameObject(n).AddComponent<UILabel>().transform.parent = go.transform;
+		new GameObject("BG1").transform.parent = go.transform;
+		var info = go.AddComponent<UITrialInfo>();
+		info.SetData("T", "Boss", "Beat it");
+		go.SetActive(true);
+		Assert.Equal("Beat it", go.transform.Find("Content").GetComponent<UILabel>().text);
+		Assert.Equal("T", go.transform.Find("Title").GetComponent<UILabel>().text);
+		UICamera.Notify(go.transform.Find("BG1").gameObject, "OnClick", null);
+		Assert.False(go.activeSelf);
+	}
+
+	[Fact]
+	public void SweepItemsPopInOneAfterAnotherByIndex()
+	{
+		EngineLoop.Reset();
+		var items = new UILevelSweepItemComponent[2];
+		for (int i = 0; i < 2; i++)
+		{
+			var go = new GameObject("sweep" + i);
+			go.transform.localScale = Vector3.one * 2f;
+			items[i] = go.AddComponent<UILevelSweepItemComponent>();
+			items[i].init();
+			items[i].SetData(i * 3); // index 3 waits 0.45 s
+		}
+		EngineLoop.Run(9);
+		Assert.Equal(Vector3.one * 2f, items[0].transform.localScale);
+		Assert.Equal(Vector3.zero, items[1].transform.localScale);
+		EngineLoop.Run(12);
+		Assert.Equal(Vector3.one * 2f, items[1].transform.localScale);
+	}
 }
