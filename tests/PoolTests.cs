@@ -38,4 +38,24 @@ public class PoolTests
 		EngineLoop.Step();
 		Assert.True(plain == null);
 	}
+
+	[Fact]
+	public void LinkedObjectCopiesItsPoseToItsDummyEachFrameUntilUnlinked()
+	{
+		EngineLoop.Reset();
+		var pool = DummyObjectModuleManager.Instance;
+		pool.Init();
+		var dummy = pool.GetInstance();
+		var hero = new GameObject("hero");
+		var link = hero.AddComponent<LinkToDummyObject>();
+		link.LinkTo(dummy);
+		hero.transform.position = new Vector3(1, 2, 3);
+		EngineLoop.Step();
+		Assert.Equal(new Vector3(1, 2, 3), dummy.Position);
+		link.Unlink();
+		Assert.False(dummy.IsValid);
+		hero.transform.position = Vector3.zero;
+		EngineLoop.Step();
+		Assert.Equal(new Vector3(1, 2, 3), dummy.Position);
+	}
 }
