@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
-using Assets.Script.Common;
-using Assets.Scripts.Model;
 using Assets.Script.Game;
 using ProtoBuf;
 
@@ -252,7 +250,7 @@ public class UIBattleComponent : BaseWinPanel
                 StarBattleContainerComponent.init();
             }
         }
-        else if (GameWorld.Instance.IsArenaSpace() || GameWorld.Instance.GetSpaceType() == (uint)SpaceType.SPACE_DUEL_SINGLE)
+        else if (GameWorld.Instance.IsArenaSpace() || GameWorld.Instance.GetSpaceType() == (uint)SpaceType.DUAL_SPACE)
         {//斗剑模式 无星级挑战 
             BattleStarContainer.SetActive(false);
         }
@@ -272,7 +270,7 @@ public class UIBattleComponent : BaseWinPanel
         }
 
         // Single duels never show the bottom-left anchor.
-        if (GameWorld.Instance.GetSpaceType() == (uint)SpaceType.SPACE_DUEL_SINGLE)
+        if (GameWorld.Instance.GetSpaceType() == (uint)SpaceType.DUAL_SPACE)
         {
             anchorBottomLeftObj.SetActive(false);
         }
@@ -359,7 +357,7 @@ public class UIBattleComponent : BaseWinPanel
                     // Relies on mListEnemyServantInPlayerProperty and selectHeroId holding at
                     // least five entries each.
                     ServantInPlayerProperty EnemyProperty = AllWndInstance.Instance.CheLunZhanWnd.mListEnemyServantInPlayerProperty[i];
-                    ServantInPlayerProperty HeroProperty = (ServantInPlayerProperty)LocalPlayerControler.Instance.GetServantInPlayerPropertyByTemplateId((uint)AllWndInstance.Instance.CheLunZhanWnd.selectHeroId[i]);
+                    ServantInPlayerProperty HeroProperty = (ServantInPlayerProperty)LocalPlayerControler.Instance.GetServantInPlayerPropertyByTemplateId(AllWndInstance.Instance.CheLunZhanWnd.selectHeroId[i]);
                     bool isWinner = false;
                     float ServantFightPower = HeroProperty.FightPower * ConstValue.ServantSkipHoldDownValue.Value;
                     float EnemyFightPower = EnemyProperty.FightPower * ConstValue.EnemySkipHoldDownValue.Value;
@@ -438,7 +436,7 @@ public class UIBattleComponent : BaseWinPanel
             _nengliangcaoXian.SetActive(bActive);
 
         }
-        else if (GameWorld.Instance.GetSpaceType() == (uint)SpaceType.SPACE_DUEL_SINGLE)
+        else if (GameWorld.Instance.GetSpaceType() == (uint)SpaceType.DUAL_SPACE)
         {
             anchorBottomLeftObj.SetActive(false);
             anchorBottomRightObj.SetActive(bActive);
@@ -1124,7 +1122,7 @@ public class UIBattleComponent : BaseWinPanel
             ulong id = (ulong)servantproperty.ID.Value;
 
             // In round battles only the current hero gets a button; other servants are skipped.
-            if (GameWorld.Instance.Scene.GetSenceType() == (uint)SpaceType.SPACE_ROUND_BATTLE)
+            if (GameWorld.Instance.Scene.GetSenceType() == (uint)SpaceType.ROUND_FIGHT_SPACE)
             {
                 RoundSpace battle = GameWorld.Instance.Scene.GetBattleProgress() as RoundSpace;
                 if (null != battle && null != battle.m_pCurHero && id != battle.m_pCurHero.ID)
