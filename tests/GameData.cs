@@ -1,31 +1,51 @@
-// The engine stand-in keeps global state (scene, time, paths), so the tests run one at a time.
 using System;
 using System.IO;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
-/// A data folder (GAME_DATA) holding the table rows the tests read; tables load once a run, so every test shares it.
+/// The game files the tests run on (GAME_DATA): the shipped res/ folder, with the few table rows the tests
+/// need added to its tables. Tables load once a run, so every test shares this one folder.
 static class GameData
 {
 	static string s_dir;
+
+	static readonly (string table, string rows)[] s_rows =
+	{
+		("AttributeNameStruct", "{\"ID\":1,\"AttributeType\":5,\"Name\":\"Attack\",\"IsPercent\":0},{\"ID\":2,\"AttributeType\":120,\"Name\":\"Crit\",\"IsPercent\":1}"),
+		("ColorStruct", "{\"ID\":3,\"Rank\":2,\"SubRank\":2}"),
+		("UITextStruct", "{\"ID\":103280,\"Name\":\"Alley\"},{\"ID\":103290,\"Name\":\"Assault\"},{\"ID\":103300,\"Name\":\"Blaster\"},{\"ID\":103310,\"Name\":\"Gunner\"}"),
+		("EquipEffectStruct", "{\"ID\":1,\"Name\":\"Set2\",\"Note\":\"needs 2\",\"NeedSuitRank\":2,\"IconName\":\"set_icon\"}"),
+	};
 
 	public static void Use()
 	{
 		if (s_dir == null)
 		{
+			string res = Shipped();
 			s_dir = Path.Combine(Path.GetTempPath(), "game-tests-" + Environment.ProcessId);
-			Directory.CreateDirectory(Path.Combine(s_dir, "Data"));
-			Table("AttributeNameStruct", "[{\"ID\":1,\"AttributeType\":5,\"Name\":\"Attack\",\"IsPercent\":0},{\"ID\":2,\"AttributeType\":120,\"Name\":\"Crit\",\"IsPercent\":1}]");
-			Table("ColorStruct", "[{\"ID\":3,\"Rank\":2,\"SubRank\":2}]");
-			Table("UITextStruct", "[{\"ID\":103280,\"Name\":\"Alley\"},{\"ID\":103290,\"Name\":\"Assault\"},{\"ID\":103300,\"Name\":\"Blaster\"},{\"ID\":103310,\"Name\":\"Gunner\"}]");
-			Table("EquipEffectStruct", "[{\"ID\":1,\"Name\":\"Set2\",\"Note\":\"needs 2\",\"NeedSuitRank\":2,\"IconName\":\"set_icon\"}]");
-			Directory.CreateDirectory(Path.Combine(s_dir, "Resources"));
-			File.WriteAllText(Path.Combine(s_dir, "Resources", "hello.txt"),
-				"function main() end\nfunction InitMyGameObject(go) go.name = HelloWorld.HelloWorldString() .. '/' .. HelloWorld():getHelloWorld() end");
+			string data = Path.Combine(s_dir, "Data");
+			Directory.CreateDirectory(data);
+			foreach (var d in Directory.GetDirectories(res))
+				if (Path.GetFileName(d) != "Data") Directory.CreateSymbolicLink(Path.Combine(s_dir, Path.GetFileName(d)), d);
+			foreach (var f in Directory.GetFiles(Path.Combine(res, "Data")))
+				File.Copy(f, Path.Combine(data, Path.GetFileName(f)));
+			foreach (var (table, rows) in s_rows)
+			{
+				string file = Path.Combine(data, table + ".txt");
+				string shipped = File.Exists(file) ? File.ReadAllText(file).Trim() : "[]";
+				shipped = shipped.Substring(0, shipped.Length - 1).TrimEnd();
+				File.WriteAllText(file, shipped + (shipped.EndsWith("[") ? "" : ",") + rows + "]");
+			}
 			Environment.SetEnvironmentVariable("GAME_DATA", s_dir);
 		}
 		UnityEngine.EngineLoop.Reset();
 	}
 
-	static void Table(string name, string json) => File.WriteAllText(Path.Combine(s_dir, "Data", name + ".txt"), json);
+	/// The nearest res folder up from the test's folder, as the engine finds it.
+	static string Shipped()
+	{
+		for (var d = new DirectoryInfo(AppContext.BaseDirectory); d != null; d = d.Parent)
+			if (Directory.Exists(Path.Combine(d.FullName, "res"))) return Path.Combine(d.FullName, "res");
+		throw new DirectoryNotFoundException("res");
+	}
 }
