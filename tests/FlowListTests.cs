@@ -2,7 +2,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using Xunit;
 
-// The settle windows' reward flow and stars: items fly one after another (iTween on the engine frames), each end starts the next.
+// The settle windows' reward flow and stars, the drawn cards' flight: items fly one after another (iTween on the engine frames), each end starts the next.
 public class FlowListTests
 {
 	static (UIFlowListWithCallback flow, List<GameObject> items, List<object> ended) Start(GameObject root)
@@ -84,5 +84,30 @@ public class FlowListTests
 		Assert.Equal(2, landed);
 		Assert.Equal(1, ends);
 		Assert.All(stars, s => Assert.Equal(Vector3.one, s.transform.localScale));
+	}
+
+	[Fact]
+	public void DrawnCardsFlyOneAtATimeWaitingForNext()
+	{
+		EngineLoop.Reset();
+		var (_, cards, _) = Start(new GameObject("Cards"));
+		var list = UIVectorFlowList.Get(cards[0].transform.parent.gameObject);
+		var back = new List<int>();
+		int ends = 0;
+		list.IsWaiting = true;
+		list.OnItemBack = i => back.Add(i);
+		list.OnEnd = () => ends++;
+		list.StartFlow(cards, new List<Vector3> { Vector3.zero, Vector3.zero }, new List<Vector3> { new Vector3(4, 2, 0), new Vector3(-4, 2, 0) }, 0.28f);
+		EngineLoop.Run(30);
+		Assert.Equal(new[] { 0 }, back);
+		Assert.Equal(new Vector3(4, 2, 0), cards[0].transform.localPosition);
+		Assert.False(cards[1].activeSelf);
+		list.Next();
+		EngineLoop.Run(30);
+		Assert.Equal(new[] { 0, 1 }, back);
+		Assert.Equal(new Vector3(-4, 2, 0), cards[1].transform.localPosition);
+		Assert.Equal(0, ends);
+		list.Next();
+		Assert.Equal(1, ends);
 	}
 }
