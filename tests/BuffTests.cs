@@ -43,3 +43,29 @@ public class BuffTests
 		buffs.Reset();
 	}
 }
+
+// Health-bar records of the units (HPManager): one per unit, value changes reported, unknown units ignored.
+public class HpRecordTests
+{
+	[Fact]
+	public void HealthRecordIsKeptPerUnitAndReportsValueChanges()
+	{
+		var hp = HPManager.Instance;
+		hp.Clear();
+		var changes = new List<(ulong, int)>();
+		hp.OnValueChanged = (id, v) => changes.Add((id, v));
+		hp.CreateHP(7, 500, HPStyleEnum.Boss, "Ogre", "King");
+		hp.CreateHP(7, 600, HPStyleEnum.Elite, "Ogre", "King"); // updates in place
+		HPData rec = null;
+		Assert.True(hp.GetItem(7, ref rec));
+		Assert.Equal(1, hp.Count);
+		Assert.Equal((600, HPStyleEnum.Elite), (rec.MaxValue, rec.HPStyle));
+		hp.SetValue(7, 250);
+		hp.SetValue(9, 10); // no such unit
+		Assert.Equal(new[] { (7ul, 250) }, changes);
+		Assert.Equal(250, rec.CurrValue);
+		hp.Remove(7);
+		Assert.False(hp.GetItem(7, ref rec));
+		hp.OnValueChanged = null;
+	}
+}
