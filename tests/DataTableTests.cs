@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Data tables (ViSealedDB rows from GAME_DATA/Data) read by the game: attribute names and values, rank pips.
+// Data tables (ViSealedDB rows from GAME_DATA/Data) read by the game: attribute names and values, rank pips, NPC tasks.
 public class DataTableTests
 {
 	static AttributeDicManager Attributes()
@@ -60,5 +60,19 @@ public class DataTableTests
 			Assert.Equal(i < 2, p.gameObject.activeSelf);
 			Assert.Equal("rank_0_2", p.GetComponent<UISprite>().spriteName);
 		}
+	}
+
+	[Fact]
+	public void NpcTasksAreFoundByTaskAndByNpcTheLaterRowWinning()
+	{
+		GameData.Use();
+		var tasks = NPCTaskDicManager.Instance();
+		tasks.Init();
+		NPCTaskStruct task = null;
+		Assert.True(tasks.TryGetByType(5, ref task));
+		Assert.Equal(1, task.ID);
+		Assert.True(tasks.TryGetByNPC(20, ref task));
+		Assert.Equal(2, task.ID);
+		Assert.False(tasks.TryGetByType(8, ref task));
 	}
 }

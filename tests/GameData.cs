@@ -14,6 +14,8 @@ static class GameData
 		("AttributeNameStruct", "{\"ID\":1,\"AttributeType\":5,\"Name\":\"Attack\",\"IsPercent\":0},{\"ID\":2,\"AttributeType\":120,\"Name\":\"Crit\",\"IsPercent\":1}"),
 		("ColorStruct", "{\"ID\":3,\"Rank\":2,\"SubRank\":2}"),
 		("UITextStruct", "{\"ID\":103280,\"Name\":\"Alley\"},{\"ID\":103290,\"Name\":\"Assault\"},{\"ID\":103300,\"Name\":\"Blaster\"},{\"ID\":103310,\"Name\":\"Gunner\"}"),
+		("NPCTaskStruct", "{\"ID\":1,\"NPCTaskID\":5,\"NPC\":20},{\"ID\":2,\"NPCTaskID\":6,\"NPC\":20},{\"ID\":3,\"NPCTaskID\":7,\"NPC\":21}"),
+		("MonsterBasic", "{\"ID\":20},{\"ID\":21}"),
 		("EquipEffectStruct", "{\"ID\":1,\"Name\":\"Set2\",\"Note\":\"needs 2\",\"NeedSuitRank\":2,\"IconName\":\"set_icon\"}"),
 	};
 
