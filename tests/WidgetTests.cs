@@ -72,4 +72,27 @@ public class WidgetTests
 		EngineLoop.Run(12);
 		Assert.Equal(Vector3.one * 2f, items[1].transform.localScale);
 	}
+
+	[Theory]
+	[InlineData(BaseCommonItemEnum.Item, "sword_icon")]
+	[InlineData(BaseCommonItemEnum.JinBi, "jinbi70")]
+	[InlineData(BaseCommonItemEnum.EXP, "tili70")]
+	[InlineData(BaseCommonItemEnum.Hero, "jinbi70")]
+	public void RewardIconShowsItsKindAndItsClickGivesItsData(BaseCommonItemEnum kind, string sprite)
+	{
+		EngineLoop.Reset();
+		var go = new GameObject("Reward");
+		var icon = new GameObject("Icon");
+		icon.transform.parent = go.transform;
+		icon.AddComponent<UISprite>();
+		var reward = go.AddComponent<BaseRewardItem>();
+		reward.Init();
+		Assert.False(icon.activeSelf);
+		object data = new ItemStruct { m_ItemIcon = "sword_icon" }, clicked = null;
+		reward.OnIconClick = d => clicked = d;
+		reward.SetData(kind, data);
+		Assert.Equal(sprite, icon.GetComponent<UISprite>().spriteName);
+		UICamera.Notify(icon, "OnClick", null);
+		Assert.Same(data, clicked);
+	}
 }
