@@ -13,7 +13,9 @@ static class GameData
 	{
 		("AttributeNameStruct", "{\"ID\":1,\"AttributeType\":5,\"Name\":\"Attack\",\"IsPercent\":0},{\"ID\":2,\"AttributeType\":120,\"Name\":\"Crit\",\"IsPercent\":1}"),
 		("ColorStruct", "{\"ID\":3,\"Rank\":2,\"SubRank\":2}"),
-		("UITextStruct", "{\"ID\":103280,\"Name\":\"Alley\"},{\"ID\":103290,\"Name\":\"Assault\"},{\"ID\":103300,\"Name\":\"Blaster\"},{\"ID\":103310,\"Name\":\"Gunner\"}"),
+		("UITextStruct", "{\"ID\":103280,\"Name\":\"Alley\"},{\"ID\":103290,\"Name\":\"Assault\"},{\"ID\":103300,\"Name\":\"Blaster\"},{\"ID\":103310,\"Name\":\"Gunner\"},{\"ID\":1613,\"Name\":\"Sync {0}\"}"),
+		("MentalResonanceStruct", "{\"ID\":1,\"Note\":\"first\",\"MentalBookRankNodeList\":[{\"PropertyID\":1,\"PropertyValue\":5},{\"PropertyID\":2,\"PropertyValue\":10},{\"PropertyID\":1,\"PropertyValue\":15},{\"PropertyID\":2,\"PropertyValue\":20}]},"
+			+ "{\"ID\":2,\"Note\":\"second\",\"MentalBookRankNodeList\":[{\"PropertyID\":2,\"PropertyValue\":50},{\"PropertyID\":1,\"PropertyValue\":60},{\"PropertyID\":2,\"PropertyValue\":70},{\"PropertyID\":1,\"PropertyValue\":80}]}"),
 		("NPCTaskStruct", "{\"ID\":1,\"NPCTaskID\":5,\"NPC\":20},{\"ID\":2,\"NPCTaskID\":6,\"NPC\":20},{\"ID\":3,\"NPCTaskID\":7,\"NPC\":21}"),
 		("MonsterBasic", "{\"ID\":20},{\"ID\":21}"),
 		("EquipEffectStruct", "{\"ID\":1,\"Name\":\"Set2\",\"Note\":\"needs 2\",\"NeedSuitRank\":2,\"IconName\":\"set_icon\"}"),

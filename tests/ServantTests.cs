@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Servant (mate) panels: the basic info panel and the equipment suit bonus entries, with their table rows.
+// Servant (mate) panels: the basic info panel, the equipment suit bonus entries and the mental resonance entries, with their table rows.
 public class ServantTests
 {
 	static GameObject Node(GameObject root, string path)
@@ -65,5 +65,24 @@ public class ServantTests
 		Assert.False(Node(go, "ActiveLabel").activeSelf || Node(go, "TipLabel").activeSelf);
 		UICamera.Notify(go, "OnClick", null);
 		Assert.Same(row, clicked);
+	}
+
+	[Theory]
+	[InlineData(2, "Sync 2", "second", "Crit", "50")]
+	[InlineData(0, "Sync 1", "first", "Attack", "5")]   // level 0 shows level 1
+	public void MentalResonanceEntryShowsItsLevelRow(int level, string title, string tip, string attr0, string value0)
+	{
+		GameData.Use();
+		var go = new GameObject("Sync");
+		foreach (var n in new[] { "LabelSyncLevel", "LabelTip", "LabelAttribute0", "LabelAttribute1", "LabelAttribute2", "LabelAttribute3",
+			"LabelAttribute0Value", "LabelAttribute1Value", "LabelAttribute2Value", "LabelAttribute3Value" })
+			Node(go, n).AddComponent<UILabel>();
+		var item = go.AddComponent<UIMentalSyncItem>();
+		item.Init();
+		item.SetData(level);
+		item.isReached = level > 0;
+		string Text(string n) => Node(go, n).GetComponent<UILabel>().text;
+		Assert.Equal((title, tip, attr0, value0), (Text("LabelSyncLevel"), Text("LabelTip"), Text("LabelAttribute0"), Text("LabelAttribute0Value")));
+		Assert.Equal(level > 0 ? Color.yellow : Color.red, Node(go, "LabelSyncLevel").GetComponent<UILabel>().color);
 	}
 }
