@@ -18,6 +18,7 @@ static class GameData
 			+ "{\"ID\":2,\"Note\":\"second\",\"MentalBookRankNodeList\":[{\"PropertyID\":2,\"PropertyValue\":50},{\"PropertyID\":1,\"PropertyValue\":60},{\"PropertyID\":2,\"PropertyValue\":70},{\"PropertyID\":1,\"PropertyValue\":80}]}"),
 		("NPCTaskStruct", "{\"ID\":1,\"NPCTaskID\":5,\"NPC\":20},{\"ID\":2,\"NPCTaskID\":6,\"NPC\":20},{\"ID\":3,\"NPCTaskID\":7,\"NPC\":21}"),
 		("MonsterBasic", "{\"ID\":20},{\"ID\":21}"),
+		("CraftSpaceBuffer", "{\"ID\":4,\"Note\":\"Attack +{0}%\",\"BufferIconName\":\"buff_atk\"}"),
 		("EquipEffectStruct", "{\"ID\":1,\"Name\":\"Set2\",\"Note\":\"needs 2\",\"NeedSuitRank\":2,\"IconName\":\"set_icon\"}"),
 	};
 

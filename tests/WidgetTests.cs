@@ -95,4 +95,30 @@ public class WidgetTests
 		UICamera.Notify(icon, "OnClick", null);
 		Assert.Same(data, clicked);
 	}
+
+	[Fact]
+	public void TowerBuffShowsItsPercentAndItsTipWhileHeld()
+	{
+		GameData.Use();
+		var grid = new GameObject("Grid");
+		grid.transform.localPosition = new Vector3(100, 0, 0);
+		var go = new GameObject("Buff");
+		go.transform.parent = grid.transform;
+		go.transform.localPosition = new Vector3(50, 0, 0);
+		new GameObject("Label").AddComponent<UILabel>().transform.parent = go.transform;
+		new GameObject("IconTexture").AddComponent<UITexture>().transform.parent = go.transform;
+		var tip = new GameObject("Tip");
+		new GameObject("DesclLabel").AddComponent<UILabel>().transform.parent = tip.transform;
+		tip.SetActive(false);
+		var buff = go.AddComponent<UITowerBattleBuffItemComponent>();
+		buff.init(tip);
+		buff.SetData(new CraftHaveBuffer { BufferValue = 1500, ShowBufferID = 4 });
+		Assert.Equal("15%", go.transform.Find("Label").GetComponent<UILabel>().text);
+		UICamera.Notify(go, "OnPress", true);
+		Assert.True(tip.activeSelf);
+		Assert.Equal("Attack +15%", tip.transform.Find("DesclLabel").GetComponent<UILabel>().text);
+		Assert.Equal(new Vector3(2, -60, 0), tip.transform.localPosition);
+		UICamera.Notify(go, "OnPress", false);
+		Assert.False(tip.activeSelf);
+	}
 }
