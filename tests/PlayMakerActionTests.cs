@@ -3,7 +3,7 @@ using HutongGames.PlayMaker.Actions;
 using UnityEngine;
 using Xunit;
 
-// The game's own FSM actions, run by a PlayMakerFSM on the engine frames: "Run" holds the action, FINISHED leads to "Done".
+// The game's own FSM actions (timescale, animator speed, path walking), run by a PlayMakerFSM on the engine frames: "Run" holds the action, FINISHED leads to "Done".
 public class PlayMakerActionTests
 {
 	static PlayMakerFSM Run(GameObject go, FsmStateAction action)
@@ -40,5 +40,29 @@ public class PlayMakerActionTests
 		EngineLoop.Step();
 		Assert.Equal(0.5f, Time.timeScale);
 		Assert.Equal("Done", fsm.ActiveStateName);
+	}
+
+	[Theory]
+	[InlineData("Road", 20, "Run")]  // walks the path; the FSM waits for the end
+	[InlineData("Nope", 1, "Done")]  // no such path: ends at once
+	public void SplineMoveWalksTheMoverAlongANamedPath(string path, int frames, string state)
+	{
+		EngineLoop.Reset();
+		var road = new GameObject("Road");
+		foreach (var x in new[] { 0f, 10f })
+		{
+			var wp = new GameObject("wp").transform;
+			wp.parent = road.transform;
+			wp.position = new Vector3(x, 0, 0);
+		}
+		road.AddComponent<SWS.PathManager>();
+		var hero = new GameObject("hero");
+		var fsm = Run(hero, new SwsSplineMove { Mover = new FsmOwnerDefault(), PathName = new FsmString { Value = path },
+			pathType = Holoville.HOTween.PathType.Linear, speed = 10f, animEaseType = new FsmAnimationCurve() });
+		EngineLoop.Run(frames);
+		Assert.Equal(state, fsm.ActiveStateName);
+		EngineLoop.Run(20);
+		Assert.Equal("Done", fsm.ActiveStateName);
+		if (path == "Road") Assert.Equal(new Vector3(10, 0, 0), hero.transform.position);
 	}
 }
