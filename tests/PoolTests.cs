@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Pools of helper and dummy objects the game's modules borrow and hand back.
+// Pools of helper and dummy objects the game's modules borrow and hand back, and objects linked to follow others.
 public class PoolTests
 {
 	[Fact]
@@ -57,5 +57,24 @@ public class PoolTests
 		hero.transform.position = Vector3.zero;
 		EngineLoop.Step();
 		Assert.Equal(new Vector3(1, 2, 3), dummy.Position);
+	}
+
+	[Fact]
+	public void LinkedNodeFollowsItsMasterUntilItLeaves()
+	{
+		EngineLoop.Reset();
+		var master = new GameObject("weapon");
+		var slave = new GameObject("trail");
+		master.transform.position = new Vector3(1, 0, 0);
+		NodeLinkManager.LinkObject(master, slave);
+		Assert.Equal(new Vector3(1, 0, 0), slave.transform.position);
+		master.transform.position = new Vector3(5, 0, 0);
+		EngineLoop.Step();
+		Assert.Equal(new Vector3(5, 0, 0), slave.transform.position);
+		slave.SetActive(false);
+		Assert.False(master.GetComponent<NodeLinkMaster>().enabled);
+		master.transform.position = Vector3.zero;
+		EngineLoop.Step();
+		Assert.Equal(new Vector3(5, 0, 0), slave.transform.position);
 	}
 }
