@@ -121,4 +121,40 @@ public class WidgetTests
 		UICamera.Notify(go, "OnPress", false);
 		Assert.False(tip.activeSelf);
 	}
+
+	[Theory]
+	[InlineData(6, "gold", "+50", "+70")]  // gold counts up with a plus
+	[InlineData(9, "gem", "50", "70")]
+	public void SweepResourceShowsItsItemIconAndRunningCount(int item, string icon, string first, string after)
+	{
+		GameData.Use();
+		var go = new GameObject("Asset");
+		new GameObject("Icon").AddComponent<UISprite>().transform.parent = go.transform;
+		new GameObject("Label").AddComponent<UILabel>().transform.parent = go.transform;
+		var asset = go.AddComponent<UILevelSweepAssetComponent>();
+		asset.init();
+		asset.SetData(item, 50);
+		var label = go.transform.Find("Label").GetComponent<UILabel>();
+		Assert.Equal(icon, go.transform.Find("Icon").GetComponent<UISprite>().spriteName);
+		Assert.Equal(first, label.text);
+		asset.updateCount(20);
+		Assert.Equal(after, label.text);
+	}
+
+	[Fact]
+	public void TowerHeroHpBarSlidesToItsNewValue()
+	{
+		EngineLoop.Reset();
+		var go = new GameObject("Hero");
+		var bar = new GameObject("ExpContainer").AddComponent<UIProgressBar>();
+		bar.transform.parent = go.transform;
+		var hp = go.AddComponent<UITowerBuffEffectHpComponent>();
+		hp.init();
+		hp.SetData(1f, 0.4f);
+		Assert.Equal(1f, bar.value);
+		EngineLoop.Run(8);
+		Assert.InRange(bar.value, 0.41f, 0.99f);
+		EngineLoop.Run(12);
+		Assert.Equal(0.4f, bar.value, 3);
+	}
 }
