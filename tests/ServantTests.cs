@@ -85,4 +85,22 @@ public class ServantTests
 		Assert.Equal((title, tip, attr0, value0), (Text("LabelSyncLevel"), Text("LabelTip"), Text("LabelAttribute0"), Text("LabelAttribute0Value")));
 		Assert.Equal(level > 0 ? Color.yellow : Color.red, Node(go, "LabelSyncLevel").GetComponent<UILabel>().color);
 	}
+
+	[Fact]
+	public void AttributeRadarPutsEachEvaluateOnItsAxis()
+	{
+		EngineLoop.Reset();
+		var go = new GameObject("Radar");
+		var filter = go.AddComponent<MeshFilter>();
+		var radar = go.AddComponent<UIServantInfoGraphicsComponent>();
+		radar.init();
+		radar.SetData(new HeroStruct { HPEvaluate = 10, MagicEvaluate = 0, MagicDefenseEvaluate = 0, DodgeEvaluate = 5, PhysicEvaluate = 10, PhysicDefenseEvaluate = 0 });
+		var v = filter.mesh.vertices;
+		Assert.Equal(new Vector3(0, 76, 0), v[0]);          // 10 of 10 reaches the full length
+		Assert.Equal(new Vector3(0, -38, 0), v[3]);         // dodge, half
+		Assert.Equal(65.818f, v[4].x, 2);                   // physic axis, 30 degrees below the right
+		Assert.Equal(-38f, v[4].y, 3);
+		Assert.Equal(Vector3.zero, v[1]);
+		Assert.Equal(12, filter.mesh.triangles.Length);
+	}
 }
