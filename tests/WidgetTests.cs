@@ -157,4 +157,29 @@ public class WidgetTests
 		EngineLoop.Run(12);
 		Assert.Equal(0.4f, bar.value, 3);
 	}
+
+	[Theory]
+	[InlineData(true, true, 3012)]   // after the panel's draw calls: 3000 + 2 + 10
+	[InlineData(true, false, 3010)]
+	[InlineData(false, true, 10)]    // no panel: the offset alone
+	public void EffectRenderQueueSitsOnItsPanel(bool panel, bool reserved, int queue)
+	{
+		EngineLoop.Reset();
+		var root = new GameObject("Panel").AddComponent<UIPanel>();
+		root.drawCalls.Add(null);
+		root.drawCalls.Add(null);
+		var fx = new GameObject("Effect");
+		var mesh = fx.AddComponent<MeshRenderer>();
+		mesh.sharedMaterial = new Material((Shader)null);
+		var rq = fx.AddComponent<UIRenderQueue>();
+		rq.RenderRoot = panel ? root : null;
+		rq.UseReservedRenderQueue = reserved;
+		rq.renderQueue = 10;
+		EngineLoop.Step();
+		Assert.Equal(queue, mesh.material.renderQueue);
+		Assert.True(rq.enabled);        // keeps following the panel
+		rq.runOnlyOnce = true;
+		EngineLoop.Step();
+		Assert.False(rq.enabled);
+	}
 }
