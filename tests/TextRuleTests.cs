@@ -1,6 +1,6 @@
 using Xunit;
 
-// Text rules the windows show: name length, timers as text.
+// Text rules the windows show: role name length, skill text placeholders, timers as text.
 public class TextRuleTests
 {
 	[Fact]
@@ -22,5 +22,23 @@ public class TextRuleTests
 	public void MinuteTimerTextKeepsMinutesPastTheHour()
 	{
 		Assert.Equal("62:05", CommonTimerText.GetMinitAndSecod(3725));
+	}
+
+	[Theory]
+	[InlineData("ab12", 4)]
+	[InlineData("\u5f20\u4e09ab", 6)]   // each Chinese character counts two
+	[InlineData("a b!", 4)]
+	public void RoleNameLengthCountsChineseCharactersTwice(string name, int length)
+	{
+		Assert.Equal(length, CommonRegexText.GetStringLength(name));
+	}
+
+	[Fact]
+	public void SkillTextPlaceholdersAreRenumberedByTheirSortedDistinctKeys()
+	{
+		var keys = new System.Collections.Generic.List<string>();
+		string format = CommonRegexText.TryReplaceRegexsWithoutDoulicate("Deals {300}, then {120} and {300}", "\\{[0-9]+\\}", ref keys);
+		Assert.Equal("Deals {1}, then {0} and {1}", format);
+		Assert.Equal(new[] { "120", "300" }, keys);
 	}
 }
