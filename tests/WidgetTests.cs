@@ -182,4 +182,22 @@ public class WidgetTests
 		EngineLoop.Step();
 		Assert.False(rq.enabled);
 	}
+
+	[Fact]
+	public void MainMenuButtonsOpenAndHideInCascadeByIndex()
+	{
+		EngineLoop.Reset();
+		var go = new GameObject("BtnBag");
+		go.SetActive(false);
+		var btn = go.AddComponent<UIMainMenuBtnComponent>();
+		btn.StartOpenAnimation(2);      // waits 0.2 s, then grows in 0.2 s
+		Assert.True(go.activeSelf);
+		EngineLoop.Run(5);
+		Assert.Equal(Vector3.zero, go.transform.localScale);
+		EngineLoop.Run(10);
+		Assert.Equal(Vector3.one, go.transform.localScale);
+		btn.StartHideAnimation(0);
+		EngineLoop.Run(10);
+		Assert.Equal(Vector3.zero, go.transform.localScale);
+	}
 }
