@@ -236,7 +236,10 @@ public enum ItemType
     /// <summary>
     /// Value 19, the count of item types.
     /// </summary>
-    TOTAL
+    TOTAL,
+    ITEM_TYPE_SKILLBOOK,
+    ITEM_TYPE_MATERIAL,
+    ITEM_TYPE_RIDESTONE
 }
 #endregion
 #region Client/Level/AutoMonsterMgr.h

@@ -44,6 +44,14 @@ public class UIGrid : MonoBehaviour
 		return list;
 	}
 
+	/// Puts the transform under the grid and lays the grid out again.
+	public void AddChild(Transform trans)
+	{
+		if (trans == null) return;
+		trans.parent = transform;
+		Reposition();
+	}
+
 	public Transform GetChild(int index)
 	{
 		List<Transform> list = GetChildList();

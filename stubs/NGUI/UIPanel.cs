@@ -114,6 +114,12 @@ public class UIPanel : UIRect
 	public bool ConstrainTargetToBounds(Transform target, bool immediate)
 	{
 		Bounds b = NGUIMath.CalculateRelativeWidgetBounds(cachedTransform, target);
+		return ConstrainTargetToBounds(target, ref b, immediate);
+	}
+
+	/// The same with the target's bounds given by the caller (relative to the panel).
+	public bool ConstrainTargetToBounds(Transform target, ref Bounds b, bool immediate)
+	{
 		Vector3 offset = CalculateConstrainOffset(b.min, b.max);
 		if (offset.sqrMagnitude <= 0f) return false;
 		offset = cachedTransform.TransformVector(offset);
