@@ -9,7 +9,7 @@ namespace UnityEngine
         public const float PI = 3.14159265358979f;
         public const float Infinity = float.PositiveInfinity;
         internal const float NegativeInfinity = float.NegativeInfinity;
-        internal const float Deg2Rad = PI / 180f;
+        public const float Deg2Rad = PI / 180f;
         public const float Rad2Deg = 180f / PI;
         public static readonly float Epsilon = float.Epsilon;
         public static float Sin(float f) => (float)Math.Sin(f);
@@ -18,7 +18,7 @@ namespace UnityEngine
         internal static float Asin(float f) => (float)Math.Asin(f);
         public static float Acos(float f) => (float)Math.Acos(f);
         public static float Atan(float f) => (float)Math.Atan(f);
-        internal static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
+        public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
         public static float Sqrt(float f) => (float)Math.Sqrt(f);
         public static float Abs(float f) => Math.Abs(f);
         public static int Abs(int v) => Math.Abs(v);
