@@ -35,4 +35,169 @@ public class WidgetTests
 		EngineLoop.Run(10);
 		Assert.True(wait.isCmp);
 	}
+
+	[Fact]
+	public void TrialInfoFilledWhileClosedShowsItsTextAndItsBackClickCloses()
+	{
+		EngineLoop.Reset();
+		var go = new GameObject("TrialInfo");
+		go.SetActive(false);
+		foreach (var n in new[] { "Content", "Type", "Title" }) new GameObject(n).AddComponent<UILabel>().transform.parent = go.transform;
+		new GameObject("BG1").transform.parent = go.transform;
+		var info = go.AddComponent<UITrialInfo>();
+		info.SetData("T", "Boss", "Beat it");
+		go.SetActive(true);
+		Assert.Equal("Beat it", go.transform.Find("Content").GetComponent<UILabel>().text);
+		Assert.Equal("T", go.transform.Find("Title").GetComponent<UILabel>().text);
+		UICamera.Notify(go.transform.Find("BG1").gameObject, "OnClick", null);
+		Assert.False(go.activeSelf);
+	}
+
+	[Fact]
+	public void SweepItemsPopInOneAfterAnotherByIndex()
+	{
+		EngineLoop.Reset();
+		var items = new UILevelSweepItemComponent[2];
+		for (int i = 0; i < 2; i++)
+		{
+			var go = new GameObject("sweep" + i);
+			go.transform.localScale = Vector3.one * 2f;
+			items[i] = go.AddComponent<UILevelSweepItemComponent>();
+			items[i].init();
+			items[i].SetData(i * 3); // index 3 waits 0.45 s
+		}
+		EngineLoop.Run(9);
+		Assert.Equal(Vector3.one * 2f, items[0].transform.localScale);
+		Assert.Equal(Vector3.zero, items[1].transform.localScale);
+		EngineLoop.Run(12);
+		Assert.Equal(Vector3.one * 2f, items[1].transform.localScale);
+	}
+
+	[Theory]
+	[InlineData(BaseCommonItemEnum.Item, "sword_icon")]
+	[InlineData(BaseCommonItemEnum.JinBi, "jinbi70")]
+	[InlineData(BaseCommonItemEnum.EXP, "tili70")]
+	[InlineData(BaseCommonItemEnum.Hero, "jinbi70")]
+	public void RewardIconShowsItsKindAndItsClickGivesItsData(BaseCommonItemEnum kind, string sprite)
+	{
+		EngineLoop.Reset();
+		var go = new GameObject("Reward");
+		var icon = new GameObject("Icon");
+		icon.transform.parent = go.transform;
+		icon.AddComponent<UISprite>();
+		var reward = go.AddComponent<BaseRewardItem>();
+		reward.Init();
+		Assert.False(icon.activeSelf);
+		object data = new ItemStruct { m_ItemIcon = "sword_icon" }, clicked = null;
+		reward.OnIconClick = d => clicked = d;
+		reward.SetData(kind, data);
+		Assert.Equal(sprite, icon.GetComponent<UISprite>().spriteName);
+		UICamera.Notify(icon, "OnClick", null);
+		Assert.Same(data, clicked);
+	}
+
+	[Fact]
+	public void TowerBuffShowsItsPercentAndItsTipWhileHeld()
+	{
+		GameData.Use();
+		var grid = new GameObject("Grid");
+		grid.transform.localPosition = new Vector3(100, 0, 0);
+		var go = new GameObject("Buff");
+		go.transform.parent = grid.transform;
+		go.transform.localPosition = new Vector3(50, 0, 0);
+		new GameObject("Label").AddComponent<UILabel>().transform.parent = go.transform;
+		new GameObject("IconTexture").AddComponent<UITexture>().transform.parent = go.transform;
+		var tip = new GameObject("Tip");
+		new GameObject("DesclLabel").AddComponent<UILabel>().transform.parent = tip.transform;
+		tip.SetActive(false);
+		var buff = go.AddComponent<UITowerBattleBuffItemComponent>();
+		buff.init(tip);
+		buff.SetData(new CraftHaveBuffer { BufferValue = 1500, ShowBufferID = 4 });
+		Assert.Equal("15%", go.transform.Find("Label").GetComponent<UILabel>().text);
+		UICamera.Notify(go, "OnPress", true);
+		Assert.True(tip.activeSelf);
+		Assert.Equal("Attack +15%", tip.transform.Find("DesclLabel").GetComponent<UILabel>().text);
+		Assert.Equal(new Vector3(2, -60, 0), tip.transform.localPosition);
+		UICamera.Notify(go, "OnPress", false);
+		Assert.False(tip.activeSelf);
+	}
+
+	[Theory]
+	[InlineData(6, "gold", "+50", "+70")]  // gold counts up with a plus
+	[InlineData(9, "gem", "50", "70")]
+	public void SweepResourceShowsItsItemIconAndRunningCount(int item, string icon, string first, string after)
+	{
+		GameData.Use();
+		var go = new GameObject("Asset");
+		new GameObject("Icon").AddComponent<UISprite>().transform.parent = go.transform;
+		new GameObject("Label").AddComponent<UILabel>().transform.parent = go.transform;
+		var asset = go.AddComponent<UILevelSweepAssetComponent>();
+		asset.init();
+		asset.SetData(item, 50);
+		var label = go.transform.Find("Label").GetComponent<UILabel>();
+		Assert.Equal(icon, go.transform.Find("Icon").GetComponent<UISprite>().spriteName);
+		Assert.Equal(first, label.text);
+		asset.updateCount(20);
+		Assert.Equal(after, label.text);
+	}
+
+	[Fact]
+	public void TowerHeroHpBarSlidesToItsNewValue()
+	{
+		EngineLoop.Reset();
+		var go = new GameObject("Hero");
+		var bar = new GameObject("ExpContainer").AddComponent<UIProgressBar>();
+		bar.transform.parent = go.transform;
+		var hp = go.AddComponent<UITowerBuffEffectHpComponent>();
+		hp.init();
+		hp.SetData(1f, 0.4f);
+		Assert.Equal(1f, bar.value);
+		EngineLoop.Run(8);
+		Assert.InRange(bar.value, 0.41f, 0.99f);
+		EngineLoop.Run(12);
+		Assert.Equal(0.4f, bar.value, 3);
+	}
+
+	[Theory]
+	[InlineData(true, true, 3012)]   // after the panel's draw calls: 3000 + 2 + 10
+	[InlineData(true, false, 3010)]
+	[InlineData(false, true, 10)]    // no panel: the offset alone
+	public void EffectRenderQueueSitsOnItsPanel(bool panel, bool reserved, int queue)
+	{
+		EngineLoop.Reset();
+		var root = new GameObject("Panel").AddComponent<UIPanel>();
+		root.drawCalls.Add(null);
+		root.drawCalls.Add(null);
+		var fx = new GameObject("Effect");
+		var mesh = fx.AddComponent<MeshRenderer>();
+		mesh.sharedMaterial = new Material((Shader)null);
+		var rq = fx.AddComponent<UIRenderQueue>();
+		rq.RenderRoot = panel ? root : null;
+		rq.UseReservedRenderQueue = reserved;
+		rq.renderQueue = 10;
+		EngineLoop.Step();
+		Assert.Equal(queue, mesh.material.renderQueue);
+		Assert.True(rq.enabled);        // keeps following the panel
+		rq.runOnlyOnce = true;
+		EngineLoop.Step();
+		Assert.False(rq.enabled);
+	}
+
+	[Fact]
+	public void MainMenuButtonsOpenAndHideInCascadeByIndex()
+	{
+		EngineLoop.Reset();
+		var go = new GameObject("BtnBag");
+		go.SetActive(false);
+		var btn = go.AddComponent<UIMainMenuBtnComponent>();
+		btn.StartOpenAnimation(2);      // waits 0.2 s, then grows in 0.2 s
+		Assert.True(go.activeSelf);
+		EngineLoop.Run(5);
+		Assert.Equal(Vector3.zero, go.transform.localScale);
+		EngineLoop.Run(10);
+		Assert.Equal(Vector3.one, go.transform.localScale);
+		btn.StartHideAnimation(0);
+		EngineLoop.Run(10);
+		Assert.Equal(Vector3.zero, go.transform.localScale);
+	}
 }
