@@ -111,7 +111,7 @@ namespace UnityEngine
                 var words = Split(comp.Trim(), ' ');
                 if (words.Count == 0 || words[0].Length == 0) continue;
                 var type = EngineLoop.FindType(words[0]);
-                if (type == null || !typeof(Component).IsAssignableFrom(type)) throw new FormatException("no component type '" + words[0] + "'");
+                if (type == null || !typeof(Component).IsAssignableFrom(type)) { Debug.LogError("view of " + go.name + ": no component type '" + words[0] + "'; the object is kept without it"); continue; }
                 var c = type == typeof(Transform) ? go.transform : go.GetComponent(type) ?? go.AddComponent(type);
                 for (int i = 1; i < words.Count; i++)
                 {
