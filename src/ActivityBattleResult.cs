@@ -5,6 +5,6 @@ public class ActivityBattleResult
 {
     public Int32 ComplateCount;
     public Int32 AddTeamExp;
-    public List<UInt32> BattleDropItemList = new List<UInt32>();
+    public List<BattleDropProperty> BattleDropItemList = new List<BattleDropProperty>();
     public Int32 FightResult;
 }

@@ -8,7 +8,7 @@ public static class ActivityBattleResultSerializer
 	{
 		OS.Append(value.ComplateCount);
 		OS.Append(value.AddTeamExp);
-		UInt32Serializer.Append(OS, value.BattleDropItemList);
+		BattleDropPropertySerializer.Append(OS, value.BattleDropItemList);
 		OS.Append(value.FightResult);
 	}
 
@@ -17,7 +17,7 @@ public static class ActivityBattleResultSerializer
 		value = new ActivityBattleResult();
 		if (!IS.Read(out value.ComplateCount)) return false;
 		if (!IS.Read(out value.AddTeamExp)) return false;
-		if (!UInt32Serializer.Read(IS, out value.BattleDropItemList)) return false;
+		if (!BattleDropPropertySerializer.Read(IS, out value.BattleDropItemList)) return false;
 		if (!IS.Read(out value.FightResult)) return false;
 		return true;
 	}

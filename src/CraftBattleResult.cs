@@ -9,5 +9,5 @@ public class CraftBattleResult
     public Int32 DefaultRewardStar;
     public Int32 ConditonRewardStar;
     public Int32 FightResult;
-    public List<UInt32> TreasureItemsList = new List<UInt32>();
+    public List<RewardItems> TreasureItemsList = new List<RewardItems>();
 }

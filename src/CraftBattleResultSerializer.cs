@@ -12,7 +12,7 @@ public static class CraftBattleResultSerializer
 		OS.Append(value.DefaultRewardStar);
 		OS.Append(value.ConditonRewardStar);
 		OS.Append(value.FightResult);
-		UInt32Serializer.Append(OS, value.TreasureItemsList);
+		RewardItemsSerializer.Append(OS, value.TreasureItemsList);
 	}
 
 	public static bool Read(ViIStream IS, out CraftBattleResult value)
@@ -24,7 +24,7 @@ public static class CraftBattleResultSerializer
 		if (!IS.Read(out value.DefaultRewardStar)) return false;
 		if (!IS.Read(out value.ConditonRewardStar)) return false;
 		if (!IS.Read(out value.FightResult)) return false;
-		if (!UInt32Serializer.Read(IS, out value.TreasureItemsList)) return false;
+		if (!RewardItemsSerializer.Read(IS, out value.TreasureItemsList)) return false;
 		return true;
 	}
 
