@@ -1,7 +1,0 @@
-public class GameBattleProperty
-{
-    public enum BattleFaction
-    {
-        enFriendFaction,
-    }
-}
