@@ -71,7 +71,7 @@ public class UIServantRankPanelComponent : MonoBehaviour
         {
             init();
         }
-        uint CurrLevel = servantInPlayerProperty.HeroRank;
+        uint CurrLevel = (uint)servantInPlayerProperty.HeroRank;
         uint NextLevel = CurrLevel +1;
         // At or past the last rank listed in the limit table, the next rank shown equals the
         // current one.
