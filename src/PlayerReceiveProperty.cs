@@ -158,7 +158,7 @@ public class PlayerReceiveProperty : ViReceiveDataNode
     public ViReceiveDataDictionary<ViStreamUInt32, UInt32, ReceiveDataUInt8Property, ReceiveDataUInt8Property> VipWeekBuyList;
     public ViReceiveDataDictionary<ViStreamUInt32, UInt32, ReceiveDataWeChatShareProperty, ReceiveDataWeChatShareProperty> WeChatSharePropertyList;
     public ViReceiveDataDictionary<ViStreamUInt32, UInt32, ReceiveDataTaskProperty, TaskProperty> WeekTaskPropertyList;
-    public ViReceiveDataInt64 WenQuXingTime;
+    public ViReceiveDataUInt64 WenQuXingTime;
     public ViReceiveDataArray<ReceiveDataWuDaoEnemyProperty, WuDaoEnemyProperty> WuDaoEnemyList;
     public ViReceiveDataInt32 WuDaoScreen;
     public ViReceiveDataUInt32 WudaoCreateEnemyID;
@@ -174,7 +174,7 @@ public class PlayerReceiveProperty : ViReceiveDataNode
     public ViReceiveDataInt32 WulinDetailScore;
     public ViReceiveDataDictionary<ViStreamUInt32, UInt32, ReceiveDataUInt8Property, ReceiveDataUInt8Property> WulinMasterScoreRewardList;
     public ViReceiveDataInt32 XianYu;
-    public ViReceiveDataInt32 YuanBao;
+    public ViReceiveDataUInt32 YuanBao;
     public ViReceiveDataInt32 ZhenQi;
     public ViReceiveDataInt32 ZhenqiBuyCount;
 }
