@@ -4,6 +4,17 @@ using UnityEngine;
 
 public class UIJiangHuLobbyMainComp : BaseSubPanelComp
 {
+    /// <summary>
+    /// Adventure kinds the NPC talk window compares AdventureStruct.VentureType with: an adventure
+    /// under way, and a treasure box (its DataID names an AdvantureTreasureBoxStruct row). The
+    /// numbers of the adventure table are not known here; these follow declaration order.
+    /// </summary>
+    public enum ComrecType
+    {
+        VENTURE,
+        BOX,
+    }
+
     public static bool LastDualFightWin = false;
     public GameObject AnchorBottomRight;
     public GameObject AnchorTopLeft;
