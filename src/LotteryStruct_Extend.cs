@@ -12,4 +12,15 @@ public static class LotteryStruct_Extend
 		}
 		return XLUtils.GetItemName((int)node.ItemID, (GameItemType)node.ItemType.Value);
 	}
+
+	// What a draw of this lottery is paid with: the friend draw with friend points, every other
+	// draw with YuanBao (as the draw reward window charges them).
+	public static CostType GetCostType(this LotteryStruct lottery)
+	{
+		if (lottery.DropType == (int)DrawCardDAL.DropType.DropType_FRIEND)
+		{
+			return CostType.FriendPoint;
+		}
+		return CostType.Diamand;
+	}
 }
