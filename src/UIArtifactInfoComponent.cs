@@ -88,7 +88,7 @@ public class UIArtifactInfoComponent : BaseSubPanelComp
 	{
 		// equipType is read but never used to filter, so every hero with a nonzero ID is listed.
 		MentalBookStruct temp = ViSealedDB<MentalBookStruct>.Data(_GetData().ItemTemplate);
-		int equipType = temp.EquipType;
+		int equipType = temp.PostionType.Value;
 		List<uint> heroIdList = new List<uint>();
 		foreach (HeroStruct data in ViSealedDB<HeroStruct>.Datas)
 		{

@@ -94,7 +94,7 @@ public class UIDrawCardStoreItemComponent : MonoBehaviour
         {
             ItemStruct itemStruct = ViSealedDB<ItemStruct>.Data(itemId);
             NameLabel.text = string.Format(ViSealedDB<UITextStruct>.Data(1851).Name, ViSealedDB<ColorStruct>.Data(UICommonItemHeadComponent.ConvertRankToColorRank(itemStruct.m_ItemRank)).ColorFormatStr, itemStruct.Name);
-            if (itemStruct.m_ItemType.Value == (byte)ItemStruct.ITEM_TYPE.EQUIP_CHIP)
+            if (itemStruct.m_ItemType.Value == (byte)ItemType.ITEM_TYPE_EQUIP_CHIP)
             {
                 EquipStruct equipStruct = ViSealedDB<EquipStruct>.Data(itemStruct.m_ComposeID);
                 int curCount = LocalPlayerControler.Instance.GetItemCount((uint)itemStruct.ID, GameItemType.GAME_ITEM_TYPE_ITEM);
@@ -104,7 +104,7 @@ public class UIDrawCardStoreItemComponent : MonoBehaviour
                 CountLabel.text = string.Format(ViSealedDB<UITextStruct>.Data(1582).Name, curCount, needCount);
                 CountLabel.gameObject.SetActive(true);
             }
-            else if (itemStruct.m_ItemType.Value == (byte)ItemStruct.ITEM_TYPE.HERO_CHIP)
+            else if (itemStruct.m_ItemType.Value == (byte)ItemType.ITEM_TYPE_HERO_CHIP)
             {
                 HeroStruct heroStruct = ViSealedDB<HeroStruct>.Data(itemStruct.m_ComposeID);
                 int curCount = LocalPlayerControler.Instance.GetItemCount((uint)heroStruct.ChipID.Value, GameItemType.GAME_ITEM_TYPE_ITEM);
