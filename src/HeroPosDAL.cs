@@ -146,12 +146,12 @@ public class HeroPosDAL
 
         _controlledID = heroID;
 
-        AllWndInstance.Instance.HPWndWndInstance.SetHPStyle(heroID, HPStyleEnum.Controlled);
+        AllWndInstance.Instance.HPWndWndInstance.SetHPStyle(heroID, (int)HPStyleEnum.Controlled);
     }
 
     public void SetUnControlled(ulong heroID)
     {
-        AllWndInstance.Instance.HPWndWndInstance.SetHPStyle(heroID, HPStyleEnum.UnControlled);
+        AllWndInstance.Instance.HPWndWndInstance.SetHPStyle(heroID, (int)HPStyleEnum.UnControlled);
     }
 
 

@@ -6,7 +6,8 @@ using System.Runtime.Serialization.Formatters.Binary;
 public class NPCTypeStruct : ViSealedData
 {
     /// <summary>
-    /// Values 1 to 21 are explicit; ESCORT and ESCORT_VEHICLE follow implicitly as 22 and 23.
+    /// Values 1 to 21 are explicit; ESCORT and ESCORT_VEHICLE follow implicitly as 22 and 23,
+    /// then the lobby's dynamically loaded kinds (USER to PLAY_DRAMA) as 24 to 35.
     /// </summary>
     public enum NPCType
     {
@@ -33,6 +34,18 @@ public class NPCTypeStruct : ViSealedData
         NPC_TYPE_CHALLENGE_XIAKE = 21,
         NPC_TYPE_ESCORT,      //押镖
         NPC_TYPE_ESCORT_VEHICLE, //镖车
+        NPC_TYPE_USER,
+        NPC_TYPE_GUIDE,
+        NPC_TYPE_PENDANT,
+        NPC_TYPE_TREE,
+        NPC_TYPE_BATTLE_SENIOR,
+        NPC_TYPE_BATTLE,
+        NPC_TYPE_OBSTACLE,
+        NPC_TYPE_TIDE,
+        NPC_TYPE_TOUR,
+        NPC_TYPE_BURIAL,
+        NPC_TYPE_DELIVER,
+        NPC_TYPE_PLAY_DRAMA,
     }
     public ViEnum32<NPCType> NPCTypeID;
     public string JiangHuNormalAnim;

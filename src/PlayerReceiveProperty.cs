@@ -30,7 +30,7 @@ public class PlayerReceiveProperty : ViReceiveDataNode
     public ViReceiveDataDictionary<ViStreamUInt16, UInt16, ReceiveDataMarketShopItemProperty, MarketShopItemProperty> BossShopItemList;
     public ViReceiveDataInt32 CasinoResetCount;
     public ViReceiveDataDictionary<ViStreamUInt32, UInt32, ReceiveDataChapterRewardProperty, ReceiveDataChapterRewardProperty> ChapterRewardPropertyList;
-    public ViReceiveDataDictionary<ViStreamUInt32, UInt32, ReceiveDataChatBannedProperty, ChatBannedProperty> ChatBannedPropertyList;
+    public ViReceiveDataDictionary<ViStreamUInt64, UInt64, ReceiveDataChatBannedProperty, ChatBannedProperty> ChatBannedPropertyList;
     public ViReceiveDataUInt32 CollectID;
     public ViReceiveDataInt32 CollectIndex;
     public ViReceiveDataInt32 CornucopiaDrawCount;
@@ -158,7 +158,7 @@ public class PlayerReceiveProperty : ViReceiveDataNode
     public ViReceiveDataDictionary<ViStreamUInt32, UInt32, ReceiveDataUInt8Property, ReceiveDataUInt8Property> VipWeekBuyList;
     public ViReceiveDataDictionary<ViStreamUInt32, UInt32, ReceiveDataWeChatShareProperty, ReceiveDataWeChatShareProperty> WeChatSharePropertyList;
     public ViReceiveDataDictionary<ViStreamUInt32, UInt32, ReceiveDataTaskProperty, TaskProperty> WeekTaskPropertyList;
-    public ViReceiveDataInt64 WenQuXingTime;
+    public ViReceiveDataUInt64 WenQuXingTime;
     public ViReceiveDataArray<ReceiveDataWuDaoEnemyProperty, WuDaoEnemyProperty> WuDaoEnemyList;
     public ViReceiveDataInt32 WuDaoScreen;
     public ViReceiveDataUInt32 WudaoCreateEnemyID;

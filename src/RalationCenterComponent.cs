@@ -1200,7 +1200,7 @@ public class RalationCenterComponent : MonoBehaviour
 
         if (mPro.IntimateExp < tempSkill.LevelUpNodeList.Length)
         {
-            if (tempSkill.LevelUpNodeList[mPro.IntimateExp].NeedGouYu <= Player.LocalPlayer.Property.XianYu.Value)
+            if (tempSkill.LevelUpNodeList[(int)mPro.IntimateExp].NeedGouYu <= Player.LocalPlayer.Property.XianYu.Value)
             {
                 return true;
             }
