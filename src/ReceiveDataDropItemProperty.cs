@@ -6,7 +6,7 @@ public class ReceiveDataDropItemProperty : ViReceiveDataNode
     public ViReceiveDataInt32 HotAccumulateCount;
     public ViReceiveDataInt32 LeftCount;
     public ViReceiveDataInt32 LeftFreeCount;
-    public ViReceiveDataInt64 NextRecoverTime;
+    public ViReceiveDataUInt64 NextRecoverTime;
 
     /// <summary>
     /// A plain copy of the node's current values.

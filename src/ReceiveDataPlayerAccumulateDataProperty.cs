@@ -1,4 +1,4 @@
 public class ReceiveDataPlayerAccumulateDataProperty : ViReceiveDataNode
 {
-    public ViReceiveDataInt32 TotalAccumulateValue;
+    public ViReceiveDataUInt32 TotalAccumulateValue;
 }

@@ -1,4 +1,4 @@
 public class ReceiveDataRechargeExchangeProperty : ViReceiveDataNode
 {
-    public ViReceiveDataInt64 ExchangeTime;
+    public ViReceiveDataInt32 ExchangeTime;
 }

@@ -2,8 +2,8 @@ using System;
 
 public class RechargeFestivalNode
 {
-    public Int32 GetItems;
+    public NeedItemsList GetItems = new NeedItemsList();
     public UInt32 ID;
-    public Int32 NeedItems;
+    public NeedItemsList NeedItems = new NeedItemsList();
     public Int32 Times;
 }

@@ -9,6 +9,6 @@ public class RechargeFestivalProperty
     public string Icon;
     public string IconNote;
     public string Picture;
-    public Int32 StartEnd;
-    public string StartTime;
+    public Int64 StartEnd;
+    public Int64 StartTime;
 }

@@ -35,6 +35,14 @@ public class SceneInterface
         get { return SceneRoot != null ? mMainPanel : null; }
     }
 
+    /// <summary>
+    /// The transform of the scene's root object.
+    /// </summary>
+    protected Transform transform
+    {
+        get { return SceneRoot.transform; }
+    }
+
     public SceneInterface(string _sceneName)
     {
         mSceneName = _sceneName;

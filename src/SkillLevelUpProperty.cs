@@ -2,6 +2,6 @@ using System;
 
 public class SkillLevelUpProperty
 {
-    public Int32 DestLevel;
-    public UInt32 SlotID;
+    public UInt32 DestLevel;
+    public Byte SlotID;
 }

@@ -14,6 +14,7 @@ public class ActivitySpace : ViSealedData
         ACTIVITY_TYPE_ENTER_POISON,
         ACTIVITY_TYPE_FIGHT_BOSS,
         ACTIVITY_TYPE_GOUYU,
+        ACTIVITY_TYPE_LIANJINTA,
         
     }
 

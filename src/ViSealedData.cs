@@ -9,6 +9,8 @@ public class ViSealedData
 	public Int32 ID;
 	public string Name = string.Empty;
 	public string Note = string.Empty;
+	// Whether the row is in force; rows the server sends (activities) set it, table rows keep NONE.
+	public ViEnum32<ViSealDataState> State;
 
 	public override string ToString() { return GetType().Name + "(" + ID + ")"; }
 }

@@ -32,6 +32,14 @@ public class WeaponEffectController : MonoBehaviour
         DisplaySuiteEffect(_root, _hero, SuiteRankEffect.ConvertRankToEffectLadder(_suiteRank));
     }
 
+    /// <summary>
+    /// A monster model shows the weapon and suite effects its table row gives.
+    /// </summary>
+    public static void CheckWeaponSuiteEffect(GameObject _root, MonsterBasic _monster, bool _uiMode)
+    {
+        CheckWeaponSuiteEffect(_root, null, _monster.WeaponEffectRank, _monster.SuitEffectRank, _uiMode);
+    }
+
     public static void DisplayHeroWeaponEffect(GameObject _root, HeroStruct _hero, WeaponStarEffect.EffectLadder _ladder)
     {
         WeaponEffectController _controller = Get(_root);

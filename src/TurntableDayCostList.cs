@@ -1,0 +1,23 @@
+/// <summary>
+/// The turntable's daily spend tiers, a fixed number of them (COUNT).
+/// </summary>
+public class TurntableDayCostList
+{
+    public const int COUNT = 2;
+
+    public TurntableDayCostNode Element0 = new TurntableDayCostNode();
+    public TurntableDayCostNode Element1 = new TurntableDayCostNode();
+
+    public TurntableDayCostNode this[int index]
+    {
+        get
+        {
+            switch (index)
+            {
+                case 0: return Element0;
+                case 1: return Element1;
+                default: throw new System.IndexOutOfRangeException();
+            }
+        }
+    }
+}
