@@ -50,7 +50,7 @@ public class ReceiveDataServantInPlayerProperty : ViReceiveDataNode
             slot.MentalID = node.HeroMentalBookList[i].MentalID.Value;
             value.HeroMentalBookList.Add(slot);
         }
-        value.HeroRank = (UInt32)node.HeroRank.Value;
+        value.HeroRank = (Int32)node.HeroRank.Value;
         value.HeroStar = (Int32)node.HeroStar.Value;
         value.ID = (Int64)node.ID.Value;
         value.MagicProperty = (MagicProperty)node.MagicProperty;

@@ -12,7 +12,7 @@ public class ServantInPlayerProperty
     public List<UInt32Property> HeroFateList = new List<UInt32Property>();
     public Int32 HeroLevel;
     public List<ServantMental> HeroMentalBookList = new List<ServantMental>();
-    public UInt32 HeroRank;
+    public Int32 HeroRank;
     public Int32 HeroStar;
     public Int64 ID;
     public MagicProperty MagicProperty;
