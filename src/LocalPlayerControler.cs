@@ -602,7 +602,7 @@ class LocalPlayerControler
             // Friend-battle spaces read stars from the friendship that the relation component
             // currently has selected, indexed by its selected space.
             FriendshipProperty friend = Instance.GetFriendByid(UIRalationComponent.id);
-            return friend.StoreSpaceStarList[UIRalationComponent.SpaceId];
+            return (int)friend.StoreSpaceStarList[UIRalationComponent.SpaceId];
         }
         else
         {
