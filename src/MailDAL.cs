@@ -58,14 +58,14 @@ public static class MailDAL
 	}
 
 	// The item type of the mail's first attachment; 0 when the mail or the attachment is missing.
-	public static BaseCommonItemEnum GetFirstItemType(ulong id)
+	public static int GetFirstItemType(ulong id)
 	{
 		ReceiveDataEmaiProperty data = null;
 		if (!GetMailData(id, ref data) || data.AttachItemList == null || data.AttachItemList.Count == 0)
 		{
 			return 0;
 		}
-		return (BaseCommonItemEnum)data.AttachItemList[0].ItemType.Value;
+		return (int)data.AttachItemList[0].ItemType.Value;
 	}
 
 	// The body of a mail whose text is made from its parameter.

@@ -12,8 +12,8 @@ public class MissionManager : MonoBehaviour
 	public static int DualCountOnDualMission = 0;
 
 	MissionUnit _currentMission;
-	int _currentChallengeNPCId;
-	Dictionary<int, bool> _treasureBoxNPCVisible = new Dictionary<int, bool>();
+	uint _currentChallengeNPCId;
+	Dictionary<uint, bool> _treasureBoxNPCVisible = new Dictionary<uint, bool>();
 
 	public MissionUnit CurrentMission
 	{
@@ -121,13 +121,13 @@ public class MissionManager : MonoBehaviour
 		CurrentWenQuXingTime = 0;
 	}
 
-	public void SetCurrentChallengeNPCId(int npcId)
+	public void SetCurrentChallengeNPCId(uint npcId)
 	{
 		_currentChallengeNPCId = npcId;
 	}
 
 	// Shows or hides a treasure box NPC of the lobby.
-	public void ToggleTreasureBoxNPC(int npcId, bool visible)
+	public void ToggleTreasureBoxNPC(uint npcId, bool visible)
 	{
 		_treasureBoxNPCVisible[npcId] = visible;
 		iCharacterControllerBaseInterface npc = GameWorld.Instance.GetCharacter((ulong)npcId);

@@ -1063,11 +1063,11 @@ public class PlayerCellInvoker
 		Begin(entity, 197);
 		entity.RPC.SendMessage(0);
 	}
-	public static void PlayerRequestRechargeFestivalExchange(Player entity, uint rid, uint count)
+	public static void PlayerRequestRechargeFestivalExchange(Player entity, int rid, int count)
 	{
 		Begin(entity, 198);
-		Int32Serializer.Append(entity.RPC.OS, (Int32)rid);
-		Int32Serializer.Append(entity.RPC.OS, (Int32)count);
+		Int32Serializer.Append(entity.RPC.OS, rid);
+		Int32Serializer.Append(entity.RPC.OS, count);
 		entity.RPC.SendMessage(0);
 	}
 	public static void PlayerRequestRechargeShopData(Player entity)

@@ -158,7 +158,7 @@ public class PlayerReceiveProperty : ViReceiveDataNode
     public ViReceiveDataDictionary<ViStreamUInt32, UInt32, ReceiveDataUInt8Property, ReceiveDataUInt8Property> VipWeekBuyList;
     public ViReceiveDataDictionary<ViStreamUInt32, UInt32, ReceiveDataWeChatShareProperty, ReceiveDataWeChatShareProperty> WeChatSharePropertyList;
     public ViReceiveDataDictionary<ViStreamUInt32, UInt32, ReceiveDataTaskProperty, TaskProperty> WeekTaskPropertyList;
-    public ViReceiveDataUInt64 WenQuXingTime;
+    public ViReceiveDataInt64 WenQuXingTime;
     public ViReceiveDataArray<ReceiveDataWuDaoEnemyProperty, WuDaoEnemyProperty> WuDaoEnemyList;
     public ViReceiveDataInt32 WuDaoScreen;
     public ViReceiveDataUInt32 WudaoCreateEnemyID;

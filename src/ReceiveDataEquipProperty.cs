@@ -2,9 +2,9 @@ using System;
 
 public class ReceiveDataEquipProperty : ViReceiveDataNode
 {
-    public ViReceiveDataUInt32 EquipHero;
+    public ViReceiveDataInt32 EquipHero;
     public ViReceiveDataUInt32 EquipID;
-    public ViReceiveDataUInt32 FightPower;
+    public ViReceiveDataInt32 FightPower;
     public ViReceiveDataInt32 GoldCost;
     public ViReceiveDataInt32 StarLevel;
     public ViReceiveDataInt32 StrengthLevel;

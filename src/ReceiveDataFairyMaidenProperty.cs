@@ -2,7 +2,7 @@ public class ReceiveDataFairyMaidenProperty : ViReceiveDataNode
 {
     public ViReceiveDataUInt32 BoxID;
     public ViReceiveDataInt32 BuySingleCount;
-    public ViReceiveDataUInt64 PictureData;
-    public ViReceiveDataInt32 PictureID;
+    public ViReceiveDataString PictureData;
+    public ViReceiveDataString PictureID;
     public ViReceiveDataInt32 RefreshCount;
 }

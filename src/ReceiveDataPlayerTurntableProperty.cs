@@ -1,8 +1,8 @@
 public class ReceiveDataPlayerTurntableProperty : ViReceiveDataNode
 {
-    public ViReceiveDataUInt32 DayCostYuanBao;
+    public ViReceiveDataInt32 DayCostYuanBao;
     public ViReceiveDataInt32 PrizeState;
-    public ViReceiveDataUInt32 Score;
-    public ViReceiveDataUInt32 TotalCostYuanBao;
-    public ViReceiveDataUInt32 TurnTimes;
+    public ViReceiveDataInt32 Score;
+    public ViReceiveDataInt32 TotalCostYuanBao;
+    public ViReceiveDataInt32 TurnTimes;
 }

@@ -1,4 +1,4 @@
 public class ReceiveDataRechargeExchangeProperty : ViReceiveDataNode
 {
-    public ViReceiveDataInt32 ExchangeTime;
+    public ViReceiveDataInt64 ExchangeTime;
 }

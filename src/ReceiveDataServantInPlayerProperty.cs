@@ -44,12 +44,6 @@ public class ReceiveDataServantInPlayerProperty : ViReceiveDataNode
             value.HeroFateList.Add((UInt32Property)element.Property);
         }
         value.HeroLevel = (Int32)node.HeroLevel.Value;
-        for (int i = 0; i < ReceiveDataMentalBookList.Count; ++i)
-        {
-            ServantMental slot = new ServantMental();
-            slot.MentalID = node.HeroMentalBookList[i].MentalID.Value;
-            value.HeroMentalBookList.Add(slot);
-        }
         value.HeroRank = (Int32)node.HeroRank.Value;
         value.HeroStar = (Int32)node.HeroStar.Value;
         value.ID = (Int64)node.ID.Value;
@@ -58,12 +52,9 @@ public class ReceiveDataServantInPlayerProperty : ViReceiveDataNode
         {
             value.PlantPropertyList.Add((PlantProperty)element.Property);
         }
-        int spellSlot = 0;
         foreach (ViReceiveDataArrayNode<ReceiveDataUInt32Property> element in node.SpellPropertyList.Array)
         {
-            if (spellSlot >= ServantSpellList.COUNT)
-                break;
-            value.SpellPropertyList[spellSlot++] = (Int32)element.Property.Value.Value;
+            value.SpellPropertyList.Add((Int32)element.Property.Value.Value);
         }
         value.TemplateID = (UInt32)node.TemplateID.Value;
         return value;

@@ -10,7 +10,7 @@ public class ReceiveDataWuDaoEnemyProperty : ViReceiveDataNode
     public static implicit operator WuDaoEnemyProperty(ReceiveDataWuDaoEnemyProperty node)
     {
         WuDaoEnemyProperty value = new WuDaoEnemyProperty();
-        value.CurrentScreen = (UInt32)node.CurrentScreen.Value;
+        value.CurrentScreen = (Int32)node.CurrentScreen.Value;
         return value;
     }
 }

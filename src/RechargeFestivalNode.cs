@@ -2,8 +2,8 @@ using System;
 
 public class RechargeFestivalNode
 {
-    public NeedItemsList GetItems = new NeedItemsList();
+    public Int32 GetItems;
     public UInt32 ID;
-    public NeedItemsList NeedItems = new NeedItemsList();
+    public Int32 NeedItems;
     public Int32 Times;
 }

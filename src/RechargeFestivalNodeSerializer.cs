@@ -6,18 +6,18 @@ public static class RechargeFestivalNodeSerializer
 {
 	public static void Append(ViOStream OS, RechargeFestivalNode value)
 	{
-		NeedItemsListSerializer.Append(OS, value.GetItems);
+		OS.Append(value.GetItems);
 		OS.Append(value.ID);
-		NeedItemsListSerializer.Append(OS, value.NeedItems);
+		OS.Append(value.NeedItems);
 		OS.Append(value.Times);
 	}
 
 	public static bool Read(ViIStream IS, out RechargeFestivalNode value)
 	{
 		value = new RechargeFestivalNode();
-		if (!NeedItemsListSerializer.Read(IS, out value.GetItems)) return false;
+		if (!IS.Read(out value.GetItems)) return false;
 		if (!IS.Read(out value.ID)) return false;
-		if (!NeedItemsListSerializer.Read(IS, out value.NeedItems)) return false;
+		if (!IS.Read(out value.NeedItems)) return false;
 		if (!IS.Read(out value.Times)) return false;
 		return true;
 	}

@@ -9,6 +9,6 @@ public class RechargeFestivalProperty
     public string Icon;
     public string IconNote;
     public string Picture;
-    public Int64 StartEnd;
-    public Int64 StartTime;
+    public Int32 StartEnd;
+    public string StartTime;
 }

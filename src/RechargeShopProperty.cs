@@ -2,6 +2,6 @@ using System;
 
 public class RechargeShopProperty
 {
-    public Int64 EndTime;
-    public Int64 StartTime;
+    public string EndTime;
+    public string StartTime;
 }

@@ -60,14 +60,6 @@ public class LotteryStruct : ViSealedData
         public int ShowRewardID;
     }
 
-    /// <summary>
-    /// What a draw of this lottery is paid with: the friend-point draw (DrawCardDAL.DropType_FRIEND)
-    /// costs friend points, every other draw diamonds.
-    /// </summary>
-    public CostType GetCostType()
-    {
-        return DropType == (int)DrawCardDAL.DropType.DropType_FRIEND ? CostType.FriendPoint : CostType.Diamand;
-    }
 }
 
 public class SpecialRewardStruct : ViSealedData

@@ -11,13 +11,13 @@ public class ServantInPlayerProperty
     public Int32 HeroExp;
     public List<UInt32Property> HeroFateList = new List<UInt32Property>();
     public Int32 HeroLevel;
-    public List<ServantMental> HeroMentalBookList = new List<ServantMental>();
+    public List<UInt32> HeroMentalBookList = new List<UInt32>();
     public Int32 HeroRank;
     public Int32 HeroStar;
     public Int64 ID;
     public MagicProperty MagicProperty;
     public List<PlantProperty> PlantPropertyList = new List<PlantProperty>();
-    public ServantSpellList SpellPropertyList = new ServantSpellList();
+    public List<Int32> SpellPropertyList = new List<Int32>();
     public UInt32 TemplateID;
     public Int32 Value;
 }

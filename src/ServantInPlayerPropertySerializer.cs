@@ -14,13 +14,13 @@ public static class ServantInPlayerPropertySerializer
 		OS.Append(value.HeroExp);
 		UInt32PropertySerializer.Append(OS, value.HeroFateList);
 		OS.Append(value.HeroLevel);
-		ServantMentalSerializer.Append(OS, value.HeroMentalBookList);
+		UInt32Serializer.Append(OS, value.HeroMentalBookList);
 		OS.Append(value.HeroRank);
 		OS.Append(value.HeroStar);
 		OS.Append(value.ID);
 		MagicPropertySerializer.Append(OS, value.MagicProperty);
 		PlantPropertySerializer.Append(OS, value.PlantPropertyList);
-		ServantSpellListSerializer.Append(OS, value.SpellPropertyList);
+		Int32Serializer.Append(OS, value.SpellPropertyList);
 		OS.Append(value.TemplateID);
 		OS.Append(value.Value);
 	}
@@ -36,13 +36,13 @@ public static class ServantInPlayerPropertySerializer
 		if (!IS.Read(out value.HeroExp)) return false;
 		if (!UInt32PropertySerializer.Read(IS, out value.HeroFateList)) return false;
 		if (!IS.Read(out value.HeroLevel)) return false;
-		if (!ServantMentalSerializer.Read(IS, out value.HeroMentalBookList)) return false;
+		if (!UInt32Serializer.Read(IS, out value.HeroMentalBookList)) return false;
 		if (!IS.Read(out value.HeroRank)) return false;
 		if (!IS.Read(out value.HeroStar)) return false;
 		if (!IS.Read(out value.ID)) return false;
 		if (!MagicPropertySerializer.Read(IS, out value.MagicProperty)) return false;
 		if (!PlantPropertySerializer.Read(IS, out value.PlantPropertyList)) return false;
-		if (!ServantSpellListSerializer.Read(IS, out value.SpellPropertyList)) return false;
+		if (!Int32Serializer.Read(IS, out value.SpellPropertyList)) return false;
 		if (!IS.Read(out value.TemplateID)) return false;
 		if (!IS.Read(out value.Value)) return false;
 		return true;

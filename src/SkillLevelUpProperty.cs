@@ -2,6 +2,6 @@ using System;
 
 public class SkillLevelUpProperty
 {
-    public UInt32 DestLevel;
-    public Byte SlotID;
+    public Int32 DestLevel;
+    public UInt32 SlotID;
 }

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 
 public class TurntableDataProperty
 {
-    public UInt32 CostYuanBao;
-    public TurntableDayCostList DayCostList = new TurntableDayCostList();
+    public Int32 CostYuanBao;
+    public List<UInt32> DayCostList = new List<UInt32>();
     public UInt32 DropGroupID;
     public string PrizeEndTime;
     public string RankEndTime;

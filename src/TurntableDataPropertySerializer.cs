@@ -7,7 +7,7 @@ public static class TurntableDataPropertySerializer
 	public static void Append(ViOStream OS, TurntableDataProperty value)
 	{
 		OS.Append(value.CostYuanBao);
-		TurntableDayCostListSerializer.Append(OS, value.DayCostList);
+		UInt32Serializer.Append(OS, value.DayCostList);
 		OS.Append(value.DropGroupID);
 		OS.Append(value.PrizeEndTime);
 		OS.Append(value.RankEndTime);
@@ -21,7 +21,7 @@ public static class TurntableDataPropertySerializer
 	{
 		value = new TurntableDataProperty();
 		if (!IS.Read(out value.CostYuanBao)) return false;
-		if (!TurntableDayCostListSerializer.Read(IS, out value.DayCostList)) return false;
+		if (!UInt32Serializer.Read(IS, out value.DayCostList)) return false;
 		if (!IS.Read(out value.DropGroupID)) return false;
 		if (!IS.Read(out value.PrizeEndTime)) return false;
 		if (!IS.Read(out value.RankEndTime)) return false;
