@@ -80,4 +80,30 @@ public static class PlayerJudianInfo_Extend
 	{
 		return row == null ? EJudianLevel.Invalid : (EJudianLevel)row.StrongholdLevel;
 	}
+
+	// The row's daily rest window, when no stronghold can be attacked. Like the world boss window
+	// (UIWorldBossWnd), both ends are hundredths of a second into the server day, compared in
+	// seconds and both inclusive; a window whose end is before its begin runs past midnight.
+	public static bool IsInProtectTime(this StrongholdStruct row)
+	{
+		if (row == null)
+		{
+			return false;
+		}
+		int serverTime = (int)(ViTimerInstance.ServerTime % 8640000 / 100);
+		int begin = row.RestBeginTime / 100;
+		int end = row.RestEndTime / 100;
+		if (begin <= end)
+		{
+			return serverTime >= begin && serverTime <= end;
+		}
+		return serverTime >= begin || serverTime <= end;
+	}
+
+	// The rest window's ends as times of day (HH:MM:SS).
+	public static void GetProtectTimeString(this StrongholdStruct row, out string beginTime, out string endTime)
+	{
+		beginTime = row == null ? string.Empty : CommonTimerText.GetText(row.RestBeginTime / 100);
+		endTime = row == null ? string.Empty : CommonTimerText.GetText(row.RestEndTime / 100);
+	}
 }

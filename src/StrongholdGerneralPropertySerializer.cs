@@ -6,13 +6,15 @@ public static class StrongholdGerneralPropertySerializer
 {
 	public static void Append(ViOStream OS, StrongholdGerneralProperty value)
 	{
-
+		OS.Append(value.ID);
+		OS.Append(value.OutputPerHour);
 	}
 
 	public static bool Read(ViIStream IS, out StrongholdGerneralProperty value)
 	{
 		value = new StrongholdGerneralProperty();
-
+		if (!IS.Read(out value.ID)) return false;
+		if (!IS.Read(out value.OutputPerHour)) return false;
 		return true;
 	}
 

@@ -51,6 +51,45 @@ public struct StrongholdProperty
         return DurableLeft == 0;
     }
 
+    /// <summary>What a stronghold of this level yields an hour: the general figures the judian
+    /// window got for the level, 0 when it has none.</summary>
+    public int GetOutputPerHour()
+    {
+        UIJudianMainWnd wnd = AllWndInstance.Instance.JudianMainWnd;
+        StrongholdGerneralProperty general;
+        if (wnd == null || wnd.dictGeneral == null || !wnd.dictGeneral.TryGetValue(GetJudianLevel(), out general))
+        {
+            return 0;
+        }
+        return general.GetOutputPerHour();
+    }
+
+    /// <summary>The output gathered so far: production starts when the holding starts (the end
+    /// time less the row's TotalCanHoldTime seconds) and stops at the end time.</summary>
+    public int GetAccumedOutput_Realtime()
+    {
+        StrongholdStruct row = GetStrongholdStruct();
+        if (row == null)
+        {
+            return 0;
+        }
+        ulong holdTime = (ulong)Math.Max(row.TotalCanHoldTime, 0) * 100;
+        ulong produceStartTime = OccupyEndTime > holdTime ? OccupyEndTime - holdTime : 0;
+        return UIJudianInfo.GetProducedOutput(GetOutputPerHour(), produceStartTime, OccupyEndTime);
+    }
+
+    /// <summary>What a raid would take: the row's RobPartRate percent of the output gathered so
+    /// far.</summary>
+    public int GetRobAttackAsset_Realtime()
+    {
+        StrongholdStruct row = GetStrongholdStruct();
+        if (row == null)
+        {
+            return 0;
+        }
+        return (int)((long)GetAccumedOutput_Realtime() * row.RobPartRate / 100);
+    }
+
     /// <summary>True when the local player holds the stronghold.</summary>
     public bool IsMyJudian()
     {
