@@ -9,11 +9,7 @@ public class ViSealedData
 	public Int32 ID;
 	public string Name = string.Empty;
 	public string Note = string.Empty;
-<<<<<<< HEAD
 	// The row's state as the server last sent it (an operator activity's, for one).
-=======
-	// Whether the row is in force; rows the server sends (activities) set it, table rows keep NONE.
->>>>>>> fix6
 	public ViEnum32<ViSealDataState> State;
 
 	public override string ToString() { return GetType().Name + "(" + ID + ")"; }
