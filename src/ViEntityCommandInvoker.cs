@@ -30,25 +30,39 @@ public static class ViEntityCommandInvoker
 }
 
 /// <summary>
-/// The command table of the entity class T: AddFunc binds a command name to its handler, Exec
-/// runs the handler of a name (false when there is none or it rejects the arguments).
+/// The command table of the entity class T: AddFunc binds a command name to a handler (a name may
+/// have several, overloads told apart by their arguments, e.g. ".AddItem id" and ".AddItem id count"),
+/// Exec tries the handlers of a name in the order they were added until one accepts the arguments
+/// (false when there is none or all reject them).
 /// </summary>
 public class ViEntityCommandInvoker<T>
 {
 	public delegate bool DeleExec(T entity, List<string> paramList);
 
-	private static Dictionary<string, DeleExec> _funcs = new Dictionary<string, DeleExec>();
+	private static Dictionary<string, List<DeleExec>> _funcs = new Dictionary<string, List<DeleExec>>();
 
 	public static void AddFunc(string name, DeleExec func)
 	{
-		_funcs[name] = func;
+		List<DeleExec> funcs;
+		if (!_funcs.TryGetValue(name, out funcs))
+		{
+			funcs = new List<DeleExec>();
+			_funcs[name] = funcs;
+		}
+		if (!funcs.Contains(func))
+			funcs.Add(func);
 	}
 
 	public static bool Exec(T entity, string name, List<string> paramList)
 	{
-		DeleExec func;
-		if (entity == null || name == null || !_funcs.TryGetValue(name, out func))
+		List<DeleExec> funcs;
+		if (entity == null || name == null || !_funcs.TryGetValue(name, out funcs))
 			return false;
-		return func(entity, paramList ?? new List<string>());
+		for (int i = 0; i < funcs.Count; ++i)
+		{
+			if (funcs[i](entity, paramList ?? new List<string>()))
+				return true;
+		}
+		return false;
 	}
 }
