@@ -77,4 +77,21 @@ public class PoolTests
 		EngineLoop.Step();
 		Assert.Equal(new Vector3(5, 0, 0), slave.transform.position);
 	}
+
+	[Fact]
+	public void GhostBoardsAreReusedLastInFirstOutAndDestroyedOnesDropped()
+	{
+		EngineLoop.Reset();
+		var pool = TilePool.instance();
+		var board = pool.RequestTileBoard();
+		board._object.SetActive(true);
+		board._object.transform.localScale = Vector3.one * 3f;
+		pool.ReleaseTileBoard(board);
+		Assert.False(board._object.activeSelf);
+		Assert.Equal(Vector3.one, board._object.transform.localScale);
+		Assert.Same(board, pool.RequestTileBoard());
+		Object.DestroyImmediate(board._object);
+		pool.ReleaseTileBoard(board);
+		Assert.NotSame(board, pool.RequestTileBoard());
+	}
 }
