@@ -65,4 +65,33 @@ public class PlayMakerActionTests
 		Assert.Equal("Done", fsm.ActiveStateName);
 		if (path == "Road") Assert.Equal(new Vector3(10, 0, 0), hero.transform.position);
 	}
+
+	[Fact]
+	public void CharacterFsmVariablesAreSetByNameAndTypeOnly()
+	{
+		EngineLoop.Reset();
+		var fsm = new GameObject("hero").AddComponent<PlayMakerFSM>();
+		var target = new GameObject("target");
+		fsm.FsmVariables.IntVariables = new[] { new FsmInt("BuffID") };
+		fsm.FsmVariables.GameObjectVariables = new[] { new FsmGameObject("Target") { Value = target } };
+		PMHelper.SetFsmParamter(fsm, "BuffID", 12);
+		PMHelper.SetFsmParamter(fsm, "BuffID", 3.5f);              // no float of that name: nothing changes
+		PMHelper.SetFsmParamter(fsm, "Target", (GameObject)null);  // a null object never clears it
+		PMHelper.SetFsmParamter(fsm, "", 99);
+		Assert.Equal(12, fsm.FsmVariables.FindFsmInt("BuffID").Value);
+		Assert.Same(target, fsm.FsmVariables.FindFsmGameObject("Target").Value);
+	}
+
+	[Fact]
+	public void FsmValuesSnapshotAndRestoreByIndex()
+	{
+		EngineLoop.Reset();
+		var fsm = new GameObject("hero").AddComponent<PlayMakerFSM>();
+		fsm.FsmVariables.FloatVariables = new[] { new FsmFloat("Speed") { Value = 2f }, new FsmFloat("Range") { Value = 5f } };
+		var saved = ParseDataHelper.CopyFsmData(fsm.FsmVariables.FloatVariables);
+		fsm.FsmVariables.FloatVariables[0].Value = 9f;
+		fsm.FsmVariables.FloatVariables[1].Value = 9f;
+		ParseDataHelper.ResetFsmValue(fsm, saved);
+		Assert.Equal(new[] { 2f, 5f }, new[] { fsm.FsmVariables.FloatVariables[0].Value, fsm.FsmVariables.FloatVariables[1].Value });
+	}
 }
