@@ -200,4 +200,36 @@ public class WidgetTests
 		EngineLoop.Run(10);
 		Assert.Equal(Vector3.zero, go.transform.localScale);
 	}
+
+	[Theory]
+	[InlineData(1, "DiYiMing", null)]   // the top three show a medal
+	[InlineData(3, "DiSanMing", null)]
+	[InlineData(5, "", "5")]            // the others their number
+	public void RankShowsAMedalForTheTopThreeElseItsNumber(int rank, string medal, string number)
+	{
+		EngineLoop.Reset();
+		var win = new GameObject("RankItem").AddComponent<BaseWinCompBehavior>();
+		var sprite = new GameObject("Medal").AddComponent<UISprite>();
+		var label = new GameObject("Num").AddComponent<UILabel>();
+		win.RankNumHandle(rank, sprite, label);
+		Assert.Equal(number == null, sprite.gameObject.activeSelf);
+		Assert.Equal(number != null, label.gameObject.activeSelf);
+		if (number == null) Assert.Equal(medal, sprite.spriteName); else Assert.Equal(number, label.text);
+	}
+
+	[Fact]
+	public void SmallWindowClosesFromItsCloseButton()
+	{
+		EngineLoop.Reset();
+		var go = new GameObject("Win");
+		var win = go.AddComponent<BaseWinCompBehavior>();
+		win.CloseBtnObj = new GameObject("Close");
+		win.CloseBtnObj.transform.parent = go.transform;
+		win.Init();
+		win.Init();
+		UICamera.Notify(win.CloseBtnObj, "OnClick", null);
+		Assert.False(go.activeSelf);
+		win.Show();
+		Assert.True(go.activeSelf);
+	}
 }
