@@ -232,4 +232,22 @@ public class WidgetTests
 		win.Show();
 		Assert.True(go.activeSelf);
 	}
+
+	[Fact]
+	public void QuestRewardShowsItsItemRowIconNameAndCount()
+	{
+		GameData.Use();
+		var go = new GameObject("QuestReward");
+		foreach (var n in new[] { "Label", "NameLabel" }) new GameObject(n).AddComponent<UILabel>().transform.parent = go.transform;
+		var icon = new GameObject("Icon");
+		icon.AddComponent<UISprite>();
+		icon.transform.parent = go.transform;
+		var item = go.AddComponent<BaseRewardItemTemplate>();
+		item.Init();
+		var reward = new QuestStruct.QuestRewardItem { RewardItem = new ViForeignKey32<ItemStruct>(9), rewardItemCount = 3 };
+		item.SetData(new BaseCommonItemData { ItemType = (byte)BaseCommonItemEnum.Item, Data = reward });
+		Assert.Equal("gem", icon.GetComponent<UISprite>().spriteName);
+		Assert.Equal("Gem", go.transform.Find("NameLabel").GetComponent<UILabel>().text);
+		Assert.Equal("x3", go.transform.Find("Label").GetComponent<UILabel>().text);
+	}
 }
