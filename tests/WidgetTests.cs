@@ -250,4 +250,27 @@ public class WidgetTests
 		Assert.Equal("Gem", go.transform.Find("NameLabel").GetComponent<UILabel>().text);
 		Assert.Equal("x3", go.transform.Find("Label").GetComponent<UILabel>().text);
 	}
+
+	[Fact]
+	public void ScrolledListKeepsItsDragColliderOverTheView()
+	{
+		EngineLoop.Reset();
+		var list = new GameObject("List");
+		var box = list.AddComponent<BoxCollider>();
+		box.center = new Vector3(0, 5, 0);
+		var scroller = new GameObject("Scroll");
+		scroller.transform.localScale = new Vector3(1, 2, 1);
+		var panel = scroller.AddComponent<UIPanel>();
+		panel.clipRange = new Vector4(0, 0, 300, 400);
+		var keep = list.AddComponent<UIBoxColliderPosUpdate>();
+		keep._scollerObj = scroller.transform;
+		keep.Init();
+		keep.ScollerUpdate(20f);
+		EngineLoop.Step();
+		Assert.Equal(new Vector3(0, 20, 0), scroller.transform.localPosition);
+		Assert.Equal(new Vector4(0, -20, 300, 400), panel.clipRange);
+		Assert.Equal(-5f, box.center.y);       // 5 - 20 / 2
+		keep.InitPanel();
+		Assert.Equal(new Vector4(0, 0, 300, 400), panel.clipRange);
+	}
 }
