@@ -26,7 +26,7 @@ public class PoolTests
 	public void DummyObjectIsReusedAndAPlainObjectIsDestroyed()
 	{
 		EngineLoop.Reset();
-		var pool = DummyObjectModuleManager.Instance;
+		var pool = new DummyObjectModuleManager(); // a pool of its own: Instance may hold objects of earlier tests
 		pool.Init();
 		var dummy = pool.GetInstance();
 		pool.Discard(dummy.gameObject);
@@ -40,7 +40,7 @@ public class PoolTests
 	}
 
 	[Fact]
-	public void LinkedObjectCopiesItsPoseToItsDummyEachFrameUntilUnlinked()
+	public void PosePassesThroughADummyEachFrameUntilUnlinked()
 	{
 		EngineLoop.Reset();
 		var pool = DummyObjectModuleManager.Instance;
@@ -49,9 +49,12 @@ public class PoolTests
 		var hero = new GameObject("hero");
 		var link = hero.AddComponent<LinkToDummyObject>();
 		link.LinkTo(dummy);
+		var follower = new GameObject("pet");
+		follower.AddComponent<LinkByDummyObject>().LinkBy(dummy);  // another module reads the pose back
 		hero.transform.position = new Vector3(1, 2, 3);
-		EngineLoop.Step();
+		EngineLoop.Run(2);
 		Assert.Equal(new Vector3(1, 2, 3), dummy.Position);
+		Assert.Equal(new Vector3(1, 2, 3), follower.transform.position);
 		link.Unlink();
 		Assert.False(dummy.IsValid);
 		hero.transform.position = Vector3.zero;
