@@ -94,4 +94,30 @@ public class PlayMakerActionTests
 		ParseDataHelper.ResetFsmValue(fsm, saved);
 		Assert.Equal(new[] { 2f, 5f }, new[] { fsm.FsmVariables.FloatVariables[0].Value, fsm.FsmVariables.FloatVariables[1].Value });
 	}
+
+	[Fact]
+	public void OrbitKeepsItsRadiusReentersEachHitAndEndsAfterItsTime()
+	{
+		EngineLoop.Reset();
+		var boss = new GameObject("boss");
+		var blade = new GameObject("blade");
+		blade.transform.position = new Vector3(5, 0, 0);
+		var count = new FsmInt { Value = 0 };
+		var done = FsmEvent.GetFsmEvent("ORBIT_DONE");
+		var orbit = new SceneDummyCharacterRotate { Object = new FsmGameObject { Value = blade }, TargetObject = new FsmGameObject { Value = boss },
+			AngleSpeed = 5f, HitTime = 0.5f, RoltateTime = 2f, CountNext = count, Pos = new FsmVector3(), sendEvent = new[] { done } };
+		var fsm = boss.AddComponent<PlayMakerFSM>();
+		var f = new Fsm { StartState = "Orbit" };
+		var state = new FsmState(f) { Name = "Orbit", Actions = new FsmStateAction[] { orbit } };
+		state.Transitions = new[] { new FsmTransition { FsmEvent = FsmEvent.Finished, ToState = "Orbit" }, new FsmTransition { FsmEvent = done, ToState = "Done" } };
+		f.States = new[] { state, new FsmState(f) { Name = "Done" } };
+		fsm.Fsm = f;
+		EngineLoop.Run(40);                    // 1.3 s: two hits done, orbiting
+		Assert.Equal("Orbit", fsm.ActiveStateName);
+		Assert.Equal(3, count.Value);
+		Assert.Equal(5f, blade.transform.position.magnitude, 3);
+		Assert.True(blade.transform.position.x < 4.9f);
+		EngineLoop.Run(30);                    // past 2 s
+		Assert.Equal("Done", fsm.ActiveStateName);
+	}
 }
