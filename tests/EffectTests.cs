@@ -1,0 +1,39 @@
+using UnityEngine;
+using Xunit;
+
+// Scene and effect animation: scrolling textures (UVAnimationMaterial).
+public class EffectTests
+{
+	[Fact]
+	public void TextureScrollsByItsSpeedEachSecond()
+	{
+		EngineLoop.Reset();
+		var water = new GameObject("water");
+		water.SetActive(false);
+		var mesh = water.AddComponent<MeshRenderer>();
+		mesh.sharedMaterials = new[] { new Material((Shader)null), new Material((Shader)null) };
+		var uv = water.AddComponent<UVAnimationMaterial>();
+		uv.MaterialIndex = 1;
+		uv.USpeed = 0.5f;
+		uv.VSpeed = -0.25f;
+		water.SetActive(true);
+		EngineLoop.Run(30);
+		Vector2 offset = mesh.sharedMaterials[1].mainTextureOffset;
+		Assert.Equal(0.5f, offset.x, 3);
+		Assert.Equal(-0.25f, offset.y, 3);
+		Assert.Equal(Vector2.zero, mesh.sharedMaterials[0].mainTextureOffset);
+	}
+
+	[Fact]
+	public void ScrollerWithoutItsMaterialRemovesItself()
+	{
+		EngineLoop.Reset();
+		var water = new GameObject("water");
+		water.SetActive(false);
+		water.AddComponent<MeshRenderer>().sharedMaterials = new[] { new Material((Shader)null) };
+		water.AddComponent<UVAnimationMaterial>().MaterialIndex = 1;
+		water.SetActive(true);
+		EngineLoop.Step();
+		Assert.Null(water.GetComponent<UVAnimationMaterial>());
+	}
+}
