@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Scene and effect animation: scrolling textures (UVAnimationMaterial).
+// Scene lighting and effect animation: the main light's setup by quality (MainSceneLightQualityAgent), scrolling textures (UVAnimationMaterial).
 public class EffectTests
 {
 	[Fact]
@@ -35,5 +35,25 @@ public class EffectTests
 		water.SetActive(true);
 		EngineLoop.Step();
 		Assert.Null(water.GetComponent<UVAnimationMaterial>());
+	}
+
+	[Theory]
+	[InlineData(RenderQualityManager.RenderLevel.HIGHEDN, LightShadows.Soft)]
+	[InlineData(RenderQualityManager.RenderLevel.MIDDLEEND, LightShadows.None)]
+	public void MainLightLightsTheUnitLayersAndCastsShadowsOnlyAtHighQuality(RenderQualityManager.RenderLevel level, LightShadows shadows)
+	{
+		EngineLoop.Reset();
+		var old = RenderQualityManager.Level;
+		RenderQualityManager.Level = level;
+		var go = new GameObject(MainSceneLightQualityAgent.MainSceneLightName);
+		var light = go.AddComponent<Light>();
+		var agent = go.AddComponent<MainSceneLightQualityAgent>();
+		EngineLoop.Step();
+		RenderQualityManager.Level = old;
+		Assert.Equal(shadows, light.shadows);
+		Assert.Equal(LightType.Directional, light.type);
+		Assert.NotEqual(0, light.cullingMask & UnityLayerAndTags.mUnityLayer_Player_LayerMask);
+		Assert.Equal(0, light.cullingMask & UnityLayerAndTags.mUnityLayer_NGUI_LayerMask);
+		Assert.False(agent.enabled);
 	}
 }
