@@ -7,10 +7,10 @@ using Xunit;
 // with the data as the list scrolls.
 public class RecycledListTests
 {
-	[Fact]
-	public void ListFillsItsPooledRowsAndRefillsThemWhenScrolled()
+	static UIDragPanelOptimise List(bool withBar = false)
 	{
 		EngineLoop.Reset();
+		var bar = withBar ? new GameObject("Bar").AddComponent<UIScrollBar>() : null;
 		var cam = new GameObject("Camera");
 		cam.AddComponent<Camera>();
 		cam.AddComponent<UICamera>();
@@ -19,7 +19,15 @@ public class RecycledListTests
 		go.AddComponent<UIPanel>().baseClipRegion = new Vector4(0, 0, 300, 400);
 		go.AddComponent<BoxCollider>();
 		var list = go.AddComponent<UIDragPanelOptimise>();
+		list.scrollBar = bar;
 		go.SetActive(true);
+		return list;
+	}
+
+	[Fact]
+	public void ListFillsItsPooledRowsAndRefillsThemWhenScrolled()
+	{
+		var list = List();
 		var data = Enumerable.Range(0, 20).Select(i => "d" + i).ToList();
 		var shown = new List<(int index, object data, GameObject row)>();
 		list.Begin(data, (panel, index, row, element) => shown.Add((index, element, row)), 4);
@@ -32,5 +40,18 @@ public class RecycledListTests
 		EngineLoop.Run(2);
 		Assert.Equal(data.Skip(10).Take(6), shown.Select(s => s.data).OrderBy(d => int.Parse(((string)d).Substring(1))));
 		Assert.All(shown, s => Assert.Contains(s.row, rows));         // the same row objects, refilled
+	}
+
+	[Theory]
+	[InlineData(3, false, 0f)]     // fits the view: no bar
+	[InlineData(20, true, 0.2f)]   // 4 of 20 lines shown
+	[InlineData(100, true, 0.125f)] // never thinner than 1/8
+	public void ScrollBarShowsOnlyForAListLongerThanItsView(int count, bool shown, float size)
+	{
+		var list = List(true);
+		var bar = list.scrollBar;
+		list.Begin(Enumerable.Range(0, count).ToList(), (p, i, r, d) => { }, 4);
+		Assert.Equal(shown, bar.gameObject.activeSelf);
+		if (shown) Assert.Equal(size, bar.barSize, 3);
 	}
 }
