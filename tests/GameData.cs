@@ -43,6 +43,8 @@ static class GameData
 				File.WriteAllText(file, shipped + (shipped.EndsWith("[") ? "" : ",") + rows + "]");
 			}
 			Environment.SetEnvironmentVariable("GAME_DATA", s_dir);
+			string dir = s_dir;
+			AppDomain.CurrentDomain.ProcessExit += (o, e) => { try { Directory.Delete(dir, true); } catch (IOException) { } };
 		}
 		UnityEngine.EngineLoop.Reset();
 	}
