@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-// Servant (mate) panels: the basic info panel, the equipment suit bonus entries and the mental resonance entries, with their table rows.
+// Servant (mate) panels: the basic info panel (in the shipped mate window view), the equipment suit bonus entries and the mental resonance entries, with their table rows.
 public class ServantTests
 {
 	static GameObject Node(GameObject root, string path)
@@ -23,17 +23,17 @@ public class ServantTests
 	public void MateInfoShowsNameLevelTypeAndQualityColour(int type, int level, int quality, string typeText, string name)
 	{
 		GameData.Use();
-		var go = new GameObject("MateInfo");
-		Node(go, "IconInfo/Icon").AddComponent<UISprite>();
-		foreach (var p in new[] { "IconInfo/LabName", "IconInfo/Power", "RightAttr/Values/Attack", "RightAttr/Values/Defense", "RightAttr/Values/Type", "RightAttr/Values/MaxLv", "RightAttr/Values/HP" })
-			Node(go, p).AddComponent<UILabel>();
-		go.AddComponent<UIMateBasicInfo>().SetData(new MateCommonInfo(1, 10, type, quality, "Ann", "ann_model", "ann") { Level = level, Attack = 40 });
-		var label = Node(go, "IconInfo/LabName").GetComponent<UILabel>();
+		var wnd = (GameObject)Object.Instantiate(Resources.Load<GameObject>("PrefabObject/UI/UIWnd/P_MateWnd"));
+		var info = wnd.GetComponentInChildren<UIMateBasicInfo>(true);
+		var go = info.gameObject;
+		go.SetActive(true);
+		info.SetData(new MateCommonInfo(1, 10, type, quality, "Ann", "ann_model", "ann") { Level = level, Attack = 40 });
+		var label = go.transform.Find("IconInfo/LabName").GetComponent<UILabel>();
 		Assert.Equal(name, label.text);
 		Assert.Equal(quality == 3 ? Color.magenta : quality == 1 ? Color.green : Color.yellow, label.color);
-		Assert.Equal(typeText, Node(go, "RightAttr/Values/Type").GetComponent<UILabel>().text);
-		Assert.Equal("40", Node(go, "RightAttr/Values/Attack").GetComponent<UILabel>().text);
-		Assert.Equal("ann", Node(go, "IconInfo/Icon").GetComponent<UISprite>().spriteName);
+		Assert.Equal(typeText, go.transform.Find("RightAttr/Values/Type").GetComponent<UILabel>().text);
+		Assert.Equal("40", go.transform.Find("RightAttr/Values/Attack").GetComponent<UILabel>().text);
+		Assert.Equal("ann", go.transform.Find("IconInfo/Icon").GetComponent<UISprite>().spriteName);
 	}
 
 	static UIServantEquipEffectItemComponent SuitEntry(GameObject go)

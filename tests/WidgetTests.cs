@@ -39,12 +39,11 @@ public class WidgetTests
 	[Fact]
 	public void TrialInfoFilledWhileClosedShowsItsTextAndItsBackClickCloses()
 	{
-		EngineLoop.Reset();
-		var go = new GameObject("TrialInfo");
+		GameData.Use();
+		var wnd = (GameObject)Object.Instantiate(Resources.Load<GameObject>("PrefabObject/UI/UIWnd/P_UITrialWnd"));
+		var info = wnd.GetComponentInChildren<UITrialInfo>(true);   // the trial window's info popup (shipped view)
+		var go = info.gameObject;
 		go.SetActive(false);
-		foreach (var n in new[] { "Content", "Type", "Title" }) new GameObject(n).AddComponent<UILabel>().transform.parent = go.transform;
-		new GameObject("BG1").transform.parent = go.transform;
-		var info = go.AddComponent<UITrialInfo>();
 		info.SetData("T", "Boss", "Beat it");
 		go.SetActive(true);
 		Assert.Equal("Beat it", go.transform.Find("Content").GetComponent<UILabel>().text);
