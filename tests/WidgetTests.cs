@@ -272,4 +272,28 @@ public class WidgetTests
 		keep.InitPanel();
 		Assert.Equal(new Vector4(0, 0, 300, 400), panel.clipRange);
 	}
+
+	[Fact]
+	public void ItemTileShowsItsInfoWhileHeldAndGivesItsItemWhenClicked()
+	{
+		GameData.Use();
+		var wnd = (GameObject)Object.Instantiate(Resources.Load<GameObject>("PrefabObject/UI/UIWnd/P_UICopyBoardWnd"));
+		var tile = wnd.GetComponentInChildren<UIItemBase>(true);     // a reward tile of the copy board (shipped view)
+		tile.Init();
+		var icon = tile.transform.Find("Icon").gameObject;
+		Assert.False(icon.activeSelf);
+		var gem = ViSealedDB<ItemStruct>.Data(9);
+		object clicked = null;
+		var held = new System.Collections.Generic.List<(bool, int)>();
+		tile.OnIconClick = d => clicked = d;
+		tile.ShowItemInfo = (press, id, t) => held.Add((press, id));
+		tile.gameObject.SetActive(true);
+		tile.SetData(gem);
+		Assert.True(icon.activeSelf);
+		UICamera.Notify(icon, "OnPress", true);
+		UICamera.Notify(icon, "OnPress", false);
+		UICamera.Notify(icon, "OnClick", null);
+		Assert.Equal(new[] { (true, 9), (false, 9) }, held);
+		Assert.Same(gem, clicked);
+	}
 }
