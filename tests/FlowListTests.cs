@@ -110,4 +110,26 @@ public class FlowListTests
 		list.Next();
 		Assert.Equal(1, ends);
 	}
+
+	[Theory]
+	[InlineData(false)] // world space
+	[InlineData(true)]  // local space
+	public void FlyingItemMovesLinearlyToStartPlusLengthAndReportsTheEnd(bool local)
+	{
+		EngineLoop.Reset();
+		var parent = new GameObject("Bag");
+		parent.transform.position = new Vector3(10, 0, 0);
+		var coin = new GameObject("coin");
+		coin.transform.parent = parent.transform;
+		var flow = UIFlowItemBase.Get(coin);
+		var ends = new List<GameObject>();
+		flow.OnFlowObjEnd = go => ends.Add(go);
+		flow.StartFlow(Vector3.zero, new Vector3(100, 0, 0), 1f, 0f, iTween.EaseType.linear, local);
+		EngineLoop.Run(15);
+		Vector3 at = local ? coin.transform.localPosition : coin.transform.position;
+		Assert.InRange(at.x, 40f, 60f);
+		EngineLoop.Run(20);
+		Assert.Equal(new Vector3(100, 0, 0), local ? coin.transform.localPosition : coin.transform.position);
+		Assert.Equal(new[] { coin }, ends);
+	}
 }
