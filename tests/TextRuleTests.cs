@@ -41,4 +41,15 @@ public class TextRuleTests
 		Assert.Equal("Deals {1}, then {0} and {1}", format);
 		Assert.Equal(new[] { "120", "300" }, keys);
 	}
+
+	[Fact]
+	public void ServerTimeIsShownAsLocalDateAndClock()
+	{
+		long twoDaysAndAnHourAgo = ViTimerInstance.Time1970 - (2 * 86400 + 3600) * 100L; // server times are in 1/100 s
+		var before = System.DateTime.Now.AddHours(-49);
+		string day = CommonTimerText.GetDayText(twoDaysAndAnHourAgo), hour = CommonTimerText.GetHourText(twoDaysAndAnHourAgo);
+		var after = System.DateTime.Now.AddHours(-49);
+		Assert.Contains(day, new[] { before.ToString("yyyy-MM-dd"), after.ToString("yyyy-MM-dd") });
+		Assert.Contains(hour, new[] { before.ToString("HH:mm"), after.ToString("HH:mm") });
+	}
 }
