@@ -296,4 +296,26 @@ public class WidgetTests
 		Assert.Equal(new[] { (true, 9), (false, 9) }, held);
 		Assert.Same(gem, clicked);
 	}
+
+	[Fact]
+	public void CardTweensAreCollectedOnceThenReplayedFromTheStart()
+	{
+		EngineLoop.Reset();
+		var card = new GameObject("Card");
+		var pop = card.AddComponent<TweenScale>();
+		pop.from = Vector3.one * 2f;
+		pop.to = Vector3.one;
+		pop.duration = 0.3f;
+		var replay = new UITweenScale();
+		replay.InitTweener(card);            // first call: only collects
+		EngineLoop.Run(15);
+		Assert.False(pop.enabled);           // played out
+		Assert.Equal(Vector3.one, card.transform.localScale);
+		replay.InitTweener(card);            // later calls: rewind and play again
+		Assert.True(pop.enabled);
+		EngineLoop.Step();
+		Assert.True(card.transform.localScale.x > 1.5f);
+		EngineLoop.Run(15);
+		Assert.Equal(Vector3.one, card.transform.localScale);
+	}
 }
