@@ -23,6 +23,12 @@ static class GameData
 		("EquipEffectStruct", "{\"ID\":1,\"Name\":\"Set2\",\"Note\":\"needs 2\",\"NeedSuitRank\":2,\"IconName\":\"set_icon\"}"),
 	};
 
+	// Files the tests add under Resources/.
+	static readonly (string name, string text)[] s_files =
+	{
+		("lua_test.txt", "function main() end\nfunction InitMyGameObject(go) go.name = 'lua:' .. go.name end"),
+	};
+
 	public static void Use()
 	{
 		if (s_dir == null)
@@ -32,7 +38,12 @@ static class GameData
 			string data = Path.Combine(s_dir, "Data");
 			Directory.CreateDirectory(data);
 			foreach (var d in Directory.GetDirectories(res))
-				if (Path.GetFileName(d) != "Data") Directory.CreateSymbolicLink(Path.Combine(s_dir, Path.GetFileName(d)), d);
+				if (Path.GetFileName(d) != "Data" && Path.GetFileName(d) != "Resources") Directory.CreateSymbolicLink(Path.Combine(s_dir, Path.GetFileName(d)), d);
+			string resources = Path.Combine(s_dir, "Resources");
+			Directory.CreateDirectory(resources);
+			foreach (var e in Directory.GetFileSystemEntries(Path.Combine(res, "Resources")))
+				File.CreateSymbolicLink(Path.Combine(resources, Path.GetFileName(e)), e);
+			foreach (var (name, text) in s_files) File.WriteAllText(Path.Combine(resources, name), text);
 			foreach (var f in Directory.GetFiles(Path.Combine(res, "Data")))
 				File.Copy(f, Path.Combine(data, Path.GetFileName(f)));
 			foreach (var (table, rows) in s_rows)
