@@ -318,4 +318,18 @@ public class WidgetTests
 		EngineLoop.Run(15);
 		Assert.Equal(Vector3.one, card.transform.localScale);
 	}
+
+	[Fact]
+	public void ActivityPanelIsUsableOnlyWhileShownAndAlive()
+	{
+		EngineLoop.Reset();
+		var panel = new GameObject("Activity").AddComponent<ActivityBaseComp>();
+		Assert.True(panel.IsUsable());
+		panel.Hide();
+		Assert.False(panel.IsUsable());
+		panel.Show();
+		Assert.True(panel.gameObject.activeSelf);
+		Object.DestroyImmediate(panel.gameObject);
+		Assert.False(panel.IsUsable());
+	}
 }
