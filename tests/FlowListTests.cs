@@ -5,7 +5,7 @@ using Xunit;
 // The settle windows' reward flow and stars, the drawn cards' flight: items fly one after another (iTween on the engine frames), each end starts the next.
 public class FlowListTests
 {
-	static (UIFlowListWithCallback flow, List<GameObject> items, List<object> ended) Start(GameObject root)
+	static List<GameObject> Items(GameObject root)
 	{
 		var items = new List<GameObject>();
 		for (int i = 0; i < 2; i++)
@@ -15,6 +15,12 @@ public class FlowListTests
 			go.SetActive(false);
 			items.Add(go);
 		}
+		return items;
+	}
+
+	static (UIFlowListWithCallback flow, List<GameObject> items, List<object> ended) Start(GameObject root)
+	{
+		var items = Items(root);
 		var ended = new List<object>();
 		var flow = (UIFlowListWithCallback)UIFlowListWithCallback.Get(root);
 		flow.OnParamItemEnd = (go, p) => ended.Add(p);
@@ -90,8 +96,9 @@ public class FlowListTests
 	public void DrawnCardsFlyOneAtATimeWaitingForNext()
 	{
 		EngineLoop.Reset();
-		var (_, cards, _) = Start(new GameObject("Cards"));
-		var list = UIVectorFlowList.Get(cards[0].transform.parent.gameObject);
+		var root = new GameObject("Cards");
+		var cards = Items(root);
+		var list = UIVectorFlowList.Get(root);
 		var back = new List<int>();
 		int ends = 0;
 		list.IsWaiting = true;
@@ -131,5 +138,21 @@ public class FlowListTests
 		EngineLoop.Run(20);
 		Assert.Equal(new Vector3(100, 0, 0), local ? coin.transform.localPosition : coin.transform.position);
 		Assert.Equal(new[] { coin }, ends);
+	}
+
+	[Fact]
+	public void HalfwayListStartsEachItemWhileThePreviousIsStillMoving()
+	{
+		EngineLoop.Reset();
+		var root = new GameObject("Rewards");
+		var items = Items(root);
+		var list = UIFlowListN.Get(root);
+		list.StartFlow(items, new List<Vector3> { Vector3.zero, Vector3.zero }, new List<Vector3> { new Vector3(100, 0, 0), new Vector3(0, 50, 0) },
+			0.6f, 0f, iTween.EaseType.linear);
+		EngineLoop.Run(12);                                   // 0.4 s: the first is past half way
+		Assert.True(items[1].activeSelf);
+		Assert.InRange(items[0].transform.localPosition.x, 51f, 99f);
+		EngineLoop.Run(30);
+		Assert.Equal(new Vector3(0, 50, 0), items[1].transform.localPosition);
 	}
 }

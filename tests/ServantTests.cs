@@ -1,7 +1,8 @@
 using UnityEngine;
 using Xunit;
 
-// Servant (mate) panels: the basic info panel (in the shipped mate window view), the equipment suit bonus entries and the mental resonance entries, with their table rows.
+// Servant (mate) panels: the basic info panel (in the shipped mate window view), the equipment suit bonus entries, the mental
+// resonance entries (with their table rows) and the attribute radar.
 public class ServantTests
 {
 	static GameObject Node(GameObject root, string path)
