@@ -1,7 +1,8 @@
 using UnityEngine;
 using Xunit;
 
-// Scene lighting and effect animation: the main light's setup by quality (MainSceneLightQualityAgent), scrolling textures (UVAnimationMaterial).
+// Scene lighting and effect animation: the main light's setup by quality (MainSceneLightQualityAgent), scrolling textures (UVAnimationMaterial),
+// the radial blur's run (RadialBlurAgent).
 public class EffectTests
 {
 	[Fact]
@@ -55,5 +56,20 @@ public class EffectTests
 		Assert.NotEqual(0, light.cullingMask & UnityLayerAndTags.mUnityLayer_Player_LayerMask);
 		Assert.Equal(0, light.cullingMask & UnityLayerAndTags.mUnityLayer_NGUI_LayerMask);
 		Assert.False(agent.enabled);
+	}
+
+	[Fact]
+	public void RadialBlurRunsFourSecondsAfterEachEnableThenTurnsOff()
+	{
+		EngineLoop.Reset();
+		var cam = new GameObject("MainCamera");
+		var blur = cam.AddComponent<RadialBlurAgent>();
+		blur.durationTime = 10f;               // each enable runs four seconds whatever was set
+		blur.enabled = false;
+		blur.enabled = true;
+		EngineLoop.Run(100);                   // 3.3 s
+		Assert.True(blur.enabled);
+		EngineLoop.Run(30);                    // 4.3 s
+		Assert.False(blur.enabled);
 	}
 }
