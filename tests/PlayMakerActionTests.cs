@@ -65,4 +65,59 @@ public class PlayMakerActionTests
 		Assert.Equal("Done", fsm.ActiveStateName);
 		if (path == "Road") Assert.Equal(new Vector3(10, 0, 0), hero.transform.position);
 	}
+
+	[Fact]
+	public void CharacterFsmVariablesAreSetByNameAndTypeOnly()
+	{
+		EngineLoop.Reset();
+		var fsm = new GameObject("hero").AddComponent<PlayMakerFSM>();
+		var target = new GameObject("target");
+		fsm.FsmVariables.IntVariables = new[] { new FsmInt("BuffID") };
+		fsm.FsmVariables.GameObjectVariables = new[] { new FsmGameObject("Target") { Value = target } };
+		PMHelper.SetFsmParamter(fsm, "BuffID", 12);
+		PMHelper.SetFsmParamter(fsm, "BuffID", 3.5f);              // no float of that name: nothing changes
+		PMHelper.SetFsmParamter(fsm, "Target", (GameObject)null);  // a null object never clears it
+		PMHelper.SetFsmParamter(fsm, "", 99);
+		Assert.Equal(12, fsm.FsmVariables.FindFsmInt("BuffID").Value);
+		Assert.Same(target, fsm.FsmVariables.FindFsmGameObject("Target").Value);
+	}
+
+	[Fact]
+	public void FsmValuesSnapshotAndRestoreByIndex()
+	{
+		EngineLoop.Reset();
+		var fsm = new GameObject("hero").AddComponent<PlayMakerFSM>();
+		fsm.FsmVariables.FloatVariables = new[] { new FsmFloat("Speed") { Value = 2f }, new FsmFloat("Range") { Value = 5f } };
+		var saved = ParseDataHelper.CopyFsmData(fsm.FsmVariables.FloatVariables);
+		fsm.FsmVariables.FloatVariables[0].Value = 9f;
+		fsm.FsmVariables.FloatVariables[1].Value = 9f;
+		ParseDataHelper.ResetFsmValue(fsm, saved);
+		Assert.Equal(new[] { 2f, 5f }, new[] { fsm.FsmVariables.FloatVariables[0].Value, fsm.FsmVariables.FloatVariables[1].Value });
+	}
+
+	[Fact]
+	public void OrbitKeepsItsRadiusReentersEachHitAndEndsAfterItsTime()
+	{
+		EngineLoop.Reset();
+		var boss = new GameObject("boss");
+		var blade = new GameObject("blade");
+		blade.transform.position = new Vector3(5, 0, 0);
+		var count = new FsmInt { Value = 0 };
+		var done = FsmEvent.GetFsmEvent("ORBIT_DONE");
+		var orbit = new SceneDummyCharacterRotate { Object = new FsmGameObject { Value = blade }, TargetObject = new FsmGameObject { Value = boss },
+			AngleSpeed = 5f, HitTime = 0.5f, RoltateTime = 2f, CountNext = count, Pos = new FsmVector3(), sendEvent = new[] { done } };
+		var fsm = boss.AddComponent<PlayMakerFSM>();
+		var f = new Fsm { StartState = "Orbit" };
+		var state = new FsmState(f) { Name = "Orbit", Actions = new FsmStateAction[] { orbit } };
+		state.Transitions = new[] { new FsmTransition { FsmEvent = FsmEvent.Finished, ToState = "Orbit" }, new FsmTransition { FsmEvent = done, ToState = "Done" } };
+		f.States = new[] { state, new FsmState(f) { Name = "Done" } };
+		fsm.Fsm = f;
+		EngineLoop.Run(40);                    // 1.3 s: two hits done, orbiting
+		Assert.Equal("Orbit", fsm.ActiveStateName);
+		Assert.Equal(3, count.Value);
+		Assert.Equal(5f, blade.transform.position.magnitude, 3);
+		Assert.True(blade.transform.position.x < 4.9f);
+		EngineLoop.Run(30);                    // past 2 s
+		Assert.Equal("Done", fsm.ActiveStateName);
+	}
 }

@@ -39,12 +39,11 @@ public class WidgetTests
 	[Fact]
 	public void TrialInfoFilledWhileClosedShowsItsTextAndItsBackClickCloses()
 	{
-		EngineLoop.Reset();
-		var go = new GameObject("TrialInfo");
+		GameData.Use();
+		var wnd = (GameObject)Object.Instantiate(Resources.Load<GameObject>("PrefabObject/UI/UIWnd/P_UITrialWnd"));
+		var info = wnd.GetComponentInChildren<UITrialInfo>(true);   // the trial window's info popup (shipped view)
+		var go = info.gameObject;
 		go.SetActive(false);
-		foreach (var n in new[] { "Content", "Type", "Title" }) new GameObject(n).AddComponent<UILabel>().transform.parent = go.transform;
-		new GameObject("BG1").transform.parent = go.transform;
-		var info = go.AddComponent<UITrialInfo>();
 		info.SetData("T", "Boss", "Beat it");
 		go.SetActive(true);
 		Assert.Equal("Beat it", go.transform.Find("Content").GetComponent<UILabel>().text);
@@ -199,5 +198,138 @@ public class WidgetTests
 		btn.StartHideAnimation(0);
 		EngineLoop.Run(10);
 		Assert.Equal(Vector3.zero, go.transform.localScale);
+	}
+
+	[Theory]
+	[InlineData(1, "DiYiMing", null)]   // the top three show a medal
+	[InlineData(3, "DiSanMing", null)]
+	[InlineData(5, "", "5")]            // the others their number
+	public void RankShowsAMedalForTheTopThreeElseItsNumber(int rank, string medal, string number)
+	{
+		EngineLoop.Reset();
+		var win = new GameObject("RankItem").AddComponent<BaseWinCompBehavior>();
+		var sprite = new GameObject("Medal").AddComponent<UISprite>();
+		var label = new GameObject("Num").AddComponent<UILabel>();
+		win.RankNumHandle(rank, sprite, label);
+		Assert.Equal(number == null, sprite.gameObject.activeSelf);
+		Assert.Equal(number != null, label.gameObject.activeSelf);
+		if (number == null) Assert.Equal(medal, sprite.spriteName); else Assert.Equal(number, label.text);
+	}
+
+	[Fact]
+	public void SmallWindowClosesFromItsCloseButton()
+	{
+		EngineLoop.Reset();
+		var go = new GameObject("Win");
+		var win = go.AddComponent<BaseWinCompBehavior>();
+		win.CloseBtnObj = new GameObject("Close");
+		win.CloseBtnObj.transform.parent = go.transform;
+		win.Init();
+		win.Init();
+		UICamera.Notify(win.CloseBtnObj, "OnClick", null);
+		Assert.False(go.activeSelf);
+		win.Show();
+		Assert.True(go.activeSelf);
+	}
+
+	[Fact]
+	public void QuestRewardShowsItsItemRowIconNameAndCount()
+	{
+		GameData.Use();
+		var go = new GameObject("QuestReward");
+		foreach (var n in new[] { "Label", "NameLabel" }) new GameObject(n).AddComponent<UILabel>().transform.parent = go.transform;
+		var icon = new GameObject("Icon");
+		icon.AddComponent<UISprite>();
+		icon.transform.parent = go.transform;
+		var item = go.AddComponent<BaseRewardItemTemplate>();
+		item.Init();
+		var reward = new QuestStruct.QuestRewardItem { RewardItem = new ViForeignKey32<ItemStruct>(9), rewardItemCount = 3 };
+		item.SetData(new BaseCommonItemData { ItemType = (byte)BaseCommonItemEnum.Item, Data = reward });
+		Assert.Equal("gem", icon.GetComponent<UISprite>().spriteName);
+		Assert.Equal("Gem", go.transform.Find("NameLabel").GetComponent<UILabel>().text);
+		Assert.Equal("x3", go.transform.Find("Label").GetComponent<UILabel>().text);
+	}
+
+	[Fact]
+	public void ScrolledListKeepsItsDragColliderOverTheView()
+	{
+		EngineLoop.Reset();
+		var list = new GameObject("List");
+		var box = list.AddComponent<BoxCollider>();
+		box.center = new Vector3(0, 5, 0);
+		var scroller = new GameObject("Scroll");
+		scroller.transform.localScale = new Vector3(1, 2, 1);
+		var panel = scroller.AddComponent<UIPanel>();
+		panel.clipRange = new Vector4(0, 0, 300, 400);
+		var keep = list.AddComponent<UIBoxColliderPosUpdate>();
+		keep._scollerObj = scroller.transform;
+		keep.Init();
+		keep.ScollerUpdate(20f);
+		EngineLoop.Step();
+		Assert.Equal(new Vector3(0, 20, 0), scroller.transform.localPosition);
+		Assert.Equal(new Vector4(0, -20, 300, 400), panel.clipRange);
+		Assert.Equal(-5f, box.center.y);       // 5 - 20 / 2
+		keep.InitPanel();
+		Assert.Equal(new Vector4(0, 0, 300, 400), panel.clipRange);
+	}
+
+	[Fact]
+	public void ItemTileShowsItsInfoWhileHeldAndGivesItsItemWhenClicked()
+	{
+		GameData.Use();
+		var wnd = (GameObject)Object.Instantiate(Resources.Load<GameObject>("PrefabObject/UI/UIWnd/P_UICopyBoardWnd"));
+		var tile = wnd.GetComponentInChildren<UIItemBase>(true);     // a reward tile of the copy board (shipped view)
+		tile.Init();
+		var icon = tile.transform.Find("Icon").gameObject;
+		Assert.False(icon.activeSelf);
+		var gem = ViSealedDB<ItemStruct>.Data(9);
+		object clicked = null;
+		var held = new System.Collections.Generic.List<(bool, int)>();
+		tile.OnIconClick = d => clicked = d;
+		tile.ShowItemInfo = (press, id, t) => held.Add((press, id));
+		tile.gameObject.SetActive(true);
+		tile.SetData(gem);
+		Assert.True(icon.activeSelf);
+		UICamera.Notify(icon, "OnPress", true);
+		UICamera.Notify(icon, "OnPress", false);
+		UICamera.Notify(icon, "OnClick", null);
+		Assert.Equal(new[] { (true, 9), (false, 9) }, held);
+		Assert.Same(gem, clicked);
+	}
+
+	[Fact]
+	public void CardTweensAreCollectedOnceThenReplayedFromTheStart()
+	{
+		EngineLoop.Reset();
+		var card = new GameObject("Card");
+		var pop = card.AddComponent<TweenScale>();
+		pop.from = Vector3.one * 2f;
+		pop.to = Vector3.one;
+		pop.duration = 0.3f;
+		var replay = new UITweenScale();
+		replay.InitTweener(card);            // first call: only collects
+		EngineLoop.Run(15);
+		Assert.False(pop.enabled);           // played out
+		Assert.Equal(Vector3.one, card.transform.localScale);
+		replay.InitTweener(card);            // later calls: rewind and play again
+		Assert.True(pop.enabled);
+		EngineLoop.Step();
+		Assert.True(card.transform.localScale.x > 1.5f);
+		EngineLoop.Run(15);
+		Assert.Equal(Vector3.one, card.transform.localScale);
+	}
+
+	[Fact]
+	public void ActivityPanelIsUsableOnlyWhileShownAndAlive()
+	{
+		EngineLoop.Reset();
+		var panel = new GameObject("Activity").AddComponent<ActivityBaseComp>();
+		Assert.True(panel.IsUsable());
+		panel.Hide();
+		Assert.False(panel.IsUsable());
+		panel.Show();
+		Assert.True(panel.gameObject.activeSelf);
+		Object.DestroyImmediate(panel.gameObject);
+		Assert.False(panel.IsUsable());
 	}
 }

@@ -1,0 +1,75 @@
+using UnityEngine;
+using Xunit;
+
+// Scene lighting and effect animation: the main light's setup by quality (MainSceneLightQualityAgent), scrolling textures (UVAnimationMaterial),
+// the radial blur's run (RadialBlurAgent).
+public class EffectTests
+{
+	[Fact]
+	public void TextureScrollsByItsSpeedEachSecond()
+	{
+		EngineLoop.Reset();
+		var water = new GameObject("water");
+		water.SetActive(false);
+		var mesh = water.AddComponent<MeshRenderer>();
+		mesh.sharedMaterials = new[] { new Material((Shader)null), new Material((Shader)null) };
+		var uv = water.AddComponent<UVAnimationMaterial>();
+		uv.MaterialIndex = 1;
+		uv.USpeed = 0.5f;
+		uv.VSpeed = -0.25f;
+		water.SetActive(true);
+		EngineLoop.Run(30);
+		Vector2 offset = mesh.sharedMaterials[1].mainTextureOffset;
+		Assert.Equal(0.5f, offset.x, 3);
+		Assert.Equal(-0.25f, offset.y, 3);
+		Assert.Equal(Vector2.zero, mesh.sharedMaterials[0].mainTextureOffset);
+	}
+
+	[Fact]
+	public void ScrollerWithoutItsMaterialRemovesItself()
+	{
+		EngineLoop.Reset();
+		var water = new GameObject("water");
+		water.SetActive(false);
+		water.AddComponent<MeshRenderer>().sharedMaterials = new[] { new Material((Shader)null) };
+		water.AddComponent<UVAnimationMaterial>().MaterialIndex = 1;
+		water.SetActive(true);
+		EngineLoop.Step();
+		Assert.Null(water.GetComponent<UVAnimationMaterial>());
+	}
+
+	[Theory]
+	[InlineData(RenderQualityManager.RenderLevel.HIGHEDN, LightShadows.Soft)]
+	[InlineData(RenderQualityManager.RenderLevel.MIDDLEEND, LightShadows.None)]
+	public void MainLightLightsTheUnitLayersAndCastsShadowsOnlyAtHighQuality(RenderQualityManager.RenderLevel level, LightShadows shadows)
+	{
+		EngineLoop.Reset();
+		var old = RenderQualityManager.Level;
+		RenderQualityManager.Level = level;
+		var go = new GameObject(MainSceneLightQualityAgent.MainSceneLightName);
+		var light = go.AddComponent<Light>();
+		var agent = go.AddComponent<MainSceneLightQualityAgent>();
+		EngineLoop.Step();
+		RenderQualityManager.Level = old;
+		Assert.Equal(shadows, light.shadows);
+		Assert.Equal(LightType.Directional, light.type);
+		Assert.NotEqual(0, light.cullingMask & UnityLayerAndTags.mUnityLayer_Player_LayerMask);
+		Assert.Equal(0, light.cullingMask & UnityLayerAndTags.mUnityLayer_NGUI_LayerMask);
+		Assert.False(agent.enabled);
+	}
+
+	[Fact]
+	public void RadialBlurRunsFourSecondsAfterEachEnableThenTurnsOff()
+	{
+		EngineLoop.Reset();
+		var cam = new GameObject("MainCamera");
+		var blur = cam.AddComponent<RadialBlurAgent>();
+		blur.durationTime = 10f;               // each enable runs four seconds whatever was set
+		blur.enabled = false;
+		blur.enabled = true;
+		EngineLoop.Run(100);                   // 3.3 s
+		Assert.True(blur.enabled);
+		EngineLoop.Run(30);                    // 4.3 s
+		Assert.False(blur.enabled);
+	}
+}
