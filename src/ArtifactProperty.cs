@@ -2,9 +2,9 @@ using System;
 
 public class ArtifactProperty
 {
-    public Int32 MagicExp;
+    public UInt32 MagicExp;
     public UInt32 ID;
     public Int32 Level;
-    public Int32 Magic;
+    public UInt16 Magic;
     public Int32 Star;
 }

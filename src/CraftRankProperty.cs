@@ -4,7 +4,7 @@ public class CraftRankProperty
 {
     public Int32 MaxCraftStage;
     public UInt64 PlayerID;
-    public Int32 PlayerLevel;
+    public UInt32 PlayerLevel;
     public string PlayerName;
     public Int64 ReachTime;
     public UInt32 ServantID;

@@ -5,7 +5,7 @@ public class EquipProperty
     public UInt64 EquipHero;
     public UInt64 EquipID;
     public Int32 FightPower;
-    public Int32 GoldCost;
+    public UInt32 GoldCost;
     public Int32 StarLevel;
     public Int32 StrengthLevel;
     public UInt32 TemplateID;

@@ -2,7 +2,7 @@ using System;
 
 public class FactionApplyProperty
 {
-    public Int64 ApplyTime;
+    public UInt64 ApplyTime;
     public UInt32 FactionID;
     public UInt64 PlayerID;
     public Int32 PlayerLevel;

@@ -14,10 +14,10 @@ public class ReceiveDataArtifactProperty : ViReceiveDataNode
     public static implicit operator ArtifactProperty(ReceiveDataArtifactProperty node)
     {
         ArtifactProperty value = new ArtifactProperty();
-        value.MagicExp = (Int32)node.MagicExp.Value;
+        value.MagicExp = (UInt32)node.MagicExp.Value;
         value.ID = (UInt32)node.ID.Value;
         value.Level = (Int32)node.Level.Value;
-        value.Magic = (Int32)node.Magic.Value;
+        value.Magic = (UInt16)node.Magic.Value;
         value.Star = (Int32)node.Star.Value;
         return value;
     }

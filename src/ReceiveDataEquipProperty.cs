@@ -21,7 +21,7 @@ public class ReceiveDataEquipProperty : ViReceiveDataNode
         value.EquipHero = (UInt64)node.EquipHero.Value;
         value.EquipID = (UInt64)node.EquipID.Value;
         value.FightPower = (Int32)node.FightPower.Value;
-        value.GoldCost = (Int32)node.GoldCost.Value;
+        value.GoldCost = (UInt32)node.GoldCost.Value;
         value.StarLevel = (Int32)node.StarLevel.Value;
         value.StrengthLevel = (Int32)node.StrengthLevel.Value;
         value.TemplateID = (UInt32)node.TemplateID.Value;
