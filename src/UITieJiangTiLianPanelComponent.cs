@@ -164,7 +164,7 @@ public class UITieJiangTiLianPanelComponent : MonoBehaviour
             rewardItem.ItemType = 4;
             rewardItem.ItemID = mbp.TemplateID;
             rewardItem.ItemCount = 1;
-            int key = getKey(rewardItem.ItemType, rewardItem.ItemID);
+            int key = getKey((byte)rewardItem.ItemType, rewardItem.ItemID);
             if (itemList.ContainsKey(key))
             { rewardItem.ItemCount += itemList[key].ItemCount; }
             itemList[key] = rewardItem;
@@ -181,7 +181,7 @@ public class UITieJiangTiLianPanelComponent : MonoBehaviour
                 rewardItem.ItemType = 1;
                 rewardItem.ItemID = 1;
                 rewardItem.ItemCount = (uint)rankNode.NeedGold;
-                key = getKey(rewardItem.ItemType, rewardItem.ItemID);
+                key = getKey((byte)rewardItem.ItemType, rewardItem.ItemID);
                 if (itemList.ContainsKey(key))
                 { rewardItem.ItemCount += itemList[key].ItemCount; }
                 itemList[key] = rewardItem;
@@ -195,7 +195,7 @@ public class UITieJiangTiLianPanelComponent : MonoBehaviour
                         rewardItem.ItemType = 1;        //道具类型目前只有1，因此不做映射
                         rewardItem.ItemID = (uint)costItemNode.ItemID;
                         rewardItem.ItemCount = (uint)costItemNode.ItemCount;
-                        key = getKey(rewardItem.ItemType, rewardItem.ItemID);
+                        key = getKey((byte)rewardItem.ItemType, rewardItem.ItemID);
                         if (itemList.ContainsKey(key))
                         { rewardItem.ItemCount += itemList[key].ItemCount; }
                         itemList[key] = rewardItem;
