@@ -16,12 +16,24 @@ public static class NavigationDataDefine
         SPACE_LAYER_7,
         SPACE_LAYER_8,
         SPACE_LAYER_9,
+        SPACE_LAYER_10,
+        SPACE_LAYER_11,
+        SPACE_LAYER_12,
+        SPACE_LAYER_13,
+        SPACE_LAYER_14,
+        SPACE_LAYER_15,
+        SPACE_LAYER_16,
+        SPACE_LAYER_17,
+        SPACE_LAYER_18,
+        SPACE_LAYER_19,
     }
 
     public static readonly string[] SpaceLayer_Name = new string[]
     {
         "SPACE_LAYER_0", "SPACE_LAYER_1", "SPACE_LAYER_2", "SPACE_LAYER_3", "SPACE_LAYER_4",
         "SPACE_LAYER_5", "SPACE_LAYER_6", "SPACE_LAYER_7", "SPACE_LAYER_8", "SPACE_LAYER_9",
+        "SPACE_LAYER_10", "SPACE_LAYER_11", "SPACE_LAYER_12", "SPACE_LAYER_13", "SPACE_LAYER_14",
+        "SPACE_LAYER_15", "SPACE_LAYER_16", "SPACE_LAYER_17", "SPACE_LAYER_18", "SPACE_LAYER_19",
     };
 
     private static readonly bool[] _active = new bool[SpaceLayer_Name.Length];
