@@ -1,0 +1,113 @@
+using System;
+using System.Collections;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+using M = WndModuleDefine.WNDMODULE;
+
+// The game's windows as the window manager (cWndManager) opens them on the UI root, with their views from res/.
+public class ScreenTests
+{
+	/// A fresh window manager and window set on a fresh engine: the game builds both once, so their statics are cleared first.
+	static cWndManager Start()
+	{
+		GameData.Use();
+		foreach (var t in new[] { typeof(cWndManager), typeof(AllWndInstance) })
+			foreach (var f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public))
+			{
+				if (f.IsInitOnly) continue;
+				object v = f.GetValue(null);
+				if (v is IDictionary d) d.Clear();
+				else if (v is IList l) l.Clear();
+				else if (!f.FieldType.IsValueType) f.SetValue(null, null);
+			}
+		return cWndManager.Instance;
+	}
+
+	static GameObject Find(ViewController w, string path) { return w.WndRootGameobject.transform.Find(path).gameObject; }
+	static string Text(ViewController w, string path) { return Find(w, path).GetComponent<UILabel>().text; }
+
+	// The alert: a second alert covers the first; OK answers the top one's callback and shows the one beneath, the last answer closes the window.
+	[Fact]
+	public void AlertShowsTheTopAlertAndConfirmAnswersIt()
+	{
+		var wm = Start();
+		var alert = AllWndInstance.Instance.AlertWndInstance;
+		wm.OutCallActiveResidentWnd(M.WND_ALERT);
+		var answers = new System.Collections.Generic.List<string>();
+		alert.SetData("Quit", "Leave\\nnow?", 3, (b, d) => answers.Add("quit " + b), null, "Yes");
+		alert.SetData("Buy", "Spend 5?", 1, (b, d) => answers.Add("buy " + b), null, "OK");
+		EngineLoop.Step();
+		Assert.Equal("Buy", Text(alert, "Anchors/AnchorCenter/TitleLabel"));
+		Assert.False(Find(alert, "Anchors/AnchorCenter/Buttons/BtnCancel").activeSelf);
+		UICamera.Notify(Find(alert, "Anchors/AnchorCenter/Buttons/BtnConfirm"), "OnClick", null);
+		Assert.Equal("Leave\nnow?", Text(alert, "Anchors/AnchorCenter/LabelContent"));
+		Assert.Equal("Yes", Text(alert, "Anchors/AnchorCenter/Buttons/BtnConfirm/Label"));
+		Assert.True(Find(alert, "Anchors/AnchorCenter/Buttons/BtnCancel").activeSelf);
+		UICamera.Notify(Find(alert, "Anchors/AnchorCenter/Buttons/BtnCancel"), "OnClick", null);
+		Assert.Equal(new[] { "buy 1", "quit 2" }, answers);
+		Assert.False(alert.IsOpen());
+		Assert.False(wm.IsContainResidentWnd(M.WND_ALERT));
+	}
+
+	// The window stack: a window's own open/return waits for the manager's late update; a covered window cannot close itself; the root stays.
+	[Fact]
+	public void WindowStackRunsAWindowsRequestsOnTheNextFrame()
+	{
+		var wm = Start();
+		var text = AllWndInstance.Instance.ShowTextWndInstance;
+		var tip = AllWndInstance.Instance.TipNoticeWndWndInstance;
+		wm.OutCallOpenSubWnd(M.WND_SHOWTEXT);
+		text.OpenSubWnd(M.WND_TIP_NOTICE);
+		Assert.True(text.IsOpen() && !tip.IsOpen());
+		EngineLoop.Step();
+		Assert.True(tip.IsOpen() && !text.IsOpen());
+		text.ReturnParentWnd();
+		EngineLoop.Step();
+		Assert.True(tip.IsOpen());
+		tip.ReturnParentWnd();
+		EngineLoop.Step();
+		Assert.True(text.IsOpen() && !tip.IsOpen());
+		wm.OutCallReturnParentWnd();
+		wm.OutCallReturnParentWnd();
+		Assert.False(text.IsOpen());
+	}
+
+	// Leaving the game state (SwitchPrimaryState) closes the stacked windows at the next frame; CloseAllWnd destroys them.
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void StateChangeClosesEveryStackedWindowNextFrame(bool destroy)
+	{
+		var wm = Start();
+		var text = AllWndInstance.Instance.ShowTextWndInstance;
+		wm.OutCallOpenSubWnd(M.WND_SHOWTEXT);
+		wm.OutCallOpenSubWnd(M.WND_TIP_NOTICE);
+		var root = text.WndRootGameobject;
+		if (destroy) wm.CloseAllWnd(); else wm.SwitchPrimaryState();
+		Assert.True(AllWndInstance.Instance.TipNoticeWndWndInstance.IsOpen());
+		EngineLoop.Step();
+		Assert.False(AllWndInstance.Instance.TipNoticeWndWndInstance.IsOpen());
+		Assert.Equal(destroy, text.WndRootGameobject == null);
+		Assert.Equal(destroy, root == null);
+		wm.OutCallOpenSubWnd(M.WND_SHOWTEXT);
+		Assert.True(text.IsOpen());
+	}
+
+	// The window pool: a window object discarded with a delay is handed out again until the delay has passed; one discarded at once never is.
+	[Theory]
+	[InlineData(0f, false)]
+	[InlineData(30f, true)]
+	public void DiscardedWindowIsReusedOnlyWithinItsDelay(float delay, bool reused)
+	{
+		var wm = Start();
+		var go = wm.GetWndGameObject("P_UIShowTextWnd", false);
+		Assert.NotNull(go.transform.Find("Anchors"));
+		wm.DiscardWnd(go, delay);
+		Assert.Equal(reused, wm.GetWndGameObject("P_UIShowTextWnd", false) == go);
+		wm.DiscardWnd(go, delay);
+		EngineLoop.Run(32 * 60);
+		Assert.True(go == null);
+	}
+
+}
