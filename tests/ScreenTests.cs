@@ -12,15 +12,15 @@ public class ScreenTests
 	static cWndManager Start()
 	{
 		GameData.Use();
-		foreach (var t in new[] { typeof(cWndManager), typeof(AllWndInstance) })
+		foreach (var t in new[] { typeof(cWndManager), typeof(AllWndInstance), typeof(SoundManager) })
 			foreach (var f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public))
 			{
-				if (f.IsInitOnly) continue;
 				object v = f.GetValue(null);
-				if (v is IDictionary d) d.Clear();
-				else if (v is IList l) l.Clear();
-				else if (!f.FieldType.IsValueType) f.SetValue(null, null);
+				var clear = v == null ? null : f.FieldType.GetMethod("Clear", Type.EmptyTypes);
+				if (clear != null) clear.Invoke(v, null);
+				else if (!f.IsInitOnly && !f.FieldType.IsValueType && f.FieldType != typeof(string)) f.SetValue(null, null);
 			}
+		SoundManager.Instance.Init();
 		return cWndManager.Instance;
 	}
 
@@ -48,6 +48,25 @@ public class ScreenTests
 		Assert.Equal(new[] { "buy 1", "quit 2" }, answers);
 		Assert.False(alert.IsOpen());
 		Assert.False(wm.IsContainResidentWnd(M.WND_ALERT));
+	}
+
+	// A window keeps one child at a time, two depth steps above itself; Back closes the child and leaves the parent open.
+	[Fact]
+	public void ChildWindowSitsAboveItsParentUntilBack()
+	{
+		var wm = Start();
+		var all = AllWndInstance.Instance;
+		wm.OutCallActiveResidentWnd(M.WND_SHOWTEXT);
+		all.ShowTextWndInstance.SetDepth(10);
+		all.ShowTextWndInstance.OpenChild(M.WND_TIP_NOTICE);
+		Assert.Equal(12, all.TipNoticeWndWndInstance.WndRootGameobject.GetComponent<UIPanel>().depth);
+		Assert.Same(all.ShowTextWndInstance, all.TipNoticeWndWndInstance.GetParent());
+		all.ShowTextWndInstance.OpenChild(M.WND_ALERT);
+		Assert.False(all.TipNoticeWndWndInstance.IsOpen());
+		Assert.True(all.AlertWndInstance.IsOpen());
+		all.ShowTextWndInstance.Back();
+		Assert.False(all.AlertWndInstance.IsOpen() || wm.IsContainResidentWnd(M.WND_ALERT));
+		Assert.True(all.ShowTextWndInstance.IsOpen());
 	}
 
 	// The window stack: a window's own open/return waits for the manager's late update; a covered window cannot close itself; the root stays.
