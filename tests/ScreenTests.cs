@@ -24,6 +24,17 @@ public class ScreenTests
 		return cWndManager.Instance;
 	}
 
+	/// A local player with no properties (LocalPlayerControler is internal to the game; its Start needs the server's property stream).
+	static Player LocalPlayer()
+	{
+		var t = typeof(Player).Assembly.GetType("LocalPlayerControler");
+		t.GetMethod("Create").Invoke(null, null);
+		var player = new Player();
+		player.Enable(42);
+		t.GetField("_localPlayer", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(t.GetProperty("Instance").GetValue(null), player);
+		return player;
+	}
+
 	static GameObject Find(ViewController w, string path) { return w.WndRootGameobject.transform.Find(path).gameObject; }
 	static string Text(ViewController w, string path) { return Find(w, path).GetComponent<UILabel>().text; }
 
@@ -48,6 +59,23 @@ public class ScreenTests
 		Assert.Equal(new[] { "buy 1", "quit 2" }, answers);
 		Assert.False(alert.IsOpen());
 		Assert.False(wm.IsContainResidentWnd(M.WND_ALERT));
+	}
+
+	// The gift code window: Send writes the typed code as the player's gift request and closes the window.
+	[Fact]
+	public void GiftCodeSendRequestsTheTypedCode()
+	{
+		var wm = Start();
+		var player = LocalPlayer();
+		var wnd = AllWndInstance.Instance.UIExchangeCodeWndInstance;
+		wm.OutCallActiveResidentWnd(M.WND_ExchangeCode);
+		EngineLoop.Step();
+		Find(wnd, "Anchors/AnchorCenter/Text/Input").GetComponent<UIInput>().value = "GIFT7";
+		UICamera.Notify(Find(wnd, "Anchors/AnchorCenter/Buttons/SendBtn"), "OnClick", null);
+		var expect = new ViOStream();
+		expect.Append((ushort)60035); expect.Append((ushort)216); expect.Append(player.ID); expect.Append("GIFT7");
+		Assert.Equal(expect.ToArray(), player.RPC.OS.ToArray());
+		Assert.False(wnd.IsOpen());
 	}
 
 	// A window keeps one child at a time, two depth steps above itself; Back closes the child and leaves the parent open.
