@@ -12,7 +12,7 @@ public class ScreenTests
 	static cWndManager Start()
 	{
 		GameData.Use();
-		foreach (var t in new[] { typeof(cWndManager), typeof(AllWndInstance), typeof(SoundManager) })
+		foreach (var t in new[] { typeof(cWndManager), typeof(AllWndInstance), typeof(SoundManager), typeof(SimpleObjectPoolManager) })
 			foreach (var f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public))
 			{
 				object v = f.GetValue(null);
@@ -21,6 +21,7 @@ public class ScreenTests
 				else if (!f.IsInitOnly && !f.FieldType.IsValueType && f.FieldType != typeof(string)) f.SetValue(null, null);
 			}
 		SoundManager.Instance.Init();
+		SimpleObjectPoolManager.Instance.Init();
 		return cWndManager.Instance;
 	}
 
@@ -33,6 +34,16 @@ public class ScreenTests
 		player.Enable(42);
 		t.GetField("_localPlayer", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(t.GetProperty("Instance").GetValue(null), player);
 		return player;
+	}
+
+	/// Adds rows to a data table the way the game streams them in (ViSealedDB.Load, appending to the shipped rows).
+	static void Rows<T>(string json) where T : ViSealedData
+	{
+		ViSealedDB<T>.Ready();
+		var bytes = System.Text.Encoding.UTF8.GetBytes(json);
+		var IS = new ViIStream();
+		IS.Init(bytes, 0, bytes.Length);
+		ViSealedDB<T>.Load(IS, true);
 	}
 
 	static GameObject Find(ViewController w, string path) { return w.WndRootGameobject.transform.Find(path).gameObject; }
@@ -76,6 +87,29 @@ public class ScreenTests
 		expect.Append((ushort)60035); expect.Append((ushort)216); expect.Append(player.ID); expect.Append("GIFT7");
 		Assert.Equal(expect.ToArray(), player.RPC.OS.ToArray());
 		Assert.False(wnd.IsOpen());
+	}
+
+	// The gift answer: the reward window pops over the gift code window with one head per reward (none for a zero count); its close button closes it.
+	[Fact]
+	public void GiftAnswerShowsEachRewardOverTheGiftWindow()
+	{
+		var wm = Start();
+		var all = AllWndInstance.Instance;
+		var player = LocalPlayer();
+		Rows<ColorStruct>("[{\"ID\":1,\"Rank\":1,\"ColorFormatStr\":\"ffffff\"}]");
+		wm.OutCallActiveResidentWnd(M.WND_ExchangeCode);
+		player.OnResponeGiftBag(new System.Collections.Generic.List<BattleDropProperty> {
+			new BattleDropProperty { ItemID = 6, ItemCount = 100 }, new BattleDropProperty { ItemID = 9, ItemCount = 0 }, new BattleDropProperty { ItemID = 9, ItemCount = 3 } });
+		EngineLoop.Step();
+		var reward = all.RewardShowViewWndInstance;
+		Assert.Same(all.UIExchangeCodeWndInstance, reward.GetParent());
+		var grid = Find(reward, "Anchors/Board/Rewards/Panel/Grid").transform;
+		Assert.Equal(2, grid.childCount);
+		Assert.Equal("[ffffff]Gold[-]", grid.GetChild(0).Find("ItemNameLabel").GetComponent<UILabel>().text);
+		Assert.Equal("3", grid.GetChild(1).Find("ItemCountLabel").GetComponent<UILabel>().text);
+		UICamera.Notify(Find(reward, "Anchors/Cover/Close"), "OnClick", null);
+		Assert.False(reward.IsOpen());
+		Assert.True(all.UIExchangeCodeWndInstance.IsOpen());
 	}
 
 	// A window keeps one child at a time, two depth steps above itself; Back closes the child and leaves the parent open.
