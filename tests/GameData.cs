@@ -27,6 +27,7 @@ static class GameData
 	static readonly (string name, string text)[] s_files =
 	{
 		("lua_test.txt", "function main() end\nfunction InitMyGameObject(go) go.name = 'lua:' .. go.name end"),
+		("Formation/Normal.prefab", "# The formation root FormationManager.Init places (no view ships it yet).\nNormal\n  Pos1st\n"),
 	};
 
 	public static void Use()
@@ -43,7 +44,11 @@ static class GameData
 			Directory.CreateDirectory(resources);
 			foreach (var e in Directory.GetFileSystemEntries(Path.Combine(res, "Resources")))
 				File.CreateSymbolicLink(Path.Combine(resources, Path.GetFileName(e)), e);
-			foreach (var (name, text) in s_files) File.WriteAllText(Path.Combine(resources, name), text);
+			foreach (var (name, text) in s_files)
+			{
+				Directory.CreateDirectory(Path.GetDirectoryName(Path.Combine(resources, name)));
+				File.WriteAllText(Path.Combine(resources, name), text);
+			}
 			foreach (var f in Directory.GetFiles(Path.Combine(res, "Data")))
 				File.Copy(f, Path.Combine(data, Path.GetFileName(f)));
 			foreach (var (table, rows) in s_rows)
