@@ -30,7 +30,7 @@ public class PlayerReceiveProperty : ViReceiveDataNode
     public ViReceiveDataDictionary<ViStreamUInt16, UInt16, ReceiveDataMarketShopItemProperty, MarketShopItemProperty> BossShopItemList;
     public ViReceiveDataInt32 CasinoResetCount;
     public ViReceiveDataDictionary<ViStreamUInt32, UInt32, ReceiveDataChapterRewardProperty, ReceiveDataChapterRewardProperty> ChapterRewardPropertyList;
-    public ViReceiveDataDictionary<ViStreamUInt32, UInt32, ReceiveDataChatBannedProperty, ChatBannedProperty> ChatBannedPropertyList;
+    public ViReceiveDataDictionary<ViStreamUInt64, UInt64, ReceiveDataChatBannedProperty, ChatBannedProperty> ChatBannedPropertyList;
     public ViReceiveDataUInt32 CollectID;
     public ViReceiveDataInt32 CollectIndex;
     public ViReceiveDataInt32 CornucopiaDrawCount;
