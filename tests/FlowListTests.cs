@@ -155,4 +155,21 @@ public class FlowListTests
 		EngineLoop.Run(30);
 		Assert.Equal(new Vector3(0, 50, 0), items[1].transform.localPosition);
 	}
+
+	[Fact]
+	public void SettleObjectFlowsToItsEndAndReportsItOnce()
+	{
+		EngineLoop.Reset();
+		var exp = new GameObject("ExpBar");
+		var flow = UILocalFlowBase.Get(exp);
+		int ends = 0;
+		var objects = new List<GameObject>();
+		flow.OnFlowEnd = () => ends++;
+		flow.OnFlowObjectEnd = go => objects.Add(go);
+		flow.StartFlow(new Vector3(0, -100, 0), new Vector3(0, 100, 0), 0.5f);
+		EngineLoop.Run(30);
+		Assert.Equal(Vector3.zero, exp.transform.localPosition);
+		Assert.Equal(1, ends);
+		Assert.Equal(new[] { exp }, objects);
+	}
 }
