@@ -97,4 +97,20 @@ public class PoolTests
 		pool.ReleaseTileBoard(board);
 		Assert.NotSame(board, pool.RequestTileBoard());
 	}
+
+	[Fact]
+	public void TailingEffectSitsOnItsCharacterAtUnitScaleAndShows()
+	{
+		EngineLoop.Reset();
+		var hero = new GameObject("hero");
+		hero.transform.position = new Vector3(3, 0, 4);
+		var aura = new GameObject("aura");
+		aura.transform.localScale = Vector3.one * 5f;
+		aura.SetActive(false);
+		GameObjectTailing.Get(aura).StartTailing(hero);
+		Assert.Same(hero.transform, aura.transform.parent);
+		Assert.Equal(new Vector3(3, 0, 4), aura.transform.position);
+		Assert.Equal(Vector3.one, aura.transform.localScale);
+		Assert.True(aura.activeSelf);
+	}
 }
