@@ -332,4 +332,25 @@ public class WidgetTests
 		Object.DestroyImmediate(panel.gameObject);
 		Assert.False(panel.IsUsable());
 	}
+
+	[Theory]
+	[InlineData(e_Area.CN, "UI/Standby.jpg")]
+	[InlineData(e_Area.EU, "UI/Standby_EU.jpg")]   // the EU build has its own image
+	public void StandbyWarningShowsTheAreasImageTurnedOver(e_Area area, string image)
+	{
+		EngineLoop.Reset();
+		var old = AreaConfig.Instance.mArea;
+		AreaConfig.Instance.mArea = area;
+		var go = new GameObject("Warn");
+		var warn = go.AddComponent<StandbyWarningController>();
+		go.SetActive(false);
+		warn.WarnOnce("UI/Standby");
+		EngineLoop.Run(3);
+		AreaConfig.Instance.mArea = old;
+		var tex = go.GetComponent<UITexture>();
+		Assert.True(go.activeSelf);
+		Assert.Equal(image, tex.textureName);
+		Assert.Equal(new Vector3(-1, -1, 1), go.transform.localScale);
+		Assert.Equal(tex.width, tex.mainTexture.width);
+	}
 }
