@@ -1,26 +1,16 @@
 using UnityEngine;
 using Xunit;
 
-// The paging strip of the tower window (SlidePage): indicator clicks and drags move the table page by page (iTween on the frames).
+// The paging strip of the tower window (SlidePage, in the shipped tower window view): indicator clicks and drags move the table page by page (iTween on the frames).
 public class SlidePageTests
 {
 	const float W = 254f;
 
 	static SlidePage Pages(int count)
 	{
-		var go = new GameObject("DifficultyPanel");
-		go.SetActive(false);
-		var page = go.AddComponent<SlidePage>();
-		GameObject Child(string n) { var c = new GameObject(n); c.transform.parent = go.transform; return c; }
-		page.Table = Child("Table").AddComponent<UIGrid>();
-		page.StateGrid = Child("States").AddComponent<UIGrid>();
-		page.StateTemplate = Child("State");
-		new GameObject("BG").transform.parent = page.StateTemplate.transform;
-		new GameObject("Check").transform.parent = page.StateTemplate.transform;
-		page.StateTemplate.SetActive(false);
-		page.ContentPanel = Child("Content");
-		page.ContentPanel.AddComponent<UIDragObject>();
-		go.SetActive(true);
+		GameData.Use();
+		var wnd = (GameObject)Object.Instantiate(Resources.Load<GameObject>("PrefabObject/UI/UIWnd/P_UITowerWnd"));
+		var page = wnd.transform.Find("Anchors/AnchorCenter/DifficultyPanel").GetComponent<SlidePage>();   // the shipped view
 		page.SetStates((uint)count);
 		EngineLoop.Step();
 		return page;
