@@ -10,18 +10,16 @@ public class WidgetTests
 	[InlineData(0.25f, 250)]
 	public void ExpBarFillsItsSegmentByTheValue(float value, int width)
 	{
-		EngineLoop.Reset();
-		var root = new GameObject("UIRoot");
-		root.AddComponent<UIRoot>();
-		var bar = new GameObject("Exp");
-		bar.transform.parent = root.transform;
-		var exp = bar.AddComponent<UIExpComponent>();
-		exp.BackGround = NGUITools.AddChild(bar, new GameObject("Bg")).AddComponent<UISprite>();
-		exp.ForeGround = NGUITools.AddChild(bar, new GameObject("Fg")).AddComponent<UISprite>();
-		exp.Init(Screen.width - 1000, 0f, 0);
+		GameData.Use();
+		var root = (GameObject)Object.Instantiate(Resources.Load<GameObject>("UI Root"));
+		var hud = (GameObject)Object.Instantiate(Resources.Load<GameObject>("PrefabObject/UI/UIWnd/P_HUD"));
+		hud.transform.parent = root.transform.Find("UICamera/Anchor");      // where the window manager puts windows
+		var exp = hud.GetComponentInChildren<UIExpComponent>(true);         // the HUD's exp bar (shipped views)
+		int ratioWidth = (int)(Screen.width * (float)root.GetComponent<UIRoot>().activeHeight / Screen.height);
+		exp.Init(ratioWidth - 1000, 0f, 0);
 		Assert.Equal(1000, exp.BackGround.width);
 		exp.SetData(value);
-		Assert.Equal(width, bar.transform.Find("0").GetComponent<UISprite>().width);
+		Assert.Equal(width, exp.transform.Find("0").GetComponent<UISprite>().width);
 	}
 
 	[Fact]
