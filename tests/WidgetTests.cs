@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -125,9 +126,11 @@ public class WidgetTests
 	public void SweepResourceShowsItsItemIconAndRunningCount(int item, string icon, string first, string after)
 	{
 		GameData.Use();
-		var go = new GameObject("Asset");
-		new GameObject("Icon").AddComponent<UISprite>().transform.parent = go.transform;
-		new GameObject("Label").AddComponent<UILabel>().transform.parent = go.transform;
+		var wnd = (GameObject)Object.Instantiate(Resources.Load<GameObject>("PrefabObject/UI/UIWnd/P_UIBattleResultWnd"));
+		var container = wnd.GetComponentsInChildren<Transform>(true).First(t => t.name == "AssetRewardContainer");
+		// As the battle result's asset container makes each entry: a copy of its AssetPrefab (shipped view) in its grid.
+		var go = NGUITools.AddChild(container.Find("AssetGrid").gameObject, container.Find("AssetPrefab").gameObject);
+		go.SetActive(true);
 		var asset = go.AddComponent<UILevelSweepAssetComponent>();
 		asset.init();
 		asset.SetData(item, 50);
