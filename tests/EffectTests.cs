@@ -2,7 +2,7 @@ using UnityEngine;
 using Xunit;
 
 // Scene lighting and effect animation: the main light's setup by quality (MainSceneLightQualityAgent), scrolling textures (UVAnimationMaterial),
-// the radial blur's run (RadialBlurAgent).
+// the radial blur's run (RadialBlurAgent), an effect's particles played once or looped (ParticleAndAnimation).
 public class EffectTests
 {
 	[Fact]
@@ -71,5 +71,24 @@ public class EffectTests
 		Assert.True(blur.enabled);
 		EngineLoop.Run(30);                    // 4.3 s
 		Assert.False(blur.enabled);
+	}
+
+	[Fact]
+	public void EffectPlaysItsParticlesOnceThenLoopRestartsThemWhenAllHaveStopped()
+	{
+		EngineLoop.Reset();
+		var fx = new GameObject("fx");
+		var sparks = new GameObject("sparks");
+		sparks.transform.parent = fx.transform;
+		var ps = sparks.AddComponent<ParticleSystem>();   // 5 s a cycle
+		var player = fx.AddComponent<ParticleAndAnimation>();
+		EngineLoop.Step();
+		Assert.False(ps.loop);
+		Assert.True(ps.isPlaying);
+		EngineLoop.Run(155);                             // past 5 s: the single cycle is over
+		Assert.False(ps.isPlaying);
+		player.PlayLoop();
+		EngineLoop.Run(5);
+		Assert.True(ps.isPlaying);
 	}
 }
