@@ -2,7 +2,8 @@ using UnityEngine;
 using Xunit;
 
 // Scene lighting and effect animation: the main light's setup by quality (MainSceneLightQualityAgent), scrolling textures (UVAnimationMaterial),
-// the radial blur's run (RadialBlurAgent), an effect's particles played once or looped (ParticleAndAnimation).
+// the radial blur's run (RadialBlurAgent), an effect's particles played once or looped (ParticleAndAnimation),
+// weapon effects scaled with their weapon (ParticleScaling).
 public class EffectTests
 {
 	[Fact]
@@ -90,5 +91,33 @@ public class EffectTests
 		player.PlayLoop();
 		EngineLoop.Run(5);
 		Assert.True(ps.isPlaying);
+	}
+
+	[Fact]
+	public void WeaponEffectParticlesScaleWithTheWeapon()
+	{
+		EngineLoop.Reset();
+		var weapon = new GameObject("sword");
+		weapon.SetActive(false);
+		weapon.AddComponent<WeaponStarEffect>();
+		weapon.transform.localScale = Vector3.one * 2f;
+		var glow = new GameObject("glow");
+		glow.transform.parent = weapon.transform;
+		glow.transform.localScale = Vector3.one * 0.5f;
+		var ps = glow.AddComponent<ParticleSystem>();
+		ps.startSize = 1f; ps.startSpeed = 3f;
+		var scaling = glow.AddComponent<ParticleScaling>();
+		weapon.SetActive(true);
+		EngineLoop.Step();
+		Assert.Equal(2f, ps.startSize, 3);                       // sizes follow the weapon's scale
+		weapon.transform.localScale = Vector3.one * 4f;           // the weapon grows: the particles twice as big and fast again
+		EngineLoop.Step();
+		Assert.Equal(4f, ps.startSize, 3);
+		Assert.Equal(12f, ps.startSpeed, 3);
+		var loose = new GameObject("loose");                     // no weapon above it: the scaler removes itself
+		loose.AddComponent<ParticleSystem>();
+		loose.AddComponent<ParticleScaling>();
+		EngineLoop.Step();
+		Assert.Null(loose.GetComponent<ParticleScaling>());
 	}
 }
