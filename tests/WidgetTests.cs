@@ -354,4 +354,29 @@ public class WidgetTests
 		Assert.Equal(new Vector3(-1, -1, 1), go.transform.localScale);
 		Assert.Equal(tex.width, tex.mainTexture.width);
 	}
+
+	[Theory]
+	[InlineData(50, false)]   // fits: stays put, no copy
+	[InlineData(300, true)]   // too long: scrolls left with a copy following
+	public void LongNoticeTextScrollsThroughItsPanel(int labelWidth, bool scrolls)
+	{
+		EngineLoop.Reset();
+		var panel = new GameObject("Notice").AddComponent<UIPanel>();
+		panel.clipping = UIDrawCall.Clipping.SoftClip;
+		panel.baseClipRegion = new Vector4(0, 0, 100, 30);
+		UILabel Label(string n) { var l = new GameObject(n).AddComponent<UILabel>(); l.transform.parent = panel.transform; l.width = labelWidth; return l; }
+		var slide = panel.gameObject.AddComponent<LabelSlide>();
+		slide.labelpanel = panel;
+		slide.labelobj = Label("Text");
+		slide.labelobjClone = Label("Copy");
+		slide.labelobj.text = "News";
+		slide.slideSpeed = 300f;
+		EngineLoop.Step();
+		Assert.Equal("News", slide.labelobjClone.text);
+		Assert.Equal(scrolls, slide.labelobjClone.gameObject.activeSelf);
+		float start = slide.labelobj.transform.localPosition.x;
+		Assert.Equal(scrolls ? 140f : 0f, start, 0);          // placed at 150, then one frame of 10
+		EngineLoop.Run(15);
+		Assert.Equal(scrolls ? start - 150f : 0f, slide.labelobj.transform.localPosition.x, 0);
+	}
 }
