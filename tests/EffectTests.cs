@@ -3,7 +3,7 @@ using Xunit;
 
 // Scene lighting and effect animation: the main light's setup by quality (MainSceneLightQualityAgent), scrolling textures (UVAnimationMaterial),
 // the radial blur's run (RadialBlurAgent), an effect's particles played once or looped (ParticleAndAnimation),
-// weapon effects scaled with their weapon (ParticleScaling).
+// weapon effects scaled with their weapon (ParticleScaling), a shown NPC's animation and scale (NpcShowComponent).
 public class EffectTests
 {
 	[Fact]
@@ -119,5 +119,23 @@ public class EffectTests
 		loose.AddComponent<ParticleScaling>();
 		EngineLoop.Step();
 		Assert.Null(loose.GetComponent<ParticleScaling>());
+	}
+
+	[Theory]
+	[InlineData(2f, 2f)]   // its show scale
+	[InlineData(0f, 1f)]   // zero keeps the model's own
+	public void ShownNpcPlaysItsAnimationAtItsScale(float scale, float shown)
+	{
+		EngineLoop.Reset();
+		var npc = new GameObject("npc");
+		npc.SetActive(false);
+		var animator = npc.AddComponent<Animator>();
+		var show = npc.AddComponent<NpcShowComponent>();
+		show.animatorName = "greet";
+		show.scale = Vector3.one * scale;
+		npc.SetActive(true);
+		EngineLoop.Step();
+		Assert.True(animator.GetCurrentAnimatorStateInfo(0).IsName("greet"));
+		Assert.Equal(Vector3.one * shown, npc.transform.localScale);
 	}
 }
