@@ -54,6 +54,8 @@ public enum HPStyleEnum
     Plain = 0, //呼吸血条
     Elite = 1, //闪动血条
     Boss = 2, //Boss血条
+    Controlled = 3,
+    UnControlled = 4,
 }
 
 #endregion

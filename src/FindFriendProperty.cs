@@ -2,9 +2,9 @@ using System;
 
 public class FindFriendProperty
 {
-    public Int32 FightPower;
+    public UInt32 FightPower;
     public UInt64 PlayerID;
-    public Int32 PlayerLevel;
+    public UInt32 PlayerLevel;
     public string PlayerName;
     public UInt32 ShowHeroID;
 }

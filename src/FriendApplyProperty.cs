@@ -2,8 +2,8 @@ using System;
 
 public class FriendApplyProperty
 {
-    public Int32 FightPower;
-    public Int32 PlayerLevel;
+    public UInt32 FightPower;
+    public UInt32 PlayerLevel;
     public string PlayerName;
     public Int32 RenQi;
     public UInt64 SendPlayerID;

@@ -2,14 +2,14 @@ using System;
 
 public struct FriendRelationProperty
 {
-    public Int32 FightPower;
+    public UInt32 FightPower;
     public Int64 LastLoginTime;
     public UInt64 PlayerID;
-    public Int32 PlayerLevel;
+    public UInt32 PlayerLevel;
     public string PlayerName;
     public Int32 RenQi;
     public UInt32 ServantTemplateID;
     public Int32 TiliReceiveState;
     public Int32 TiliSendState;
-    public Int32 VipLevel;
+    public UInt32 VipLevel;
 }

@@ -16,13 +16,13 @@ public class ReceiveDataChatBannedProperty : ViReceiveDataNode
     public static implicit operator ChatBannedProperty(ReceiveDataChatBannedProperty node)
     {
         ChatBannedProperty value = new ChatBannedProperty();
-        value.FightPower = (Int32)node.FightPower.Value;
+        value.FightPower = (UInt32)node.FightPower.Value;
         value.LastLoginTime = (Int64)node.LastLoginTime.Value;
         value.PlayerID = (UInt64)node.PlayerID.Value;
-        value.PlayerLevel = (Int32)node.PlayerLevel.Value;
+        value.PlayerLevel = (UInt32)node.PlayerLevel.Value;
         value.PlayerName = (string)node.PlayerName.Value;
         value.ShowHeroID = (UInt32)node.ShowHeroID.Value;
-        value.VipLevel = (Int32)node.VipLevel.Value;
+        value.VipLevel = (UInt32)node.VipLevel.Value;
         return value;
     }
 }

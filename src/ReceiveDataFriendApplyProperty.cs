@@ -16,8 +16,8 @@ public class ReceiveDataFriendApplyProperty : ViReceiveDataNode
     public static implicit operator FriendApplyProperty(ReceiveDataFriendApplyProperty node)
     {
         FriendApplyProperty value = new FriendApplyProperty();
-        value.FightPower = (Int32)node.FightPower.Value;
-        value.PlayerLevel = (Int32)node.PlayerLevel.Value;
+        value.FightPower = (UInt32)node.FightPower.Value;
+        value.PlayerLevel = (UInt32)node.PlayerLevel.Value;
         value.PlayerName = (string)node.PlayerName.Value;
         value.RenQi = (Int32)node.RenQi.Value;
         value.SendPlayerID = (UInt64)node.SendPlayerID.Value;

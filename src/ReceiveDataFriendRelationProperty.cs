@@ -19,16 +19,16 @@ public class ReceiveDataFriendRelationProperty : ViReceiveDataNode
     public static implicit operator FriendRelationProperty(ReceiveDataFriendRelationProperty node)
     {
         FriendRelationProperty value = new FriendRelationProperty();
-        value.FightPower = (Int32)node.FightPower.Value;
+        value.FightPower = (UInt32)node.FightPower.Value;
         value.LastLoginTime = (Int64)node.LastLoginTime.Value;
         value.PlayerID = (UInt64)node.PlayerID.Value;
-        value.PlayerLevel = (Int32)node.PlayerLevel.Value;
+        value.PlayerLevel = (UInt32)node.PlayerLevel.Value;
         value.PlayerName = (string)node.PlayerName.Value;
         value.RenQi = (Int32)node.RenQi.Value;
         value.ServantTemplateID = (UInt32)node.ServantTemplateID.Value;
         value.TiliReceiveState = (Int32)node.TiliReceiveState.Value;
         value.TiliSendState = (Int32)node.TiliSendState.Value;
-        value.VipLevel = (Int32)node.VipLevel.Value;
+        value.VipLevel = (UInt32)node.VipLevel.Value;
         return value;
     }
 }
