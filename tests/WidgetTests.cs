@@ -1,3 +1,4 @@
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -10,18 +11,16 @@ public class WidgetTests
 	[InlineData(0.25f, 250)]
 	public void ExpBarFillsItsSegmentByTheValue(float value, int width)
 	{
-		EngineLoop.Reset();
-		var root = new GameObject("UIRoot");
-		root.AddComponent<UIRoot>();
-		var bar = new GameObject("Exp");
-		bar.transform.parent = root.transform;
-		var exp = bar.AddComponent<UIExpComponent>();
-		exp.BackGround = NGUITools.AddChild(bar, new GameObject("Bg")).AddComponent<UISprite>();
-		exp.ForeGround = NGUITools.AddChild(bar, new GameObject("Fg")).AddComponent<UISprite>();
-		exp.Init(Screen.width - 1000, 0f, 0);
+		GameData.Use();
+		var root = (GameObject)Object.Instantiate(Resources.Load<GameObject>("UI Root"));
+		var hud = (GameObject)Object.Instantiate(Resources.Load<GameObject>("PrefabObject/UI/UIWnd/P_HUD"));
+		hud.transform.parent = root.transform.Find("UICamera/Anchor");      // where the window manager puts windows
+		var exp = hud.GetComponentInChildren<UIExpComponent>(true);         // the HUD's exp bar (shipped views)
+		int ratioWidth = (int)(Screen.width * (float)root.GetComponent<UIRoot>().activeHeight / Screen.height);
+		exp.Init(ratioWidth - 1000, 0f, 0);
 		Assert.Equal(1000, exp.BackGround.width);
 		exp.SetData(value);
-		Assert.Equal(width, bar.transform.Find("0").GetComponent<UISprite>().width);
+		Assert.Equal(width, exp.transform.Find("0").GetComponent<UISprite>().width);
 	}
 
 	[Fact]
@@ -127,9 +126,11 @@ public class WidgetTests
 	public void SweepResourceShowsItsItemIconAndRunningCount(int item, string icon, string first, string after)
 	{
 		GameData.Use();
-		var go = new GameObject("Asset");
-		new GameObject("Icon").AddComponent<UISprite>().transform.parent = go.transform;
-		new GameObject("Label").AddComponent<UILabel>().transform.parent = go.transform;
+		var wnd = (GameObject)Object.Instantiate(Resources.Load<GameObject>("PrefabObject/UI/UIWnd/P_UIBattleResultWnd"));
+		var container = wnd.GetComponentsInChildren<Transform>(true).First(t => t.name == "AssetRewardContainer");
+		// As the battle result's asset container makes each entry: a copy of its AssetPrefab (shipped view) in its grid.
+		var go = NGUITools.AddChild(container.Find("AssetGrid").gameObject, container.Find("AssetPrefab").gameObject);
+		go.SetActive(true);
 		var asset = go.AddComponent<UILevelSweepAssetComponent>();
 		asset.init();
 		asset.SetData(item, 50);
@@ -331,5 +332,26 @@ public class WidgetTests
 		Assert.True(panel.gameObject.activeSelf);
 		Object.DestroyImmediate(panel.gameObject);
 		Assert.False(panel.IsUsable());
+	}
+
+	[Theory]
+	[InlineData(e_Area.CN, "UI/Standby.jpg")]
+	[InlineData(e_Area.EU, "UI/Standby_EU.jpg")]   // the EU build has its own image
+	public void StandbyWarningShowsTheAreasImageTurnedOver(e_Area area, string image)
+	{
+		EngineLoop.Reset();
+		var old = AreaConfig.Instance.mArea;
+		AreaConfig.Instance.mArea = area;
+		var go = new GameObject("Warn");
+		var warn = go.AddComponent<StandbyWarningController>();
+		go.SetActive(false);
+		warn.WarnOnce("UI/Standby");
+		EngineLoop.Run(3);
+		AreaConfig.Instance.mArea = old;
+		var tex = go.GetComponent<UITexture>();
+		Assert.True(go.activeSelf);
+		Assert.Equal(image, tex.textureName);
+		Assert.Equal(new Vector3(-1, -1, 1), go.transform.localScale);
+		Assert.Equal(tex.width, tex.mainTexture.width);
 	}
 }
