@@ -379,4 +379,19 @@ public class WidgetTests
 		EngineLoop.Run(15);
 		Assert.Equal(scrolls ? start - 150f : 0f, slide.labelobj.transform.localPosition.x, 0);
 	}
+
+	[Fact]
+	public void LobbyEntryRedPointFallsBackToItsTipChild()
+	{
+		EngineLoop.Reset();
+		var entry = new GameObject("Legion").AddComponent<UnionEnterBtnItemForLobby>();
+		var tip = new GameObject("Tip");
+		tip.AddComponent<UISprite>();
+		tip.transform.parent = entry.transform;
+		tip.SetActive(false);
+		entry.RefreshRedPointTips(true);
+		Assert.True(tip.activeSelf);
+		entry.RefreshRedPointTips(false);
+		Assert.False(tip.activeSelf);
+	}
 }
