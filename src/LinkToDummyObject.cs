@@ -46,12 +46,13 @@ public class LinkToDummyObject : MonoBehaviour
 
         _mInLinkProcess = false;
 
-        // The reference is kept after discarding, so a later OnDisable discards the same dummy
-        // again.
         if (_mDummyObjectAgentRef != null)
         {
             DummyObjectModuleManager.Instance.Discard(_mDummyObjectAgentRef);
         }
+
+        // Clearing the reference stops a second discard from OnDisable.
+        _mDummyObjectAgentRef = null;
     }
 
     void OnDisable()
@@ -62,6 +63,8 @@ public class LinkToDummyObject : MonoBehaviour
         {
             DummyObjectModuleManager.Instance.Discard(_mDummyObjectAgentRef);
         }
+
+        _mDummyObjectAgentRef = null;
     }
     //实时数据复制过程
     IEnumerator LinkToDummyAction()

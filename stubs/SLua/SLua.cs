@@ -88,7 +88,7 @@ namespace SLua
 		{
 			Type type = Type.GetType(typeName) ?? EngineLoop.FindType(typeName);
 			if (type == null) return;
-			LuaState.get(l).lua.DoString(luaName + " = luanet.import_type('" + type.AssemblyQualifiedName + "')");
+			LuaState.get(l).lua.DoString("luanet.load_assembly('" + type.Assembly.GetName().Name + "') " + luaName + " = luanet.import_type('" + type.FullName + "')");
 		}
 	}
 }
