@@ -162,8 +162,8 @@ public class UIUnionLevelChapterWndComponent : BaseWinPanel
         FriendRelationProperty relation = new FriendRelationProperty();
         relation.PlayerID = player.PlayerID;
         relation.PlayerName = player.PlayerName;
-        relation.PlayerLevel = player.PlayerLevel;
-        relation.FightPower = player.FightPower;
+        relation.PlayerLevel = (uint)player.PlayerLevel;
+        relation.FightPower = (uint)player.FightPower;
         relation.ServantTemplateID = player.HeroID;
         memberInfoPanel.gameObject.SetActive(true);
         memberInfoPanel.SetData(relation, true);
