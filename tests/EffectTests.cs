@@ -2,7 +2,8 @@ using UnityEngine;
 using Xunit;
 
 // Scene lighting and effect animation: the main light's setup by quality (MainSceneLightQualityAgent), scrolling textures (UVAnimationMaterial),
-// the radial blur's run (RadialBlurAgent).
+// the radial blur's run (RadialBlurAgent), an effect's particles played once or looped (ParticleAndAnimation),
+// weapon effects scaled with their weapon (ParticleScaling), a shown NPC's animation and scale (NpcShowComponent).
 public class EffectTests
 {
 	[Fact]
@@ -71,5 +72,70 @@ public class EffectTests
 		Assert.True(blur.enabled);
 		EngineLoop.Run(30);                    // 4.3 s
 		Assert.False(blur.enabled);
+	}
+
+	[Fact]
+	public void EffectPlaysItsParticlesOnceThenLoopRestartsThemWhenAllHaveStopped()
+	{
+		EngineLoop.Reset();
+		var fx = new GameObject("fx");
+		var sparks = new GameObject("sparks");
+		sparks.transform.parent = fx.transform;
+		var ps = sparks.AddComponent<ParticleSystem>();   // 5 s a cycle
+		var player = fx.AddComponent<ParticleAndAnimation>();
+		EngineLoop.Step();
+		Assert.False(ps.loop);
+		Assert.True(ps.isPlaying);
+		EngineLoop.Run(155);                             // past 5 s: the single cycle is over
+		Assert.False(ps.isPlaying);
+		player.PlayLoop();
+		EngineLoop.Run(5);
+		Assert.True(ps.isPlaying);
+	}
+
+	[Fact]
+	public void WeaponEffectParticlesScaleWithTheWeapon()
+	{
+		EngineLoop.Reset();
+		var weapon = new GameObject("sword");
+		weapon.SetActive(false);
+		weapon.AddComponent<WeaponStarEffect>();
+		weapon.transform.localScale = Vector3.one * 2f;
+		var glow = new GameObject("glow");
+		glow.transform.parent = weapon.transform;
+		glow.transform.localScale = Vector3.one * 0.5f;
+		var ps = glow.AddComponent<ParticleSystem>();
+		ps.startSize = 1f; ps.startSpeed = 3f;
+		var scaling = glow.AddComponent<ParticleScaling>();
+		weapon.SetActive(true);
+		EngineLoop.Step();
+		Assert.Equal(2f, ps.startSize, 3);                       // sizes follow the weapon's scale
+		weapon.transform.localScale = Vector3.one * 4f;           // the weapon grows: the particles twice as big and fast again
+		EngineLoop.Step();
+		Assert.Equal(4f, ps.startSize, 3);
+		Assert.Equal(12f, ps.startSpeed, 3);
+		var loose = new GameObject("loose");                     // no weapon above it: the scaler removes itself
+		loose.AddComponent<ParticleSystem>();
+		loose.AddComponent<ParticleScaling>();
+		EngineLoop.Step();
+		Assert.Null(loose.GetComponent<ParticleScaling>());
+	}
+
+	[Theory]
+	[InlineData(2f, 2f)]   // its show scale
+	[InlineData(0f, 1f)]   // zero keeps the model's own
+	public void ShownNpcPlaysItsAnimationAtItsScale(float scale, float shown)
+	{
+		EngineLoop.Reset();
+		var npc = new GameObject("npc");
+		npc.SetActive(false);
+		var animator = npc.AddComponent<Animator>();
+		var show = npc.AddComponent<NpcShowComponent>();
+		show.animatorName = "greet";
+		show.scale = Vector3.one * scale;
+		npc.SetActive(true);
+		EngineLoop.Step();
+		Assert.True(animator.GetCurrentAnimatorStateInfo(0).IsName("greet"));
+		Assert.Equal(Vector3.one * shown, npc.transform.localScale);
 	}
 }
