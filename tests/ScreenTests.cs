@@ -112,6 +112,25 @@ public class ScreenTests
 		Assert.True(all.UIExchangeCodeWndInstance.IsOpen());
 	}
 
+	// The tap notice (a friend request's answer): shows the text in white, then closes on a tap on its background or by itself after the notice delay.
+	[Theory]
+	[InlineData(true)]
+	[InlineData(false)]
+	public void NoticeShowsTheAnswerAndClosesOnTapOrAfterItsDelay(bool tap)
+	{
+		var wm = Start();
+		var notice = AllWndInstance.Instance.TouchNoticeWndInstance;
+		ConstValue.NoticeTimeDelay.Value = 1500;
+		LocalPlayer().OnResponePlayerAddFriend(1);
+		EngineLoop.Step();
+		Assert.Equal("[FFFFFF]\u53d1\u9001\u597d\u53cb\u7533\u8bf7\u6210\u529f[-]", Text(notice, "Anchors/Desc/Content"));
+		if (tap) UICamera.Notify(Find(notice, "Anchors/BG"), "OnClick", null);
+		else EngineLoop.Run(30);
+		Assert.Equal(!tap, notice.IsOpen());
+		EngineLoop.Run(tap ? 1 : 30);
+		Assert.False(notice.IsOpen() || wm.IsContainResidentWnd(M.WND_TouchNotice));
+	}
+
 	// A window keeps one child at a time, two depth steps above itself; Back closes the child and leaves the parent open.
 	[Fact]
 	public void ChildWindowSitsAboveItsParentUntilBack()
