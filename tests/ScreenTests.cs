@@ -131,6 +131,26 @@ public class ScreenTests
 		Assert.False(notice.IsOpen() || wm.IsContainResidentWnd(M.WND_TouchNotice));
 	}
 
+	// A resident window: closing keeps its object for the next open; destroying drops it, and the next open loads the view afresh.
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void ResidentWindowKeepsItsObjectUnlessDestroyed(bool destroy)
+	{
+		var wm = Start();
+		var text = AllWndInstance.Instance.ShowTextWndInstance;
+		wm.OutCallActiveResidentWnd(M.WND_SHOWTEXT);
+		var first = text.WndRootGameobject;
+		Assert.Same(wm.UIAnchorObject.transform, first.transform.parent);
+		if (destroy) wm.OutCallDestoryResidentWnd(M.WND_SHOWTEXT); else wm.OutCallDeactiveResidentWnd(M.WND_SHOWTEXT);
+		EngineLoop.Step();
+		Assert.False(text.IsOpen() || wm.IsContainResidentWnd(M.WND_SHOWTEXT));
+		Assert.Equal(destroy, first == null);
+		wm.OutCallActiveResidentWnd(M.WND_SHOWTEXT);
+		Assert.True(text.IsOpen());
+		Assert.Equal(!destroy, text.WndRootGameobject == first);
+	}
+
 	// A window keeps one child at a time, two depth steps above itself; Back closes the child and leaves the parent open.
 	[Fact]
 	public void ChildWindowSitsAboveItsParentUntilBack()
