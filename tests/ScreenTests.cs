@@ -151,6 +151,29 @@ public class ScreenTests
 		Assert.Equal(!destroy, text.WndRootGameobject == first);
 	}
 
+	// The rules window: a title and one row per pair of texts (heading, body with ??? as line breaks); its close button goes back to the parent.
+	[Fact]
+	public void RulesShowOneRowPerTextPairAndCloseToTheParent()
+	{
+		var wm = Start();
+		var all = AllWndInstance.Instance;
+		Rows<UITextStruct>("[{\"ID\":990000,\"Name\":\"Rules\"},{\"ID\":990001,\"Name\":\"Entry\"},{\"ID\":990002,\"Name\":\"Pay???Enter\"},"
+			+ "{\"ID\":990003,\"Name\":\"Prize\"},{\"ID\":990004,\"Name\":\"Gold\"}]");
+		wm.OutCallActiveResidentWnd(M.WND_SHOWTEXT);
+		all.ShowTextWndInstance.PopChild(M.WND_RULE_VIEW);
+		all.RuleViewWndInstance.SetData(990000, 990001, 990004, false);
+		EngineLoop.Step();
+		var rule = all.RuleViewWndInstance;
+		Assert.Equal("Rules", Text(rule, "Anchors/Rule/Title/Label"));
+		var table = Find(rule, "Anchors/Rule/Panel/Info/Table").transform;
+		Assert.Equal(2, table.childCount);
+		Assert.Equal("Pay\nEnter", table.Find("Item990001/Label2").GetComponent<UILabel>().text);
+		Assert.Equal("Prize", table.Find("Item990003/Label").GetComponent<UILabel>().text);
+		UICamera.Notify(Find(rule, "Anchors/Rule/Close"), "OnClick", null);
+		Assert.False(rule.IsOpen());
+		Assert.True(all.ShowTextWndInstance.IsOpen());
+	}
+
 	// A window keeps one child at a time, two depth steps above itself; Back closes the child and leaves the parent open.
 	[Fact]
 	public void ChildWindowSitsAboveItsParentUntilBack()
