@@ -192,7 +192,7 @@ public class ScreenTests
 		Assert.True(all.ShowTextWndInstance.IsOpen());
 	}
 
-	// The window stack: a window's own open/return waits for the manager's late update; a covered window cannot close itself; the root stays.
+	// The window stack: a window's own open/switch/return waits for the manager's late update; a covered window cannot close itself; the root stays.
 	[Fact]
 	public void WindowStackRunsAWindowsRequestsOnTheNextFrame()
 	{
@@ -207,9 +207,12 @@ public class ScreenTests
 		text.ReturnParentWnd();
 		EngineLoop.Step();
 		Assert.True(tip.IsOpen());
-		tip.ReturnParentWnd();
+		tip.SwitchWnd(M.WND_RULE_VIEW);
 		EngineLoop.Step();
-		Assert.True(text.IsOpen() && !tip.IsOpen());
+		Assert.True(AllWndInstance.Instance.RuleViewWndInstance.IsOpen() && !tip.IsOpen() && !text.IsOpen());
+		AllWndInstance.Instance.RuleViewWndInstance.ReturnParentWnd();
+		EngineLoop.Step();
+		Assert.True(text.IsOpen() && !AllWndInstance.Instance.RuleViewWndInstance.IsOpen());
 		wm.OutCallReturnParentWnd();
 		wm.OutCallReturnParentWnd();
 		Assert.False(text.IsOpen());
