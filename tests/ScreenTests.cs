@@ -5,12 +5,21 @@ using Xunit;
 using M = WndModuleDefine.WNDMODULE;
 
 // The game's windows as the window manager (cWndManager) opens them on the UI root, with their views from res/.
-public class ScreenTests
+public class ScreenTests : IDisposable
 {
 	/// A fresh window manager and window set on a fresh engine: the game builds both once, so their statics are cleared first.
 	static cWndManager Start()
 	{
 		GameData.Use();
+		Clear();
+		SoundManager.Instance.Init();
+		SimpleObjectPoolManager.Instance.Init();
+		return cWndManager.Instance;
+	}
+
+	/// Drops the singletons these tests build (their objects die with the engine's reset), so that later tests build their own.
+	static void Clear()
+	{
 		foreach (var t in new[] { typeof(cWndManager), typeof(AllWndInstance), typeof(SoundManager), typeof(SimpleObjectPoolManager) })
 			foreach (var f in t.GetFields(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public))
 			{
@@ -19,10 +28,13 @@ public class ScreenTests
 				if (clear != null) clear.Invoke(v, null);
 				else if (!f.IsInitOnly && !f.FieldType.IsValueType && f.FieldType != typeof(string)) f.SetValue(null, null);
 			}
-		SoundManager.Instance.Init();
-		SimpleObjectPoolManager.Instance.Init();
-		return cWndManager.Instance;
+		const BindingFlags S = BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public;
+		typeof(cGameChiefDispatcher).GetField("_mInstance", S).SetValue(null, null);
+		typeof(cGameChiefDispatcher).GetField("mChiefDispatcherHelper", S).SetValue(null, null);
+		typeof(Player).Assembly.GetType("LocalPlayerControler").GetField("_instance", S).SetValue(null, null);
 	}
+
+	public void Dispose() { Clear(); }
 
 	/// A local player with no properties (LocalPlayerControler is internal to the game; its Start needs the server's property stream).
 	static Player LocalPlayer()
