@@ -3,8 +3,17 @@ using S = cGameChiefDispatcher.MainState;
 
 // The chief dispatcher's main state machine: a request for a steady state S leaves the current
 // state through its EXIT_ step (+1), lands on S's ENTER_ step (S-1) and then settles on S.
-public class SystemDispatcherTests
+public class SystemDispatcherTests : System.IDisposable
 {
+	static readonly System.Reflection.BindingFlags Statics = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static;
+
+	// The engine reset destroys the dispatcher's helper object but not the dispatcher: drop it, so
+	// the next start builds a live one.
+	public void Dispose()
+	{
+		typeof(cGameChiefDispatcher).GetField("_mInstance", Statics).SetValue(null, null);
+	}
+
 	// A steady state the tests start from, reached without running the start-up checks.
 	static cGameChiefDispatcher AtLogoMovie()
 	{
@@ -73,7 +82,7 @@ public class SystemDispatcherTests
 	{
 		GameData.Use();
 		var d = cGameChiefDispatcher.Instance;
-		typeof(cGameChiefDispatcher).GetField("mCurrentUsedState", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static).SetValue(null, S.NOTREADY);
+		typeof(cGameChiefDispatcher).GetField("mCurrentUsedState", Statics).SetValue(null, S.NOTREADY);
 		d.SwitchMainState(S.LOGOMOVIESTATE);
 		Assert.Equal(S.NOTREADY, d.State);
 	}
