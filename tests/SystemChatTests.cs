@@ -1,0 +1,77 @@
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+// The chat store: messages of every channel in one list, newest first, read back a channel at a
+// time with speakers under the player's level filter hidden, and capped at ChatMaxRecord.
+public class SystemChatTests : System.IDisposable
+{
+	const System.Reflection.BindingFlags any = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Public | System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.Instance;
+	static readonly System.Type controler = typeof(Player).Assembly.GetType("LocalPlayerControler");
+
+	public void Dispose()
+	{
+		controler.GetField("_instance", any).SetValue(null, null);
+	}
+
+	static UIChatDataManager Chat()
+	{
+		GameData.Use();
+		var p = new Player();
+		p.Enable(1);
+		p.StartProperty(0, new ViIStream());
+		// The local player as the game's self-created entity sets it (LocalPlayerControler.Start).
+		controler.GetMethod("Create", any).Invoke(null, null);
+		controler.GetField("_localPlayer", any).SetValue(controler.GetField("_instance", any).GetValue(null), p);
+		PlayerPrefs.DeleteKey(ViConstValueDefine.ChatFilterLevel); // the prefs file outlives the run
+		var chat = UIChatDataManager.Instance;
+		chat.ClearChatData();
+		return chat;
+	}
+
+	static List<string> Channel(UIChatDataManager chat, int channel)
+	{
+		var list = new List<UIChatData>();
+		chat.GetChatDataList(channel, ref list);
+		return list.ConvertAll(d => d.Content);
+	}
+
+	[Fact]
+	public void ChannelListsKeepNewestFirstAndHideSpeakersBelowTheFilterLevel()
+	{
+		var chat = Chat();
+		chat.AddChatData(2, "a", "w1", 1, 5, 0, 0, 10);
+		chat.AddChatData(3, "b", "t1", 2, 30, 0, 0, 11);
+		chat.AddChatData(4, "c", "w2", 1, 30, 0, 0, 12);
+		Assert.Equal(new[] { "w2", "w1" }, Channel(chat, 1));
+		Assert.Equal(new[] { "t1" }, Channel(chat, 2));
+		PlayerPrefs.SetInt(ViConstValueDefine.ChatFilterLevel, 30);
+		try { Assert.Equal(new[] { "w2" }, Channel(chat, 1)); }
+		finally { PlayerPrefs.DeleteKey(ViConstValueDefine.ChatFilterLevel); }
+	}
+
+	[Fact]
+	public void StoreDropsTheOldestPastTheCap()
+	{
+		var chat = Chat();
+		int cap = ConstValue.ChatMaxRecord.Value;
+		for (int i = 0; i <= cap; i++)
+			chat.AddChatData(2, "a", "w" + i, 1, 1, 0, 0, (ulong)i);
+		Assert.Equal(cap, chat.Count);
+		Assert.Equal("w1", chat.GetLastWord());
+		Assert.Equal("w" + cap, Channel(chat, 1)[0]);
+	}
+
+	// Re-sorting keeps the newest `count` messages, ordered by send time, newest at the head.
+	[Fact]
+	public void SortKeepsTheNewestOrderedBySendTime()
+	{
+		var chat = Chat();
+		chat.AddChatData(2, "a", "t30", 1, 1, 0, 0, 30);
+		chat.AddChatData(2, "a", "t10", 1, 1, 0, 0, 10);
+		chat.AddChatData(2, "a", "t20", 1, 1, 0, 0, 20);
+		chat.AddChatData(2, "a", "t5", 1, 1, 0, 0, 5);
+		chat.SortLastWordsChat(3);
+		Assert.Equal(new[] { "t20", "t10", "t5" }, Channel(chat, 1));
+	}
+}
