@@ -14,12 +14,15 @@ public class SystemChatTests : System.IDisposable
 		controler.GetField("_instance", any).SetValue(null, null);
 	}
 
-	static UIChatDataManager Chat()
+	static UIChatDataManager Chat(Player p = null)
 	{
 		GameData.Use();
-		var p = new Player();
-		p.Enable(1);
-		p.StartProperty(0, new ViIStream());
+		if (p == null)
+		{
+			p = new Player();
+			p.Enable(1);
+			p.StartProperty(0, new ViIStream());
+		}
 		// The local player as the game's self-created entity sets it (LocalPlayerControler.Start).
 		controler.GetMethod("Create", any).Invoke(null, null);
 		controler.GetField("_localPlayer", any).SetValue(controler.GetField("_instance", any).GetValue(null), p);
@@ -73,5 +76,32 @@ public class SystemChatTests : System.IDisposable
 		chat.AddChatData(2, "a", "t5", 1, 1, 0, 0, 5);
 		chat.SortLastWordsChat(3);
 		Assert.Equal(new[] { "t20", "t10", "t5" }, Channel(chat, 1));
+	}
+
+	// A chat the server sends the local player (entity call OnChat) is stored in its channel.
+	[Fact]
+	public void ServerChatCallLandsInItsChannel()
+	{
+		GameData.Use();
+		SoundManager.Instance.Init();
+		ViEntityType.Register(12, PlayerClientExecer.Create);
+		var m = new ViRPCExecerManager(true);
+		ViRPCExecer self = null;
+		m.OnSelfCreatedExecer = e => self = e;
+		m.OnMessage(3, Stream(OS => { OS.Append((uint)12); OS.Append((ulong)77); }));
+		var chat = Chat((Player)self.Entity);
+		var said = new ChatProperty { Channel = (uint)CHAT_CHANNEL.CHAT_CHANNEL_SYSTEM, Content = "hi", SendName = "b", ReceiveName = "", SenderID = 5, Level = 3, ChatTime = 9 };
+		m.OnMessage(6, Stream(OS => { OS.Append((ulong)77); OS.Append((ushort)PlayerClientMethod.METHOD_48_OnChat); ChatPropertySerializer.Append(OS, said); }));
+		Assert.Equal(new[] { "hi" }, Channel(chat, (int)CHAT_CHANNEL.CHAT_CHANNEL_SYSTEM));
+	}
+
+	static ViIStream Stream(System.Action<ViOStream> write)
+	{
+		var OS = new ViOStream();
+		write(OS);
+		var IS = new ViIStream();
+		byte[] b = OS.ToArray();
+		IS.Init(b, 0, b.Length);
+		return IS;
 	}
 }
