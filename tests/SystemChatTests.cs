@@ -78,7 +78,8 @@ public class SystemChatTests : System.IDisposable
 		Assert.Equal(new[] { "t20", "t10", "t5" }, Channel(chat, 1));
 	}
 
-	// A chat the server sends the local player (entity call OnChat) is stored in its channel.
+	// A chat the server sends the local player (entity call OnChat) is stored in its channel, unless
+	// the server has put its sender on the player's blacklist.
 	[Fact]
 	public void ServerChatCallLandsInItsChannel()
 	{
@@ -90,9 +91,14 @@ public class SystemChatTests : System.IDisposable
 		m.OnSelfCreatedExecer = e => self = e;
 		m.OnMessage(3, Stream(OS => { OS.Append((uint)12); OS.Append((ulong)77); }));
 		var chat = Chat((Player)self.Entity);
-		var said = new ChatProperty { Channel = (uint)CHAT_CHANNEL.CHAT_CHANNEL_SYSTEM, Content = "hi", SendName = "b", ReceiveName = "", SenderID = 5, Level = 3, ChatTime = 9 };
-		m.OnMessage(6, Stream(OS => { OS.Append((ulong)77); OS.Append((ushort)PlayerClientMethod.METHOD_48_OnChat); ChatPropertySerializer.Append(OS, said); }));
-		Assert.Equal(new[] { "hi" }, Channel(chat, (int)CHAT_CHANNEL.CHAT_CHANNEL_SYSTEM));
+		const ushort bannedList = 28; // ChatBannedPropertyList's place in PlayerReceiveProperty
+		m.OnMessage(7, Stream(OS => { OS.Append((ulong)77); OS.Append((byte)0); OS.Append(bannedList); OS.Append((byte)ViDataArrayOperator.Add); OS.Append((ulong)6); }));
+		foreach (ulong sender in new ulong[] { 5, 6 })
+		{
+			var said = new ChatProperty { Channel = (uint)CHAT_CHANNEL.CHAT_CHANNEL_SYSTEM, Content = "from" + sender, SendName = "b", ReceiveName = "", SenderID = sender, Level = 3, ChatTime = 9 };
+			m.OnMessage(6, Stream(OS => { OS.Append((ulong)77); OS.Append((ushort)PlayerClientMethod.METHOD_48_OnChat); ChatPropertySerializer.Append(OS, said); }));
+		}
+		Assert.Equal(new[] { "from5" }, Channel(chat, (int)CHAT_CHANNEL.CHAT_CHANNEL_SYSTEM));
 	}
 
 	static ViIStream Stream(System.Action<ViOStream> write)
