@@ -1241,9 +1241,9 @@ public class cGameChiefDispatcher
             if (wantMainState == MainState.LOGOUTSTATE)
             {
                 // On logout the current state is pushed to its EXIT_ step whatever it was. For
-                // example, 599 becomes 59*10+1 = 591, and 600 becomes 601. Exit logic of the old
-                // state therefore still runs.
-                mCurrentUsedState = (MainState)(((int)mCurrentUsedState / 10) * 10 + 1);
+                // example, 599 and 600 both become 601. Exit logic of the old state therefore
+                // still runs.
+                mCurrentUsedState = (MainState)((((int)mCurrentUsedState + 1) / 10) * 10 + 1);
             }
             else
             {
