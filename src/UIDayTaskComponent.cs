@@ -1,53 +1,11 @@
-using System.Collections.Generic;
-using UnityEngine;
-
 /// <summary>
 /// Daily task panel of the tasks window: one row (a copy of the reward-info template under
-/// "ScrollView/Grid") per daily task the player has and has reached the level of, with the
-/// task's name on the row's "NameLabel".
+/// "ScrollView/Grid") per daily task the player has and has reached the level of, laid out
+/// as the quest panel lays out its rows.
 /// </summary>
-public class UIDayTaskComponent : MonoBehaviour
+public class UIDayTaskComponent : UIQuestComponent
 {
-    private GameObject _itemTemplete;
-    private UIGrid _grid;
-    private List<ReceiveDataTaskProperty> _tasks = new List<ReceiveDataTaskProperty>();
-
-    public void SetItemTemplete(GameObject templete)
-    {
-        _itemTemplete = templete;
-    }
-
-    public void AddReference()
-    {
-        Transform grid = transform.Find("ScrollView/Grid");
-        _grid = grid != null ? grid.GetComponent<UIGrid>() : null;
-    }
-
-    public void AddEventListener()
-    {
-    }
-
-    public void RemoveEventListener()
-    {
-    }
-
-    public void Show()
-    {
-        gameObject.SetActive(true);
-        Reflesh();
-    }
-
-    public void Hide()
-    {
-        gameObject.SetActive(false);
-    }
-
-    public bool IsShow()
-    {
-        return gameObject.activeSelf;
-    }
-
-    public void Reflesh()
+    public override void Reflesh()
     {
         _tasks.Clear();
         foreach (var it in Player.LocalPlayer.Property.AchieveTaskPropertyList.Array)
@@ -62,34 +20,5 @@ public class UIDayTaskComponent : MonoBehaviour
             }
         }
         _BuildRows();
-    }
-
-    /// <summary>
-    /// Rebuilds the rows: clears the grid, then adds one template copy per task.
-    /// </summary>
-    private void _BuildRows()
-    {
-        if (_grid == null || _itemTemplete == null)
-        {
-            return;
-        }
-        while (_grid.transform.childCount > 0)
-        {
-            Transform child = _grid.transform.GetChild(0);
-            child.parent = null;
-            NGUITools.Destroy(child.gameObject);
-        }
-        for (int i = 0; i < _tasks.Count; i++)
-        {
-            GameObject row = NGUITools.AddChild(_grid.gameObject, _itemTemplete);
-            row.SetActive(true);
-            TaskStruct task = ViSealedDB<TaskStruct>.GetData((int)_tasks[i].TaskID.Value);
-            Transform name = row.transform.Find("NameLabel");
-            if (task != null && name != null)
-            {
-                name.GetComponent<UILabel>().text = task.Name;
-            }
-        }
-        _grid.Reposition();
     }
 }

@@ -17,7 +17,7 @@ public class UIQuestComponent : MonoBehaviour
 
     private GameObject _itemTemplete;
     private UIGrid _grid;
-    private List<ReceiveDataTaskProperty> _tasks = new List<ReceiveDataTaskProperty>();
+    protected List<ReceiveDataTaskProperty> _tasks = new List<ReceiveDataTaskProperty>();
 
     public void SetItemTemplete(GameObject templete)
     {
@@ -54,7 +54,7 @@ public class UIQuestComponent : MonoBehaviour
         return gameObject.activeSelf;
     }
 
-    public void Reflesh()
+    public virtual void Reflesh()
     {
         UITasksComponent.GetQuestList(UIAchievementTypeItem.ACHIEVEMENT_ITEM_TYPE.ITEM_TYPE_COLLECTABLE, ref _tasks);
         _BuildRows();
@@ -63,7 +63,7 @@ public class UIQuestComponent : MonoBehaviour
     /// <summary>
     /// Rebuilds the rows: clears the grid, then adds one template copy per task.
     /// </summary>
-    private void _BuildRows()
+    protected void _BuildRows()
     {
         if (_grid == null || _itemTemplete == null)
         {
