@@ -31,17 +31,7 @@ public class ChallengePreLoadingModule : PreLoadingModuleBase
 	public override void StartPreLoad(int _spaceID)
 	{
 		base.StartPreLoad(_spaceID);
-		if (PreLoadExecutorObject == null)
-		{
-			PreLoadExecutorObject = new GameObject(PreLoadExecutorObjectName);
-			Object.DontDestroyOnLoad(PreLoadExecutorObject);
-		}
-		PreLoadingExecutor old = PreLoadExecutorObject.GetComponent<PreLoadingExecutor>();
-		if (old != null)
-		{
-			Object.DestroyImmediate(old);
-		}
-		PreLoadExecutorObject.AddComponent<ChallengePreLoadingExecutor>().StartPreLoad();
+		StartExecutor<ChallengePreLoadingExecutor>();
 	}
 
 	/// <summary>

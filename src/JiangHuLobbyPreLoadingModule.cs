@@ -30,17 +30,7 @@ public class JiangHuLobbyPreLoadingModule : PreLoadingModuleBase
 	public override void StartPreLoad(int _spaceID)
 	{
 		base.StartPreLoad(_spaceID);
-		if (PreLoadExecutorObject == null)
-		{
-			PreLoadExecutorObject = new GameObject(PreLoadExecutorObjectName);
-			Object.DontDestroyOnLoad(PreLoadExecutorObject);
-		}
-		PreLoadingExecutor old = PreLoadExecutorObject.GetComponent<PreLoadingExecutor>();
-		if (old != null)
-		{
-			Object.DestroyImmediate(old);
-		}
-		PreLoadExecutorObject.AddComponent<JiangHuLobbyPreLoadingExecutor>().StartPreLoad();
+		StartExecutor<JiangHuLobbyPreLoadingExecutor>();
 	}
 
 	// Loading is over: the game moves on to the space.

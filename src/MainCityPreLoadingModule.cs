@@ -30,17 +30,7 @@ public class MainCityPreLoadingModule : PreLoadingModuleBase
 	public override void StartPreLoad(int _spaceID)
 	{
 		base.StartPreLoad(_spaceID);
-		if (PreLoadExecutorObject == null)
-		{
-			PreLoadExecutorObject = new GameObject(PreLoadExecutorObjectName);
-			Object.DontDestroyOnLoad(PreLoadExecutorObject);
-		}
-		PreLoadingExecutor old = PreLoadExecutorObject.GetComponent<PreLoadingExecutor>();
-		if (old != null)
-		{
-			Object.DestroyImmediate(old);
-		}
-		PreLoadExecutorObject.AddComponent<MainCityPreLoadingExecutor>().StartPreLoad();
+		StartExecutor<MainCityPreLoadingExecutor>();
 	}
 
 	// Loading is over: the game moves on to the space.

@@ -109,6 +109,25 @@ public class PreLoadingModuleBase : iMemoryEventInterface
 		GetAllCharacterInSceneAndCalcCharacterPreloadTable(_spaceID, PreLoadingExecutor.mPreLoadCharacterList);
 	}
 
+	/// <summary>
+	/// Puts a fresh executor of type T on the preload object (made once and kept across scenes),
+	/// in place of the one a former preload left there, and starts it.
+	/// </summary>
+	protected static void StartExecutor<T>() where T : PreLoadingExecutor
+	{
+		if (PreLoadExecutorObject == null)
+		{
+			PreLoadExecutorObject = new GameObject(PreLoadExecutorObjectName);
+			UnityEngine.Object.DontDestroyOnLoad(PreLoadExecutorObject);
+		}
+		PreLoadingExecutor old = PreLoadExecutorObject.GetComponent<PreLoadingExecutor>();
+		if (old != null)
+		{
+			UnityEngine.Object.DestroyImmediate(old);
+		}
+		PreLoadExecutorObject.AddComponent<T>().StartPreLoad();
+	}
+
     /// <summary>
     /// Skills are derived from the characters, so the character list must be filled before this
     /// runs.
