@@ -6,6 +6,11 @@ public class PlayMakerFSM : MonoBehaviour
 {
 	[SerializeField]
 	private Fsm fsm;
+	/// <summary>The text asset the FSM was read from; an instance (Instantiate copies the reference) reads its own FSM from it.</summary>
+	[SerializeField]
+	private TextAsset fsmAsset;
+	[System.NonSerialized]
+	private bool readFromAsset;
 	private bool started;
 
 	/// <summary>The state machine this component runs (build it in code: States, StartState, Variables, ...).</summary>
@@ -13,6 +18,10 @@ public class PlayMakerFSM : MonoBehaviour
 	{
 		get
 		{
+			if (fsmAsset != null && !readFromAsset)
+			{
+				ReadAsset(fsm?.Name);
+			}
 			if (fsm == null)
 			{
 				fsm = new Fsm { Owner = this };
@@ -27,6 +36,27 @@ public class PlayMakerFSM : MonoBehaviour
 			{
 				fsm.Owner = this;
 			}
+		}
+	}
+
+	/// <summary>The FSM's text asset (see FsmAsset): a view sets it with `PlayMakerFSM asset=res:Path/Name.fsm`.</summary>
+	public TextAsset asset
+	{
+		set
+		{
+			fsmAsset = value;
+			fsm = null;
+			readFromAsset = false;
+		}
+	}
+
+	private void ReadAsset(string name)
+	{
+		readFromAsset = true;
+		Fsm = FsmAsset.Read(fsmAsset.text, fsmAsset.name);
+		if (!string.IsNullOrEmpty(name))
+		{
+			fsm.Name = name;
 		}
 	}
 
