@@ -86,10 +86,27 @@ public class BuffControllerContextManager
     #endregion
 
     #region Config data
+    /// <summary>
+    /// The config of a buff, made once from its row of the buff table (as the skills' from the spell
+    /// table). Null for an unknown buff.
+    /// </summary>
     public BuffControllerContextConfigData GetBuffControllerContextConfigData(int _buffTemplateID)
     {
         BuffControllerContextConfigData _config = null;
-        mConfigDataDict.TryGetValue(_buffTemplateID, out _config);
+        if (mConfigDataDict.TryGetValue(_buffTemplateID, out _config))
+        {
+            return _config;
+        }
+        BuffStruct3 _buff = ViSealedDB<BuffStruct3>.GetData(_buffTemplateID);
+        if (_buff == null)
+        {
+            return null;
+        }
+        _config = new BuffControllerContextConfigData();
+        _config.BuffTemplateID = _buffTemplateID;
+        _config.BuffControllerName = _buff.PrefabName ?? string.Empty;
+        _config.BuffNeedControlCharacter = _buff.Control != 0;
+        mConfigDataDict.Add(_buffTemplateID, _config);
         return _config;
     }
 

@@ -70,7 +70,15 @@ public class PlayMakerFSM : MonoBehaviour
 
 	public string ActiveStateName => Fsm.ActiveStateName;
 
-	public void SendEvent(string eventName) => Fsm.Event(eventName);
+	/// <summary>An event reaches an FSM that is enabled but has not had its first Start yet (activated this frame) in its start state.</summary>
+	public void SendEvent(string eventName)
+	{
+		if (!started && isActiveAndEnabled)
+		{
+			Start();
+		}
+		Fsm.Event(eventName);
+	}
 
 	/// <summary>Restarts the FSM in its start state when the component is enabled again after it first started.</summary>
 	public void OnEnable()
