@@ -12,7 +12,7 @@ public class UIBattleResultWnd : ViewController
     public enum BattleResultType
     {
         BATTLE_NORMAL = 0,
-        BATTLE_LEVEL,
+        BATTLE_LEVEL = BATTLE_NORMAL, // a level battle's result is drawn as the normal one (stars, exp, again/next)
         BATTLE_ACTIVITY,
         BATTLE_TOWER,
         BATTLE_GRAB,

@@ -5,7 +5,7 @@ using UnityEngine;
 /// elite stages, the challenges left today ("AnchorCenter/CountLabel"), kept up to date while the
 /// panel listens to the stage's record. Sweep asks the server for one or ten sweeps once the
 /// window's checks pass; isVipSweep remembers whether the last one was the ten-sweep, for "sweep
-/// again".
+/// again". Fight ("AnchorCenter/FightBtn") goes on to the formation window for the stage.
 /// </summary>
 public class UILevelInfoComponent : BaseWinPanel
 {
@@ -14,6 +14,7 @@ public class UILevelInfoComponent : BaseWinPanel
     private uint _levelId = 0;
     private UILabel _nameLabel;
     private UILabel _countLabel;
+    private GameObject _fightBtn;
     private ViAsynCallback<ViReceiveDataNode, object> _enterCountCallback = new ViAsynCallback<ViReceiveDataNode, object>();
 
     public uint LevelId
@@ -28,6 +29,13 @@ public class UILevelInfoComponent : BaseWinPanel
         _nameLabel = name != null ? name.GetComponent<UILabel>() : null;
         Transform count = transform.Find("AnchorCenter/CountLabel");
         _countLabel = count != null ? count.GetComponent<UILabel>() : null;
+        _fightBtn = transform.Find("AnchorCenter/FightBtn").gameObject;
+    }
+
+    public override void AddEventListener()
+    {
+        base.AddEventListener();
+        UIEventListener.Get(_fightBtn).onClick = _FightBtnOnClick;
     }
 
     public override void DeleteEventListener()
@@ -96,6 +104,17 @@ public class UILevelInfoComponent : BaseWinPanel
             return;
         }
         PlayerCellInvoker.SweepBattleSpace(Player.LocalPlayer, _levelId, count);
+    }
+
+    /// <summary>
+    /// Goes on to the formation window for this stage, with the stage's recommended power.
+    /// </summary>
+    private void _FightBtnOnClick(GameObject go)
+    {
+        AllWndInstance.Instance.FormationWndInstance.RecommondPower = ViSealedDB<SpaceStruct>.Data(_levelId).RecommandFightPower;
+        AllWndInstance.Instance.FormationWndInstance.SetData(FormationType.FORMATION_LEVEL, _levelId);
+        _GetController().SwitchToChild(WndModuleDefine.WNDMODULE.WND_FORMATION);
+        SoundManager.Instance.PlayButtonClickSound();
     }
 
     public void SwitchToVipTip(int vipLevel)
