@@ -235,7 +235,7 @@ public class UICornucopiaWnd : ViewController
         PlayerCellInvoker.PlayerRequestRankTopList(Player.LocalPlayer, RankType.Cornucopia);
     }
 
-    public CornucopiaDataProperty theData { get; private set; }
+    public CornucopiaDataProperty theData { get; private set; } = new CornucopiaDataProperty();
     /// <summary>
     /// 响应活动数据请求。
     /// </summary>
