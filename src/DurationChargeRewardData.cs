@@ -1,11 +1,13 @@
 /// <summary>
-/// A reward tier built from the server's config; the ID is the config's (the action header ID and
-/// the tier index are not kept).
+/// A reward tier built from the server's config: the config's ID, the action header ID and the
+/// tier index (which key the player's claim of this tier).
 /// </summary>
 public class DurationChargeRewardData : RewardDataBase
 {
     public DurationChargeRewardData(int id, uint headerID, uint tierIndex)
     {
         ID = id;
+        this.headerID = headerID;
+        this.tierIndex = tierIndex;
     }
 }

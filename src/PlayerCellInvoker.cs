@@ -589,6 +589,13 @@ public class PlayerCellInvoker
 		StringSerializer.Append(entity.RPC.OS, index_0);
 		entity.RPC.SendMessage(0);
 	}
+	public static void PlayerRequestDayConsumeReward(Player entity, uint id, uint _id)
+	{
+		Begin(entity, 187);
+		UInt32Serializer.Append(entity.RPC.OS, id);
+		UInt32Serializer.Append(entity.RPC.OS, _id);
+		entity.RPC.SendMessage(0);
+	}
 	public static void PlayerRequestDelFriend(Player entity, UInt64 pAcceptPlayerID)
 	{
 		Begin(entity, 206);
@@ -1337,6 +1344,12 @@ public class PlayerCellInvoker
 	public static void PlayerRequestTargetReward(Player entity, uint id)
 	{
 		Begin(entity, 175);
+		UInt32Serializer.Append(entity.RPC.OS, id);
+		entity.RPC.SendMessage(0);
+	}
+	public static void PlayerRequestTotalChargeReward(Player entity, uint id)
+	{
+		Begin(entity, 184);
 		UInt32Serializer.Append(entity.RPC.OS, id);
 		entity.RPC.SendMessage(0);
 	}

@@ -139,6 +139,7 @@ public class PlayerReceiveProperty : ViReceiveDataNode
     public ViReceiveDataDictionary<ViStreamUInt32, UInt32, ReceiveDataUInt32Property, UInt32Property> RoundWeekScoreRewardList;
     public ViReceiveDataArray<ReceiveDataServantInPlayerProperty, ServantInPlayerProperty> ServantInPlayerPropertyList;
     public ViReceiveDataDictionary<ViStreamUInt32, UInt32, ReceiveDataSevenTargetProperty, ReceiveDataSevenTargetProperty> SevenTargetPropertyList;
+    public ViReceiveDataDictionary<ViStreamUInt32, UInt32, ReceiveDataSingleChargeRewardProperty, ReceiveDataSingleChargeRewardProperty> SingleChargeRewardList;
     public ViReceiveDataDictionary<ViStreamUInt32, UInt32, ReceiveDataSpaceProperty, ReceiveDataSpaceProperty> SpaceRecordList;
     public ViReceiveDataDictionary<ViStreamUInt32, UInt32, ReceiveDataSpaceServantProperty, ReceiveDataSpaceServantProperty> SpaceServantPropertyList;
     public ViReceiveDataArray<StrongholdLogProperty, StrongholdLogProperty> StrongholdLogList;
