@@ -784,6 +784,9 @@ public class AllWndInstance
         _RegWinController(WndModuleDefine.WNDMODULE.WND_UNION_SHOP, UIUnionShopWndInstance);
         _RegWinController(WndModuleDefine.WNDMODULE.WND_UNION_COPY, UIUnionCopyWndInstance);
         _RegWinController(WndModuleDefine.WNDMODULE.WND_UNION_COPY_COMPLETE, UIUnionCopyFightWndInstance);
+        _RegWinController(WndModuleDefine.WNDMODULE.WND_REDPACKET, UIRedPacketWndInstance);
+        _RegWinController(WndModuleDefine.WNDMODULE.WND_REDPACKET_REWARD, UIRedPacketRewardWndInstance);
+        _RegWinController(WndModuleDefine.WNDMODULE.WND_CHANLLENGE_BUY_WND, ChanllengeInstance);
         _RegWinController(WndModuleDefine.WNDMODULE.WND_RALATIONLEVELUPTIPS, RalationLevelUpTips);
         _RegWinController(WndModuleDefine.WNDMODULE.WND_NEWSYSTEMGUIDANCE, UINewSystemGuidanceWndInstance);
         _RegWinController(WndModuleDefine.WNDMODULE.WND_VIPTIP, UIVIPTipWndInstance);

@@ -11,6 +11,7 @@ public class ConfigDataModuleManager : iMemoryEventInterface
         BuffResDependDescSerialization.BindData();
         SkillResDependDescSerialization.BindData();
         CharacterResDependDescSerialization.BindData();
+        NPCTaskDicManager.Instance().Init();
         DataInitFlag.SkillConfigDataIsInitalization = true;
     }
 

@@ -8,6 +8,7 @@
 //   (three numbers are Euler angles), #RRGGBB[AA] for colours, [a, b, c] for arrays and lists, null,
 //   @Path/To/Child for an object of this view (the GameObject, or its component of the field's type; "@" alone is the root),
 //   res:Path for Resources.Load(Path, field type).
+// - A dotted name (outer.Field=value) sets a field of a serialized plain-class field, making its instance as Unity does.
 // - Commas separate components, spaces separate fields; commas and spaces inside quotes, () or [] do not.
 // A ScriptableObject asset (<path>.asset) is one "field=value" a line, same values (no @ references).
 using System;
@@ -125,6 +126,16 @@ namespace UnityEngine
 
         static void Assign(object c, string member, string text, List<Action> deferred, Func<GameObject> root)
         {
+            int dot = member.IndexOf('.');
+            if (dot > 0)
+            {
+                // A field of a serialized plain class (Unity makes the instance): "outer.inner=value".
+                var f = c.GetType().GetField(member.Substring(0, dot), All) ?? throw new FormatException(c.GetType().Name + " has no field '" + member.Substring(0, dot) + "'");
+                object inner = f.GetValue(c) ?? Activator.CreateInstance(f.FieldType, true);
+                f.SetValue(c, inner);
+                Assign(inner, member.Substring(dot + 1), text, deferred, root);
+                return;
+            }
             for (var t = c.GetType(); t != null; t = t.BaseType)
             {
                 var f = t.GetField(member, All | BindingFlags.DeclaredOnly);
