@@ -5,7 +5,7 @@ using Xunit;
 // ENTITY_CREATE_SELF message, and a property update changes Property and raises its callbacks.
 public class SystemServerMessageTests
 {
-	const ushort YuanBaoIndex = 172; // the field's place in PlayerReceiveProperty
+	const ushort YuanBaoIndex = 173; // the field's place in PlayerReceiveProperty
 
 	static void Send(ViRPCExecerManager m, ushort funcID, System.Action<ViOStream> write)
 	{
