@@ -1,10 +1,11 @@
 /// <summary>
-/// Items that are not kept in the bag: currencies and points.
+/// Items that are not kept in the bag: currencies and points. Coin, YuanBao and OwnerActionPoint
+/// name the same items as GAME_ITEM_ID_GOLD (JinBi), GAME_ITEM_ID_MONEY (YuanBao) and GAME_ITEM_ID_TILI.
 /// </summary>
 public enum VirtualItemID
 {
-	Coin,
-	CraftScore,
+	Coin = GAME_ITEM_ID_GOLD,
+	CraftScore = 1,
 	DesignationValue,
 	FACTION_MONEY,
 	FriendPoint,
@@ -34,8 +35,8 @@ public enum VirtualItemID
 	Honour,
 	JiFen_item,
 	MENTAL_ROB_ITEM_ID,
-	OwnerActionPoint,
-	OwnerJinliPoint,
+	OwnerActionPoint = GAME_ITEM_ID_TILI,
+	OwnerJinliPoint = 32,
 	PVP_POINT,
 	PethVirtualItemID,
 	PingJuan_item,
@@ -43,6 +44,6 @@ public enum VirtualItemID
 	WORLD_REPUTATION,
 	XianYu,
 	XingHun_item,
-	YuanBao,
-	ZhenQi,
+	YuanBao = GAME_ITEM_ID_MONEY,
+	ZhenQi = 41,
 }

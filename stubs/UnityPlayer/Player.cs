@@ -3,6 +3,7 @@
 //   tap PATH          a click on the object at PATH (through NGUI's UICamera.Notify)
 //   type PATH TEXT    sets the text of the UIInput at PATH and submits it
 //   wait N            runs N frames
+//   waitfor PATH [N]  runs frames until the object at PATH is active (at most N frames, default 900), else fails
 //   show              prints the active objects under the UI root, with each label's text
 // Usage: UnityPlayer [--frames N] [--seconds S] [SCRIPT|-]   (without a script it just runs the frames)
 using System;
@@ -37,10 +38,13 @@ public static class UnityPlayer
 	}
 
 	/// <summary>The first scene: the GameStart object with its GameStart component (and, in this process, the
-	/// stand-in servers that the game's DynUrlConfig names).</summary>
+	/// stand-in servers that the game's DynUrlConfig names, whose game server a ServerPump serves each frame).</summary>
 	public static GameObject StartScene()
 	{
 		GameServer.Start(GameServer.GroupAddress(Application.dataPath));
+		GameObject server = new GameObject("GameServer");
+		server.AddComponent<ServerPump>();
+		UnityEngine.Object.DontDestroyOnLoad(server);
 		// The scene names its components by class, as a Unity scene does; the game is Assembly-CSharp.
 		GameObject go = new GameObject("GameStart");
 		go.AddComponent(Assembly.Load("Assembly-CSharp").GetType("GameStart", true));
@@ -55,7 +59,14 @@ public static class UnityPlayer
 		switch (words[0])
 		{
 			case "wait":
-				EngineLoop.Run(words.Length > 1 ? int.Parse(words[1]) : 1);
+				for (int i = words.Length > 1 ? int.Parse(words[1]) : 1; i > 0 && !EngineLoop.QuitRequested; --i) EngineLoop.Step();
+				return "";
+			case "waitfor":
+				for (int i = words.Length > 2 ? int.Parse(words[2]) : 900; GameObject.Find(words[1]) == null; --i)
+				{
+					if (i <= 0 || EngineLoop.QuitRequested) throw new ArgumentException("not active in time: " + words[1]);
+					EngineLoop.Step();
+				}
 				return "";
 			case "tap":
 				UICamera.Notify(Require(words), "OnClick", null);
@@ -97,5 +108,14 @@ public static class UnityPlayer
 		if (label != null) sb.Append(" \"").Append(label.text).Append('"');
 		sb.Append('\n');
 		for (int i = 0; i < t.childCount; i++) Print(t.GetChild(i), depth + 1, sb);
+	}
+}
+
+/// <summary>Serves the in-process game server stand-in once a frame (GameSession.Pump), so a run repeats.</summary>
+public class ServerPump : MonoBehaviour
+{
+	void Update()
+	{
+		GameSession.Pump();
 	}
 }
