@@ -1,26 +1,27 @@
 using System;
+using System.Collections.Generic;
+using System.Diagnostics;
 using System.IO;
 using UnityEngine;
 using Xunit;
 
 // The start: the first scene's GameStart sets the chief dispatcher going (start-up checks against the server
-// stand-in, the login window); a guest login reaches the game server stand-in, the role is named, and the player
+// stand-in, the login window); a login reaches the game server stand-in, the role is named, and the player
 // enters the main city with the main window showing the role's name and the level of the stand-in's player file.
+// A later start on the same run folder is another run of the host (the game builds its singletons once a process).
 public class StartTests
 {
+	const string Login = "P_LoginWnd/Anchors/AnchorCenter/";
+	const string Bind = Login + "LoginWnd/BindGuestTip/";
+	const string Register = Login + "RegisterWnd/WndTitle/";
 	const string CreateBtn = "P_CreateRoleName/Anchors/Board/Buttons/CreateBtn";
 	const string NameInput = "P_CreateRoleName/Anchors/Board/Text/Input";
+	const string Notice = "P_TouchNoticeWnd/Anchors/Desc/Content";
 	const string RoleName = "P_UIMain/Anchors/AnchorTopLeft/TweenRoot/RoleInfoContainer/RoleNameLabel";
+	static readonly string[] Enter = { "wait 60", "tap P_ServiceNotice/Anchors/Rule/Close", "tap " + Login + "LoginWnd/StartGameButton" };
+	static readonly string[] NameRole = { "waitfor " + CreateBtn, "wait 10", "type " + NameInput + " Hero01", "tap " + CreateBtn, "waitfor " + RoleName };
 
-	/// <summary>Starts the game on a fresh run folder (no accounts, no PlayerPrefs) and plays the steps.</summary>
-	static string Start(params string[] steps)
-	{
-		string run = Path.Combine(Path.GetTempPath(), "game-run-" + Guid.NewGuid().ToString("N"));
-		Environment.SetEnvironmentVariable("GAME_RUN", run);
-		GameData.Use();
-		UnityPlayer.StartScene();
-		return Play(steps);
-	}
+	static string NewRun() { return Path.Combine(Path.GetTempPath(), "game-run-" + Guid.NewGuid().ToString("N")); }
 
 	static string Play(params string[] steps)
 	{
@@ -29,17 +30,80 @@ public class StartTests
 		return printed;
 	}
 
+	static string Text(string path) { return GameObject.Find(path).GetComponent<UILabel>().text; }
+
+	/// <summary>Runs the host on the run folder with the start steps and these, and returns what it printed.</summary>
+	static string Run(string run, params string[] steps)
+	{
+		Directory.CreateDirectory(run);
+		string script = Path.Combine(run, "script.txt");
+		File.WriteAllLines(script, Enter.Also(steps));
+		Environment.SetEnvironmentVariable("GAME_RUN", run);
+		// This process holds the servers (the host's own start then finds their ports taken and uses them), so
+		// no run leaves their ports waiting to close for the next start.
+		GameServer.Start(GameServer.GroupAddress(Application.dataPath));
+		ProcessStartInfo start = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, UseShellExecute = false };
+		start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "UnityPlayer.dll"));
+		start.ArgumentList.Add(script);
+		using (Process host = Process.Start(start))
+		{
+			var output = host.StandardOutput.ReadToEndAsync();
+			while (!host.WaitForExit(2)) GameSession.Pump();
+			Environment.SetEnvironmentVariable("GAME_RUN", null);
+			Assert.True(host.ExitCode == 0, output.Result);
+			return output.Result;
+		}
+	}
+
 	[Fact]
 	public void GuestLoginNamesTheRoleAndEntersTheMainCity()
 	{
-		Start("wait 60");
+		Environment.SetEnvironmentVariable("GAME_RUN", NewRun());
+		GameData.Use();
+		UnityPlayer.StartScene();
+		Play("wait 60");
 		Assert.Equal(cGameChiefDispatcher.MainState.LOGINSTATE, cGameChiefDispatcher.Instance.State);
-		Assert.Contains("StartGameButton", UnityPlayer.Show());
-		Play("tap P_ServiceNotice/Anchors/Rule/Close", "tap P_LoginWnd/Anchors/AnchorCenter/LoginWnd/StartGameButton",
-			"waitfor " + CreateBtn, "wait 10", "type " + NameInput + " Hero01", "tap " + CreateBtn, "waitfor " + RoleName);
+		// The login server's refusal is shown by its ErrorCode's text (an account it does not know: 1).
+		LoginWndComponent.ContinueLogin(AllWndInstance.Instance.LoginWndInstance.loginComp, new Dictionary<string, string>
+			{ { "username", "nobody01" }, { "pass", "secret99" }, { "yk", "0" } });
+		Play("waitfor " + Notice);
+		Assert.Contains("No such account.", Text(Notice));
+		Play("tap P_TouchNoticeWnd/Anchors/BG", Enter[1], Enter[2], "waitfor " + CreateBtn, "wait 10");
+		// An empty name, and one longer than the name rule allows, get the client's notices and no role.
+		Play("type " + NameInput + " ", "tap " + CreateBtn, "waitfor " + Notice);
+		Assert.Contains("Please enter a name.", Text(Notice));
+		Play("tap P_TouchNoticeWnd/Anchors/BG", "type " + NameInput + " Abcdefghijkl", "tap " + CreateBtn, "waitfor " + Notice);
+		Assert.Contains("A name holds up to 10", Text(Notice));
+		Assert.NotNull(GameObject.Find(CreateBtn));
+		Play("type " + NameInput + " Hero01", "tap " + CreateBtn, "waitfor " + RoleName);
 		string screen = UnityPlayer.Show();
 		Assert.Contains("RoleNameLabel \"Hero01\"", screen);
 		Assert.Contains("RoleLevelLabel \"Lv.12\"", screen);
 		Environment.SetEnvironmentVariable("GAME_RUN", null);
+	}
+
+	[Fact]
+	public void SecondRunLogsTheStoredGuestInOrRegistersAnAccount()
+	{
+		string run = NewRun();
+		Run(run, NameRole);
+		// The stored guest gets the bind tip; binding later logs the same account in, role and all.
+		Assert.Contains("RoleNameLabel \"Hero01\"", Run(run, "waitfor " + Bind + "btn_Delay", "tap " + Bind + "btn_Delay", "waitfor " + RoleName, "show"));
+		// Binding registers a new account, which logs in and names its own role.
+		string[] register = { "waitfor " + Bind + "btn_BindAccount", "tap " + Bind + "btn_BindAccount", "type " + Register + "UserName/Input player01",
+			"type " + Register + "Password/Input secret99", "type " + Register + "PasswordConfirm/Input secret99", "tap " + Register + "ButtonRegister" };
+		string printed = Run(run, register.Also("waitfor " + CreateBtn, "show", "wait 10", "type " + NameInput + " Second", "tap " + CreateBtn, "waitfor " + RoleName, "show"));
+		Assert.Contains("Account registered.", printed);
+		Assert.Contains("RoleNameLabel \"Second\"", printed);
+	}
+}
+
+static class StepLists
+{
+	public static string[] Also(this IEnumerable<string> steps, params string[] more)
+	{
+		List<string> all = new List<string>(steps);
+		all.AddRange(more);
+		return all.ToArray();
 	}
 }

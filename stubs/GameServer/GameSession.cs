@@ -100,6 +100,7 @@ public partial class GameSession
 	public static void Listen(int port)
 	{
 		TcpListener listener = new TcpListener(IPAddress.Loopback, port);
+		listener.Server.SetSocketOption(SocketOptionLevel.Socket, SocketOptionName.ReuseAddress, true);
 		try { listener.Start(); }
 		catch (Exception e)
 		{
