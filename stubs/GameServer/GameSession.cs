@@ -317,7 +317,7 @@ public partial class GameSession
 	{
 		CreateRoleProperty role = (CreateRoleProperty)request.Args[0];
 		File.WriteAllText(Accounts.RoleFile(session.Account[2]),
-			"RoleName \"" + role.RoleName + "\"\nAccountName \"" + session.Account[0] + "\"\n", Encoding.UTF8);
+			"RoleName \"" + role.RoleName + "\"\nAccountName \"" + session.Account[0] + "\"\n", new UTF8Encoding(false));
 		Log("role " + role.RoleName + " created for " + session.Account[0]);
 		session.Call(AccountClientMethod.METHOD_2_OnCreateResult, (byte)0);
 		session.Call(AccountClientMethod.METHOD_4_OnCreateNameSuccess);
