@@ -63,12 +63,13 @@ public class StartTests
 		UnityPlayer.StartScene();
 		Play("wait 60");
 		Assert.Equal(cGameChiefDispatcher.MainState.LOGINSTATE, cGameChiefDispatcher.Instance.State);
-		// The login server's refusal is shown by its ErrorCode's text (an account it does not know: 1).
+		Play(Enter[1], Enter[2], "waitfor " + CreateBtn);
+		// The login server refuses a wrong password for the guest's account with its ErrorCode, whose text shows.
 		LoginWndComponent.ContinueLogin(AllWndInstance.Instance.LoginWndInstance.loginComp, new Dictionary<string, string>
-			{ { "username", "nobody01" }, { "pass", "secret99" }, { "yk", "0" } });
+			{ { "username", LoginWnd.GetGuestAccount() }, { "pass", "wrong" }, { "yk", "0" } });
 		Play("waitfor " + Notice);
-		Assert.Contains("No such account.", Text(Notice));
-		Play("tap P_TouchNoticeWnd/Anchors/BG", Enter[1], Enter[2], "waitfor " + CreateBtn, "wait 10");
+		Assert.Contains("Wrong password.", Text(Notice));
+		Play("tap P_TouchNoticeWnd/Anchors/BG", "wait 10");
 		// An empty name, and one longer than the name rule allows, get the client's notices and no role.
 		Play("type " + NameInput + " ", "tap " + CreateBtn, "waitfor " + Notice);
 		Assert.Contains("Please enter a name.", Text(Notice));
