@@ -1,7 +1,7 @@
 // Stand-in for the game's TCP game server: one GameSession a client connection, at 127.0.0.1 on the server list's
 // port_cell, started by GameServer.Start (the host starts both in its own process). It runs on the host's thread:
-// GameSession.Pump(), called once a frame, accepts connections and answers every whole request that has arrived. It speaks the client's wire
-// format through the game's own classes: ViNetClient framing (UInt32 length, payload), ViRPCExecerManager
+// GameSession.Pump(), called once a frame, accepts connections and answers every whole request that has arrived.
+// It speaks the client's wire format through the game's own classes: ViNetClient framing (UInt32 length, payload), ViRPCExecerManager
 // message ids, ViOStream/ViIStream and the game's *Serializer classes for values, the invokers' method ids, the
 // client execers' method numbers (PlayerClientMethod/AccountClientMethod) and the PlayerReceiveProperty tree
 // (PlayerRecord.cs). It keeps no game rules: it answers from the request and the player file.
@@ -14,30 +14,31 @@
 // request is printed on the host's log as one line: "GameServer: PlayerCellInvoker.NAME(ID) args...".
 //
 // ==== API for the answers of a job group (its own file: stubs/GameServer/Answers/<Group>.cs) ====
-//   // Answers of the mail group: what the client's mail code waits for.
-//   static class MailAnswers
+//   // Answers of the stores group: what the client's store code waits for.
+//   static class StoresAnswers
 //   {
-//       [Answer("ReceiveMailItem")]                     // the PlayerCellInvoker (or AccountCellInvoker) method name
-//       static void ReceiveMail(GameSession session, Request request)
+//       [Answer("BuyArenaShopItem")]                    // the PlayerCellInvoker (or AccountCellInvoker) method name
+//       static void BuyArenaShopItem(GameSession session, Request request)
 //       {
-//           ulong id = (ulong)request.Args[0];          // its arguments after the entity, read with the game's
-//                                                       // serializers, typed as the invoker's parameters
-//           session.Call("OnMailReceived", id);         // a PlayerClientExecer method by name: the first
-//                                                       // PlayerClientMethod METHOD_N_<name> (else AccountClientMethod);
-//                                                       // arguments written by their types with the game's
-//                                                       // ViOStream/*Serializer.Append (List<T> through T's serializer)
+//           uint item = (uint)request.Args[0];          // its arguments after the entity (here itemModelID), read
+//                                                       // with the game's serializers, typed as its parameters
+//           string points = session.Record.Get("ArenaPoint");   // read the record; session.Record.Property is the
+//                                                       // whole PlayerReceiveProperty tree (the game's own classes)
+//           session.Set("ArenaPoint 90");               // change the record with a player-file row: the property
+//           session.Set("ArenaShopItemList[3] TemplateID=" + item + " AlreadyBuy=1");  // update goes to the client,
+//                                                       // the row is kept in the role's file (the next login has it)
+//           session.Call("OnResponePlayerCornucopiaData", new List<CornucopiaDataProperty>());
+//                                                       // a client method by name: the first PlayerClientMethod
+//                                                       // METHOD_N_<name> (else AccountClientMethod); arguments are
+//                                                       // written by their types with ViOStream / *Serializer.Append
+//                                                       // (a List<T> through T's serializer), as its execer reads them
 //           session.Call(PlayerClientMethod.METHOD_20_OnEnterBattleSpace, 1u, new List<SpaceNPCProperty>());
 //                                                       // a method by its number, when a name repeats
-//           session.Set("JinBi 5000");                  // change the player record with a player-file row: the
-//           session.Set("PlayerEmaiPropertyList[0] IsRead=1");  // property update goes to the client and the row
-//                                                       // is kept in the role's file (so the next login has it)
-//           string level = session.Record.Get("Level"); // read the record; session.Record.Property is the whole
-//                                                       // PlayerReceiveProperty tree (the game's own classes)
 //       }
 //   }
 // Any static method of the GameServer assembly with [Answer("Name")] and the parameters (GameSession, Request) is
-// found at the first connection; several may answer one name (all run, in no set order). An answer that throws is
-// printed as one line and the session goes on. session.Send(ViRPCExecerManager.Message, os => ...) writes a raw
+// found at the first connection; several may answer one name (all run, in no set order). An answered request is not
+// printed; an answer that throws is printed as one line and the session goes on. session.Send(ViRPCExecerManager.Message, os => ...) writes a raw
 // message; session.PlayerId / AccountId / Account (name, password, token) name the connection's entities.
 // The player file's row format is at the top of PlayerRecord.cs and of www/player.txt.
 using System;
