@@ -40,7 +40,7 @@ public class SpaceBattleProgress
     /// </summary>
     public int TrigerID = 0;
 
-    private ServantInPlayerProperty mFriend = null;
+    private ServantInPlayerProperty mFriend = new ServantInPlayerProperty();
     private List<int> mOnFightShipSkills = new List<int>();
     private bool mFormationOpenGuardState = false;
     private bool mFormationOpenGuardHeroState = false;
