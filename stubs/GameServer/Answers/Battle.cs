@@ -1,0 +1,57 @@
+// Answers of the battle group: entering a battle space and settling its result, as the client's battle code waits
+// for them. The space's NPCs and the level's rewards are read from the game's data tables (the rows the server
+// shares with the client): a space's NPCs are its birth triggers (TriggerObjectStruct rows of the space, type 1),
+// its rewards the SpaceStruct row's money, servant exp, zhenqi and fixed drops.
+using System.Collections.Generic;
+
+static class BattleAnswers
+{
+	const int BirthTrigger = 1;
+
+	/// <summary>The space's NPCs: one for each birth trigger of the space (trigger ids are space * 10000 + group * 100 + n).</summary>
+	static List<SpaceNPCProperty> Npcs(uint spaceId)
+	{
+		List<SpaceNPCProperty> list = new List<SpaceNPCProperty>();
+		foreach (TriggerObjectStruct trigger in ViSealedDB<TriggerObjectStruct>.Datas)
+			if (trigger.Type == BirthTrigger && trigger.ID / 10000 == spaceId)
+				list.Add(new SpaceNPCProperty { ID = (uint)trigger.ID, TemplateID = (uint)trigger.MonsterID, Pos = trigger.Pos });
+		return list;
+	}
+
+	[Answer("GotoSpace")]
+	static void GotoSpace(GameSession session, Request request)
+	{
+		uint spaceId = (uint)request.Args[0];
+		session.Call(PlayerClientMethod.METHOD_20_OnEnterBattleSpace, spaceId, Npcs(spaceId));
+	}
+
+	/// <summary>The result the client sent, settled with the level's reward rows: a win pays them and keeps the
+	/// stars in the space's record; a loss pays nothing.</summary>
+	[Answer("OnNotifyBattleSpaceResult")]
+	static void OnNotifyBattleSpaceResult(GameSession session, Request request)
+	{
+		BattleSpaceResult result = (BattleSpaceResult)request.Args[0];
+		ClearSpaceResultProperty clear = new ClearSpaceResultProperty();
+		clear.SpaceID = result.SpaceID;
+		clear.Flag = result.IsFightWin;
+		clear.CompleteConditonList = result.CompleteConditonList;
+		SpaceStruct space = ViSealedDB<SpaceStruct>.GetData((int)result.SpaceID);
+		if (result.IsFightWin == 1 && space != null)
+		{
+			clear.Star = result.StarValue;
+			clear.RewaredMoney = space.RewardJinbi;
+			clear.ServantExp = space.RewardServantExp;
+			clear.RewaredZhenqi = space.RewardZhenqi;
+			for (int i = 0; i < space.SpaceDropNodeList.Length; ++i)
+			{
+				SpaceStruct.SpaceDropNode drop = space.SpaceDropNodeList[i];
+				if (drop == null || drop.ItemID == 0) continue;
+				clear.BattleDropPropertyList.Add(new BattleDropProperty { ItemID = (uint)drop.ItemID, ItemTmplID = (uint)drop.ItemID, ItemCount = (uint)drop.ItemCount, ItemNumber = drop.ItemCount, ItemType = drop.ItemType.Value, ItemKind = (GameItemType)drop.ItemType.Value });
+			}
+			session.Set("JinBi " + (long.Parse(session.Record.Get("JinBi")) + space.RewardJinbi));
+			session.Set("ZhenQi " + (long.Parse(session.Record.Get("ZhenQi")) + space.RewardZhenqi));
+			session.Set("SpaceRecordList[" + result.SpaceID + "] Star=" + result.StarValue);
+		}
+		session.Call("OnClearSpace", clear);
+	}
+}
