@@ -106,8 +106,9 @@ public class UIGridContainer : MonoBehaviour
     }
 
     /// <summary>
-    /// Children that are copies of the template (not the template itself) but were dropped from
-    /// controlList are put back in it, so that a shrinking MaxCount removes them too.
+    /// Children that are copies of the template (named after it, not the template itself) but were
+    /// dropped from controlList are put back in it, so that a shrinking MaxCount removes them too;
+    /// other children (e.g. a selection mark under the grid) are left alone.
     /// </summary>
     private void _CollectChildren()
     {
@@ -115,7 +116,7 @@ public class UIGridContainer : MonoBehaviour
         for (int i = 0; i < transform.childCount; i++)
         {
             GameObject child = transform.GetChild(i).gameObject;
-            if (child != Template && !controlList.Contains(child))
+            if (child != Template && Template != null && child.name.StartsWith(Template.name) && !controlList.Contains(child))
             {
                 controlList.Add(child);
             }
