@@ -290,7 +290,7 @@ public static class ConstValue
     public static readonly Item<int> GAME_ITEM_ID_HERO_DROP_CARD = new Item<int>(238);
     public static readonly Item<int> GAME_ITEM_ID_EQUIP_DROP_CARD = new Item<int>(239);
     public static readonly Item<int> GAME_ITEM_ID_MENTAL_DROP_CARD = new Item<int>(240);
-    public static readonly Item<int> NewSystemOpenLimitLevelOpen = new Item<int>(241);
+    public static readonly Item<int> NewSystemOpenLimitLevelOpen = new Item<int>(10);
     public static readonly Item<int> MinHangReveiveInterval = new Item<int>(242);
     public static readonly Item<int> ArenaCanChallengeTopRank = new Item<int>(243);
     public static readonly Item<int> WorshipAddGold = new Item<int>(244);
