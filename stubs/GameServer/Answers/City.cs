@@ -1,0 +1,114 @@
+// Answers of the city group (chat, mail, friends, title, the new-system guide): the messages their client code
+// waits for, built from the request and the player's record. Each answered request is logged as one line too.
+using System;
+using System.Collections.Generic;
+
+static class CityAnswers
+{
+	// Chat: the message goes out on its channel to the players on it; here that is the sender.
+	[Answer("ReqChat")]
+	static void Chat(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		PlayerReceiveProperty p = session.Record.Property;
+		session.Call("OnChat", new ChatProperty
+		{
+			Channel = (uint)(sbyte)request.Args[1], Content = (string)request.Args[2], SenderID = session.PlayerId,
+			SendName = p.RoleName.Value, Level = p.Level.Value, VIP = p.VIPLevel.Value,
+			SenderTemplateID = p.FollowServantId.Value, ChatTime = GameSession.ServerTime() / 100, ReceiveName = ""
+		});
+	}
+
+	// Mail: mode 1 reads a mail, mode 2 takes its attachment (the detail panel waits for ReceiveState).
+	[Answer("PlayerRequestReceiveItems")]
+	static void ReceiveMail(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		int index = MailIndex(session, (ulong)request.Args[1]);
+		if (index >= 0)
+			session.Set("PlayerEmaiPropertyList[" + index + "] ReadState=1" + ((byte)request.Args[0] == 2 ? " ReceiveState=1" : ""));
+	}
+
+	// Take all: every untaken attachment is marked taken and listed in the answer the mail window shows.
+	[Answer("PlayerRequestReceiveAllItems")]
+	static void ReceiveAllMail(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		var mails = session.Record.Property.PlayerEmaiPropertyList;
+		var rewards = new List<RewardItems>();
+		for (int i = 0; i < mails.Count; ++i)
+		{
+			ReceiveDataEmaiProperty mail = mails[i].Property;
+			if (mail.ReceiveState.Value != 0 || mail.AttachItemList.Element0.ItemCount.Value == 0) continue;
+			for (int k = 0; k < mail.AttachItemList.Count; ++k)
+				if (mail.AttachItemList[k].ItemCount.Value != 0) rewards.Add(mail.AttachItemList[k]);
+			session.Set("PlayerEmaiPropertyList[" + i + "] ReadState=1 ReceiveState=1");
+		}
+		session.Call("OnResponePlayerAllEmailItems", rewards);
+	}
+
+	static int MailIndex(GameSession session, ulong id)
+	{
+		var mails = session.Record.Property.PlayerEmaiPropertyList;
+		for (int i = 0; i < mails.Count; ++i)
+			if (mails[i].Property.EmailID.Value == id) return i;
+		return -1;
+	}
+
+	// Friends: the refresh sends the friend entries of the record again (the list redraws on their update).
+	[Answer("PlayerRequestRefreshFriendList")]
+	static void RefreshFriends(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		foreach (var friend in session.Record.Property.FriendRelationPropertyList.Array.Values)
+			session.Set("FriendRelationPropertyList[" + friend.Property.PlayerID.Value + "] PlayerLevel=" + friend.Property.PlayerLevel.Value);
+	}
+
+	// The players this server knows besides the player are its friends: a search finds them by ID or name.
+	[Answer("PlayerRequestFindFriend")]
+	static void FindFriend(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		ulong id = (ulong)request.Args[0];
+		string name = (string)request.Args[1];
+		var found = new List<FindFriendProperty>();
+		foreach (var entry in session.Record.Property.FriendRelationPropertyList.Array.Values)
+		{
+			ReceiveDataFriendRelationProperty f = entry.Property;
+			if (f.PlayerID.Value == id || (!string.IsNullOrEmpty(name) && f.PlayerName.Value == name))
+				found.Add(new FindFriendProperty { PlayerID = f.PlayerID.Value, PlayerName = f.PlayerName.Value, PlayerLevel = (uint)f.PlayerLevel.Value, FightPower = (uint)f.FightPower.Value, ShowHeroID = f.ServantTemplateID.Value });
+		}
+		session.Call("OnResponePlayerFindFriend", found);
+	}
+
+	[Answer("PlayerRequestRecommandFriend")]
+	static void RecommendFriends(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		session.Call("OnResponePlayerSuggestFriend", new List<FriendRelationProperty>());
+	}
+
+	// A friend request is sent on: the answer says so.
+	[Answer("PlayerRequestAddFriend")]
+	static void AddFriend(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		session.Call("OnResponePlayerAddFriend", 1u);
+	}
+
+	// Title: the chosen title becomes the current one (the title window waits for CurrentTitleID).
+	[Answer("PlayerRequestSetTitleID")]
+	static void SetTitle(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		session.Set("CurrentTitleID " + (uint)request.Args[0]);
+	}
+
+	// New-system guide: the feature's reward is marked taken (the window waits for its FeatureRewardList entry).
+	[Answer("PlayerequestFeatureOpenReward")]
+	static void FeatureReward(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		session.Set("FeatureRewardList[" + (uint)request.Args[0] + "] Value=1");
+	}
+}
