@@ -55,14 +55,9 @@ static class CityAnswers
 		return -1;
 	}
 
-	// Friends: the refresh sends the friend entries of the record again (the list redraws on their update).
-	[Answer("PlayerRequestRefreshFriendList")]
-	static void RefreshFriends(GameSession session, Request request)
-	{
-		GameSession.Log(request.ToString());
-		foreach (var friend in session.Record.Property.FriendRelationPropertyList.Array.Values)
-			session.Set("FriendRelationPropertyList[" + friend.Property.PlayerID.Value + "] PlayerLevel=" + friend.Property.PlayerLevel.Value);
-	}
+	// Friends: the refresh (sent on every redraw of the friend list) is left unanswered: a server sends the
+	// friend entries only when they change, and the record's entries have not; an update would redraw the list
+	// and ask again.
 
 	// The players this server knows besides the player are its friends: a search finds them by ID or name.
 	[Answer("PlayerRequestFindFriend")]
