@@ -186,7 +186,7 @@ public class PlayerRecord
 	{
 		Type type = node.GetType();
 		FieldInfo value = type.GetField("Value");
-		if (value != null)
+		if (value != null && !typeof(ViReceiveDataNode).IsAssignableFrom(value.FieldType)) // a Value child node is a field like the others
 		{
 			Wire.Append(OS, value.GetValue(node) ?? (value.FieldType == typeof(string) ? "" : Activator.CreateInstance(value.FieldType)));
 			return;
@@ -265,7 +265,8 @@ public class PlayerRecord
 	/// <summary>A node's new whole value as its Update reads it: a value; a list or dictionary reset.</summary>
 	static void WriteWhole(ViOStream OS, ViReceiveDataNode node)
 	{
-		if (node.GetType().GetField("Value") == null)
+		FieldInfo value = node.GetType().GetField("Value");
+		if (value == null || typeof(ViReceiveDataNode).IsAssignableFrom(value.FieldType))
 		{
 			if (node.GetType().GetProperty("Array") == null)
 				throw new ArgumentException("a row changes fields of " + node.GetType().Name + ", not the whole of it");
