@@ -355,6 +355,7 @@ public class cGameChiefDispatcherHelper : MonoBehaviour {
         yield return null;
 
         FormationManager.Instance.Init();
+        AttributeDicManager.Instance().Init();
         ManualAutoPlayModuleManager.Instance.Init();
         LevelMainLogicModule.Instance.Init();
         // The last step sets the bar to exactly (20 + 5) * 1000 / 25 = 1000, whatever _initStep
