@@ -62,7 +62,7 @@ public static class ConstValue
     public static readonly Misc SelfDirectionOfGrabSpace = new Misc(10);
     public static readonly Item<int> HeroDataBackendLoadSizeLimit = new Item<int>(11);
     public static readonly Item<int> EQUIP_DECOMPOSE_MAX_COUNT = new Item<int>(12);
-    public static readonly Item<List<int>> DefinitionTypeEquipSuit = new Item<List<int>>(new List<int>());
+    public static readonly Item<List<int>> DefinitionTypeEquipSuit = new Item<List<int>>(new List<int> { 1, 2, 3, 4 });
     public static readonly Item<int> JiangHuSpaceID = new Item<int>(14);
     public static readonly Item<int> LevelRankMaxCount = new Item<int>(15);
     public static readonly Item<int> TotalFightRankMaxCount = new Item<int>(16);
@@ -182,7 +182,7 @@ public static class ConstValue
     public static readonly Item<int> QiYuPointMaxNum = new Item<int>(130);
     public static readonly Item<int> QiYuRefreshCost = new Item<int>(131);
     public static readonly Item<int> FinishQiyuTaskCost = new Item<int>(132);
-    public static readonly Item<int> ServantStarShowMax = new Item<int>(133);
+    public static readonly Item<int> ServantStarShowMax = new Item<int>(5);
     public static readonly Misc FactionCopyChallengeMaxTimes = new Misc(134);
     public static readonly Misc FactionStrategyNeed = new Misc(135);
     public static readonly Item<List<int>> ActivityReadPointList = new Item<List<int>>(new List<int>());
