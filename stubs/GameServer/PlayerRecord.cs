@@ -186,7 +186,7 @@ public class PlayerRecord
 	{
 		Type type = node.GetType();
 		FieldInfo value = type.GetField("Value");
-		if (value != null)
+		if (value != null && !typeof(ViReceiveDataNode).IsAssignableFrom(value.FieldType))
 		{
 			Wire.Append(OS, value.GetValue(node) ?? (value.FieldType == typeof(string) ? "" : Activator.CreateInstance(value.FieldType)));
 			return;
