@@ -1,6 +1,6 @@
 using System;
 
-public class ActionHeaderProperty
+public struct ActionHeaderProperty
 {
     public Int32 AccumulateType;
     public UInt32 ActionType;
