@@ -1,0 +1,54 @@
+// Answers of the shops group (tasks, sign-in, activities, recharge, draw cards, stores): the messages that these
+// windows' code waits for, built from the request, the player file and the server's activity config
+// (www/activities.json: the activities it runs, by action type, as the game's own *Property classes).
+// Claims, buys and draws are only logged: what they would change is the server's rule, which is not kept here.
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
+
+static class ShopsAnswers
+{
+	static int s_orders;
+
+	// UIRechargeWnd.Charge asks for a charge order; OnResponeChargeList hands it to the payment SDK. There is no
+	// order server standing in, so the order address is empty and the client goes straight to the SDK's payment.
+	[Answer("PlayerRequestChargeList")]
+	static void ChargeList(GameSession session, Request request)
+	{
+		string order = string.Format("{0}-{1}-{2}", session.PlayerId, request.Args[0], ++s_orders);
+		session.Call("OnResponeChargeList", string.Empty, order, string.Empty);
+	}
+
+	// The activity button waits for the opening-rank activities (RankActivityManger.CheckHasRankActivity opens the
+	// welfare window with them). The player file keeps none, so the list is empty and the welfare window opens
+	// without rank tabs.
+	[Answer("PlayerRequestActivityRankData")]
+	static void ActivityRankData(GameSession session, Request request)
+	{
+		session.Call("OnResponePlayerActivityRankData", new List<ActicityRankProperty>());
+	}
+
+	// An activity panel asks for its config by action type; the config of the activities the server runs comes from
+	// www/activities.json (the player's own state, e.g. SingleChargeRewardList, is in the player record).
+	[Answer("PlayerRequestActionConfig")]
+	static void ActionConfig(GameSession session, Request request)
+	{
+		uint type = (uint)request.Args[0];
+		JsonElement action;
+		if (!Activities().TryGetProperty(type.ToString(), out action)) return;
+		ActionHeaderProperty header = action.GetProperty("Header").Deserialize<ActionHeaderProperty>(Json);
+		UInt64 timeStamp = (UInt64)GameSession.ServerTime();
+		JsonElement config;
+		if (action.TryGetProperty("SingleCharge", out config))
+			session.Call("OnResponeSingleChargeRewardConfig", (byte)1, type, timeStamp, header, config.Deserialize<List<SingleChargeRewardProperty>>(Json));
+	}
+
+	static readonly JsonSerializerOptions Json = new JsonSerializerOptions { IncludeFields = true };
+
+	static JsonElement Activities()
+	{
+		using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "www", "activities.json"))))
+			return doc.RootElement.Clone();
+	}
+}
