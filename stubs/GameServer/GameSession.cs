@@ -40,6 +40,8 @@
 // found at the first connection; several may answer one name (all run, in no set order). An answered request is not
 // printed; an answer that throws is printed as one line and the session goes on. session.Send(ViRPCExecerManager.Message, os => ...) writes a raw
 // message; session.PlayerId / AccountId / Account (name, password, token) name the connection's entities.
+// [Answer(GameSession.EnterName)] ("@Enter") runs at each login once the player is sent into the main city (for what
+// the server sends unasked then).
 // The player file's row format is at the top of PlayerRecord.cs and of www/player.txt.
 using System;
 using System.Collections.Generic;
@@ -82,6 +84,7 @@ public partial class GameSession
 	const ushort PlayerCallTag = 60035; // PlayerCellInvoker.Begin's first UInt16
 	const UInt32 AccountType = 11, PlayerType = 12; // GameApplication._InitEntityTypes
 	public const uint MainCitySpace = 1;
+	public const string EnterName = "@Enter"; // [Answer(GameSession.EnterName)]: runs once the player is in the main city
 
 	static Dictionary<string, List<MethodInfo>> s_answers;
 	static Dictionary<int, MethodInfo> s_playerRequests, s_accountRequests;
@@ -206,17 +209,20 @@ public partial class GameSession
 			request.Parameters[i - 1] = parameters[i];
 			request.Args[i - 1] = Wire.Read(IS, parameters[i].ParameterType);
 		}
+		if (!Answer(request)) Log(request.ToString());
+	}
+
+	/// <summary>Runs the answers of the request's name; false when it has none.</summary>
+	bool Answer(Request request)
+	{
 		List<MethodInfo> answers;
-		if (!s_answers.TryGetValue(method.Name, out answers))
-		{
-			Log(request.ToString());
-			return;
-		}
+		if (!s_answers.TryGetValue(request.Name, out answers)) return false;
 		foreach (MethodInfo answer in answers)
 		{
 			try { answer.Invoke(null, new object[] { this, request }); }
 			catch (Exception e) { Log("answer " + answer.DeclaringType.Name + "." + answer.Name + " failed on " + request + ": " + (e.InnerException ?? e).Message); }
 		}
+		return true;
 	}
 
 	// ---- sending
@@ -351,6 +357,7 @@ public partial class GameSession
 		Send(ViRPCExecerManager.Message.GAME_TIME, OS => OS.Append((Int64)0));
 		SendLoginResult(LoginResult.OK);
 		Call(PlayerClientMethod.METHOD_20_OnEnterBattleSpace, MainCitySpace, new List<SpaceNPCProperty>());
+		Answer(new Request { Invoker = "GameSession", Name = EnterName, Args = new object[0], Parameters = new ParameterInfo[0] });
 	}
 
 	void SendLoginResult(LoginResult result)
