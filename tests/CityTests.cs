@@ -1,0 +1,147 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The main city's windows, each reached by taps from the start (a guest login, a named role, the main window) in a
+// run of the host, with the game server stand-in of this process answering from the player file (www/player.txt).
+public class CityTests
+{
+	const string Main = "P_UIMain/Anchors/";
+	const string Corner = Main + "AnchorBottomLeft/TweenRoot/ChatContainer/";
+	const string Notice = "Content \"[FFFFFF]";
+	static readonly string[] Start = { "wait 60", "tap P_ServiceNotice/Anchors/Rule/Close", "tap P_LoginWnd/Anchors/AnchorCenter/LoginWnd/StartGameButton",
+		"waitfor P_CreateRoleName/Anchors/Board/Buttons/CreateBtn 9000", "wait 10", "type P_CreateRoleName/Anchors/Board/Text/Input Hero01",
+		"tap P_CreateRoleName/Anchors/Board/Buttons/CreateBtn", "waitfor " + Main + "AnchorTopLeft/TweenRoot/RoleInfoContainer/RoleNameLabel 9000", "wait 30" };
+
+	/// <summary>Runs the host on a fresh run folder with the start and these steps; returns what it and the
+	/// game server of this process printed. That server answers between the host's frames and its first answers
+	/// come late, so the start waits longer.</summary>
+	static string Run(params string[] steps)
+	{
+		string run = Path.Combine(Path.GetTempPath(), "game-run-" + Guid.NewGuid().ToString("N"));
+		Directory.CreateDirectory(run);
+		string script = Path.Combine(run, "script.txt");
+		File.WriteAllLines(script, Start.Also(steps));
+		Environment.SetEnvironmentVariable("GAME_RUN", run);
+		GameServer.Start(GameServer.GroupAddress(Application.dataPath));
+		ProcessStartInfo start = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, UseShellExecute = false };
+		start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "UnityPlayer.dll"));
+		start.ArgumentList.Add(script);
+		TextWriter console = Console.Out;
+		StringWriter server = new StringWriter();
+		Console.SetOut(TextWriter.Synchronized(server));
+		try
+		{
+			using (Process host = Process.Start(start))
+			{
+				var output = host.StandardOutput.ReadToEndAsync();
+				while (!host.WaitForExit(2)) GameSession.Pump();
+				Assert.True(host.ExitCode == 0, output.Result);
+				return output.Result + server;
+			}
+		}
+		finally
+		{
+			Console.SetOut(console);
+			Environment.SetEnvironmentVariable("GAME_RUN", null);
+		}
+	}
+
+	/// <summary>What the last "show" printed.</summary>
+	static string Last(string printed) { return printed.Substring(printed.LastIndexOf("UI Root", StringComparison.Ordinal)); }
+
+	// Chat: a sent line goes to the stand-in, which hands it back on its channel (the sender's own copy and the
+	// server's); a second send within the word interval gets the client's wait notice and sends nothing.
+	[Fact]
+	public void ChatLineComesBackOnItsChannelAndASecondSendWaits()
+	{
+		const string Chat = "P_ChatWnd/Anchors/AnchorLeft/";
+		string printed = Run("tap " + Corner + "ChatBtn", "wait 10", "type " + Chat + "Center/Content/Input Hello city",
+			"tap " + Chat + "Bottom/Buttons/SendBtn", "waitfor " + Chat + "Center/Panel/Grid/Template1 9000", "show", "type " + Chat + "Center/Content/Input Again", "tap " + Chat + "Bottom/Buttons/SendBtn", "wait 2", "show");
+		Assert.Contains("ReqChat(68) guid=0 type=0 context=\"Hello city\"", printed);
+		Assert.DoesNotContain("context=\"Again\"", printed);
+		string screen = Last(printed);
+		Assert.Equal(2, screen.Split("ContentLabel \"Hello city\"").Length - 1);
+		Assert.Contains(Notice + "Wait 24 seconds between messages", screen);
+	}
+
+	// Mail: the list holds the player file's mails; taking the gift's attachment marks it taken and shows its items.
+	[Fact]
+	public void MailAttachmentIsTakenAndShown()
+	{
+		const string Mail = "P_UIMailWnd/Anchors/AnchorCenter/";
+		string printed = Run("tap " + Corner + "MailBtn", "wait 10", "tap " + Mail + "MailListPanel/PagePanel/gc/Template0", "wait 10", "show",
+			"tap " + Mail + "MailDetailPanel/RewardBtn", "waitfor P_UIRewardShowView/Anchors/Board 9000", "show");
+		Assert.Contains("TitleLabel \"Welcome\"", printed);
+		Assert.Contains("DescLabel \"Herbs for your journey.\"", printed);
+		Assert.Contains("PlayerRequestReceiveItems(93) arg0=2 arg1=2", printed);
+		Assert.Contains("ItemNameLabel \"[ffffff]Herb[-]\"", Last(printed));
+	}
+
+	// Friends: the list shows the record's friend; a search for a name nobody has gets the client's notice.
+	[Fact]
+	public void FriendListShowsTheRecordAndAnUnknownNameIsNotFound()
+	{
+		const string Friend = "P_UIFriendWnd/Anchors/";
+		string printed = Run("tap " + Corner + "HaoYouBtn", "wait 15", "show", "tap " + Friend + "introducePageBtn", "wait 5",
+			"tap " + Friend + "introducePageComp/SeachFriendBtn", "wait 3", "type " + Friend + "introducePageComp/SeachPanelComp/m_input Nobody",
+			"tap " + Friend + "introducePageComp/SeachPanelComp/m_confirmButton", "waitfor P_TouchNoticeWnd/Anchors/Desc/Content 9000", "show");
+		Assert.Contains("Name \"Friend\"", printed);
+		Assert.Contains("FriendCount \"1/20\"", printed);
+		Assert.Contains("PlayerRequestFindFriend(203) pGetPlayerID=0 pName=\"Nobody\"", printed);
+		Assert.Contains(Notice + "No player of that name was found", Last(printed));
+	}
+
+	// Account info, then its title button: an owned title chosen and worn becomes the current one.
+	[Fact]
+	public void TitleChosenFromTheAccountWindowBecomesCurrent()
+	{
+		const string Title = "P_UITitleWnd/Anchors/AnchorCenter/Root/";
+		string printed = Run("tap " + Main + "AnchorTopLeft/TweenRoot/RoleInfoContainer", "wait 5", "show",
+			"tap P_UIAccountInfoWnd/Anchors/AnchorCenter/Content/TitleBtn", "wait 10", "tap " + Title + "ScrollView/gc/Template1", "wait 3",
+			"tap " + Title + "TitleContainer/ShowBtn", "waitfor " + Title + "TitleContainer/ShowTipBtn 9000", "show");
+		Assert.Contains("CountLabel \"5000\"", printed);
+		Assert.Contains("PlayerRequestSetTitleID(264) titleID=3", printed);
+		string screen = Last(printed);
+		Assert.Contains("DescLabel \"Win ten arena fights\"", screen);
+		Assert.Contains("ShowTipBtn", screen);
+		Assert.Contains(Notice + "Title changed", screen);
+	}
+
+	// Settings from the account window: sound, effects and push change their labels; the gift code goes to the stand-in.
+	[Fact]
+	public void SettingsToggleTheirStatesAndTheGiftCodeIsSent()
+	{
+		const string Set = "P_UIPlayerSet/Anchors/Board/Panel/PlayerSet/";
+		string printed = Run("tap " + Main + "AnchorTopLeft/TweenRoot/RoleInfoContainer", "wait 5",
+			"tap P_UIAccountInfoWnd/Anchors/AnchorCenter/Content/TaiWan_Buttons/TaiWan_SystemSettingButton", "wait 5",
+			"tap " + Set + "Sound", "tap " + Set + "Effect", "tap " + Set + "Push", "show", "tap " + Set + "ExchangeBtn", "wait 5",
+			"type P_UIExchangeCodeWnd/Anchors/AnchorCenter/Text/Input GIFT7", "tap P_UIExchangeCodeWnd/Anchors/AnchorCenter/Buttons/SendBtn", "wait 2");
+		string screen = Last(printed);
+		Assert.Contains("State \"Off\"", screen);
+		Assert.Contains("State \"High\"", screen);
+		Assert.Contains("OnRequestGiftExchange(216) szGiftCode=\"GIFT7\"", printed);
+	}
+
+	// VIP from the main window's VIP badge; Next shows the next level's pack and prices.
+	[Fact]
+	public void VipNextShowsTheNextLevel()
+	{
+		string printed = Run("tap " + Main + "AnchorTopLeft/TweenRoot/VipContainer", "wait 5", "tap P_UIVIPWnd/Anchors/AnchorTopRight/Btn_Next", "wait 3", "show");
+		Assert.Contains("Label_ShowingVIPLevel \"VIP 1 privileges\"", printed);
+		Assert.Contains("Label_PackLabel \"VIP 1 pack\"", printed);
+	}
+
+	// The new-system guide: a feature whose level is reached is claimed through the stand-in and shows as claimed.
+	[Fact]
+	public void NewSystemRewardIsClaimed()
+	{
+		string printed = Run("tap " + Main + "AnchorTopLeft/TweenRoot/BtnGrid/NewSystemGuideBtn", "wait 15",
+			"tap P_UINewSytstemGuidanceWnd/Anchors/dragPanel/gc/Template0", "waitfor P_UINewSytstemGuidanceWnd/Anchors/dragPanel/gc/Template0/GetedLb 9000", "show");
+		Assert.Contains("PlayerequestFeatureOpenReward(337)", printed);
+		Assert.Contains("GetedLb \"Claimed\"", printed);
+		Assert.Contains("ConditionLbUnCompleted \"Reach level 15\"", printed);
+	}
+}
