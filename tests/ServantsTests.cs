@@ -1,0 +1,71 @@
+using System;
+using System.IO;
+using System.Reflection;
+using Xunit;
+
+// Bag, smithy and servants from the start: a guest enters the main city, opens the level chapter window and from there
+// the bag or the servants, which show the stand-in's player file through the shipped rows.
+public class ServantsTests
+{
+	const string Package = "P_UIPackage/Anchors/";
+	const string Servant = "P_UIServantNewWnd/Anchors/";
+
+	/// <summary>From a fresh run folder to the level chapter window, then the steps; returns what the steps and the
+	/// game server printed. The game's statics are put back before and after, with the shops tests' Clean.</summary>
+	static string Play(params string[] steps)
+	{
+		Environment.SetEnvironmentVariable("GAME_RUN", Path.Combine(Path.GetTempPath(), "game-run-" + Guid.NewGuid().ToString("N")));
+		Clean();
+		UnityPlayer.StartScene();
+		TextWriter console = Console.Out;
+		var printed = new StringWriter();
+		Console.SetOut(printed);
+		try
+		{
+			foreach (string step in new[] { "wait 60", "tap P_ServiceNotice/Anchors/Rule/Close", "tap P_LoginWnd/Anchors/AnchorCenter/LoginWnd/StartGameButton",
+				"waitfor P_CreateRoleName/Anchors/Board/Buttons/CreateBtn", "wait 10", "type P_CreateRoleName/Anchors/Board/Text/Input Hero01",
+				"tap P_CreateRoleName/Anchors/Board/Buttons/CreateBtn", "waitfor P_UIMain/Anchors/AnchorTopLeft/TweenRoot/RoleInfoContainer/RoleNameLabel",
+				"tap P_UIMain/Anchors/AnchorBottomRight/TweenRoot/JiangHuBtn", "wait 10" })
+				UnityPlayer.Perform(step);
+			printed.GetStringBuilder().Clear();
+			foreach (string step in steps) printed.Write(UnityPlayer.Perform(step));
+		}
+		finally
+		{
+			Console.SetOut(console);
+			Environment.SetEnvironmentVariable("GAME_RUN", null);
+			Clean();
+		}
+		return printed.ToString();
+	}
+
+	static void Clean() { typeof(ShopsTests).GetMethod("Clean", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null); }
+
+	// The bag lists the player file's items; a herb's info, sold two at a time, reaches the server; the worn iron sword's
+	// decompose button shows the code's notice instead of opening the smithy.
+	[Fact]
+	public void BagSellsAnItemAndWillNotDecomposeWornEquipment()
+	{
+		string printed = Play("tap P_UILevelChapter/Anchors/AnchorBottomRight/Grid/BeiBaoBtn", "wait 10", "tap " + Package + "AnchorLeft/ItemList/Grid/Item0", "show",
+			"tap " + Package + "AnchorCenter/ItemInfo/BtnContainer/ButtonPrefab(Clone)", "tap " + Package + "AnchorCenter/SalePanel/Buttons/AddBtn",
+			"tap " + Package + "AnchorCenter/SalePanel/Buttons/SaleBtn", "wait 5", "tap " + Package + "AnchorLeft/Tabs/Tab1", "tap " + Package + "AnchorLeft/ItemList/Grid/Item0",
+			"tap " + Package + "AnchorCenter/ItemInfo/BtnContainer/ButtonPrefab(Clone)", "wait 5", "show");
+		Assert.Contains("ItemCountLabel \"10\"", printed);
+		Assert.Contains("DescLabel \"Restores a little strength.\"", printed);
+		Assert.Contains("GameServer: PlayerCellInvoker.SaleItem(65) itemID=1 num=2", printed);
+		Assert.Contains("Content \"[FFFFFF]Take the equipment off before decomposing it.[-]\"", printed);
+	}
+
+	// The servant window shows the first hero of the record; the archer chosen in the list has no shards, so the star
+	// button opens the shards' gather ways.
+	[Fact]
+	public void ServantsListTheHeroesAndShortShardsOpenTheirGatherWays()
+	{
+		string printed = Play("tap P_UILevelChapter/Anchors/AnchorBottomRight/Grid/HeroBtn", "wait 60", "show",
+			"tap " + Servant + "HeadListPanel/gc/1002", "wait 10", "tap " + Servant + "InfoPanel/InfoContainer/StarBar/AddBtn", "wait 5", "show");
+		Assert.Contains("NameLabel \"[00ff00]Swordsman[-]\"", printed);
+		Assert.Contains("SliderLabel \"8/20\"", printed);
+		Assert.Contains("LevelLabel \"Lv10\"", printed);
+		Assert.Contains("DescLabel \"Shards: 0/20 to the next star\"", printed);
+	}
+}
