@@ -250,7 +250,7 @@ public static class ConstValue
     public static readonly Misc WulinMasterDialogNextTime = new Misc(198);
     public static readonly Item<int> WelfareProtectTime = new Item<int>(199);
     public const float FingerWidth = 200;
-    public static readonly Item<List<int>> AchieveTaskNumber = new Item<List<int>>(new List<int>());
+    public static readonly Item<List<int>> AchieveTaskNumber = new Item<List<int>>(new List<int> { 10, 20, 40 });
     public const float MentalSweepVipLimit = 202;
     public static readonly Item<List<int>> ExpShopItemPrice = new Item<List<int>>(new List<int>());
     public static readonly Item<List<int>> MaidenExpCostList = new Item<List<int>>(new List<int>());
@@ -286,7 +286,7 @@ public static class ConstValue
     public static readonly Misc FeeForTruce = new Misc(234);
     public static readonly Misc GrabTimeLimit = new Misc(235);
     public static readonly Item<int> JianghuJoystick = new Item<int>(236);
-    public static readonly Item<List<int>> AchieveTaskReward = new Item<List<int>>(new List<int>());
+    public static readonly Item<List<int>> AchieveTaskReward = new Item<List<int>>(new List<int> { 50, 100, 200 });
     public static readonly Item<int> GAME_ITEM_ID_HERO_DROP_CARD = new Item<int>(238);
     public static readonly Item<int> GAME_ITEM_ID_EQUIP_DROP_CARD = new Item<int>(239);
     public static readonly Item<int> GAME_ITEM_ID_MENTAL_DROP_CARD = new Item<int>(240);
