@@ -39,7 +39,8 @@ static class LobbyAnswers
 		};
 	}
 
-	// The rank window's other lists: the player's own row, ranked first.
+	// The rank window's other lists: the client reads the first entry as the player's own and the rest as the
+	// ranking, which on this server of one player is the player, ranked first.
 	[Answer("PlayerRequestRankTopList")]
 	static void RankTopList(GameSession session, Request request)
 	{
@@ -47,13 +48,24 @@ static class LobbyAnswers
 		switch ((UIRankWnd.GameRankTypeEnum)(byte)request.Args[0])
 		{
 			case UIRankWnd.GameRankTypeEnum.GAME_RANK_TYPE_LEVEL:
-				session.Call("OnResponePlayerLevelRankList", 1, new List<LevelRankProperty> { new LevelRankProperty {
-					PlayerID = session.PlayerId, PlayerLevel = (uint)p.Level.Value, PlayerName = p.RoleName.Value, ServantID = p.FollowServantId.Value } });
+				LevelRankProperty level = new LevelRankProperty {
+					PlayerID = session.PlayerId, PlayerLevel = (uint)p.Level.Value, PlayerName = p.RoleName.Value, ServantID = p.FollowServantId.Value };
+				session.Call("OnResponePlayerLevelRankList", 1, new List<LevelRankProperty> { level, level });
 				break;
 			case UIRankWnd.GameRankTypeEnum.GAME_RANK_TYPE_TEAM_FIGHTPOWER:
-				session.Call("OnResponePlayerTotalFightRankList", 1, new List<TotalFightRankProperty> { new TotalFightRankProperty {
+				TotalFightRankProperty power = new TotalFightRankProperty {
 					PlayerID = session.PlayerId, PlayerLevel = (uint)p.Level.Value, PlayerName = p.RoleName.Value, ServantID = p.FollowServantId.Value,
-					TotalFightPower = (int)p.FightPower.Value } });
+					TotalFightPower = (int)p.FightPower.Value };
+				session.Call("OnResponePlayerTotalFightRankList", 1, new List<TotalFightRankProperty> { power, power });
+				break;
+			case UIRankWnd.GameRankTypeEnum.GAME_RANK_TYPE_CRAFT:
+				// The tower rank: the highest floor the record holds stars for.
+				int stage = 0;
+				foreach (ViStreamUInt32 floor in p.CraftSpacePropertyList.Array.Keys) stage = Math.Max(stage, (int)floor.Value);
+				CraftRankProperty craft = new CraftRankProperty {
+					MaxCraftStage = stage, PlayerID = session.PlayerId, PlayerLevel = (uint)p.Level.Value, PlayerName = p.RoleName.Value,
+					ServantID = p.FollowServantId.Value };
+				session.Call("OnResponePlayerCraftRankList", 1, new List<CraftRankProperty> { craft, craft });
 				break;
 		}
 	}
