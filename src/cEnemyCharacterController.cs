@@ -58,4 +58,16 @@ public class cEnemyCharacterController : iCharacterController_BasicNPC
         AI_CommandExecutor = new CharacterCommandInterfaceExecutor_AI(this, CommandInterfaceAgent, AcitvedFsmController);
         AI_CommandExecutor.InitObject();
     }
+
+    /// <summary>
+    /// The AI executors drive the agents; they are set before the base bind, which may use them.
+    /// </summary>
+    public override void BindToCharacter(CharacterConfigDefine config, ulong _characterID, UnityEngine.Vector3 _Position, float scale = 1.0f, float eulerAngleY = 0.0f, int BornSkill = 0, CharacterCamp _camp = CharacterCamp.Camp_Unkown, bool isBattle = false, int _aiBindID = 0, bool localAI = false, bool _isPreLoad = false)
+    {
+        SkillExecModule.Executor = AI_SkillExecutor;
+        HitedReceiverAgent.Executor = AI_HitExecutor;
+        CommandInterfaceAgent.Executor = AI_CommandExecutor;
+        EvniDataSupportSyncModule.Executor = AI_EvniExecutor;
+        base.BindToCharacter(config, _characterID, _Position, scale, eulerAngleY, BornSkill, _camp, isBattle, _aiBindID, localAI, _isPreLoad);
+    }
 }
