@@ -19,7 +19,7 @@ public class cCharacterManager : iMemoryEventInterface
 
     //判断是否暂停ai
     public static bool m_s_bIsPauseAi = false;
-    public static HayCharacterShipSkillAnger m_s_pManualSkillShip = null;
+    public static HayCharacterShipSkillAnger m_s_pManualSkillShip = new HayCharacterShipSkillAnger(null);
     public static HayCharacterShipSkillAnger m_s_pPlayerSkillShip = null;
 
     public static GameObject PlayerCenterDummyObject = null;
