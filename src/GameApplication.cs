@@ -626,6 +626,8 @@ public class GameApplication{
                         Debug.Log("新手引导开始处理");
                         UIGuideDataManager.Instance.InitRecordList();
                         UIGuideDataManager.Instance.InitGuide();
+                        UIGuidePageManager.Instance.init();
+                        UIGuidePageManager.Instance.HandleSignIn();
 
                         ManualAutoPlayModuleManager.mAutoPlayFlag = PlayerPrefs.GetInt("autoFight" + Player.LocalPlayer.Property.AccountName.Value + AllWndInstance.Instance.LoginWndInstance.selectedServer.serverIP) == 1;
                         //绑定个推

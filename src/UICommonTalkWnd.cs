@@ -1,6 +1,6 @@
 /// <summary>
 /// Guide page window for a talk step (GuideTemplateType.CommonTalk).
-/// Shows the page handed over by UIGuideDataManager; the prefab draws it.
+/// Shows the page handed over by UIGuideDataManager: its text (Note) on the view's label.
 /// </summary>
 public class UICommonTalkWnd : ViewController, UIGuidePageTemplateInterface
 {
@@ -14,6 +14,13 @@ public class UICommonTalkWnd : ViewController, UIGuidePageTemplateInterface
     public GuidePageStruct Page
     {
         get { return _page; }
+    }
+
+    public override void Open()
+    {
+        base.Open();
+        // The talk step's text, on the view's label.
+        WndRootGameobject.transform.Find("Anchors/Content").GetComponent<UILabel>().text = _page.Note;
     }
 
     public void SetData(GuidePageStruct page)

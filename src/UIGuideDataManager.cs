@@ -112,14 +112,16 @@ public class UIGuideDataManager
             return;
         }
         _HideAllPages();
-        _ShowPage(page);
         _Record(page.ID);
 
+        // The group moves on before the page shows: reaching its last step completes it, which hides
+        // the pages shown so far, not this one.
         UIGuideGroupData group = _FindGroup(page);
         if (group != null)
         {
             group.SetCurrentStepId(page);
         }
+        _ShowPage(page);
     }
 
     /// <summary>

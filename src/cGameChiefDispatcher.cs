@@ -654,6 +654,7 @@ public class cGameChiefDispatcher
     void LogoutEnter()
     {
         UIGuideDataManager.Instance.HandleSignOut();
+        UIGuidePageManager.Instance.HandleSignOut();
 
         cWndManager.Instance.OutCallDestoryResidentWnd(WndModuleDefine.WNDMODULE.WND_DIALOG);
         AllWndInstance.Instance.GetWinController(WndModuleDefine.WNDMODULE.WND_MAIN).CloseChild();

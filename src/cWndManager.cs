@@ -302,6 +302,7 @@ public class cWndManager : iMemoryEventInterface
         DamageTextWnd.Instance.RegisterWnd();
         MovieWnd.Instance.RegisterWnd();
         PreLoadingWnd.Instance.RegisterWnd();
+        cSceneSelectWnd.Instance.RegisterWnd();
     }
 
     /// <summary>

@@ -67,13 +67,15 @@ public class CityTests
 		Assert.Contains(Notice + "Wait 24 seconds between messages", screen);
 	}
 
-	// Mail: the list holds the player file's mails; taking the gift's attachment marks it taken and shows its items.
+	// Mail: opening it brings up its guide page; the list holds the player file's mails; taking the gift's attachment
+	// marks it taken and shows its items.
 	[Fact]
 	public void MailAttachmentIsTakenAndShown()
 	{
 		const string Mail = "P_UIMailWnd/Anchors/AnchorCenter/";
 		string printed = Run("tap " + Corner + "MailBtn", "wait 10", "tap " + Mail + "MailListPanel/PagePanel/gc/Template0", "wait 10", "show",
 			"tap " + Mail + "MailDetailPanel/RewardBtn", "waitfor P_UIRewardShowView/Anchors/Board 9000", "show");
+		Assert.Contains("Content \"Mail brings gifts: open one", printed);
 		Assert.Contains("TitleLabel \"Welcome\"", printed);
 		Assert.Contains("DescLabel \"Herbs for your journey.\"", printed);
 		Assert.Contains("PlayerRequestReceiveItems(93) arg0=2 arg1=2", printed);
