@@ -12,6 +12,14 @@ static class BagAnswers
 		session.Call("OnResponeEquipComposeSuccess", (uint)request.Args[0]);
 	}
 
+	/// An equipment decompose (the smithy's decompose button): the smithy waits on its success call to redraw.
+	[Answer("PlayerRequestEquipMelt")]
+	static void EquipMelt(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		session.Call("OnResponeEquipMeltSuccess");
+	}
+
 	/// A formation saved (the formation window's save and fight buttons): the places' servant template IDs are kept as
 	/// the record's queue of that space-servant row, so the next opening of the window shows them.
 	[Answer("ModSpaceServantList")]
