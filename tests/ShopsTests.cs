@@ -89,7 +89,7 @@ public class ShopsTests
 	[Fact]
 	public void WelfareShowsTheSingleChargeRecordAndRechargeListsTheCharges()
 	{
-		string printed = Play("tap " + Main + "ActivityBtn", "wait 20", "show", "tap " + Rows + "Template0/i_btnGetReward", "wait 2",
+		string printed = Play("tap " + Main + "ActivityBtn", "waitfor " + Rows + "Template1/i_btnRecharge", "show", "tap " + Rows + "Template0/i_btnGetReward", "wait 30",
 			"tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 10", "tap P_UIMain/Anchors/AnchorTopLeft/TweenRoot/VipContainer", "wait 10",
 			"tap P_UIVIPWnd/Anchors/AnchorCenter/Btn_TopUp", "wait 10", "show", "tap " + Charges + "Template0", "wait 5", "show");
 		Assert.Contains("i_labTitle \"Charge 60 ingots once\"", printed);
@@ -99,5 +99,39 @@ public class ShopsTests
 		Assert.Contains("_nameLabel \"60 ingots\"", printed);
 		Assert.Contains("_desLabel \"60 ingots and 60 more the first time\"", printed);
 		Assert.Contains("Content \"[FFFFFF]The lifetime card is already bought.[-]\"", printed);
+	}
+
+	// The first-charge window shows the first-recharge reward and its claim reaches the server; the tasks window
+	// (from the level chapter) lists the main-line task of the player's record and the achievement claim reaches the
+	// server.
+	[Fact]
+	public void FirstChargeAndTasksShowTheRecordAndTheirClaimsReachTheServer()
+	{
+		string printed = Play("tap " + Main + "FirstChargeBtn", "wait 10", "show", "tap P_UIFirstChargeWnd/Anchors/Btn_GetReward", "wait 30",
+			"tap P_UIFirstChargeWnd/Anchors/Btn_Close", "wait 10", "tap P_UIMain/Anchors/AnchorBottomRight/TweenRoot/JiangHuBtn", "wait 30",
+			"tap P_UILevelChapter/Anchors/AnchorBottomRight/Grid/TaskBtn", "wait 10", "tap P_UITasksWnd/Anchors/AnchorCenter/Board/P_TabContainer/TabGrid/Tab1",
+			"wait 5", "show", "tap P_UITasksWnd/Anchors/AnchorCenter/Board/P_TabContainer/TabGrid/Tab2", "wait 5",
+			"tap P_UITasksWnd/Anchors/AnchorCenter/Board/ProgressTab", "wait 30");
+		Assert.Contains("ItemCountLabel \"20000\"", printed);
+		Assert.Contains("PlayerRequestFirstRechargeReward(267)", printed);
+		Assert.Contains("NameLabel \"Reach level 10\"", printed);
+		Assert.Contains("PlayerReceiveAchieveTask(112)", printed);
+	}
+
+	// The seven-day window lists the day's targets of the player's record; a target's go opens the draw cards, whose
+	// store button opens the hero store with its goods (one too dear for the player's ingots), and a buy reaches the
+	// server.
+	[Fact]
+	public void SevenDaysGoReachesTheDrawCardsWhoseHeroStoreSells()
+	{
+		const string Store = "P_ArenaStore/Anchors/Board/PanelOptimise/gc/";
+		string printed = Play("tap P_UIMain/Anchors/AnchorTopLeft/TweenRoot/BtnGrid/SevenDaysBtn", "wait 10", "show",
+			"tap P_SevenDaysActivityWnd/RightComp/SevenTargetComp/PanelOptimise/gc/Template0/BtnGet", "wait 10", "tap P_DrawCardNew/Anchors/StoreBtn", "wait 10",
+			"wait 10", "show", "tap " + Store + "Template0/BtnBuy", "wait 10", "tap P_BuyStoreItem/Anchors/Board/Buy", "wait 30");
+		Assert.Contains("LblProgressDesc \"Draw one hero card\"", printed);
+		Assert.Contains("LblProgress \"5/5\"", printed);
+		Assert.Contains("Gift pouch[-]\"", printed);
+		Assert.Contains("Price \"500\"", printed);
+		Assert.Contains("BuyHeroShopItem(128) itemModelID=1", printed);
 	}
 }
