@@ -8,6 +8,6 @@ public class DailyRechargeProperty
     public UInt32 ID;
     public Int32 ResignMoney;
     public List<RewardItems> ResignRewardItemsList = new List<RewardItems>();
-    public Int32 StartEnd;
+    public Int64 StartEnd;
     public Int64 StartTime;
 }

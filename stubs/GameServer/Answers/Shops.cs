@@ -44,6 +44,24 @@ static class ShopsAnswers
 			session.Call("OnResponeSingleChargeRewardConfig", (byte)1, type, timeStamp, header, config.Deserialize<List<SingleChargeRewardProperty>>(Json));
 	}
 
+	// The daily recharge button (and its window) waits for the activity and its levels.
+	[Answer("PlayerRequestActivityDailyRecharge")]
+	static void ActivityDailyRecharge(GameSession session, Request request)
+	{
+		JsonElement daily;
+		if (!Activities().TryGetProperty("DailyRecharge", out daily)) return;
+		List<DaliyRechargeLevel> levels = new List<DaliyRechargeLevel>();
+		foreach (JsonElement l in daily.GetProperty("Levels").EnumerateArray())
+		{
+			DaliyRechargeLevel level = new DaliyRechargeLevel { NeedRMBMin = l.GetProperty("NeedRMBMin").GetUInt32(), RewardItemsList = new RewardItemsList() };
+			int i = 0;
+			foreach (JsonElement item in l.GetProperty("RewardItems").EnumerateArray())
+				level.RewardItemsList[i++] = item.Deserialize<RewardItems>(Json);
+			levels.Add(level);
+		}
+		session.Call("OnResponePlayerActivityDailyRecharge", daily.GetProperty("Property").Deserialize<DailyRechargeProperty>(Json), levels);
+	}
+
 	static readonly JsonSerializerOptions Json = new JsonSerializerOptions { IncludeFields = true };
 
 	static JsonElement Activities()
