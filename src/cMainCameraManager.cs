@@ -620,6 +620,7 @@ public class cMainCameraManager
         mCameraProxyController = mMainCameraHierarchyRootGameObjectRef.GetComponentInChildren<CameraProxyController>();
         mMainCamera = mCameraProxyController.MainCamera;
         CameraSmoothFollowController = mCameraProxyController.CameraSmoothFollowController;
+        mMainCameraFsmController = mMainCameraHierarchyRootGameObjectRef.GetComponentInChildren<PlayMakerFSM>();
 
         mMainCameraHierarchyRootGameObjectRef.transform.position = Vector3.zero;
         mMainCameraHierarchyRootGameObjectRef.transform.rotation = Quaternion.identity;
