@@ -108,6 +108,15 @@ public class UIBattleResultWnd : ViewController
         return AllWndInstance.Instance.BattleResultWndWndInstance.resultType;
     }
 
+    /// <summary>
+    /// Opening the window plays the result that SetData kept.
+    /// </summary>
+    public override void Open()
+    {
+        base.Open();
+        _comp.initView();
+    }
+
     public override void AddReference()
     {
         _comp = WndRootGameobject.transform.Find("Anchors").GetComponent<UIBattleResultWndComponent>();
