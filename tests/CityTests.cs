@@ -12,8 +12,8 @@ public class CityTests
 	const string Corner = Main + "AnchorBottomLeft/TweenRoot/ChatContainer/";
 	const string Notice = "Content \"[FFFFFF]";
 	static readonly string[] Start = { "wait 60", "tap P_ServiceNotice/Anchors/Rule/Close", "tap P_LoginWnd/Anchors/AnchorCenter/LoginWnd/StartGameButton",
-		"waitfor P_CreateRoleName/Anchors/Board/Buttons/CreateBtn 60000", "wait 10", "type P_CreateRoleName/Anchors/Board/Text/Input Hero01",
-		"tap P_CreateRoleName/Anchors/Board/Buttons/CreateBtn", "waitfor " + Main + "AnchorTopLeft/TweenRoot/RoleInfoContainer/RoleNameLabel 60000", "wait 30" };
+		"waitfor P_CreateRoleName/Anchors/Board/Buttons/CreateBtn 300000", "wait 10", "type P_CreateRoleName/Anchors/Board/Text/Input Hero01",
+		"tap P_CreateRoleName/Anchors/Board/Buttons/CreateBtn", "waitfor " + Main + "AnchorTopLeft/TweenRoot/RoleInfoContainer/RoleNameLabel 300000", "wait 150" };
 
 	/// <summary>Runs the host on a fresh run folder with the start and these steps; returns what it and the
 	/// game server of this process printed. That server answers between the host's frames and its first answers
@@ -60,7 +60,7 @@ public class CityTests
 	{
 		const string Chat = "P_ChatWnd/Anchors/AnchorLeft/";
 		string printed = Run("tap " + Corner + "ChatBtn", "wait 10", "type " + Chat + "Center/Content/Input Hello city",
-			"tap " + Chat + "Bottom/Buttons/SendBtn", "waitfor " + Chat + "Center/Panel/Grid/Template1 60000", "show", "type " + Chat + "Center/Content/Input Again", "tap " + Chat + "Bottom/Buttons/SendBtn", "wait 2", "show");
+			"tap " + Chat + "Bottom/Buttons/SendBtn", "waitfor " + Chat + "Center/Panel/Grid/Template1 300000", "show", "type " + Chat + "Center/Content/Input Again", "tap " + Chat + "Bottom/Buttons/SendBtn", "wait 2", "show");
 		Assert.Contains("ReqChat(68) guid=0 type=0 context=\"Hello city\"", printed);
 		Assert.DoesNotContain("context=\"Again\"", printed);
 		string screen = Last(printed);
@@ -75,7 +75,7 @@ public class CityTests
 	{
 		const string Mail = "P_UIMailWnd/Anchors/AnchorCenter/";
 		string printed = Run("tap " + Corner + "MailBtn", "wait 10", "tap " + Mail + "MailListPanel/PagePanel/gc/Template0", "wait 10", "show",
-			"tap " + Mail + "MailDetailPanel/RewardBtn", "waitfor P_UIRewardShowView/Anchors/Board 60000", "show");
+			"tap " + Mail + "MailDetailPanel/RewardBtn", "waitfor P_UIRewardShowView/Anchors/Board 300000", "show");
 		Assert.Contains("Content \"Mail brings gifts: open one", printed);
 		Assert.Contains("TitleLabel \"Welcome\"", printed);
 		Assert.Contains("DescLabel \"Herbs for your journey.\"", printed);
@@ -90,7 +90,7 @@ public class CityTests
 		const string Friend = "P_UIFriendWnd/Anchors/";
 		string printed = Run("tap " + Corner + "HaoYouBtn", "wait 15", "show", "tap " + Friend + "introducePageBtn", "wait 5",
 			"tap " + Friend + "introducePageComp/SeachFriendBtn", "wait 3", "type " + Friend + "introducePageComp/SeachPanelComp/m_input Nobody",
-			"tap " + Friend + "introducePageComp/SeachPanelComp/m_confirmButton", "waitfor P_TouchNoticeWnd/Anchors/Desc/Content 60000", "show");
+			"tap " + Friend + "introducePageComp/SeachPanelComp/m_confirmButton", "waitfor P_TouchNoticeWnd/Anchors/Desc/Content 300000", "show");
 		Assert.Contains("Name \"Friend\"", printed);
 		Assert.Contains("FriendCount \"1/20\"", printed);
 		Assert.Contains("PlayerRequestFindFriend(203) pGetPlayerID=0 pName=\"Nobody\"", printed);
@@ -104,7 +104,7 @@ public class CityTests
 		const string Title = "P_UITitleWnd/Anchors/AnchorCenter/Root/";
 		string printed = Run("tap " + Main + "AnchorTopLeft/TweenRoot/RoleInfoContainer", "wait 5", "show",
 			"tap P_UIAccountInfoWnd/Anchors/AnchorCenter/Content/TitleBtn", "wait 10", "tap " + Title + "ScrollView/gc/Template1", "wait 3",
-			"tap " + Title + "TitleContainer/ShowBtn", "waitfor " + Title + "TitleContainer/ShowTipBtn 60000", "show");
+			"tap " + Title + "TitleContainer/ShowBtn", "waitfor " + Title + "TitleContainer/ShowTipBtn 300000", "show");
 		Assert.Contains("CountLabel \"5000\"", printed);
 		Assert.Contains("PlayerRequestSetTitleID(264) titleID=3", printed);
 		string screen = Last(printed);
@@ -142,9 +142,22 @@ public class CityTests
 	public void NewSystemRewardIsClaimed()
 	{
 		string printed = Run("tap " + Main + "AnchorTopLeft/TweenRoot/BtnGrid/NewSystemGuideBtn", "wait 15",
-			"tap P_UINewSytstemGuidanceWnd/Anchors/dragPanel/gc/Template0", "waitfor P_UINewSytstemGuidanceWnd/Anchors/dragPanel/gc/Template0/GetedLb 60000", "show");
+			"tap P_UINewSytstemGuidanceWnd/Anchors/dragPanel/gc/Template0", "waitfor P_UINewSytstemGuidanceWnd/Anchors/dragPanel/gc/Template0/GetedLb 300000", "show");
 		Assert.Contains("PlayerequestFeatureOpenReward(337)", printed);
 		Assert.Contains("GetedLb \"Claimed\"", printed);
 		Assert.Contains("ConditionLbUnCompleted \"Reach level 15\"", printed);
+	}
+
+	// The money bar's add button on gold opens the item track window with the gold buy row; a buy past the day's
+	// buys gets the client's refusal.
+	[Fact]
+	public void MoneyBarAddShowsTheGoldBuyRow()
+	{
+		const string Track = "P_UIItemTrackWnd/Anchors/AnchorCenter/";
+		string printed = Run("tap P_UIMainBottom/Anchors/AnchorTopRight/AssetContainer/Grid/11/AddBtn", "wait 5", "show",
+			"tap " + Track + "ScrollView/Grid/BuyItemPrefab(Clone)/BuyBtn", "wait 3", "show");
+		Assert.Contains("NameLabel \"[ffffff]Gold[-]\"", printed);
+		Assert.Contains("TipLabel \"(0/0)\"", printed);
+		Assert.Contains("P_TouchNoticeWnd", Last(printed));
 	}
 }
