@@ -9,6 +9,8 @@ public class ServantsTests
 {
 	const string Package = "P_UIPackage/Anchors/";
 	const string Servant = "P_UIServantNewWnd/Anchors/";
+	const string Smithy = "P_UITieJiangPuWnd/Anchors/AnchorCenter/FenJiePanel/";
+	const string Formation = "P_UIFormationWnd/Anchors/";
 
 	/// <summary>From a fresh run folder to the level chapter window, then the steps; returns what the steps and the
 	/// game server printed. The game's statics are put back before and after, with the shops tests' Clean.</summary>
@@ -24,7 +26,7 @@ public class ServantsTests
 		{
 			foreach (string step in new[] { "wait 60", "tap P_ServiceNotice/Anchors/Rule/Close", "tap P_LoginWnd/Anchors/AnchorCenter/LoginWnd/StartGameButton",
 				"waitfor P_CreateRoleName/Anchors/Board/Buttons/CreateBtn", "wait 10", "type P_CreateRoleName/Anchors/Board/Text/Input Hero01",
-				"tap P_CreateRoleName/Anchors/Board/Buttons/CreateBtn", "waitfor P_UIMain/Anchors/AnchorTopLeft/TweenRoot/RoleInfoContainer/RoleNameLabel",
+				"tap P_CreateRoleName/Anchors/Board/Buttons/CreateBtn", "waitfor P_UIMain/Anchors/AnchorTopLeft/TweenRoot/RoleInfoContainer/RoleNameLabel", "wait 30",
 				"tap P_UIMain/Anchors/AnchorBottomRight/TweenRoot/JiangHuBtn", "wait 10" })
 				UnityPlayer.Perform(step);
 			printed.GetStringBuilder().Clear();
@@ -57,15 +59,46 @@ public class ServantsTests
 	}
 
 	// The servant window shows the first hero of the record; the archer chosen in the list has no shards, so the star
-	// button opens the shards' gather ways.
+	// button opens the shards' gather ways; the master button shows the equipment master's tiers.
 	[Fact]
 	public void ServantsListTheHeroesAndShortShardsOpenTheirGatherWays()
 	{
 		string printed = Play("tap P_UILevelChapter/Anchors/AnchorBottomRight/Grid/HeroBtn", "wait 60", "show",
-			"tap " + Servant + "HeadListPanel/gc/1002", "wait 10", "tap " + Servant + "InfoPanel/InfoContainer/StarBar/AddBtn", "wait 5", "show");
+			"tap " + Servant + "HeadListPanel/gc/1002", "wait 10", "tap " + Servant + "InfoPanel/InfoContainer/StarBar/AddBtn", "wait 5", "show",
+			"tap " + Servant + "EquipMasterBtn", "wait 20", "show");
 		Assert.Contains("NameLabel \"[00ff00]Swordsman[-]\"", printed);
 		Assert.Contains("SliderLabel \"8/20\"", printed);
 		Assert.Contains("LevelLabel \"Lv10\"", printed);
 		Assert.Contains("DescLabel \"Shards: 0/20 to the next star\"", printed);
+		Assert.Contains("TipLabel \"Strengthen all equipment to raise the master level\"", printed);
+	}
+
+	// The robe's decompose button in the bag opens the smithy on it; taken off the list, decompose shows the code's
+	// notice; chosen again, the decompose reaches the server.
+	[Fact]
+	public void SmithyDecomposesTheRobeTheBagSentIt()
+	{
+		string printed = Play("tap P_UILevelChapter/Anchors/AnchorBottomRight/Grid/BeiBaoBtn", "wait 10", "tap " + Package + "AnchorLeft/Tabs/Tab1",
+			"tap " + Package + "AnchorLeft/ItemList/Grid/Item1", "tap " + Package + "AnchorCenter/ItemInfo/BtnContainer/ButtonPrefab(Clone)", "wait 20", "show",
+			"tap " + Smithy + "Container/ScrollView/gc/Template0/SelectBtn", "tap " + Smithy + "FenJieBtn", "wait 3", "show",
+			"tap " + Smithy + "Container/ScrollView/gc/Template0/SelectBtn", "tap " + Smithy + "FenJieBtn", "wait 5");
+		Assert.Contains("TitleLabel \"Smithy\"", printed);
+		Assert.Contains("NameLabel \"[00ff00]Cloth robe[-]\"", printed);
+		Assert.Contains("Content \"[FFFFFF]Choose the equipment to decompose first.[-]\"", printed);
+		Assert.Contains("GameServer: PlayerCellInvoker.PlayerRequestEquipMelt(167) eqList=[1002] type=1", printed);
+	}
+
+	// The first level's formation holds the record's two servants; without the lead the fight button shows the
+	// code's notice; with him back the places are saved on the server before the fight.
+	[Fact]
+	public void FormationNeedsALeadAndSavesThePlaces()
+	{
+		string printed = Play("tap P_UILevelChapter/Anchors/AnchorCenter/ChapterPanel/ChapterListContainer/1/SectionRoot/0/Icon", "wait 10",
+			"tap P_UILevelInfo/Anchors/AnchorCenter/FightBtn", "wait 30", "show", "tap " + Formation + "AnchorBottom/HeadPanel/Grid/1001", "wait 5",
+			"tap " + Formation + "AnchorBottomRight/FightBtn", "wait 5", "show", "tap " + Formation + "AnchorBottom/HeadPanel/Grid/1001", "wait 5",
+			"tap " + Formation + "AnchorBottomRight/FightBtn", "wait 10");
+		Assert.Contains("NameLabel \"[00ff00]Archer[-]\"", printed);
+		Assert.Contains("Content \"[FFFFFF]The first place needs a servant.[-]\"", printed);
+		Assert.Contains("GameServer: PlayerCellInvoker.ModSpaceServantList(55) spaceId=1 heroIds=[1001, 1002, 0, 0, 0]", printed);
 	}
 }
