@@ -1,6 +1,6 @@
 // Answers of the shops group (tasks, sign-in, activities, recharge, draw cards, stores): the messages that these
 // windows' code waits for, built from the request, the player file and the server's activity config
-// (www/activities.json: the activities it runs, by action type, as the game's own *Property classes).
+// (www/activities.json: the activities it runs, by action type, and the daily recharge, as the game's own *Property classes).
 // Claims, buys and draws are only logged: what they would change is the server's rule, which is not kept here.
 using System;
 using System.Collections.Generic;
