@@ -1,0 +1,128 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// The lobby group's windows, reached from the start (a guest login, a named role, the main window) with the game
+// server stand-in answering from the player file. Their only entry in the main city is a 3D building, whose scene is
+// not written, so a tap reaches the building's handler in UIMainComponent as the scene's pick would.
+public class LobbyTests : IDisposable
+{
+	const string Main = "P_UIMain/Anchors/";
+	const string Back = "P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn";
+	const string CreateBtn = "P_CreateRoleName/Anchors/Board/Buttons/CreateBtn";
+	const string RoleName = Main + "AnchorTopLeft/TweenRoot/RoleInfoContainer/RoleNameLabel";
+
+	// The game keeps its state in statics (singletons, tables of loaded things); the test starts the game from the
+	// statics as they were when the tests were loaded, and leaves them so for another start in this process.
+	const BindingFlags Statics = BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly;
+	static readonly List<(FieldInfo field, object value)> s_loaded = new List<(FieldInfo, object)>();
+	static readonly List<(IEnumerable collection, object[] items)> s_loadedContents = new List<(IEnumerable, object[])>();
+
+	[System.Runtime.CompilerServices.ModuleInitializer]
+	internal static void KeepLoadedStatics()
+	{
+		foreach (Assembly assembly in new[] { typeof(Player).Assembly, typeof(UICamera).Assembly })
+			foreach (Type type in assembly.GetTypes())
+				if (!type.ContainsGenericParameters)
+					foreach (FieldInfo field in type.GetFields(Statics))
+					{
+						if (field.IsLiteral) continue;
+						object value;
+						try { value = field.GetValue(null); } catch (TargetInvocationException) { continue; }
+						if (!field.IsInitOnly) s_loaded.Add((field, value));
+						if (value is IEnumerable e && !(value is string) && value.GetType().GetMethod("Clear", Type.EmptyTypes) != null)
+							s_loadedContents.Add((e, System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Cast<object>(e))));
+					}
+	}
+
+	static void RestoreLoadedStatics()
+	{
+		foreach (var (field, value) in s_loaded) field.SetValue(null, value);
+		foreach (var (collection, items) in s_loadedContents)
+		{
+			Type type = collection.GetType();
+			type.GetMethod("Clear", Type.EmptyTypes).Invoke(collection, null);
+			foreach (object item in items)
+			{
+				if (collection is IDictionary d) d[item.GetType().GetProperty("Key").GetValue(item)] = item.GetType().GetProperty("Value").GetValue(item);
+				else (type.GetMethod("Add") ?? type.GetMethod("Enqueue") ?? type.GetMethod("Push")).Invoke(collection, new[] { item });
+			}
+		}
+		GameData.Use();
+	}
+
+	public LobbyTests() { RestoreLoadedStatics(); }
+	public void Dispose() { RestoreLoadedStatics(); Environment.SetEnvironmentVariable("GAME_RUN", null); }
+
+	/// <summary>Starts the game on a fresh run folder up to the main window: a guest login, and the role named when the
+	/// guest has none yet (the login server of this process keeps the guests of an earlier start).</summary>
+	static void StartGame()
+	{
+		Environment.SetEnvironmentVariable("GAME_RUN", Path.Combine(Path.GetTempPath(), "game-run-" + Guid.NewGuid().ToString("N")));
+		GameData.Use();
+		UnityPlayer.StartScene();
+		Play("wait 60", "tap P_ServiceNotice/Anchors/Rule/Close", "tap P_LoginWnd/Anchors/AnchorCenter/LoginWnd/StartGameButton");
+		for (int frame = 0; frame < 900 && GameObject.Find(CreateBtn) == null && GameObject.Find(RoleName) == null; frame++) EngineLoop.Step();
+		if (GameObject.Find(CreateBtn) != null) Play("wait 10", "type P_CreateRoleName/Anchors/Board/Text/Input Hero01", "tap " + CreateBtn);
+		Play("waitfor " + RoleName, "wait 30");
+	}
+
+	static string Play(params string[] steps)
+	{
+		string printed = "";
+		foreach (string step in steps) printed += UnityPlayer.Perform(step);
+		return printed;
+	}
+
+	/// <summary>A tap on a main-city building: the building's handler of the main window, as its pick calls it.</summary>
+	static void Building(string handler)
+	{
+		UIMainComponent main = GameObject.Find(Main.TrimEnd('/')).GetComponent<UIMainComponent>();
+		GameObject building = new GameObject(handler);
+		UIEventListener.Get(building).onClick = (UIEventListener.VoidDelegate)Delegate.CreateDelegate(typeof(UIEventListener.VoidDelegate), main, handler);
+		UICamera.Notify(building, "OnClick", null);
+		Play("wait 10");
+	}
+
+	// One start (the game's statics allow one start a process, see above) and the group's buildings in turn, back to the
+	// main window between them.
+	// Union: a player of no union gets the union list; creating one with no name gets the client's refusal.
+	// Tower: the floors of the tower table with the record's star and position; its rank button opens the tower rank,
+	// which the stand-in answers with the highest floor the record holds stars for.
+	// Arena: the player's own row at the record's rank with its defence line-up's power; the rank button opens the
+	// arena ranks of the stand-in's reply.
+	[Fact]
+	public void UnionTowerAndArenaOpenFromTheirBuildingsWithTheRecordAndTheReplies()
+	{
+		StartGame();
+		Building("_BangPaiBtnOnClick");
+		Play("waitfor P_UIUnionWnd/Anchors/TitlePanel/CreateUnionBtn");
+		Assert.Contains("Label \"Unions\"", UnityPlayer.Show());
+		Play("tap P_UIUnionWnd/Anchors/TitlePanel/CreateUnionBtn", "tap P_UIUnionWnd/Anchors/TitlePanel/MakeSureCreateUnionBtn", "wait 2");
+		Assert.Contains("Content \"[FFFFFF]Enter a union name.[-]\"", UnityPlayer.Show());
+		Play("tap " + Back, "wait 5");
+
+		Building("_ShiLianBtnOnClick");
+		string tower = UnityPlayer.Show();
+		Assert.Contains("FloorLabel \"Floor 1\"", tower);
+		Assert.Contains("FloorLabel \"Floor 3\"", tower);
+		Play("tap P_UITowerEntranceWnd/Anchors/AnchorBottomLeft/RankingBtn", "waitfor P_UIRankWnd/Anchors/AnchorCenter/ScrollView/gc/1/NameLabel");
+		string rank = UnityPlayer.Show();
+		Assert.Contains("NameLabel \"Hero01\"", rank);
+		Assert.Contains("InfoLabel \"Floor: 1\"", rank);
+		Play("tap " + Back, "wait 5", "tap P_UITowerEntranceWnd/Anchors/AnchorTopLeft/BackBtn", "wait 5");
+
+		Building("_JingJiChangBtnOnClick");
+		Play("waitfor P_UISport/Anchors/dragPanel/gc/Template0/RankText");
+		string arena = UnityPlayer.Show();
+		Assert.Contains("PlayerNameLabel \"Me\"", arena);
+		Assert.Contains("RankText \"120\"", arena);
+		Assert.Contains("ZhanLiLabel \"1100\"", arena);
+		Play("tap P_UISport/Anchors/AnchorBottomLeft/Group/RankingBtn", "waitfor P_UIRankWnd/Anchors/AnchorCenter/ScrollView/gc/120/RankLabel");
+		Assert.Contains("TabInfoLabel \"Arena rank: 120\"", UnityPlayer.Show());
+	}
+}
