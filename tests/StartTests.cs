@@ -39,16 +39,15 @@ public class StartTests
 		string script = Path.Combine(run, "script.txt");
 		File.WriteAllLines(script, Enter.Also(steps));
 		Environment.SetEnvironmentVariable("GAME_RUN", run);
-		// This process holds the servers (the host's own start then finds their ports taken and uses them), so
-		// no run leaves their ports waiting to close for the next start.
-		GameServer.Start(GameServer.GroupAddress(Application.dataPath));
+		// The host serves its own servers, once a frame, so a run repeats: this process's give way to it.
+		GameServer.Stop();
 		ProcessStartInfo start = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, UseShellExecute = false };
 		start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "UnityPlayer.dll"));
 		start.ArgumentList.Add(script);
 		using (Process host = Process.Start(start))
 		{
 			var output = host.StandardOutput.ReadToEndAsync();
-			while (!host.WaitForExit(2)) GameSession.Pump();
+			host.WaitForExit();
 			Environment.SetEnvironmentVariable("GAME_RUN", null);
 			Assert.True(host.ExitCode == 0, output.Result);
 			return output.Result;
@@ -92,8 +91,8 @@ public class StartTests
 		Assert.Contains("RoleNameLabel \"Hero01\"", Run(run, "waitfor " + Bind + "btn_Delay", "tap " + Bind + "btn_Delay", "waitfor " + RoleName, "show"));
 		// Binding registers a new account, which logs in and names its own role.
 		string[] register = { "waitfor " + Bind + "btn_BindAccount", "tap " + Bind + "btn_BindAccount", "type " + Register + "UserName/Input player01",
-			"type " + Register + "Password/Input secret99", "type " + Register + "PasswordConfirm/Input secret99", "tap " + Register + "ButtonRegister" };
-		string printed = Run(run, register.Also("waitfor " + CreateBtn, "show", "wait 10", "type " + NameInput + " Second", "tap " + CreateBtn, "waitfor " + RoleName, "show"));
+			"type " + Register + "Password/Input secret99", "type " + Register + "PasswordConfirm/Input secret99", "tap " + Register + "ButtonRegister", "show" };
+		string printed = Run(run, register.Also("waitfor " + CreateBtn, "wait 10", "type " + NameInput + " Second", "tap " + CreateBtn, "waitfor " + RoleName, "show"));
 		Assert.Contains("Account registered.", printed);
 		Assert.Contains("RoleNameLabel \"Second\"", printed);
 	}

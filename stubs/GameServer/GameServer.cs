@@ -65,6 +65,15 @@ public static class GameServer
 		return true;
 	}
 
+	/// <summary>Stops both servers, so that another process can serve their addresses.</summary>
+	public static void Stop()
+	{
+		if (s_listener == null) return;
+		s_listener.Close();
+		s_listener = null;
+		GameSession.Close();
+	}
+
 	static void Serve()
 	{
 		while (s_listener.IsListening)

@@ -114,6 +114,15 @@ public partial class GameSession
 		s_listener = listener;
 	}
 
+	/// <summary>Stops listening and drops the connections.</summary>
+	public static void Close()
+	{
+		if (s_listener != null) s_listener.Stop();
+		s_listener = null;
+		foreach (GameSession session in s_sessions) session._tcp.Close();
+		s_sessions.Clear();
+	}
+
 	/// <summary>
 	/// Serves what has arrived, on the caller's thread: accepts new connections and answers every whole request
 	/// received. The host calls it once a frame (so a run repeats: an answer is there on the client's next frame).
