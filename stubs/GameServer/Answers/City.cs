@@ -91,6 +91,19 @@ static class CityAnswers
 		session.Call("OnResponePlayerAddFriend", 1u);
 	}
 
+	// The blacklist: the player joins the record's banned list, with what the record knows of it (a friend's entry).
+	[Answer("PlayerRequestAddChatBanned")]
+	static void Ban(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		ulong id = (ulong)request.Args[0];
+		string row = "ChatBannedPropertyList[" + id + "] PlayerID=" + id;
+		ReceiveDataFriendRelationProperty f;
+		if (session.Record.Property.FriendRelationPropertyList.TryGetValue(new ViStreamUInt64(id), out f))
+			row += " PlayerName=\"" + f.PlayerName.Value + "\" PlayerLevel=" + f.PlayerLevel.Value + " FightPower=" + f.FightPower.Value + " ShowHeroID=" + f.ServantTemplateID.Value;
+		session.Set(row);
+	}
+
 	// Title: the chosen title becomes the current one (the title window waits for CurrentTitleID).
 	[Answer("PlayerRequestSetTitleID")]
 	static void SetTitle(GameSession session, Request request)
