@@ -83,16 +83,20 @@ public class CityTests
 		Assert.Contains("ItemNameLabel \"[ffffff]Herb[-]\"", Last(printed));
 	}
 
-	// Friends: the list shows the record's friend; a search for a name nobody has gets the client's notice.
+	// Friends: the list shows the record's friend; blacklisting it from its card puts it on the blacklist page; a
+	// search for a name nobody has gets the client's notice.
 	[Fact]
-	public void FriendListShowsTheRecordAndAnUnknownNameIsNotFound()
+	public void FriendListFromTheRecordBlacklistAndAnUnknownName()
 	{
 		const string Friend = "P_UIFriendWnd/Anchors/";
-		string printed = Run("tap " + Corner + "HaoYouBtn", "wait 15", "show", "tap " + Friend + "introducePageBtn", "wait 5",
+		string printed = Run("tap " + Corner + "HaoYouBtn", "wait 15", "show", "tap " + Friend + "friendListComp/_dragPanel/gc/Template0/HeadContainer",
+			"wait 10", "tap " + Friend + "friendListComp/friendDetailComp/AddBlackListBtn", "tap " + Friend + "blackListPageBtn",
+			"waitfor " + Friend + "blackListPageComp/_dragPanel/gc/Template0/RemoveBlackListBtn 300000", "show", "tap " + Friend + "introducePageBtn", "wait 5",
 			"tap " + Friend + "introducePageComp/SeachFriendBtn", "wait 3", "type " + Friend + "introducePageComp/SeachPanelComp/m_input Nobody",
 			"tap " + Friend + "introducePageComp/SeachPanelComp/m_confirmButton", "waitfor P_TouchNoticeWnd/Anchors/Desc/Content 300000", "show");
 		Assert.Contains("Name \"Friend\"", printed);
 		Assert.Contains("FriendCount \"1/20\"", printed);
+		Assert.Contains("PlayerRequestAddChatBanned(234) pPlayerID=2000001", printed);
 		Assert.Contains("PlayerRequestFindFriend(203) pGetPlayerID=0 pName=\"Nobody\"", printed);
 		Assert.Contains(Notice + "No player of that name was found", Last(printed));
 	}
