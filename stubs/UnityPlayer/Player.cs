@@ -48,7 +48,20 @@ public static class UnityPlayer
 		// The scene names its components by class, as a Unity scene does; the game is Assembly-CSharp.
 		GameObject go = new GameObject("GameStart");
 		go.AddComponent(Assembly.Load("Assembly-CSharp").GetType("GameStart", true));
+		EngineLoop.SceneLoader = BuildScene;
 		return go;
+	}
+
+	// The objects of the game's other scenes that its code finds by class (scenes are not written: their art
+	// and buildings are not here): the main city holds the avatar of the followed servant.
+	static readonly string[][] s_scenes = { new[] { "MainCity", "MainCityAvatarComponent" } };
+
+	static void BuildScene(string name)
+	{
+		foreach (string[] scene in s_scenes)
+			if (scene[0] == name)
+				for (int i = 1; i < scene.Length; ++i)
+					new GameObject(scene[i]).AddComponent(Assembly.Load("Assembly-CSharp").GetType(scene[i], true));
 	}
 
 	/// <summary>Plays one step of an input script and returns what it prints.</summary>
