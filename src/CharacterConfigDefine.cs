@@ -5,9 +5,13 @@ using UnityEngine;
 /// </summary>
 public class CharacterConfigDefine
 {
+    /// <summary>
+    /// The monster table's types start at 1 (3 is the boss the skill selection reads); 0, the
+    /// default, is no monster type, and the character config skips it.
+    /// </summary>
     public enum MonsterType
     {
-        MonsterType_Normal,
+        MonsterType_Normal = 1,
         MonsterType_Elite,
         MonsterType_Boss,
         MonsterType_Hero,
