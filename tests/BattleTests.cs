@@ -1,0 +1,53 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// A level battle from the start: main window, chapter window, a level, its info window, the formation window and
+// its fight button; the server stand-in enters the level with its NPCs, the heroes and the level's monsters stand
+// in the battle; when the monsters have fallen the level controller sends the result, the stand-in settles it with
+// the level's rewards and the result window shows the win, its star condition and its rewards.
+public class BattleTests
+{
+	const string CreateBtn = "P_CreateRoleName/Anchors/Board/Buttons/CreateBtn";
+	const string RoleName = "P_UIMain/Anchors/AnchorTopLeft/TweenRoot/RoleInfoContainer/RoleNameLabel";
+
+	static string Play(params string[] steps)
+	{
+		string printed = "";
+		foreach (string step in steps) printed += UnityPlayer.Perform(step);
+		return printed;
+	}
+
+	[Fact]
+	public void LevelBattleFromTheChapterWindowToTheResultWindow()
+	{
+		Environment.SetEnvironmentVariable("GAME_RUN", Path.Combine(Path.GetTempPath(), "game-run-" + Guid.NewGuid().ToString("N")));
+		GameData.Use();
+		UnityPlayer.StartScene();
+		Play("wait 60", "tap P_ServiceNotice/Anchors/Rule/Close", "tap P_LoginWnd/Anchors/AnchorCenter/LoginWnd/StartGameButton",
+			"waitfor " + CreateBtn, "wait 10", "type P_CreateRoleName/Anchors/Board/Text/Input Hero01", "tap " + CreateBtn,
+			"waitfor " + RoleName, "wait 30",
+			"tap P_UIMain/Anchors/AnchorBottomRight/TweenRoot/JiangHuBtn", "wait 30",
+			"tap P_UILevelChapter/Anchors/AnchorCenter/ChapterPanel/ChapterListContainer/1/SectionRoot/0/Icon", "wait 10");
+		Assert.Contains("NameLabel \"Forest Road\"", UnityPlayer.Show());
+		Play("tap P_UILevelInfo/Anchors/AnchorCenter/FightBtn", "wait 20", "tap P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn", "wait 200");
+
+		Assert.Equal(cGameChiefDispatcher.MainState.CHALLENGEMODESTATE, cGameChiefDispatcher.Instance.State);
+		foreach (ulong id in new ulong[] { 1, 2, 1010101, 1010102 })
+			Assert.NotNull(cCharacterManager.Instance.GetCharacterInAllGroup(id));
+		Assert.Equal(1001u, cCharacterManager.Instance.Manual.TemplateID);
+
+		// The monsters fall (the game's own kill, as the settlement uses it); the level's trigger group is dead.
+		cCharacterManager.Instance.KillAllEnmey();
+		cCharacterManager.Instance.KillAllEnmey();
+		Play("wait 900");
+		Assert.Equal(cGameChiefDispatcher.MainState.CHALLENGESETTLESTATE, cGameChiefDispatcher.Instance.State);
+		string screen = UnityPlayer.Show();
+		Assert.Contains("CommonTitle", screen);
+		Assert.Contains("Win the battle", screen);
+		Assert.Contains("Label \"120\"", screen);
+		Assert.Contains("Label \"Next\"", screen);
+		Environment.SetEnvironmentVariable("GAME_RUN", null);
+	}
+}
