@@ -58,16 +58,18 @@ public class ServantsTests
 		Assert.Contains("Content \"[FFFFFF]Take the equipment off before decomposing it.[-]\"", printed);
 	}
 
-	// The servant window shows the first hero of the record; the archer chosen in the list has no shards, so the star
-	// button opens the shards' gather ways; the master button shows the equipment master's tiers.
+	// The servant window shows the first hero of the record, whose rank-up (herbs enough, level reached) reaches the
+	// server; the archer chosen in the list has no shards, so the star button opens the shards' gather ways; the master
+	// button shows the equipment master's tiers.
 	[Fact]
 	public void ServantsListTheHeroesAndShortShardsOpenTheirGatherWays()
 	{
 		string printed = Play("tap P_UILevelChapter/Anchors/AnchorBottomRight/Grid/HeroBtn", "wait 60", "show",
-			"tap " + Servant + "HeadListPanel/gc/1002", "wait 10", "tap " + Servant + "InfoPanel/InfoContainer/StarBar/AddBtn", "wait 5", "show",
+			"tap " + Servant + "InfoPanel/InfoContainer/RankContainer/RankBtn", "wait 5", "tap " + Servant + "HeadListPanel/gc/1002", "wait 10", "tap " + Servant + "InfoPanel/InfoContainer/StarBar/AddBtn", "wait 5", "show",
 			"tap " + Servant + "EquipMasterBtn", "wait 20", "show");
 		Assert.Contains("NameLabel \"[00ff00]Swordsman[-]\"", printed);
 		Assert.Contains("SliderLabel \"8/20\"", printed);
+		Assert.Contains("GameServer: PlayerCellInvoker.LevelUpServantRank(66) configID=1001", printed);
 		Assert.Contains("LevelLabel \"Lv10\"", printed);
 		Assert.Contains("DescLabel \"Shards: 0/20 to the next star\"", printed);
 		Assert.Contains("TipLabel \"Strengthen all equipment to raise the master level\"", printed);
