@@ -1,6 +1,6 @@
 // Answers of the shops group (tasks, sign-in, activities, recharge, draw cards, stores): the messages that these
 // windows' code waits for, built from the request, the player file and the server's activity config
-// (www/activities.json: the activities it runs, by action type, as the game's own *Property classes).
+// (www/activities.json: the activities it runs, by action type, and the daily recharge, as the game's own *Property classes).
 // Claims, buys and draws are only logged: what they would change is the server's rule, which is not kept here.
 using System;
 using System.Collections.Generic;
@@ -42,6 +42,24 @@ static class ShopsAnswers
 		JsonElement config;
 		if (action.TryGetProperty("SingleCharge", out config))
 			session.Call("OnResponeSingleChargeRewardConfig", (byte)1, type, timeStamp, header, config.Deserialize<List<SingleChargeRewardProperty>>(Json));
+	}
+
+	// The daily recharge button (and its window) waits for the activity and its levels.
+	[Answer("PlayerRequestActivityDailyRecharge")]
+	static void ActivityDailyRecharge(GameSession session, Request request)
+	{
+		JsonElement daily;
+		if (!Activities().TryGetProperty("DailyRecharge", out daily)) return;
+		List<DaliyRechargeLevel> levels = new List<DaliyRechargeLevel>();
+		foreach (JsonElement l in daily.GetProperty("Levels").EnumerateArray())
+		{
+			DaliyRechargeLevel level = new DaliyRechargeLevel { NeedRMBMin = l.GetProperty("NeedRMBMin").GetUInt32(), RewardItemsList = new RewardItemsList() };
+			int i = 0;
+			foreach (JsonElement item in l.GetProperty("RewardItems").EnumerateArray())
+				level.RewardItemsList[i++] = item.Deserialize<RewardItems>(Json);
+			levels.Add(level);
+		}
+		session.Call("OnResponePlayerActivityDailyRecharge", daily.GetProperty("Property").Deserialize<DailyRechargeProperty>(Json), levels);
 	}
 
 	static readonly JsonSerializerOptions Json = new JsonSerializerOptions { IncludeFields = true };
