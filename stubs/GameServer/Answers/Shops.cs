@@ -1,6 +1,6 @@
 // Answers of the shops group (tasks, sign-in, activities, recharge, draw cards, stores): the messages that these
 // windows' code waits for, built from the request, the player file and the server's activity config
-// (www/activities.json: the activities it runs, by action type, and the daily recharge, as the game's own *Property classes).
+// (www/activities.json: the activities it runs, by action type, the daily recharge and the cornucopia, as the game's own *Property classes).
 // Claims, buys and draws are only logged: what they would change is the server's rule, which is not kept here.
 using System;
 using System.Collections.Generic;
@@ -60,6 +60,23 @@ static class ShopsAnswers
 			levels.Add(level);
 		}
 		session.Call("OnResponePlayerActivityDailyRecharge", daily.GetProperty("Property").Deserialize<DailyRechargeProperty>(Json), levels);
+	}
+
+	// The cornucopia button shows while the cornucopia runs; its window shows the money in its pool.
+	[Answer("PlayerRequestCornucopiaData")]
+	static void CornucopiaData(GameSession session, Request request)
+	{
+		JsonElement cornucopia;
+		if (Activities().TryGetProperty("Cornucopia", out cornucopia))
+			session.Call("OnResponePlayerCornucopiaData", cornucopia.GetProperty("Data").Deserialize<List<CornucopiaDataProperty>>(Json));
+	}
+
+	[Answer("PlayerRequestCornucopiaMoney")]
+	static void CornucopiaMoney(GameSession session, Request request)
+	{
+		JsonElement cornucopia;
+		if (Activities().TryGetProperty("Cornucopia", out cornucopia))
+			session.Call("OnResponePlayerCornucopiaMoney", cornucopia.GetProperty("PoolMoney").GetInt32());
 	}
 
 	static readonly JsonSerializerOptions Json = new JsonSerializerOptions { IncludeFields = true };
