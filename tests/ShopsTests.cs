@@ -134,4 +134,23 @@ public class ShopsTests
 		Assert.Contains("Price \"500\"", printed);
 		Assert.Contains("BuyHeroShopItem(128) itemModelID=1", printed);
 	}
+
+	// The cornucopia button shows once the stand-in answers the cornucopia's time; its window previews the pool's
+	// drops, a draw reaches the server, and the rank window opens with its tabs. The daily recharge window lists its
+	// levels from the stand-in's answer, and the compensation's claim reaches the server.
+	[Fact]
+	public void CornucopiaDailyRechargeAndCompensationFromTheMainButtons()
+	{
+		const string Grid2 = "P_UIMain/Anchors/AnchorTopRight/TweenRoot/Grid2/";
+		string printed = Play("tap " + Grid2 + "CornucopiaBtn", "waitfor P_UICornucopiaWnd/Anchors/Draw1BtnObj", "wait 5", "show",
+			"tap P_UICornucopiaWnd/Anchors/Draw1BtnObj", "wait 30", "tap P_UICornucopiaWnd/Anchors/RankBtnObj", "wait 10", "show",
+			"tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 10", "tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 10",
+			"tap " + Grid2 + "AccumulateChargeBtn", "wait 10", "show", "tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 10",
+			"tap " + Grid2 + "CompensateRewardBtn", "wait 10", "tap P_EncourageRewardWnd/Anchors/GetRewardBtnObj", "wait 30");
+		Assert.Contains("ItemCountLabel \"20000\"", printed);
+		Assert.Contains("PlayerRequestCornucopiaDrawReward(344)", printed);
+		Assert.Contains("Label \"Elite rank\"", printed);
+		Assert.Contains("Label \"Recharge 150 today\"", printed);
+		Assert.Contains("PlayerRequestCompensateReward(191)", printed);
+	}
 }
