@@ -1,6 +1,6 @@
 // Answers of the shops group (tasks, sign-in, activities, recharge, draw cards, stores): the messages that these
 // windows' code waits for, built from the request, the player file and the server's activity config
-// (www/activities.json: the activities it runs, by action type, the daily recharge and the cornucopia, as the game's own *Property classes).
+// (www/activities.json: the activities it runs, by action type, the daily recharge, the festivals and the cornucopia, as the game's own *Property classes).
 // Claims, buys and draws are only logged: what they would change is the server's rule, which is not kept here.
 using System;
 using System.Collections.Generic;
@@ -77,6 +77,35 @@ static class ShopsAnswers
 		JsonElement cornucopia;
 		if (Activities().TryGetProperty("Cornucopia", out cornucopia))
 			session.Call("OnResponePlayerCornucopiaMoney", cornucopia.GetProperty("PoolMoney").GetInt32());
+	}
+
+	// The main window's festival buttons wait for the festivals that run, each with its exchanges.
+	[Answer("PlayerRequestRechargeFestivalData")]
+	static void RechargeFestivalData(GameSession session, Request request)
+	{
+		JsonElement festivals;
+		if (!Activities().TryGetProperty("Festivals", out festivals)) return;
+		List<RechargeFestivalProperty> list = new List<RechargeFestivalProperty>();
+		foreach (JsonElement f in festivals.EnumerateArray())
+		{
+			RechargeFestivalProperty festival = new RechargeFestivalProperty
+			{
+				ID = f.GetProperty("ID").GetInt32(), Banner = f.GetProperty("Banner").GetString(), Icon = f.GetProperty("Icon").GetString(),
+				IconNote = f.GetProperty("IconNote").GetString(), Picture = f.GetProperty("Picture").GetString(),
+				StartTime = f.GetProperty("StartTime").GetInt64(), StartEnd = f.GetProperty("StartEnd").GetInt64()
+			};
+			foreach (JsonElement e in f.GetProperty("ExchangeNodeList").EnumerateArray())
+			{
+				RechargeFestivalNode node = new RechargeFestivalNode { ID = e.GetProperty("ID").GetInt32(), Times = e.GetProperty("Times").GetInt32() };
+				int i = 0;
+				foreach (JsonElement item in e.GetProperty("NeedItems").EnumerateArray()) node.NeedItems[i++] = item.Deserialize<RewardItems>(Json);
+				i = 0;
+				foreach (JsonElement item in e.GetProperty("GetItems").EnumerateArray()) node.GetItems[i++] = item.Deserialize<RewardItems>(Json);
+				festival.ExchangeNodeList.Add(node);
+			}
+			list.Add(festival);
+		}
+		session.Call("OnResponePlayerRechargeFestivalData", list);
 	}
 
 	static readonly JsonSerializerOptions Json = new JsonSerializerOptions { IncludeFields = true };
