@@ -139,7 +139,7 @@ namespace Assets.Script.Game {
 				for( int i = 0; i < Player.LocalPlayer.Property.ServantInPlayerPropertyList.Count; i++ )
 				{
 					ViReceiveDataArrayNode<ReceiveDataServantInPlayerProperty> node = Player.LocalPlayer.Property.ServantInPlayerPropertyList[i];
-					if(node.Property.TemplateID == Player.LocalPlayer.Property.FollowServantId)
+					if(node.Property.TemplateID.Value == Player.LocalPlayer.Property.FollowServantId.Value)
 					{
 						servants.Add((ServantInPlayerProperty)node.Property);
 						currentBattleFormationServants.Add(node.Property);
