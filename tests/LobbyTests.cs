@@ -95,8 +95,10 @@ public class LobbyTests : IDisposable
 	// which the stand-in answers with the highest floor the record holds stars for.
 	// Arena: the player's own row at the record's rank with its defence line-up's power; the rank button opens the
 	// arena ranks of the stand-in's reply.
+	// JiangHu lobby, from the main window's button: its window with the role and the follow servant standing under
+	// the player's name.
 	[Fact]
-	public void UnionTowerAndArenaOpenFromTheirBuildingsWithTheRecordAndTheReplies()
+	public void UnionTowerArenaAndTheJiangHuLobbyOpenWithTheRecordAndTheReplies()
 	{
 		StartGame();
 		Building("_BangPaiBtnOnClick");
@@ -124,5 +126,11 @@ public class LobbyTests : IDisposable
 		Assert.Contains("ZhanLiLabel \"1100\"", arena);
 		Play("tap P_UISport/Anchors/AnchorBottomLeft/Group/RankingBtn", "waitfor P_UIRankWnd/Anchors/AnchorCenter/ScrollView/gc/120/RankLabel");
 		Assert.Contains("TabInfoLabel \"Arena rank: 120\"", UnityPlayer.Show());
+		Play("tap " + Back, "wait 5", "tap " + Back, "wait 5");
+
+		Play("tap " + Main + "AnchorBottomRight/TweenRoot/JiangHuLobbyBtn", "waitfor " + RoleName.Replace("P_UIMain/", "P_UIJiangHuLobbyMainWnd/"));
+		string lobby = UnityPlayer.Show();
+		Assert.Contains("CombatLabel \"1100\"", lobby);
+		Assert.Contains("0Hero01 \"Hero01\"", lobby);
 	}
 }
