@@ -297,7 +297,7 @@ public static class ConstValue
     public static readonly Misc ArtiFactJinbiNeed = new Misc(245);
     public static readonly Item<int> RefreshAlertRedCount = new Item<int>(246);
     public static readonly Item<int> BuyLatticesCost = new Item<int>(247);
-    public static readonly Item<int> RoundHeroMaxCount = new Item<int>(248);
+    public static readonly Item<int> RoundHeroMaxCount = new Item<int>(2);
     public static readonly Item<int> MaxHangReveiveInterval = new Item<int>(249);
     public static readonly Item<int> NoticeTimeDelay = new Item<int>(250);
     public static readonly Item<int> WulinMasterStartDayInterval = new Item<int>(251);

@@ -498,7 +498,7 @@ public class UINPCTalkWnd : ViewController
         int levelLimit = 0;
         for (int i = 0; i < ViSealedDB<LevelLimitStruct>.Datas.Count; i++)
         {
-            LevelLimitStruct _LimitStruct = ViSealedDB<LevelLimitStruct>.Data(i);
+            LevelLimitStruct _LimitStruct = ViSealedDB<LevelLimitStruct>.Datas[i];
             if (_LimitStruct.kLimitType.Value == (int)LevelLimitType.LIMIT_TYPE_ROUND_FIGHT)
             {
                 levelLimit = _LimitStruct.iNeedLevel;
