@@ -96,7 +96,8 @@ public class LobbyTests : IDisposable
 	// Arena: the player's own row at the record's rank with its defence line-up's power; the rank button opens the
 	// arena ranks of the stand-in's reply.
 	// JiangHu lobby, from the main window's button: its window with the role and the follow servant standing under
-	// the player's name.
+	// the player's name; its round-fight button walks to the round-fight NPC, whose window shows the record's score and
+	// wins with the stand-in's rank reply, and its start with no fights left and none to buy gets the refusal.
 	[Fact]
 	public void UnionTowerArenaAndTheJiangHuLobbyOpenWithTheRecordAndTheReplies()
 	{
@@ -132,5 +133,14 @@ public class LobbyTests : IDisposable
 		string lobby = UnityPlayer.Show();
 		Assert.Contains("CombatLabel \"1100\"", lobby);
 		Assert.Contains("0Hero01 \"Hero01\"", lobby);
+
+		const string Round = "P_UIRoundWnd/Anchors/PanelContent/";
+		Play("tap P_UIJiangHuLobbyMainWnd/Anchors/AnchorBottomRight/TweenRoot/MainBtnGrid/CheLunZhanBtn", "waitfor " + Round + "AnchorLeft/MyInfo/RankSprite/RankWin", "wait 10");
+		string round = UnityPlayer.Show();
+		Assert.Contains("RankWin \"Unranked\"", round);
+		Assert.Contains("JifenLabel \"300/1000\"", round);
+		Assert.Contains("LabelWin \"3 won / 1 lost\"", round);
+		Play("tap " + Round + "BeginBtn", "wait 5");
+		Assert.Contains("LabelContent \"No more round fights can be bought today\"", UnityPlayer.Show());
 	}
 }

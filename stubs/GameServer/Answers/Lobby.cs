@@ -89,4 +89,14 @@ static class LobbyAnswers
 	{
 		session.Call("OnResponePlayerFactionInviteList", new List<PlayerFactionInvite>());
 	}
+
+	// The round-fight window's own line: the player's score, rank and level from the record.
+	[Answer("PlayerRequestRoundFightSelfMessage")]
+	static void RoundFightSelf(GameSession session, Request request)
+	{
+		PlayerReceiveProperty p = P(session);
+		session.Call("OnResponePlayerRoundFightSelfMessage", new RoundFightTargetMessage {
+			PlayerLevel = p.Level.Value, PlayerName = p.RoleName.Value, RoundFightRank = p.RoundFightRank.Value,
+			RoundFightScore = p.RoundFightScore.Value, ServantID = p.FollowServantId.Value });
+	}
 }
