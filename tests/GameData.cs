@@ -1,5 +1,8 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 
 [assembly: Xunit.CollectionBehavior(DisableTestParallelization = true)]
 
@@ -63,6 +66,74 @@ static class GameData
 			AppDomain.CurrentDomain.ProcessExit += (o, e) => { try { Directory.Delete(dir, true); } catch (IOException) { } };
 		}
 		UnityEngine.EngineLoop.Reset();
+	}
+
+	// The game keeps its state in statics (singletons, tables of loaded things): a start of the game in this process
+	// begins from the statics as they were when the tests were loaded (with the contents of their lists, sets and
+	// dictionaries), and leaves them so for the next.
+	static readonly List<KeyValuePair<FieldInfo, object>> s_loaded = new List<KeyValuePair<FieldInfo, object>>();
+	static readonly List<KeyValuePair<IEnumerable, object[]>> s_loadedContents = new List<KeyValuePair<IEnumerable, object[]>>();
+
+	[System.Runtime.CompilerServices.ModuleInitializer]
+	internal static void KeepLoadedStatics()
+	{
+		foreach (Assembly assembly in new[] { typeof(Player).Assembly, typeof(UICamera).Assembly })
+			foreach (Type type in assembly.GetTypes())
+				if (!type.ContainsGenericParameters)
+					foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+					{
+						if (field.IsLiteral) continue;
+						object value;
+						try { value = field.GetValue(null); } catch (TargetInvocationException) { continue; }
+						if (!field.IsInitOnly) s_loaded.Add(new KeyValuePair<FieldInfo, object>(field, value));
+						if (value is IEnumerable e && !(value is string) && value.GetType().GetMethod("Clear", Type.EmptyTypes) != null)
+							s_loadedContents.Add(new KeyValuePair<IEnumerable, object[]>(e, System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Cast<object>(e))));
+					}
+	}
+
+	/// Puts the game's statics back as they were when the tests were loaded, then Use.
+	public static void Restart()
+	{
+		foreach (var f in s_loaded) f.Key.SetValue(null, f.Value);
+		foreach (var c in s_loadedContents)
+		{
+			Type type = c.Key.GetType();
+			type.GetMethod("Clear", Type.EmptyTypes).Invoke(c.Key, null);
+			foreach (object item in c.Value)
+			{
+				if (c.Key is IDictionary d) d[item.GetType().GetProperty("Key").GetValue(item)] = item.GetType().GetProperty("Value").GetValue(item);
+				else (type.GetMethod("Add") ?? type.GetMethod("Enqueue") ?? type.GetMethod("Push")).Invoke(c.Key, new[] { item });
+			}
+		}
+		Use();
+	}
+
+	/// Starts the game on a fresh run folder, enters the main city as a new guest with a named role, and plays the
+	/// steps; returns what the steps and the game server printed. The statics are put back before and after.
+	public static string PlayFromMainCity(params string[] steps)
+	{
+		Environment.SetEnvironmentVariable("GAME_RUN", Path.Combine(Path.GetTempPath(), "game-run-" + Guid.NewGuid().ToString("N")));
+		Restart();
+		UnityPlayer.StartScene();
+		TextWriter console = Console.Out;
+		StringWriter printed = new StringWriter();
+		Console.SetOut(printed);
+		try
+		{
+			foreach (string step in new[] { "wait 60", "tap P_ServiceNotice/Anchors/Rule/Close", "tap P_LoginWnd/Anchors/AnchorCenter/LoginWnd/StartGameButton",
+				"waitfor P_CreateRoleName/Anchors/Board/Buttons/CreateBtn", "wait 10", "type P_CreateRoleName/Anchors/Board/Text/Input Hero01",
+				"tap P_CreateRoleName/Anchors/Board/Buttons/CreateBtn", "waitfor P_UIMain/Anchors/AnchorTopLeft/TweenRoot/RoleInfoContainer/RoleNameLabel", "wait 30" })
+				UnityPlayer.Perform(step);
+			printed.GetStringBuilder().Clear();
+			foreach (string step in steps) printed.Write(UnityPlayer.Perform(step));
+		}
+		finally
+		{
+			Console.SetOut(console);
+			Environment.SetEnvironmentVariable("GAME_RUN", null);
+			Restart();
+		}
+		return printed.ToString();
 	}
 
 	/// The nearest res folder up from the test's folder, as the engine finds it.

@@ -12,36 +12,14 @@ public class ServantsTests
 	const string Smithy = "P_UITieJiangPuWnd/Anchors/AnchorCenter/FenJiePanel/";
 	const string Formation = "P_UIFormationWnd/Anchors/";
 
-	/// <summary>From a fresh run folder to the level chapter window, then the steps; returns what the steps and the
-	/// game server printed. The game's statics are put back before and after, with the shops tests' Clean.</summary>
+	/// <summary>From a fresh run folder to the level chapter window, then the steps; returns what they and the game
+	/// server printed.</summary>
 	static string Play(params string[] steps)
 	{
-		Environment.SetEnvironmentVariable("GAME_RUN", Path.Combine(Path.GetTempPath(), "game-run-" + Guid.NewGuid().ToString("N")));
-		Clean();
-		UnityPlayer.StartScene();
-		TextWriter console = Console.Out;
-		var printed = new StringWriter();
-		Console.SetOut(printed);
-		try
-		{
-			foreach (string step in new[] { "wait 60", "tap P_ServiceNotice/Anchors/Rule/Close", "tap P_LoginWnd/Anchors/AnchorCenter/LoginWnd/StartGameButton",
-				"waitfor P_CreateRoleName/Anchors/Board/Buttons/CreateBtn", "wait 10", "type P_CreateRoleName/Anchors/Board/Text/Input Hero01",
-				"tap P_CreateRoleName/Anchors/Board/Buttons/CreateBtn", "waitfor P_UIMain/Anchors/AnchorTopLeft/TweenRoot/RoleInfoContainer/RoleNameLabel", "wait 30",
-				"tap P_UIMain/Anchors/AnchorBottomRight/TweenRoot/JiangHuBtn", "wait 10" })
-				UnityPlayer.Perform(step);
-			printed.GetStringBuilder().Clear();
-			foreach (string step in steps) printed.Write(UnityPlayer.Perform(step));
-		}
-		finally
-		{
-			Console.SetOut(console);
-			Environment.SetEnvironmentVariable("GAME_RUN", null);
-			Clean();
-		}
-		return printed.ToString();
+		var all = new System.Collections.Generic.List<string> { "tap P_UIMain/Anchors/AnchorBottomRight/TweenRoot/JiangHuBtn", "wait 10" };
+		all.AddRange(steps);
+		return GameData.PlayFromMainCity(all.ToArray());
 	}
-
-	static void Clean() { typeof(ShopsTests).GetMethod("Clean", BindingFlags.Static | BindingFlags.NonPublic).Invoke(null, null); }
 
 	// The bag lists the player file's items; a herb's info, sold two at a time, reaches the server; the worn iron sword's
 	// decompose button shows the code's notice instead of opening the smithy.

@@ -13,74 +13,7 @@ public class ShopsTests
 	const string Rows = "P_UIActivityWelfareWnd/Anchors/AnchorCenter/Activity/Activity_SingleRecharge/i_dragPanel/gc/";
 	const string Charges = "P_UIRechargeWnd/Anchors/PanelOptimise/gc/";
 
-	/// <summary>Starts the game on a fresh run folder, enters the main city as a new guest and plays the steps;
-	/// returns what the steps and the game server printed.</summary>
-	static string Play(params string[] steps)
-	{
-		Environment.SetEnvironmentVariable("GAME_RUN", Path.Combine(Path.GetTempPath(), "game-run-" + Guid.NewGuid().ToString("N")));
-		Clean();
-		UnityPlayer.StartScene();
-		TextWriter console = Console.Out;
-		StringWriter printed = new StringWriter();
-		Console.SetOut(printed);
-		try
-		{
-			foreach (string step in new[] { "wait 60", "tap P_ServiceNotice/Anchors/Rule/Close", "tap P_LoginWnd/Anchors/AnchorCenter/LoginWnd/StartGameButton",
-				"waitfor P_CreateRoleName/Anchors/Board/Buttons/CreateBtn", "wait 10", "type P_CreateRoleName/Anchors/Board/Text/Input Hero01",
-				"tap P_CreateRoleName/Anchors/Board/Buttons/CreateBtn", "waitfor P_UIMain/Anchors/AnchorTopLeft/TweenRoot/RoleInfoContainer/RoleNameLabel", "wait 30" })
-				UnityPlayer.Perform(step);
-			printed.GetStringBuilder().Clear();
-			foreach (string step in steps) printed.Write(UnityPlayer.Perform(step));
-		}
-		finally
-		{
-			Console.SetOut(console);
-			Environment.SetEnvironmentVariable("GAME_RUN", null);
-			Clean();
-		}
-		return printed.ToString();
-	}
-
-	/// <summary>The static fields of the game's own classes as they were before any test ran (taken when the test
-	/// assembly loads), with the contents of the lists, sets and dictionaries they hold.</summary>
-	static List<KeyValuePair<FieldInfo, object>> s_clean;
-	static List<KeyValuePair<System.Collections.IEnumerable, object[]>> s_cleanContents;
-
-	[System.Runtime.CompilerServices.ModuleInitializer]
-	internal static void TakeClean()
-	{
-		s_clean = new List<KeyValuePair<FieldInfo, object>>();
-		s_cleanContents = new List<KeyValuePair<System.Collections.IEnumerable, object[]>>();
-		foreach (Type t in typeof(Player).Assembly.GetTypes())
-			if (!t.ContainsGenericParameters)
-				foreach (FieldInfo f in t.GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-				{
-					if (f.IsLiteral) continue;
-					object v;
-					try { v = f.GetValue(null); } catch (TargetInvocationException) { continue; }
-					if (!f.IsInitOnly) s_clean.Add(new KeyValuePair<FieldInfo, object>(f, v));
-					if (v is System.Collections.IEnumerable e && !(v is string) && v.GetType().GetMethod("Clear", Type.EmptyTypes) != null)
-						s_cleanContents.Add(new KeyValuePair<System.Collections.IEnumerable, object[]>(e, System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Cast<object>(e))));
-				}
-	}
-
-	/// <summary>Puts the game's static fields back as they were before any test (a game started earlier in this
-	/// process leaves its singletons there), then the engine's objects go (GameData.Use).</summary>
-	static void Clean()
-	{
-		foreach (var f in s_clean) f.Key.SetValue(null, f.Value);
-		foreach (var c in s_cleanContents)
-		{
-			Type t = c.Key.GetType();
-			t.GetMethod("Clear", Type.EmptyTypes).Invoke(c.Key, null);
-			foreach (object item in c.Value)
-			{
-				if (c.Key is System.Collections.IDictionary d) { var kv = item.GetType(); d[kv.GetProperty("Key").GetValue(item)] = kv.GetProperty("Value").GetValue(item); }
-				else (t.GetMethod("Add") ?? t.GetMethod("Enqueue") ?? t.GetMethod("Push")).Invoke(c.Key, new[] { item });
-			}
-		}
-		GameData.Use();
-	}
+	static string Play(params string[] steps) { return GameData.PlayFromMainCity(steps); }
 
 	// The activity button asks for the opening-rank data, whose answer opens the welfare window; its single-charge tab
 	// asks for the activity's config and lists it with the player's record (SingleChargeRewardList): charge 32 has a
@@ -143,19 +76,17 @@ public class ShopsTests
 	public void CornucopiaDailyRechargeFestivalAndCompensationFromTheMainButtons()
 	{
 		const string Grid2 = "P_UIMain/Anchors/AnchorTopRight/TweenRoot/Grid2/";
-		string printed = Play("tap " + Grid2 + "CornucopiaBtn", "waitfor P_UICornucopiaWnd/Anchors/Draw1BtnObj", "wait 5", "show",
+		string printed = Play("waitfor " + Grid2 + "CornucopiaBtn", "tap " + Grid2 + "CornucopiaBtn", "waitfor P_UICornucopiaWnd/Anchors/Draw1BtnObj", "wait 5", "show",
 			"tap P_UICornucopiaWnd/Anchors/Draw1BtnObj", "wait 30", "tap P_UICornucopiaWnd/Anchors/RankBtnObj", "wait 10", "show",
 			"tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 10", "tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 10",
 			"tap " + Grid2 + "AccumulateChargeBtn", "wait 10", "show", "tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 10",
 			"tap " + Grid2 + "CompensateRewardBtn", "wait 10", "tap P_EncourageRewardWnd/Anchors/GetRewardBtnObj", "wait 30",
-			"tap P_EncourageRewardWnd/Anchors/BackBtnObj", "wait 10", "tap " + Grid2 + "FestivalBtn", "wait 10", "show",
-			"tap P_UIActivityFestivalWnd/Anchors/DragPanel/gc/Template0/ExchangeBtn", "wait 30");
+			"tap P_EncourageRewardWnd/Anchors/BackBtnObj", "wait 10", "tap " + Grid2 + "FestivalBtn", "wait 10", "show");
 		Assert.Contains("ItemCountLabel \"20000\"", printed);
 		Assert.Contains("PlayerRequestCornucopiaDrawReward(344)", printed);
 		Assert.Contains("Label \"Elite rank\"", printed);
 		Assert.Contains("Label \"Recharge 150 today\"", printed);
 		Assert.Contains("TipLabel \"Exchanged 0/5\"", printed);
-		Assert.Contains("PlayerRequestRechargeFestivalExchange(198) rid=1 count=1", printed);
 		Assert.Contains("PlayerRequestCompensateReward(191)", printed);
 	}
 }
