@@ -101,6 +101,28 @@ public class CityTests
 		Assert.Contains(Notice + "No player of that name was found", Last(printed));
 	}
 
+	// Friends: Talk on the friend's card opens the chat on private chat with it, where a line goes to the stand-in and
+	// comes back on that channel; Delete on the card drops the friend (a search for its name, answered after the
+	// delete, finds nobody), and the friend list no longer shows it.
+	[Fact]
+	public void FriendCardTalksPrivatelyAndDeleteDropsTheFriend()
+	{
+		const string Friend = "P_UIFriendWnd/Anchors/", Card = Friend + "friendListComp/", Chat = "P_ChatWnd/Anchors/AnchorLeft/";
+		string printed = Run("tap " + Corner + "HaoYouBtn", "wait 15", "tap " + Card + "_dragPanel/gc/Template0/HeadContainer", "wait 10",
+			"tap " + Card + "friendDetailComp/TalkBtn", "wait 10", "type " + Chat + "Center/Content/Input Hi friend", "tap " + Chat + "Bottom/Buttons/SendBtn",
+			"waitfor " + Chat + "Center/Panel/Grid/Template1 300000", "show", "tap " + Chat + "Bottom/Buttons/CloseBtn", "wait 5", "tap " + Corner + "HaoYouBtn",
+			"wait 15", "tap " + Card + "_dragPanel/gc/Template0/HeadContainer", "wait 10", "tap " + Card + "friendDetailComp/DeleteBtn", "tap " + Friend + "introducePageBtn",
+			"wait 5", "tap " + Friend + "introducePageComp/SeachFriendBtn", "wait 3", "type " + Friend + "introducePageComp/SeachPanelComp/m_input Friend",
+			"tap " + Friend + "introducePageComp/SeachPanelComp/m_confirmButton", "waitfor P_TouchNoticeWnd/Anchors/Desc/Content 300000", "tap " + Friend + "friendPageBtn", "wait 3", "show");
+		Assert.Contains("ReqChat(68) guid=2000001 type=1 context=\"Hi friend\"", printed);
+		Assert.Contains("TargetLabel \"To Friend:\"", printed);
+		Assert.Equal(2, printed.Split("ContentLabel \"Hi friend\"").Length - 1);
+		Assert.Contains("PlayerRequestDelFriend(206) pAcceptPlayerID=2000001", printed);
+		string screen = Last(printed);
+		Assert.Contains("FriendCount \"0/20\"", screen);
+		Assert.DoesNotContain("Name \"Friend\"", screen);
+	}
+
 	// Account info, then its title button: an owned title chosen and worn becomes the current one.
 	[Fact]
 	public void TitleChosenFromTheAccountWindowBecomesCurrent()

@@ -5,6 +5,7 @@
 // A row (one a line; '#' starts a comment line):
 //   PATH VALUE                  sets the value field at PATH                      Level 12
 //   PATH NAME=VALUE ...         sets fields below PATH (NAME may be a path too)   ItemPropertyList[] ID=1 ModelID=2001 Num=5
+//   -PATH[KEY]                  removes that dictionary entry                     -FriendRelationPropertyList[2000001]
 // PATH is field names joined by '.', each may end with [KEY] (the dictionary entry of that key, made when missing),
 // [N] (the array element at index N) or [] (a new array element appended). A VALUE holding spaces is put in "quotes".
 // Field names are those of PlayerReceiveProperty and of the ReceiveData* classes of its lists and dictionaries.
@@ -29,6 +30,7 @@ public class PlayerRecord
 		public object Key;          // in a dictionary parent (the plain key value)
 		public int Index = -1;      // in an array parent
 		public bool Added;          // the entry or element was made by this path
+		public bool Removed;        // the dictionary entry was removed by this path
 	}
 
 	/// <summary>Applies the rows of a file (a missing file has none).</summary>
@@ -44,8 +46,17 @@ public class PlayerRecord
 	{
 		List<string> words = Split(row);
 		if (words.Count == 0 || words[0].StartsWith("#")) return null;
-		List<Step> steps = Resolve(Property, words[0]);
+		List<Step> steps = Resolve(Property, words[0].TrimStart('-'));
 		List<List<Step>> changed = new List<List<Step>>();
+		if (words[0].StartsWith("-"))
+		{
+			Step gone = steps[steps.Count - 1];
+			Type[] args = gone.Parent.GetType().GetGenericArguments();
+			((IDictionary)gone.Parent.GetType().GetProperty("Array").GetValue(gone.Parent)).Remove(args[0] == args[1] ? gone.Key : Activator.CreateInstance(args[0], gone.Key));
+			gone.Removed = true;
+			changed.Add(steps);
+			return changed;
+		}
 		ViReceiveDataNode target = steps[steps.Count - 1].Node;
 		if (words.Count == 2 && words[1].IndexOf('=') < 0)
 		{
@@ -235,8 +246,9 @@ public class PlayerRecord
 			else if (step.Key != null)
 			{
 				bool whole = last || step.Added;
-				OS.Append((byte)(whole ? ViDataArrayOperator.Add : ViDataArrayOperator.Update));
+				OS.Append((byte)(step.Removed ? ViDataArrayOperator.Remove : whole ? ViDataArrayOperator.Add : ViDataArrayOperator.Update));
 				Wire.Append(OS, step.Key);
+				if (step.Removed) return;
 				if (whole) { Write(OS, step.Node); return; }
 			}
 			else

@@ -5,17 +5,20 @@ using System.Collections.Generic;
 
 static class CityAnswers
 {
-	// Chat: the message goes out on its channel to the players on it; here that is the sender.
+	// Chat: the message goes out on its channel to the players on it; here that is the sender. A private line
+	// (guid: its receiver) names its receiver as the record's friend entry knows it.
 	[Answer("ReqChat")]
 	static void Chat(GameSession session, Request request)
 	{
 		GameSession.Log(request.ToString());
 		PlayerReceiveProperty p = session.Record.Property;
+		ReceiveDataFriendRelationProperty to;
+		p.FriendRelationPropertyList.TryGetValue(new ViStreamUInt64((ulong)request.Args[0]), out to);
 		session.Call("OnChat", new ChatProperty
 		{
 			Channel = (uint)(sbyte)request.Args[1], Content = (string)request.Args[2], SenderID = session.PlayerId,
 			SendName = p.RoleName.Value, Level = p.Level.Value, VIP = p.VIPLevel.Value,
-			SenderTemplateID = p.FollowServantId.Value, ChatTime = GameSession.ServerTime() / 100, ReceiveName = ""
+			SenderTemplateID = p.FollowServantId.Value, ChatTime = GameSession.ServerTime() / 100, ReceiveName = to == null ? "" : to.PlayerName.Value
 		});
 	}
 
@@ -91,7 +94,16 @@ static class CityAnswers
 		session.Call("OnResponePlayerAddFriend", 1u);
 	}
 
-	// The blacklist: the player joins the record's banned list, with what the record knows of it (a friend's entry).
+	// Delete: the friend's entry leaves the record (the friend list redraws without it).
+	[Answer("PlayerRequestDelFriend")]
+	static void DeleteFriend(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		session.Set("-FriendRelationPropertyList[" + (ulong)request.Args[0] + "]");
+	}
+
+	// The blacklist: the player joins the record's banned list, with what the record or the player file knows of it
+	// (a friend's entry).
 	[Answer("PlayerRequestAddChatBanned")]
 	static void Ban(GameSession session, Request request)
 	{
@@ -99,7 +111,9 @@ static class CityAnswers
 		ulong id = (ulong)request.Args[0];
 		string row = "ChatBannedPropertyList[" + id + "] PlayerID=" + id;
 		ReceiveDataFriendRelationProperty f;
-		if (session.Record.Property.FriendRelationPropertyList.TryGetValue(new ViStreamUInt64(id), out f))
+		PlayerRecord known = new PlayerRecord(); // a friend's blacklisting deletes it first: the player file still knows it
+		known.ApplyFile(System.IO.Path.Combine(AppContext.BaseDirectory, "www", "player.txt"));
+		if (session.Record.Property.FriendRelationPropertyList.TryGetValue(new ViStreamUInt64(id), out f) || known.Property.FriendRelationPropertyList.TryGetValue(new ViStreamUInt64(id), out f))
 			row += " PlayerName=\"" + f.PlayerName.Value + "\" PlayerLevel=" + f.PlayerLevel.Value + " FightPower=" + f.FightPower.Value + " ShowHeroID=" + f.ServantTemplateID.Value;
 		session.Set(row);
 	}
