@@ -15,9 +15,8 @@ public class CityTests
 		"waitfor P_CreateRoleName/Anchors/Board/Buttons/CreateBtn 300000", "wait 10", "type P_CreateRoleName/Anchors/Board/Text/Input Hero01",
 		"tap P_CreateRoleName/Anchors/Board/Buttons/CreateBtn", "waitfor " + Main + "AnchorTopLeft/TweenRoot/RoleInfoContainer/RoleNameLabel 300000", "wait 150" };
 
-	/// <summary>Runs the host on a fresh run folder with the start and these steps; returns what it and the
-	/// game server of this process printed. That server answers between the host's frames and its first answers
-	/// come late, so the start waits longer.</summary>
+	/// <summary>Runs the host on a fresh run folder with the start and these steps; returns what it and its game
+	/// server printed (this process's servers give way to the host's, which answer once a frame).</summary>
 	static string Run(params string[] steps)
 	{
 		string run = Path.Combine(Path.GetTempPath(), "game-run-" + Guid.NewGuid().ToString("N"));
@@ -25,27 +24,23 @@ public class CityTests
 		string script = Path.Combine(run, "script.txt");
 		File.WriteAllLines(script, Start.Also(steps));
 		Environment.SetEnvironmentVariable("GAME_RUN", run);
-		GameServer.Start(GameServer.GroupAddress(Application.dataPath));
+		GameServer.Stop();
 		ProcessStartInfo start = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false };
 		start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "UnityPlayer.dll"));
 		start.ArgumentList.Add(script);
-		TextWriter console = Console.Out;
-		StringWriter server = new StringWriter();
-		Console.SetOut(TextWriter.Synchronized(server));
 		try
 		{
 			using (Process host = Process.Start(start))
 			{
 				var output = host.StandardOutput.ReadToEndAsync();
 				var errors = host.StandardError.ReadToEndAsync();
-				while (!host.WaitForExit(2)) GameSession.Pump();
+				host.WaitForExit();
 				Assert.True(host.ExitCode == 0, output.Result + errors.Result);
-				return output.Result + server;
+				return output.Result;
 			}
 		}
 		finally
 		{
-			Console.SetOut(console);
 			Environment.SetEnvironmentVariable("GAME_RUN", null);
 		}
 	}
