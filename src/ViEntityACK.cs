@@ -1,9 +1,10 @@
 using System;
 using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
 /// The requests of an entity still waiting for the server's answer, by command ID: a request is
-/// not sent again while its ID is here. An ID stays for WaitSeconds at most (the server's answer
+/// not sent again while its ID is here. An ID stays for WaitSeconds at most (the player's clock) (the server's answer
 /// may not name the request), or until Remove or Clear. ExtanelHandler is the game's network
 /// monitor.
 /// </summary>
@@ -12,20 +13,20 @@ public class ViEntityACK
 	public static object ExtanelHandler;
 	public static double WaitSeconds = 3.0;
 
-	private Dictionary<UInt16, DateTime> _waiting = new Dictionary<UInt16, DateTime>();
+	private Dictionary<UInt16, float> _waiting = new Dictionary<UInt16, float>();
 
 	public bool Has(UInt16 cmdID)
 	{
-		DateTime time;
+		float time;
 		if (!_waiting.TryGetValue(cmdID, out time))
 			return false;
-		if ((DateTime.Now - time).TotalSeconds < WaitSeconds)
+		if (Time.realtimeSinceStartup - time < WaitSeconds)
 			return true;
 		_waiting.Remove(cmdID);
 		return false;
 	}
 
-	public void Add(UInt16 cmdID) { _waiting[cmdID] = DateTime.Now; }
+	public void Add(UInt16 cmdID) { _waiting[cmdID] = Time.realtimeSinceStartup; }
 
 	public void Remove(UInt16 cmdID) { _waiting.Remove(cmdID); }
 

@@ -50,10 +50,18 @@ public class ViNetClient
 		}
 	}
 
+	/// <summary>Starts connecting; the callback runs on the caller's thread once the connection is made or has
+	/// failed (at most ConnectWait), so the caller's frame sees its outcome.</summary>
 	public IAsyncResult BeginConnect(string ip, int port, AsyncCallback callback, object state)
 	{
-		return _tcp.BeginConnect(ip, port, callback, state);
+		IAsyncResult ar = _tcp.BeginConnect(ip, port, null, state);
+		ar.AsyncWaitHandle.WaitOne(ConnectWait);
+		if (callback != null)
+			callback(ar);
+		return ar;
 	}
+
+	public static int ConnectWait = 5000;
 
 	public void Close()
 	{

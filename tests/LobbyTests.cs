@@ -16,47 +16,9 @@ public class LobbyTests : IDisposable
 	const string CreateBtn = "P_CreateRoleName/Anchors/Board/Buttons/CreateBtn";
 	const string RoleName = Main + "AnchorTopLeft/TweenRoot/RoleInfoContainer/RoleNameLabel";
 
-	// The game keeps its state in statics (singletons, tables of loaded things); the test starts the game from the
-	// statics as they were when the tests were loaded, and leaves them so for another start in this process.
-	const BindingFlags Statics = BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.DeclaredOnly;
-	static readonly List<(FieldInfo field, object value)> s_loaded = new List<(FieldInfo, object)>();
-	static readonly List<(IEnumerable collection, object[] items)> s_loadedContents = new List<(IEnumerable, object[])>();
-
-	[System.Runtime.CompilerServices.ModuleInitializer]
-	internal static void KeepLoadedStatics()
-	{
-		foreach (Assembly assembly in new[] { typeof(Player).Assembly, typeof(UICamera).Assembly })
-			foreach (Type type in assembly.GetTypes())
-				if (!type.ContainsGenericParameters)
-					foreach (FieldInfo field in type.GetFields(Statics))
-					{
-						if (field.IsLiteral) continue;
-						object value;
-						try { value = field.GetValue(null); } catch (TargetInvocationException) { continue; }
-						if (!field.IsInitOnly) s_loaded.Add((field, value));
-						if (value is IEnumerable e && !(value is string) && value.GetType().GetMethod("Clear", Type.EmptyTypes) != null)
-							s_loadedContents.Add((e, System.Linq.Enumerable.ToArray(System.Linq.Enumerable.Cast<object>(e))));
-					}
-	}
-
-	static void RestoreLoadedStatics()
-	{
-		foreach (var (field, value) in s_loaded) field.SetValue(null, value);
-		foreach (var (collection, items) in s_loadedContents)
-		{
-			Type type = collection.GetType();
-			type.GetMethod("Clear", Type.EmptyTypes).Invoke(collection, null);
-			foreach (object item in items)
-			{
-				if (collection is IDictionary d) d[item.GetType().GetProperty("Key").GetValue(item)] = item.GetType().GetProperty("Value").GetValue(item);
-				else (type.GetMethod("Add") ?? type.GetMethod("Enqueue") ?? type.GetMethod("Push")).Invoke(collection, new[] { item });
-			}
-		}
-		GameData.Use();
-	}
-
-	public LobbyTests() { RestoreLoadedStatics(); }
-	public void Dispose() { RestoreLoadedStatics(); Environment.SetEnvironmentVariable("GAME_RUN", null); }
+	// Each start begins from the statics as they were when the tests were loaded, and leaves them so.
+	public LobbyTests() { GameData.Restart(); }
+	public void Dispose() { GameData.Restart(); Environment.SetEnvironmentVariable("GAME_RUN", null); }
 
 	/// <summary>Starts the game on a fresh run folder up to the main window: a guest login, and the role named when the
 	/// guest has none yet (the login server of this process keeps the guests of an earlier start).</summary>

@@ -58,7 +58,7 @@ public class StartTests
 	public void GuestLoginNamesTheRoleAndEntersTheMainCity()
 	{
 		Environment.SetEnvironmentVariable("GAME_RUN", NewRun());
-		GameData.Use();
+		GameData.Restart();
 		UnityPlayer.StartScene();
 		Play("wait 60");
 		Assert.Equal(cGameChiefDispatcher.MainState.LOGINSTATE, cGameChiefDispatcher.Instance.State);

@@ -98,7 +98,7 @@ public partial class GameSession
 	public UInt64 AccountId, PlayerId;
 	public PlayerRecord Record;
 
-	GameSession(TcpClient tcp) { _tcp = tcp; }
+	GameSession(TcpClient tcp) { _tcp = tcp; s_clockStart = 0; }
 
 	/// <summary>Starts listening for the game's connections at 127.0.0.1:port; Pump serves them.</summary>
 	public static void Listen(int port)
@@ -374,11 +374,15 @@ public partial class GameSession
 		Send(ViRPCExecerManager.Message.LOGIN_RESULT, OS => { OS.Append((byte)result); OS.Append((UInt64)ServerTime()); });
 	}
 
-	/// <summary>The server's clock as the client's timer counts it: 1/100 s since 1970, local time.</summary>
+	/// <summary>The server's clock as the client's timer counts it: 1/100 s since 1970, local time. It runs with the
+	/// frames (the engine's time) from the whole second of its first reading after a connection, so that a run repeats.</summary>
 	public static Int64 ServerTime()
 	{
-		return (Int64)((DateTime.Now - new DateTime(1970, 1, 1)).TotalSeconds * 100);
+		if (s_clockStart == 0)
+			s_clockStart = (Int64)(DateTime.Now - new DateTime(1970, 1, 1)).TotalSeconds * 100 - (Int64)(UnityEngine.Time.time * 100);
+		return s_clockStart + (Int64)(UnityEngine.Time.time * 100);
 	}
+	static Int64 s_clockStart;
 
 	// ---- the method tables
 
