@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// AI运行时上下文的辅助组件：挂在场景对象上，把每帧的 Update 交给上下文
+/// AI运行时上下文的辅助组件：挂在场景对象上，把每帧的 Update 与 LateUpdate（执行指令）交给上下文
 /// </summary>
 public class AIDecisionRuntimeContextHelper : MonoBehaviour
 {
@@ -32,6 +32,15 @@ public class AIDecisionRuntimeContextHelper : MonoBehaviour
         if (mThinking && Master != null && Master.Master != null)
         {
             Master.Update();
+        }
+    }
+
+    // The decided command is issued in late update, after the frame's FSM updates (as AIContextExecutorBasic.AILateUpdate).
+    void LateUpdate()
+    {
+        if (mThinking && Master != null && Master.Master != null)
+        {
+            Master.ExecAICommand();
         }
     }
 }

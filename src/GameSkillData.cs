@@ -4,11 +4,12 @@
 /// </summary>
 public class GameSkillData
 {
+    /// <summary>The spell table's SkillType values (SpellStruct3.SkillTypeEnum) the selection reads.</summary>
     public enum eType
     {
-        normal,
-        hp,
-        passive,
+        normal = 1,
+        hp = 3,
+        passive = 8,
     }
 
     public enum eCostType
