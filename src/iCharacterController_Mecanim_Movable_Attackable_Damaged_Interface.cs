@@ -13,4 +13,38 @@ public class iCharacterController_Mecanim_Movable_Attackable_Damaged_Interface :
     public iCharacterController_Mecanim_Movable_Attackable_Damaged_Interface()
     {
     }
+
+    // The controller FSM's states (AIEventEnter* actions) tell the character's AI which state it is in, as
+    // the function NPC's AI_Enter_SKILL does.
+    public override void AI_Enter_STBY()
+    {
+        if (null != AI)
+        {
+            AI.AI_Enter_STBY();
+        }
+    }
+
+    public override void AI_Enter_SKILL()
+    {
+        if (null != AI)
+        {
+            AI.AI_Enter_SKILL();
+        }
+    }
+
+    public override void AI_Enter_MOVE()
+    {
+        if (null != AI)
+        {
+            AI.AI_Enter_MOVE();
+        }
+    }
+
+    public override void AI_Enter_EXCEPTION()
+    {
+        if (null != AI)
+        {
+            AI.AI_Enter_EXCEPTION();
+        }
+    }
 }

@@ -54,18 +54,19 @@ public static class UnityPlayer
 
 	// The objects of the game's other scenes that its code finds by class (scenes are not written: their art
 	// and buildings are not here): the main city holds the avatar of the followed servant; a level scene
-	// (Level_<space>) holds its ground, a flat collider on the ground layer that navigation casts down on.
+	// (Level_<space>) holds its ground and its walkable ground, flat colliders on the ground and nav layers that
+	// navigation casts down on.
 	static readonly string[][] s_scenes = { new[] { "MainCity", "MainCityAvatarComponent" } };
 
 	static void BuildScene(string name)
 	{
 		if (name.StartsWith("Level_"))
-		{
-			GameObject ground = new GameObject("Ground") { layer = LayerMask.NameToLayer("GroundLayer") };
-			BoxCollider box = ground.AddComponent<BoxCollider>();
-			box.center = new Vector3(0f, -0.5f, 0f);
-			box.size = new Vector3(2000f, 1f, 2000f);
-		}
+			foreach (string layer in new[] { "GroundLayer", "NavLayer" })
+			{
+				BoxCollider box = new GameObject(layer) { layer = LayerMask.NameToLayer(layer) }.AddComponent<BoxCollider>();
+				box.center = new Vector3(0f, -0.5f, 0f);
+				box.size = new Vector3(2000f, 1f, 2000f);
+			}
 		foreach (string[] scene in s_scenes)
 			if (scene[0] == name)
 				for (int i = 1; i < scene.Length; ++i)
