@@ -15,9 +15,8 @@ public class CityTests
 		"waitfor P_CreateRoleName/Anchors/Board/Buttons/CreateBtn 300000", "wait 10", "type P_CreateRoleName/Anchors/Board/Text/Input Hero01",
 		"tap P_CreateRoleName/Anchors/Board/Buttons/CreateBtn", "waitfor " + Main + "AnchorTopLeft/TweenRoot/RoleInfoContainer/RoleNameLabel 300000", "wait 150" };
 
-	/// <summary>Runs the host on a fresh run folder with the start and these steps; returns what it and the
-	/// game server of this process printed. That server answers between the host's frames and its first answers
-	/// come late, so the start waits longer.</summary>
+	/// <summary>Runs the host on a fresh run folder with the start and these steps; returns what it and its game
+	/// server printed (this process's servers give way to the host's, which answer once a frame).</summary>
 	static string Run(params string[] steps)
 	{
 		string run = Path.Combine(Path.GetTempPath(), "game-run-" + Guid.NewGuid().ToString("N"));
@@ -25,27 +24,23 @@ public class CityTests
 		string script = Path.Combine(run, "script.txt");
 		File.WriteAllLines(script, Start.Also(steps));
 		Environment.SetEnvironmentVariable("GAME_RUN", run);
-		GameServer.Start(GameServer.GroupAddress(Application.dataPath));
+		GameServer.Stop();
 		ProcessStartInfo start = new ProcessStartInfo("dotnet") { RedirectStandardOutput = true, RedirectStandardError = true, UseShellExecute = false };
 		start.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "UnityPlayer.dll"));
 		start.ArgumentList.Add(script);
-		TextWriter console = Console.Out;
-		StringWriter server = new StringWriter();
-		Console.SetOut(TextWriter.Synchronized(server));
 		try
 		{
 			using (Process host = Process.Start(start))
 			{
 				var output = host.StandardOutput.ReadToEndAsync();
 				var errors = host.StandardError.ReadToEndAsync();
-				while (!host.WaitForExit(2)) GameSession.Pump();
+				host.WaitForExit();
 				Assert.True(host.ExitCode == 0, output.Result + errors.Result);
-				return output.Result + server;
+				return output.Result;
 			}
 		}
 		finally
 		{
-			Console.SetOut(console);
 			Environment.SetEnvironmentVariable("GAME_RUN", null);
 		}
 	}
@@ -99,6 +94,28 @@ public class CityTests
 		Assert.Contains("PlayerRequestAddChatBanned(234) pPlayerID=2000001", printed);
 		Assert.Contains("PlayerRequestFindFriend(203) pGetPlayerID=0 pName=\"Nobody\"", printed);
 		Assert.Contains(Notice + "No player of that name was found", Last(printed));
+	}
+
+	// Friends: Talk on the friend's card opens the chat on private chat with it, where a line goes to the stand-in and
+	// comes back on that channel; Delete on the card drops the friend (a search for its name, answered after the
+	// delete, finds nobody), and the friend list no longer shows it.
+	[Fact]
+	public void FriendCardTalksPrivatelyAndDeleteDropsTheFriend()
+	{
+		const string Friend = "P_UIFriendWnd/Anchors/", Card = Friend + "friendListComp/", Chat = "P_ChatWnd/Anchors/AnchorLeft/";
+		string printed = Run("tap " + Corner + "HaoYouBtn", "wait 15", "tap " + Card + "_dragPanel/gc/Template0/HeadContainer", "wait 10",
+			"tap " + Card + "friendDetailComp/TalkBtn", "wait 10", "type " + Chat + "Center/Content/Input Hi friend", "tap " + Chat + "Bottom/Buttons/SendBtn",
+			"waitfor " + Chat + "Center/Panel/Grid/Template1 300000", "show", "tap " + Chat + "Bottom/Buttons/CloseBtn", "wait 5", "tap " + Corner + "HaoYouBtn",
+			"wait 15", "tap " + Card + "_dragPanel/gc/Template0/HeadContainer", "wait 10", "tap " + Card + "friendDetailComp/DeleteBtn", "tap " + Friend + "introducePageBtn",
+			"wait 5", "tap " + Friend + "introducePageComp/SeachFriendBtn", "wait 3", "type " + Friend + "introducePageComp/SeachPanelComp/m_input Friend",
+			"tap " + Friend + "introducePageComp/SeachPanelComp/m_confirmButton", "waitfor P_TouchNoticeWnd/Anchors/Desc/Content 300000", "tap " + Friend + "friendPageBtn", "wait 3", "show");
+		Assert.Contains("ReqChat(68) guid=2000001 type=1 context=\"Hi friend\"", printed);
+		Assert.Contains("TargetLabel \"To Friend:\"", printed);
+		Assert.Equal(2, printed.Split("ContentLabel \"Hi friend\"").Length - 1);
+		Assert.Contains("PlayerRequestDelFriend(206) pAcceptPlayerID=2000001", printed);
+		string screen = Last(printed);
+		Assert.Contains("FriendCount \"0/20\"", screen);
+		Assert.DoesNotContain("Name \"Friend\"", screen);
 	}
 
 	// Account info, then its title button: an owned title chosen and worn becomes the current one.
