@@ -5,8 +5,9 @@ using Xunit;
 
 // A level battle from the start: main window, chapter window, a level, its info window, the formation window and
 // its fight button; the server stand-in enters the level with its NPCs, the heroes and the level's monsters stand
-// in the battle; when the monsters have fallen the level controller sends the result, the stand-in settles it with
-// the level's rewards and the result window shows the win, its star condition and its rewards.
+// in the battle and fight through their AI, skills and damage; when the monsters have fallen the level controller
+// sends the result, the stand-in settles it with the level's rewards and the result window shows the win, its star
+// condition and its rewards.
 public class BattleTests
 {
 	const string CreateBtn = "P_CreateRoleName/Anchors/Board/Buttons/CreateBtn";
@@ -31,16 +32,18 @@ public class BattleTests
 			"tap P_UIMain/Anchors/AnchorBottomRight/TweenRoot/JiangHuBtn", "wait 30",
 			"tap P_UILevelChapter/Anchors/AnchorCenter/ChapterPanel/ChapterListContainer/1/SectionRoot/0/Icon", "wait 10");
 		Assert.Contains("NameLabel \"Forest Road\"", UnityPlayer.Show());
-		Play("tap P_UILevelInfo/Anchors/AnchorCenter/FightBtn", "wait 20", "tap P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn", "wait 200");
+		Play("tap P_UILevelInfo/Anchors/AnchorCenter/FightBtn", "wait 20", "tap P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn", "wait 30");
 
 		Assert.Equal(cGameChiefDispatcher.MainState.CHALLENGEMODESTATE, cGameChiefDispatcher.Instance.State);
 		foreach (ulong id in new ulong[] { 1, 2, 1010101, 1010102 })
 			Assert.NotNull(cCharacterManager.Instance.GetCharacterInAllGroup(id));
 		Assert.Equal(1001u, cCharacterManager.Instance.Manual.TemplateID);
 
-		// The monsters fall (the game's own kill, as the settlement uses it); the level's trigger group is dead.
-		cCharacterManager.Instance.KillAllEnmey();
-		cCharacterManager.Instance.KillAllEnmey();
+		// The heroes' AI walks them to the monsters and their skills hit: the monsters' HP falls, frame by frame.
+		iCharacterControllerBaseInterface monster = cCharacterManager.Instance.GetCharacterInAllGroup(1010101);
+		for (int frames = 0; monster.HP == monster.MaxHP && frames < 300; frames += 5) Play("wait 5");
+		Assert.InRange(monster.HP, 1f, monster.MaxHP - 1f);
+		// Until the level's trigger group is dead; the level controller then ends the level.
 		Play("wait 900");
 		Assert.Equal(cGameChiefDispatcher.MainState.CHALLENGESETTLESTATE, cGameChiefDispatcher.Instance.State);
 		string screen = UnityPlayer.Show();
