@@ -43,6 +43,9 @@ public class BattleTests
 		iCharacterControllerBaseInterface monster = cCharacterManager.Instance.GetCharacterInAllGroup(1010101);
 		for (int frames = 0; monster.HP == monster.MaxHP && frames < 300; frames += 5) Play("wait 5");
 		Assert.InRange(monster.HP, 1f, monster.MaxHP - 1f);
+		string fight = UnityPlayer.Show();
+		Assert.Contains("P_HPWnd", fight);
+		Assert.Contains("CriticalGreenDamage \"", fight);
 		// Until the level's trigger group is dead; the level controller then ends the level.
 		Play("wait 900");
 		Assert.Equal(cGameChiefDispatcher.MainState.CHALLENGESETTLESTATE, cGameChiefDispatcher.Instance.State);
