@@ -24,7 +24,7 @@ public class BattleTests
 	public void LevelBattleFromTheChapterWindowToTheResultWindow()
 	{
 		Environment.SetEnvironmentVariable("GAME_RUN", Path.Combine(Path.GetTempPath(), "game-run-" + Guid.NewGuid().ToString("N")));
-		GameData.Use();
+		GameData.Restart();
 		UnityPlayer.StartScene();
 		Play("wait 60", "tap P_ServiceNotice/Anchors/Rule/Close", "tap P_LoginWnd/Anchors/AnchorCenter/LoginWnd/StartGameButton",
 			"waitfor " + CreateBtn, "wait 10", "type P_CreateRoleName/Anchors/Board/Text/Input Hero01", "tap " + CreateBtn,

@@ -22,7 +22,7 @@ public class ShopsTests
 	[Fact]
 	public void WelfareShowsTheSingleChargeRecordAndRechargeListsTheCharges()
 	{
-		string printed = Play("tap " + Main + "ActivityBtn", "waitfor " + Rows + "Template1/i_btnRecharge", "show", "tap " + Rows + "Template0/i_btnGetReward", "wait 30",
+		string printed = Play("wait 100", "tap " + Main + "ActivityBtn", "waitfor " + Rows + "Template1/i_btnRecharge", "show", "tap " + Rows + "Template0/i_btnGetReward", "wait 30",
 			"tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 10", "tap P_UIMain/Anchors/AnchorTopLeft/TweenRoot/VipContainer", "wait 10",
 			"tap P_UIVIPWnd/Anchors/AnchorCenter/Btn_TopUp", "wait 10", "show", "tap " + Charges + "Template0", "wait 5", "show");
 		Assert.Contains("i_labTitle \"Charge 60 ingots once\"", printed);
