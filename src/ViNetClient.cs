@@ -13,7 +13,7 @@ public class ViNetClient
 {
 	public delegate void ExportCallback(byte[] msg, PackageType packageType, bool forceAdd);
 
-	private TcpClient _tcp = new TcpClient();
+	private TcpClient _tcp = new TcpClient { NoDelay = true }; // each message goes out at once, not held for the last one's acknowledgement
 	private TcpClient _prevTcp;
 	private List<byte> _received = new List<byte>();
 	private Queue<byte[]> _packets = new Queue<byte[]>();
@@ -37,7 +37,7 @@ public class ViNetClient
 		if (_prevTcp != null)
 			_prevTcp.Close();
 		_prevTcp = _tcp;
-		_tcp = new TcpClient();
+		_tcp = new TcpClient { NoDelay = true };
 		ClearReceiver();
 	}
 

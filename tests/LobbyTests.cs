@@ -52,7 +52,8 @@ public class LobbyTests : IDisposable
 
 	// One start (the game's statics allow one start a process, see above) and the group's buildings in turn, back to the
 	// main window between them.
-	// Union: a player of no union gets the union list; creating one with no name gets the client's refusal.
+	// Union: a player of no union gets the union list; creating one with no name gets the client's refusal; a named one
+	// is made by the stand-in with the player as its master: its lobby, its member list and no applications.
 	// Tower: the floors of the tower table with the record's star and position; its rank button opens the tower rank,
 	// which the stand-in answers with the highest floor the record holds stars for.
 	// Arena: the player's own row at the record's rank with its defence line-up's power; the rank button opens the
@@ -69,7 +70,21 @@ public class LobbyTests : IDisposable
 		Assert.Contains("Label \"Unions\"", UnityPlayer.Show());
 		Play("tap P_UIUnionWnd/Anchors/TitlePanel/CreateUnionBtn", "tap P_UIUnionWnd/Anchors/TitlePanel/MakeSureCreateUnionBtn", "wait 2");
 		Assert.Contains("Content \"[FFFFFF]Enter a union name.[-]\"", UnityPlayer.Show());
-		Play("tap " + Back, "wait 5");
+		const string Union = "P_UIUnionWnd/Anchors/";
+		Play("type " + Union + "TitlePanel/createUnionNameInput Clan", "tap " + Union + "TitlePanel/MakeSureCreateUnionBtn",
+			"waitfor " + Union + "UnionLobbyMgr/UnionNameLb");
+		string union = UnityPlayer.Show();
+		Assert.Contains("UnionNameLb \"Clan\"", union);
+		Assert.Contains("UnionMemberLb \"Members: 1/30\"", union);
+		Play("tap " + Union + "UnionLobbyMgr/UnionEnterGrid/EnterTemplateObj(Clone)", "tap " + Union + "TabScroll/TabBtnsGrid/2",
+			"waitfor " + Union + "FullPanel/DragPanel/gc/Template0/lblName", "wait 10");
+		string members = UnityPlayer.Show();
+		Assert.Contains("lblName \"Hero01\"", members);
+		Assert.Contains("lblClass \"Leader\"", members);
+		// (the founded notice has closed by now: its timer would close the next notice too)
+		Play("tap " + Union + "TabScroll/TabBtnsGrid/5", "wait 1");
+		Assert.Contains("Content \"[FFFFFF]No one has applied to join.[-]\"", UnityPlayer.Show());
+		Play("tap " + Back, "wait 5", "tap " + Back, "wait 5");
 
 		Building("_ShiLianBtnOnClick");
 		string tower = UnityPlayer.Show();

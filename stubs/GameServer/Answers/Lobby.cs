@@ -70,11 +70,64 @@ static class LobbyAnswers
 		}
 	}
 
-	// The union window opens on the reply about the player's union: the record names none, so an empty union.
+	// The player's union, kept in the run folder beside the role (server/faction-TOKEN.txt: its name, then its notice),
+	// since the player record holds none: made by the create request, read by the union's lookups.
+	static string FactionFile(GameSession session) { return Accounts.RoleFile(session.Account[2]).Replace("role-", "faction-"); }
+
+	static FactionProperty Faction(GameSession session)
+	{
+		string file = FactionFile(session);
+		if (!System.IO.File.Exists(file)) return new FactionProperty();
+		string[] lines = System.IO.File.ReadAllLines(file);
+		FactionProperty faction = new FactionProperty {
+			FactionID = 1, FactionLevel = 1, FactionName = lines[0], MasterName = P(session).RoleName.Value, MemberCount = 1,
+			MasterShowHeroID = P(session).FollowServantId.Value, NoticeMessage = lines.Length > 1 ? lines[1] : "" };
+		// A new union's buildings (hall, casino, ...) stand at level 1.
+		for (int i = 0; i < FactionTechPropertyList.Count; ++i) faction.TechPropertyList[i].TechLevel = 1;
+		return faction;
+	}
+
+	// The union window opens on the reply about the player's union: the one the player made, else an empty union.
 	[Answer("PlayerRequestFactionOfPlayerID")]
 	static void FactionOfPlayer(GameSession session, Request request)
 	{
-		session.Call("OnResponePlayerFactionOfPlayerID", new FactionProperty());
+		session.Call("OnResponePlayerFactionOfPlayerID", Faction(session));
+	}
+
+	// A union made by the player, of the name asked, with the player as its master: its reply is the player's union.
+	[Answer("PlayerRequestCreateFaction")]
+	static void CreateFaction(GameSession session, Request request)
+	{
+		System.IO.File.WriteAllText(FactionFile(session), (string)request.Args[0] + "\n");
+		session.Call("OnResponePlayerFactionOfPlayerID", Faction(session));
+	}
+
+	// The union's notice is kept; the client's shared confirmation follows.
+	[Answer("PlayerRequestSetFactionNotice")]
+	static void FactionNotice(GameSession session, Request request)
+	{
+		System.IO.File.WriteAllText(FactionFile(session), Faction(session).FactionName + "\n" + ((string)request.Args[0]).Replace("\n", " ") + "\n");
+		session.Call("OnResponePlayerFactionOk");
+	}
+
+	// The members of the player's union: the player, its master (position 2, which the client shows as the master).
+	[Answer("PlayerRequestFactionMemberList")]
+	static void FactionMembers(GameSession session, Request request)
+	{
+		PlayerReceiveProperty p = P(session);
+		List<FactionMemberProperty> members = new List<FactionMemberProperty>();
+		if (Faction(session).FactionID == (ulong)request.Args[0])
+			members.Add(new FactionMemberProperty {
+				FactionID = 1, FactionPositon = 2, PlayerID = session.PlayerId, PlayerLevel = p.Level.Value, PlayerName = p.RoleName.Value,
+				ShowHeroID = p.FollowServantId.Value, VipLevel = (int)p.VIPLevel.Value });
+		session.Call("OnResponePlayerFactionMemberList", members);
+	}
+
+	// Nobody else plays on this server, so nobody applies.
+	[Answer("PlayerRequestFactionApplyList")]
+	static void FactionApplications(GameSession session, Request request)
+	{
+		session.Call("OnResponePlayerFactionApplyList", new List<FactionApplyProperty>());
 	}
 
 	// The union list of a player without a union: no union exists on this server.
