@@ -60,7 +60,9 @@ public class LobbyTests : IDisposable
 	// arena ranks of the stand-in's reply.
 	// JiangHu lobby, from the main window's button: its window with the role and the follow servant standing under
 	// the player's name; its round-fight button walks to the round-fight NPC, whose window shows the record's score and
-	// wins with the stand-in's rank reply, and its start with no fights left and none to buy gets the refusal.
+	// wins with the stand-in's rank reply, and its start with no fights left and none to buy gets the refusal. Its
+	// WuDaoHui button walks to the WuDaoHui NPC: the week's tier progress and the bracket of the record's seven rivals,
+	// one of whom a tap shows.
 	[Fact]
 	public void UnionTowerArenaAndTheJiangHuLobbyOpenWithTheRecordAndTheReplies()
 	{
@@ -119,5 +121,14 @@ public class LobbyTests : IDisposable
 		Assert.Contains("LabelWin \"3 won / 1 lost\"", round);
 		Play("tap " + Round + "BeginBtn", "wait 5");
 		Assert.Contains("LabelContent \"No more round fights can be bought today\"", UnityPlayer.Show());
+
+		const string WuDao = "P_UIWuDaoHui/Anchors/";
+		Play("tap " + Back, "wait 5", "tap P_UIJiangHuLobbyMainWnd/Anchors/AnchorBottomRight/TweenRoot/MainBtnGrid/WuDaoHuiBtn",
+			"waitfor " + WuDao + "WuDaoHuiPanelPrefab(Clone)/Player7/Name");
+		string wudao = UnityPlayer.Show();
+		Assert.Contains("StageTipsLabel \"2 more to Bronze\"", wudao);
+		Assert.Contains("Name \"Rival7\"", wudao);
+		Play("tap " + WuDao + "WuDaoHuiPanelPrefab(Clone)/Player1", "wait 1");
+		Assert.Contains("Power \"900\"", UnityPlayer.Show());
 	}
 }
