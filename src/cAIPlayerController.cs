@@ -1,4 +1,3 @@
-using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -15,11 +14,6 @@ public class cAIPlayerController : iCharacterController_Player_Basic
     /// 死亡表现控制（模型上有时）
     /// </summary>
     protected CharacterDeadActionController mCharacterDeadActionControllerRef;
-
-    /// <summary>
-    /// 寻路得到的移动路径（重复使用，计算前需清空）
-    /// </summary>
-    protected List<Vector3> mMovePath = new List<Vector3>();
 
     public override CharacterConfigDefine.CharacterCategory Cate
     {
@@ -78,51 +72,5 @@ public class cAIPlayerController : iCharacterController_Player_Basic
         base.ProcessCharacterCommandInterfaceExecutor();
         AI_CommandExecutor = new CharacterCommandInterfaceExecutor_AI(this, CommandInterfaceAgent, AcitvedFsmController);
         AI_CommandExecutor.InitObject();
-    }
-
-    // The AI's commands reach the controller FSM through the command agent, as they do for the AI-driven NPC
-    // (iCharacterController_BasicNPC).
-    public override void Inner_MoveTo_Logic_AICommand(Vector3 TargetPos, float speed = 0.2f, float enddistance = 0.05f)
-    {
-        mMovePath.Clear();
-        NavigationCommon.CalcPath(RootPosition, TargetPos, ref mMovePath);
-        if (mMovePath.Count == 0)
-        {
-            AI_Enter_STBY();
-            return;
-        }
-        Vector2 TargetPath = new Vector2(mMovePath[mMovePath.Count - 1].x, mMovePath[mMovePath.Count - 1].z);
-        if (Vector2.Distance(new Vector2(RootPosition.x, RootPosition.z), TargetPath) < 0.2f)
-        {
-            AI_Enter_STBY();
-            return;
-        }
-        CommandInterfaceAgent.SetMovePath(mMovePath, mMovePath[mMovePath.Count - 1], enddistance, false);
-    }
-
-    public override void Inner_DirectSyncPosition_AICommand(Vector3 _position)
-    {
-        CommandInterfaceAgent.DirectSyncPosition_AICommand(_position);
-    }
-
-    public override void Inner_RotateTo_AICommand(float eulerAngles = 0f, float MaxRotateSpeed = 30f)
-    {
-        CommandInterfaceAgent.RotateTo_AICommand(eulerAngles, MaxRotateSpeed);
-    }
-
-    public override void Inner_Attack_AICommand(int SkillTemplateID, ulong TargetCharacterID)
-    {
-        CommandInterfaceAgent.Attack_AICommand(SkillTemplateID, TargetCharacterID);
-        EvniDataSupportSyncModule.SetLockedAttackTargetID(TargetCharacterID);
-    }
-
-    public override void Inner_Attack_AICommand(int SkillTemplateID, Vector3 SkillTargetPosition)
-    {
-        CommandInterfaceAgent.Attack_AICommand(SkillTemplateID, SkillTargetPosition);
-    }
-
-    public override void Inner_Attack_AICommand(int SkillTemplateID)
-    {
-        CommandInterfaceAgent.Attack_AICommand(SkillTemplateID);
     }
 }
