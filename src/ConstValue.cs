@@ -53,7 +53,7 @@ public static class ConstValue
     public static readonly Item<List<int>> ExpShopItemIDList = new Item<List<int>>(new List<int>());
     public static readonly Item<int> VALUE_SkillPublicCD = new Item<int>(2);
     public static readonly Item<List<int>> OpenSkillStarList = new Item<List<int>>(new List<int> { 0, 0, 0, 0 }); // the rank each of the four active skill slots opens at
-    public static readonly Item<List<int>> SpellLevelLimitList = new Item<List<int>>(new List<int>());
+    public static readonly Item<List<int>> SpellLevelLimitList = new Item<List<int>>(new List<int> { 0, 0, 0, 0 }); // the level headroom of each skill slot
     public static readonly Item<int> DualSpaceID = new Item<int>(5);
     public static readonly Item<int> StoreChallengeMax = new Item<int>(6);
     public static readonly Item<string> BigSkillEffectName = new Item<string>("BigSkillEffectName");

@@ -32,4 +32,63 @@ static class BagAnswers
 		for (int i = 0; i < ids.Count; i++) row += " Servants.Element" + i + "=" + ids[i];
 		session.Set(row);
 	}
+
+	/// An equipment strengthened (the equipment window's strengthen button): the window waits on the equipment's
+	/// strength level in the record, which goes up by the one level asked for.
+	[Answer("PlayerRequestStrengthEquip")]
+	static void StrengthEquip(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		string equip = "EquipPropertyList[" + (ulong)request.Args[1] + "]";
+		session.Set(equip + " StrengthLevel=" + (int.Parse(session.Record.Get(equip + ".StrengthLevel")) + 1));
+		session.Call("OnResponeEquipStrengthSuccess", 1u);
+	}
+
+	/// An equipment put on a servant (the recommend window's wear button): the record's equipment names its hero and
+	/// the servant's slot of the equipment's position (its EquipStruct row) holds it, which the servant window redraws.
+	[Answer("PlayerRequestTakeOnEquip")]
+	static void TakeOnEquip(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		uint hero = (uint)request.Args[0];
+		ulong equipId = (ulong)request.Args[1];
+		string equip = "EquipPropertyList[" + equipId + "]";
+		string template = session.Record.Get(equip + ".TemplateID");
+		EquipStruct row = ViSealedDB<EquipStruct>.GetData(int.Parse(template));
+		var servants = session.Record.Property.ServantInPlayerPropertyList;
+		for (int i = 0; i < servants.Count; ++i)
+			if (servants[i].Property.TemplateID.Value == hero)
+				session.Set("ServantInPlayerPropertyList[" + i + "] HeroEquipList.Element" + (row.EquipPositionType.Value - 1) + ".EquipID=" + equipId
+					+ " HeroEquipList.Element" + (row.EquipPositionType.Value - 1) + ".TemplateID=" + template
+					+ " HeroEquipList.Element" + (row.EquipPositionType.Value - 1) + ".StrengthLevel=" + session.Record.Get(equip + ".StrengthLevel"));
+		session.Set(equip + " EquipHero=" + hero);
+	}
+
+	/// A gift opened from the bag (its use button): the client shows the gift's rewards (the RewardStruct row its
+	/// ItemStruct row names) from OnResponeGiftBag; the record's stack shrinks by the count opened.
+	[Answer("PlayerRequestOpenGiftItems")]
+	static void OpenGiftItems(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		ulong id = (ulong)request.Args[0];
+		int count = (int)request.Args[1];
+		var items = session.Record.Property.ItemPropertyList;
+		for (int i = 0; i < items.Count; ++i)
+		{
+			ReceiveDataItemProperty item = items[i].Property;
+			if (item.ID.Value != id) continue;
+			ItemStruct gift = ViSealedDB<ItemStruct>.GetData((int)item.TemplateID.Value);
+			RewardStruct reward = gift == null ? null : ViSealedDB<RewardStruct>.GetData(gift.RandomRewardID);
+			var drops = new System.Collections.Generic.List<BattleDropProperty>();
+			for (int n = 0; reward != null && n < reward.RewardNodeList.Length; ++n)
+			{
+				RewardStruct.RewardNode node = reward.RewardNodeList[n];
+				if (node == null || node.ItemID == 0) continue;
+				drops.Add(new BattleDropProperty { ItemID = (uint)node.ItemID, ItemTmplID = (uint)node.ItemID, ItemCount = (uint)(node.ItemCount * count), ItemNumber = node.ItemCount * count, ItemType = (int)node.ItemType.Value, ItemKind = (GameItemType)node.ItemType.Value });
+			}
+			session.Set("ItemPropertyList[" + i + "] StackCount=" + (item.StackCount.Value - count));
+			session.Call("OnResponeGiftBag", drops);
+			return;
+		}
+	}
 }
