@@ -51,9 +51,11 @@ public class ViNetClient
 	}
 
 	/// <summary>Starts connecting; the callback runs on the caller's thread once the connection is made or has
-	/// failed (at most ConnectWait), so the caller's frame sees its outcome.</summary>
+	/// failed (at most ConnectWait), so the caller's frame sees its outcome. Each request goes out when it is sent
+	/// (no Nagle delay), so it does not wait for the acknowledgement of the one before.</summary>
 	public IAsyncResult BeginConnect(string ip, int port, AsyncCallback callback, object state)
 	{
+		_tcp.NoDelay = true;
 		IAsyncResult ar = _tcp.BeginConnect(ip, port, null, state);
 		ar.AsyncWaitHandle.WaitOne(ConnectWait);
 		if (callback != null)

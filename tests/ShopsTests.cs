@@ -71,7 +71,7 @@ public class ShopsTests
 	// The cornucopia button shows once the stand-in answers the cornucopia's time; its window previews the pool's
 	// drops, a draw reaches the server, and the rank window opens with its tabs. The daily recharge window lists its
 	// levels from the stand-in's answer, the compensation's claim reaches the server, and the festival window lists
-	// its exchanges (one exchange reaches the server).
+	// its exchanges; an exchange reaches the server.
 	[Fact]
 	public void CornucopiaDailyRechargeFestivalAndCompensationFromTheMainButtons()
 	{
@@ -81,12 +81,14 @@ public class ShopsTests
 			"tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 10", "tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 10",
 			"tap " + Grid2 + "AccumulateChargeBtn", "wait 10", "show", "tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 10",
 			"tap " + Grid2 + "CompensateRewardBtn", "wait 10", "tap P_EncourageRewardWnd/Anchors/GetRewardBtnObj", "wait 30",
-			"tap P_EncourageRewardWnd/Anchors/BackBtnObj", "wait 10", "tap " + Grid2 + "FestivalBtn", "wait 10", "show");
+			"tap P_EncourageRewardWnd/Anchors/BackBtnObj", "wait 10", "tap " + Grid2 + "FestivalBtn", "wait 10", "show",
+			"tap P_UIActivityFestivalWnd/Anchors/DragPanel/gc/Template0/ExchangeBtn", "wait 30");
 		Assert.Contains("ItemCountLabel \"20000\"", printed);
 		Assert.Contains("PlayerRequestCornucopiaDrawReward(344)", printed);
 		Assert.Contains("Label \"Elite rank\"", printed);
 		Assert.Contains("Label \"Recharge 150 today\"", printed);
 		Assert.Contains("TipLabel \"Exchanged 0/5\"", printed);
 		Assert.Contains("PlayerRequestCompensateReward(191)", printed);
+		Assert.Contains("PlayerRequestRechargeFestivalExchange(198) rid=1 count=1", printed);
 	}
 }
