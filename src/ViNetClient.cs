@@ -13,7 +13,7 @@ public class ViNetClient
 {
 	public delegate void ExportCallback(byte[] msg, PackageType packageType, bool forceAdd);
 
-	private TcpClient _tcp = new TcpClient { NoDelay = true }; // each message goes out at once, not held for the last one's acknowledgement
+	private TcpClient _tcp = new TcpClient();
 	private TcpClient _prevTcp;
 	private List<byte> _received = new List<byte>();
 	private Queue<byte[]> _packets = new Queue<byte[]>();
@@ -37,7 +37,7 @@ public class ViNetClient
 		if (_prevTcp != null)
 			_prevTcp.Close();
 		_prevTcp = _tcp;
-		_tcp = new TcpClient { NoDelay = true };
+		_tcp = new TcpClient();
 		ClearReceiver();
 	}
 
@@ -51,9 +51,11 @@ public class ViNetClient
 	}
 
 	/// <summary>Starts connecting; the callback runs on the caller's thread once the connection is made or has
-	/// failed (at most ConnectWait), so the caller's frame sees its outcome.</summary>
+	/// failed (at most ConnectWait), so the caller's frame sees its outcome. Each request goes out when it is sent
+	/// (no Nagle delay), so it does not wait for the acknowledgement of the one before.</summary>
 	public IAsyncResult BeginConnect(string ip, int port, AsyncCallback callback, object state)
 	{
+		_tcp.NoDelay = true;
 		IAsyncResult ar = _tcp.BeginConnect(ip, port, null, state);
 		ar.AsyncWaitHandle.WaitOne(ConnectWait);
 		if (callback != null)
