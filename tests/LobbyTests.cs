@@ -62,7 +62,8 @@ public class LobbyTests : IDisposable
 	// the player's name; its round-fight button walks to the round-fight NPC, whose window shows the record's score and
 	// wins with the stand-in's rank reply, and its start with no fights left and none to buy gets the refusal. Its
 	// WuDaoHui button walks to the WuDaoHui NPC: the week's tier progress and the bracket of the record's seven rivals,
-	// one of whom a tap shows.
+	// one of whom a tap shows. A tap on the gold-mine NPC opens the strongholds of its kind: the table's four levels
+	// with the outputs of the stand-in's strongholds; the player holds none, which the own-stronghold tab tells.
 	[Fact]
 	public void UnionTowerArenaAndTheJiangHuLobbyOpenWithTheRecordAndTheReplies()
 	{
@@ -130,5 +131,25 @@ public class LobbyTests : IDisposable
 		Assert.Contains("Name \"Rival7\"", wudao);
 		Play("tap " + WuDao + "WuDaoHuiPanelPrefab(Clone)/Player1", "wait 1");
 		Assert.Contains("Power \"900\"", UnityPlayer.Show());
+
+		const string Judian = "P_UIJudianMain/Anchors/";
+		Play("tap " + WuDao + "BackBtn", "wait 5");
+		Npc(140003);
+		Play("waitfor " + Judian + "JudianListPanel/grid/JudianLevel4/OutputLabel");
+		string judian = UnityPlayer.Show();
+		Assert.Contains("JudianName \"Gold mine IV\"", judian);
+		Assert.Contains("OutputLabel \"Output 100 an hour\"", judian);
+		Assert.Contains("LevelLimit \"Opens at Lv.20\"", judian);
+		Play("tap " + Judian + "tabContainer/TabGrid/Tab1", "wait 1");
+		Assert.Contains("Content \"[FFFFFF]You hold no stronghold.[-]\"", UnityPlayer.Show());
+	}
+
+	/// <summary>A tap on a JiangHu lobby NPC (its model's pick agent): the main player's trigger gets its collider, as
+	/// the scene's touch raycast hands it on.</summary>
+	static void Npc(ulong triggerObject)
+	{
+		NPCTrigger npc = Array.Find(UnityEngine.Object.FindObjectsOfType<NPCTrigger>(), t => t.Owner != null && t.Owner.ID == triggerObject);
+		UnityEngine.Object.FindObjectOfType<MainPlayerTrigger>().onClickTrigger(npc.GetComponent<Collider>());
+		Play("wait 1");
 	}
 }

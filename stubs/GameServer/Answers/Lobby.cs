@@ -1,4 +1,4 @@
-// Answers of the lobby group (tower, arena and ranks, activities, JiangHu lobby, world boss, union): the replies
+// Answers of the lobby group (tower, arena and ranks, activities, JiangHu lobby, world boss, stronghold, union): the replies
 // that these windows' code waits on, built from the request and the player's record. A list of other players
 // holds only what the record names: the player itself (this stand-in serves one player and keeps no ladder).
 using System;
@@ -141,6 +141,22 @@ static class LobbyAnswers
 	static void FactionInvites(GameSession session, Request request)
 	{
 		session.Call("OnResponePlayerFactionInviteList", new List<PlayerFactionInvite>());
+	}
+
+	// The stronghold window of a kind: the strongholds of that kind that the server runs (www/strongholds.txt) with
+	// their output; the player holds none of them.
+	[Answer("PlayerRequestStrongholdGeneralOfType")]
+	static void StrongholdsOfType(GameSession session, Request request)
+	{
+		List<StrongholdGerneralProperty> strongholds = new List<StrongholdGerneralProperty>();
+		foreach (string line in System.IO.File.ReadAllLines(System.IO.Path.Combine(AppContext.BaseDirectory, "www", "strongholds.txt")))
+		{
+			string[] words = line.Split(' ');
+			if (line.StartsWith("#") || words.Length < 3) continue;
+			if (uint.Parse(words[1]) == (uint)request.Args[0])
+				strongholds.Add(new StrongholdGerneralProperty { ID = uint.Parse(words[0]), OutputPerHour = int.Parse(words[2]) });
+		}
+		session.Call("OnResponePlayerStrongholdGeneralOfType", strongholds, new List<StrongholdProperty>(), new ExtraStrongholdInfo());
 	}
 
 	// The round-fight window's own line: the player's score, rank and level from the record.
