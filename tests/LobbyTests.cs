@@ -63,7 +63,8 @@ public class LobbyTests : IDisposable
 	// wins with the stand-in's rank reply, and its start with no fights left and none to buy gets the refusal. Its
 	// WuDaoHui button walks to the WuDaoHui NPC: the week's tier progress and the bracket of the record's seven rivals,
 	// one of whom a tap shows. A tap on the gold-mine NPC opens the strongholds of its kind: the table's four levels
-	// with the outputs of the stand-in's strongholds; the player holds none, which the own-stronghold tab tells.
+	// with the outputs of the stand-in's strongholds; the player holds none, which the own-stronghold tab tells. A tap
+	// on a plain NPC opens its talk (its trigger row's name and words), which a tap on the background closes.
 	[Fact]
 	public void UnionTowerArenaAndTheJiangHuLobbyOpenWithTheRecordAndTheReplies()
 	{
@@ -142,6 +143,12 @@ public class LobbyTests : IDisposable
 		Assert.Contains("LevelLimit \"Opens at Lv.20\"", judian);
 		Play("tap " + Judian + "tabContainer/TabGrid/Tab1", "wait 1");
 		Assert.Contains("Content \"[FFFFFF]You hold no stronghold.[-]\"", UnityPlayer.Show());
+
+		Play("tap " + Back, "wait 5");
+		Npc(140004);
+		Assert.Contains("TextLabel \"The road to the forest is safe again, thanks to you.\"", UnityPlayer.Show());
+		Play("tap P_NPCTalkWnd/Normal/Background", "wait 1");
+		Assert.DoesNotContain("P_NPCTalkWnd", UnityPlayer.Show());
 	}
 
 	/// <summary>A tap on a JiangHu lobby NPC (its model's pick agent): the main player's trigger gets its collider, as
