@@ -54,6 +54,7 @@ public class ViNetClient
 	/// failed (at most ConnectWait), so the caller's frame sees its outcome.</summary>
 	public IAsyncResult BeginConnect(string ip, int port, AsyncCallback callback, object state)
 	{
+		_tcp.NoDelay = true; // each request leaves at once, not held for the server's delayed ACK
 		IAsyncResult ar = _tcp.BeginConnect(ip, port, null, state);
 		ar.AsyncWaitHandle.WaitOne(ConnectWait);
 		if (callback != null)

@@ -98,7 +98,7 @@ public partial class GameSession
 	public UInt64 AccountId, PlayerId;
 	public PlayerRecord Record;
 
-	GameSession(TcpClient tcp) { _tcp = tcp; s_clockStart = 0; }
+	GameSession(TcpClient tcp) { _tcp = tcp; _tcp.NoDelay = true; s_clockStart = 0; } // each answer leaves at once: frames run faster than the delayed ACK that small writes would wait for
 
 	/// <summary>Starts listening for the game's connections at 127.0.0.1:port; Pump serves them.</summary>
 	public static void Listen(int port)
