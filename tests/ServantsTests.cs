@@ -81,4 +81,46 @@ public class ServantsTests
 		Assert.Contains("Content \"[FFFFFF]The first place needs a servant.[-]\"", printed);
 		Assert.Contains("GameServer: PlayerCellInvoker.ModSpaceServantList(55) spaceId=1 heroIds=[1001, 1002, 0, 0, 0]", printed);
 	}
+
+	// The iron sword's slot opens the equipment window on it, whose strengthen reaches the server and comes back as the
+	// record's next strength level; the suit tab shows the hero's set and its bonuses; the fate tab the hero's fate rows;
+	// the develop button without develop pills shows the code's notice.
+	[Fact]
+	public void EquipmentWindowStrengthensTheWornSwordAndDevelopWantsPills()
+	{
+		string printed = Play("tap P_UILevelChapter/Anchors/AnchorBottomRight/Grid/HeroBtn", "wait 60", "tap " + Servant + "TabContainer/TabGrid/Tab4", "wait 10", "show",
+			"tap " + Servant + "TabContainer/TabGrid/Tab2", "wait 10", "show", "tap " + Servant + "TabContainer/TabGrid/Tab3", "wait 10",
+			"tap " + Servant + "DevelopPanel/DevelopBtn", "wait 5", "show", "tap " + Servant + "TabContainer/TabGrid/Tab0", "wait 10",
+			"tap " + Servant + "EquipPanel/EquipContainer/RightEquipContainer/Equip6", "wait 30",
+			"tap P_UIServantEquipMainWnd/Anchors/AnchorCenter/EquipStrengPanel/StrengBtn", "wait 30", "show");
+		Assert.Contains("NameLabel \"Wanderer set\"", printed);
+		Assert.Contains("NameLabel \"Sworn brothers\"", printed);
+		Assert.Contains("Content \"[FFFFFF]Not enough develop pills[-]\"", printed);
+		Assert.Contains("GameServer: PlayerCellInvoker.PlayerRequestStrengthEquip(162) equipPos=0 uid=1001", printed);
+		Assert.Contains("CurrentAttrLabel \"Strength: Lv3/12\"", printed);
+	}
+
+	// The empty robe slot offers the robe in the recommend window; wearing it reaches the server, which names the
+	// swordsman as its wearer.
+	[Fact]
+	public void RecommendWindowPutsTheRobeOn()
+	{
+		string printed = Play("tap P_UILevelChapter/Anchors/AnchorBottomRight/Grid/HeroBtn", "wait 60",
+			"tap " + Servant + "EquipPanel/EquipContainer/LeftEquipContainer/Equip2", "wait 30",
+			"tap P_UIServantEquipRecommendWnd/Anchors/AnchorCenter/RightContainer/ScrollView/gc/Template0/OpBtn", "wait 30", "show");
+		Assert.Contains("GameServer: PlayerCellInvoker.PlayerRequestTakeOnEquip(158) petID=1001 mentalID=1002", printed);
+		Assert.Contains("ServantNameLabel \"Swordsman\"", printed);
+	}
+
+	// A gift pouch of the bag opened: the request reaches the server, whose answer shows the pouch's rewards and
+	// leaves one pouch fewer.
+	[Fact]
+	public void BagOpensAGiftPouch()
+	{
+		string printed = Play("tap P_UILevelChapter/Anchors/AnchorBottomRight/Grid/BeiBaoBtn", "wait 10", "tap " + Package + "AnchorLeft/ItemList/Grid/Item2",
+			"tap " + Package + "AnchorCenter/ItemInfo/BtnContainer/ButtonPrefab(Clone)", "wait 20", "show");
+		Assert.Contains("GameServer: PlayerCellInvoker.PlayerRequestOpenGiftItems(237) pPlayerID=3 nOpenType=1 nIndex=0", printed);
+		Assert.Contains("ItemNameLabel \"[ffffff]Gold[-]\"", printed);
+		Assert.Contains("ItemCountLabel \"9\"", printed);
+	}
 }
