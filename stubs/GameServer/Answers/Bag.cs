@@ -64,6 +64,23 @@ static class BagAnswers
 		session.Set(equip + " EquipHero=" + hero);
 	}
 
+	/// An equipment taken off (the equipment window's take-off button): the servant's slot holding it is emptied and the
+	/// record's equipment names no hero, which the equipment window follows to the next worn slot.
+	[Answer("PlayerRequestTakeOffEquip")]
+	static void TakeOffEquip(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		uint hero = (uint)request.Args[0];
+		ulong equipId = (ulong)request.Args[1];
+		var servants = session.Record.Property.ServantInPlayerPropertyList;
+		for (int i = 0; i < servants.Count; ++i)
+			if (servants[i].Property.TemplateID.Value == hero)
+				for (int slot = 0; slot < ReceiveDataServantEquipList.Count; ++slot)
+					if (servants[i].Property.HeroEquipList[slot].EquipID.Value == equipId)
+						session.Set("ServantInPlayerPropertyList[" + i + "] HeroEquipList.Element" + slot + ".EquipID=0 HeroEquipList.Element" + slot + ".TemplateID=0");
+		session.Set("EquipPropertyList[" + equipId + "] EquipHero=0");
+	}
+
 	/// A gift opened from the bag (its use button): the client shows the gift's rewards (the RewardStruct row its
 	/// ItemStruct row names) from OnResponeGiftBag; the record's stack shrinks by the count opened.
 	[Answer("PlayerRequestOpenGiftItems")]
