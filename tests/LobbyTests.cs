@@ -151,6 +151,26 @@ public class LobbyTests : IDisposable
 		Assert.DoesNotContain("P_NPCTalkWnd", UnityPlayer.Show());
 	}
 
+	// Hang-up, from its main-city building: the show space of the record's hang level (its level script shows the hang-up
+	// window) with the level's hourly gains and the next level's needs; the stand-in's fight list holds no fight yet; the
+	// record's hang event shows its reward, and its claim brings the event row's reward.
+	[Fact]
+	public void HangUpShowsTheRecordsLevelAndItsEventsReward()
+	{
+		StartGame();
+		const string Hang = "P_GuaJiView/Anchors/";
+		Building("_GuaJiBtnOnClick");
+		Play("waitfor " + Hang + "Buttons/EventBtn", "wait 5");
+		string hang = UnityPlayer.Show();
+		Assert.Contains("YinBiNum \"360\"", hang);
+		Assert.Contains("Power \"2000\"", hang);
+		Assert.Contains("YinBiNum \"0\"", hang);
+		Play("tap " + Hang + "Buttons/EventBtn", "wait 1");
+		Assert.Contains("Desc \"Your servants found a purse by the road.\"", UnityPlayer.Show());
+		Play("tap " + Hang + "GuanJiEventView/RewardBtn", "waitfor P_UIRewardShowView");
+		Assert.Contains("ItemCountLabel \"1000\"", UnityPlayer.Show());
+	}
+
 	/// <summary>A tap on a JiangHu lobby NPC (its model's pick agent): the main player's trigger gets its collider, as
 	/// the scene's touch raycast hands it on.</summary>
 	static void Npc(ulong triggerObject)

@@ -1,4 +1,4 @@
-// Answers of the lobby group (tower, arena and ranks, activities, JiangHu lobby, world boss, stronghold, union): the replies
+// Answers of the lobby group (tower, arena and ranks, activities, JiangHu lobby, world boss, stronghold, hang-up, union): the replies
 // that these windows' code waits on, built from the request and the player's record. A list of other players
 // holds only what the record names: the player itself (this stand-in serves one player and keeps no ladder).
 using System;
@@ -157,6 +157,29 @@ static class LobbyAnswers
 				strongholds.Add(new StrongholdGerneralProperty { ID = uint.Parse(words[0]), OutputPerHour = int.Parse(words[2]) });
 		}
 		session.Call("OnResponePlayerStrongholdGeneralOfType", strongholds, new List<StrongholdProperty>(), new ExtraStrongholdInfo());
+	}
+
+	// The hang-up window's fights: the record holds none since the hang began (no fight is played here), so an empty
+	// result with nothing gained.
+	[Answer("PlayerRequestNextShowFightList")]
+	static void HangShowFights(GameSession session, Request request)
+	{
+		session.Call("OnResponePlayerHangShowResult", new HangRewardItem());
+	}
+
+	// The reward of the player's first hang-up event (the record's HangRandomEventList): its event row's reward items.
+	[Answer("PlayerRequestHangEventReward")]
+	static void HangEventReward(GameSession session, Request request)
+	{
+		List<RewardItems> rewards = new List<RewardItems>();
+		var events = P(session).HangRandomEventList;
+		HangEventStruct row = events.Count == 0 ? null : ViSealedDB<HangEventStruct>.GetData((int)events[0].Property.Value.Value);
+		RewardStruct reward = row == null ? null : ViSealedDB<RewardStruct>.GetData(row.RewardStruct);
+		for (int n = 0; reward != null && n < reward.RewardNodeList.Length; ++n)
+			if (reward.RewardNodeList[n] != null && reward.RewardNodeList[n].ItemID != 0)
+				rewards.Add(new RewardItems { ItemID = (uint)reward.RewardNodeList[n].ItemID, ItemCount = (uint)reward.RewardNodeList[n].ItemCount,
+					ItemType = (int)reward.RewardNodeList[n].ItemType.Value });
+		session.Call("OnResponePalyerReveiveEventReward", rewards);
 	}
 
 	// The round-fight window's own line: the player's score, rank and level from the record.
