@@ -152,7 +152,8 @@ public class LobbyTests : IDisposable
 	}
 
 	// Hang-up, from its main-city building: the show space of the record's hang level (its level script shows the hang-up
-	// window) with the level's hourly gains and the next level's needs; the stand-in's fight list holds no fight yet; the
+	// window) with the level's hourly gains and the next level's needs, which the player's level does not meet for its
+	// fight; the stand-in's fight list holds no fight yet; the
 	// record's hang event shows its reward, and its claim brings the event row's reward.
 	[Fact]
 	public void HangUpShowsTheRecordsLevelAndItsEventsReward()
@@ -165,6 +166,9 @@ public class LobbyTests : IDisposable
 		Assert.Contains("YinBiNum \"360\"", hang);
 		Assert.Contains("Power \"2000\"", hang);
 		Assert.Contains("YinBiNum \"0\"", hang);
+		Play("tap " + Hang + "TopRight/NextFloor/FightBtn", "wait 1");
+		Assert.Contains("Content \"[FFFFFF]Your level is too low for the next camp.[-]\"", UnityPlayer.Show());
+		Play("wait 10");
 		Play("tap " + Hang + "Buttons/EventBtn", "wait 1");
 		Assert.Contains("Desc \"Your servants found a purse by the road.\"", UnityPlayer.Show());
 		Play("tap " + Hang + "GuanJiEventView/RewardBtn", "waitfor P_UIRewardShowView");
