@@ -11,6 +11,7 @@ public class UnionStoreItem : MonoBehaviour
     public void SetData(StoreItemProperty data)
     {
         _data = data;
+        Reflesh();
     }
 
     /// <summary>Shows the held item's count again.</summary>

@@ -53,7 +53,7 @@ public class LobbyTests : IDisposable
 	// One start (the game's statics allow one start a process, see above) and the group's buildings in turn, back to the
 	// main window between them.
 	// Union: a player of no union gets the union list; creating one with no name gets the client's refusal; a named one
-	// is made by the stand-in with the player as its master: its lobby, its member list and no applications.
+	// is made by the stand-in with the player as its master: its lobby, its member list, no applications, its store.
 	// Tower: the floors of the tower table with the record's star and position; its rank button opens the tower rank,
 	// which the stand-in answers with the highest floor the record holds stars for.
 	// Arena: the player's own row at the record's rank with its defence line-up's power; the rank button opens the
@@ -88,6 +88,11 @@ public class LobbyTests : IDisposable
 		// (the founded notice has closed by now: its timer would close the next notice too)
 		Play("tap " + Union + "TabScroll/TabBtnsGrid/5", "wait 1");
 		Assert.Contains("Content \"[FFFFFF]No one has applied to join.[-]\"", UnityPlayer.Show());
+		// the lobby's store entry (its entries are copies of one template, so by their place): the record's union goods
+		Play("tap " + Back, "wait 5");
+		UICamera.Notify(GameObject.Find(Union + "UnionLobbyMgr/UnionEnterGrid").transform.GetChild(3).gameObject, "OnClick", null);
+		Play("waitfor P_UIUnionShopWnd/Anchors/PanelOptimise/gc/Template0/Count");
+		Assert.Contains("Count \"3\"", UnityPlayer.Show());
 		Play("tap " + Back, "wait 5", "tap " + Back, "wait 5");
 
 		Building("_ShiLianBtnOnClick");
