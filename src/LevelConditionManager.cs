@@ -123,7 +123,7 @@ public class LevelConditionManager
     }
 
     /// <summary>
-    /// Counts a death; when every hero is dead after the condition started, the level is lost.
+    /// Counts a death; when every hero is dead after the condition started, the level script is told that the battle is lost.
     /// </summary>
     public static void DeadEvent(iCharacterControllerBaseInterface _character)
     {
@@ -146,7 +146,7 @@ public class LevelConditionManager
             DeadHero++;
             if (mConditionStarted && mHeroes.Count == 0)
             {
-                SettleLevel(false);
+                LevelMainLogicModule.SendLevelFsmEvent(FSM_LevelMainLogic_Event_Name.LevelEvent_BattleFinishFail);
             }
         }
         else if (_character.Camp == CharacterCamp.Camp_Enemy)

@@ -34,6 +34,11 @@ public class UISportSettleAccountComponent : BaseWinPanel
         _drawCardList = _Find<UISettleDrawCardList>("DrawCardList");
         _cardInfoLabel = _Find<UILabel>("CardInfo/Label");
         _avatarPanel = _Find<UIPanel>("Avatar");
+        // The rewards sub-panel finds its own parts, as the other settlement windows' parents have them do.
+        if (SportSettleRewardsComp != null)
+        {
+            SportSettleRewardsComp.AddReference();
+        }
         Transform ok = transform.Find("OkBtn");
         _okBtn = ok != null ? ok.gameObject : null;
         if (_okBtn != null)
@@ -45,6 +50,10 @@ public class UISportSettleAccountComponent : BaseWinPanel
     public override void AddEventListener()
     {
         base.AddEventListener();
+        if (SportSettleRewardsComp != null)
+        {
+            SportSettleRewardsComp.AddEventListener();
+        }
         if (_okBtn != null)
         {
             UIEventListener.Get(_okBtn).onClick = _OkBtnOnClick;

@@ -45,6 +45,18 @@ public class cAIPlayerController : iCharacterController_Player_Basic
             : null;
     }
 
+    /// <summary>
+    /// A hero's death is no discard: the hero stays on the field with its dead object shown until it is revived or the
+    /// battle ends, as the local player and the function NPC stay.
+    /// </summary>
+    public override void DeadActionIsFinished()
+    {
+        if (mCharacterDeadActionControllerRef != null && mCharacterDeadActionControllerRef.DeadObject != null)
+        {
+            mCharacterDeadActionControllerRef.DeadObject.SetActive(true);
+        }
+    }
+
     public override void ProcessSkillExecExecutor()
     {
         base.ProcessSkillExecExecutor();

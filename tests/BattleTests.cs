@@ -20,8 +20,8 @@ public class BattleTests
 		return printed;
 	}
 
-	[Fact]
-	public void LevelBattleFromTheChapterWindowToTheResultWindow()
+	/// <summary>From the start to the level info window of the chapter's level at PLACE.</summary>
+	static void StartToLevelInfo(int place)
 	{
 		Environment.SetEnvironmentVariable("GAME_RUN", Path.Combine(Path.GetTempPath(), "game-run-" + Guid.NewGuid().ToString("N")));
 		GameData.Restart();
@@ -30,7 +30,13 @@ public class BattleTests
 			"waitfor " + CreateBtn, "wait 10", "type P_CreateRoleName/Anchors/Board/Text/Input Hero01", "tap " + CreateBtn,
 			"waitfor " + RoleName, "wait 30",
 			"tap P_UIMain/Anchors/AnchorBottomRight/TweenRoot/JiangHuBtn", "wait 30",
-			"tap P_UILevelChapter/Anchors/AnchorCenter/ChapterPanel/ChapterListContainer/1/SectionRoot/0/Icon", "wait 10");
+			"tap P_UILevelChapter/Anchors/AnchorCenter/ChapterPanel/ChapterListContainer/1/SectionRoot/" + place + "/Icon", "wait 10");
+	}
+
+	[Fact]
+	public void LevelBattleFromTheChapterWindowToTheResultWindow()
+	{
+		StartToLevelInfo(0);
 		Assert.Contains("NameLabel \"Forest Road\"", UnityPlayer.Show());
 		Play("tap P_UILevelInfo/Anchors/AnchorCenter/FightBtn", "wait 20", "tap P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn", "wait 30");
 
@@ -54,6 +60,22 @@ public class BattleTests
 		Assert.Contains("Win the battle", screen);
 		Assert.Contains("Label \"120\"", screen);
 		Assert.Contains("Label \"Next\"", screen);
+		Environment.SetEnvironmentVariable("GAME_RUN", null);
+	}
+
+	// Level 102 (opened by the player file's cleared 101) has a chief the heroes cannot beat: when both heroes are dead
+	// the level condition tells the level script, which sends the lost result; the stand-in settles it as a loss, the
+	// defeat effect plays and the settlement window opens.
+	[Fact]
+	public void LostLevelShowsTheLossWindow()
+	{
+		StartToLevelInfo(1);
+		Assert.Contains("NameLabel \"Bandit Fort\"", UnityPlayer.Show());
+		Play("tap P_UILevelInfo/Anchors/AnchorCenter/FightBtn", "wait 20", "tap P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn",
+			"waitfor P_UIEffect/Anchors/Effect_zhandoushibai 3000");
+		Assert.True(cCharacterManager.Instance.GetCharacterInAllGroup(1020101).HP > 0);
+		Assert.Equal(cGameChiefDispatcher.ChallengeSellteMode.CHALLENGE_NORMAL_FAIL, cGameChiefDispatcher.mSellteMode);
+		Play("waitfor P_UIRankSettleAccountWnd/Anchors/Rewards 300");
 		Environment.SetEnvironmentVariable("GAME_RUN", null);
 	}
 }
