@@ -145,7 +145,7 @@ public class UIBattleResultWnd : ViewController
     /// </summary>
     public bool IsShowCollectHeroWnd()
     {
-        return rewardStruct != null && rewardStruct.ShowHeroDropId != 0;
+        return rewardStruct != null && rewardStruct.BattleDropPropertyList.Exists(drop => drop.ItemKind == GameItemType.GAME_ITEM_TYPE_HERO);
     }
 
     public void SetData(BattleResultType type)
@@ -230,6 +230,11 @@ public class UIBattleResultWnd : ViewController
         if (drops != null)
         {
             rewardStruct.BattleDropPropertyList.AddRange(drops);
+            // The item panel shows the drops when the result names the drop it shows (the first one's template).
+            if (drops.Count > 0)
+            {
+                rewardStruct.ShowHeroDropId = drops[0].ItemTmplID;
+            }
         }
     }
 }

@@ -60,6 +60,8 @@ public class BattleTests
 		Assert.Contains("Win the battle", screen);
 		Assert.Contains("Label \"120\"", screen);
 		Assert.Contains("Label \"Next\"", screen);
+		// The level's drop row (two herbs) in the item grid.
+		Assert.Contains("ItemCountLabel \"2\"", screen);
 		Environment.SetEnvironmentVariable("GAME_RUN", null);
 	}
 
