@@ -20,16 +20,22 @@ public class BattleTests
 		return printed;
 	}
 
-	/// <summary>From the start to the level info window of the chapter's level at PLACE.</summary>
-	static void StartToLevelInfo(int place)
+	/// <summary>From the start to the main window.</summary>
+	static void StartToMain()
 	{
 		Environment.SetEnvironmentVariable("GAME_RUN", Path.Combine(Path.GetTempPath(), "game-run-" + Guid.NewGuid().ToString("N")));
 		GameData.Restart();
 		UnityPlayer.StartScene();
 		Play("wait 60", "tap P_ServiceNotice/Anchors/Rule/Close", "tap P_LoginWnd/Anchors/AnchorCenter/LoginWnd/StartGameButton",
 			"waitfor " + CreateBtn, "wait 10", "type P_CreateRoleName/Anchors/Board/Text/Input Hero01", "tap " + CreateBtn,
-			"waitfor " + RoleName, "wait 30",
-			"tap P_UIMain/Anchors/AnchorBottomRight/TweenRoot/JiangHuBtn", "wait 30",
+			"waitfor " + RoleName, "wait 30");
+	}
+
+	/// <summary>From the start to the level info window of the chapter's level at PLACE.</summary>
+	static void StartToLevelInfo(int place)
+	{
+		StartToMain();
+		Play("tap P_UIMain/Anchors/AnchorBottomRight/TweenRoot/JiangHuBtn", "wait 30",
 			"tap P_UILevelChapter/Anchors/AnchorCenter/ChapterPanel/ChapterListContainer/1/SectionRoot/" + place + "/Icon", "wait 10");
 	}
 
@@ -78,6 +84,28 @@ public class BattleTests
 		Assert.True(cCharacterManager.Instance.GetCharacterInAllGroup(1020101).HP > 0);
 		Assert.Equal(cGameChiefDispatcher.ChallengeSellteMode.CHALLENGE_NORMAL_FAIL, cGameChiefDispatcher.mSellteMode);
 		Play("waitfor P_UIRankSettleAccountWnd/Anchors/Rewards 300");
+		Environment.SetEnvironmentVariable("GAME_RUN", null);
+	}
+
+	// The tower, from its main-city building (its handler, as the scene's pick calls it, see LobbyTests): the challenge
+	// button asks to enter the tower fight; the stand-in enters the tower space, the level script takes the record's
+	// floor and spawns its wave, the heroes beat it, the script sends the floor's result and the stand-in answers the
+	// tower result that the result window shows.
+	[Fact]
+	public void TowerFloorFromTheTowerWindowToTheResultWindow()
+	{
+		StartToMain();
+		UIMainComponent main = GameObject.Find("P_UIMain/Anchors").GetComponent<UIMainComponent>();
+		GameObject building = new GameObject("_ShiLianBtnOnClick");
+		UIEventListener.Get(building).onClick = (UIEventListener.VoidDelegate)Delegate.CreateDelegate(typeof(UIEventListener.VoidDelegate), main, "_ShiLianBtnOnClick");
+		UICamera.Notify(building, "OnClick", null);
+		Play("wait 10", "tap P_UITowerEntranceWnd/Anchors/AnchorBottomRight/FormationContainer/FightBtn", "wait 60");
+		Assert.Equal(cGameChiefDispatcher.MainState.CHALLENGEMODESTATE, cGameChiefDispatcher.Instance.State);
+		Assert.NotNull(cCharacterManager.Instance.GetCharacterInAllGroup(186002001));
+		Assert.Contains("ProgressLabel \"Floor (2/", UnityPlayer.Show());
+		Play("waitfor P_UIBattleResultWnd 3000", "wait 200");
+		Assert.Equal(cGameChiefDispatcher.ChallengeSellteMode.CHALLENGE_TOWER_VICTORY, cGameChiefDispatcher.mSellteMode);
+		Assert.Contains("TowerTitle", UnityPlayer.Show());
 		Environment.SetEnvironmentVariable("GAME_RUN", null);
 	}
 }

@@ -55,7 +55,7 @@ public static class UnityPlayer
 	// The objects of the game's other scenes that its code finds by class (scenes are not written: their art
 	// and buildings are not here): the main city holds the avatar of the followed servant; a level scene
 	// (Level_<space>) holds its ground and its walkable ground, flat colliders on the ground and nav layers that
-	// navigation casts down on.
+	// navigation casts down on; the tower's level scene holds its floors' nav spaces (NavDataRoot/SpaceRoot/SPACE_n).
 	static readonly string[][] s_scenes = { new[] { "MainCity", "MainCityAvatarComponent" } };
 
 	static void BuildScene(string name)
@@ -67,6 +67,12 @@ public static class UnityPlayer
 				box.center = new Vector3(0f, -0.5f, 0f);
 				box.size = new Vector3(2000f, 1f, 2000f);
 			}
+		if (name == "Level_186")
+		{
+			Transform spaces = new GameObject("SpaceRoot").transform;
+			spaces.parent = new GameObject("NavDataRoot").transform;
+			for (int i = 1; i <= 3; ++i) new GameObject("SPACE_" + i).transform.parent = spaces;
+		}
 		foreach (string[] scene in s_scenes)
 			if (scene[0] == name)
 				for (int i = 1; i < scene.Length; ++i)

@@ -30,6 +30,7 @@ static class BattleAnswers
 	[Answer("OnNotifyBattleSpaceResult")]
 	static void OnNotifyBattleSpaceResult(GameSession session, Request request)
 	{
+		if (BattleTowerAnswers.Settle(session, request)) return;
 		BattleSpaceResult result = (BattleSpaceResult)request.Args[0];
 		ClearSpaceResultProperty clear = new ClearSpaceResultProperty();
 		clear.SpaceID = result.SpaceID;
