@@ -18,6 +18,13 @@ static class BattleTowerAnswers
 		session.Call(PlayerClientMethod.METHOD_20_OnEnterBattleSpace, TowerSpace, new List<SpaceNPCProperty>());
 	}
 
+	/// <summary>Going to another space (the main city, a level) leaves the tower fight.</summary>
+	[Answer("GotoSpace")]
+	static void GotoSpace(GameSession session, Request request)
+	{
+		s_climbing.Remove(session);
+	}
+
 	/// <summary>The battle result of a session in a tower fight is the floor's (OnNotifyBattleSpaceResult answers it
 	/// here then): a win keeps the floor's stars and moves the record to the next floor.</summary>
 	public static bool Settle(GameSession session, Request request)
