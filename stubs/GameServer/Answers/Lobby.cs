@@ -1,6 +1,7 @@
-// Answers of the lobby group (tower, arena and ranks, activities, JiangHu lobby, world boss, stronghold, hang-up, union): the replies
-// that these windows' code waits on, built from the request and the player's record. A list of other players
-// holds only what the record names: the player itself (this stand-in serves one player and keeps no ladder).
+// Answers of the lobby group (tower, arena and ranks, activities, JiangHu lobby, world boss, stronghold, hang-up,
+// union): the replies that these windows' code waits on, built from the request and the player's record. A list of
+// other players holds only what the record names: the player itself (this stand-in serves one player and keeps no
+// ladder).
 using System;
 using System.Collections.Generic;
 
