@@ -31,6 +31,7 @@ static class BattleAnswers
 	static void OnNotifyBattleSpaceResult(GameSession session, Request request)
 	{
 		BattleSpaceResult result = (BattleSpaceResult)request.Args[0];
+		if (BattleKindsAnswers.SettledHere(result.SpaceID)) return;
 		ClearSpaceResultProperty clear = new ClearSpaceResultProperty();
 		clear.SpaceID = result.SpaceID;
 		clear.Flag = result.IsFightWin;

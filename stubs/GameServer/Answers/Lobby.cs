@@ -15,11 +15,11 @@ static class LobbyAnswers
 		session.Call("OnResponeEnterMSpace", (uint)request.Args[0], 1u);
 	}
 
-	// The arena window's rivals: the player's own entry at its arena rank.
+	// The arena window's rivals: the player's own entry at its arena rank and the arena's other player (BattleKinds.cs).
 	[Answer("ReqArenaFightEnemyList")]
 	static void ArenaRivals(GameSession session, Request request)
 	{
-		session.Call("OnResponePlayerArenaFightList", new List<ArenaRankProperty> { Self(session) });
+		session.Call("OnResponePlayerArenaFightList", new List<ArenaRankProperty> { Self(session), BattleKindsAnswers.RivalRow() });
 	}
 
 	// The arena rank list of the rank window.

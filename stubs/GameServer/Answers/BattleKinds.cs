@@ -1,0 +1,113 @@
+// Answers of the other battle kinds (arena, world boss, trial and the activity spaces): entering their spaces and
+// settling their results with the messages the client's code reads. The arena's other player is the record of
+// www/rival.txt (in the player file's format); the spaces and their NPCs are the shared data rows, as for the levels.
+using System;
+using System.Collections.Generic;
+using System.IO;
+
+static class BattleKindsAnswers
+{
+	public const ulong RivalId = 3000001;
+	const int ArenaDefence = 213;   // the arena defence line-up (SpaceServantStruct 213), as in the player file
+
+	static PlayerRecord s_rival;
+
+	/// <summary>The arena's other player: the record of www/rival.txt.</summary>
+	public static PlayerRecord Rival
+	{
+		get
+		{
+			if (s_rival == null)
+			{
+				s_rival = new PlayerRecord();
+				s_rival.ApplyFile(Path.Combine(AppContext.BaseDirectory, "www", "rival.txt"));
+			}
+			return s_rival;
+		}
+	}
+
+	/// <summary>The rival's row of the arena list: its rank, power and the three places of its defence line-up.</summary>
+	public static ArenaRankProperty RivalRow()
+	{
+		PlayerReceiveProperty p = Rival.Property;
+		ArenaRankProperty row = new ArenaRankProperty {
+			ArenaRank = p.ArenaRank.Value, FightPower = (int)p.FightPower.Value, PlayerID = RivalId, PlayerLevel = p.Level.Value,
+			PlayerName = p.RoleName.Value, ServantTemplateID = p.FollowServantId.Value };
+		List<ServantInPlayerProperty> team = RivalTeam();
+		for (int i = 0; i < team.Count && i < ArenaDefencePropertyList.Count; ++i)
+		{
+			ArenaDefenceProperty place = row.DefenceList[i];
+			place.ID = (uint)team[i].ID; place.TemplateID = team[i].TemplateID; place.Level = team[i].HeroLevel;
+			place.Rank = team[i].HeroRank; place.Star = team[i].HeroStar; place.FightPower = (uint)team[i].FightPower;
+		}
+		return row;
+	}
+
+	/// <summary>The servants of the rival's arena defence line-up, as the record holds them.</summary>
+	static List<ServantInPlayerProperty> RivalTeam()
+	{
+		List<ServantInPlayerProperty> team = new List<ServantInPlayerProperty>();
+		ReceiveDataSpaceServantProperty defence;
+		if (!Rival.Property.SpaceServantPropertyList.TryGetValue(new ViStreamUInt32(ArenaDefence), out defence)) return team;
+		for (int i = 0; i < ReceiveDataServantList.Count; ++i)
+			foreach (var servant in Rival.Property.ServantInPlayerPropertyList.Array)
+				if (defence.Servants[i].Value != 0 && servant.Property.TemplateID.Value == defence.Servants[i].Value)
+				{
+					Made(servant.Property);
+					team.Add(servant.Property);
+				}
+		return team;
+	}
+
+	/// <summary>Makes the fields of a record node that no row has set (a node makes them when they are first listed).</summary>
+	static void Made(ViReceiveDataNode node)
+	{
+		foreach (ViReceiveDataNode child in PlayerRecord.Children(node)) Made(child);
+	}
+
+	/// <summary>The kind of the space the result names (SpaceStruct.FightSpaceType), 0 for none.</summary>
+	static int Kind(uint spaceId)
+	{
+		SpaceStruct space = ViSealedDB<SpaceStruct>.GetData((int)spaceId);
+		return space == null ? 0 : (int)space.FightSpaceType.Value;
+	}
+
+	/// <summary>Whether a battle result of this space is settled here rather than as a level's.</summary>
+	public static bool SettledHere(uint spaceId)
+	{
+		return Kind(spaceId) == (int)SpaceType.ARENA_SPACE;
+	}
+
+	// The arena challenge: the rival's defence line-up enters the arena space against the player's.
+	[Answer("ReqArenaBattle")]
+	static void ArenaBattle(GameSession session, Request request)
+	{
+		if ((ulong)request.Args[0] != RivalId) return;
+		session.Call(PlayerClientMethod.METHOD_19_OnEnterArenaSpace, (uint)ConstValue.ArenaSpaceID.Value, RivalTeam(), new FriendSkillList());
+	}
+
+	// The arena result the client sent: a win over a better-ranked rival takes its rank (Ret 1, the ranks change
+	// places), a win over a lower one keeps the player's (Ret 0), a loss keeps it (Ret 2). The result window's two rows
+	// are the player and the rival at their ranks after the fight.
+	[Answer("OnNotifyBattleSpaceResult")]
+	static void ArenaResult(GameSession session, Request request)
+	{
+		BattleSpaceResult result = (BattleSpaceResult)request.Args[0];
+		if (Kind(result.SpaceID) != (int)SpaceType.ARENA_SPACE) return;
+		PlayerReceiveProperty p = session.Record.Property, r = Rival.Property;
+		int from = p.ArenaRank.Value, rivalRank = r.ArenaRank.Value;
+		bool win = result.IsFightWin == 1, exchange = win && rivalRank < from;
+		ArenaBattleResultProperty ret = new ArenaBattleResultProperty {
+			Ret = !win ? 2 : exchange ? 1 : 0, FromRank = from, ToRank = exchange ? rivalRank : from, FromBestRank = p.ArenaBestRank.Value };
+		ret.ArenaExtraMessgeList.Add(new ArenaExtraMessge {
+			ArenaRank = ret.ToRank, PlayerLevel = p.Level.Value, RoleName = p.RoleName.Value, TemplateID = p.FollowServantId.Value });
+		ret.ArenaExtraMessgeList.Add(new ArenaExtraMessge {
+			ArenaRank = exchange ? from : rivalRank, PlayerLevel = r.Level.Value, RoleName = r.RoleName.Value, TemplateID = r.FollowServantId.Value });
+		if (exchange)
+		{
+			session.Set("ArenaRank " + rivalRank);
+			if (rivalRank < ret.FromBestRank) session.Set("ArenaBestRank " + rivalRank);
+		}
+		session.Call(PlayerClientMethod.METHOD_31_OnArenaBattleResult, ret);
+	}
+}

@@ -1,0 +1,67 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The other battle kinds from the start (a guest login, a named role, the main window), each through its window, the
+// stand-in's entry answer, the fight of the game's own AI and FSMs, the result the client sends and the stand-in's
+// answer that the client's result window reads.
+public class BattleKindsTests : IDisposable
+{
+	const string Main = "P_UIMain/Anchors/";
+	const string CreateBtn = "P_CreateRoleName/Anchors/Board/Buttons/CreateBtn";
+	const string RoleName = Main + "AnchorTopLeft/TweenRoot/RoleInfoContainer/RoleNameLabel";
+
+	public BattleKindsTests() { GameData.Restart(); }
+	public void Dispose() { GameData.Restart(); Environment.SetEnvironmentVariable("GAME_RUN", null); }
+
+	static void StartGame()
+	{
+		Environment.SetEnvironmentVariable("GAME_RUN", Path.Combine(Path.GetTempPath(), "game-run-" + Guid.NewGuid().ToString("N")));
+		GameData.Use();
+		UnityPlayer.StartScene();
+		Play("wait 60", "tap P_ServiceNotice/Anchors/Rule/Close", "tap P_LoginWnd/Anchors/AnchorCenter/LoginWnd/StartGameButton");
+		for (int frame = 0; frame < 900 && GameObject.Find(CreateBtn) == null && GameObject.Find(RoleName) == null; frame++) EngineLoop.Step();
+		if (GameObject.Find(CreateBtn) != null) Play("wait 10", "type P_CreateRoleName/Anchors/Board/Text/Input Hero01", "tap " + CreateBtn);
+		Play("waitfor " + RoleName, "wait 30");
+	}
+
+	static string Play(params string[] steps)
+	{
+		string printed = "";
+		foreach (string step in steps) printed += UnityPlayer.Perform(step);
+		return printed;
+	}
+
+	/// <summary>A tap on a main-city building: the building's handler of the main window, as its pick calls it.</summary>
+	static void Building(string handler)
+	{
+		UIMainComponent main = GameObject.Find(Main.TrimEnd('/')).GetComponent<UIMainComponent>();
+		GameObject building = new GameObject(handler);
+		UIEventListener.Get(building).onClick = (UIEventListener.VoidDelegate)Delegate.CreateDelegate(typeof(UIEventListener.VoidDelegate), main, handler);
+		UICamera.Notify(building, "OnClick", null);
+		Play("wait 10");
+	}
+
+	// The arena: the rival of the stand-in's list (www/rival.txt) is challenged from its row, the formation's fight asks
+	// the stand-in, whose answer enters the arena with the rival's defence line-up; the heroes fight it through their AI
+	// and skills, the arena's FSM sends the result when the rival's group has fallen, and the stand-in's answer opens the
+	// arena result window with both players at their ranks.
+	[Fact]
+	public void ArenaChallengeFightsTheRivalToTheResultWindow()
+	{
+		StartGame();
+		Building("_JingJiChangBtnOnClick");
+		Play("waitfor P_UISport/Anchors/dragPanel/gc/Template1/ChallengeButton", "wait 5");
+		Assert.Contains("PlayerNameLabel \"Rival\"", UnityPlayer.Show());
+		Play("tap P_UISport/Anchors/dragPanel/gc/Template1/ChallengeButton", "waitfor P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn",
+			"tap P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn", "wait 30");
+		Assert.Equal(cGameChiefDispatcher.MainState.CHALLENGEMODESTATE, cGameChiefDispatcher.Instance.State);
+		Assert.NotNull(cCharacterManager.Instance.GetCharacterInAllGroup(1600001));
+		for (int frames = 0; frames < 1800 && cGameChiefDispatcher.Instance.State != cGameChiefDispatcher.MainState.CHALLENGESETTLESTATE; frames += 30) Play("wait 30");
+		string result = UnityPlayer.Show();
+		Assert.Contains("P_UIArenaBestRankView", result);
+		Assert.Contains("NameLabel \"Rival\"", result);
+		Assert.Contains("Label \"Rank 121\"", result);
+	}
+}
