@@ -100,8 +100,10 @@ public static class ConstValue
     public static readonly Misc VALUE_TransferNPCID = new Misc(48);
     public static readonly Item<int> HeroInheritCost = new Item<int>(49);
     public static readonly Misc CDMoney = new Misc(50);
-    public static readonly Item<int> WorldBossBeginTime = new Item<int>(51);
-    public static readonly Item<int> WorldBossEndTime = new Item<int>(52);
+    // The world boss's daily opening, in hundredths of a second of the server's day (its readers compare them, over
+    // 100, with ServerTime % 8640000 / 100): open the whole day.
+    public static readonly Item<int> WorldBossBeginTime = new Item<int>(0);
+    public static readonly Item<int> WorldBossEndTime = new Item<int>(8640000);
     public const float FightPowerTipsTheRatio = 53;
     public static readonly Item<int> WuDaoWinRewardMin = new Item<int>(54);
     public static readonly Item<int> FactionCreateCost = new Item<int>(55);

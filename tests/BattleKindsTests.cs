@@ -64,4 +64,27 @@ public class BattleKindsTests : IDisposable
 		Assert.Contains("NameLabel \"Rival\"", result);
 		Assert.Contains("Label \"Rank 121\"", result);
 	}
+
+	// The world boss: its opening hours (ConstValue, the whole day) let the JiangHu lobby's button walk the player to the
+	// world boss NPC, whose talk asks for the boss (ReqWorldBossData) and opens the window with the stand-in's boss; its
+	// fight (ReqPkWorldBoss) loads the boss's space, the heroes and the boss fight, and the damage the client sends comes
+	// back in the result window.
+	[Fact]
+	public void WorldBossFromTheLobbyButtonToItsResult()
+	{
+		StartGame();
+		const string Boss = "P_UIWorldBossWnd/Anchors/PanelContent/";
+		Play("tap " + Main + "AnchorBottomRight/TweenRoot/JiangHuLobbyBtn", "waitfor P_UIJiangHuLobbyMainWnd/Anchors/AnchorBottomRight/TweenRoot/MainBtnGrid/WorldBossBtn",
+			"tap P_UIJiangHuLobbyMainWnd/Anchors/AnchorBottomRight/TweenRoot/MainBtnGrid/WorldBossBtn", "waitfor " + Boss + "AnchorRight/TweenPos/BeginBtn", "wait 30");
+		Assert.Contains("bossNameLabel \"Mountain King\"", UnityPlayer.Show());
+		Play("tap " + Boss + "AnchorRight/TweenPos/BeginBtn", "waitfor P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn",
+			"tap P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn", "wait 30");
+		Assert.Equal(cGameChiefDispatcher.MainState.CHALLENGEMODESTATE, cGameChiefDispatcher.Instance.State);
+		Assert.NotNull(cCharacterManager.Instance.GetCharacterInAllGroup(105010001));
+		for (int frames = 0; frames < 1800 && cGameChiefDispatcher.Instance.State != cGameChiefDispatcher.MainState.CHALLENGESETTLESTATE; frames += 30) Play("wait 30");
+		string result = UnityPlayer.Show();
+		Assert.Contains("P_UIBattleResultWnd", result);
+		// The damage the fight dealt, as the client sent it and the stand-in's answer returned it.
+		Assert.Matches("HurtNumLabel \"[1-9][0-9]*\"", result);
+	}
 }

@@ -110,4 +110,43 @@ static class BattleKindsAnswers
 		}
 		session.Call(PlayerClientMethod.METHOD_31_OnArenaBattleResult, ret);
 	}
+
+	// ---- the world boss: the boss of its space's birth trigger (SpaceStruct 10501, the space the world boss window's
+	// fight names), at its full HP (MonsterBasic); the fight's result is answered with the damage the client sent.
+	const uint WorldBossSpace = 10501;
+
+	static MonsterBasic WorldBoss()
+	{
+		foreach (TriggerObjectStruct trigger in ViSealedDB<TriggerObjectStruct>.Datas)
+			if (trigger.Type == 1 && trigger.ID / 10000 == WorldBossSpace)
+				return ViSealedDB<MonsterBasic>.GetData(trigger.MonsterID);
+		return null;
+	}
+
+	// The world boss window's data: the boss, its name, level and HP; no wait before the next fight.
+	[Answer("ReqWorldBossData")]
+	static void WorldBossData(GameSession session, Request request)
+	{
+		MonsterBasic boss = WorldBoss();
+		if (boss == null) return;
+		session.Call("OnResWorldBossData", (uint)boss.ID, boss.Name, (uint)boss.Level, (ulong)boss.HP, 0u);
+	}
+
+	// The fight asked from the formation: the boss at its full HP (the client loads the boss's space).
+	[Answer("ReqPkWorldBoss")]
+	static void PkWorldBoss(GameSession session, Request request)
+	{
+		MonsterBasic boss = WorldBoss();
+		if (boss == null) return;
+		session.Call("OnResPkWorldBoss", (uint)request.Args[0], (ulong)boss.HP);
+	}
+
+	// The fight's result: the damage the client sent is the player's exploit, and the record's boss-damage best.
+	[Answer("ReqPkWorldBossResult")]
+	static void PkWorldBossResult(GameSession session, Request request)
+	{
+		int damage = (int)request.Args[1];
+		if (damage > session.Record.Property.TodayBossDamageMax.Value) session.Set("TodayBossDamageMax " + damage);
+		session.Call("OnResPkWorldBossResult", (uint)request.Args[0], damage, (uint)Math.Max(damage, 0), (uint)session.Record.Property.BattleValue.Value);
+	}
 }
