@@ -1,10 +1,12 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
 /// Panel of the discount store activity window, with three tabs: time-limited discounts
 /// ("Tabs/Tab0"), recharge favours ("Tabs/Tab1") and general welfare ("Tabs/Tab2"). Each tab has a
 /// "RedDot" child that follows the window's checks; the panel listens to the player's shop data
-/// to keep them right.
+/// to keep them right. The discount tab lists the player's offers (RechargeShopItemList) in DiscountPanel's rows
+/// (DiscountStoreItem), each with its index in the list, which buys it.
 /// </summary>
 public class UIDiscountStoreActivityWndComponent : BaseWinPanel
 {
@@ -26,6 +28,9 @@ public class UIDiscountStoreActivityWndComponent : BaseWinPanel
         public int rewardId;
     }
 
+    public UIDragPanelOptimise DiscountPanel;
+    private List<TimeLimitDiscountItem> _discountItems = new List<TimeLimitDiscountItem>();
+
     private ViCallback<ViStreamUInt16, ReceiveDataMarketShopItemProperty> _itemListCallback = new ViCallback<ViStreamUInt16, ReceiveDataMarketShopItemProperty>();
     private ViCallback<ViStreamUInt32, ReceiveDataInt8Property> _rewardListCallback = new ViCallback<ViStreamUInt32, ReceiveDataInt8Property>();
     private ViAsynCallback<ViReceiveDataNode, object> _nowShopIDCallback = new ViAsynCallback<ViReceiveDataNode, object>();
@@ -37,6 +42,24 @@ public class UIDiscountStoreActivityWndComponent : BaseWinPanel
         RechargeShopRewardListBindEventListener();
         NowRechargeShopIDBindEventListener();
         RefreshTabsRedDot();
+        RefreshDiscountItems();
+    }
+
+    public void RefreshDiscountItems()
+    {
+        _discountItems.Clear();
+        foreach (var pair in Player.LocalPlayer.Property.RechargeShopItemList.Array)
+        {
+            _discountItems.Add(new TimeLimitDiscountItem { theIndex = pair.Key.Value, theProperty = (MarketShopItemProperty)pair.Value.Property });
+        }
+        DiscountPanel.Begin(_discountItems, _OnDiscountItemRefresh);
+    }
+
+    private void _OnDiscountItemRefresh(UIDragPanelOptimise dragPanel, int index, GameObject go, object dataElement)
+    {
+        DiscountStoreItem item = go.GetComponent<DiscountStoreItem>();
+        item.InitDragPanel(dragPanel);
+        item.RefreshData((TimeLimitDiscountItem)dataElement);
     }
 
     public override void RemoveEventListener()
@@ -76,6 +99,7 @@ public class UIDiscountStoreActivityWndComponent : BaseWinPanel
     private void _OnItemListChanged(uint eventID, ViStreamUInt16 key, ReceiveDataMarketShopItemProperty node)
     {
         RefreshTabsRedDot();
+        RefreshDiscountItems();
     }
 
     private void _OnRewardListChanged(uint eventID, ViStreamUInt32 key, ReceiveDataInt8Property node)

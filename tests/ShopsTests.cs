@@ -17,18 +17,24 @@ public class ShopsTests
 
 	// The activity button asks for the opening-rank data, whose answer opens the welfare window; its single-charge tab
 	// asks for the activity's config and lists it with the player's record (SingleChargeRewardList): charge 32 has a
-	// claim waiting, charge 33 none; a claim reaches the server. Back, VIP, top up: the recharge window lists the
+	// claim waiting, charge 33 none; a claim reaches the server. The VIP gifts tab (the second tab) shows the daily
+	// pack of the player's VIP level and the next level's with what is still to top up; its claim shows the
+	// reward once the record has it. Back, VIP, top up: the recharge window lists the
 	// charges of the player's record, and the lifetime card, already bought, shows the code's notice, not a charge.
 	[Fact]
 	public void WelfareShowsTheSingleChargeRecordAndRechargeListsTheCharges()
 	{
+		const string Welfare = "P_UIActivityWelfareWnd/Anchors/AnchorCenter/";
 		string printed = Play("wait 100", "tap " + Main + "ActivityBtn", "waitfor " + Rows + "Template1/i_btnRecharge", "show", "tap " + Rows + "Template0/i_btnGetReward", "wait 30",
+			"tap " + Welfare + "PagePanel/Grid/TabItem(Clone)#1", "wait 10", "show", "tap " + Welfare + "Activity/Activity_VIPReward/Container_Daily/Panel_Daily/gc/Template0/btnCollect", "wait 20", "show",
 			"tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 10", "tap P_UIMain/Anchors/AnchorTopLeft/TweenRoot/VipContainer", "wait 10",
 			"tap P_UIVIPWnd/Anchors/AnchorCenter/Btn_TopUp", "wait 10", "show", "tap " + Charges + "Template0", "wait 5", "show");
 		Assert.Contains("i_labTitle \"Charge 60 ingots once\"", printed);
 		Assert.Contains("i_labProgress \"Claimable 1, still open 1\"", printed);
 		Assert.Contains("i_labProgress \"Claimable 0, still open 1\"", printed);
 		Assert.Contains("PlayerRequestSingleChargeReward(282) sID=32", printed);
+		Assert.Contains("labelNextLevelTip \"Top up 20 more ingots to unlock\"", printed);
+		Assert.Contains("ItemNameLabel \"[ffffff]Gold[-]\"", printed);
 		Assert.Contains("_nameLabel \"60 ingots\"", printed);
 		Assert.Contains("_desLabel \"60 ingots and 60 more the first time\"", printed);
 		Assert.Contains("Content \"[FFFFFF]The lifetime card is already bought.[-]\"", printed);
@@ -90,5 +96,28 @@ public class ShopsTests
 		Assert.Contains("TipLabel \"Exchanged 0/5\"", printed);
 		Assert.Contains("PlayerRequestCompensateReward(191)", printed);
 		Assert.Contains("PlayerRequestRechargeFestivalExchange(198) rid=1 count=1", printed);
+	}
+
+	// The discount store's button shows while the stand-in's store period runs: its window lists the player's offers
+	// (price, discount); the dear one gets the code's notice and a buy reaches the server. The level gift's button
+	// shows once the stand-in's gift config meets the player's record: its window has the level's tab. The online
+	// gift counts from the role's first entry: its button opens the window with the reward, not a claim.
+	[Fact]
+	public void DiscountStoreLevelGiftAndOnlineGiftFromTheMainButtons()
+	{
+		const string Grid2 = "P_UIMain/Anchors/AnchorTopRight/TweenRoot/Grid2/";
+		const string Offers = "P_UIDiscountStoreActivityWnd/Anchors/DiscountPanel/gc/";
+		string printed = Play("waitfor " + Grid2 + "ActivityDiscountStoreBtn 100", "tap " + Grid2 + "ActivityDiscountStoreBtn", "wait 10", "show",
+			"tap " + Offers + "Template1/BuyBtn", "wait 5", "show", "tap " + Offers + "Template0/BuyBtn", "wait 10",
+			"tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 10", "tap " + Grid2 + "TimeLimitRechargeBtn", "wait 20", "show",
+			"tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 10", "tap " + Main + "OnLineRewardBtn", "wait 10", "show");
+		Assert.Contains("DiscountLb \"5% off\"", printed);
+		Assert.Contains("newCostLb \"8000\"", printed);
+		Assert.Contains("Content \"[FFFFFF]Not enough diamonds[-]\"", printed);
+		Assert.Contains("BuyRechargeShopItem(132) itemModelID=0", printed);
+		Assert.Contains("labelName \"Level 10 gift\"", printed);
+		Assert.Contains("P_OnlineRewardWnd", printed);
+		Assert.Contains("ItemCountLabel \"1000\"", printed);
+		Assert.DoesNotContain("PlayerRequestReceiveOnlineReward", printed);
 	}
 }

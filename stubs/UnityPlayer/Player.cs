@@ -1,6 +1,7 @@
 // Stand-in for the Unity player (the host program): it sets up the first scene, runs the engine
 // stand-in's frames, and plays an input script, one step a line:
-//   tap PATH          a click on the object at PATH (through NGUI's UICamera.Notify)
+//   tap PATH          a click on the object at PATH (through NGUI's UICamera.Notify); in a PATH, NAME#N is the
+//                     N-th (from 0) active child named NAME (same-named clones)
 //   type PATH TEXT    sets the text of the UIInput at PATH and submits it
 //   wait N            runs N frames
 //   waitfor PATH [N]  runs frames until the object at PATH is active (at most N frames, default 900), else fails
@@ -84,7 +85,7 @@ public static class UnityPlayer
 				for (int i = words.Length > 1 ? int.Parse(words[1]) : 1; i > 0 && !EngineLoop.QuitRequested; --i) EngineLoop.Step();
 				return "";
 			case "waitfor":
-				for (int i = words.Length > 2 ? int.Parse(words[2]) : 900; GameObject.Find(words[1]) == null; --i)
+				for (int i = words.Length > 2 ? int.Parse(words[2]) : 900; Find(words[1]) == null; --i)
 				{
 					if (i <= 0 || EngineLoop.QuitRequested) throw new ArgumentException("not active in time: " + words[1]);
 					EngineLoop.Step();
@@ -108,9 +109,25 @@ public static class UnityPlayer
 
 	static GameObject Require(string[] words)
 	{
-		GameObject go = words.Length > 1 ? GameObject.Find(words[1]) : null;
+		GameObject go = words.Length > 1 ? Find(words[1]) : null;
 		if (go == null) throw new ArgumentException("no active object at " + (words.Length > 1 ? words[1] : "(no path)"));
 		return go;
+	}
+
+	static GameObject Find(string path)
+	{
+		int hash = path.LastIndexOf('#'), slash = path.LastIndexOf('/', hash < 0 ? 0 : hash);
+		if (hash < 0 || slash < 0) return GameObject.Find(path);
+		int end = path.IndexOf('/', hash), n = int.Parse(end < 0 ? path.Substring(hash + 1) : path.Substring(hash + 1, end - hash - 1));
+		GameObject parent = Find(path.Substring(0, slash));
+		if (parent != null)
+			foreach (Transform c in parent.transform)
+				if (c.name == path.Substring(slash + 1, hash - slash - 1) && c.gameObject.activeInHierarchy && n-- == 0)
+				{
+					Transform t = end < 0 ? c : c.Find(path.Substring(end + 1));
+					return t != null && t.gameObject.activeInHierarchy ? t.gameObject : null;
+				}
+		return null;
 	}
 
 	/// <summary>The active objects under each UI root, indented by depth, with each label's text.</summary>

@@ -1,7 +1,8 @@
 // Answers of the shops group (tasks, sign-in, activities, recharge, draw cards, stores): the messages that these
 // windows' code waits for, built from the request, the player file and the server's activity config
 // (www/activities.json: the activities it runs, by action type, the daily recharge, the festivals and the cornucopia, as the game's own *Property classes).
-// Claims, buys and draws are only logged: what they would change is the server's rule, which is not kept here.
+// Claims, buys and draws are logged; what they would change is the server's rule, which is not kept here, except
+// where the client's code waits for that change of the record before it goes on (the online reward and the VIP daily pack).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -42,6 +43,8 @@ static class ShopsAnswers
 		JsonElement config;
 		if (action.TryGetProperty("SingleCharge", out config))
 			session.Call("OnResponeSingleChargeRewardConfig", (byte)1, type, timeStamp, header, config.Deserialize<List<SingleChargeRewardProperty>>(Json));
+		if (action.TryGetProperty("LevelLimitChargeGift", out config))
+			session.Call("OnResponeLevelLimitChargeGiftConfig", (byte)1, type, timeStamp, config.Deserialize<List<LevelLimitChargeGiftDataProperty>>(Json));
 	}
 
 	// The daily recharge button (and its window) waits for the activity and its levels.
@@ -106,6 +109,49 @@ static class ShopsAnswers
 			list.Add(festival);
 		}
 		session.Call("OnResponePlayerRechargeFestivalData", list);
+	}
+
+	// The discount store's button shows while a period of the store runs; its window asks for the purchases on the
+	// server so far (the general welfare tab's steps).
+	[Answer("PlayerRequestRechargeShopData")]
+	static void RechargeShopData(GameSession session, Request request)
+	{
+		JsonElement shop;
+		if (Activities().TryGetProperty("RechargeShop", out shop))
+			session.Call("OnResponePlayerRechargeShopData", shop.GetProperty("Periods").Deserialize<List<RechargeShopProperty>>(Json));
+	}
+
+	[Answer("PlayerRequestTotalRechargeBuyCount")]
+	static void TotalRechargeBuyCount(GameSession session, Request request)
+	{
+		JsonElement shop;
+		if (Activities().TryGetProperty("RechargeShop", out shop))
+			session.Call("PlayerResponeTotalRechargeBuyCount", shop.GetProperty("TotalBuyCount").GetInt32());
+	}
+
+	// The online reward counts the player's time online from LastOnLineRewardTime (OnlineRewardWnd and the main
+	// button compare it with the server's clock): a role that has none came online at its first entry.
+	[Answer(GameSession.EnterName)]
+	static void OnlineSince(GameSession session, Request request)
+	{
+		if (session.Record.Get("LastOnLineRewardTime") == "0") session.Set("LastOnLineRewardTime " + GameSession.ServerTime());
+	}
+
+	// The claim's answer is the record's next online reward, counted from now (the main button listens to NowOnlineID).
+	[Answer("PlayerRequestReceiveOnlineReward")]
+	static void ReceiveOnlineReward(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		session.Set("NowOnlineID " + (ulong.Parse(session.Record.Get("NowOnlineID")) + 1));
+		session.Set("LastOnLineRewardTime " + GameSession.ServerTime());
+	}
+
+	// The VIP daily pack's claim waits for the record's VipDailyReceived to turn to collected (1), then shows the reward.
+	[Answer("PlayerRequestReceiveVipDailyReward")]
+	static void ReceiveVipDailyReward(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		session.Set("VipDailyReceived 1");
 	}
 
 	static readonly JsonSerializerOptions Json = new JsonSerializerOptions { IncludeFields = true };
