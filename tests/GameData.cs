@@ -112,7 +112,27 @@ static class GameData
 	/// steps; returns what the steps and the game server printed. The statics are put back before and after.
 	public static string PlayFromMainCity(params string[] steps)
 	{
-		Environment.SetEnvironmentVariable("GAME_RUN", Path.Combine(Path.GetTempPath(), "game-run-" + Guid.NewGuid().ToString("N")));
+		LastRun = Path.Combine(Path.GetTempPath(), "game-run-" + Guid.NewGuid().ToString("N"));
+		return Play(LastRun, new[] { "wait 60", "tap P_ServiceNotice/Anchors/Rule/Close", "tap P_LoginWnd/Anchors/AnchorCenter/LoginWnd/StartGameButton",
+			"waitfor P_CreateRoleName/Anchors/Board/Buttons/CreateBtn", "wait 10", "type P_CreateRoleName/Anchors/Board/Text/Input Hero01",
+			"tap P_CreateRoleName/Anchors/Board/Buttons/CreateBtn", "waitfor P_UIMain/Anchors/AnchorTopLeft/TweenRoot/RoleInfoContainer/RoleNameLabel", "wait 30" }, steps);
+	}
+
+	/// The run folder of the last PlayFromMainCity (server/role-T1.txt holds rows of its role's record).
+	public static string LastRun;
+
+	/// Starts the game again on the last PlayFromMainCity's run folder: the stored guest binds later and enters the
+	/// main city; plays the steps as PlayFromMainCity does.
+	public static string PlayAgain(params string[] steps)
+	{
+		const string Bind = "P_LoginWnd/Anchors/AnchorCenter/LoginWnd/BindGuestTip/btn_Delay";
+		return Play(LastRun, new[] { "wait 60", "tap P_ServiceNotice/Anchors/Rule/Close", "tap P_LoginWnd/Anchors/AnchorCenter/LoginWnd/StartGameButton",
+			"waitfor " + Bind, "tap " + Bind, "waitfor P_UIMain/Anchors/AnchorTopLeft/TweenRoot/RoleInfoContainer/RoleNameLabel", "wait 30" }, steps);
+	}
+
+	static string Play(string run, string[] start, string[] steps)
+	{
+		Environment.SetEnvironmentVariable("GAME_RUN", run);
 		Restart();
 		UnityPlayer.StartScene();
 		TextWriter console = Console.Out;
@@ -120,10 +140,7 @@ static class GameData
 		Console.SetOut(printed);
 		try
 		{
-			foreach (string step in new[] { "wait 60", "tap P_ServiceNotice/Anchors/Rule/Close", "tap P_LoginWnd/Anchors/AnchorCenter/LoginWnd/StartGameButton",
-				"waitfor P_CreateRoleName/Anchors/Board/Buttons/CreateBtn", "wait 10", "type P_CreateRoleName/Anchors/Board/Text/Input Hero01",
-				"tap P_CreateRoleName/Anchors/Board/Buttons/CreateBtn", "waitfor P_UIMain/Anchors/AnchorTopLeft/TweenRoot/RoleInfoContainer/RoleNameLabel", "wait 30" })
-				UnityPlayer.Perform(step);
+			foreach (string step in start) UnityPlayer.Perform(step);
 			printed.GetStringBuilder().Clear();
 			foreach (string step in steps) printed.Write(UnityPlayer.Perform(step));
 		}

@@ -120,4 +120,21 @@ public class ShopsTests
 		Assert.Contains("ItemCountLabel \"1000\"", printed);
 		Assert.DoesNotContain("PlayerRequestReceiveOnlineReward", printed);
 	}
+
+	// The lucky wheel opens at level 15 (LevelLimit row 36), above the player file's 12: the role's own file in the run
+	// folder (applied after the player file) raises it, and the stored guest logs in again past the bind tip. The
+	// wheel's button shows with the stand-in's config; its window shows the config's prices and spend tiers, and a spin
+	// without turns opens the buy panel for the missing turn.
+	[Fact]
+	public void LuckyWheelAtLevel15ShowsItsConfigAndASpinWithoutTurnsOffersToBuy()
+	{
+		const string Wheel = "P_UIActivityTurntableWnd/Anchors/";
+		Play("wait 1");
+		File.AppendAllText(Path.Combine(GameData.LastRun, "server", "role-T1.txt"), "Level 15\n");
+		string printed = GameData.PlayAgain("waitfor P_UIMain/Anchors/AnchorTopRight/TweenRoot/Grid2/TurntableBtn 100", "tap P_UIMain/Anchors/AnchorTopRight/TweenRoot/Grid2/TurntableBtn",
+			"wait 20", "show", "tap " + Wheel + "Turntable1BtnObj", "wait 10", "show");
+		Assert.Contains("TodayCostCashType2TimesLb \"Spins: +5\"", printed);
+		Assert.Contains("UnitPriceLb \"20\"", printed);
+		Assert.Contains("BuyTimesLb \"1\"", printed);
+	}
 }

@@ -43,6 +43,8 @@ static class ShopsAnswers
 		JsonElement config;
 		if (action.TryGetProperty("SingleCharge", out config))
 			session.Call("OnResponeSingleChargeRewardConfig", (byte)1, type, timeStamp, header, config.Deserialize<List<SingleChargeRewardProperty>>(Json));
+		if (action.TryGetProperty("Turntable", out config))
+			session.Call("OnResponeTurnableConfig", (byte)1, type, timeStamp, config.Deserialize<TurntableDataProperty>(Json));
 		if (action.TryGetProperty("LevelLimitChargeGift", out config))
 			session.Call("OnResponeLevelLimitChargeGiftConfig", (byte)1, type, timeStamp, config.Deserialize<List<LevelLimitChargeGiftDataProperty>>(Json));
 	}
