@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Panel of the month sign-in window. Its back button calls the close callback the opener set,
-/// or goes back through the controller when none is set.
+/// or goes back to the window that opened it (its parent closes it) when none is set.
 /// </summary>
 public class UIMonthSignInWndComponent : BaseWinPanel
 {
@@ -31,7 +31,7 @@ public class UIMonthSignInWndComponent : BaseWinPanel
         }
         else if (_controller != null)
         {
-            _controller.Back();
+            _controller.GetParent().Back();
         }
     }
 }
