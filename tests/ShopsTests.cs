@@ -98,7 +98,7 @@ public class ShopsTests
 		Assert.Contains("PlayerRequestRechargeFestivalExchange(198) rid=1 count=1", printed);
 	}
 
-	// The month sign-in's back returns to the main window. The discount store's button shows while the stand-in's store period runs: its window lists the player's offers
+	// The month sign-in's back and the seven-day sign-in's bottom bar back return to the main window. The discount store's button shows while the stand-in's store period runs: its window lists the player's offers
 	// (price, discount); the dear one gets the code's notice and a buy reaches the server. The level gift's button
 	// shows once the stand-in's gift config meets the player's record: its window has the level's tab. The online
 	// gift counts from the role's first entry: its button opens the window with the reward, not a claim.
@@ -108,6 +108,7 @@ public class ShopsTests
 		const string Grid2 = "P_UIMain/Anchors/AnchorTopRight/TweenRoot/Grid2/";
 		const string Offers = "P_UIDiscountStoreActivityWnd/Anchors/DiscountPanel/gc/";
 		string printed = Play("tap " + Main + "QianDaoBtn", "wait 10", "tap P_UIMonthSigninWnd/Anchors/BackBtn", "wait 10",
+			"tap P_UIMain/Anchors/AnchorTopLeft/TweenRoot/BtnGrid/HuoDongBtn", "wait 10", "tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 10",
 			"waitfor " + Grid2 + "ActivityDiscountStoreBtn 100", "tap " + Grid2 + "ActivityDiscountStoreBtn", "wait 10", "show",
 			"tap " + Offers + "Template1/BuyBtn", "wait 5", "show", "tap " + Offers + "Template0/BuyBtn", "wait 10",
 			"tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 10", "tap " + Grid2 + "TimeLimitRechargeBtn", "wait 20", "show",
