@@ -125,7 +125,8 @@ public class ShopsTests
 
 	// The lucky wheel opens at level 15 (LevelLimit row 36), above the player file's 12: the role's own file in the run
 	// folder (applied after the player file) raises it, and the stored guest logs in again past the bind tip. The
-	// wheel's button shows with the stand-in's config; its window shows the config's prices and spend tiers, and a spin
+	// wheel's button shows with the stand-in's config; its window shows the config's prices and spend tiers, the
+	// record's wheel row and the player's place in the score rank from the stand-in's answer, and a spin
 	// without turns opens the buy panel for the missing turn.
 	[Fact]
 	public void LuckyWheelAtLevel15ShowsItsConfigAndASpinWithoutTurnsOffersToBuy()
@@ -136,6 +137,8 @@ public class ShopsTests
 		string printed = GameData.PlayAgain("waitfor P_UIMain/Anchors/AnchorTopRight/TweenRoot/Grid2/TurntableBtn 100", "tap P_UIMain/Anchors/AnchorTopRight/TweenRoot/Grid2/TurntableBtn",
 			"wait 20", "show", "tap " + Wheel + "Turntable1BtnObj", "wait 10", "show");
 		Assert.Contains("TodayCostCashType2TimesLb \"Spins: +5\"", printed);
+		Assert.Contains("MyTotalCostLb \"60\"", printed);
+		Assert.Contains("MyRankLb \"1\"", printed);
 		Assert.Contains("UnitPriceLb \"20\"", printed);
 		Assert.Contains("BuyTimesLb \"1\"", printed);
 	}

@@ -131,6 +131,18 @@ static class ShopsAnswers
 			session.Call("PlayerResponeTotalRechargeBuyCount", shop.GetProperty("TotalBuyCount").GetInt32());
 	}
 
+	// The lucky wheel's score rank (rank list 9): on this server of one player, the player is first with the score of
+	// the record's wheel row (PlayerTurntableList); the client takes its own row off the top of the list.
+	[Answer("PlayerRequestRankTopList")]
+	static void TurntableRank(GameSession session, Request request)
+	{
+		if ((byte)request.Args[0] != (byte)UIRankWnd.GameRankTypeEnum.GAME_RANK_TYPE_TURNTABLE) return;
+		PlayerReceiveProperty p = session.Record.Property;
+		TurntableRankProperty own = new TurntableRankProperty { PlayerID = session.PlayerId, PlayerName = p.RoleName.Value,
+			Score = p.PlayerTurntableList.Count > 0 ? (int)p.PlayerTurntableList[0].Property.Score.Value : 0 };
+		session.Call("OnResponePlayerTurntableRankList", 1, new List<TurntableRankProperty> { own });
+	}
+
 	// The online reward counts the player's time online from LastOnLineRewardTime (OnlineRewardWnd and the main
 	// button compare it with the server's clock): a role that has none came online at its first entry.
 	[Answer(GameSession.EnterName)]
