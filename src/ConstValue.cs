@@ -50,7 +50,7 @@ public static class ConstValue
         }
     }
 
-    public static readonly Item<List<int>> ExpShopItemIDList = new Item<List<int>>(new List<int>());
+    public static readonly Item<List<int>> ExpShopItemIDList = new Item<List<int>>(new List<int> { 10004, 10005 }); // the exp pills of the servant level-up window
     public static readonly Item<int> VALUE_SkillPublicCD = new Item<int>(2);
     public static readonly Item<List<int>> OpenSkillStarList = new Item<List<int>>(new List<int> { 0, 0, 0, 0 }); // the rank each of the four active skill slots opens at
     public static readonly Item<List<int>> SpellLevelLimitList = new Item<List<int>>(new List<int> { 0, 0, 0, 0 }); // the level headroom of each skill slot
@@ -252,7 +252,7 @@ public static class ConstValue
     public const float FingerWidth = 200;
     public static readonly Item<List<int>> AchieveTaskNumber = new Item<List<int>>(new List<int> { 10, 20, 40 });
     public const float MentalSweepVipLimit = 202;
-    public static readonly Item<List<int>> ExpShopItemPrice = new Item<List<int>>(new List<int>());
+    public static readonly Item<List<int>> ExpShopItemPrice = new Item<List<int>>(new List<int> { 50, 100 }); // their prices in ingots
     public static readonly Item<List<int>> MaidenExpCostList = new Item<List<int>>(new List<int>());
     public static readonly Item<int> ArenaWinRewardHonour = new Item<int>(205);
     public static readonly Item<int> SingleSaveTime = new Item<int>(206);

@@ -1,0 +1,54 @@
+// Stand-in answers of the servant window's sub-windows (level-up pills, rank up, star up): what their code waits for in
+// the record after a request (API at the top of GameSession.cs). Each answer prints its request on the host's log as
+// the requests without an answer are, then changes the record from the request and the player file alone.
+static class ServantAnswers
+{
+	/// The servant-in-player row of a hero template ("" when the record has none).
+	static string ServantRow(GameSession session, uint hero)
+	{
+		var servants = session.Record.Property.ServantInPlayerPropertyList;
+		for (int i = 0; i < servants.Count; ++i)
+			if (servants[i].Property.TemplateID.Value == hero) return "ServantInPlayerPropertyList[" + i + "]";
+		return "";
+	}
+
+	/// An exp pill used on a servant (the level-up window's pill): the record's stack shrinks by one and the servant's
+	/// exp grows by the pill's effect value (its ItemStruct row), which the servant window's exp bar redraws.
+	[Answer("UseExpCard")]
+	static void UseExpCard(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		ulong id = (ulong)request.Args[0];
+		string servant = ServantRow(session, (uint)request.Args[1]);
+		var items = session.Record.Property.ItemPropertyList;
+		for (int i = 0; i < items.Count && servant.Length > 0; ++i)
+		{
+			ReceiveDataItemProperty item = items[i].Property;
+			if (item.ID.Value != id) continue;
+			ItemStruct pill = ViSealedDB<ItemStruct>.GetData((int)item.TemplateID.Value);
+			session.Set("ItemPropertyList[" + i + "] StackCount=" + (item.StackCount.Value - 1));
+			session.Set(servant + " HeroExp=" + (long.Parse(session.Record.Get(servant + ".HeroExp")) + (pill == null ? 0 : pill.m_EffectValue)));
+			return;
+		}
+	}
+
+	/// A servant's rank up (the servant window's rank button): the record's rank of that hero goes up by one; the
+	/// servant window shows the attribute-up window on the change.
+	[Answer("LevelUpServantRank")]
+	static void LevelUpServantRank(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		string servant = ServantRow(session, (uint)request.Args[0]);
+		if (servant.Length > 0) session.Set(servant + " HeroRank=" + (int.Parse(session.Record.Get(servant + ".HeroRank")) + 1));
+	}
+
+	/// A servant's star up (the servant window's star button): the record's star of that hero goes up by one; the
+	/// servant window shows the star-up window on the change.
+	[Answer("LevelUpServantStar")]
+	static void LevelUpServantStar(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		string servant = ServantRow(session, (uint)request.Args[0]);
+		if (servant.Length > 0) session.Set(servant + " HeroStar=" + (int.Parse(session.Record.Get(servant + ".HeroStar")) + 1));
+	}
+}
