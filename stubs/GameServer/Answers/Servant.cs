@@ -51,4 +51,21 @@ static class ServantAnswers
 		string servant = ServantRow(session, (uint)request.Args[0]);
 		if (servant.Length > 0) session.Set(servant + " HeroStar=" + (int.Parse(session.Record.Get(servant + ".HeroStar")) + 1));
 	}
+
+	/// A servant's power passed on (the extend window's confirm): the other servant takes the servant's level, exp, rank
+	/// and stars, the servant goes back to its start (level 1, rank 1, its hero row's stars) and the record's ingots
+	/// drop by the cost the window shows (HeroInheritCost); the window waits on the ingots to show its result.
+	[Answer("PlayerRequestHeroInherit")]
+	static void HeroInherit(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		uint hero = (uint)request.Args[0];
+		string from = ServantRow(session, hero), to = ServantRow(session, (uint)request.Args[1]);
+		if (from.Length == 0 || to.Length == 0) return;
+		HeroStruct row = ViSealedDB<HeroStruct>.GetData((int)hero);
+		session.Set(to + " HeroLevel=" + session.Record.Get(from + ".HeroLevel") + " HeroExp=" + session.Record.Get(from + ".HeroExp")
+			+ " HeroRank=" + session.Record.Get(from + ".HeroRank") + " HeroStar=" + session.Record.Get(from + ".HeroStar"));
+		session.Set(from + " HeroLevel=1 HeroExp=0 HeroRank=1 HeroStar=" + (row == null ? 1 : row.StarValue));
+		session.Set("YuanBao " + (long.Parse(session.Record.Get("YuanBao")) - ConstValue.HeroInheritCost.Value));
+	}
 }
