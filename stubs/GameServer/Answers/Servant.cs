@@ -68,4 +68,25 @@ static class ServantAnswers
 		session.Set(from + " HeroLevel=1 HeroExp=0 HeroRank=1 HeroStar=" + (row == null ? 1 : row.StarValue));
 		session.Set("YuanBao " + (long.Parse(session.Record.Get("YuanBao")) - ConstValue.HeroInheritCost.Value));
 	}
+
+	/// A look at another player's team (a friend's card, a rank row): the friend rows of the record say whom the player
+	/// follows and at what level, so the answer lists that player's followed servant (its hero row's stars and rank at
+	/// the player's level and power); the client shows it on the card, whose Look opens the servant view.
+	[Answer("PlayerRequestTargetPlayerDetailData")]
+	static void TargetPlayerDetailData(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		ulong player = (ulong)request.Args[0];
+		var heroes = new System.Collections.Generic.List<ServantInPlayerProperty>();
+		foreach (var friend in session.Record.Property.FriendRelationPropertyList.Array)
+		{
+			if (friend.Value.Property.PlayerID.Value != player) continue;
+			HeroStruct row = ViSealedDB<HeroStruct>.GetData((int)friend.Value.Property.ServantTemplateID.Value);
+			if (row == null) continue;
+			heroes.Add(new ServantInPlayerProperty { ID = 1, TemplateID = (uint)row.ID, HeroLevel = friend.Value.Property.PlayerLevel.Value, HeroStar = row.StarValue,
+				HeroRank = row.RankID, FightPower = friend.Value.Property.FightPower.Value, BaseBattleProperty = new BaseBattleProperty(),
+				BattleProperty = new GameUnitBattleProperty(), MagicProperty = new MagicProperty() });
+		}
+		session.Call("OnResponePlayerLookupHeroList", heroes, new FriendSkillList());
+	}
 }
