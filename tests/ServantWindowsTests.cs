@@ -1,0 +1,109 @@
+using Xunit;
+
+// The servant window's side windows from the start: a guest enters the main city, opens the level chapter window and
+// its servants (or the friends, or the bag's smithy), then the windows those open, which show the player file through
+// the shipped rows and whose requests the stand-in answers (stubs/GameServer/Answers/Servant.cs).
+public class ServantWindowsTests
+{
+	const string Servant = "P_UIServantNewWnd/Anchors/";
+	const string Notice = "Content \"[FFFFFF]";
+
+	/// <summary>From a fresh run folder to the servant window, then the steps; returns what they and the game server
+	/// printed.</summary>
+	static string Play(params string[] steps)
+	{
+		var all = new System.Collections.Generic.List<string> { "tap P_UIMain/Anchors/AnchorBottomRight/TweenRoot/JiangHuBtn", "wait 10",
+			"tap P_UILevelChapter/Anchors/AnchorBottomRight/Grid/HeroBtn", "wait 60" };
+		all.AddRange(steps);
+		return GameData.PlayFromMainCity(all.ToArray());
+	}
+
+	// The magic button shows the swordsman's magic with the shards it needs; one star is too few to activate it, which
+	// the code's notice says; Next shows the archer's magic, and back in the servant window its type icon shows the bow
+	// servants and their fate.
+	[Fact]
+	public void MagicWindowWantsStarsAndTheTipShowsTheServantType()
+	{
+		const string Magic = "P_UIServantMagicWnd/Anchors/";
+		string printed = Play("tap " + Servant + "MagicBtn", "wait 20", "show", "tap " + Magic + "ActiveBtn", "wait 3", "show",
+			"tap " + Magic + "NextBtn", "wait 10", "show", "tap " + Magic + "BackBtn", "wait 10", "tap " + Servant + "ServantPanel/SpecialTypeIcon", "wait 10", "show");
+		Assert.Contains("NameLabel \"Sword Wind\"", printed);
+		Assert.Contains("StarUpSliderLabel \"8/30\"", printed);
+		Assert.Contains(Notice + "The magic needs more stars and materials.[-]\"", printed);
+		Assert.Contains("NameLabel \"Arrow Rain\"", printed);
+		Assert.Contains("ServantTitleLabel \"Bow servants\"", printed);
+		Assert.Contains("DescLabel \"2 bow servants in the formation\"", printed);
+	}
+
+	// The level bar's plus opens the exp pills: the swordsman at the team's level refuses a pill with the code's notice;
+	// the archer's pill reaches the server, which raises its exp; the pill not held opens the buy panel, whose buy
+	// reaches the server.
+	[Fact]
+	public void ExpPillsRaiseTheArchersExpAndTheMissingPillOpensTheBuyPanel()
+	{
+		const string Pills = "P_UIServantLevelUpWnd/Anchors/AnchorTopRight/Container/ExpContainer/", Plus = Servant + "InfoPanel/InfoContainer/LevelBar/AddBtn";
+		string printed = Play("tap " + Plus, "wait 20", "tap " + Pills + "ItemPrefab_0", "wait 3", "show", "tap P_UIServantLevelUpWnd/Anchors/Cover/Background", "wait 20",
+			"tap " + Servant + "HeadListPanel/gc/1002", "wait 10", "tap " + Plus, "wait 20", "tap " + Pills + "ItemPrefab_0", "wait 10",
+			"tap " + Pills + "ItemPrefab_1", "wait 10", "show", "tap P_BuyExpPanel/Anchors/AddButton", "tap P_BuyExpPanel/Anchors/BuyButton", "wait 5");
+		Assert.Contains(Notice + "A servant cannot rise above the team level.[-]\"", printed);
+		Assert.Contains("AddExpNum \"+100 exp\"", printed);
+		Assert.Contains("GameServer: PlayerCellInvoker.UseExpCard(63) itemID=5 num=1002", printed);
+		Assert.Contains("SliderLabel \"100/600\"", printed);
+		Assert.Contains("Name \"[00ff00]Great exp pill[-]\"", printed);
+		Assert.Contains("GameServer: PlayerCellInvoker.BuyExpShopItem(69) id=1 num=2", printed);
+	}
+
+	// The rank-up comes back as the record's next rank: the attribute-up window shows the rank before and after; the
+	// new-servant window it also opens, closed, shows the swordsman's completed bonds in the fate tip.
+	[Fact]
+	public void RankUpShowsTheAttributeUpWindowAndTheBondsTip()
+	{
+		string printed = Play("tap " + Servant + "InfoPanel/InfoContainer/RankContainer/RankBtn", "wait 30", "show", "wait 80",
+			"tap P_UIFaeryActiveWnd/Anchors/Cover/Background", "wait 10", "show");
+		Assert.Contains("NameLabel \"[00ff00]Swordsman[-] [00ff00]+1[-]\"", printed);
+		Assert.Contains("+2[-]\"", printed);
+		Assert.Contains("LevelUpLabel \"800\"", printed);
+		Assert.Contains("Content \"Swordsman: Sworn brothers\nArcher: Old comrades\"", printed);
+	}
+
+	// Passing the swordsman's power on: confirming with no servant chosen shows the code's notice; the archer chosen and
+	// the warning confirmed, the request reaches the server, whose answer opens the result with the archer's new level.
+	[Fact]
+	public void ExtendPassesThePowerToTheChosenArcher()
+	{
+		const string Extend = "P_UIExtendServantWnd/Anchors/AnchorCenter/";
+		string printed = Play("tap " + Servant + "ChuanGongBtn", "wait 20", "tap " + Extend + "ConfirmBtn", "wait 3", "show", "tap " + Extend + "RightContainer", "wait 20",
+			"show", "tap P_UIExtendServantChooseWnd/Anchors/AnchorCenter/ScrollView/gc/Template0", "wait 10", "tap " + Extend + "ConfirmBtn", "wait 10",
+			"tap P_UIAlertWnd/Anchors/AnchorCenter/Buttons/BtnConfirm", "wait 30", "show");
+		Assert.Contains(Notice + "Choose the servant to take the power first.[-]\"", printed);
+		Assert.Contains("NameLabel \"[00ff00]Archer[-]\"", printed);
+		Assert.Contains("GameServer: PlayerCellInvoker.PlayerRequestHeroInherit(76) heroId=1001 otherHeroId=1002", printed);
+		Assert.Contains("LevelUpLabel \"Lv.12\"", printed);
+	}
+
+	// A friend's card asks the server for the friend's team, which comes back as its followed servant; Look opens the
+	// servant view on it.
+	[Fact]
+	public void FriendsLookShowsTheFriendsServant()
+	{
+		const string Card = "P_UIFriendWnd/Anchors/friendListComp/";
+		string printed = GameData.PlayFromMainCity("wait 120", "tap P_UIMain/Anchors/AnchorBottomLeft/TweenRoot/ChatContainer/HaoYouBtn", "wait 15",
+			"tap " + Card + "_dragPanel/gc/Template0/HeadContainer", "wait 10", "tap " + Card + "friendDetailComp/LookBtn", "wait 30", "show");
+		Assert.Contains("GameServer: PlayerCellInvoker.PlayerRequestTargetPlayerDetailData(210) pPlayerID=2000001 pShowIDList=[]", printed);
+		Assert.Contains("HeroQulityLabel \"Common\"", printed);
+		Assert.Contains("ActiveLabel \"Sworn brothers\"", printed);
+	}
+
+	// The smithy's Choose opens the rank choice; green chosen selects the robe again, whose decompose reaches the server.
+	[Fact]
+	public void SmithysChooseSelectsTheGreenRobe()
+	{
+		const string Package = "P_UIPackage/Anchors/", Smithy = "P_UITieJiangPuWnd/Anchors/AnchorCenter/FenJiePanel/", Choose = "P_UIEquipDecomposeChooseWnd/Anchors/AnchorCenter/";
+		string printed = GameData.PlayFromMainCity("tap P_UIMain/Anchors/AnchorBottomRight/TweenRoot/JiangHuBtn", "wait 10", "tap P_UILevelChapter/Anchors/AnchorBottomRight/Grid/BeiBaoBtn",
+			"wait 10", "tap " + Package + "AnchorLeft/Tabs/Tab1", "tap " + Package + "AnchorLeft/ItemList/Grid/Item1", "tap " + Package + "AnchorCenter/ItemInfo/BtnContainer/ButtonPrefab(Clone)",
+			"wait 20", "tap " + Smithy + "Container/ScrollView/gc/Template0/SelectBtn", "tap " + Smithy + "Container/ChooseBtn", "wait 10", "show",
+			"tap " + Choose + "Grid/Green/ShowBtn", "wait 10", "tap " + Choose + "ConfirmBtn", "wait 10", "tap " + Smithy + "FenJieBtn", "wait 5");
+		Assert.Contains("Label \"Purple\"", printed);
+		Assert.Contains("GameServer: PlayerCellInvoker.PlayerRequestEquipMelt(167) eqList=[1002] type=1", printed);
+	}
+}
