@@ -800,6 +800,10 @@ public class AllWndInstance
 
         _RegWinController(WndModuleDefine.WNDMODULE.WND_CORNUCOPIA, UICornucopiaWndInstance);
         _RegWinController(WndModuleDefine.WNDMODULE.WND_CORNUCOPIA_RANK, UICornucopiaRankWndInstance);
+        _RegWinController(WndModuleDefine.WNDMODULE.WND_COLLECTHERO, UICollectHeroWndInstance);
+        _RegWinController(WndModuleDefine.WNDMODULE.WND_BATTLETARGET, BattleTargetWndWndInstance);
+        _RegWinController(WndModuleDefine.WNDMODULE.WND_ArtifactInfo, ArtifactInfoWndInstance);
+        _RegWinController(WndModuleDefine.WNDMODULE.WND_PublicNotice, UIPublicNoticeWndInstance);
         #region lua
         // The int-keyed lookup step runs last, after every enum-keyed screen is filed.
         _RegWinLuaController();

@@ -1,6 +1,6 @@
 using System;
 
-public class RewardItems
+public struct RewardItems
 {
     public UInt32 ItemCount;
     public UInt32 ItemID;

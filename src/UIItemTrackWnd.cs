@@ -36,7 +36,7 @@ public class UIItemTrackWnd : ViewController
     public override void SwitchSubPanel()
     {
         base.SwitchSubPanel();
-        if (_comp != null && _data != null)
+        if (_comp != null && _data.ItemID > 0)
         {
             _comp.SetData(_data);
         }
@@ -105,7 +105,7 @@ public class UIItemTrackWnd : ViewController
             }
             from.SwitchToChild(WndModuleDefine.WNDMODULE.WND_LevelInfo);
             AllWndInstance.Instance.LevelInfoWndInstance.SetData(spaceId);
-            if (_data != null)
+            if (_data.ItemID > 0)
             {
                 AllWndInstance.Instance.LevelInfoWndInstance.SetTrackData(_data, TrackWndModule);
             }

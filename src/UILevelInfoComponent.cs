@@ -5,7 +5,8 @@ using UnityEngine;
 /// elite stages, the challenges left today ("AnchorCenter/CountLabel"), kept up to date while the
 /// panel listens to the stage's record. Sweep asks the server for one or ten sweeps once the
 /// window's checks pass; isVipSweep remembers whether the last one was the ten-sweep, for "sweep
-/// again". Fight ("AnchorCenter/FightBtn") goes on to the formation window for the stage.
+/// again"; Sweep ("AnchorCenter/SweepBtn") asks for one. Fight ("AnchorCenter/FightBtn") goes on to the
+/// formation window for the stage.
 /// </summary>
 public class UILevelInfoComponent : BaseWinPanel
 {
@@ -15,6 +16,7 @@ public class UILevelInfoComponent : BaseWinPanel
     private UILabel _nameLabel;
     private UILabel _countLabel;
     private GameObject _fightBtn;
+    private GameObject _sweepBtn;
     private ViAsynCallback<ViReceiveDataNode, object> _enterCountCallback = new ViAsynCallback<ViReceiveDataNode, object>();
 
     public uint LevelId
@@ -30,12 +32,14 @@ public class UILevelInfoComponent : BaseWinPanel
         Transform count = transform.Find("AnchorCenter/CountLabel");
         _countLabel = count != null ? count.GetComponent<UILabel>() : null;
         _fightBtn = transform.Find("AnchorCenter/FightBtn").gameObject;
+        _sweepBtn = transform.Find("AnchorCenter/SweepBtn").gameObject;
     }
 
     public override void AddEventListener()
     {
         base.AddEventListener();
         UIEventListener.Get(_fightBtn).onClick = _FightBtnOnClick;
+        UIEventListener.Get(_sweepBtn).onClick = _SweepBtnOnClick;
     }
 
     public override void DeleteEventListener()
@@ -103,7 +107,21 @@ public class UILevelInfoComponent : BaseWinPanel
         {
             return;
         }
+        // As the activity window's sweep does: the sweep window's "again" comes back here, and its
+        // experience bar starts from the team's level and experience before the reward.
+        UILevelSweepWndComponent.SwpeepType = 0;
+        AllWndInstance.Instance.LevelSweepWndInstance.level = Player.LocalPlayer.Property.Level.Value;
+        AllWndInstance.Instance.LevelSweepWndInstance.exp = (int)Player.LocalPlayer.Property.Exp.Value;
         PlayerCellInvoker.SweepBattleSpace(Player.LocalPlayer, _levelId, count);
+    }
+
+    /// <summary>
+    /// One sweep of this stage (Sweep checks it, the server answers with the sweep window's rounds).
+    /// </summary>
+    private void _SweepBtnOnClick(GameObject go)
+    {
+        Sweep(false, _GetController());
+        SoundManager.Instance.PlayButtonClickSound();
     }
 
     /// <summary>

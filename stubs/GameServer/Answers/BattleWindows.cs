@@ -1,0 +1,36 @@
+// Answers of the battle windows group: the windows around a level battle that wait on the server. A level's sweep
+// is answered from the request and the player's record: a level the record holds as cleared (stars in its space
+// record) pays each sweep the space row's money, servant exp, zhenqi and fixed drops (the rows the client shares)
+// and costs the row's stamina; a level not cleared is printed like an unanswered request.
+using System.Collections.Generic;
+
+static class BattleWindowsAnswers
+{
+	[Answer("SweepBattleSpace")]
+	static void SweepBattleSpace(GameSession session, Request request)
+	{
+		uint spaceId = (uint)request.Args[0];
+		ushort count = (ushort)request.Args[1];
+		ReceiveDataSpaceProperty record;
+		SpaceStruct space = ViSealedDB<SpaceStruct>.GetData((int)spaceId);
+		if (space == null || !session.Record.Property.SpaceRecordList.TryGetValue(new ViStreamUInt32(spaceId), out record) || record.Star.Value == 0)
+		{
+			GameSession.Log(request + ": the level is not cleared in the record");
+			return;
+		}
+		List<ClearSpaceResultProperty> rounds = new List<ClearSpaceResultProperty>();
+		for (int n = 0; n < count; ++n)
+		{
+			ClearSpaceResultProperty round = new ClearSpaceResultProperty { SpaceID = spaceId, Flag = 1, Star = (int)record.Star.Value,
+				RewaredMoney = space.RewardJinbi, ServantExp = space.RewardServantExp, RewaredZhenqi = space.RewardZhenqi };
+			foreach (SpaceStruct.SpaceDropNode drop in space.SpaceDropNodeList)
+				if (drop != null && drop.ItemID != 0)
+					round.BattleDropPropertyList.Add(new BattleDropProperty { ItemID = (uint)drop.ItemID, ItemTmplID = (uint)drop.ItemID, ItemCount = (uint)drop.ItemCount, ItemNumber = drop.ItemCount, ItemType = drop.ItemType.Value, ItemKind = (GameItemType)drop.ItemType.Value });
+			rounds.Add(round);
+		}
+		session.Set("Tili " + (long.Parse(session.Record.Get("Tili")) - space.TiliCost * count));
+		session.Set("JinBi " + (long.Parse(session.Record.Get("JinBi")) + space.RewardJinbi * count));
+		session.Set("ZhenQi " + (long.Parse(session.Record.Get("ZhenQi")) + space.RewardZhenqi * count));
+		session.Call("OnSpaceSweepResult", spaceId, new List<RewardItems>(), rounds);
+	}
+}
