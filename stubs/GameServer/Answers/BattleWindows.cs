@@ -1,11 +1,41 @@
 // Answers of the battle windows group: the windows around a level battle that wait on the server. A level's sweep
 // is answered from the request and the player's record: a level the record holds as cleared (stars in its space
 // record) pays each sweep the space row's money, servant exp, zhenqi and fixed drops (the rows the client shares)
-// and costs the row's stamina; a level not cleared is printed like an unanswered request.
+// and costs the row's stamina; a level not cleared is printed like an unanswered request. A chapter's star box is
+// marked claimed in the record's chapter reward mask (the chapter window waits for it) and its RewardStruct row is
+// paid into the record's money fields (the money items the asset bar shows by these ids).
 using System.Collections.Generic;
 
 static class BattleWindowsAnswers
 {
+	static readonly Dictionary<int, string> s_money = new Dictionary<int, string> { { 11, "JinBi" }, { 19, "YuanBao" }, { 23, "Tili" } };
+
+	/// <summary>ReqChapterReward(chapter, box, mode): mode 2 is the elite chapter's boxes, else the normal ones.</summary>
+	[Answer("ReqChapterReward")]
+	static void ReqChapterReward(GameSession session, Request request)
+	{
+		uint chapter = (uint)request.Args[0], box = (uint)request.Args[1];
+		bool elite = (byte)request.Args[2] == 2;
+		StorySpaceStruct row = ViSealedDB<StorySpaceStruct>.GetData((int)chapter);
+		string mask = (elite ? "EliteRewardMask" : "NomalRewardMask");
+		ReceiveDataChapterRewardProperty record;
+		int claimed = session.Record.Property.ChapterRewardPropertyList.TryGetValue(new ViStreamUInt32(chapter), out record) ? (elite ? record.EliteRewardMask.Value : record.NomalRewardMask.Value) : 0;
+		if (row == null || box > 2 || (claimed & (1 << (int)box)) != 0)
+		{
+			GameSession.Log(request + ": no such box, or claimed");
+			return;
+		}
+		RewardStruct reward = ViSealedDB<RewardStruct>.GetData((elite ? row.EliteStarRewards : row.NormalStarRewards)[(int)box].RewardItem.Value);
+		for (int n = 0; reward != null && n < reward.RewardNodeList.Length; ++n)
+		{
+			RewardStruct.RewardNode node = reward.RewardNodeList[n];
+			string field;
+			if (node != null && s_money.TryGetValue(node.ItemID, out field))
+				session.Set(field + " " + (long.Parse(session.Record.Get(field)) + node.ItemCount));
+		}
+		session.Set("ChapterRewardPropertyList[" + chapter + "] " + mask + "=" + (claimed | (1 << (int)box)));
+	}
+
 	[Answer("SweepBattleSpace")]
 	static void SweepBattleSpace(GameSession session, Request request)
 	{
