@@ -181,4 +181,47 @@ public class CityTests
 		Assert.Contains("TipLabel \"(0/0)\"", printed);
 		Assert.Contains("P_TouchNoticeWnd", Last(printed));
 	}
+
+	// Chat settings from the chat window: the level shown steps up with its plus button and OK keeps it; opened again
+	// the window shows the kept level.
+	[Fact]
+	public void ChatSettingKeepsTheLevelChosen()
+	{
+		const string Set = "P_ChatSet/Anchors/";
+		string printed = Run("tap " + Corner + "ChatBtn", "wait 10", "tap P_ChatWnd/Anchors/AnchorLeft/Bottom/Buttons/SettingBtn", "wait 5", "show",
+			"tap " + Set + "Input/IncBtn", "tap " + Set + "Input/IncBtn", "tap " + Set + "OkBtn", "wait 5", "tap P_ChatWnd/Anchors/AnchorLeft/Bottom/Buttons/SettingBtn", "wait 5", "show");
+		Assert.Contains("Caption \"Chat settings\"", printed);
+		Assert.Contains("Label \"1\"", printed.Substring(printed.IndexOf("P_ChatSet", StringComparison.Ordinal)));
+		Assert.Contains("Label \"3\"", Last(printed).Substring(Last(printed).IndexOf("P_ChatSet", StringComparison.Ordinal)));
+	}
+
+	// The smithy's rule button (the smithy opened from the bag's robe, as the servants' tests reach it): the rule window
+	// shows its title and the rule rows of the text table, a heading and its text each.
+	[Fact]
+	public void SmithyRuleButtonShowsTheRuleRows()
+	{
+		string printed = Run("tap " + Main + "AnchorBottomRight/TweenRoot/JiangHuBtn", "wait 10", "tap P_UILevelChapter/Anchors/AnchorBottomRight/Grid/BeiBaoBtn", "wait 10",
+			"tap P_UIPackage/Anchors/AnchorLeft/Tabs/Tab1", "tap P_UIPackage/Anchors/AnchorLeft/ItemList/Grid/Item1",
+			"tap P_UIPackage/Anchors/AnchorCenter/ItemInfo/BtnContainer/ButtonPrefab(Clone)", "wait 20", "tap P_UITieJiangPuWnd/Anchors/AnchorTopLeft/RuleBtn", "wait 5", "show");
+		string screen = Last(printed);
+		Assert.Contains("Label \"Smithy rules\"", screen);
+		Assert.Contains("Item3051", screen);
+		Assert.Contains("Label2 \"Materials combine into equipment of the recipe.\"", screen);
+	}
+
+	// Rename from the account window's pop-up: an empty name gets the client's notice and sends nothing; a name goes to
+	// the stand-in, which renames the role, and the account window and the main window show the new name.
+	[Fact]
+	public void RenamePopUpRefusesAnEmptyNameAndRenamesTheRole()
+	{
+		const string Pop = "P_UIAccountInfoWnd/Anchors/AnchorCenter/PopWndForChangeName/";
+		string printed = Run("tap " + Main + "AnchorTopLeft/TweenRoot/RoleInfoContainer", "wait 5", "tap P_UIAccountInfoWnd/Anchors/AnchorCenter/Content/ChangeNameButton",
+			"wait 2", "tap " + Pop + "OkBtn", "wait 2", "show", "type " + Pop + "Input Hero02", "tap " + Pop + "OkBtn", "wait 10", "show");
+		Assert.Contains(Notice + "Please enter a name.", printed);
+		Assert.Equal(1, printed.Split("PlayerRequestRename").Length - 1);
+		Assert.Contains("PlayerRequestRename(2) RoleProperty={RoleName=\"Hero02\"}", printed);
+		string screen = Last(printed);
+		Assert.Contains("RoleNameLabel \"Hero02\"", screen);
+		Assert.Contains("PlayerNameLabel \"[fee170]Hero02", screen);
+	}
 }

@@ -1,4 +1,4 @@
-// Answers of the city group (chat, mail, friends, title, the new-system guide): the messages their client code
+// Answers of the city group (chat, mail, friends, title, rename, the new-system guide): the messages their client code
 // waits for, built from the request and the player's record. Each answered request is logged as one line too.
 using System;
 using System.Collections.Generic;
@@ -132,5 +132,13 @@ static class CityAnswers
 	{
 		GameSession.Log(request.ToString());
 		session.Set("FeatureRewardList[" + (uint)request.Args[0] + "] Value=1");
+	}
+
+	// Rename (the account window's pop-up): the role takes the name asked for (the panels redraw on RoleName).
+	[Answer("PlayerRequestRename")]
+	static void Rename(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		session.Set("RoleName \"" + ((CreateRoleProperty)request.Args[0]).RoleName + "\"");
 	}
 }
