@@ -224,4 +224,19 @@ public class CityTests
 		Assert.Contains("RoleNameLabel \"Hero02\"", screen);
 		Assert.Contains("PlayerNameLabel \"[fee170]Hero02", screen);
 	}
+
+	// Not enough ingots: the hero store (seven days → draw cards → store) restocked for more ingots than the player has
+	// gets, once confirmed, the VIP tip with the shortfall; its buy button goes on to the VIP window.
+	[Fact]
+	public void RestockPastTheIngotsShowsTheVipTip()
+	{
+		string printed = Run("tap " + Main + "AnchorTopLeft/TweenRoot/BtnGrid/SevenDaysBtn", "wait 10",
+			"tap P_SevenDaysActivityWnd/RightComp/SevenTargetComp/PanelOptimise/gc/Template0/BtnGet", "wait 10", "tap P_DrawCardNew/Anchors/StoreBtn", "wait 20",
+			"tap P_ArenaStore/Anchors/Board/RefreshBtn", "wait 5", "show", "tap P_UIAlertWnd/Anchors/AnchorCenter/Buttons/BtnConfirm", "wait 5", "show",
+			"tap P_UIVIPTipWnd/Anchors/AnchorCenter/Center/Btn_Buy", "wait 5", "show");
+		Assert.Contains("LabelContent \"Spend 500 ingots to restock?\"", printed);
+		Assert.Contains("GoldLabelDes \"Top up 200 ingots\"", printed);
+		Assert.Contains("ContentLabelVip \"VIP1\"", printed);
+		Assert.Contains("Label_ShowingVIPLevel \"VIP 0 privileges\"", Last(printed));
+	}
 }
