@@ -210,19 +210,22 @@ public class CityTests
 	}
 
 	// Rename from the account window's pop-up: an empty name gets the client's notice and sends nothing; a name goes to
-	// the stand-in, which renames the role, and the account window and the main window show the new name.
+	// the stand-in, which renames the role: the account window and the main window show the new name, and the account window
+	// says so.
 	[Fact]
 	public void RenamePopUpRefusesAnEmptyNameAndRenamesTheRole()
 	{
 		const string Pop = "P_UIAccountInfoWnd/Anchors/AnchorCenter/PopWndForChangeName/";
 		string printed = Run("tap " + Main + "AnchorTopLeft/TweenRoot/RoleInfoContainer", "wait 5", "tap P_UIAccountInfoWnd/Anchors/AnchorCenter/Content/ChangeNameButton",
-			"wait 2", "tap " + Pop + "OkBtn", "wait 2", "show", "type " + Pop + "Input Hero02", "tap " + Pop + "OkBtn", "wait 10", "show");
+			"wait 2", "tap " + Pop + "OkBtn", "wait 2", "show", "wait 150", "type " + Pop + "Input Hero02", "tap " + Pop + "OkBtn",
+			"waitfor P_TouchNoticeWnd/Anchors/Desc/Content 300000", "show");
 		Assert.Contains(Notice + "Please enter a name.", printed);
 		Assert.Equal(1, printed.Split("PlayerRequestRename").Length - 1);
 		Assert.Contains("PlayerRequestRename(2) RoleProperty={RoleName=\"Hero02\"}", printed);
 		string screen = Last(printed);
 		Assert.Contains("RoleNameLabel \"Hero02\"", screen);
 		Assert.Contains("PlayerNameLabel \"[fee170]Hero02", screen);
+		Assert.Contains(Notice + "Name changed", screen);
 	}
 
 	// Not enough ingots: the hero store (seven days → draw cards → store) restocked for more ingots than the player has
