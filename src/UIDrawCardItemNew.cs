@@ -3,7 +3,9 @@ using UnityEngine;
 /// <summary>
 /// One draw-card kind in the draw-card carousel: its name ("Title/Label"), its cost icon
 /// ("Cost/Icon") and cost ("Cost/Label"), with the draw effect of its drop type shown under
-/// "Effect". It counts as centred while it stands within CENTER_RANGE of TargetPos.
+/// "Effect". It counts as centred while it stands within CENTER_RANGE of TargetPos. Its buttons draw once
+/// ("Buttons/OnceBtn", free while a free draw is left) or ten times ("Buttons/TenBtn"), as the older
+/// UIDrawCardViewItemNew does; short of ingots, the draw window's gold tip opens instead.
 /// </summary>
 public class UIDrawCardItemNew : BaseSubPanelComp
 {
@@ -16,6 +18,8 @@ public class UIDrawCardItemNew : BaseSubPanelComp
     private UISprite _costIcon;
     private UILabel _costLabel;
     private Transform _effectRoot;
+    private GameObject _onceBtn;
+    private GameObject _tenBtn;
 
     public DrawCardItemData Data
     {
@@ -41,6 +45,40 @@ public class UIDrawCardItemNew : BaseSubPanelComp
         _costIcon = _Find<UISprite>("Cost/Icon");
         _costLabel = _Find<UILabel>("Cost/Label");
         _effectRoot = transform.Find("Effect");
+        _onceBtn = transform.Find("Buttons/OnceBtn").gameObject;
+        _tenBtn = transform.Find("Buttons/TenBtn").gameObject;
+    }
+
+    public override void AddEventListener()
+    {
+        base.AddEventListener();
+        UIEventListener.Get(_onceBtn).onClick = _OnceBtnOnClick;
+        UIEventListener.Get(_tenBtn).onClick = _TenBtnOnClick;
+    }
+
+    private void _OnceBtnOnClick(GameObject go)
+    {
+        bool free = DrawCardDAL.Instance.GetRemainFreeChances(_data) > 0 && DrawCardDAL.Instance.GetCDLength(_data) <= 0;
+        _Draw(1, free ? 0 : _GetLottery().SingleCost);
+    }
+
+    private void _TenBtnOnClick(GameObject go)
+    {
+        _Draw(10, _GetLottery().MultipleCost);
+    }
+
+    // The reward window reads the lottery drawn from the carousel's LotteryId (UIDrawCardRewardWndComponent.SetData).
+    private void _Draw(uint count, int cost)
+    {
+        LotteryStruct lottery = _GetLottery();
+        if (lottery.GetCostType() == CostType.Diamand && cost > CostTypeManager.GetOwnNum(CostType.Diamand))
+        {
+            AllWndInstance.Instance.DrawCardWndInstance.HudComp.SwitchToGoldTip((int)Player.LocalPlayer.Property.VIPLevel + 1, cost - (int)Player.LocalPlayer.Property.YuanBao.Value);
+            return;
+        }
+        AllWndInstance.Instance.DrawCardWndInstance.HudComp._viewComp.LotteryId = _data.ID;
+        UIWaitingResponseWnd.OpenResponseWnd(2.0f, false, string.Empty);
+        PlayerCellInvoker.PlayerRequestBuyItems(Player.LocalPlayer, (uint)_data.ID, count);
     }
 
     public void SetData(DrawCardItemData data)
