@@ -1,16 +1,18 @@
-// Stand-in for NGUI's EventDelegate: a callback list entry (a delegate, or a method named on a MonoBehaviour).
+// Stand-in for NGUI's EventDelegate: a callback list entry (a delegate, or a method named on a MonoBehaviour; the
+// target and method are serialized, so a view can name them and a copy of the view calls its own copy's method).
 using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
+[System.Serializable]
 public class EventDelegate
 {
 	public delegate void Callback();
 
 	/// Removed from its list after its first call.
 	public bool oneShot;
-	MonoBehaviour mTarget;
-	string mMethodName;
+	[SerializeField] MonoBehaviour mTarget;
+	[SerializeField] string mMethodName;
 	Callback mCachedCallback;
 
 	public EventDelegate() { }

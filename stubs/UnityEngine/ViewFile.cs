@@ -7,6 +7,7 @@
 //   "quoted text" (\" \\ \n escapes) or a bare word, (x,y[,z[,w]]) for Vector2/3/4, Color, Rect and Quaternion
 //   (three numbers are Euler angles), #RRGGBB[AA] for colours, [a, b, c] for arrays and lists, null,
 //   @Path/To/Child for an object of this view (the GameObject, or its component of the field's type; "@" alone is the root),
+//   @Path/To/Child:Method for a callback to that method of a component of the object (a class made from (component, name)),
 //   res:Path for Resources.Load(Path, field type).
 // - A dotted name (outer.Field=value) sets a field of a serialized plain-class field, making its instance as Unity does.
 // - Commas separate components, spaces separate fields; commas and spaces inside quotes, () or [] do not.
@@ -158,8 +159,19 @@ namespace UnityEngine
             if (text.StartsWith("@"))
             {
                 var path = text.Substring(1);
+                int colon = path.LastIndexOf(':');
+                string method = colon >= 0 && !typeof(Object).IsAssignableFrom(type) ? path.Substring(colon + 1) : null;
+                if (method != null) path = path.Substring(0, colon);
                 var t = path.Length == 0 ? root?.transform : root?.transform.Find(path);
                 if (t == null) throw new FormatException("no object '" + text + "' in this view");
+                if (method != null)
+                {
+                    // A callback (NGUI's EventDelegate): the component of that object with the method, and the method's name.
+                    foreach (var c in t.gameObject.GetComponents<Component>())
+                        if (c.GetType().GetMethod(method, All | BindingFlags.FlattenHierarchy, null, Type.EmptyTypes, null) != null)
+                            return Activator.CreateInstance(type, c, method);
+                    throw new FormatException("no component of '" + path + "' has a method " + method);
+                }
                 if (type == typeof(GameObject) || type == typeof(Object)) return t.gameObject;
                 return t.gameObject.GetComponent(type);
             }

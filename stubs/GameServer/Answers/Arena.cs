@@ -1,0 +1,22 @@
+// Answers of the arena, round-fight and tower side windows (rank rewards, bought fights, round-fight rewards, the
+// tower's sweep and reset): each claim or buy is written into the player's record as the request names it, which is
+// the update these windows' code waits on. No prices or limits are kept here: the client checks them.
+using System;
+using System.Collections.Generic;
+
+static class ArenaAnswers
+{
+	// The arena rank-reward row's claim: the record marks that reward row as taken.
+	[Answer("PlayerRequestReceiveAreanTopReward")]
+	static void ArenaTopReward(GameSession session, Request request)
+	{
+		session.Set("ArenaTopReawardList[" + (int)request.Args[0] + "] Value=1");
+	}
+
+	// A bought arena fight: one more in the record's count of today's buys.
+	[Answer("BuyArenaCount")]
+	static void BuyArenaCount(GameSession session, Request request)
+	{
+		session.Set("ArenaBuyCount " + (session.Record.Property.ArenaBuyCount.Value + 1));
+	}
+}

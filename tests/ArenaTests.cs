@@ -1,0 +1,82 @@
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+// The arena, round-fight and tower side windows, reached from the start (a guest login, a named role, the main
+// window) with the game server stand-in answering from the player file. The arena and the tower are entered through
+// their main-city buildings' handlers (their scene is not written), as the lobby tests do.
+public class ArenaTests : IDisposable
+{
+	const string Main = "P_UIMain/Anchors/";
+	const string Back = "P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn";
+	const string CreateBtn = "P_CreateRoleName/Anchors/Board/Buttons/CreateBtn";
+	const string RoleName = Main + "AnchorTopLeft/TweenRoot/RoleInfoContainer/RoleNameLabel";
+	const string Sport = "P_UISport/Anchors/";
+
+	public ArenaTests() { GameData.Restart(); }
+	public void Dispose() { GameData.Restart(); Environment.SetEnvironmentVariable("GAME_RUN", null); }
+
+	static void StartGame()
+	{
+		Environment.SetEnvironmentVariable("GAME_RUN", Path.Combine(Path.GetTempPath(), "game-run-" + Guid.NewGuid().ToString("N")));
+		GameData.Use();
+		UnityPlayer.StartScene();
+		Play("wait 60", "tap P_ServiceNotice/Anchors/Rule/Close", "tap P_LoginWnd/Anchors/AnchorCenter/LoginWnd/StartGameButton");
+		for (int frame = 0; frame < 900 && GameObject.Find(CreateBtn) == null && GameObject.Find(RoleName) == null; frame++) EngineLoop.Step();
+		if (GameObject.Find(CreateBtn) != null) Play("wait 10", "type P_CreateRoleName/Anchors/Board/Text/Input Hero01", "tap " + CreateBtn);
+		Play("waitfor " + RoleName, "wait 30");
+	}
+
+	static string Play(params string[] steps)
+	{
+		string printed = "";
+		foreach (string step in steps) printed += UnityPlayer.Perform(step);
+		return printed;
+	}
+
+	/// <summary>A tap on a main-city building: the building's handler of the main window, as its pick calls it.</summary>
+	static void Building(string handler)
+	{
+		UIMainComponent main = GameObject.Find(Main.TrimEnd('/')).GetComponent<UIMainComponent>();
+		GameObject building = new GameObject(handler);
+		UIEventListener.Get(building).onClick = (UIEventListener.VoidDelegate)Delegate.CreateDelegate(typeof(UIEventListener.VoidDelegate), main, handler);
+		UICamera.Notify(building, "OnClick", null);
+		Play("wait 10");
+	}
+
+	// Arena: the rank-reward window lists the reward rows past the first with the record's best and current rank; the
+	// row the best rank reaches is claimed and the stand-in's record update marks it taken. The player's own row's
+	// fight-record button lists the record's past fights, newest first. A bought fight raises the fights left; a
+	// second buy is past VIP 0's cap and points to the next VIP level.
+	[Fact]
+	public void ArenaRewardsRecordsAndBoughtFights()
+	{
+		StartGame();
+		Building("_JingJiChangBtnOnClick");
+		Play("waitfor " + Sport + "dragPanel/gc/Template0/RankText");
+		Play("tap " + Sport + "AnchorBottomLeft/Group/RewardBtn", "waitfor P_PvpReward/Anchors/CurrentRankLabel", "wait 5");
+		string reward = UnityPlayer.Show();
+		Assert.Contains("RankLabel \"Rank 200\"", reward);
+		Assert.Contains("HighestRankLabel \"120\"", reward);
+		Play("tap P_PvpReward/Anchors/dragPanel/gc/Template2/RewardButton", "wait 10");
+		string claimed = UnityPlayer.Show();
+		Assert.Contains("RewardedLabel", claimed);
+		Assert.DoesNotContain(" RewardButton\n", claimed);
+		Play("tap " + Back, "wait 5");
+
+		Play("tap " + Sport + "dragPanel/gc/Template0/HistoryButton", "waitfor P_ArenaFightRecord/Anchors/Board/Panel/Grid", "wait 5");
+		string records = UnityPlayer.Show();
+		Assert.True(records.IndexOf("Name \"Wanderer\"") < records.IndexOf("Name \"Swordsman\""));
+		Assert.Contains("Rank \"[00ff00]5[-]\"", records);
+		Play("tap P_ArenaFightRecord/Anchors/Board/Close", "wait 5");
+
+		Play("tap " + Sport + "Board/MyInfo/Aocao_Challenge/BuyNumBtn", "wait 5");
+		Assert.Contains("SurplusNum \"121/122\"", UnityPlayer.Show());
+		Play("tap P_UIAlertWnd/Anchors/AnchorCenter/Buttons/BtnConfirm", "wait 10");
+		Play("tap " + Sport + "Board/MyInfo/Aocao_Challenge/BuyNumBtn", "wait 5");
+		string bought = UnityPlayer.Show();
+		Assert.Contains("SurplusNum \"122/122\"", bought);
+		Assert.Contains("VipLabelDes \"Reach VIP 1\"", bought);
+	}
+}
