@@ -32,6 +32,7 @@ static class BattleAnswers
 	{
 		if (BattleTowerAnswers.Settle(session, request)) return;
 		BattleSpaceResult result = (BattleSpaceResult)request.Args[0];
+		if (BattleKindsAnswers.SettledHere(result.SpaceID)) return;
 		ClearSpaceResultProperty clear = new ClearSpaceResultProperty();
 		clear.SpaceID = result.SpaceID;
 		clear.Flag = result.IsFightWin;
