@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// One message row of the chat list: the speaker on "NameLabel", the text on "ContentLabel". A
-/// click on the name of another player starts a private chat with them.
+/// click on the name of another player asks for that player's card.
 /// </summary>
 public class UIChatItemTemplte : MonoBehaviour
 {
@@ -48,11 +48,8 @@ public class UIChatItemTemplte : MonoBehaviour
         {
             return;
         }
-        UIChatComponent chat = AllWndInstance.Instance.ChatWndInstance.HudComp;
-        if (chat != null)
-        {
-            chat.SetPrivateTarget(_data.ID, _data.Speaker);
-        }
+        // The answer opens the speaker's card over the chat, whose Talk starts the private chat.
+        PlayerCellInvoker.PlayerRequestTargetPlayerSimpleData(Player.LocalPlayer, _data.ID);
     }
 
     private UILabel _FindLabel(string path)

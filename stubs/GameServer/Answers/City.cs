@@ -1,7 +1,8 @@
-// Answers of the city group (chat, mail, friends, title, rename, the new-system guide): the messages their client code
+// Answers of the city group (chat, mail, friends, player cards, title, rename, the new-system guide): the messages their client code
 // waits for, built from the request and the player's record. Each answered request is logged as one line too.
 using System;
 using System.Collections.Generic;
+using System.IO;
 
 static class CityAnswers
 {
@@ -20,6 +21,52 @@ static class CityAnswers
 			SendName = p.RoleName.Value, Level = p.Level.Value, VIP = p.VIPLevel.Value,
 			SenderTemplateID = p.FollowServantId.Value, ChatTime = GameSession.ServerTime() / 100, ReceiveName = to == null ? "" : to.PlayerName.Value
 		});
+		if ((sbyte)request.Args[1] == 0) // the world channel keeps its lines for those who enter later (the run folder's server/world-chat.txt)
+			File.AppendAllText(WorldLines, string.Join("\t", session.PlayerId, p.Level.Value, p.VIPLevel.Value, p.FollowServantId.Value, GameSession.ServerTime() / 100,
+				p.RoleName.Value, ((string)request.Args[2]).Replace('\t', ' ').Replace('\n', ' ')) + "\n");
+	}
+
+	static string WorldLines { get { return Path.Combine(Accounts.Folder, "world-chat.txt"); } }
+
+	// Entering, the client asks for the lines of a channel said while it was away: the world channel's kept lines.
+	[Answer("PlayerRequestOfflineChatMessage")]
+	static void OfflineLines(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		var lines = new List<ChatProperty>();
+		if ((byte)request.Args[0] == 0 && File.Exists(WorldLines))
+			foreach (string line in File.ReadAllLines(WorldLines))
+			{
+				string[] f = line.Split('\t');
+				lines.Add(new ChatProperty { Channel = 0, SenderID = ulong.Parse(f[0]), Level = int.Parse(f[1]), VIP = int.Parse(f[2]), SenderTemplateID = uint.Parse(f[3]),
+					ChatTime = long.Parse(f[4]), SendName = f[5], Content = f[6], ReceiveName = "" });
+			}
+		session.Call("OnResponePlayerOfflineMessage", (byte)request.Args[0], lines);
+	}
+
+	// A player's card (a chat name's tap): from that player's role (the player file and its role file in the run
+	// folder; a player ID is 1000000 + its account's number) or else the record's friend entry.
+	[Answer("PlayerRequestTargetPlayerSimpleData")]
+	static void PlayerCard(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		ulong id = (ulong)request.Args[0];
+		var card = new SimplePlayerProperty { PlayerID = id, PlayerName = "" };
+		string file = Accounts.RoleFile("T" + (id - 1000000));
+		ReceiveDataFriendRelationProperty f;
+		if (id > 1000000 && File.Exists(file))
+		{
+			PlayerRecord role = new PlayerRecord();
+			role.ApplyFile(Path.Combine(AppContext.BaseDirectory, "www", "player.txt"));
+			role.ApplyFile(file);
+			PlayerReceiveProperty p = role.Property;
+			card.PlayerName = p.RoleName.Value; card.PlayerLevel = p.Level.Value; card.FightPower = (int)p.FightPower.Value; card.HeroID = p.FollowServantId.Value;
+		}
+		else if (session.Record.Property.FriendRelationPropertyList.TryGetValue(new ViStreamUInt64(id), out f))
+		{
+			card.PlayerName = f.PlayerName.Value; card.PlayerLevel = (int)f.PlayerLevel.Value; card.FightPower = (int)f.FightPower.Value; card.HeroID = f.ServantTemplateID.Value;
+		}
+		session.Call("OnResponePlayerSimplePlayerData", card);
 	}
 
 	// Mail: mode 1 reads a mail, mode 2 takes its attachment (the detail panel waits for ReceiveState).
