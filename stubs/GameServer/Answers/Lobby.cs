@@ -1,4 +1,4 @@
-// Answers of the lobby group (tower, arena and ranks, activities, JiangHu lobby, world boss, union): the replies
+// Answers of the lobby group (tower, arena and ranks, activities, JiangHu lobby, world boss, stronghold, hang-up, union): the replies
 // that these windows' code waits on, built from the request and the player's record. A list of other players
 // holds only what the record names: the player itself (this stand-in serves one player and keeps no ladder).
 using System;
@@ -15,11 +15,11 @@ static class LobbyAnswers
 		session.Call("OnResponeEnterMSpace", (uint)request.Args[0], 1u);
 	}
 
-	// The arena window's rivals: the player's own entry at its arena rank.
+	// The arena window's rivals: the player's own entry at its arena rank and the arena's other player (BattleKinds.cs).
 	[Answer("ReqArenaFightEnemyList")]
 	static void ArenaRivals(GameSession session, Request request)
 	{
-		session.Call("OnResponePlayerArenaFightList", new List<ArenaRankProperty> { Self(session) });
+		session.Call("OnResponePlayerArenaFightList", new List<ArenaRankProperty> { Self(session), BattleKindsAnswers.RivalRow() });
 	}
 
 	// The arena rank list of the rank window.
@@ -70,11 +70,64 @@ static class LobbyAnswers
 		}
 	}
 
-	// The union window opens on the reply about the player's union: the record names none, so an empty union.
+	// The player's union, kept in the run folder beside the role (server/faction-TOKEN.txt: its name, then its notice),
+	// since the player record holds none: made by the create request, read by the union's lookups.
+	static string FactionFile(GameSession session) { return Accounts.RoleFile(session.Account[2]).Replace("role-", "faction-"); }
+
+	static FactionProperty Faction(GameSession session)
+	{
+		string file = FactionFile(session);
+		if (!System.IO.File.Exists(file)) return new FactionProperty();
+		string[] lines = System.IO.File.ReadAllLines(file);
+		FactionProperty faction = new FactionProperty {
+			FactionID = 1, FactionLevel = 1, FactionName = lines[0], MasterName = P(session).RoleName.Value, MemberCount = 1,
+			MasterShowHeroID = P(session).FollowServantId.Value, NoticeMessage = lines.Length > 1 ? lines[1] : "" };
+		// A new union's buildings (hall, casino, ...) stand at level 1.
+		for (int i = 0; i < FactionTechPropertyList.Count; ++i) faction.TechPropertyList[i].TechLevel = 1;
+		return faction;
+	}
+
+	// The union window opens on the reply about the player's union: the one the player made, else an empty union.
 	[Answer("PlayerRequestFactionOfPlayerID")]
 	static void FactionOfPlayer(GameSession session, Request request)
 	{
-		session.Call("OnResponePlayerFactionOfPlayerID", new FactionProperty());
+		session.Call("OnResponePlayerFactionOfPlayerID", Faction(session));
+	}
+
+	// A union made by the player, of the name asked, with the player as its master: its reply is the player's union.
+	[Answer("PlayerRequestCreateFaction")]
+	static void CreateFaction(GameSession session, Request request)
+	{
+		System.IO.File.WriteAllText(FactionFile(session), (string)request.Args[0] + "\n");
+		session.Call("OnResponePlayerFactionOfPlayerID", Faction(session));
+	}
+
+	// The union's notice is kept; the client's shared confirmation follows.
+	[Answer("PlayerRequestSetFactionNotice")]
+	static void FactionNotice(GameSession session, Request request)
+	{
+		System.IO.File.WriteAllText(FactionFile(session), Faction(session).FactionName + "\n" + ((string)request.Args[0]).Replace("\n", " ") + "\n");
+		session.Call("OnResponePlayerFactionOk");
+	}
+
+	// The members of the player's union: the player, its master (position 2, which the client shows as the master).
+	[Answer("PlayerRequestFactionMemberList")]
+	static void FactionMembers(GameSession session, Request request)
+	{
+		PlayerReceiveProperty p = P(session);
+		List<FactionMemberProperty> members = new List<FactionMemberProperty>();
+		if (Faction(session).FactionID == (ulong)request.Args[0])
+			members.Add(new FactionMemberProperty {
+				FactionID = 1, FactionPositon = 2, PlayerID = session.PlayerId, PlayerLevel = p.Level.Value, PlayerName = p.RoleName.Value,
+				ShowHeroID = p.FollowServantId.Value, VipLevel = (int)p.VIPLevel.Value });
+		session.Call("OnResponePlayerFactionMemberList", members);
+	}
+
+	// Nobody else plays on this server, so nobody applies.
+	[Answer("PlayerRequestFactionApplyList")]
+	static void FactionApplications(GameSession session, Request request)
+	{
+		session.Call("OnResponePlayerFactionApplyList", new List<FactionApplyProperty>());
 	}
 
 	// The union list of a player without a union: no union exists on this server.
@@ -88,6 +141,45 @@ static class LobbyAnswers
 	static void FactionInvites(GameSession session, Request request)
 	{
 		session.Call("OnResponePlayerFactionInviteList", new List<PlayerFactionInvite>());
+	}
+
+	// The stronghold window of a kind: the strongholds of that kind that the server runs (www/strongholds.txt) with
+	// their output; the player holds none of them.
+	[Answer("PlayerRequestStrongholdGeneralOfType")]
+	static void StrongholdsOfType(GameSession session, Request request)
+	{
+		List<StrongholdGerneralProperty> strongholds = new List<StrongholdGerneralProperty>();
+		foreach (string line in System.IO.File.ReadAllLines(System.IO.Path.Combine(AppContext.BaseDirectory, "www", "strongholds.txt")))
+		{
+			string[] words = line.Split(' ');
+			if (line.StartsWith("#") || words.Length < 3) continue;
+			if (uint.Parse(words[1]) == (uint)request.Args[0])
+				strongholds.Add(new StrongholdGerneralProperty { ID = uint.Parse(words[0]), OutputPerHour = int.Parse(words[2]) });
+		}
+		session.Call("OnResponePlayerStrongholdGeneralOfType", strongholds, new List<StrongholdProperty>(), new ExtraStrongholdInfo());
+	}
+
+	// The hang-up window's fights: the record holds none since the hang began (no fight is played here), so an empty
+	// result with nothing gained.
+	[Answer("PlayerRequestNextShowFightList")]
+	static void HangShowFights(GameSession session, Request request)
+	{
+		session.Call("OnResponePlayerHangShowResult", new HangRewardItem());
+	}
+
+	// The reward of the player's first hang-up event (the record's HangRandomEventList): its event row's reward items.
+	[Answer("PlayerRequestHangEventReward")]
+	static void HangEventReward(GameSession session, Request request)
+	{
+		List<RewardItems> rewards = new List<RewardItems>();
+		var events = P(session).HangRandomEventList;
+		HangEventStruct row = events.Count == 0 ? null : ViSealedDB<HangEventStruct>.GetData((int)events[0].Property.Value.Value);
+		RewardStruct reward = row == null ? null : ViSealedDB<RewardStruct>.GetData(row.RewardStruct);
+		for (int n = 0; reward != null && n < reward.RewardNodeList.Length; ++n)
+			if (reward.RewardNodeList[n] != null && reward.RewardNodeList[n].ItemID != 0)
+				rewards.Add(new RewardItems { ItemID = (uint)reward.RewardNodeList[n].ItemID, ItemCount = (uint)reward.RewardNodeList[n].ItemCount,
+					ItemType = (int)reward.RewardNodeList[n].ItemType.Value });
+		session.Call("OnResponePalyerReveiveEventReward", rewards);
 	}
 
 	// The round-fight window's own line: the player's score, rank and level from the record.
