@@ -19,7 +19,8 @@ public class ShopsTests
 	// asks for the activity's config and lists it with the player's record (SingleChargeRewardList): charge 32 has a
 	// claim waiting, charge 33 none; a claim reaches the server. The VIP gifts tab (the second tab) shows the daily
 	// pack of the player's VIP level and the next level's with what is still to top up; its claim shows the
-	// reward once the record has it. Back, VIP, top up: the recharge window lists the
+	// reward once the record has it. The cards tab (the third) offers the month card for its price and the bought
+	// lifetime card's daily ingots, whose claim shows them. Back, VIP, top up: the recharge window lists the
 	// charges of the player's record, and the lifetime card, already bought, shows the code's notice, not a charge.
 	[Fact]
 	public void WelfareShowsTheSingleChargeRecordAndRechargeListsTheCharges()
@@ -27,6 +28,7 @@ public class ShopsTests
 		const string Welfare = "P_UIActivityWelfareWnd/Anchors/AnchorCenter/";
 		string printed = Play("wait 100", "tap " + Main + "ActivityBtn", "waitfor " + Rows + "Template1/i_btnRecharge", "show", "tap " + Rows + "Template0/i_btnGetReward", "wait 30",
 			"tap " + Welfare + "PagePanel/Grid/TabItem(Clone)#1", "wait 10", "show", "tap " + Welfare + "Activity/Activity_VIPReward/Container_Daily/Panel_Daily/gc/Template0/btnCollect", "wait 20", "show",
+			"tap " + Welfare + "PagePanel/Grid/TabItem(Clone)#2", "wait 10", "show", "tap " + Welfare + "Activity/Activity_MonthCard/LifeCard/GetRewardBtn", "wait 20", "show",
 			"tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 10", "tap P_UIMain/Anchors/AnchorTopLeft/TweenRoot/VipContainer", "wait 10",
 			"tap P_UIVIPWnd/Anchors/AnchorCenter/Btn_TopUp", "wait 10", "show", "tap " + Charges + "Template0", "wait 5", "show");
 		Assert.Contains("i_labTitle \"Charge 60 ingots once\"", printed);
@@ -35,6 +37,9 @@ public class ShopsTests
 		Assert.Contains("PlayerRequestSingleChargeReward(282) sID=32", printed);
 		Assert.Contains("labelNextLevelTip \"Top up 20 more ingots to unlock\"", printed);
 		Assert.Contains("ItemNameLabel \"[ffffff]Gold[-]\"", printed);
+		Assert.Contains("DesLabel \"Gives 100 ingots a day\"", printed);
+		Assert.Contains("CostTitleLb \"NT$ 150\"", printed);
+		Assert.Contains("ItemNameLabel \"[ffffff]Ingot[-]\"", printed);
 		Assert.Contains("_nameLabel \"60 ingots\"", printed);
 		Assert.Contains("_desLabel \"60 ingots and 60 more the first time\"", printed);
 		Assert.Contains("Content \"[FFFFFF]The lifetime card is already bought.[-]\"", printed);

@@ -2,7 +2,7 @@
 // windows' code waits for, built from the request, the player file and the server's activity config
 // (www/activities.json: the activities it runs, by action type, the daily recharge, the festivals and the cornucopia, as the game's own *Property classes).
 // Claims, buys and draws are logged; what they would change is the server's rule, which is not kept here, except
-// where the client's code waits for that change of the record before it goes on (the online reward and the VIP daily pack).
+// where the client's code waits for that change of the record before it goes on (the online reward, the VIP daily pack and the cards' daily claims).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -166,6 +166,15 @@ static class ShopsAnswers
 	{
 		GameSession.Log(request.ToString());
 		session.Set("VipDailyReceived 1");
+	}
+
+	// A card's daily claim (1: month card, 2: lifetime card) waits for the record's time of its last claim, then shows
+	// the day's reward.
+	[Answer("PlayerRequestReciveRechargeCardReward")]
+	static void ReceiveRechargeCardReward(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		session.Set(((byte)request.Args[0] == 1 ? "LastMonthCardTime " : "LastLifeCardTime ") + GameSession.ServerTime());
 	}
 
 	static readonly JsonSerializerOptions Json = new JsonSerializerOptions { IncludeFields = true };
