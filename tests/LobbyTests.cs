@@ -52,14 +52,19 @@ public class LobbyTests : IDisposable
 
 	// One start (the game's statics allow one start a process, see above) and the group's buildings in turn, back to the
 	// main window between them.
-	// Union: a player of no union gets the union list; creating one with no name gets the client's refusal.
+	// Union: a player of no union gets the union list; creating one with no name gets the client's refusal; a named one
+	// is made by the stand-in with the player as its master: its lobby, its member list, no applications, its store.
 	// Tower: the floors of the tower table with the record's star and position; its rank button opens the tower rank,
 	// which the stand-in answers with the highest floor the record holds stars for.
 	// Arena: the player's own row at the record's rank with its defence line-up's power; the rank button opens the
 	// arena ranks of the stand-in's reply.
 	// JiangHu lobby, from the main window's button: its window with the role and the follow servant standing under
 	// the player's name; its round-fight button walks to the round-fight NPC, whose window shows the record's score and
-	// wins with the stand-in's rank reply, and its start with no fights left and none to buy gets the refusal.
+	// wins with the stand-in's rank reply, and its start with no fights left and none to buy gets the refusal. Its
+	// WuDaoHui button walks to the WuDaoHui NPC: the week's tier progress and the bracket of the record's seven rivals,
+	// one of whom a tap shows. A tap on the gold-mine NPC opens the strongholds of its kind: the table's four levels
+	// with the outputs of the stand-in's strongholds; the player holds none, which the own-stronghold tab tells. A tap
+	// on a plain NPC opens its talk (its trigger row's name and words), which a tap on the background closes.
 	[Fact]
 	public void UnionTowerArenaAndTheJiangHuLobbyOpenWithTheRecordAndTheReplies()
 	{
@@ -69,7 +74,26 @@ public class LobbyTests : IDisposable
 		Assert.Contains("Label \"Unions\"", UnityPlayer.Show());
 		Play("tap P_UIUnionWnd/Anchors/TitlePanel/CreateUnionBtn", "tap P_UIUnionWnd/Anchors/TitlePanel/MakeSureCreateUnionBtn", "wait 2");
 		Assert.Contains("Content \"[FFFFFF]Enter a union name.[-]\"", UnityPlayer.Show());
+		const string Union = "P_UIUnionWnd/Anchors/";
+		Play("type " + Union + "TitlePanel/createUnionNameInput Clan", "tap " + Union + "TitlePanel/MakeSureCreateUnionBtn",
+			"waitfor " + Union + "UnionLobbyMgr/UnionNameLb");
+		string union = UnityPlayer.Show();
+		Assert.Contains("UnionNameLb \"Clan\"", union);
+		Assert.Contains("UnionMemberLb \"Members: 1/30\"", union);
+		Play("tap " + Union + "UnionLobbyMgr/UnionEnterGrid/EnterTemplateObj(Clone)", "tap " + Union + "TabScroll/TabBtnsGrid/2",
+			"waitfor " + Union + "FullPanel/DragPanel/gc/Template0/lblName", "wait 10");
+		string members = UnityPlayer.Show();
+		Assert.Contains("lblName \"Hero01\"", members);
+		Assert.Contains("lblClass \"Leader\"", members);
+		// (the founded notice has closed by now: its timer would close the next notice too)
+		Play("tap " + Union + "TabScroll/TabBtnsGrid/5", "wait 1");
+		Assert.Contains("Content \"[FFFFFF]No one has applied to join.[-]\"", UnityPlayer.Show());
+		// the lobby's store entry (its entries are copies of one template, so by their place): the record's union goods
 		Play("tap " + Back, "wait 5");
+		UICamera.Notify(GameObject.Find(Union + "UnionLobbyMgr/UnionEnterGrid").transform.GetChild(3).gameObject, "OnClick", null);
+		Play("waitfor P_UIUnionShopWnd/Anchors/PanelOptimise/gc/Template0/Count");
+		Assert.Contains("Count \"3\"", UnityPlayer.Show());
+		Play("tap " + Back, "wait 5", "tap " + Back, "wait 5");
 
 		Building("_ShiLianBtnOnClick");
 		string tower = UnityPlayer.Show();
@@ -104,5 +128,64 @@ public class LobbyTests : IDisposable
 		Assert.Contains("LabelWin \"3 won / 1 lost\"", round);
 		Play("tap " + Round + "BeginBtn", "wait 5");
 		Assert.Contains("LabelContent \"No more round fights can be bought today\"", UnityPlayer.Show());
+
+		const string WuDao = "P_UIWuDaoHui/Anchors/";
+		Play("tap " + Back, "wait 5", "tap P_UIJiangHuLobbyMainWnd/Anchors/AnchorBottomRight/TweenRoot/MainBtnGrid/WuDaoHuiBtn",
+			"waitfor " + WuDao + "WuDaoHuiPanelPrefab(Clone)/Player7/Name");
+		string wudao = UnityPlayer.Show();
+		Assert.Contains("StageTipsLabel \"2 more to Bronze\"", wudao);
+		Assert.Contains("Name \"Rival7\"", wudao);
+		Play("tap " + WuDao + "WuDaoHuiPanelPrefab(Clone)/Player1", "wait 1");
+		Assert.Contains("Power \"900\"", UnityPlayer.Show());
+
+		const string Judian = "P_UIJudianMain/Anchors/";
+		Play("tap " + WuDao + "BackBtn", "wait 5");
+		Npc(140003);
+		Play("waitfor " + Judian + "JudianListPanel/grid/JudianLevel4/OutputLabel");
+		string judian = UnityPlayer.Show();
+		Assert.Contains("JudianName \"Gold mine IV\"", judian);
+		Assert.Contains("OutputLabel \"Output 100 an hour\"", judian);
+		Assert.Contains("LevelLimit \"Opens at Lv.20\"", judian);
+		Play("tap " + Judian + "tabContainer/TabGrid/Tab1", "wait 1");
+		Assert.Contains("Content \"[FFFFFF]You hold no stronghold.[-]\"", UnityPlayer.Show());
+
+		Play("tap " + Back, "wait 5");
+		Npc(140004);
+		Assert.Contains("TextLabel \"The road to the forest is safe again, thanks to you.\"", UnityPlayer.Show());
+		Play("tap P_NPCTalkWnd/Normal/Background", "wait 1");
+		Assert.DoesNotContain("P_NPCTalkWnd", UnityPlayer.Show());
+	}
+
+	// Hang-up, from its main-city building: the show space of the record's hang level (its level script shows the hang-up
+	// window) with the level's hourly gains and the next level's needs, which the player's level does not meet for its
+	// fight; the stand-in's fight list holds no fight yet; the
+	// record's hang event shows its reward, and its claim brings the event row's reward.
+	[Fact]
+	public void HangUpShowsTheRecordsLevelAndItsEventsReward()
+	{
+		StartGame();
+		const string Hang = "P_GuaJiView/Anchors/";
+		Building("_GuaJiBtnOnClick");
+		Play("waitfor " + Hang + "Buttons/EventBtn", "wait 5");
+		string hang = UnityPlayer.Show();
+		Assert.Contains("YinBiNum \"360\"", hang);
+		Assert.Contains("Power \"2000\"", hang);
+		Assert.Contains("YinBiNum \"0\"", hang);
+		Play("tap " + Hang + "TopRight/NextFloor/FightBtn", "wait 1");
+		Assert.Contains("Content \"[FFFFFF]Your level is too low for the next camp.[-]\"", UnityPlayer.Show());
+		Play("wait 10");
+		Play("tap " + Hang + "Buttons/EventBtn", "wait 1");
+		Assert.Contains("Desc \"Your servants found a purse by the road.\"", UnityPlayer.Show());
+		Play("tap " + Hang + "GuanJiEventView/RewardBtn", "waitfor P_UIRewardShowView");
+		Assert.Contains("ItemCountLabel \"1000\"", UnityPlayer.Show());
+	}
+
+	/// <summary>A tap on a JiangHu lobby NPC (its model's pick agent): the main player's trigger gets its collider, as
+	/// the scene's touch raycast hands it on.</summary>
+	static void Npc(ulong triggerObject)
+	{
+		NPCTrigger npc = Array.Find(UnityEngine.Object.FindObjectsOfType<NPCTrigger>(), t => t.Owner != null && t.Owner.ID == triggerObject);
+		UnityEngine.Object.FindObjectOfType<MainPlayerTrigger>().onClickTrigger(npc.GetComponent<Collider>());
+		Play("wait 1");
 	}
 }
