@@ -1,7 +1,7 @@
 // Answers of the battle windows group: the windows around a level battle that wait on the server. A level's sweep
 // is answered from the request and the player's record: a level the record holds as cleared (stars in its space
 // record) pays each sweep the space row's money, servant exp, zhenqi and fixed drops (the rows the client shares)
-// and costs the row's stamina; a level not cleared is printed like an unanswered request. A chapter's star box is
+// and costs the row's stamina; its team exp raises the team level by the level rows; a level not cleared is printed like an unanswered request. A chapter's star box is
 // marked claimed in the record's chapter reward mask (the chapter window waits for it) and its RewardStruct row is
 // paid into the record's money fields (the money items the asset bar shows by these ids).
 using System.Collections.Generic;
@@ -52,12 +52,22 @@ static class BattleWindowsAnswers
 		for (int n = 0; n < count; ++n)
 		{
 			ClearSpaceResultProperty round = new ClearSpaceResultProperty { SpaceID = spaceId, Flag = 1, Star = (int)record.Star.Value,
-				RewaredMoney = space.RewardJinbi, ServantExp = space.RewardServantExp, RewaredZhenqi = space.RewardZhenqi };
+				RewaredMoney = space.RewardJinbi, PlayerExp = space.TiliCost * ConstValue.MultipleTeam.Value, ServantExp = space.RewardServantExp, RewaredZhenqi = space.RewardZhenqi };
 			foreach (SpaceStruct.SpaceDropNode drop in space.SpaceDropNodeList)
 				if (drop != null && drop.ItemID != 0)
 					round.BattleDropPropertyList.Add(new BattleDropProperty { ItemID = (uint)drop.ItemID, ItemTmplID = (uint)drop.ItemID, ItemCount = (uint)drop.ItemCount, ItemNumber = drop.ItemCount, ItemType = drop.ItemType.Value, ItemKind = (GameItemType)drop.ItemType.Value });
 			rounds.Add(round);
 		}
+		// The team's exp: each sweep's PlayerExp (the stamina spent times the team multiple, as the client shows it); the
+		// team level rises while the exp reaches its level row's TeamExp.
+		int level = int.Parse(session.Record.Get("Level")), exp = int.Parse(session.Record.Get("Exp")) + rounds.Count * space.TiliCost * ConstValue.MultipleTeam.Value;
+		for (LevelStruct row = ViSealedDB<LevelStruct>.GetData(level); row != null && row.TeamExp > 0 && exp >= row.TeamExp && ViSealedDB<LevelStruct>.GetData(level + 1) != null; row = ViSealedDB<LevelStruct>.GetData(level))
+		{
+			exp -= row.TeamExp;
+			++level;
+		}
+		session.Set("Exp " + exp);
+		if (level.ToString() != session.Record.Get("Level")) session.Set("Level " + level);
 		session.Set("Tili " + (long.Parse(session.Record.Get("Tili")) - space.TiliCost * count));
 		session.Set("JinBi " + (long.Parse(session.Record.Get("JinBi")) + space.RewardJinbi * count));
 		session.Set("ZhenQi " + (long.Parse(session.Record.Get("ZhenQi")) + space.RewardZhenqi * count));
