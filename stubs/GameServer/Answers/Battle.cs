@@ -30,7 +30,9 @@ static class BattleAnswers
 	[Answer("OnNotifyBattleSpaceResult")]
 	static void OnNotifyBattleSpaceResult(GameSession session, Request request)
 	{
+		if (BattleTowerAnswers.Settle(session, request)) return;
 		BattleSpaceResult result = (BattleSpaceResult)request.Args[0];
+		if (BattleKindsAnswers.SettledHere(result.SpaceID)) return;
 		ClearSpaceResultProperty clear = new ClearSpaceResultProperty();
 		clear.SpaceID = result.SpaceID;
 		clear.Flag = result.IsFightWin;
