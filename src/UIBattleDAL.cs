@@ -26,9 +26,13 @@ public class UIBattleDAL
     // Talk lines of the last dialog asked for; PlayMovie shows them again.
     private List<TalkBasicStruct> _movieList = new List<TalkBasicStruct>();
 
+    /// <summary>
+    /// Opens the battle window and shows its controls: the heroes' heads and skills, pause and auto fight.
+    /// </summary>
     public void ShowBattleUI()
     {
         cWndManager.Instance.OutCallActiveResidentWnd(WndModuleDefine.WNDMODULE.WND_Battle);
+        AllWndInstance.Instance.BattleWndInstance.ShowTargetCom(true);
     }
 
     public void HideBattleUI()

@@ -1,13 +1,35 @@
 using Xunit;
 
-// The windows around a level battle, from the start: the level chapter window's star boxes, a level's sweep from its
-// info window (and the sweep's refusal where the level lacks the stars), the team level-up after a sweep.
+// The windows around a level battle, from the start: the battle window's own controls during the level-101 fight,
+// the level chapter window's star boxes, a level's sweep from its info window (and the sweep's refusal where the
+// level lacks the stars), the team level-up after a sweep.
 public class BattleWindowsTests
 {
 	const string Chapter = "tap P_UIMain/Anchors/AnchorBottomRight/TweenRoot/JiangHuBtn";
 	const string Section = "tap P_UILevelChapter/Anchors/AnchorCenter/ChapterPanel/ChapterListContainer/1/SectionRoot/";
 	const string Box = "tap P_UILevelChapter/Anchors/AnchorBottomLeft/Reward/RewardBox";
 	const string Sweep = "tap P_UILevelInfo/Anchors/AnchorCenter/SweepBtn";
+
+	// The battle window shows its controls and the level's star conditions; auto fight turns on, the exit button
+	// pauses the fight under its alert, and Cancel goes on fighting to the result (it does not clear the space).
+	[Fact]
+	public void BattleWindowControlsDuringTheLevelFight()
+	{
+		const string Controls = "tap P_BattleWnd/Anchors/AnchorTopLeft/TopLeftContainer/";
+		string screen = GameData.PlayFromMainCity(Chapter, "wait 30", Section + "0/Icon", "wait 10", "tap P_UILevelInfo/Anchors/AnchorCenter/FightBtn", "wait 20",
+			"tap P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn", "wait 30", "show", Controls + "AutoFightBtn", Controls + "ExitBtn", "wait 20", "show",
+			"tap P_UIAlertWnd/Anchors/AnchorCenter/Buttons/BtnCancel", "wait 900", "show");
+		int fight = screen.IndexOf("P_BattleWnd"), alert = screen.IndexOf("UI Root", fight), result = screen.IndexOf("UI Root", alert + 1);
+		Assert.True(fight > 0 && result > 0, screen);
+		string before = screen.Substring(fight, alert - fight), after = screen.Substring(alert, result - alert);
+		Assert.Contains("ExitBtn", before);
+		Assert.Contains("NameLabel \"Win within 60 seconds\"", before);
+		Assert.DoesNotContain("Effect_zidong", before);
+		Assert.Contains("AutoFightBtn\n                Effect_zidong", after.Replace("\r", ""));
+		Assert.Contains("LabelContent \"Leave the battle?\"", after);
+		Assert.Contains("P_UIBattleResultWnd", screen.Substring(result));
+		Assert.DoesNotContain("ClearSpace", screen);
+	}
 
 	// Level 101 is cleared with three stars in the record: a sweep plays its round (stars, team exp, money, zhenqi,
 	// its drop); level 102 has no stars, and the sweep limit of a big level wants three.
