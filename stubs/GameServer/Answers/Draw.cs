@@ -19,5 +19,27 @@ static class DrawAnswers
 		foreach (DropPool pool in ViSealedDB<DropPool>.Datas)
 			if (group != 0 && pool.DropGroupID == group && pools.Count < count) pools.Add(pool.ID);
 		session.Call("OnPlayerBuyItems", pools);
+		foreach (int id in pools)
+			if (ViSealedDB<DropPool>.GetData(id).ItemType.Value == (int)GameItemType.GAME_ITEM_TYPE_HERO) { HeroCountRedPackets(session); break; }
+	}
+
+	// A hero drawn: the hero-count red packets (HongbaoStruct rows of that type) whose mark the record's heroes reach
+	// are broadcast in the player's name (Player.OnNotifyPlayerBroadMessage opens the red-packet banner); Parameter4
+	// names the packet's row.
+	static void HeroCountRedPackets(GameSession session)
+	{
+		PlayerReceiveProperty p = session.Record.Property;
+		foreach (HongbaoStruct packet in ViSealedDB<HongbaoStruct>.Datas)
+			if (packet.m_HongbaoType.Value == (int)HongbaoType.HONGBAO_TYPE_HERO_COUNT && p.ServantInPlayerPropertyList.Count >= packet.m_Condition)
+				session.Call("OnNotifyPlayerBroadMessage", new NoticeMessage { NoticeID = (uint)packet.m_NoticeID, Parameter1 = p.RoleName.Value,
+					Parameter2 = p.ServantInPlayerPropertyList.Count.ToString(), Parameter3 = string.Empty, Parameter4 = packet.ID.ToString() });
+	}
+
+	// A red packet opened: its row's item and count (UIRedPacketComponent.GetRedPacketReward shows them).
+	[Answer("PlayerRequestHongbao")]
+	static void Hongbao(GameSession session, Request request)
+	{
+		HongbaoStruct packet = ViSealedDB<HongbaoStruct>.GetData((int)((uint)request.Args[0] % 1000));
+		session.Call("OnResponeHongbao", packet == null ? 0 : 1, packet == null ? 0 : packet.m_ItemID, packet == null ? 0 : packet.m_ItemCount);
 	}
 }
