@@ -50,7 +50,7 @@ public static class ConstValue
         }
     }
 
-    public static readonly Item<List<int>> ExpShopItemIDList = new Item<List<int>>(new List<int>());
+    public static readonly Item<List<int>> ExpShopItemIDList = new Item<List<int>>(new List<int> { 10004, 10005 }); // the exp pills of the servant level-up window
     public static readonly Item<int> VALUE_SkillPublicCD = new Item<int>(2);
     public static readonly Item<List<int>> OpenSkillStarList = new Item<List<int>>(new List<int> { 0, 0, 0, 0 }); // the rank each of the four active skill slots opens at
     public static readonly Item<List<int>> SpellLevelLimitList = new Item<List<int>>(new List<int> { 0, 0, 0, 0 }); // the level headroom of each skill slot
@@ -96,12 +96,14 @@ public static class ConstValue
     public static readonly Item<int> JingliBuyMax = new Item<int>(44);
     public static readonly Item<int> TeamLevelMax = new Item<int>(45);
     public static readonly Misc JinliRecoverInterval = new Misc(46);
-    public static readonly Misc ArenaCoefficlient = new Misc(47);
+    public static readonly Misc ArenaCoefficlient = new Misc(2);
     public static readonly Misc VALUE_TransferNPCID = new Misc(48);
     public static readonly Item<int> HeroInheritCost = new Item<int>(49);
     public static readonly Misc CDMoney = new Misc(50);
-    public static readonly Item<int> WorldBossBeginTime = new Item<int>(51);
-    public static readonly Item<int> WorldBossEndTime = new Item<int>(52);
+    // The world boss's daily opening, in hundredths of a second of the server's day (its readers compare them, over
+    // 100, with ServerTime % 8640000 / 100): open the whole day.
+    public static readonly Item<int> WorldBossBeginTime = new Item<int>(0);
+    public static readonly Item<int> WorldBossEndTime = new Item<int>(8640000);
     public const float FightPowerTipsTheRatio = 53;
     public static readonly Item<int> WuDaoWinRewardMin = new Item<int>(54);
     public static readonly Item<int> FactionCreateCost = new Item<int>(55);
@@ -252,7 +254,7 @@ public static class ConstValue
     public const float FingerWidth = 200;
     public static readonly Item<List<int>> AchieveTaskNumber = new Item<List<int>>(new List<int> { 10, 20, 40 });
     public const float MentalSweepVipLimit = 202;
-    public static readonly Item<List<int>> ExpShopItemPrice = new Item<List<int>>(new List<int>());
+    public static readonly Item<List<int>> ExpShopItemPrice = new Item<List<int>>(new List<int> { 50, 100 }); // their prices in ingots
     public static readonly Item<List<int>> MaidenExpCostList = new Item<List<int>>(new List<int>());
     public static readonly Item<int> ArenaWinRewardHonour = new Item<int>(205);
     public static readonly Item<int> SingleSaveTime = new Item<int>(206);
