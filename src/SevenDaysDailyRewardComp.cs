@@ -196,6 +196,17 @@ public class SevenDaysDailyRewardComp : MonoBehaviour
         {
             return;
         }
+
+        // The tab lists the day's rows of its order, as the seven-target tab does.
+        mItemList.Clear();
+        foreach (DailyRewardStruct item in ViSealedDB<DailyRewardStruct>.Datas)
+        {
+            if (item.DayIndex == mTabProperty.mDayIndex && !string.IsNullOrEmpty(item.TabType) && Convert.ToInt32(item.TabType.Split(':')[0]) == mTabProperty.mOrder)
+            {
+                mItemList.Add(item);
+            }
+        }
+        PanelOptimise.Begin<DailyRewardStruct>(mItemList, OnRefreshCallBack, 2);
     }
 
     /// <summary>
@@ -311,6 +322,8 @@ public class SevenDaysDailyRewardComp : MonoBehaviour
     /// <param name="item">数据项</param>
     void RefreshViewForDynamicData(SevenDaysRightTemplateView view, DailyRewardStruct item)
     {
+        UIEventListener.Get(view.BtnGet).onClick = OnBtnGetClickII;
+        ActivityHelper.SetBindData(view.BtnGet, item);
     }
 
     /// <summary>
