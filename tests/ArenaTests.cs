@@ -79,4 +79,33 @@ public class ArenaTests : IDisposable
 		Assert.Contains("SurplusNum \"122/122\"", bought);
 		Assert.Contains("VipLabelDes \"Reach VIP 1\"", bought);
 	}
+
+	static string StageShown() { return GameObject.Find("P_UIRoundStageWnd/Anchors/AnchorCenter/Bottom/StageName").GetComponent<UILabel>().text; }
+
+	// Round fight, from the JiangHu lobby: the first tier box of the win-count bar opens its week reward (the tier the
+	// record's score reaches), whose claim the stand-in marks taken, so the box then shows it claimed; the reward
+	// button opens the stage window with the tiers' rows, and a tapped stage shows its name and reward.
+	[Fact]
+	public void RoundFightTierRewardsAndStages()
+	{
+		StartGame();
+		const string Round = "P_UIRoundWnd/Anchors/";
+		Play("tap " + Main + "AnchorBottomRight/TweenRoot/JiangHuLobbyBtn", "waitfor " + RoleName.Replace("P_UIMain/", "P_UIJiangHuLobbyMainWnd/"));
+		Play("tap P_UIJiangHuLobbyMainWnd/Anchors/AnchorBottomRight/TweenRoot/MainBtnGrid/CheLunZhanBtn", "waitfor " + Round + "PanelContent/AnchorLeft/MyInfo/RankSprite/RankWin", "wait 10");
+		Play("tap " + Round + "AnchorBottomRight/Panel/WinCountBar/Grid/WinCountReward(Clone)", "waitfor P_UIRoundReward/Anchors/AnchorCenter/StageTip", "wait 5");
+		string tier = UnityPlayer.Show();
+		Assert.Contains("StageTip \"Bronze week chest\"", tier);
+		Assert.Contains("ItemCountLabel \"1000\"", tier);
+		Play("tap P_UIRoundReward/Anchors/AnchorCenter/NormalButtonPanel/RewardBtn", "wait 10");
+		Play("tap " + Round + "AnchorBottomRight/Panel/WinCountBar/Grid/WinCountReward(Clone)", "waitfor P_UIRoundReward/Anchors/AnchorCenter/StageTip", "wait 5");
+		Assert.Contains("Label \"Claimed\"", UnityPlayer.Show());
+		Play("tap P_UIRoundReward/Anchors/Cover/Background", "wait 5");
+		Play("tap " + Round + "PanelContent/AnchorLeft/Panel/RewardBtn", "waitfor P_UIRoundStageWnd/Anchors/AnchorCenter/Bottom/StageName", "wait 5");
+		string stages = UnityPlayer.Show();
+		Assert.Equal("Silver", StageShown());
+		Assert.Contains("StageLabel \"Score 5000\"", stages);
+		Assert.Contains("WinCountLabel \"300\"", stages);
+		Play("tap P_UIRoundStageWnd/Anchors/AnchorCenter/StageList/Stage3", "wait 5");
+		Assert.Equal("Jade", StageShown());
+	}
 }

@@ -19,4 +19,11 @@ static class ArenaAnswers
 	{
 		session.Set("ArenaBuyCount " + (session.Record.Property.ArenaBuyCount.Value + 1));
 	}
+
+	// A round-fight week tier's reward claim (the tier box's window and the stage window): the record marks the tier taken.
+	[Answer("PlayerRequestReceiveScoreReward")]
+	static void RoundScoreReward(GameSession session, Request request)
+	{
+		session.Set("RoundWeekScoreRewardList[" + (uint)request.Args[0] + "] Value=1");
+	}
 }
