@@ -17,7 +17,7 @@ public class CharacterAnimationExecutor_Mecanim : iCharacterAnimationExecutorInt
         base.InitObject();
         if (mCharacterAnimationAgentRef.mAnimatorRef == null && mAnimationRootObjectRef != null)
         {
-            mCharacterAnimationAgentRef.mAnimatorRef = mAnimationRootObjectRef.GetComponentInChildren<Animator>();
+            mCharacterAnimationAgentRef.mAnimatorRef = mAnimationRootObjectRef.GetComponentInChildren<Animator>(true);
         }
     }
 

@@ -462,6 +462,14 @@ public class PlayerCellInvoker
 		UInt32Serializer.Append(entity.RPC.OS, petID);
 		entity.RPC.SendMessage(0);
 	}
+	public static void EnterActivitySpace(Player entity, uint arg0, uint arg1, ulong arg2)
+	{
+		Begin(entity, 95);
+		UInt32Serializer.Append(entity.RPC.OS, arg0);
+		UInt32Serializer.Append(entity.RPC.OS, arg1);
+		UInt64Serializer.Append(entity.RPC.OS, arg2);
+		entity.RPC.SendMessage(0);
+	}
 	public static void PlayerRequestBuyActivityEnterCount(Player entity, uint arg0)
 	{
 		Begin(entity, 89);

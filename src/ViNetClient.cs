@@ -13,7 +13,8 @@ public class ViNetClient
 {
 	public delegate void ExportCallback(byte[] msg, PackageType packageType, bool forceAdd);
 
-	private TcpClient _tcp = new TcpClient();
+	// NoDelay: a request goes out when it is sent, not held back while an earlier one waits for its acknowledgement.
+	private TcpClient _tcp = new TcpClient { NoDelay = true };
 	private TcpClient _prevTcp;
 	private List<byte> _received = new List<byte>();
 	private Queue<byte[]> _packets = new Queue<byte[]>();
@@ -37,7 +38,7 @@ public class ViNetClient
 		if (_prevTcp != null)
 			_prevTcp.Close();
 		_prevTcp = _tcp;
-		_tcp = new TcpClient();
+		_tcp = new TcpClient { NoDelay = true };
 		ClearReceiver();
 	}
 

@@ -33,6 +33,12 @@ public class BattleKindsTests : IDisposable
 		return printed;
 	}
 
+	/// <summary>Runs frames until the dispatcher is in that state (at most the frames given).</summary>
+	static void Until(cGameChiefDispatcher.MainState state, int frames)
+	{
+		for (int n = 0; n < frames && cGameChiefDispatcher.Instance.State != state; n += 10) Play("wait 10");
+	}
+
 	/// <summary>A tap on a main-city building: the building's handler of the main window, as its pick calls it.</summary>
 	static void Building(string handler)
 	{
@@ -55,10 +61,12 @@ public class BattleKindsTests : IDisposable
 		Play("waitfor P_UISport/Anchors/dragPanel/gc/Template1/ChallengeButton", "wait 5");
 		Assert.Contains("PlayerNameLabel \"Rival\"", UnityPlayer.Show());
 		Play("tap P_UISport/Anchors/dragPanel/gc/Template1/ChallengeButton", "waitfor P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn",
-			"tap P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn", "wait 30");
+			"tap P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn");
+		Until(cGameChiefDispatcher.MainState.CHALLENGEMODESTATE, 300);
+		Play("wait 30");
 		Assert.Equal(cGameChiefDispatcher.MainState.CHALLENGEMODESTATE, cGameChiefDispatcher.Instance.State);
 		Assert.NotNull(cCharacterManager.Instance.GetCharacterInAllGroup(1600001));
-		for (int frames = 0; frames < 1800 && cGameChiefDispatcher.Instance.State != cGameChiefDispatcher.MainState.CHALLENGESETTLESTATE; frames += 30) Play("wait 30");
+		Until(cGameChiefDispatcher.MainState.CHALLENGESETTLESTATE, 1800);
 		string result = UnityPlayer.Show();
 		Assert.Contains("P_UIArenaBestRankView", result);
 		Assert.Contains("NameLabel \"Rival\"", result);
@@ -78,13 +86,42 @@ public class BattleKindsTests : IDisposable
 			"tap P_UIJiangHuLobbyMainWnd/Anchors/AnchorBottomRight/TweenRoot/MainBtnGrid/WorldBossBtn", "waitfor " + Boss + "AnchorRight/TweenPos/BeginBtn", "wait 30");
 		Assert.Contains("bossNameLabel \"Mountain King\"", UnityPlayer.Show());
 		Play("tap " + Boss + "AnchorRight/TweenPos/BeginBtn", "waitfor P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn",
-			"tap P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn", "wait 30");
+			"tap P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn");
+		Until(cGameChiefDispatcher.MainState.CHALLENGEMODESTATE, 300);
+		Play("wait 30");
 		Assert.Equal(cGameChiefDispatcher.MainState.CHALLENGEMODESTATE, cGameChiefDispatcher.Instance.State);
 		Assert.NotNull(cCharacterManager.Instance.GetCharacterInAllGroup(105010001));
-		for (int frames = 0; frames < 1800 && cGameChiefDispatcher.Instance.State != cGameChiefDispatcher.MainState.CHALLENGESETTLESTATE; frames += 30) Play("wait 30");
+		Until(cGameChiefDispatcher.MainState.CHALLENGESETTLESTATE, 1800);
+		Play("wait 30");
 		string result = UnityPlayer.Show();
 		Assert.Contains("P_UIBattleResultWnd", result);
 		// The damage the fight dealt, as the client sent it and the stand-in's answer returned it.
 		Assert.Matches("HurtNumLabel \"[1-9][0-9]*\"", result);
+	}
+
+	// An activity space (the "JiangHuFengYun" building's handler opens the activity window): the activity of the rows
+	// (ActivitySpace 1, its space 303) with the record's tries; Challenge opens the formation, whose fight opens the
+	// invite-aid window; its start enters the space (EnterActivitySpace) with the stand-in's NPCs, the heroes beat the
+	// guards through the level script, and the stand-in's OnActivityBattleResult opens the activity result window.
+	[Fact]
+	public void ActivitySpaceFromTheActivityWindowToItsResult()
+	{
+		StartGame();
+		Building("_JiangHuBtnOnClick");
+		Play("waitfor P_UIActivityWnd/Anchors/m_challengeButton", "wait 10");
+		string window = UnityPlayer.Show();
+		Assert.Contains("m_challengeCountLabel \"Tries left: 2\"", window);
+		Play("tap P_UIActivityWnd/Anchors/m_challengeButton", "waitfor P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn", "wait 20",
+			"tap P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn", "waitfor P_UIInviteAIDWnd/Anchors/StartBtn", "wait 30", "tap P_UIInviteAIDWnd/Anchors/StartBtn", "wait 30");
+		Until(cGameChiefDispatcher.MainState.CHALLENGEMODESTATE, 300);
+		Assert.Equal(cGameChiefDispatcher.MainState.CHALLENGEMODESTATE, cGameChiefDispatcher.Instance.State);
+		ReceiveDataActivityProperty tries;
+		Assert.True(Player.LocalPlayer.Property.ActivityPropertyList.TryGetValue(new ViStreamUInt32(1), out tries));
+		Assert.Equal(2, tries.TodayEnterCount.Value);
+		Until(cGameChiefDispatcher.MainState.CHALLENGESETTLESTATE, 1800);
+		Play("wait 30");
+		string result = UnityPlayer.Show();
+		// The activity's count: the two guards beaten.
+		Assert.Contains("ActivityBattle\n              NameIcon\n              Label \"2\"", result);
 	}
 }

@@ -75,7 +75,8 @@ static class BattleKindsAnswers
 	/// <summary>Whether a battle result of this space is settled here rather than as a level's.</summary>
 	public static bool SettledHere(uint spaceId)
 	{
-		return Kind(spaceId) == (int)SpaceType.ARENA_SPACE;
+		int kind = Kind(spaceId);
+		return kind == (int)SpaceType.ARENA_SPACE || kind == (int)SpaceType.ACTIVITY_SPACE;
 	}
 
 	// The arena challenge: the rival's defence line-up enters the arena space against the player's.
@@ -148,5 +149,50 @@ static class BattleKindsAnswers
 		int damage = (int)request.Args[1];
 		if (damage > session.Record.Property.TodayBossDamageMax.Value) session.Set("TodayBossDamageMax " + damage);
 		session.Call("OnResPkWorldBossResult", (uint)request.Args[0], damage, (uint)Math.Max(damage, 0), (uint)session.Record.Property.BattleValue.Value);
+	}
+
+	// ---- the activity spaces (ActivitySpace rows, WND_ACTIVITY): entered with the activity, its hero and helper
+	// (EnterActivitySpace), the space's NPCs are its birth triggers; the result pays the space's reward rows.
+	static List<SpaceNPCProperty> Npcs(uint spaceId)
+	{
+		List<SpaceNPCProperty> list = new List<SpaceNPCProperty>();
+		foreach (TriggerObjectStruct trigger in ViSealedDB<TriggerObjectStruct>.Datas)
+			if (trigger.Type == 1 && trigger.ID / 10000 == spaceId)
+				list.Add(new SpaceNPCProperty { ID = (uint)trigger.ID, TemplateID = (uint)trigger.MonsterID, Pos = trigger.Pos });
+		return list;
+	}
+
+	[Answer("EnterActivitySpace")]
+	static void EnterActivitySpace(GameSession session, Request request)
+	{
+		uint activity = (uint)request.Args[0];
+		ActivitySpace row = ViSealedDB<ActivitySpace>.GetData((int)activity);
+		if (row == null) return;
+		int entered = 0;
+		ReceiveDataActivityProperty record;
+		if (session.Record.Property.ActivityPropertyList.TryGetValue(new ViStreamUInt32(activity), out record)) entered = record.TodayEnterCount.Value;
+		uint spaceId = (uint)row.SpaceID.Value;
+		session.Call(PlayerClientMethod.METHOD_21_OnEnterActivitySpace, spaceId, Npcs(spaceId), new List<ServantInPlayerProperty>());
+		session.Set("ActivityPropertyList[" + activity + "] TodayEnterCount=" + (entered + 1));
+	}
+
+	// The activity's result: a win counts the space's NPCs as beaten and pays the space's gold and drops (SpaceStruct), a
+	// loss nothing.
+	[Answer("OnNotifyBattleSpaceResult")]
+	static void ActivityResult(GameSession session, Request request)
+	{
+		BattleSpaceResult result = (BattleSpaceResult)request.Args[0];
+		if (Kind(result.SpaceID) != (int)SpaceType.ACTIVITY_SPACE) return;
+		SpaceStruct space = ViSealedDB<SpaceStruct>.GetData((int)result.SpaceID);
+		ActivityBattleResult ret = new ActivityBattleResult { FightResult = result.IsFightWin };
+		if (result.IsFightWin == 1)
+		{
+			foreach (SpaceStruct.SpaceDropNode drop in space.SpaceDropNodeList)
+				if (drop != null && drop.ItemID != 0)
+					ret.BattleDropItemList.Add(new BattleDropProperty { ItemID = (uint)drop.ItemID, ItemTmplID = (uint)drop.ItemID, ItemCount = (uint)drop.ItemCount, ItemNumber = drop.ItemCount, ItemType = drop.ItemType.Value, ItemKind = (GameItemType)drop.ItemType.Value });
+			ret.ComplateCount = Npcs(result.SpaceID).Count;
+			session.Set("JinBi " + (long.Parse(session.Record.Get("JinBi")) + space.RewardJinbi));
+		}
+		session.Call(PlayerClientMethod.METHOD_52_OnActivityBattleResult, ret, (byte)0);
 	}
 }
