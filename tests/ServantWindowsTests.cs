@@ -106,4 +106,18 @@ public class ServantWindowsTests
 		Assert.Contains("Label \"Purple\"", printed);
 		Assert.Contains("GameServer: PlayerCellInvoker.PlayerRequestEquipMelt(167) eqList=[1002] type=1", printed);
 	}
+
+	// The fate tab's activate button reaches the server, whose answer shows the bond as active; the robe worn from the
+	// recommend window completes the swordsman's robe bond, which the fate tip tells.
+	[Fact]
+	public void BondActivatesAndTheWornRobeShowsItsBondTip()
+	{
+		string printed = Play("tap " + Servant + "TabContainer/TabGrid/Tab2", "wait 10",
+			"tap " + Servant + "YuanFenPanel/ScrollView/Table/YuanFenContainer/YuanFenGrid/YuanFenPrefab(Clone)/ActiveBtn", "wait 10", "show",
+			"tap " + Servant + "TabContainer/TabGrid/Tab0", "wait 10", "tap " + Servant + "EquipPanel/EquipContainer/LeftEquipContainer/Equip2", "wait 30",
+			"tap P_UIServantEquipRecommendWnd/Anchors/AnchorCenter/RightContainer/ScrollView/gc/Template0/OpBtn", "wait 30", "show");
+		Assert.Contains("GameServer: PlayerCellInvoker.PlayerRequestActiveHeroFate(75) heroId=1001 groupId=0", printed);
+		Assert.Contains("ActivedContainer", printed);
+		Assert.Contains("Content \"Swordsman: Road robe\"", printed);
+	}
 }

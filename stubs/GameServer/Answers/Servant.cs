@@ -89,4 +89,14 @@ static class ServantAnswers
 		}
 		session.Call("OnResponePlayerLookupHeroList", heroes, new FriendSkillList());
 	}
+
+	/// A servant's bond activated (the fate tab's activate button): the record's bond of that index is set on that
+	/// hero, on which the fate row redraws as active and the fate tip tells the bond.
+	[Answer("PlayerRequestActiveHeroFate")]
+	static void ActiveHeroFate(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		string servant = ServantRow(session, (uint)request.Args[0]);
+		if (servant.Length > 0) session.Set(servant + ".HeroFateList[" + request.Args[1] + "] Value=1");
+	}
 }
