@@ -41,4 +41,46 @@ public class DrawTests
 		Assert.Contains("ContentLabel3 \"Packet: hero\"", printed);
 		Assert.Contains("ContentLabel4 \"You got 20\"", printed);
 	}
+
+	// The seven-days daily-gift tab lists the day's pick-one gift; its get opens the pick-one window with the reward's
+	// three items; OK with none chosen shows the code's notice, and a choice marks itself.
+	[Fact]
+	public void TheDailyGiftsGetOpensThePickOneWindow()
+	{
+		string printed = Play("tap P_UIMain/Anchors/AnchorTopLeft/TweenRoot/BtnGrid/SevenDaysBtn", "wait 10", "tap P_SevenDaysActivityWnd/RightComp/TabObjs1", "wait 10",
+			"tap P_SevenDaysActivityWnd/RightComp/DailyRewardComp/PanelOptimise/gc/Template0/BtnGet", "wait 10", "tap P_SelectionBuyWnd/BtnOk", "show",
+			"tap P_SelectionBuyWnd/BtnSelects1", "wait 5", "show");
+		Assert.Contains("LblTabTitles1 \"Daily gift\"", printed);
+		Assert.Contains("LblItemNames1 \"[00ff00]Sword shard[-]\"", printed);
+		Assert.Contains("Content \"[FFFFFF]Choose one first[-]\"", printed);
+		Assert.Contains("BtnSelects1\n          BtnSelectStates", printed.Replace("\r", ""));
+	}
+
+	// The welfare window's share tab lists the share rows with the player's record (the level share already taken);
+	// a share opens the share window with its reward, whose share goes to the host's sharing stand-in.
+	[Fact]
+	public void TheWelfareShareTabOpensTheShareWindow()
+	{
+		const string Share = "P_UIActivityWelfareWnd/Anchors/AnchorCenter/Activity/Activity_WXShare/DragPanel/gc/";
+		string printed = Play("wait 100", "tap P_UIMain/Anchors/AnchorTopRight/TweenRoot/Grid1/ActivityBtn", "wait 30",
+			"tap P_UIActivityWelfareWnd/Anchors/AnchorCenter/PagePanel/Grid/TabItem(Clone)#2", "wait 10", "show", "tap " + Share + "Template0/ShareEnableBtn", "wait 10", "show",
+			"tap P_UIWXShareWnd/Anchors/ShareFriendBtn", "wait 5");
+		Assert.Contains("DescLabel \"Reach level 10 and share\"\n                      ReceiveState", printed.Replace("\r", ""));
+		Assert.Contains("RewardLabel \"50\"", printed);
+		Assert.Contains("Main.ShareToWX(0)", printed);
+	}
+
+	// The player file's black-shop goods show the main window's planet button; its window lists them, a buy reaches
+	// the server and one beyond the player's ingots shows the code's notice.
+	[Fact]
+	public void ThePlanetMarketListsTheRecordsGoodsAndBuys()
+	{
+		const string Goods = "P_ApplanetWnd/Anchors/PanelOptimise/gc/";
+		string printed = Play("tap P_UIMain/Anchors/AnchorTopRight/TweenRoot/Grid1/ApplanetBtn", "wait 10", "show", "tap " + Goods + "Template0/BtnBuy", "wait 5",
+			"tap " + Goods + "Template1/BtnBuy", "wait 5", "show");
+		Assert.Contains("LblName \"[ffffff]Herb[-]\"", printed);
+		Assert.Contains("LblDiscount \"Hot\"", printed);
+		Assert.Contains("BuyBlackShopItem(133) itemModelID=1 opNum=3", printed);
+		Assert.Contains("Content \"[FFFFFF]Not enough ingots[-]\"", printed);
+	}
 }
