@@ -107,7 +107,7 @@ public static class ConstValue
     public const float FightPowerTipsTheRatio = 53;
     public static readonly Item<int> WuDaoWinRewardMin = new Item<int>(54);
     public static readonly Item<int> FactionCreateCost = new Item<int>(55);
-    public static readonly Item<List<int>> CraftPosUnLockList = new Item<List<int>>(new List<int>());
+    public static readonly Item<List<int>> CraftPosUnLockList = new Item<List<int>>(new List<int> { 1, 1, 15, 20, 25, 30 });
     public static readonly Misc VALUE_TimeScale = new Misc(1);
     public static readonly Misc VALUE_LogLevel = new Misc(0);
     public static readonly Misc VALUE_TimeZone = new Misc(0);

@@ -108,4 +108,36 @@ public class ArenaTests : IDisposable
 		Play("tap P_UIRoundStageWnd/Anchors/AnchorCenter/StageList/Stage3", "wait 5");
 		Assert.Equal("Jade", StageShown());
 	}
+
+	// Tower: the line-up places show the record's tower line-up (places past the player's level locked); a place opens
+	// the line-up window with the record's servants, where one leaves the line-up and its place empties. The reset's
+	// price is asked and the stand-in takes the run back to floor 1 (one reset fewer left); the sweep window then
+	// offers the record's floors, and a normal sweep past them is refused with the code's notice.
+	[Fact]
+	public void TowerLineUpResetAndSweep()
+	{
+		StartGame();
+		const string Cells = "P_UITowerEntranceWnd/Anchors/AnchorBottomRight/FormationContainer/";
+		Building("_ShiLianBtnOnClick");
+		string tower = UnityPlayer.Show();
+		Assert.Contains("RoleLevelLabel \"10\"", tower);
+		Assert.Contains("TipLabel \"Opens at level 15\"", tower);
+		Play("tap " + Cells + "Cell0", "waitfor P_UIFormationPopUpWnd/Anchors/AnchorCenter/P_UIPanel/CloseBtn", "wait 5");
+		string lineUp = UnityPlayer.Show();
+		Assert.Contains("NameLabel \"Archer\"", lineUp);
+		Assert.Contains("Label \"In line-up\"", lineUp);
+		Play("tap P_UIFormationPopUpWnd/Anchors/AnchorCenter/ScrollView/UIGrid/1002/LevaveBtn", "wait 5");
+		Assert.NotNull(GameObject.Find("P_UIFormationPopUpWnd/Anchors/AnchorCenter/ScrollView/UIGrid/1002/EnterBtn"));
+		Play("tap P_UIFormationPopUpWnd/Anchors/AnchorCenter/P_UIPanel/CloseBtn", "wait 10");
+		Play("tap " + Cells + "ResetBtn", "waitfor P_UIAlertWnd/Anchors/AnchorCenter/Buttons/BtnConfirm", "wait 2");
+		Assert.NotNull(GameObject.Find(Cells + "Cell1/AddIcon"));
+		Assert.Contains("LabelContent \"Spend 50 gold to reset the tower? (1 resets left)\"", UnityPlayer.Show());
+		Play("tap P_UIAlertWnd/Anchors/AnchorCenter/Buttons/BtnConfirm", "wait 30");
+		Play("tap " + Cells + "SweepBtn", "wait 5");
+		string sweep = UnityPlayer.Show();
+		Assert.Contains("RemainCountLabel \"Resets left: 0\"", sweep);
+		Assert.Contains("TitleLabel \"Sweep up to floor 1\"", sweep);
+		Play("tap P_UITowerEntranceWnd/Anchors/AnchorCenter/SweepAlertPanel/SweepBtn", "wait 5");
+		Assert.Contains("Content \"[FFFFFF]Nothing to sweep yet.[-]\"", UnityPlayer.Show());
+	}
 }

@@ -26,4 +26,13 @@ static class ArenaAnswers
 	{
 		session.Set("RoundWeekScoreRewardList[" + (uint)request.Args[0] + "] Value=1");
 	}
+
+	// The tower's reset (bought on the tower window): the record's tower run goes back to its first floor, and one more
+	// reset is counted in today's buys.
+	[Answer("PlayerRequestResetCraftFight")]
+	static void ResetTower(GameSession session, Request request)
+	{
+		session.Set("CraftBattlePropertyList[1] EnemyIndex=1");
+		session.Set("CraftBuyCount " + (session.Record.Property.CraftBuyCount.Value + 1));
+	}
 }
