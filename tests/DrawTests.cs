@@ -63,7 +63,7 @@ public class DrawTests
 	{
 		const string Share = "P_UIActivityWelfareWnd/Anchors/AnchorCenter/Activity/Activity_WXShare/DragPanel/gc/";
 		string printed = Play("wait 100", "tap P_UIMain/Anchors/AnchorTopRight/TweenRoot/Grid1/ActivityBtn", "wait 30",
-			"tap P_UIActivityWelfareWnd/Anchors/AnchorCenter/PagePanel/Grid/TabItem(Clone)#2", "wait 10", "show", "tap " + Share + "Template0/ShareEnableBtn", "wait 10", "show",
+			"tap P_UIActivityWelfareWnd/Anchors/AnchorCenter/PagePanel/Grid/TabItem(Clone)#3", "wait 10", "show", "tap " + Share + "Template0/ShareEnableBtn", "wait 10", "show",
 			"tap P_UIWXShareWnd/Anchors/ShareFriendBtn", "wait 5");
 		Assert.Contains("DescLabel \"Reach level 10 and share\"\n                      ReceiveState", printed.Replace("\r", ""));
 		Assert.Contains("RewardLabel \"50\"", printed);
