@@ -10,8 +10,9 @@ public class BattleWindowsTests
 	const string Box = "tap P_UILevelChapter/Anchors/AnchorBottomLeft/Reward/RewardBox";
 	const string Sweep = "tap P_UILevelInfo/Anchors/AnchorCenter/SweepBtn";
 
-	// The battle window shows its controls and the level's star conditions; auto fight turns on, the exit button
-	// pauses the fight under its alert, and Cancel goes on fighting to the result (it does not clear the space).
+	// The battle window shows its controls, the heroes' heads (portrait, HP bar) and the level's star conditions;
+	// auto fight turns on, the exit button pauses the fight under its alert, and Cancel goes on fighting to the result
+	// (it does not clear the space).
 	[Fact]
 	public void BattleWindowControlsDuringTheLevelFight()
 	{
@@ -24,7 +25,9 @@ public class BattleWindowsTests
 		string before = screen.Substring(fight, alert - fight), after = screen.Substring(alert, result - alert);
 		Assert.Contains("ExitBtn", before);
 		Assert.Contains("NameLabel \"Win within 60 seconds\"", before);
-		Assert.DoesNotContain("Effect_zidong", before);
+		Assert.DoesNotContain("AutoFightBtn\n                Effect_zidong", before.Replace("\r", ""));
+		Assert.Contains("PetsRoot\n                0\n                  Root\n                    Icon\n                    HpSlider", before.Replace("\r", ""));
+		Assert.Contains("                1\n                  Root\n                    Icon\n                    HpSlider", before.Replace("\r", ""));
 		Assert.Contains("AutoFightBtn\n                Effect_zidong", after.Replace("\r", ""));
 		Assert.Contains("LabelContent \"Leave the battle?\"", after);
 		Assert.Contains("P_UIBattleResultWnd", screen.Substring(result));
