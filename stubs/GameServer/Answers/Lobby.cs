@@ -75,7 +75,7 @@ static class LobbyAnswers
 	// since the player record holds none: made by the create request, read by the union's lookups.
 	static string FactionFile(GameSession session) { return Accounts.RoleFile(session.Account[2]).Replace("role-", "faction-"); }
 
-	static FactionProperty Faction(GameSession session)
+	internal static FactionProperty Faction(GameSession session)
 	{
 		string file = FactionFile(session);
 		if (!System.IO.File.Exists(file)) return new FactionProperty();
