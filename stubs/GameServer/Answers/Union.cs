@@ -14,4 +14,11 @@ static class UnionAnswers
 		session.Set("FactionDonateCount " + (session.Record.Property.FactionDonateCount.Value + 1));
 		session.Call("OnResponePlayerFactionDonateResult", tech, held.TechLevel, held.TechExp);
 	}
+
+	// A casino card opened: the record's card in the slot of the request turns face up (the update the casino waits on).
+	[Answer("PlayerRequestOpenFactionCasinoCard")]
+	static void OpenCasinoCard(GameSession session, Request request)
+	{
+		session.Set("FactionCasinoItemList[" + (byte)request.Args[0] + "] AlreadyOpened=1");
+	}
 }
