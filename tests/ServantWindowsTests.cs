@@ -28,7 +28,7 @@ public class ServantWindowsTests
 		string printed = Play("tap " + Servant + "MagicBtn", "wait 20", "show", "tap " + Magic + "ActiveBtn", "wait 3", "show",
 			"tap " + Magic + "NextBtn", "wait 10", "show", "tap " + Magic + "BackBtn", "wait 10", "tap " + Servant + "ServantPanel/SpecialTypeIcon", "wait 10", "show");
 		Assert.Contains("NameLabel \"Sword Wind\"", printed);
-		Assert.Contains("StarUpSliderLabel \"8/30\"", printed);
+		Assert.Contains("StarUpSliderLabel \"20/30\"", printed);
 		Assert.Contains(Notice + "The magic needs more stars and materials.[-]\"", printed);
 		Assert.Contains("NameLabel \"Arrow Rain\"", printed);
 		Assert.Contains("ServantTitleLabel \"Bow servants\"", printed);
@@ -64,6 +64,17 @@ public class ServantWindowsTests
 		Assert.Contains("+2[-]\"", printed);
 		Assert.Contains("LevelUpLabel \"800\"", printed);
 		Assert.Contains("Content \"Swordsman: Sworn brothers\nArcher: Old comrades\"", printed);
+	}
+
+	// The swordsman holds the 20 shards his next star needs: the star button reaches the server, whose answer opens the
+	// star-up window with the growth rows, and the star bar now counts against the third star's 40.
+	[Fact]
+	public void StarUpShowsTheGrowthOfTheNewStar()
+	{
+		string printed = Play("tap " + Servant + "InfoPanel/InfoContainer/StarBar/AddBtn", "wait 30", "show");
+		Assert.Contains("GameServer: PlayerCellInvoker.LevelUpServantStar(67) heroID=1001", printed);
+		Assert.Contains("CurrentNameLabel \"HP growth:\"", printed);
+		Assert.Contains("SliderLabel \"20/40\"", printed);
 	}
 
 	// Passing the swordsman's power on: confirming with no servant chosen shows the code's notice; the archer chosen and

@@ -46,7 +46,7 @@ public class ServantsTests
 			"tap " + Servant + "InfoPanel/InfoContainer/RankContainer/RankBtn", "wait 5", "tap " + Servant + "HeadListPanel/gc/1002", "wait 10", "tap " + Servant + "InfoPanel/InfoContainer/StarBar/AddBtn", "wait 5", "show",
 			"tap " + Servant + "EquipMasterBtn", "wait 20", "show");
 		Assert.Contains("NameLabel \"[00ff00]Swordsman[-]\"", printed);
-		Assert.Contains("SliderLabel \"8/20\"", printed);
+		Assert.Contains("SliderLabel \"20/20\"", printed);
 		Assert.Contains("GameServer: PlayerCellInvoker.LevelUpServantRank(66) configID=1001", printed);
 		Assert.Contains("LevelLabel \"Lv10\"", printed);
 		Assert.Contains("DescLabel \"Shards: 0/20 to the next star\"", printed);
