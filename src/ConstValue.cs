@@ -316,7 +316,7 @@ public static class ConstValue
     public static readonly Item<int> GameTipsStart = new Item<int>(262);
     public static readonly Item<int> GameTipsEnd = new Item<int>(263);
     public static readonly Item<int> TrankEquipRankUpItemId = new Item<int>(264);
-    public static readonly Item<int> HoldDownValue = new Item<int>(265);
-    public static readonly Item<int> HoldDownPercent = new Item<int>(266);
+    public static readonly Item<int> HoldDownValue = new Item<int>(1); // the power ratio past which the weaker side's hits are held down by it (1: always)
+    public static readonly Item<int> HoldDownPercent = new Item<int>(1); // the hold-down factor on that ratio
     public static readonly Item<List<int>> BattleCheckAtrrList = new Item<List<int>>(new List<int>());
 }

@@ -50,9 +50,9 @@ public class BattleKindsTests : IDisposable
 	}
 
 	// The arena: the rival of the stand-in's list (www/rival.txt) is challenged from its row, the formation's fight asks
-	// the stand-in, whose answer enters the arena with the rival's defence line-up; the heroes fight it through their AI
-	// and skills, the arena's FSM sends the result when the rival's group has fallen, and the stand-in's answer opens the
-	// arena result window with both players at their ranks.
+	// the stand-in, whose answer enters the arena with the rival's defence line-up; the heroes and the rival's servants
+	// fight through their AI and skills, the arena's FSM sends the result when the rival's group has fallen, and the
+	// stand-in's answer opens the arena result window with both players at their ranks.
 	[Fact]
 	public void ArenaChallengeFightsTheRivalToTheResultWindow()
 	{
@@ -66,6 +66,9 @@ public class BattleKindsTests : IDisposable
 		Play("wait 30");
 		Assert.Equal(cGameChiefDispatcher.MainState.CHALLENGEMODESTATE, cGameChiefDispatcher.Instance.State);
 		Assert.NotNull(cCharacterManager.Instance.GetCharacterInAllGroup(1600001));
+		// The rival's servants fight back through their own AI: the heroes' HP falls.
+		Play("wait 120");
+		Assert.Contains(new ulong[] { 1, 2 }, id => cCharacterManager.Instance.GetCharacterInAllGroup(id).HP < cCharacterManager.Instance.GetCharacterInAllGroup(id).MaxHP);
 		Until(cGameChiefDispatcher.MainState.CHALLENGESETTLESTATE, 1800);
 		string result = UnityPlayer.Show();
 		Assert.Contains("P_UIArenaBestRankView", result);
