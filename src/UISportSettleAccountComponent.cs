@@ -4,8 +4,8 @@ using UnityEngine;
 /// Panel of the arena (sport) settlement window: the result ("Win", a UISportWinComponent), the
 /// rewards ("Rewards", SportSettleRewardsComp), the reward cards ("DrawCardList"), the card price
 /// line ("CardInfo/Label"), the player's avatar ("Avatar", raised above or lowered below the
-/// best-rank view) and the OK button ("OkBtn"), shown once a card is revealed, which leaves the
-/// settlement.
+/// best-rank view) and the OK button ("OkBtn"), shown once a card is revealed (at once when there is
+/// no card to draw), which leaves the settlement.
 /// </summary>
 public class UISportSettleAccountComponent : BaseWinPanel
 {
@@ -89,6 +89,11 @@ public class UISportSettleAccountComponent : BaseWinPanel
         if (_drawCardList != null)
         {
             _drawCardList.SetData(data);
+        }
+        // With no card to turn (a loss has no rewards), nothing would call ShowOkBtn.
+        if (data.RewaredsList.Count == 0)
+        {
+            ShowOkBtn();
         }
     }
 

@@ -73,7 +73,7 @@ public class BattleTests
 
 	// Level 102 (opened by the player file's cleared 101) has a chief the heroes cannot beat: when both heroes are dead
 	// the level condition tells the level script, which sends the lost result; the stand-in settles it as a loss, the
-	// defeat effect plays and the settlement window opens.
+	// defeat effect plays and the settlement window opens, whose OK leads back to the chapter window.
 	[Fact]
 	public void LostLevelShowsTheLossWindow()
 	{
@@ -84,6 +84,11 @@ public class BattleTests
 		Assert.True(cCharacterManager.Instance.GetCharacterInAllGroup(1020101).HP > 0);
 		Assert.Equal(cGameChiefDispatcher.ChallengeSellteMode.CHALLENGE_NORMAL_FAIL, cGameChiefDispatcher.mSellteMode);
 		Play("waitfor P_UIRankSettleAccountWnd/Anchors/Rewards 300");
+		// A loss has no card to turn: the OK button shows at once and leads back to the main city's chapter window.
+		for (int i = 0; i < 30 && cGameChiefDispatcher.Instance.State != cGameChiefDispatcher.MainState.CHALLENGESETTLESTATE; i++) Play("wait 10");
+		Play("tap P_UIRankSettleAccountWnd/Anchors/OkBtn", "waitfor P_UILevelChapter/Anchors/AnchorCenter/ChapterPanel 300", "wait 30");
+		Assert.Equal(cGameChiefDispatcher.MainState.MAINCITYSTATE, cGameChiefDispatcher.Instance.State);
+		Assert.DoesNotContain("P_UIRankSettleAccountWnd", UnityPlayer.Show());
 		Environment.SetEnvironmentVariable("GAME_RUN", null);
 	}
 
