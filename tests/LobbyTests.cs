@@ -53,7 +53,8 @@ public class LobbyTests : IDisposable
 	// One start (the game's statics allow one start a process, see above) and the group's buildings in turn, back to the
 	// main window between them.
 	// Union: a player of no union gets the union list; creating one with no name gets the client's refusal; a named one
-	// is made by the stand-in with the player as its master: its lobby, its member list, no applications, its store.
+	// is made by the stand-in with the player as its master: its lobby, its member list, no applications, its store, its
+	// tech (a donation answered) and its casino (a card opened).
 	// Tower: the floors of the tower table with the record's star and position; its rank button opens the tower rank,
 	// which the stand-in answers with the highest floor the record holds stars for.
 	// Arena: the player's own row at the record's rank with its defence line-up's power; the rank button opens the
@@ -93,6 +94,26 @@ public class LobbyTests : IDisposable
 		UICamera.Notify(GameObject.Find(Union + "UnionLobbyMgr/UnionEnterGrid").transform.GetChild(3).gameObject, "OnClick", null);
 		Play("waitfor P_UIUnionShopWnd/Anchors/PanelOptimise/gc/Template0/Count");
 		Assert.Contains("Count \"3\"", UnityPlayer.Show());
+		// the tech entry: the hall's tech and the donation choices; a donation is answered with the union's tech
+		Play("tap " + Back, "wait 5");
+		UICamera.Notify(GameObject.Find(Union + "UnionLobbyMgr/UnionEnterGrid").transform.GetChild(2).gameObject, "OnClick", null);
+		const string Tech = "P_UIUnionTechnologyWnd/Anchors/TechDetailMgr/";
+		Play("waitfor " + Tech + "DonateBtnObj");
+		Assert.Contains("TechLevelLb \"Lv.1\"", UnityPlayer.Show());
+		Play("tap " + Tech + "DonateBtnObj", "wait 3");
+		string tech = UnityPlayer.Show();
+		Assert.Contains("Content \"[FFFFFF]Donated.[-]\"", tech);
+		Assert.Contains("DonateNumLb \"210/211\"", tech);
+		// (the window's own back handler takes the pressed object, which a view's callback does not pass: called as a tap would)
+		AllWndInstance.Instance.UIUnionTechWndInstance.Comp._BackBtnOnClick(null);
+		Play("wait 5");
+		// the casino entry: the record's cards; Begin turns them down, and an opened card is answered in the record
+		UICamera.Notify(GameObject.Find(Union + "UnionLobbyMgr/UnionEnterGrid").transform.GetChild(1).gameObject, "OnClick", null);
+		const string Casino = "P_UIUnionCasinoWnd/Anchors/";
+		Play("waitfor " + Casino + "CardParentGrid/3");
+		Assert.Contains("MyRewardNameLb \"[ffffff]Herb[-]\"", UnityPlayer.Show());
+		Play("tap " + Casino + "BeginBtnObj", "wait 60", "tap " + Casino + "CardParentGrid/3", "wait 30");
+		Assert.Contains("thisTimesCostNumLb \"20\"", UnityPlayer.Show());
 		Play("tap " + Back, "wait 5", "tap " + Back, "wait 5");
 
 		Building("_ShiLianBtnOnClick");
