@@ -104,9 +104,7 @@ public class LobbyTests : IDisposable
 		string tech = UnityPlayer.Show();
 		Assert.Contains("Content \"[FFFFFF]Donated.[-]\"", tech);
 		Assert.Contains("DonateNumLb \"210/211\"", tech);
-		// (the window's own back handler takes the pressed object, which a view's callback does not pass: called as a tap would)
-		AllWndInstance.Instance.UIUnionTechWndInstance.Comp._BackBtnOnClick(null);
-		Play("wait 5");
+		Play("tap P_UIUnionTechnologyWnd/Anchors/BackBtn", "wait 5");
 		// the casino entry: the record's cards; Begin turns them down, and an opened card is answered in the record
 		UICamera.Notify(GameObject.Find(Union + "UnionLobbyMgr/UnionEnterGrid").transform.GetChild(1).gameObject, "OnClick", null);
 		const string Casino = "P_UIUnionCasinoWnd/Anchors/";

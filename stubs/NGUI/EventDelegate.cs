@@ -41,14 +41,20 @@ public class EventDelegate
 		mCachedCallback = null;
 	}
 
-	/// Calls the delegate, or the named parameterless method of the target; false when there is nothing to call.
+	/// Calls the delegate, or the named method of the target (a method with parameters gets each parameter's value, and a
+	/// view sets none, so each is null, as an unset parameter is); false when there is nothing to call.
 	public bool Execute()
 	{
 		if (mCachedCallback != null) { mCachedCallback(); return true; }
 		if (mTarget == null || string.IsNullOrEmpty(mMethodName)) return false;
 		MethodInfo m = mTarget.GetType().GetMethod(mMethodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, System.Type.EmptyTypes, null);
-		if (m == null) return false;
-		m.Invoke(mTarget, null);
+		if (m == null)
+		{
+			foreach (MethodInfo each in mTarget.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic))
+				if (each.Name == mMethodName && System.Array.TrueForAll(each.GetParameters(), p => !p.ParameterType.IsValueType)) { m = each; break; }
+			if (m == null) return false;
+		}
+		m.Invoke(mTarget, m.GetParameters().Length == 0 ? null : new object[m.GetParameters().Length]);
 		return true;
 	}
 

@@ -168,7 +168,7 @@ namespace UnityEngine
                 {
                     // A callback (NGUI's EventDelegate): the component of that object with the method, and the method's name.
                     foreach (var c in t.gameObject.GetComponents<Component>())
-                        if (c.GetType().GetMethod(method, All | BindingFlags.FlattenHierarchy, null, Type.EmptyTypes, null) != null)
+                        if (Array.Exists(c.GetType().GetMethods(All | BindingFlags.FlattenHierarchy), m => m.Name == method))
                             return Activator.CreateInstance(type, c, method);
                     throw new FormatException("no component of '" + path + "' has a method " + method);
                 }
