@@ -346,12 +346,22 @@ public partial class GameSession
 		session.Call(AccountClientMethod.METHOD_6_OnPing, (Int64)request.Args[0], ServerTime());
 	}
 
+	/// <summary>The player file every role starts from.</summary>
+	internal static string PlayerFile { get { return Path.Combine(AppContext.BaseDirectory, "www", "player.txt"); } }
+
+	/// <summary>A role's record: the player file, then the rows of the account's role file.</summary>
+	internal static PlayerRecord RoleRecord(string token)
+	{
+		PlayerRecord record = new PlayerRecord();
+		record.ApplyFile(PlayerFile);
+		record.ApplyFile(Accounts.RoleFile(token));
+		return record;
+	}
+
 	/// <summary>The Player entity with its whole record, the game start and time, the login result, the main city.</summary>
 	void EnterPlayer()
 	{
-		Record = new PlayerRecord();
-		Record.ApplyFile(Path.Combine(AppContext.BaseDirectory, "www", "player.txt"));
-		Record.ApplyFile(Accounts.RoleFile(Account[2]));
+		Record = RoleRecord(Account[2]);
 		Send(ViRPCExecerManager.Message.ENTITY_CREATE_SELF, OS =>
 		{
 			OS.Append(PlayerType);

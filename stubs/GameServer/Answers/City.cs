@@ -52,14 +52,11 @@ static class CityAnswers
 		GameSession.Log(request.ToString());
 		ulong id = (ulong)request.Args[0];
 		var card = new SimplePlayerProperty { PlayerID = id, PlayerName = "" };
-		string file = Accounts.RoleFile("T" + (id - 1000000));
+		string token = "T" + (id - 1000000);
 		ReceiveDataFriendRelationProperty f;
-		if (id > 1000000 && File.Exists(file))
+		if (id > 1000000 && File.Exists(Accounts.RoleFile(token)))
 		{
-			PlayerRecord role = new PlayerRecord();
-			role.ApplyFile(Path.Combine(AppContext.BaseDirectory, "www", "player.txt"));
-			role.ApplyFile(file);
-			PlayerReceiveProperty p = role.Property;
+			PlayerReceiveProperty p = GameSession.RoleRecord(token).Property;
 			card.PlayerName = p.RoleName.Value; card.PlayerLevel = p.Level.Value; card.FightPower = (int)p.FightPower.Value; card.HeroID = p.FollowServantId.Value;
 		}
 		else if (session.Record.Property.FriendRelationPropertyList.TryGetValue(new ViStreamUInt64(id), out f))
@@ -159,7 +156,7 @@ static class CityAnswers
 		string row = "ChatBannedPropertyList[" + id + "] PlayerID=" + id;
 		ReceiveDataFriendRelationProperty f;
 		PlayerRecord known = new PlayerRecord(); // a friend's blacklisting deletes it first: the player file still knows it
-		known.ApplyFile(System.IO.Path.Combine(AppContext.BaseDirectory, "www", "player.txt"));
+		known.ApplyFile(GameSession.PlayerFile);
 		if (session.Record.Property.FriendRelationPropertyList.TryGetValue(new ViStreamUInt64(id), out f) || known.Property.FriendRelationPropertyList.TryGetValue(new ViStreamUInt64(id), out f))
 			row += " PlayerName=\"" + f.PlayerName.Value + "\" PlayerLevel=" + f.PlayerLevel.Value + " FightPower=" + f.FightPower.Value + " ShowHeroID=" + f.ServantTemplateID.Value;
 		session.Set(row);
