@@ -106,6 +106,7 @@ public class SkillExecModuleAgent : iAgentBaseInterface
         for (int i = 0; i < _list.Length; ++i)
         {
             DiscardSkillControllerContextFromSkillInstance(_list[i]);
+            _list[i].UnloadSkillControllerContext();
             SkillControllerContextManager.Instance.DiscardSkillControllerContext(_list[i]);
         }
     }
