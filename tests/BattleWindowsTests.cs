@@ -2,7 +2,7 @@ using Xunit;
 
 // The windows around a level battle, from the start: the battle window's own controls during the level-101 fight,
 // the level chapter window's star boxes, a level's sweep from its info window (and the sweep's refusal where the
-// level lacks the stars), the team level-up after a sweep.
+// level lacks the stars), the team level-up after a sweep, the boss level's entrance and progress bar, a level's letter.
 public class BattleWindowsTests
 {
 	const string Chapter = "tap P_UIMain/Anchors/AnchorBottomRight/TweenRoot/JiangHuBtn";
@@ -76,5 +76,36 @@ public class BattleWindowsTests
 		Assert.Contains("ReqStarLabel \"4\"", window);
 		Assert.Contains("ItemCountLabel \"1000\"", window);
 		Assert.Contains("Label \"5500\"", screen.Substring(claim));
+	}
+
+	// Captain's Camp (104): the level script shows the space progress bar; when the first group is dead it stands at
+	// half and the boss comes, whose born skill plays the boss entrance; the boss beaten, the bar is full and the level won.
+	[Fact]
+	public void BossLevelPlaysTheBossEntranceAndTheSpaceProgress()
+	{
+		string screen = GameData.PlayFromMainCity(Chapter, "wait 30", Section + "2/Icon", "wait 10", "tap P_UILevelInfo/Anchors/AnchorCenter/FightBtn", "wait 20",
+			"tap P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn", "wait 40", "show", "waitfor P_BossAppearWnd/Anchors/AnchorCenter/BossAppearTip 1500", "show", "wait 900", "show");
+		int boss = screen.IndexOf("UI Root", screen.IndexOf("UI Root") + 1), end = screen.LastIndexOf("UI Root");
+		Assert.True(boss > 0 && end > boss, screen);
+		Assert.Contains("NumLabel \"0%\"", screen.Substring(0, boss));
+		string entrance = screen.Substring(boss, end - boss);
+		Assert.Contains("NumLabel \"50%\"", entrance);
+		Assert.Contains("HPLabel \"500\"", entrance);
+		Assert.Contains("FX_BossWarning", entrance);
+		Assert.Contains("NumLabel \"100%\"", screen.Substring(end));
+		Assert.Contains("P_UIBattleResultWnd", screen.Substring(end));
+		Assert.DoesNotContain("P_BossAppearWnd", screen.Substring(end));
+	}
+
+	// Captain's Camp has a letter (shown until Hero world 1 opens): its section's letter button opens it, Close shuts it.
+	[Fact]
+	public void LevelLetterFromTheChapterWindow()
+	{
+		const string Letter = "P_UILetterWnd/Anchors/AnchorCenter/AnimPanel/Container/";
+		string screen = GameData.PlayFromMainCity(Chapter, "wait 30", Section + "2/Btn_Letter", "wait 10", "show", "tap " + Letter + "Btn_Close", "wait 10", "show");
+		int closed = screen.LastIndexOf("UI Root");
+		Assert.Contains("Label_Head \"To the heroes on the forest road\"", screen.Substring(0, closed));
+		Assert.Contains("Label_Sign \"Old Li\"", screen.Substring(0, closed));
+		Assert.DoesNotContain("P_UILetterWnd", screen.Substring(closed));
 	}
 }
