@@ -3,7 +3,8 @@
 /// Event IDs raised by the received arrays and dictionaries (UpdateArrayCallbackList): Add (an
 /// element came), Remove, Update (an element changed), Clear and Reset (all replaced). The game's
 /// windows name them in several ways; each name below that means one of those five has its
-/// number, the others (never raised) have numbers of their own.
+/// number, the others have numbers of their own (of them, a dictionary raises DATA_ARRAY_OPERATOR_SET
+/// for an entry set whole; the rest are never raised).
 /// </summary>
 public enum ViDataArrayOperator
 {

@@ -6,9 +6,9 @@ using System.Collections.Generic;
 /// plain TKeyValue); TProperty is the plain record an entry mirrors. A key is written as its plain
 /// TKeyValue. Wire format: Start = UInt32 count, then key and entry Start for each. Update = a
 /// byte operator (ViDataArrayOperator): Add = key, then the entry's Start (replacing any entry of
-/// that key); Remove = key; Update = key, then that entry's Update; Clear; Reset = the whole
-/// dictionary's Start. Each raises UpdateArrayCallbackList (operator, key, entry or null), then
-/// CallbackList.
+/// that key); DATA_ARRAY_OPERATOR_SET = the same for an entry set whole; Remove = key; Update =
+/// key, then that entry's Update; Clear; Reset = the whole dictionary's Start. Each raises
+/// UpdateArrayCallbackList (operator, key, entry or null), then CallbackList.
 /// </summary>
 public class ViReceiveDataDictionary<TKey, TKeyValue, TReceive, TProperty> : ViReceiveDataNode where TReceive : ViReceiveDataNode, new()
 {
@@ -78,6 +78,7 @@ public class ViReceiveDataDictionary<TKey, TKeyValue, TReceive, TProperty> : ViR
 		switch ((ViDataArrayOperator)op)
 		{
 			case ViDataArrayOperator.Add:
+			case ViDataArrayOperator.DATA_ARRAY_OPERATOR_SET:
 				if (!_ReadKey(IS, out key))
 					return;
 				node = _ReadEntry(key, IS, entity);

@@ -102,8 +102,8 @@ public class ServantsTests
 		Assert.Contains("GameServer: PlayerCellInvoker.PlayerRequestTakeOffEquip(161) petID=1001 mentalID=1001", printed);
 	}
 
-	// The empty robe slot offers the robe in the recommend window; wearing it reaches the server, which names the
-	// swordsman as its wearer.
+	// The empty robe slot offers the robe in the recommend window; wearing it reaches the server, which sets the robe's
+	// entry whole naming the swordsman as its wearer, on which the recommend window closes.
 	[Fact]
 	public void RecommendWindowPutsTheRobeOn()
 	{
@@ -111,7 +111,7 @@ public class ServantsTests
 			"tap " + Servant + "EquipPanel/EquipContainer/LeftEquipContainer/Equip2", "wait 30",
 			"tap P_UIServantEquipRecommendWnd/Anchors/AnchorCenter/RightContainer/ScrollView/gc/Template0/OpBtn", "wait 30", "show");
 		Assert.Contains("GameServer: PlayerCellInvoker.PlayerRequestTakeOnEquip(158) petID=1001 mentalID=1002", printed);
-		Assert.Contains("ServantNameLabel \"Swordsman\"", printed);
+		Assert.DoesNotContain("P_UIServantEquipRecommendWnd", printed);
 	}
 
 	// A gift pouch of the bag opened: the request reaches the server, whose answer shows the pouch's rewards and
