@@ -104,7 +104,7 @@ public static class ConstValue
     // 100, with ServerTime % 8640000 / 100): open the whole day.
     public static readonly Item<int> WorldBossBeginTime = new Item<int>(0);
     public static readonly Item<int> WorldBossEndTime = new Item<int>(8640000);
-    public const float FightPowerTipsTheRatio = 53;
+    public const float FightPowerTipsTheRatio = 0.3f;
     public static readonly Item<int> WuDaoWinRewardMin = new Item<int>(54);
     public static readonly Item<int> FactionCreateCost = new Item<int>(55);
     public static readonly Item<List<int>> CraftPosUnLockList = new Item<List<int>>(new List<int> { 1, 1, 15, 20, 25, 30 });
@@ -306,7 +306,7 @@ public static class ConstValue
     public static readonly Item<int> WulinDetailValidDays = new Item<int>(252);
     public static readonly Item<int> WulinDetailIntervalDay = new Item<int>(253);
     public static readonly Item<List<int>> MentalBookComposeCost = new Item<List<int>>(new List<int>());
-    public static readonly Item<List<string>> Value_FightPowerTipsGoToConfig = new Item<List<string>>(new List<string>());
+    public static readonly Item<List<string>> Value_FightPowerTipsGoToConfig = new Item<List<string>>(new List<string> { "Mental", "Learn mental books", "icon_mental", ((int)WndModuleDefine.WNDMODULE.WND_MENTAL).ToString() });
     public static readonly Misc VALUE_SWITCHPET_CD = new Misc(256);
     public static readonly Misc VALUE_PlayBodyRadius = new Misc(257);
     public static readonly Item<int> GuideArenaGroupId = new Item<int>(258);
