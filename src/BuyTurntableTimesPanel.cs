@@ -12,6 +12,14 @@ public class BuyTurntableTimesPanel : MonoBehaviour
 	public GameObject GetTimesFact;
 	// The number of turns to buy, shown in the panel.
 	public UILabel BuyTimesLb;
+	// Buys the turns shown (UIActivityTurntableWnd.RequestBuyTurnTimes checks the ingots and sends the buy).
+	public GameObject BuyBtnObj;
+	int _buyTimes = 1;
+
+	void Awake()
+	{
+		UIEventListener.Get(BuyBtnObj).onClick = go => AllWndInstance.Instance.ActivityTurnTableWndInstance.RequestBuyTurnTimes(_buyTimes);
+	}
 
 	public int UnitPrice { get; private set; }
 
@@ -38,9 +46,10 @@ public class BuyTurntableTimesPanel : MonoBehaviour
 	public void SmartBuyTurntableTimesDisplay(int remainTimes, int wantedTimes)
 	{
 		int missing = wantedTimes - remainTimes;
+		_buyTimes = missing > 0 ? missing : 1;
 		if (BuyTimesLb != null)
 		{
-			BuyTimesLb.text = (missing > 0 ? missing : 1).ToString();
+			BuyTimesLb.text = _buyTimes.ToString();
 		}
 	}
 

@@ -6,7 +6,10 @@ using UnityEngine;
 /// ("Tabs/Tab0"), recharge favours ("Tabs/Tab1") and general welfare ("Tabs/Tab2"). Each tab has a
 /// "RedDot" child that follows the window's checks; the panel listens to the player's shop data
 /// to keep them right. The discount tab lists the player's offers (RechargeShopItemList) in DiscountPanel's rows
-/// (DiscountStoreItem), each with its index in the list, which buys it.
+/// (DiscountStoreItem), each with its index in the list, which buys it. The general welfare tab lists the
+/// RechargeTotalBuyRewardStruct steps (the purchases each needs is its ID; row 0 skipped as the tab's red dot does) in
+/// GeneralWelfarePanel's rows (DiscountGeneralWelfareItem) once the server's purchase count has come back. The
+/// recharge favours tab has no content code in the tree.
 /// </summary>
 public class UIDiscountStoreActivityWndComponent : BaseWinPanel
 {
@@ -30,6 +33,8 @@ public class UIDiscountStoreActivityWndComponent : BaseWinPanel
 
     public UIDragPanelOptimise DiscountPanel;
     private List<TimeLimitDiscountItem> _discountItems = new List<TimeLimitDiscountItem>();
+    public UIDragPanelOptimise GeneralWelfarePanel;
+    private List<GeneraWelfareProperty> _welfareItems = new List<GeneraWelfareProperty>();
 
     private ViCallback<ViStreamUInt16, ReceiveDataMarketShopItemProperty> _itemListCallback = new ViCallback<ViStreamUInt16, ReceiveDataMarketShopItemProperty>();
     private ViCallback<ViStreamUInt32, ReceiveDataInt8Property> _rewardListCallback = new ViCallback<ViStreamUInt32, ReceiveDataInt8Property>();
@@ -43,6 +48,37 @@ public class UIDiscountStoreActivityWndComponent : BaseWinPanel
         NowRechargeShopIDBindEventListener();
         RefreshTabsRedDot();
         RefreshDiscountItems();
+        UIEventListener.Get(transform.Find("Tabs/Tab0").gameObject).onClick = go => _ShowTab(false);
+        UIEventListener.Get(transform.Find("Tabs/Tab2").gameObject).onClick = go => _ShowTab(true);
+    }
+
+    private void _ShowTab(bool welfare)
+    {
+        DiscountPanel.gameObject.SetActive(!welfare);
+        GeneralWelfarePanel.gameObject.SetActive(welfare);
+        if (welfare)
+        {
+            AllWndInstance.Instance.DiscountStoreWndInstance.SetBuyCountRequestEndDele(RefreshGeneralWelfareItems);
+            AllWndInstance.Instance.DiscountStoreWndInstance.RequestTotalRechargeBuyChount();
+        }
+    }
+
+    public void RefreshGeneralWelfareItems()
+    {
+        _welfareItems.Clear();
+        List<RechargeTotalBuyRewardStruct> rows = ViSealedDB<RechargeTotalBuyRewardStruct>.Datas;
+        for (int i = 1; i < rows.Count; i++)
+        {
+            _welfareItems.Add(new GeneraWelfareProperty { number = rows[i].ID, rewardId = rows[i].RewardItem.Value });
+        }
+        GeneralWelfarePanel.Begin(_welfareItems, _OnWelfareItemRefresh);
+    }
+
+    private void _OnWelfareItemRefresh(UIDragPanelOptimise dragPanel, int index, GameObject go, object dataElement)
+    {
+        DiscountGeneralWelfareItem item = go.GetComponent<DiscountGeneralWelfareItem>();
+        item.InitDragPanel(dragPanel);
+        item.RefreshData((GeneraWelfareProperty)dataElement);
     }
 
     public void RefreshDiscountItems()
@@ -105,6 +141,10 @@ public class UIDiscountStoreActivityWndComponent : BaseWinPanel
     private void _OnRewardListChanged(uint eventID, ViStreamUInt32 key, ReceiveDataInt8Property node)
     {
         RefreshTabsRedDot();
+        if (GeneralWelfarePanel.gameObject.activeSelf)
+        {
+            RefreshGeneralWelfareItems();
+        }
     }
 
     private void _OnNowShopIDChanged(uint eventID, ViReceiveDataNode node, object oldValue)

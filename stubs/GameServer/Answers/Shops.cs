@@ -2,7 +2,8 @@
 // windows' code waits for, built from the request, the player file and the server's activity config
 // (www/activities.json: the activities it runs, by action type, the daily recharge, the festivals and the cornucopia, as the game's own *Property classes).
 // Claims, buys and draws are logged; what they would change is the server's rule, which is not kept here, except
-// where the client's code waits for that change of the record before it goes on (the online reward, the VIP daily pack and the cards' daily claims).
+// where the client's code waits for that change of the record before it goes on (the online reward, the VIP daily pack and the cards' daily claims,
+// the wheel's bought turns, the discount store's welfare step).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -175,6 +176,23 @@ static class ShopsAnswers
 	{
 		GameSession.Log(request.ToString());
 		session.Set(((byte)request.Args[0] == 1 ? "LastMonthCardTime " : "LastLifeCardTime ") + GameSession.ServerTime());
+	}
+
+	// The wheel's buy panel waits for the record's wheel row (PlayerTurntableList) to hold the turns bought.
+	[Answer("PlayerRequestBuyTurnTimes")]
+	static void BuyTurnTimes(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		uint turns = session.Record.Property.PlayerTurntableList[0].Property.TurnTimes.Value;
+		session.Set("PlayerTurntableList[0] TurnTimes=" + (turns + (uint)request.Args[0]));
+	}
+
+	// A discount store welfare step's claim waits for the record's RechargeShopRewardList to mark it claimed (1).
+	[Answer("PlayerRequestReceiveRechargeShopReward")]
+	static void ReceiveRechargeShopReward(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		session.Set("RechargeShopRewardList[" + request.Args[0] + "] Value=1");
 	}
 
 	static readonly JsonSerializerOptions Json = new JsonSerializerOptions { IncludeFields = true };
