@@ -132,7 +132,7 @@ public class ShopsTests
 	// folder (applied after the player file) raises it, and the stored guest logs in again past the bind tip. The
 	// wheel's button shows with the stand-in's config; its window shows the config's prices and spend tiers, the
 	// record's wheel row and the player's place in the score rank from the stand-in's answer, and a spin
-	// without turns opens the buy panel for the missing turn.
+	// without turns opens the buy panel for the missing turn; its buy reaches the server and the record's turn shows.
 	[Fact]
 	public void LuckyWheelAtLevel15ShowsItsConfigAndASpinWithoutTurnsOffersToBuy()
 	{
@@ -140,11 +140,27 @@ public class ShopsTests
 		Play("wait 1");
 		File.AppendAllText(Path.Combine(GameData.LastRun, "server", "role-T1.txt"), "Level 15\n");
 		string printed = GameData.PlayAgain("waitfor P_UIMain/Anchors/AnchorTopRight/TweenRoot/Grid2/TurntableBtn 100", "tap P_UIMain/Anchors/AnchorTopRight/TweenRoot/Grid2/TurntableBtn",
-			"wait 20", "show", "tap " + Wheel + "Turntable1BtnObj", "wait 10", "show");
+			"wait 20", "show", "tap " + Wheel + "Turntable1BtnObj", "wait 10", "show", "tap " + Wheel + "BuyTurntableTimesDetail/BuyBtn", "wait 20", "show");
 		Assert.Contains("TodayCostCashType2TimesLb \"Spins: +5\"", printed);
 		Assert.Contains("MyTotalCostLb \"60\"", printed);
 		Assert.Contains("MyRankLb \"1\"", printed);
 		Assert.Contains("UnitPriceLb \"20\"", printed);
 		Assert.Contains("BuyTimesLb \"1\"", printed);
+		Assert.Contains("PlayerRequestBuyTurnTimes(279) actionGUID=1", printed);
+		Assert.Contains("RemainTimesLb \"Spins left1\"", printed);
+	}
+
+	// The discount store's general welfare tab lists the purchase steps (RechargeTotalBuyRewardStruct) against the
+	// server's purchase count (3): the step of 2 is claimed (the record marks it), the step of 5 is not reached.
+	[Fact]
+	public void DiscountStoreWelfareTabClaimsAReachedStep()
+	{
+		const string Wnd = "P_UIDiscountStoreActivityWnd/Anchors/";
+		string printed = Play("waitfor P_UIMain/Anchors/AnchorTopRight/TweenRoot/Grid2/ActivityDiscountStoreBtn 100", "tap P_UIMain/Anchors/AnchorTopRight/TweenRoot/Grid2/ActivityDiscountStoreBtn",
+			"wait 10", "tap " + Wnd + "Tabs/Tab2", "wait 10", "show", "tap " + Wnd + "GeneralWelfarePanel/gc/Template0/GetBtn", "wait 20", "show");
+		Assert.Contains("titleLb \"5 players bought\"", printed);
+		Assert.Contains("Label \"Not reached\"", printed);
+		Assert.Contains("PlayerRequestReceiveRechargeShopReward(194) id=2", printed);
+		Assert.Contains("Label \"Claimed\"", printed);
 	}
 }
