@@ -306,7 +306,8 @@ public static class ConstValue
     public static readonly Item<int> WulinDetailValidDays = new Item<int>(252);
     public static readonly Item<int> WulinDetailIntervalDay = new Item<int>(253);
     public static readonly Item<List<int>> MentalBookComposeCost = new Item<List<int>>(new List<int>());
-    public static readonly Item<List<string>> Value_FightPowerTipsGoToConfig = new Item<List<string>>(new List<string> { "Mental", "Learn mental books", "icon_mental", ((int)WndModuleDefine.WNDMODULE.WND_MENTAL).ToString() });
+    public static readonly Item<List<string>> Value_FightPowerTipsGoToConfig = new Item<List<string>>(new List<string> { "Mental", "Learn mental books", "icon_mental", ((int)WndModuleDefine.WNDMODULE.WND_MENTAL).ToString(),
+        "Honor", "Rise in designation", "icon_honor", ((int)WndModuleDefine.WNDMODULE.WND_HONOR).ToString() });
     public static readonly Misc VALUE_SWITCHPET_CD = new Misc(256);
     public static readonly Misc VALUE_PlayBodyRadius = new Misc(257);
     public static readonly Item<int> GuideArenaGroupId = new Item<int>(258);

@@ -130,6 +130,23 @@ static class GameData
 			"waitfor " + Bind, "tap " + Bind, "waitfor P_UIMain/Anchors/AnchorTopLeft/TweenRoot/RoleInfoContainer/RoleNameLabel", "wait 30" }, steps);
 	}
 
+	/// A third servant in the role's record (a row of its own file) makes a team of three well under Bandit Fort's
+	/// recommended power: from the main city to the level's formation, whose Fight shows the fight-power tips; then
+	/// the steps, as PlayAgain.
+	public static string PlayFromFightPowerTips(params string[] steps)
+	{
+		const string Formation = "P_UIFormationWnd/Anchors/";
+		PlayFromMainCity("wait 1");
+		File.AppendAllText(Path.Combine(LastRun, "server", "role-T1.txt"),
+			"ServantInPlayerPropertyList[] ID=3 TemplateID=1003 HeroLevel=10 HeroStar=1 HeroRank=1 FightPower=400\n");
+		var all = new List<string> { "tap P_UIMain/Anchors/AnchorBottomRight/TweenRoot/JiangHuBtn", "wait 30",
+			"tap P_UILevelChapter/Anchors/AnchorCenter/ChapterPanel/ChapterListContainer/1/SectionRoot/1/Icon", "wait 10",
+			"tap P_UILevelInfo/Anchors/AnchorCenter/FightBtn", "wait 30", "tap " + Formation + "AnchorBottom/HeadPanel/Grid/1003", "wait 5",
+			"tap " + Formation + "AnchorBottomRight/FightBtn", "wait 5" };
+		all.AddRange(steps);
+		return PlayAgain(all.ToArray());
+	}
+
 	static string Play(string run, string[] start, string[] steps)
 	{
 		Environment.SetEnvironmentVariable("GAME_RUN", run);

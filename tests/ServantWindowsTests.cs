@@ -132,20 +132,13 @@ public class ServantWindowsTests
 		Assert.Contains("Content \"Swordsman: Road robe\"", printed);
 	}
 
-	// A third servant in the role's record (a row of its own file) makes a team of three well under Bandit Fort's
-	// recommended power: the formation's Fight shows the fight-power tips, whose mental entry opens the mental window on
-	// the strongest servant; its refine button opens the smithy on its refine panel.
+	// A team of three well under Bandit Fort's recommended power (GameData.PlayFromFightPowerTips): the formation's
+	// Fight shows the fight-power tips, whose mental entry opens the mental window on the strongest servant; its refine
+	// button opens the smithy on its refine panel.
 	[Fact]
 	public void FightPowerTipsOpenTheMentalWindow()
 	{
-		const string Formation = "P_UIFormationWnd/Anchors/";
-		GameData.PlayFromMainCity("wait 1");
-		System.IO.File.AppendAllText(System.IO.Path.Combine(GameData.LastRun, "server", "role-T1.txt"),
-			"ServantInPlayerPropertyList[] ID=3 TemplateID=1003 HeroLevel=10 HeroStar=1 HeroRank=1 FightPower=400\n");
-		string printed = GameData.PlayAgain("tap P_UIMain/Anchors/AnchorBottomRight/TweenRoot/JiangHuBtn", "wait 30",
-			"tap P_UILevelChapter/Anchors/AnchorCenter/ChapterPanel/ChapterListContainer/1/SectionRoot/1/Icon", "wait 10",
-			"tap P_UILevelInfo/Anchors/AnchorCenter/FightBtn", "wait 30", "tap " + Formation + "AnchorBottom/HeadPanel/Grid/1003", "wait 5",
-			"tap " + Formation + "AnchorBottomRight/FightBtn", "wait 5", "show", "tap " + Formation + "AnchorCenter/FightPowerTips/CenterEnterGrid/4/Root/Icon",
+		string printed = GameData.PlayFromFightPowerTips("show", "tap P_UIFormationWnd/Anchors/AnchorCenter/FightPowerTips/CenterEnterGrid/4/Root/Icon",
 			"wait 30", "show", "tap p_UIMentalWnd/Anchors/AnchorCenter/Btn/BottomRight/Button_TiLian", "wait 30", "show");
 		Assert.Contains("Name \"Mental\"", printed);
 		Assert.Contains("p_UIMentalWnd", printed);
