@@ -17,7 +17,9 @@ public class ArenaTests : IDisposable
 	public ArenaTests() { GameData.Restart(); }
 	public void Dispose() { GameData.Restart(); Environment.SetEnvironmentVariable("GAME_RUN", null); }
 
-	static void StartGame()
+	/// <summary>From the start to the main window as a new guest; with rows, the role's own file in the run folder
+	/// (applied after the player file) gets them and the stored guest logs in again past the bind tip.</summary>
+	static void StartGame(string roleRows = null)
 	{
 		Environment.SetEnvironmentVariable("GAME_RUN", Path.Combine(Path.GetTempPath(), "game-run-" + Guid.NewGuid().ToString("N")));
 		GameData.Use();
@@ -26,6 +28,14 @@ public class ArenaTests : IDisposable
 		for (int frame = 0; frame < 900 && GameObject.Find(CreateBtn) == null && GameObject.Find(RoleName) == null; frame++) EngineLoop.Step();
 		if (GameObject.Find(CreateBtn) != null) Play("wait 10", "type P_CreateRoleName/Anchors/Board/Text/Input Hero01", "tap " + CreateBtn);
 		Play("waitfor " + RoleName, "wait 30");
+		if (roleRows == null) return;
+		File.AppendAllText(Path.Combine(Environment.GetEnvironmentVariable("GAME_RUN"), "server", "role-T1.txt"), roleRows);
+		GameData.Restart();
+		GameData.Use();
+		UnityPlayer.StartScene();
+		const string Bind = "P_LoginWnd/Anchors/AnchorCenter/LoginWnd/BindGuestTip/btn_Delay";
+		Play("wait 60", "tap P_ServiceNotice/Anchors/Rule/Close", "tap P_LoginWnd/Anchors/AnchorCenter/LoginWnd/StartGameButton",
+			"waitfor " + Bind, "tap " + Bind, "waitfor " + RoleName, "wait 30");
 	}
 
 	static string Play(params string[] steps)
@@ -139,5 +149,55 @@ public class ArenaTests : IDisposable
 		Assert.Contains("TitleLabel \"Sweep up to floor 1\"", sweep);
 		Play("tap P_UITowerEntranceWnd/Anchors/AnchorCenter/SweepAlertPanel/SweepBtn", "wait 5");
 		Assert.Contains("Content \"[FFFFFF]Nothing to sweep yet.[-]\"", UnityPlayer.Show());
+	}
+
+	const string Cells = "P_UITowerEntranceWnd/Anchors/AnchorBottomRight/FormationContainer/";
+
+	// Tower, a lost floor: the role's record gives its two heroes next to no attack and life, so floor 2's bandit beats them;
+	// when both are dead the level script sends the floor's result, the stand-in answers the loss (0) and the client
+	// opens the settlement window of a lost fight, whose OK leads back to the tower window.
+	[Fact]
+	public void TowerFloorLostOpensTheSettlementWindow()
+	{
+		StartGame("ServantInPlayerPropertyList[0] BattleProperty.PhyAttack=1 BattleProperty.HPMax=1\nServantInPlayerPropertyList[1] BattleProperty.PhyAttack=1 BattleProperty.HPMax=1\n");
+		Building("_ShiLianBtnOnClick");
+		Play("tap " + Cells + "FightBtn", "waitfor P_UIRankSettleAccountWnd/Anchors/OkBtn 3000");
+		Assert.Equal(cGameChiefDispatcher.ChallengeSellteMode.CHALLENGE_NORMAL_FAIL, cGameChiefDispatcher.mSellteMode);
+		Assert.Contains("ProgressLabel \"Floor (2/3)\"", UnityPlayer.Show());
+		for (int i = 0; i < 30 && cGameChiefDispatcher.Instance.State != cGameChiefDispatcher.MainState.CHALLENGESETTLESTATE; i++) Play("wait 10");
+		Play("tap P_UIRankSettleAccountWnd/Anchors/OkBtn", "waitfor " + Cells + "FightBtn 600");
+	}
+
+	// Tower, the run goes on: after the reset the run starts at floor 1; its win is a per-floor result (floor 2 has a
+	// wave), so the level script opens the floor's chest (the reward window with its first reward), whose close starts
+	// the next floor with its banner; floor 2 is the run's last wave, so its win ends the run in the result window.
+	[Fact]
+	public void TowerRunGoesOnFromAWonFloorToTheNext()
+	{
+		StartGame();
+		Building("_ShiLianBtnOnClick");
+		Play("tap " + Cells + "ResetBtn", "waitfor P_UIAlertWnd/Anchors/AnchorCenter/Buttons/BtnConfirm", "wait 2");
+		Play("tap P_UIAlertWnd/Anchors/AnchorCenter/Buttons/BtnConfirm", "wait 30");
+		Play("tap " + Cells + "FightBtn", "waitfor P_UIRewardShowView/Anchors/Cover/Close 3000", "wait 60");
+		Assert.Contains("ItemCountLabel \"1000\"", UnityPlayer.Show());
+		Play("tap P_UIRewardShowView/Anchors/Cover/Close", "waitfor P_UITowerBattleStartTipWnd/Anchors/AnchorCenter/BattleStartContainer 300");
+		Assert.Contains("ProgressLabel \"Floor 2\"", UnityPlayer.Show());
+		Play("waitfor P_UIBattleResultWnd 3000", "wait 100");
+		Assert.Equal(cGameChiefDispatcher.ChallengeSellteMode.CHALLENGE_TOWER_VICTORY, cGameChiefDispatcher.mSellteMode);
+		Assert.Contains("TowerTitle", UnityPlayer.Show());
+	}
+
+	// Ranks: the tower's rank window lists the player's own row; a tapped row asks for that player's team, which the
+	// stand-in finds as a role of the run folder and answers with its servants, and the rank window opens the team view.
+	[Fact]
+	public void RankRowOpensThePlayersTeam()
+	{
+		StartGame();
+		Building("_ShiLianBtnOnClick");
+		Play("tap P_UITowerEntranceWnd/Anchors/AnchorBottomLeft/RankingBtn", "waitfor P_UIRankWnd/Anchors/AnchorCenter/ScrollView/gc/1/NameLabel");
+		Play("tap P_UIRankWnd/Anchors/AnchorCenter/ScrollView/gc/1", "waitfor P_ServantViewWnd/Anchors/AnchorTopLeft/BackBtn 300", "wait 10");
+		string team = UnityPlayer.Show();
+		Assert.Contains("NameLabel \"[00ff00]Swordsman[-]\"", team);
+		Assert.Contains("LevelLabel \"Lv12\"", team);
 	}
 }

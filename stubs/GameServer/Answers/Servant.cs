@@ -71,7 +71,8 @@ static class ServantAnswers
 
 	/// A look at another player's team (a friend's card, a rank row): the friend rows of the record say whom the player
 	/// follows and at what level, so the answer lists that player's followed servant (its hero row's stars and rank at
-	/// the player's level and power); the client shows it on the card, whose Look opens the servant view.
+	/// the player's level and power); the client shows it on the card, whose Look opens the servant view. Another
+	/// player's record (a role of the run folder, the arena's rival) lists its servants.
 	[Answer("PlayerRequestTargetPlayerDetailData")]
 	static void TargetPlayerDetailData(GameSession session, Request request)
 	{
@@ -87,7 +88,19 @@ static class ServantAnswers
 				HeroRank = row.RankID, FightPower = friend.Value.Property.FightPower.Value, BaseBattleProperty = new BaseBattleProperty(),
 				BattleProperty = new GameUnitBattleProperty(), MagicProperty = new MagicProperty() });
 		}
+		// not a friend: a role of the run folder (a player ID is 1000000 + its account's number) or the arena's rival
+		string token = "T" + (player - 1000000);
+		PlayerRecord other = heroes.Count > 0 ? null : player == BattleKindsAnswers.RivalId ? BattleKindsAnswers.Rival
+			: player > 1000000 && System.IO.File.Exists(Accounts.RoleFile(token)) ? GameSession.RoleRecord(token) : null;
+		if (other != null)
+			foreach (var servant in other.Property.ServantInPlayerPropertyList.Array) { Made(servant.Property); heroes.Add(servant.Property); }
 		session.Call("OnResponePlayerLookupHeroList", heroes, new FriendSkillList());
+	}
+
+	/// <summary>Makes the fields of a record node that no row has set (a node makes them when they are first listed).</summary>
+	static void Made(ViReceiveDataNode node)
+	{
+		foreach (ViReceiveDataNode child in PlayerRecord.Children(node)) Made(child);
 	}
 
 	/// A servant's bond activated (the fate tab's activate button): the record's bond of that index is set on that
