@@ -151,7 +151,7 @@ public static class ConstValue
     public static readonly Item<int> HalfPlantNeedItem = new Item<int>(97);
     public static readonly Item<int> HalfPlantNeedMoney = new Item<int>(98);
     public static readonly Item<int> DevelopItemId = new Item<int>(99);
-    public static readonly Item<int> CraftFaeryId = new Item<int>(100);
+    public static readonly Item<int> CraftFaeryId = new Item<int>(1002);   // the tower keeper shown by the tower buff and NPC windows: a hero row
     public static readonly Item<bool> RecordMainStatData = new Item<bool>(false);
     public static readonly Item<bool> RecordLoadingDetailTime = new Item<bool>(false);
     public static readonly Item<bool> RecordLoadingError = new Item<bool>(false);

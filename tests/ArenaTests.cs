@@ -200,4 +200,31 @@ public class ArenaTests : IDisposable
 		Assert.Contains("NameLabel \"[00ff00]Swordsman[-]\"", team);
 		Assert.Contains("LevelLabel \"Lv12\"", team);
 	}
+
+	// Tower sweep: the role's record (VIP 2, whose sweep reaches the highest cleared floor) has cleared floors 1 to 3
+	// and stands at floor 1; the sweep is answered with a round a floor and the run past them, and the sweep window
+	// plays them. Its close counts the buff floor swept (floor 3) and opens the buff window with the record's offer
+	// and stars; buying it is answered in the record (bought, its stars paid) with the code's notice.
+	[Fact]
+	public void TowerSweepOpensTheBuffWindow()
+	{
+		StartGame("VIPLevel 2\nCraftBattlePropertyList[1] EnemyIndex=1 LeftStarCount=3\nCraftSpacePropertyList[2] MaxStar=3\n" +
+			"CraftSpacePropertyList[3] MaxStar=3\nCraftBuyBufferList[1] BufferID=1 BufferState=0\n");
+		Building("_ShiLianBtnOnClick");
+		Play("tap " + Cells + "SweepBtn", "wait 5");
+		Assert.Contains("TitleLabel \"Sweep up to floor 3\"", UnityPlayer.Show());
+		Play("tap P_UITowerEntranceWnd/Anchors/AnchorCenter/SweepAlertPanel/SweepBtn", "waitfor P_UILevelSweepWnd/Anchors/AnchorCenter/ConfirmBtn 900", "wait 5");
+		string rounds = UnityPlayer.Show();
+		Assert.Contains("RoundLabel \"Floor 3\"", rounds);
+		Assert.Contains("ItemCountLabel \"1000\"", rounds);
+		Play("tap P_UILevelSweepWnd/Anchors/AnchorCenter/ConfirmBtn", "waitfor P_UITowerBuffWnd/Anchors/AnchorTopLeft/BackBtn 300", "wait 10");
+		string buff = UnityPlayer.Show();
+		Assert.Contains("DescLabel \"Attack +10%\"", buff);
+		Assert.Contains("AssetStarLabel \"3\"", buff);
+		Play("tap P_UITowerBuffWnd/Anchors/AnchorRight/Grid/BuffPrefab(Clone)/BuyBtn", "wait 5");
+		string bought = UnityPlayer.Show();
+		Assert.Contains("Content \"[FFFFFF]Buff bought.[-]\"", bought);
+		Assert.Contains("AssetStarLabel \"1\"", bought);
+		Assert.Equal(4, AllWndInstance.Instance.TowerEntranceWndInstance.GetCraftBattleProperty().EnemyIndex.Value);
+	}
 }

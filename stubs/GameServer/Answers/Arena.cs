@@ -1,6 +1,6 @@
 // Answers of the arena, round-fight and tower side windows (rank rewards, bought fights, round-fight rewards, the
-// tower's sweep and reset): each claim or buy is written into the player's record as the request names it, which is
-// the update these windows' code waits on. No prices or limits are kept here: the client checks them.
+// tower's sweep, reset and fight buffs): each claim or buy is written into the player's record as the request names it,
+// which is the update these windows' code waits on. No prices or limits are kept here: the client checks them.
 using System;
 using System.Collections.Generic;
 
@@ -34,5 +34,44 @@ static class ArenaAnswers
 	{
 		session.Set("CraftBattlePropertyList[1] EnemyIndex=1");
 		session.Set("CraftBuyCount " + (session.Record.Property.CraftBuyCount.Value + 1));
+	}
+
+	// The tower's sweep: the floors from the record's floor up to the highest one it holds stars for (a normal sweep
+	// stops the VIP row's CraftSweepValue floors short, as the sweep window tells), each a round with its stars and its
+	// chest's items; the record's run moves past them. The buff window's free refreshes are none.
+	[Answer("PlayerRequestCraftSweep")]
+	static void TowerSweep(GameSession session, Request request)
+	{
+		PlayerReceiveProperty p = session.Record.Property;
+		int floor = Math.Max(1, int.Parse(session.Record.Get("CraftBattlePropertyList[1].EnemyIndex"))), last = 0;
+		foreach (var cleared in p.CraftSpacePropertyList.Array) last = Math.Max(last, (int)cleared.Key.Value);
+		if ((byte)request.Args[0] == 0) last -= ViSealedDB<VipRewardStruct>.GetData((int)p.VIPLevel.Value).CraftSweepValue;
+		List<ClearSpaceResultProperty> rounds = new List<ClearSpaceResultProperty>();
+		for (; floor <= last; ++floor)
+		{
+			ReceiveDataCraftSpaceProperty cleared;
+			p.CraftSpacePropertyList.TryGetValue(new ViStreamUInt32((uint)floor), out cleared);
+			ClearSpaceResultProperty round = new ClearSpaceResultProperty { SpaceID = 186, Flag = 1, Star = cleared == null ? 0 : (int)cleared.MaxStar.Value };
+			foreach (RewardItems item in BattleTowerAnswers.Chest(floor))
+				round.BattleDropPropertyList.Add(new BattleDropProperty { ItemID = item.ItemID, ItemTmplID = item.ItemID, ItemCount = item.ItemCount,
+					ItemNumber = (int)item.ItemCount, ItemType = item.ItemType, ItemKind = (GameItemType)item.ItemType });
+			rounds.Add(round);
+		}
+		session.Set("CraftBattlePropertyList[1] EnemyIndex=" + floor);
+		session.Call("OnCraftSweepResult", rounds, 0);
+	}
+
+	// A tower fight buff bought (the buff window): the record's buff of that id is bought and its stars are paid.
+	[Answer("PlayerRequestBuyFightBuff")]
+	static void BuyTowerBuff(GameSession session, Request request)
+	{
+		uint id = (uint)request.Args[0];
+		foreach (var offer in session.Record.Property.CraftBuyBufferList.Array)
+			if (offer.Value.Property.BufferID.Value % 10000 == id)
+			{
+				CraftSpaceBuffer buffer = ViSealedDB<CraftSpaceBuffer>.GetData((int)id);
+				session.Set("CraftBattlePropertyList[1] LeftStarCount=" + (int.Parse(session.Record.Get("CraftBattlePropertyList[1].LeftStarCount")) - buffer.NeedStarValue));
+				session.Set("CraftBuyBufferList[" + offer.Key.Value + "] BufferState=" + (int)ReceiveDataCraftBufferState.CRAFT_BUFFER_STATE_END);
+			}
 	}
 }

@@ -57,7 +57,7 @@ static class BattleTowerAnswers
 	}
 
 	/// <summary>A floor's chest: the items of its tower row's first reward (none without one).</summary>
-	static List<RewardItems> Chest(int floor)
+	public static List<RewardItems> Chest(int floor)
 	{
 		List<RewardItems> items = new List<RewardItems>();
 		CraftSpace row = ViSealedDB<CraftSpace>.GetData(floor);
