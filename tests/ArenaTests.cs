@@ -5,7 +5,8 @@ using Xunit;
 
 // The arena, round-fight and tower side windows, reached from the start (a guest login, a named role, the main
 // window) with the game server stand-in answering from the player file. The arena and the tower are entered through
-// their main-city buildings' handlers (their scene is not written), as the lobby tests do.
+// their main-city buildings' handlers (their scene is not written), as the lobby tests do; the tower also by taps, from
+// the seven-day window's tower target.
 public class ArenaTests : IDisposable
 {
 	const string Main = "P_UIMain/Anchors/";
@@ -153,6 +154,13 @@ public class ArenaTests : IDisposable
 
 	const string Cells = "P_UITowerEntranceWnd/Anchors/AnchorBottomRight/FormationContainer/";
 
+	/// <summary>The tower window by taps: the seven-day window's tower target (the player file's), whose go opens it.</summary>
+	static void TowerByTaps()
+	{
+		Play("tap " + Main + "AnchorTopLeft/TweenRoot/BtnGrid/SevenDaysBtn", "wait 10",
+			"tap P_SevenDaysActivityWnd/RightComp/SevenTargetComp/PanelOptimise/gc/Template2/BtnGet", "wait 20");
+	}
+
 	// Tower, a lost floor: the role's record gives its two heroes next to no attack and life, so floor 2's bandit beats them;
 	// when both are dead the level script sends the floor's result, the stand-in answers the loss (0) and the client
 	// opens the settlement window of a lost fight, whose OK leads back to the tower window.
@@ -160,7 +168,7 @@ public class ArenaTests : IDisposable
 	public void TowerFloorLostOpensTheSettlementWindow()
 	{
 		StartGame("ServantInPlayerPropertyList[0] BattleProperty.PhyAttack=1 BattleProperty.HPMax=1\nServantInPlayerPropertyList[1] BattleProperty.PhyAttack=1 BattleProperty.HPMax=1\n");
-		Building("_ShiLianBtnOnClick");
+		TowerByTaps();
 		Play("tap " + Cells + "FightBtn", "waitfor P_UIRankSettleAccountWnd/Anchors/OkBtn 3000");
 		Assert.Equal(cGameChiefDispatcher.ChallengeSellteMode.CHALLENGE_NORMAL_FAIL, cGameChiefDispatcher.mSellteMode);
 		Assert.Contains("ProgressLabel \"Floor (2/3)\"", UnityPlayer.Show());
@@ -175,7 +183,7 @@ public class ArenaTests : IDisposable
 	public void TowerRunGoesOnFromAWonFloorToTheNext()
 	{
 		StartGame();
-		Building("_ShiLianBtnOnClick");
+		TowerByTaps();
 		Play("tap " + Cells + "ResetBtn", "waitfor P_UIAlertWnd/Anchors/AnchorCenter/Buttons/BtnConfirm", "wait 2");
 		Play("tap P_UIAlertWnd/Anchors/AnchorCenter/Buttons/BtnConfirm", "wait 30");
 		Play("tap " + Cells + "FightBtn", "waitfor P_UIRewardShowView/Anchors/Cover/Close 3000", "wait 60");
@@ -193,7 +201,7 @@ public class ArenaTests : IDisposable
 	public void RankRowOpensThePlayersTeam()
 	{
 		StartGame();
-		Building("_ShiLianBtnOnClick");
+		TowerByTaps();
 		Play("tap P_UITowerEntranceWnd/Anchors/AnchorBottomLeft/RankingBtn", "waitfor P_UIRankWnd/Anchors/AnchorCenter/ScrollView/gc/1/NameLabel");
 		Play("tap P_UIRankWnd/Anchors/AnchorCenter/ScrollView/gc/1", "waitfor P_ServantViewWnd/Anchors/AnchorTopLeft/BackBtn 300", "wait 10");
 		string team = UnityPlayer.Show();
@@ -210,7 +218,7 @@ public class ArenaTests : IDisposable
 	{
 		StartGame("VIPLevel 2\nCraftBattlePropertyList[1] EnemyIndex=1 LeftStarCount=3\nCraftSpacePropertyList[2] MaxStar=3\n" +
 			"CraftSpacePropertyList[3] MaxStar=3\nCraftBuyBufferList[1] BufferID=1 BufferState=0\n");
-		Building("_ShiLianBtnOnClick");
+		TowerByTaps();
 		Play("tap " + Cells + "SweepBtn", "wait 5");
 		Assert.Contains("TitleLabel \"Sweep up to floor 3\"", UnityPlayer.Show());
 		Play("tap P_UITowerEntranceWnd/Anchors/AnchorCenter/SweepAlertPanel/SweepBtn", "waitfor P_UILevelSweepWnd/Anchors/AnchorCenter/ConfirmBtn 900", "wait 5");
