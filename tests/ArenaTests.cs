@@ -5,7 +5,8 @@ using Xunit;
 
 // The arena, round-fight and tower side windows, reached from the start (a guest login, a named role, the main
 // window) with the game server stand-in answering from the player file. The arena and the tower are entered through
-// their main-city buildings' handlers (their scene is not written), as the lobby tests do.
+// their main-city buildings' handlers (their scene is not written), as the lobby tests do; the tower also by taps, from
+// the seven-day window's tower target.
 public class ArenaTests : IDisposable
 {
 	const string Main = "P_UIMain/Anchors/";
@@ -17,7 +18,9 @@ public class ArenaTests : IDisposable
 	public ArenaTests() { GameData.Restart(); }
 	public void Dispose() { GameData.Restart(); Environment.SetEnvironmentVariable("GAME_RUN", null); }
 
-	static void StartGame()
+	/// <summary>From the start to the main window as a new guest; with rows, the role's own file in the run folder
+	/// (applied after the player file) gets them and the stored guest logs in again past the bind tip.</summary>
+	static void StartGame(string roleRows = null)
 	{
 		Environment.SetEnvironmentVariable("GAME_RUN", Path.Combine(Path.GetTempPath(), "game-run-" + Guid.NewGuid().ToString("N")));
 		GameData.Use();
@@ -26,6 +29,14 @@ public class ArenaTests : IDisposable
 		for (int frame = 0; frame < 900 && GameObject.Find(CreateBtn) == null && GameObject.Find(RoleName) == null; frame++) EngineLoop.Step();
 		if (GameObject.Find(CreateBtn) != null) Play("wait 10", "type P_CreateRoleName/Anchors/Board/Text/Input Hero01", "tap " + CreateBtn);
 		Play("waitfor " + RoleName, "wait 30");
+		if (roleRows == null) return;
+		File.AppendAllText(Path.Combine(Environment.GetEnvironmentVariable("GAME_RUN"), "server", "role-T1.txt"), roleRows);
+		GameData.Restart();
+		GameData.Use();
+		UnityPlayer.StartScene();
+		const string Bind = "P_LoginWnd/Anchors/AnchorCenter/LoginWnd/BindGuestTip/btn_Delay";
+		Play("wait 60", "tap P_ServiceNotice/Anchors/Rule/Close", "tap P_LoginWnd/Anchors/AnchorCenter/LoginWnd/StartGameButton",
+			"waitfor " + Bind, "tap " + Bind, "waitfor " + RoleName, "wait 30");
 	}
 
 	static string Play(params string[] steps)
@@ -139,5 +150,89 @@ public class ArenaTests : IDisposable
 		Assert.Contains("TitleLabel \"Sweep up to floor 1\"", sweep);
 		Play("tap P_UITowerEntranceWnd/Anchors/AnchorCenter/SweepAlertPanel/SweepBtn", "wait 5");
 		Assert.Contains("Content \"[FFFFFF]Nothing to sweep yet.[-]\"", UnityPlayer.Show());
+	}
+
+	const string Cells = "P_UITowerEntranceWnd/Anchors/AnchorBottomRight/FormationContainer/";
+
+	/// <summary>The tower window by taps: the seven-day window's tower target (the player file's), whose go opens it.</summary>
+	static void TowerByTaps()
+	{
+		Play("tap " + Main + "AnchorTopLeft/TweenRoot/BtnGrid/SevenDaysBtn", "wait 10",
+			"tap P_SevenDaysActivityWnd/RightComp/SevenTargetComp/PanelOptimise/gc/Template2/BtnGet", "wait 20");
+	}
+
+	// Tower, a lost floor: the role's record gives its two heroes next to no attack and life, so floor 2's bandit beats them;
+	// when both are dead the level script sends the floor's result, the stand-in answers the loss (0) and the client
+	// opens the settlement window of a lost fight, whose OK leads back to the tower window.
+	[Fact]
+	public void TowerFloorLostOpensTheSettlementWindow()
+	{
+		StartGame("ServantInPlayerPropertyList[0] BattleProperty.PhyAttack=1 BattleProperty.HPMax=1\nServantInPlayerPropertyList[1] BattleProperty.PhyAttack=1 BattleProperty.HPMax=1\n");
+		TowerByTaps();
+		Play("tap " + Cells + "FightBtn", "waitfor P_UIRankSettleAccountWnd/Anchors/OkBtn 3000");
+		Assert.Equal(cGameChiefDispatcher.ChallengeSellteMode.CHALLENGE_NORMAL_FAIL, cGameChiefDispatcher.mSellteMode);
+		Assert.Contains("ProgressLabel \"Floor (2/3)\"", UnityPlayer.Show());
+		for (int i = 0; i < 30 && cGameChiefDispatcher.Instance.State != cGameChiefDispatcher.MainState.CHALLENGESETTLESTATE; i++) Play("wait 10");
+		Play("tap P_UIRankSettleAccountWnd/Anchors/OkBtn", "waitfor " + Cells + "FightBtn 600");
+	}
+
+	// Tower, the run goes on: after the reset the run starts at floor 1; its win is a per-floor result (floor 2 has a
+	// wave), so the level script opens the floor's chest (the reward window with its first reward), whose close starts
+	// the next floor with its banner; floor 2 is the run's last wave, so its win ends the run in the result window.
+	[Fact]
+	public void TowerRunGoesOnFromAWonFloorToTheNext()
+	{
+		StartGame();
+		TowerByTaps();
+		Play("tap " + Cells + "ResetBtn", "waitfor P_UIAlertWnd/Anchors/AnchorCenter/Buttons/BtnConfirm", "wait 2");
+		Play("tap P_UIAlertWnd/Anchors/AnchorCenter/Buttons/BtnConfirm", "wait 30");
+		Play("tap " + Cells + "FightBtn", "waitfor P_UIRewardShowView/Anchors/Cover/Close 3000", "wait 60");
+		Assert.Contains("ItemCountLabel \"1000\"", UnityPlayer.Show());
+		Play("tap P_UIRewardShowView/Anchors/Cover/Close", "waitfor P_UITowerBattleStartTipWnd/Anchors/AnchorCenter/BattleStartContainer 300");
+		Assert.Contains("ProgressLabel \"Floor 2\"", UnityPlayer.Show());
+		Play("waitfor P_UIBattleResultWnd 3000", "wait 100");
+		Assert.Equal(cGameChiefDispatcher.ChallengeSellteMode.CHALLENGE_TOWER_VICTORY, cGameChiefDispatcher.mSellteMode);
+		Assert.Contains("TowerTitle", UnityPlayer.Show());
+	}
+
+	// Ranks: the tower's rank window lists the player's own row; a tapped row asks for that player's team, which the
+	// stand-in finds as a role of the run folder and answers with its servants, and the rank window opens the team view.
+	[Fact]
+	public void RankRowOpensThePlayersTeam()
+	{
+		StartGame();
+		TowerByTaps();
+		Play("tap P_UITowerEntranceWnd/Anchors/AnchorBottomLeft/RankingBtn", "waitfor P_UIRankWnd/Anchors/AnchorCenter/ScrollView/gc/1/NameLabel");
+		Play("tap P_UIRankWnd/Anchors/AnchorCenter/ScrollView/gc/1", "waitfor P_ServantViewWnd/Anchors/AnchorTopLeft/BackBtn 300", "wait 10");
+		string team = UnityPlayer.Show();
+		Assert.Contains("NameLabel \"[00ff00]Swordsman[-]\"", team);
+		Assert.Contains("LevelLabel \"Lv12\"", team);
+	}
+
+	// Tower sweep: the role's record (VIP 2, whose sweep reaches the highest cleared floor) has cleared floors 1 to 3
+	// and stands at floor 1; the sweep is answered with a round a floor and the run past them, and the sweep window
+	// plays them. Its close counts the buff floor swept (floor 3) and opens the buff window with the record's offer
+	// and stars; buying it is answered in the record (bought, its stars paid) with the code's notice.
+	[Fact]
+	public void TowerSweepOpensTheBuffWindow()
+	{
+		StartGame("VIPLevel 2\nCraftBattlePropertyList[1] EnemyIndex=1 LeftStarCount=3\nCraftSpacePropertyList[2] MaxStar=3\n" +
+			"CraftSpacePropertyList[3] MaxStar=3\nCraftBuyBufferList[1] BufferID=1 BufferState=0\n");
+		TowerByTaps();
+		Play("tap " + Cells + "SweepBtn", "wait 5");
+		Assert.Contains("TitleLabel \"Sweep up to floor 3\"", UnityPlayer.Show());
+		Play("tap P_UITowerEntranceWnd/Anchors/AnchorCenter/SweepAlertPanel/SweepBtn", "waitfor P_UILevelSweepWnd/Anchors/AnchorCenter/ConfirmBtn 900", "wait 5");
+		string rounds = UnityPlayer.Show();
+		Assert.Contains("RoundLabel \"Floor 3\"", rounds);
+		Assert.Contains("ItemCountLabel \"1000\"", rounds);
+		Play("tap P_UILevelSweepWnd/Anchors/AnchorCenter/ConfirmBtn", "waitfor P_UITowerBuffWnd/Anchors/AnchorTopLeft/BackBtn 300", "wait 10");
+		string buff = UnityPlayer.Show();
+		Assert.Contains("DescLabel \"Attack +10%\"", buff);
+		Assert.Contains("AssetStarLabel \"3\"", buff);
+		Play("tap P_UITowerBuffWnd/Anchors/AnchorRight/Grid/BuffPrefab(Clone)/BuyBtn", "wait 5");
+		string bought = UnityPlayer.Show();
+		Assert.Contains("Content \"[FFFFFF]Buff bought.[-]\"", bought);
+		Assert.Contains("AssetStarLabel \"1\"", bought);
+		Assert.Equal(4, AllWndInstance.Instance.TowerEntranceWndInstance.GetCraftBattleProperty().EnemyIndex.Value);
 	}
 }
