@@ -131,4 +131,18 @@ public class ServantWindowsTests
 		Assert.Contains("ActivedContainer", printed);
 		Assert.Contains("Content \"Swordsman: Road robe\"", printed);
 	}
+
+	// A team of three well under Bandit Fort's recommended power (GameData.PlayFromFightPowerTips): the formation's
+	// Fight shows the fight-power tips, whose mental entry opens the mental window on the strongest servant; its refine
+	// button opens the smithy on its refine panel.
+	[Fact]
+	public void FightPowerTipsOpenTheMentalWindow()
+	{
+		string printed = GameData.PlayFromFightPowerTips("show", "tap P_UIFormationWnd/Anchors/AnchorCenter/FightPowerTips/CenterEnterGrid/4/Root/Icon",
+			"wait 30", "show", "tap p_UIMentalWnd/Anchors/AnchorCenter/Btn/BottomRight/Button_TiLian", "wait 30", "show");
+		Assert.Contains("Name \"Mental\"", printed);
+		Assert.Contains("p_UIMentalWnd", printed);
+		Assert.Contains("LevelLabel \"Lv12\"", printed);
+		Assert.Contains("LabelTitle \"Refine\"", printed);
+	}
 }
