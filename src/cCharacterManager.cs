@@ -2283,6 +2283,9 @@ public class cCharacterManager : iMemoryEventInterface
             case CharacterConfigDefine.CharacterCategory.CATE_GUARD_NPC:
                 PoolManager.Instance.Discard<cGuardCharacterController>(_character as cGuardCharacterController);
                 break;
+            case CharacterConfigDefine.CharacterCategory.CATE_FRIEND:
+                PoolManager.Instance.Discard<cFriendController>(_character as cFriendController);
+                break;
             default:
                 _character.Destroy();
                 break;
@@ -2291,7 +2294,6 @@ public class cCharacterManager : iMemoryEventInterface
 
     /// <summary>
     /// Returns null for categories not listed, and creators treat that as "do not create".
-    /// CATE_FRIEND is pooled here but has no discard branch in DiscardAIController.
     /// </summary>
     private iCharacterControllerBaseInterface CreateAICharacterInstance(CharacterConfigDefine _config)
     {

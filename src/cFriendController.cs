@@ -3,6 +3,8 @@
 /// </summary>
 public class cFriendController : cAIPlayerController
 {
+    private bool mIsInFriendDict = false;
+
     public override CharacterConfigDefine.CharacterCategory Cate
     {
         get
@@ -37,5 +39,34 @@ public class cFriendController : cAIPlayerController
         CommandInterfaceAgent.Executor = AI_CommandExecutor;
         EvniDataSupportSyncModule.Executor = AI_EvniExecutor;
         base.BindToCharacter(config, _characterID, _Position, scale, eulerAngleY, BornSkill, _camp, isBattle, _aiBindID, localAI, _isPreLoad);
+        AddToFriendDict();
+    }
+
+    /// <summary>
+    /// A bound friend is in the manager's friend group (the manager takes only the friend camps),
+    /// dead or alive, until it is unbound; it leaves before the base unbind clears its ID.
+    /// </summary>
+    public override void UnbindCharacter()
+    {
+        RemoveFromFriendDict();
+        base.UnbindCharacter();
+    }
+
+    public void AddToFriendDict()
+    {
+        if (!mIsInFriendDict)
+        {
+            cCharacterManager.Instance.AddFriendToFriendDict(this);
+            mIsInFriendDict = true;
+        }
+    }
+
+    public void RemoveFromFriendDict()
+    {
+        if (mIsInFriendDict)
+        {
+            cCharacterManager.Instance.DelFriendToFriendDict(this);
+            mIsInFriendDict = false;
+        }
     }
 }

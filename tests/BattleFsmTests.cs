@@ -22,8 +22,11 @@ public class BattleFsmTests
 				"waitfor P_CreateRoleName/Anchors/Board/Buttons/CreateBtn", "wait 10", "type P_CreateRoleName/Anchors/Board/Text/Input Hero01",
 				"tap P_CreateRoleName/Anchors/Board/Buttons/CreateBtn", "waitfor " + RoleName, "wait 30", "tap P_UIMain/Anchors/AnchorBottomRight/TweenRoot/JiangHuBtn", "wait 30",
 				"tap P_UILevelChapter/Anchors/AnchorCenter/ChapterPanel/ChapterListContainer/1/SectionRoot/0/Icon", "wait 10",
-				"tap P_UILevelInfo/Anchors/AnchorCenter/FightBtn", "wait 20", "tap P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn", "wait 30" })
+				"tap P_UILevelInfo/Anchors/AnchorCenter/FightBtn", "wait 20", "tap P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn" })
 				UnityPlayer.Perform(step);
+			// from the frame the hero and the monster stand (the formation puts the heroes on their slots, nearer the monsters)
+			for (int w = 0; w < 60 && (cCharacterManager.Instance.GetCharacterInAllGroup(1) == null || cCharacterManager.Instance.GetCharacterInAllGroup(1010101) == null); w++)
+				UnityPlayer.Perform("wait 1");
 			iCharacterControllerBaseInterface hero = cCharacterManager.Instance.GetCharacterInAllGroup(1);
 			iCharacterControllerBaseInterface monster = cCharacterManager.Instance.GetCharacterInAllGroup(1010101);
 
