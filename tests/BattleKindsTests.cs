@@ -127,4 +127,22 @@ public class BattleKindsTests : IDisposable
 		// The activity's count: the two guards beaten.
 		Assert.Contains("ActivityBattle\n              NameIcon\n              Label \"2\"", result);
 	}
+
+	// The tower floor's monster talk: once the wave is born, the tower's level script plays its trigger's talk chain
+	// (TowerMonsterTalk, the TalkBasicStruct row of that trigger) in the talk window's bubble over the monster, and the
+	// line's timer brings the next line of the chain.
+	[Fact]
+	public void TowerWaveMonsterSaysItsTalkLines()
+	{
+		StartGame();
+		const string Talk = "p_TalkDialodWnd";
+		Play("tap " + Main + "AnchorTopLeft/TweenRoot/BtnGrid/SevenDaysBtn", "wait 10",
+			"tap P_SevenDaysActivityWnd/RightComp/SevenTargetComp/PanelOptimise/gc/Template2/BtnGet", "wait 20",
+			"tap P_UITowerEntranceWnd/Anchors/AnchorBottomRight/FormationContainer/FightBtn", "waitfor " + Talk + "/TalkDialog(Clone)/Label 3000");
+		string shown = UnityPlayer.Show();
+		Assert.Contains("TalkDialog(Clone)\n          Label \"Who climbs my tower?\"", shown.Substring(shown.IndexOf(Talk)));
+		Play("wait 70");
+		shown = UnityPlayer.Show();
+		Assert.Contains("TalkDialog(Clone)\n          Label \"Turn back, or fall here!\"", shown.Substring(shown.IndexOf(Talk)));
+	}
 }
