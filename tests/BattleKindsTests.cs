@@ -141,7 +141,7 @@ public class BattleKindsTests : IDisposable
 			"tap P_UITowerEntranceWnd/Anchors/AnchorBottomRight/FormationContainer/FightBtn", "waitfor " + Talk + "/TalkDialog(Clone)/Label 3000");
 		string shown = UnityPlayer.Show();
 		Assert.Contains("TalkDialog(Clone)\n          Label \"Who climbs my tower?\"", shown.Substring(shown.IndexOf(Talk)));
-		Play("wait 70");
+		Play("wait 40");
 		shown = UnityPlayer.Show();
 		Assert.Contains("TalkDialog(Clone)\n          Label \"Turn back, or fall here!\"", shown.Substring(shown.IndexOf(Talk)));
 	}

@@ -113,4 +113,17 @@ public class BattleTests
 		Assert.Contains("TowerTitle", UnityPlayer.Show());
 		Environment.SetEnvironmentVariable("GAME_RUN", null);
 	}
+
+	// The lead hero's head in the battle window fires his big skill (Flying Sword, the record's third skill slot), which
+	// the heroes' AI does not cast on its own in manual play: the skill-text window shows its name.
+	[Fact]
+	public void HeroHeadFiresTheBigSkillAndShowsItsName()
+	{
+		StartToLevelInfo(0);
+		Play("tap P_UILevelInfo/Anchors/AnchorCenter/FightBtn", "wait 20", "tap P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn", "wait 30");
+		Assert.DoesNotContain("Flying Sword", UnityPlayer.Show());
+		Play("tap P_BattleWnd/Anchors/AnchorBottomRight/ServantContainer/PetsRoot/0", "wait 10");
+		Assert.Contains("p_SkillText\n        Anchors\n          Camera\n          Template \"Flying Sword\"", UnityPlayer.Show().Replace("\r", ""));
+		Environment.SetEnvironmentVariable("GAME_RUN", null);
+	}
 }
