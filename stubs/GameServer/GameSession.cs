@@ -279,8 +279,10 @@ public partial class GameSession
 		});
 	}
 
-	/// <summary>Changes the player record by a player-file row, sends the property update and keeps the row.</summary>
-	public void Set(string row)
+	/// <summary>Changes the player record by a player-file row, sends the property update and keeps the row; with
+	/// setWhole, a row on a dictionary entry is sent as that entry set whole (DATA_ARRAY_OPERATOR_SET), as a window that
+	/// waits for that operator reads it.</summary>
+	public void Set(string row, bool setWhole = false)
 	{
 		List<List<PlayerRecord.Step>> changed = Record.Apply(row);
 		if (changed == null) return;
@@ -289,7 +291,7 @@ public partial class GameSession
 		{
 			OS.Append(PlayerId);
 			OS.Append((byte)0);
-			foreach (List<PlayerRecord.Step> steps in changed) PlayerRecord.WriteUpdate(OS, steps);
+			foreach (List<PlayerRecord.Step> steps in changed) PlayerRecord.WriteUpdate(OS, steps, setWhole);
 		});
 	}
 

@@ -231,8 +231,9 @@ public class PlayerRecord
 		return value != null && key.GetType().Name.StartsWith("ViStream") ? value.GetValue(key) : key;
 	}
 
-	/// <summary>Writes the property update of one changed path, as the nodes' Update reads it.</summary>
-	public static void WriteUpdate(ViOStream OS, List<Step> steps)
+	/// <summary>Writes the property update of one changed path, as the nodes' Update reads it; with setWhole, the path's
+	/// first dictionary entry goes whole as that entry set (DATA_ARRAY_OPERATOR_SET: the key, then the whole entry).</summary>
+	public static void WriteUpdate(ViOStream OS, List<Step> steps, bool setWhole = false)
 	{
 		for (int i = 0; i < steps.Count; ++i)
 		{
@@ -245,8 +246,9 @@ public class PlayerRecord
 			}
 			else if (step.Key != null)
 			{
-				bool whole = last || step.Added;
-				OS.Append((byte)(step.Removed ? ViDataArrayOperator.Remove : whole ? ViDataArrayOperator.Add : ViDataArrayOperator.Update));
+				bool whole = last || step.Added || setWhole;
+				OS.Append((byte)(step.Removed ? ViDataArrayOperator.Remove : setWhole ? ViDataArrayOperator.DATA_ARRAY_OPERATOR_SET
+					: whole ? ViDataArrayOperator.Add : ViDataArrayOperator.Update));
 				Wire.Append(OS, step.Key);
 				if (step.Removed) return;
 				if (whole) { Write(OS, step.Node); return; }

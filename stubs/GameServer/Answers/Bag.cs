@@ -56,31 +56,13 @@ static class BagAnswers
 		string equip = "EquipPropertyList[" + equipId + "]";
 		string template = session.Record.Get(equip + ".TemplateID");
 		EquipStruct row = ViSealedDB<EquipStruct>.GetData(int.Parse(template));
-		SetWhole(session, equip + " EquipHero=" + hero);
+		session.Set(equip + " EquipHero=" + hero, true);
 		var servants = session.Record.Property.ServantInPlayerPropertyList;
 		for (int i = 0; i < servants.Count; ++i)
 			if (servants[i].Property.TemplateID.Value == hero)
 				session.Set("ServantInPlayerPropertyList[" + i + "] HeroEquipList.Element" + (row.EquipPositionType.Value - 1) + ".EquipID=" + equipId
 					+ " HeroEquipList.Element" + (row.EquipPositionType.Value - 1) + ".TemplateID=" + template
 					+ " HeroEquipList.Element" + (row.EquipPositionType.Value - 1) + ".StrengthLevel=" + session.Record.Get(equip + ".StrengthLevel"));
-	}
-
-	/// A row on one equipment entry, kept in the role's file as session.Set keeps its rows, but sent as the dictionary's
-	/// element set (DATA_ARRAY_OPERATOR_SET: the key, then the whole entry), which the recommend window reads as the
-	/// piece worn and closes on.
-	static void SetWhole(GameSession session, string row)
-	{
-		System.Collections.Generic.List<PlayerRecord.Step> steps = session.Record.Apply(row)[0]; // the list, the entry, a field
-		System.IO.File.AppendAllText(Accounts.RoleFile(session.Account[2]), row + "\n");
-		session.Send(ViRPCExecerManager.Message.ENTITY_PROPERTY_UPDATE, OS =>
-		{
-			OS.Append(session.PlayerId);
-			OS.Append((byte)0);
-			OS.Append((System.UInt16)steps[0].ChildIndex);
-			OS.Append((byte)ViDataArrayOperator.DATA_ARRAY_OPERATOR_SET);
-			Wire.Append(OS, steps[1].Key);
-			PlayerRecord.Write(OS, steps[1].Node);
-		});
 	}
 
 	/// An equipment taken off (the equipment window's take-off button): the servant's slot holding it is emptied and the
