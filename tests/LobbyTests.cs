@@ -207,4 +207,17 @@ public class LobbyTests : IDisposable
 		UnityEngine.Object.FindObjectOfType<MainPlayerTrigger>().onClickTrigger(npc.GetComponent<Collider>());
 		Play("wait 1");
 	}
+
+	// The market building (JiShi) opens the store on its market tab: the record's market goods (NormalShopItemList) from
+	// their shop rows, each with its price.
+	[Fact]
+	public void TheMarketBuildingListsTheRecordsGoods()
+	{
+		string printed = GameData.PlayFromMainCity("tap JiShi", "waitfor P_ArenaStore/Anchors/Board/PanelOptimise/gc/Template1/NameTable/NameLabel", "show");
+		Assert.Contains("LabelTitle \"Market\"", printed);
+		Assert.Contains("NameLabel \"[ffffff]Herb[-]\"", printed);
+		Assert.Contains("Price \"200\"", printed);
+		Assert.Contains("NameLabel \"[ffffff]Exp pill[-]\"", printed);
+	}
+
 }
