@@ -220,4 +220,18 @@ public class LobbyTests : IDisposable
 		Assert.Contains("NameLabel \"[ffffff]Exp pill[-]\"", printed);
 	}
 
+	// The rank building refuses the player file's level 12 with its opening level; at level 15 (a row of the role's own
+	// file) it opens the level rank with the stand-in's answer, the player ranked first.
+	[Fact]
+	public void TheRankBuildingRefusesBelowItsLevelAndOpensTheLevelRankAt15()
+	{
+		string refused = GameData.PlayFromMainCity("tap Paihangbang", "wait 5", "show");
+		Assert.Contains("Content \"[FFFFFF]Opens at level 15[-]\"", refused);
+		Assert.DoesNotContain("P_UIRankWnd", refused);
+		File.AppendAllText(Path.Combine(GameData.LastRun, "server", "role-T1.txt"), "Level 15\n");
+		string rank = GameData.PlayAgain("tap Paihangbang", "waitfor P_UIRankWnd/Anchors/AnchorCenter/ScrollView/gc/1/NameLabel", "show");
+		Assert.Contains("InfoLabel \"Level: 15\"", rank);
+		Assert.Contains("MyRankLabel \"My rank: 1\"", rank);
+	}
+
 }
