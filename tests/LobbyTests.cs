@@ -234,4 +234,14 @@ public class LobbyTests : IDisposable
 		Assert.Contains("MyRankLabel \"My rank: 1\"", rank);
 	}
 
+	// The JiangHu lobby's union button walks the player to the union steward (the lobby's NPC of the union type), whose
+	// talk opens the union: the union list for a player of no union.
+	[Fact]
+	public void TheLobbyUnionButtonWalksToTheUnionStewardWhoseTalkOpensTheUnion()
+	{
+		string printed = GameData.PlayFromMainCity("tap " + Main + "AnchorBottomRight/TweenRoot/JiangHuLobbyBtn",
+			"waitfor " + RoleName.Replace("P_UIMain/", "P_UIJiangHuLobbyMainWnd/"), "tap P_UIJiangHuLobbyMainWnd/Anchors/AnchorBottomRight/TweenRoot/MainBtnGrid/BangpaiBtn",
+			"waitfor P_UIUnionWnd/Anchors/TitlePanel/CreateUnionBtn 600", "show");
+		Assert.Contains("Label \"Unions\"", printed);
+	}
 }
