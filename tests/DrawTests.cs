@@ -83,4 +83,12 @@ public class DrawTests
 		Assert.Contains("BuyBlackShopItem(133) itemModelID=1 opNum=3", printed);
 		Assert.Contains("Content \"[FFFFFF]Not enough ingots[-]\"", printed);
 	}
+
+	// The tavern building (JiuGuan) opens the draw cards with its draws.
+	[Fact]
+	public void TheTavernBuildingOpensTheDrawCards()
+	{
+		string printed = Play("tap JiuGuan", "waitfor " + Card + "OnceBtn", "show");
+		Assert.Contains("Label \"Hero draw\"", printed);
+	}
 }

@@ -125,4 +125,14 @@ public class ServantsTests
 		Assert.Contains("ItemNameLabel \"[ffffff]Gold[-]\"", printed);
 		Assert.Contains("ItemCountLabel \"9\"", printed);
 	}
+
+	// The smithy building (TieJiangPu) opens the smithy on its combine page: the record's sword shards against the five
+	// that the iron sword needs.
+	[Fact]
+	public void TheSmithyBuildingOpensTheCombinePage()
+	{
+		string printed = GameData.PlayFromMainCity("tap TieJiangPu", "waitfor P_UITieJiangPuWnd", "wait 5", "show");
+		Assert.Contains("LabelTitle \"Combine\"", printed);
+		Assert.Contains("DescLabel \"Shards: 6/5\"", printed);
+	}
 }
