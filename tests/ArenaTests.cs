@@ -4,9 +4,8 @@ using UnityEngine;
 using Xunit;
 
 // The arena, round-fight and tower side windows, reached from the start (a guest login, a named role, the main
-// window) with the game server stand-in answering from the player file. The arena and the tower are entered through
-// their main-city buildings' handlers (their scene is not written), as the lobby tests do; the tower also by taps, from
-// the seven-day window's tower target.
+// window) with the game server stand-in answering from the player file. The arena and the tower are entered by a tap on
+// their main-city buildings, as the lobby tests do; the tower also from the seven-day window's tower target.
 public class ArenaTests : IDisposable
 {
 	const string Main = "P_UIMain/Anchors/";
@@ -46,16 +45,6 @@ public class ArenaTests : IDisposable
 		return printed;
 	}
 
-	/// <summary>A tap on a main-city building: the building's handler of the main window, as its pick calls it.</summary>
-	static void Building(string handler)
-	{
-		UIMainComponent main = GameObject.Find(Main.TrimEnd('/')).GetComponent<UIMainComponent>();
-		GameObject building = new GameObject(handler);
-		UIEventListener.Get(building).onClick = (UIEventListener.VoidDelegate)Delegate.CreateDelegate(typeof(UIEventListener.VoidDelegate), main, handler);
-		UICamera.Notify(building, "OnClick", null);
-		Play("wait 10");
-	}
-
 	// Arena: the rank-reward window lists the reward rows past the first with the record's best and current rank; the
 	// row the best rank reaches is claimed and the stand-in's record update marks it taken. The player's own row's
 	// fight-record button lists the record's past fights, newest first. A bought fight raises the fights left; a
@@ -64,7 +53,7 @@ public class ArenaTests : IDisposable
 	public void ArenaRewardsRecordsAndBoughtFights()
 	{
 		StartGame();
-		Building("_JingJiChangBtnOnClick");
+		Play("tap JingJiChang", "wait 10");
 		Play("waitfor " + Sport + "dragPanel/gc/Template0/RankText");
 		Play("tap " + Sport + "AnchorBottomLeft/Group/RewardBtn", "waitfor P_PvpReward/Anchors/CurrentRankLabel", "wait 5");
 		string reward = UnityPlayer.Show();
@@ -129,7 +118,7 @@ public class ArenaTests : IDisposable
 	{
 		StartGame();
 		const string Cells = "P_UITowerEntranceWnd/Anchors/AnchorBottomRight/FormationContainer/";
-		Building("_ShiLianBtnOnClick");
+		Play("tap ShiLian", "wait 10");
 		string tower = UnityPlayer.Show();
 		Assert.Contains("RoleLevelLabel \"10\"", tower);
 		Assert.Contains("TipLabel \"Opens at level 15\"", tower);

@@ -39,16 +39,6 @@ public class BattleKindsTests : IDisposable
 		for (int n = 0; n < frames && cGameChiefDispatcher.Instance.State != state; n += 10) Play("wait 10");
 	}
 
-	/// <summary>A tap on a main-city building: the building's handler of the main window, as its pick calls it.</summary>
-	static void Building(string handler)
-	{
-		UIMainComponent main = GameObject.Find(Main.TrimEnd('/')).GetComponent<UIMainComponent>();
-		GameObject building = new GameObject(handler);
-		UIEventListener.Get(building).onClick = (UIEventListener.VoidDelegate)Delegate.CreateDelegate(typeof(UIEventListener.VoidDelegate), main, handler);
-		UICamera.Notify(building, "OnClick", null);
-		Play("wait 10");
-	}
-
 	// The arena: the rival of the stand-in's list (www/rival.txt) is challenged from its row, the formation's fight asks
 	// the stand-in, whose answer enters the arena with the rival's defence line-up; the heroes and the rival's servants
 	// fight through their AI and skills, the arena's FSM sends the result when the rival's group has fallen, and the
@@ -57,7 +47,7 @@ public class BattleKindsTests : IDisposable
 	public void ArenaChallengeFightsTheRivalToTheResultWindow()
 	{
 		StartGame();
-		Building("_JingJiChangBtnOnClick");
+		Play("tap JingJiChang", "wait 10");
 		Play("waitfor P_UISport/Anchors/dragPanel/gc/Template1/ChallengeButton", "wait 5");
 		Assert.Contains("PlayerNameLabel \"Rival\"", UnityPlayer.Show());
 		Play("tap P_UISport/Anchors/dragPanel/gc/Template1/ChallengeButton", "waitfor P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn",
@@ -102,7 +92,7 @@ public class BattleKindsTests : IDisposable
 		Assert.Matches("HurtNumLabel \"[1-9][0-9]*\"", result);
 	}
 
-	// An activity space (the "JiangHuFengYun" building's handler opens the activity window): the activity of the rows
+	// An activity space (a tap on the "JiangHuFengYun" building opens the activity window): the activity of the rows
 	// (ActivitySpace 1, its space 303) with the record's tries; Challenge opens the formation, whose fight opens the
 	// invite-aid window; its start enters the space (EnterActivitySpace) with the stand-in's NPCs, the heroes beat the
 	// guards through the level script, and the stand-in's OnActivityBattleResult opens the activity result window.
@@ -110,7 +100,7 @@ public class BattleKindsTests : IDisposable
 	public void ActivitySpaceFromTheActivityWindowToItsResult()
 	{
 		StartGame();
-		Building("_JiangHuBtnOnClick");
+		Play("tap JiangHuFengYun", "wait 10");
 		Play("waitfor P_UIActivityWnd/Anchors/m_challengeButton", "wait 10");
 		string window = UnityPlayer.Show();
 		Assert.Contains("m_challengeCountLabel \"Tries left: 2\"", window);

@@ -7,8 +7,9 @@ using UnityEngine;
 using Xunit;
 
 // The lobby group's windows, reached from the start (a guest login, a named role, the main window) with the game
-// server stand-in answering from the player file. Their only entry in the main city is a 3D building, whose scene is
-// not written, so a tap reaches the building's handler in UIMainComponent as the scene's pick would.
+// server stand-in answering from the player file. Their only entry in the main city is a 3D building: a tap on the
+// host's building (`tap BangHui`) goes through the main window's scene area to UIMainComponent's pick; a lobby NPC is
+// tapped the same way, picked by the main player's trigger.
 public class LobbyTests : IDisposable
 {
 	const string Main = "P_UIMain/Anchors/";
@@ -40,16 +41,6 @@ public class LobbyTests : IDisposable
 		return printed;
 	}
 
-	/// <summary>A tap on a main-city building: the building's handler of the main window, as its pick calls it.</summary>
-	static void Building(string handler)
-	{
-		UIMainComponent main = GameObject.Find(Main.TrimEnd('/')).GetComponent<UIMainComponent>();
-		GameObject building = new GameObject(handler);
-		UIEventListener.Get(building).onClick = (UIEventListener.VoidDelegate)Delegate.CreateDelegate(typeof(UIEventListener.VoidDelegate), main, handler);
-		UICamera.Notify(building, "OnClick", null);
-		Play("wait 10");
-	}
-
 	// One start (the game's statics allow one start a process, see above) and the group's buildings in turn, back to the
 	// main window between them.
 	// Union: a player of no union gets the union list; creating one with no name gets the client's refusal; a named one
@@ -70,7 +61,7 @@ public class LobbyTests : IDisposable
 	public void UnionTowerArenaAndTheJiangHuLobbyOpenWithTheRecordAndTheReplies()
 	{
 		StartGame();
-		Building("_BangPaiBtnOnClick");
+		Play("tap BangHui", "wait 10");
 		Play("waitfor P_UIUnionWnd/Anchors/TitlePanel/CreateUnionBtn");
 		Assert.Contains("Label \"Unions\"", UnityPlayer.Show());
 		Play("tap P_UIUnionWnd/Anchors/TitlePanel/CreateUnionBtn", "tap P_UIUnionWnd/Anchors/TitlePanel/MakeSureCreateUnionBtn", "wait 2");
@@ -114,7 +105,7 @@ public class LobbyTests : IDisposable
 		Assert.Contains("thisTimesCostNumLb \"20\"", UnityPlayer.Show());
 		Play("tap " + Back, "wait 5", "tap " + Back, "wait 5");
 
-		Building("_ShiLianBtnOnClick");
+		Play("tap ShiLian", "wait 10");
 		string tower = UnityPlayer.Show();
 		Assert.Contains("FloorLabel \"Floor 1\"", tower);
 		Assert.Contains("FloorLabel \"Floor 3\"", tower);
@@ -124,7 +115,7 @@ public class LobbyTests : IDisposable
 		Assert.Contains("InfoLabel \"Floor: 1\"", rank);
 		Play("tap " + Back, "wait 5", "tap P_UITowerEntranceWnd/Anchors/AnchorTopLeft/BackBtn", "wait 5");
 
-		Building("_JingJiChangBtnOnClick");
+		Play("tap JingJiChang", "wait 10");
 		Play("waitfor P_UISport/Anchors/dragPanel/gc/Template0/RankText");
 		string arena = UnityPlayer.Show();
 		Assert.Contains("PlayerNameLabel \"Me\"", arena);
@@ -184,7 +175,7 @@ public class LobbyTests : IDisposable
 	{
 		StartGame();
 		const string Hang = "P_GuaJiView/Anchors/";
-		Building("_GuaJiBtnOnClick");
+		Play("tap GuaJi", "wait 10");
 		Play("waitfor " + Hang + "Buttons/EventBtn", "wait 5");
 		string hang = UnityPlayer.Show();
 		Assert.Contains("YinBiNum \"360\"", hang);

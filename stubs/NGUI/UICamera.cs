@@ -1,4 +1,6 @@
-// Stand-in for NGUI's UICamera: the event state (current touch, hovered and selected objects) and Notify, which delivers an event message to an object.
+// Stand-in for NGUI's UICamera: the event state (current touch, hovered and selected objects), Notify, which delivers an
+// event message to an object, and the mouse of the engine's input: a press of the left button sends OnPress(true) to the
+// UI object under the pointer (Raycast), its release OnPress(false), and OnClick when it is released over the same object.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -66,11 +68,74 @@ public class UICamera : MonoBehaviour
 		if (current == this) current = null;
 	}
 
-	/// Whether a UI object lies under the screen position; nothing is drawn, so nothing is ever hit.
+	/// Whether a UI object lies under the screen position, and which (hoveredObject, lastHit): the UI camera looks
+	/// straight at its root, so a screen point is a point of the root's plane (virtual pixels from the screen's centre);
+	/// the object is the one whose enabled collider the ray through that point meets, of the highest panel depth and
+	/// then widget depth where several do.
 	public static bool Raycast(Vector3 inPos)
 	{
 		hoveredObject = null;
-		return false;
+		int best = int.MinValue;
+		foreach (UIRoot root in UIRoot.list)
+		{
+			Transform rt = root.transform;
+			float k = root.pixelSizeAdjustment;
+			Vector3 point = rt.TransformPoint(new Vector3((inPos.x - Screen.width * 0.5f) * k, (inPos.y - Screen.height * 0.5f) * k, 0f));
+			Ray ray = new Ray(point - rt.forward * 100f, rt.forward);
+			foreach (Collider col in root.GetComponentsInChildren<Collider>())
+			{
+				RaycastHit hit;
+				if (!col.enabled || !col.Raycast(ray, out hit, Mathf.Infinity)) continue;
+				UIPanel panel = NGUITools.FindInParents<UIPanel>(col.gameObject);
+				UIWidget widget = col.GetComponent<UIWidget>();
+				int depth = (panel != null ? panel.depth * 1000 : 0) + (widget != null ? widget.depth : 0);
+				if (depth <= best) continue;
+				best = depth;
+				hoveredObject = col.gameObject;
+				lastHit = hit;
+			}
+		}
+		return hoveredObject != null;
+	}
+
+	readonly MouseOrTouch mMouse = new MouseOrTouch();
+
+	/// The first UI camera reads the left mouse button, as NGUI's first camera handles the input of all.
+	protected virtual void Update()
+	{
+		if (list.Count == 0 || list[0] != this) return;
+		bool down = Input.GetMouseButtonDown(0), up = Input.GetMouseButtonUp(0);
+		if (!down && !up) return;
+		Vector2 pos = Input.mousePosition;
+		mMouse.delta = pos - mMouse.pos;
+		mMouse.pos = pos;
+		Raycast(pos);
+		mMouse.current = hoveredObject;
+		MouseOrTouch oldTouch = currentTouch;
+		currentTouch = mMouse;
+		currentTouchID = -1;
+		try
+		{
+			if (down)
+			{
+				mMouse.pressed = hoveredObject;
+				mMouse.totalDelta = Vector2.zero;
+				Notify(mMouse.pressed, "OnPress", true);
+			}
+			if (up && mMouse.pressed != null)
+			{
+				GameObject pressed = mMouse.pressed;
+				Notify(pressed, "OnPress", false);
+				if (pressed == mMouse.current) Notify(pressed, "OnClick", null);
+				mMouse.pressed = null;
+				mMouse.last = pressed;
+			}
+		}
+		finally
+		{
+			currentTouch = oldTouch;
+			currentTouchID = -100;
+		}
 	}
 
 	/// Sends the event message to the object (no receiver required), with current, currentTouch and hoveredObject

@@ -9,7 +9,7 @@ namespace UnityEngine
     {
         public bool enabled { get; set; } = true;
         public bool isTrigger { get; set; }
-        internal Bounds bounds { get { var (c, e) = WorldBox(); return new Bounds(c, e * 2f); } }
+        public Bounds bounds { get { var (c, e) = WorldBox(); return new Bounds(c, e * 2f); } }
         internal virtual (Vector3 center, Vector3 extents) LocalBox() => (Vector3.zero, Vector3.zero);
         (Vector3, Vector3) WorldBox()
         {

@@ -1,7 +1,11 @@
 // Stand-in for the Unity player (the host program): it sets up the first scene, runs the engine
 // stand-in's frames, and plays an input script, one step a line:
 //   tap PATH          a click on the object at PATH (through NGUI's UICamera.Notify); in a PATH, NAME#N is the
-//                     N-th (from 0) active child named NAME (same-named clones)
+//                     N-th (from 0) active child named NAME (same-named clones). An object outside the UI root (a
+//                     main-city building, e.g. `tap JingJiChang`, a lobby NPC) is touched instead: the pointer goes to
+//                     its collider's centre on the screen of the camera the game casts with (the scene's Camera.main,
+//                     else cMainCameraManager's), and the left button is pressed for a frame and released for a frame
+//                     through the engine's input, so NGUI's UICamera and the gesture detector hand the touch on
 //   type PATH TEXT    sets the text of the UIInput at PATH and submits it
 //   wait N            runs N frames
 //   waitfor PATH [N]  runs frames until the object at PATH is active (at most N frames, default 900), else fails
@@ -50,17 +54,37 @@ public static class UnityPlayer
 		GameObject go = new GameObject("GameStart");
 		go.AddComponent(Assembly.Load("Assembly-CSharp").GetType("GameStart", true));
 		EngineLoop.SceneLoader = BuildScene;
+		// The gesture library's detector, which the scene holds, hands the touches of the engine's input on.
+		GameObject gesture = new GameObject("Gesture");
+		gesture.AddComponent<BasicDetector>();
+		UnityEngine.Object.DontDestroyOnLoad(gesture);
 		return go;
 	}
 
-	// The objects of the game's other scenes that its code finds by class (scenes are not written: their art
-	// and buildings are not here): the main city holds the avatar of the followed servant; a level scene
-	// (Level_<space>) holds its ground and its walkable ground, flat colliders on the ground and nav layers that
-	// navigation casts down on; the tower's level scene holds its floors' nav spaces (NavDataRoot/SpaceRoot/SPACE_n).
+	// The objects of the game's other scenes that its code finds by class or picks by name (scenes are not written:
+	// their art is not here): the main city holds the avatar of the followed servant, and its buildings, a collider
+	// each on the player-pick layer named as UIMainComponent.OnSceneClick picks them, side by side before the city's
+	// camera (MainCityCamera, which MainCityCameraMgr switches, tagged MainCamera for Camera.main, through which the
+	// pick casts); a level scene (Level_<space>) holds its ground and its walkable ground, flat colliders on the ground
+	// and nav layers that navigation casts down on; the tower's level scene holds its floors' nav spaces
+	// (NavDataRoot/SpaceRoot/SPACE_n).
 	static readonly string[][] s_scenes = { new[] { "MainCity", "MainCityAvatarComponent" } };
+	static readonly string[] s_buildings = { "ShiLian", "JingJiChang", "JiangHuFengYun", "JiShi", "BangHui", "JiuGuan", "Paihangbang", "GuaJi", "TieJiangPu", "JiangHu" };
 
 	static void BuildScene(string name)
 	{
+		if (name == "MainCity")
+		{
+			GameObject camera = new GameObject("MainCityCamera") { tag = "MainCamera" };
+			camera.AddComponent<Camera>();
+			camera.transform.position = new Vector3(0f, 0f, -30f);
+			for (int i = 0; i < s_buildings.Length; ++i)
+			{
+				GameObject building = new GameObject(s_buildings[i]) { layer = LayerMask.NameToLayer("PickPlayerLayer") };
+				building.transform.position = new Vector3(i * 4f - 18f, 0f, 0f);
+				building.AddComponent<BoxCollider>().size = new Vector3(2f, 2f, 2f);
+			}
+		}
 		if (name.StartsWith("Level_"))
 			foreach (string layer in new[] { "GroundLayer", "NavLayer" })
 			{
@@ -98,7 +122,9 @@ public static class UnityPlayer
 				}
 				return "";
 			case "tap":
-				UICamera.Notify(Require(words), "OnClick", null);
+				GameObject tapped = Require(words);
+				if (NGUITools.FindInParents<UIRoot>(tapped) == null) return Touch(tapped, words[1]);
+				UICamera.Notify(tapped, "OnClick", null);
 				EngineLoop.Step();
 				return "";
 			case "type":
@@ -111,6 +137,24 @@ public static class UnityPlayer
 				return Show();
 		}
 		throw new ArgumentException("unknown step: " + line);
+	}
+
+	/// <summary>A touch on an object of the world: the pointer at its collider's centre (else its position) on the screen
+	/// of the camera the game casts with, the left button pressed for a frame, then released for a frame.</summary>
+	static string Touch(GameObject go, string path)
+	{
+		Camera camera = Camera.main != null ? Camera.main : cMainCameraManager.MainCamera;
+		Collider collider = go.GetComponent<Collider>();
+		Vector3 at = camera != null && camera.enabled && camera.gameObject.activeInHierarchy
+			? camera.WorldToScreenPoint(collider != null ? collider.bounds.center : go.transform.position) : new Vector3(0f, 0f, -1f);
+		if (at.z <= 0f || at.x < 0f || at.y < 0f || at.x > Screen.width || at.y > Screen.height)
+			throw new ArgumentException("not on the screen: " + path);
+		EngineLoop.SetMousePosition(at);
+		EngineLoop.SetMouseButton(0, true);
+		EngineLoop.Step();
+		EngineLoop.SetMouseButton(0, false);
+		EngineLoop.Step();
+		return "";
 	}
 
 	static GameObject Require(string[] words)
