@@ -433,9 +433,9 @@ public class UnityLayerAndTags
 	public static readonly Vector3 LogicObjectPosition = new Vector3(0.0f, -500.0f, 0.0f);
 
 	/// <summary>
-	/// Prepares a non-visual logic object. It is kept across scene loads, given an identity
-	/// transform at the parking position, and set to the logic layer and tag. A null object is
-	/// ignored.
+	/// Prepares a non-visual logic object. It is named _name when one is given, kept across scene
+	/// loads, given an identity transform at the parking position, and set to the logic layer and
+	/// tag. A null object is ignored.
 	/// </summary>
 	public static void ProcessLogicGameObjectSetting( GameObject _ref, string _name = null)
 	{
@@ -443,6 +443,8 @@ public class UnityLayerAndTags
 		{
 			return;
 		}
+		if (_name != null)
+			_ref.name = _name;
 		UnityEngine.GameObject.DontDestroyOnLoad(_ref);
 
 		_ref.transform.position = LogicObjectPosition;

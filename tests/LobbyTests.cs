@@ -16,6 +16,9 @@ public class LobbyTests : IDisposable
 	const string Back = "P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn";
 	const string CreateBtn = "P_CreateRoleName/Anchors/Board/Buttons/CreateBtn";
 	const string RoleName = Main + "AnchorTopLeft/TweenRoot/RoleInfoContainer/RoleNameLabel";
+	// The lobby's townsmen: the game's pool of their model holds them, in the order the lobby places them (140004, the
+	// gold-mine NPC 140003, 140005).
+	const string Npc = "GamePoolRootBasic/NPC_Villager/NPC_Villager";
 
 	// Each start begins from the statics as they were when the tests were loaded, and leaves them so.
 	public LobbyTests() { GameData.Restart(); }
@@ -150,7 +153,7 @@ public class LobbyTests : IDisposable
 
 		const string Judian = "P_UIJudianMain/Anchors/";
 		Play("tap " + WuDao + "BackBtn", "wait 5");
-		Npc(140003);
+		Play("tap " + Npc + "#1", "wait 1");
 		Play("waitfor " + Judian + "JudianListPanel/grid/JudianLevel4/OutputLabel");
 		string judian = UnityPlayer.Show();
 		Assert.Contains("JudianName \"Gold mine IV\"", judian);
@@ -160,7 +163,7 @@ public class LobbyTests : IDisposable
 		Assert.Contains("Content \"[FFFFFF]You hold no stronghold.[-]\"", UnityPlayer.Show());
 
 		Play("tap " + Back, "wait 5");
-		Npc(140004);
+		Play("tap " + Npc + "#0", "wait 1");
 		Assert.Contains("TextLabel \"The road to the forest is safe again, thanks to you.\"", UnityPlayer.Show());
 		Play("tap P_NPCTalkWnd/Normal/Background", "wait 1");
 		Assert.DoesNotContain("P_NPCTalkWnd", UnityPlayer.Show());
@@ -188,14 +191,5 @@ public class LobbyTests : IDisposable
 		Assert.Contains("Desc \"Your servants found a purse by the road.\"", UnityPlayer.Show());
 		Play("tap " + Hang + "GuanJiEventView/RewardBtn", "waitfor P_UIRewardShowView");
 		Assert.Contains("ItemCountLabel \"1000\"", UnityPlayer.Show());
-	}
-
-	/// <summary>A tap on a JiangHu lobby NPC (its model's pick agent): the main player's trigger gets its collider, as
-	/// the scene's touch raycast hands it on.</summary>
-	static void Npc(ulong triggerObject)
-	{
-		NPCTrigger npc = Array.Find(UnityEngine.Object.FindObjectsOfType<NPCTrigger>(), t => t.Owner != null && t.Owner.ID == triggerObject);
-		UnityEngine.Object.FindObjectOfType<MainPlayerTrigger>().onClickTrigger(npc.GetComponent<Collider>());
-		Play("wait 1");
 	}
 }

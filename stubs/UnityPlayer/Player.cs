@@ -1,11 +1,13 @@
 // Stand-in for the Unity player (the host program): it sets up the first scene, runs the engine
 // stand-in's frames, and plays an input script, one step a line:
 //   tap PATH          a click on the object at PATH (through NGUI's UICamera.Notify); in a PATH, NAME#N is the
-//                     N-th (from 0) active child named NAME (same-named clones). An object outside the UI root (a
-//                     main-city building, e.g. `tap JingJiChang`, a lobby NPC) is touched instead: the pointer goes to
-//                     its collider's centre on the screen of the camera the game casts with (the scene's Camera.main,
+//                     N-th (from 0) active child named NAME (same-named clones). An object outside the UI root is
+//                     touched instead (a main-city building: `tap JingJiChang`; a lobby NPC, by its model's pool:
+//                     `tap GamePoolRootBasic/NPC_Villager/NPC_Villager#1`): the pointer goes to its collider's centre
+//                     (else its position) on the screen of the camera the game casts with (the scene's Camera.main,
 //                     else cMainCameraManager's), and the left button is pressed for a frame and released for a frame
-//                     through the engine's input, so NGUI's UICamera and the gesture detector hand the touch on
+//                     through the engine's input, so NGUI's UICamera and the gesture detector hand the touch on and
+//                     the game's own pick chooses the object; it fails when the object is not on that screen
 //   type PATH TEXT    sets the text of the UIInput at PATH and submits it
 //   wait N            runs N frames
 //   waitfor PATH [N]  runs frames until the object at PATH is active (at most N frames, default 900), else fails
