@@ -163,15 +163,20 @@ public class CityTests
 		Assert.Contains("Label_PackLabel \"VIP 1 pack\"", printed);
 	}
 
-	// The new-system guide: a feature whose level is reached is claimed through the stand-in and shows as claimed.
+	// The new-system guide: a feature whose level is reached is claimed through the stand-in and shows as claimed, its
+	// reward row's shards and gold paid; a feature not reached shows its rewards in the reward window.
 	[Fact]
 	public void NewSystemRewardIsClaimed()
 	{
 		string printed = Run("tap " + Main + "AnchorTopLeft/TweenRoot/BtnGrid/NewSystemGuideBtn", "wait 15",
-			"tap P_UINewSytstemGuidanceWnd/Anchors/dragPanel/gc/Template0", "waitfor P_UINewSytstemGuidanceWnd/Anchors/dragPanel/gc/Template0/GetedLb 300000", "show");
+			"tap P_UINewSytstemGuidanceWnd/Anchors/dragPanel/gc/Template0", "waitfor P_UINewSytstemGuidanceWnd/Anchors/dragPanel/gc/Template0/GetedLb 300000", "wait 5", "show",
+			"tap P_UINewSytstemGuidanceWnd/Anchors/dragPanel/gc/Template1", "wait 5", "show");
 		Assert.Contains("PlayerequestFeatureOpenReward(337)", printed);
 		Assert.Contains("GetedLb \"Claimed\"", printed);
-		Assert.Contains("ConditionLbUnCompleted \"Reach level 15\"", printed);
+		Assert.Contains("ItemTitleLb \"Archer shard shard 5/20\"", printed);
+		Assert.Contains("Label \"6000\"", printed);
+		Assert.Contains("_reqNewSystemOpenLabel \"Arena\"", printed);
+		Assert.Contains("ItemCountLabel \"50\"", printed);
 	}
 
 	// The money bar's add button on gold opens the item track window with the gold buy row; a buy past the day's
