@@ -50,6 +50,7 @@ public class ServantsTests
 		Assert.Contains("GameServer: PlayerCellInvoker.LevelUpServantRank(66) configID=1001", printed);
 		Assert.Contains("LevelLabel \"Lv10\"", printed);
 		Assert.Contains("DescLabel \"Shards: 0/20 to the next star\"", printed);
+		Assert.Contains("NameLabel \"Bandit Fort\"", printed);
 		Assert.Contains("TipLabel \"Strengthen all equipment to raise the master level\"", printed);
 	}
 
@@ -82,8 +83,8 @@ public class ServantsTests
 		Assert.Contains("GameServer: PlayerCellInvoker.ModSpaceServantList(55) spaceId=1 heroIds=[1001, 1002, 0, 0, 0]", printed);
 	}
 
-	// The iron sword's slot opens the equipment window on it, whose strengthen reaches the server and comes back as the
-	// record's next strength level; the suit tab shows the hero's set and its bonuses; the fate tab the hero's fate rows;
+	// The iron sword's slot opens the equipment window on it, whose strengthen (twice) reaches the server and comes back
+	// as the record's next strength level; the suit tab shows the hero's set and its bonuses; the fate tab the hero's fate rows;
 	// the develop button without develop pills shows the code's notice; the sword taken off reaches the server.
 	[Fact]
 	public void EquipmentWindowStrengthensAndTakesOffTheSwordAndDevelopWantsPills()
@@ -92,13 +93,14 @@ public class ServantsTests
 			"tap " + Servant + "TabContainer/TabGrid/Tab2", "wait 10", "show", "tap " + Servant + "TabContainer/TabGrid/Tab3", "wait 10",
 			"tap " + Servant + "DevelopPanel/DevelopBtn", "wait 5", "show", "tap " + Servant + "TabContainer/TabGrid/Tab0", "wait 10",
 			"tap " + Servant + "EquipPanel/EquipContainer/RightEquipContainer/Equip6", "wait 30",
+			"tap P_UIServantEquipMainWnd/Anchors/AnchorCenter/EquipStrengPanel/StrengBtn", "wait 30",
 			"tap P_UIServantEquipMainWnd/Anchors/AnchorCenter/EquipStrengPanel/StrengBtn", "wait 30", "show",
 			"tap P_UIServantEquipMainWnd/Anchors/AnchorCenter/TakeOffBtn", "wait 30");
 		Assert.Contains("NameLabel \"Wanderer set\"", printed);
 		Assert.Contains("NameLabel \"Sworn brothers\"", printed);
 		Assert.Contains("Content \"[FFFFFF]Not enough develop pills[-]\"", printed);
 		Assert.Contains("GameServer: PlayerCellInvoker.PlayerRequestStrengthEquip(162) equipPos=0 uid=1001", printed);
-		Assert.Contains("CurrentAttrLabel \"Strength: Lv3/12\"", printed);
+		Assert.Contains("CurrentAttrLabel \"Strength: Lv4/12\"", printed);
 		Assert.Contains("GameServer: PlayerCellInvoker.PlayerRequestTakeOffEquip(161) petID=1001 mentalID=1001", printed);
 	}
 
