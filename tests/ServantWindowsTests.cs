@@ -53,20 +53,18 @@ public class ServantWindowsTests
 		Assert.Contains("GameServer: PlayerCellInvoker.BuyExpShopItem(69) id=1 num=2", printed);
 	}
 
-	// The rank-up comes back as the record's next rank: the attribute-up window shows the rank before and after; the
-	// new-servant window it also opens, closed, shows the swordsman's completed bonds in the fate tip. The archer's
-	// rank-up shows its window too.
+	// The rank-up comes back as the record's next rank: the attribute-up window shows the rank before and after, and
+	// no new-servant window opens over it. The archer's rank-up shows its window too.
 	[Fact]
-	public void RankUpShowsTheAttributeUpWindowAndTheBondsTip()
+	public void RankUpShowsTheAttributeUpWindow()
 	{
 		string printed = Play("tap " + Servant + "InfoPanel/InfoContainer/RankContainer/RankBtn", "wait 30", "show", "wait 80",
-			"tap P_UIFaeryActiveWnd/Anchors/Cover/Background", "wait 10", "show", "tap " + Servant + "HeadListPanel/gc/1002", "wait 10",
-			"tap " + Servant + "InfoPanel/InfoContainer/RankContainer/RankBtn", "wait 30", "show");
+			"tap " + Servant + "HeadListPanel/gc/1002", "wait 10", "tap " + Servant + "InfoPanel/InfoContainer/RankContainer/RankBtn", "wait 30", "show");
 		Assert.Contains("NameLabel \"[00ff00]Archer[-] [00ff00]+1[-]\"", printed);
 		Assert.Contains("NameLabel \"[00ff00]Swordsman[-] [00ff00]+1[-]\"", printed);
 		Assert.Contains("+2[-]\"", printed);
 		Assert.Contains("LevelUpLabel \"800\"", printed);
-		Assert.Contains("Content \"Swordsman: Sworn brothers\nArcher: Old comrades\"", printed);
+		Assert.DoesNotContain("P_UIFaeryActiveWnd", printed);
 	}
 
 	// The swordsman holds the 20 shards his next star needs: the star button reaches the server, whose answer opens the

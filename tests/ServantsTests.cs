@@ -105,7 +105,7 @@ public class ServantsTests
 	}
 
 	// The empty robe slot offers the robe in the recommend window; wearing it reaches the server, which sets the robe's
-	// entry whole naming the swordsman as its wearer, on which the recommend window closes.
+	// entry whole naming the swordsman as its wearer, on which the recommend window closes and the slot shows the robe.
 	[Fact]
 	public void RecommendWindowPutsTheRobeOn()
 	{
@@ -114,6 +114,7 @@ public class ServantsTests
 			"tap P_UIServantEquipRecommendWnd/Anchors/AnchorCenter/RightContainer/ScrollView/gc/Template0/OpBtn", "wait 30", "show");
 		Assert.Contains("GameServer: PlayerCellInvoker.PlayerRequestTakeOnEquip(158) petID=1001 mentalID=1002", printed);
 		Assert.DoesNotContain("P_UIServantEquipRecommendWnd", printed);
+		Assert.DoesNotContain("TipLabel \"Can equip\"", printed);
 	}
 
 	// A gift pouch of the bag opened: the request reaches the server, whose answer shows the pouch's rewards and

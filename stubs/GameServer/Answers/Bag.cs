@@ -44,9 +44,9 @@ static class BagAnswers
 		session.Call("OnResponeEquipStrengthSuccess", 1u);
 	}
 
-	/// An equipment put on a servant (the recommend window's wear button): the record's equipment, set whole, names its
-	/// hero, and the servant's slot of the equipment's position (its EquipStruct row) holds it, which the servant window
-	/// redraws.
+	/// An equipment put on a servant (the recommend window's wear button): the servant's slot of the equipment's position
+	/// (its EquipStruct row) holds it, then the record's equipment, set whole, names its hero, on which the recommend
+	/// window closes and the servant window redraws the slot.
 	[Answer("PlayerRequestTakeOnEquip")]
 	static void TakeOnEquip(GameSession session, Request request)
 	{
@@ -56,13 +56,13 @@ static class BagAnswers
 		string equip = "EquipPropertyList[" + equipId + "]";
 		string template = session.Record.Get(equip + ".TemplateID");
 		EquipStruct row = ViSealedDB<EquipStruct>.GetData(int.Parse(template));
-		session.Set(equip + " EquipHero=" + hero, true);
 		var servants = session.Record.Property.ServantInPlayerPropertyList;
 		for (int i = 0; i < servants.Count; ++i)
 			if (servants[i].Property.TemplateID.Value == hero)
 				session.Set("ServantInPlayerPropertyList[" + i + "] HeroEquipList.Element" + (row.EquipPositionType.Value - 1) + ".EquipID=" + equipId
 					+ " HeroEquipList.Element" + (row.EquipPositionType.Value - 1) + ".TemplateID=" + template
 					+ " HeroEquipList.Element" + (row.EquipPositionType.Value - 1) + ".StrengthLevel=" + session.Record.Get(equip + ".StrengthLevel"));
+		session.Set(equip + " EquipHero=" + hero, true);
 	}
 
 	/// An equipment taken off (the equipment window's take-off button): the servant's slot holding it is emptied and the
