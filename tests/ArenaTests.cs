@@ -163,7 +163,8 @@ public class ArenaTests : IDisposable
 
 	// Tower, a lost floor: the role's record gives its two heroes next to no attack and life, so floor 2's bandit beats them;
 	// when both are dead the level script sends the floor's result, the stand-in answers the loss (0) and the client
-	// opens the settlement window of a lost fight, whose OK leads back to the tower window.
+	// opens the settlement window of a lost fight, whose OK leads back to the tower window alone (the level script hid
+	// the tower's battle panel on the loss).
 	[Fact]
 	public void TowerFloorLostOpensTheSettlementWindow()
 	{
@@ -171,9 +172,9 @@ public class ArenaTests : IDisposable
 		TowerByTaps();
 		Play("tap " + Cells + "FightBtn", "waitfor P_UIRankSettleAccountWnd/Anchors/OkBtn 3000");
 		Assert.Equal(cGameChiefDispatcher.ChallengeSellteMode.CHALLENGE_NORMAL_FAIL, cGameChiefDispatcher.mSellteMode);
-		Assert.Contains("ProgressLabel \"Floor (2/3)\"", UnityPlayer.Show());
 		for (int i = 0; i < 30 && cGameChiefDispatcher.Instance.State != cGameChiefDispatcher.MainState.CHALLENGESETTLESTATE; i++) Play("wait 10");
 		Play("tap P_UIRankSettleAccountWnd/Anchors/OkBtn", "waitfor " + Cells + "FightBtn 600");
+		Assert.DoesNotContain("P_UITowerBattleWnd", UnityPlayer.Show());
 	}
 
 	// Tower, the run goes on: after the reset the run starts at floor 1; its win is a per-floor result (floor 2 has a
