@@ -95,7 +95,7 @@ public static class ConstValue
     public static readonly Item<int> JingliTotalMax = new Item<int>(43);
     public static readonly Item<int> JingliBuyMax = new Item<int>(44);
     public static readonly Item<int> TeamLevelMax = new Item<int>(45);
-    public static readonly Misc JinliRecoverInterval = new Misc(46);
+    public static readonly Misc JinliRecoverInterval = new Misc(36000);
     public static readonly Misc ArenaCoefficlient = new Misc(2);
     public static readonly Misc VALUE_TransferNPCID = new Misc(48);
     public static readonly Item<int> HeroInheritCost = new Item<int>(49);

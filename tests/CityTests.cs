@@ -123,7 +123,8 @@ public class CityTests
 		Assert.DoesNotContain("Name \"Friend\"", screen);
 	}
 
-	// Account info, then its title button: an owned title chosen and worn becomes the current one.
+	// Account info (its stamina and energy timers count to the record's next points, minutes away), then its title
+	// button: an owned title chosen and worn becomes the current one.
 	[Fact]
 	public void TitleChosenFromTheAccountWindowBecomesCurrent()
 	{
@@ -132,6 +133,8 @@ public class CityTests
 			"tap P_UIAccountInfoWnd/Anchors/AnchorCenter/Content/TitleBtn", "wait 10", "tap " + Title + "ScrollView/gc/Template1", "wait 3",
 			"tap " + Title + "TitleContainer/ShowBtn", "waitfor " + Title + "TitleContainer/ShowTipBtn 300000", "show");
 		Assert.Contains("CountLabel \"5000\"", printed);
+		Assert.Contains("RemainingTimeLabel \"Next stamina in 00:04:", printed);
+		Assert.Contains("RemainingJingLiTimeLabel \"Next energy in 00:05:", printed);
 		Assert.Contains("PlayerRequestSetTitleID(264) titleID=3", printed);
 		string screen = Last(printed);
 		Assert.Contains("DescLabel \"Win ten arena fights\"", screen);

@@ -199,6 +199,17 @@ static class CityAnswers
 		session.Set("FeatureRewardList[" + (uint)request.Args[0] + "] Value=1");
 	}
 
+	// Account info counts down to the record's next stamina and energy point (TiliNextRecoverTime, JingLiNextRecoverTime,
+	// the server's clock): a next point not ahead of the clock at entry (the player file has none) comes one interval
+	// after it, the 300 s a point the window counts for stamina and ConstValue.JinliRecoverInterval for energy.
+	[Answer(GameSession.EnterName)]
+	static void NextRecovery(GameSession session, Request request)
+	{
+		long now = GameSession.ServerTime();
+		if (long.Parse(session.Record.Get("TiliNextRecoverTime")) <= now) session.Set("TiliNextRecoverTime " + (now + 300 * 100));
+		if (long.Parse(session.Record.Get("JingLiNextRecoverTime")) <= now) session.Set("JingLiNextRecoverTime " + (now + ConstValue.JinliRecoverInterval));
+	}
+
 	static readonly Dictionary<int, string> s_money = new Dictionary<int, string> { { 11, "JinBi" }, { 19, "YuanBao" }, { 23, "Tili" } };
 
 	// Rename (the account window's pop-up): the role takes the name asked for (the panels redraw on RoleName).
