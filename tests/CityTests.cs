@@ -123,7 +123,8 @@ public class CityTests
 		Assert.DoesNotContain("Name \"Friend\"", screen);
 	}
 
-	// Account info, then its title button: an owned title chosen and worn becomes the current one.
+	// Account info (its stamina and energy timers count to the record's next points, minutes away), then its title
+	// button: an owned title chosen and worn becomes the current one.
 	[Fact]
 	public void TitleChosenFromTheAccountWindowBecomesCurrent()
 	{
@@ -132,6 +133,8 @@ public class CityTests
 			"tap P_UIAccountInfoWnd/Anchors/AnchorCenter/Content/TitleBtn", "wait 10", "tap " + Title + "ScrollView/gc/Template1", "wait 3",
 			"tap " + Title + "TitleContainer/ShowBtn", "waitfor " + Title + "TitleContainer/ShowTipBtn 300000", "show");
 		Assert.Contains("CountLabel \"5000\"", printed);
+		Assert.Contains("RemainingTimeLabel \"Next stamina in 00:04:", printed);
+		Assert.Contains("RemainingJingLiTimeLabel \"Next energy in 00:05:", printed);
 		Assert.Contains("PlayerRequestSetTitleID(264) titleID=3", printed);
 		string screen = Last(printed);
 		Assert.Contains("DescLabel \"Win ten arena fights\"", screen);
@@ -163,15 +166,20 @@ public class CityTests
 		Assert.Contains("Label_PackLabel \"VIP 1 pack\"", printed);
 	}
 
-	// The new-system guide: a feature whose level is reached is claimed through the stand-in and shows as claimed.
+	// The new-system guide: a feature whose level is reached is claimed through the stand-in and shows as claimed, its
+	// reward row's shards and gold paid; a feature not reached shows its rewards in the reward window.
 	[Fact]
 	public void NewSystemRewardIsClaimed()
 	{
 		string printed = Run("tap " + Main + "AnchorTopLeft/TweenRoot/BtnGrid/NewSystemGuideBtn", "wait 15",
-			"tap P_UINewSytstemGuidanceWnd/Anchors/dragPanel/gc/Template0", "waitfor P_UINewSytstemGuidanceWnd/Anchors/dragPanel/gc/Template0/GetedLb 300000", "show");
+			"tap P_UINewSytstemGuidanceWnd/Anchors/dragPanel/gc/Template0", "waitfor P_UINewSytstemGuidanceWnd/Anchors/dragPanel/gc/Template0/GetedLb 300000", "wait 5", "show",
+			"tap P_UINewSytstemGuidanceWnd/Anchors/dragPanel/gc/Template1", "wait 5", "show");
 		Assert.Contains("PlayerequestFeatureOpenReward(337)", printed);
 		Assert.Contains("GetedLb \"Claimed\"", printed);
-		Assert.Contains("ConditionLbUnCompleted \"Reach level 15\"", printed);
+		Assert.Contains("ItemTitleLb \"Archer shard shard 5/20\"", printed);
+		Assert.Contains("Label \"6000\"", printed);
+		Assert.Contains("_reqNewSystemOpenLabel \"Arena\"", printed);
+		Assert.Contains("ItemCountLabel \"50\"", printed);
 	}
 
 	// The money bar's add button on gold opens the item track window with the gold buy row; a buy past the day's
