@@ -70,17 +70,21 @@ public class DrawTests
 		Assert.Contains("Main.ShareToWX(0)", printed);
 	}
 
-	// The player file's black-shop goods show the main window's planet button; its window lists them, a buy reaches
-	// the server and one beyond the player's ingots shows the code's notice.
+	// The player file's black-shop goods show the main window's planet button; its window lists them, a buy of the
+	// herbs (all three left) takes three times their 80 ingots and the code's notice says so, one beyond the player's
+	// ingots shows the code's notice, and the market opened again has no herbs left.
 	[Fact]
 	public void ThePlanetMarketListsTheRecordsGoodsAndBuys()
 	{
 		const string Goods = "P_ApplanetWnd/Anchors/PanelOptimise/gc/";
-		string printed = Play("tap P_UIMain/Anchors/AnchorTopRight/TweenRoot/Grid1/ApplanetBtn", "wait 10", "show", "tap " + Goods + "Template0/BtnBuy", "wait 5",
-			"tap " + Goods + "Template1/BtnBuy", "wait 5", "show");
+		string printed = Play("tap P_UIMain/Anchors/AnchorTopRight/TweenRoot/Grid1/ApplanetBtn", "wait 10", "show", "tap " + Goods + "Template0/BtnBuy", "wait 2", "show",
+			"tap " + Goods + "Template1/BtnBuy", "wait 5", "show", "tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 10",
+			"tap P_UIMain/Anchors/AnchorTopRight/TweenRoot/Grid1/ApplanetBtn", "wait 10", "show").Replace("\r", "");
 		Assert.Contains("LblName \"[ffffff]Herb[-]\"", printed);
 		Assert.Contains("LblDiscount \"Hot\"", printed);
-		Assert.Contains("BuyBlackShopItem(133) itemModelID=1 opNum=3", printed);
+		Assert.Contains("Content \"[FFFFFF]Bought![-]\"", printed);
+		Assert.Contains("19\n                  Icon\n                  Label \"60\"", printed);
 		Assert.Contains("Content \"[FFFFFF]Not enough ingots[-]\"", printed);
+		Assert.Contains("LblName \"[ffffff]Herb[-]\"\n                LblRemainNum \"Left: 0\"", printed.Substring(printed.LastIndexOf("UI Root")));
 	}
 }

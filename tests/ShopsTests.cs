@@ -12,6 +12,7 @@ public class ShopsTests
 	const string Main = "P_UIMain/Anchors/AnchorTopRight/TweenRoot/Grid1/";
 	const string Rows = "P_UIActivityWelfareWnd/Anchors/AnchorCenter/Activity/Activity_SingleRecharge/i_dragPanel/gc/";
 	const string Charges = "P_UIRechargeWnd/Anchors/PanelOptimise/gc/";
+	const string Ingots = "19\n                  Icon\n                  Label \"";  // the money bar's ingots
 
 	static string Play(params string[] steps) { return GameData.PlayFromMainCity(steps); }
 
@@ -63,48 +64,54 @@ public class ShopsTests
 	}
 
 	// The seven-day window lists the day's targets of the player's record; a target's go opens the draw cards, whose
-	// store button opens the hero store with its goods (one too dear for the player's ingots), and a buy reaches the
-	// server.
+	// store button opens the hero store with its goods (one too dear for the player's ingots); a buy marks the row
+	// bought, its 50 ingots leave and its two gift pouches arrive in the bag (10 held, from the level chapter).
 	[Fact]
 	public void SevenDaysGoReachesTheDrawCardsWhoseHeroStoreSells()
 	{
 		const string Store = "P_ArenaStore/Anchors/Board/PanelOptimise/gc/";
 		string printed = Play("tap P_UIMain/Anchors/AnchorTopLeft/TweenRoot/BtnGrid/SevenDaysBtn", "wait 10", "show",
 			"tap P_SevenDaysActivityWnd/RightComp/SevenTargetComp/PanelOptimise/gc/Template0/BtnGet", "wait 10", "tap P_DrawCardNew/Anchors/StoreBtn", "wait 10",
-			"wait 10", "show", "tap " + Store + "Template0/BtnBuy", "wait 10", "tap P_BuyStoreItem/Anchors/Board/Buy", "wait 30");
+			"wait 10", "show", "tap " + Store + "Template0/BtnBuy", "wait 10", "tap P_BuyStoreItem/Anchors/Board/Buy", "wait 30", "show",
+			"tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 10", "tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 10",
+			"tap P_UIMain/Anchors/AnchorBottomRight/TweenRoot/JiangHuBtn", "wait 30", "tap P_UILevelChapter/Anchors/AnchorBottomRight/Grid/BeiBaoBtn", "wait 10", "show").Replace("\r", "");
 		Assert.Contains("LblProgressDesc \"Draw one hero card\"", printed);
 		Assert.Contains("LblProgress \"5/5\"", printed);
 		Assert.Contains("Gift pouch[-]\"", printed);
 		Assert.Contains("Price \"500\"", printed);
-		Assert.Contains("BuyHeroShopItem(128) itemModelID=1", printed);
+		Assert.Contains("Gift pouch[-]\"\n                  State", printed);
+		Assert.Contains(Ingots + "250\"", printed);
+		Assert.Contains("Item2\n                  ItemRankBg\n                  IconTexture\n                  ItemCountLabel \"12\"", printed);
 	}
 
 	// The cornucopia button shows once the stand-in answers the cornucopia's time; its window previews the pool's
-	// drops, a draw reaches the server, and the rank window opens with its tabs. The daily recharge window lists its
-	// levels from the stand-in's answer, the compensation's claim reaches the server, and the festival window lists
-	// its exchanges; an exchange reaches the server.
+	// drops, a draw shows the pool's first drop (5000 gold) for its 151 ingots, and the rank window opens with its tabs.
+	// The daily recharge window lists its levels from the stand-in's answer, the compensation's claim reaches the
+	// server, and the festival window lists its exchanges; an exchange is counted on its row.
 	[Fact]
 	public void CornucopiaDailyRechargeFestivalAndCompensationFromTheMainButtons()
 	{
 		const string Grid2 = "P_UIMain/Anchors/AnchorTopRight/TweenRoot/Grid2/";
 		string printed = Play("waitfor " + Grid2 + "CornucopiaBtn", "tap " + Grid2 + "CornucopiaBtn", "waitfor P_UICornucopiaWnd/Anchors/Draw1BtnObj", "wait 5", "show",
-			"tap P_UICornucopiaWnd/Anchors/Draw1BtnObj", "wait 30", "tap P_UICornucopiaWnd/Anchors/RankBtnObj", "wait 10", "show",
+			"tap P_UICornucopiaWnd/Anchors/Draw1BtnObj", "wait 90", "show", "tap P_UICornucopiaWnd/Anchors/RewardShowMgr/MakeSureBtnObj", "wait 5",
+			"tap P_UICornucopiaWnd/Anchors/RankBtnObj", "wait 10", "show",
 			"tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 10", "tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 10",
 			"tap " + Grid2 + "AccumulateChargeBtn", "wait 10", "show", "tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 10",
 			"tap " + Grid2 + "CompensateRewardBtn", "wait 10", "tap P_EncourageRewardWnd/Anchors/GetRewardBtnObj", "wait 30",
 			"tap P_EncourageRewardWnd/Anchors/BackBtnObj", "wait 10", "tap " + Grid2 + "FestivalBtn", "wait 10", "show",
-			"tap P_UIActivityFestivalWnd/Anchors/DragPanel/gc/Template0/ExchangeBtn", "wait 30");
+			"tap P_UIActivityFestivalWnd/Anchors/DragPanel/gc/Template0/ExchangeBtn", "wait 30", "show").Replace("\r", "");
 		Assert.Contains("ItemCountLabel \"20000\"", printed);
-		Assert.Contains("PlayerRequestCornucopiaDrawReward(344)", printed);
+		Assert.Contains("SingleRowRewardGride\n              P_UICommonItemHead(Clone)(Clone)\n                ItemRankBg\n                IconTexture\n                ItemCountLabel \"5000\"", printed);
+		Assert.Contains(Ingots + "149\"", printed);
 		Assert.Contains("Label \"Elite rank\"", printed);
 		Assert.Contains("Label \"Recharge 150 today\"", printed);
 		Assert.Contains("TipLabel \"Exchanged 0/5\"", printed);
 		Assert.Contains("PlayerRequestCompensateReward(191)", printed);
-		Assert.Contains("PlayerRequestRechargeFestivalExchange(198) rid=1 count=1", printed);
+		Assert.Contains("TipLabel \"Exchanged 1/5\"", printed);
 	}
 
 	// The month sign-in's back and the seven-day sign-in's bottom bar back return to the main window. The discount store's button shows while the stand-in's store period runs: its window lists the player's offers
-	// (price, discount); the dear one gets the code's notice and a buy reaches the server. The level gift's button
+	// (price, discount); the dear one gets the code's notice and a buy marks its row bought for its 100 ingots. The level gift's button
 	// shows once the stand-in's gift config meets the player's record: its window has the level's tab. The online
 	// gift counts from the role's first entry: its button opens the window with the reward, not a claim.
 	[Fact]
@@ -115,13 +122,14 @@ public class ShopsTests
 		string printed = Play("tap " + Main + "QianDaoBtn", "wait 10", "tap P_UIMonthSigninWnd/Anchors/BackBtn", "wait 10",
 			"tap P_UIMain/Anchors/AnchorTopLeft/TweenRoot/BtnGrid/HuoDongBtn", "wait 10", "tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 10",
 			"waitfor " + Grid2 + "ActivityDiscountStoreBtn 100", "tap " + Grid2 + "ActivityDiscountStoreBtn", "wait 10", "show",
-			"tap " + Offers + "Template1/BuyBtn", "wait 5", "show", "tap " + Offers + "Template0/BuyBtn", "wait 10",
+			"tap " + Offers + "Template1/BuyBtn", "wait 5", "show", "tap " + Offers + "Template0/BuyBtn", "wait 10", "show",
 			"tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 10", "tap " + Grid2 + "TimeLimitRechargeBtn", "wait 20", "show",
-			"tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 10", "tap " + Main + "OnLineRewardBtn", "wait 10", "show");
+			"tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 10", "tap " + Main + "OnLineRewardBtn", "wait 10", "show").Replace("\r", "");
 		Assert.Contains("DiscountLb \"5% off\"", printed);
 		Assert.Contains("newCostLb \"8000\"", printed);
 		Assert.Contains("Content \"[FFFFFF]Not enough diamonds[-]\"", printed);
-		Assert.Contains("BuyRechargeShopItem(132) itemModelID=0", printed);
+		Assert.Contains("newCostLb \"100\"\n                AlreadlySprite", printed);
+		Assert.Contains(Ingots + "200\"", printed);
 		Assert.Contains("labelName \"Level 10 gift\"", printed);
 		Assert.Contains("P_OnlineRewardWnd", printed);
 		Assert.Contains("ItemCountLabel \"1000\"", printed);

@@ -27,6 +27,8 @@
 //           session.Set("ArenaPoint 90");               // change the record with a player-file row: the property
 //           session.Set("ArenaShopItemList[3] TemplateID=" + item + " AlreadyBuy=1");  // update goes to the client,
 //                                                       // the row is kept in the role's file (the next login has it)
+//           session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, 19, -50);   // items given, a negative count taken, through
+//                                                       // Set: a currency its record field, an item its bag stack
 //           session.Call("OnResponePlayerCornucopiaData", new List<CornucopiaDataProperty>());
 //                                                       // a client method by name: the first PlayerClientMethod
 //                                                       // METHOD_N_<name> (else AccountClientMethod); arguments are
@@ -294,6 +296,49 @@ public partial class GameSession
 			foreach (List<PlayerRecord.Step> steps in changed) PlayerRecord.WriteUpdate(OS, steps, setWhole);
 		});
 	}
+
+	/// <summary>Gives the player count of an item (a negative count takes them), as the client counts it
+	/// (LocalPlayerControler.GetItemCount): a currency (ItemStruct type 1) is its record field, equipment one new entry
+	/// each, any other item the bag's stack of its template (a new stack when there is none).</summary>
+	public void Give(GameItemType type, int id, int count)
+	{
+		ItemStruct row = ViSealedDB<ItemStruct>.GetData(id);
+		if (type == GameItemType.GAME_ITEM_TYPE_ITEM && row != null && (int)row.m_ItemType.Value == 1)
+		{
+			string field = s_currencies[(VirtualItemID)id];
+			Set(field + " " + (long.Parse(Record.Get(field), CultureInfo.InvariantCulture) + count));
+			return;
+		}
+		if (type == GameItemType.GAME_ITEM_TYPE_EQUIP)
+		{
+			for (int n = 0; n < count; ++n)
+			{
+				ulong next = 1;
+				foreach (ViStreamUInt64 key in Record.Property.EquipPropertyList.Array.Keys) next = Math.Max(next, key.Value + 1);
+				Set("EquipPropertyList[" + next + "] EquipID=" + next + " TemplateID=" + id);
+			}
+			return;
+		}
+		if (type != GameItemType.GAME_ITEM_TYPE_ITEM) throw new ArgumentException("no record place for an item of type " + type);
+		var items = Record.Property.ItemPropertyList;
+		uint last = 0;
+		for (int i = 0; i < items.Count; ++i)
+		{
+			if (items[i].Property.TemplateID.Value == id)
+			{
+				Set("ItemPropertyList[" + i + "] StackCount=" + (items[i].Property.StackCount.Value + count));
+				return;
+			}
+			last = Math.Max(last, items[i].Property.ID.Value);
+		}
+		Set("ItemPropertyList[] ID=" + (last + 1) + " TemplateID=" + id + " StackCount=" + count);
+	}
+
+	// The record fields of the currencies that the shipped rows give and take.
+	static readonly Dictionary<VirtualItemID, string> s_currencies = new Dictionary<VirtualItemID, string>
+	{
+		{ VirtualItemID.GAME_ITEM_ID_GOLD, "JinBi" }, { VirtualItemID.GAME_ITEM_ID_MONEY, "YuanBao" }, { VirtualItemID.GAME_ITEM_ID_TILI, "Tili" },
+	};
 
 	// ---- the login and the role
 

@@ -1,6 +1,7 @@
 // Answers of the draw group (draw cards, red packets, the seven-day selection buy, sharing, the planet): the messages
 // that these windows' code waits for, built from the request, the player file and the game's data rows.
-// What a draw or a claim would change in the record is the server's rule, which is not kept here.
+// What a draw or a claim would change in the record is the server's rule, which is not kept here; a planet market buy
+// changes it by what it asks (its goods arrive, its price leaves).
 using System;
 using System.Collections.Generic;
 
@@ -33,6 +34,21 @@ static class DrawAnswers
 			if (packet.m_HongbaoType.Value == (int)HongbaoType.HONGBAO_TYPE_HERO_COUNT && p.ServantInPlayerPropertyList.Count >= packet.m_Condition)
 				session.Call("OnNotifyPlayerBroadMessage", new NoticeMessage { NoticeID = (uint)packet.m_NoticeID, Parameter1 = p.RoleName.Value,
 					Parameter2 = p.ServantInPlayerPropertyList.Count.ToString(), Parameter3 = string.Empty, Parameter4 = packet.ID.ToString() });
+	}
+
+	// A planet market buy (its slot, how many): that many of the slot's goods arrive for as many times its price in
+	// ingots (as ApplanetBuyWnd counts it), and the record's row counts them bought, which the market waits for.
+	[Answer("BuyBlackShopItem")]
+	static void BuyBlackShopItem(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		uint slot = (uint)request.Args[0];
+		int count = (int)(uint)request.Args[1];
+		ReceiveDataBlackShopItemProperty row;
+		if (!session.Record.Property.BlackShopItemPropertyList.TryGetValue(new ViStreamUInt16((ushort)slot), out row)) return;
+		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.GAME_ITEM_ID_MONEY, -row.ItemNowPrice.Value * count);
+		session.Give((GameItemType)row.ItemType.Value, (int)row.ItemID.Value, row.ItemCount.Value * count);
+		session.Set("BlackShopItemPropertyList[" + slot + "] BuyCount=" + (row.BuyCount.Value + count));
 	}
 
 	// A red packet opened: its row's item and count (UIRedPacketComponent.GetRedPacketReward shows them).

@@ -1,9 +1,10 @@
 // Answers of the shops group (tasks, sign-in, activities, recharge, draw cards, stores): the messages that these
 // windows' code waits for, built from the request, the player file and the server's activity config
 // (www/activities.json: the activities it runs, by action type, the daily recharge, the festivals and the cornucopia, as the game's own *Property classes).
-// Claims, buys and draws are logged; what they would change is the server's rule, which is not kept here, except
-// where the client's code waits for that change of the record before it goes on (the online reward, the VIP daily pack and the cards' daily claims,
-// the wheel's bought turns, the discount store's welfare step).
+// Claims are logged; what they would change is the server's rule, which is not kept here, except where the client's
+// code waits for that change of the record before it goes on (the online reward, the VIP daily pack and the cards' daily claims,
+// the wheel's bought turns, the discount store's welfare step). A buy, an exchange or a draw changes the record by what
+// it asks: its goods arrive and its price leaves (GameSession.Give).
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -77,6 +78,27 @@ static class ShopsAnswers
 			session.Call("OnResponePlayerCornucopiaData", cornucopia.GetProperty("Data").Deserialize<List<CornucopiaDataProperty>>(Json));
 	}
 
+	// A cornucopia draw (0: one, else ten; with the double card or not): the rows of the drop group its window previews
+	// (SpecialRewardStruct 1200, as UICornucopiaWndComponent reads it), in row order, at most one a draw, twice their
+	// count with the double card (UICornucopiaWnd.CornucopiaDoubleRewardCardID, one card used); the draw's ingots
+	// (ConstValue) leave, the rewards arrive and the record counts the draws; OnResponeGiftRewardItemList shows them.
+	[Answer("PlayerRequestCornucopiaDrawReward")]
+	static void CornucopiaDraw(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		int draws = (byte)request.Args[0] == 0 ? 1 : 10, times = (byte)request.Args[1] == 1 ? 2 : 1;
+		int group = ViSealedDB<SpecialRewardStruct>.GetData(1200).NormalDropNodeList[0].DropGroupID;
+		List<RewardItems> rewards = new List<RewardItems>();
+		foreach (DropPool pool in ViSealedDB<DropPool>.Datas)
+			if (pool.DropGroupID == group && rewards.Count < draws)
+				rewards.Add(new RewardItems { ItemType = pool.ItemType.Value, ItemID = (uint)pool.ItemID, ItemCount = (uint)(pool.ItemCount * times) });
+		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.GAME_ITEM_ID_MONEY, -(draws == 1 ? ConstValue.CornuCopia1Cost.Value : ConstValue.CornuCopia10Cost.Value));
+		if (times == 2) session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, 105, -1);
+		foreach (RewardItems reward in rewards) session.Give((GameItemType)reward.ItemType, (int)reward.ItemID, (int)reward.ItemCount);
+		session.Set("CornucopiaDrawCount " + (session.Record.Property.CornucopiaDrawCount.Value + draws));
+		session.Call("OnResponeGiftRewardItemList", rewards);
+	}
+
 	[Answer("PlayerRequestCornucopiaMoney")]
 	static void CornucopiaMoney(GameSession session, Request request)
 	{
@@ -89,8 +111,15 @@ static class ShopsAnswers
 	[Answer("PlayerRequestRechargeFestivalData")]
 	static void RechargeFestivalData(GameSession session, Request request)
 	{
+		List<RechargeFestivalProperty> list = Festivals();
+		if (list != null) session.Call("OnResponePlayerRechargeFestivalData", list);
+	}
+
+	/// <summary>The festivals that run (www/activities.json), each with its exchanges; null when none runs.</summary>
+	static List<RechargeFestivalProperty> Festivals()
+	{
 		JsonElement festivals;
-		if (!Activities().TryGetProperty("Festivals", out festivals)) return;
+		if (!Activities().TryGetProperty("Festivals", out festivals)) return null;
 		List<RechargeFestivalProperty> list = new List<RechargeFestivalProperty>();
 		foreach (JsonElement f in festivals.EnumerateArray())
 		{
@@ -111,7 +140,55 @@ static class ShopsAnswers
 			}
 			list.Add(festival);
 		}
-		session.Call("OnResponePlayerRechargeFestivalData", list);
+		return list;
+	}
+
+	// A festival exchange (festival rid, its exchange count): the exchange's needed items leave, its items arrive, and
+	// the record counts it under festival * 100 + exchange (RechargeExchangePropertyList), which the festival window redraws on.
+	[Answer("PlayerRequestRechargeFestivalExchange")]
+	static void RechargeFestivalExchange(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		int festivalId = (int)request.Args[0], nodeId = (int)request.Args[1];
+		RechargeFestivalProperty festival = Festivals().Find(f => f.ID == festivalId);
+		RechargeFestivalNode node = festival.ExchangeNodeList.Find(e => e.ID == nodeId);
+		for (int i = 0; i < (int)NeedItemsList.COUNT; ++i)
+		{
+			if (node.NeedItems[i].ItemCount > 0) session.Give((GameItemType)node.NeedItems[i].ItemType, (int)node.NeedItems[i].ItemID, -(int)node.NeedItems[i].ItemCount);
+			if (node.GetItems[i].ItemCount > 0) session.Give((GameItemType)node.GetItems[i].ItemType, (int)node.GetItems[i].ItemID, (int)node.GetItems[i].ItemCount);
+		}
+		string key = "RechargeExchangePropertyList[" + (festivalId * 100 + nodeId) + "]";
+		ReceiveDataRechargeExchangeProperty done;
+		session.Record.Property.RechargeExchangePropertyList.TryGetValue(new ViStreamUInt32((uint)(festivalId * 100 + nodeId)), out done);
+		session.Set(key + " ExchangeTime=" + (done == null ? 1 : done.ExchangeTime.Value + 1));
+	}
+
+	// A store row bought (the hero store's slot, the discount store's index: the key of the record's row in that list):
+	// the row's goods (its MarketShopStruct row's item at the row's RandomIndex) arrive, their costs leave, and the row
+	// is marked bought, which the store redraws on.
+	static void BuyMarketRow(GameSession session, string list, uint key)
+	{
+		string row = list + "[" + key + "]";
+		MarketShopStruct shop = ViSealedDB<MarketShopStruct>.GetData(int.Parse(session.Record.Get(row + ".TemplateID")));
+		MarketShopStruct.ShopItemNode goods = shop.ShopItemNodeList[int.Parse(session.Record.Get(row + ".RandomIndex"))];
+		foreach (MarketShopStruct.CostNeedNode cost in goods.CostNeedNodeList)
+			if (cost != null && cost.ItemID != 0) session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, cost.ItemID, -cost.ItemCount);
+		session.Give((GameItemType)goods.BuyItemType.Value, goods.BuyItemID, goods.BuyItemCount);
+		session.Set(row + " AlreadyBuy=1");
+	}
+
+	[Answer("BuyHeroShopItem")]
+	static void BuyHeroShopItem(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		BuyMarketRow(session, "HeroShopItemList", (uint)request.Args[0]);
+	}
+
+	[Answer("BuyRechargeShopItem")]
+	static void BuyRechargeShopItem(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		BuyMarketRow(session, "RechargeShopItemList", (uint)request.Args[0]);
 	}
 
 	// The discount store's button shows while a period of the store runs; its window asks for the purchases on the
