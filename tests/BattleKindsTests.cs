@@ -79,7 +79,7 @@ public class BattleKindsTests : IDisposable
 	// The world boss: its opening hours (ConstValue, the whole day) let the JiangHu lobby's button walk the player to the
 	// world boss NPC, whose talk asks for the boss (ReqWorldBossData) and opens the window with the stand-in's boss; its
 	// fight (ReqPkWorldBoss) loads the boss's space, the heroes and the boss fight, and the damage the client sends comes
-	// back in the result window.
+	// back in the result window; back at the boss window, its rank lists the role with that damage.
 	[Fact]
 	public void WorldBossFromTheLobbyButtonToItsResult()
 	{
@@ -99,7 +99,13 @@ public class BattleKindsTests : IDisposable
 		string result = UnityPlayer.Show();
 		Assert.Contains("P_UIBattleResultWnd", result);
 		// The damage the fight dealt, as the client sent it and the stand-in's answer returned it.
-		Assert.Matches("HurtNumLabel \"[1-9][0-9]*\"", result);
+		string damage = System.Text.RegularExpressions.Regex.Match(result, "HurtNumLabel \"([1-9][0-9]*)\"").Groups[1].Value;
+		Assert.NotEmpty(damage);
+		// Continue goes back to the boss window, whose rank lists the role with that damage (the stand-in keeps the fight).
+		Play("tap P_UIBattleResultWnd/Anchors/AnchorCenter/ButtonContinue", "waitfor " + Boss + "AnchorRight/TweenPos/BeginBtn 300", "wait 30");
+		string rank = UnityPlayer.Show();
+		Assert.Contains("LabelName \"Hero01\"\n                      LabelNum \"" + damage + "\"", rank.Replace("\r", ""));
+		Assert.Contains("LabelMyDmNum \"" + damage + "\"", rank);
 	}
 
 	// An activity space (the "JiangHuFengYun" building's handler opens the activity window): the activity of the rows

@@ -142,13 +142,72 @@ static class BattleKindsAnswers
 		session.Call("OnResPkWorldBoss", (uint)request.Args[0], (ulong)boss.HP);
 	}
 
-	// The fight's result: the damage the client sent is the player's exploit, and the record's boss-damage best.
+	// The fight's result: the damage the client sent is the player's exploit, and the record's boss-damage best. The
+	// boss is every role's: the fight is kept in the run folder beside the roles (server/world-boss.txt: the player, its
+	// role's name and the damage, a line a fight), for the boss's damage notices and ranks.
 	[Answer("ReqPkWorldBossResult")]
 	static void PkWorldBossResult(GameSession session, Request request)
 	{
 		int damage = (int)request.Args[1];
 		if (damage > session.Record.Property.TodayBossDamageMax.Value) session.Set("TodayBossDamageMax " + damage);
+		File.AppendAllText(WorldBossFights, session.PlayerId + "\t" + session.Record.Property.RoleName.Value + "\t" + damage + "\n");
 		session.Call("OnResPkWorldBossResult", (uint)request.Args[0], damage, (uint)Math.Max(damage, 0), (uint)session.Record.Property.BattleValue.Value);
+	}
+
+	static string WorldBossFights { get { return Path.Combine(Accounts.Folder, "world-boss.txt"); } }
+
+	/// <summary>The kept world boss fights, oldest first: { player ID, role name, damage }.</summary>
+	static List<string[]> Fights()
+	{
+		List<string[]> fights = new List<string[]>();
+		if (File.Exists(WorldBossFights))
+			foreach (string line in File.ReadAllLines(WorldBossFights)) fights.Add(line.Split('\t'));
+		return fights;
+	}
+
+	// The boss window asks for the damage dealt since the notice index it holds: the fights kept after it (their
+	// roles and damage), with the new index and the boss's HP; nothing when none is new.
+	[Answer("ReqWorldBossPlayerHarm")]
+	static void WorldBossHarm(GameSession session, Request request)
+	{
+		List<string[]> fights = Fights();
+		MonsterBasic boss = WorldBoss();
+		List<string> names = new List<string>();
+		List<ulong> damages = new List<ulong>();
+		for (int i = (int)(uint)request.Args[0]; i < fights.Count; ++i)
+		{
+			names.Add(fights[i][1]);
+			damages.Add((ulong)Math.Max(int.Parse(fights[i][2]), 0));
+		}
+		if (names.Count > 0 && boss != null) session.Call("NotifyWorldBossHarmMessage", (uint)fights.Count, (ulong)boss.HP, names, damages);
+	}
+
+	// The boss window's two ranks from the kept fights: exploit (a player's damage of all its fights) and single-fight
+	// damage (its best fight), highest first, each with the player's own place (0: not ranked) and value.
+	[Answer("ReqWorldBossRankInfo")]
+	static void WorldBossRanks(GameSession session, Request request)
+	{
+		List<WBossExploitRankProperty> exploits = new List<WBossExploitRankProperty>();
+		List<WBossOnceMaxHarmRankProperty> bests = new List<WBossOnceMaxHarmRankProperty>();
+		foreach (string[] fight in Fights())
+		{
+			ulong id = ulong.Parse(fight[0]);
+			int damage = int.Parse(fight[2]), at = exploits.FindIndex(r => r.PlayerID == id);
+			if (at < 0)
+			{
+				exploits.Add(new WBossExploitRankProperty { PlayerID = id, PlayerName = fight[1] });
+				bests.Add(new WBossOnceMaxHarmRankProperty { PlayerID = id, PlayerName = fight[1] });
+				at = exploits.Count - 1;
+			}
+			exploits[at].Exploit += damage;
+			bests[at].OnceMaxHarm = Math.Max(bests[at].OnceMaxHarm, damage);
+		}
+		exploits.Sort((a, b) => b.Exploit.CompareTo(a.Exploit));
+		bests.Sort((a, b) => b.OnceMaxHarm.CompareTo(a.OnceMaxHarm));
+		int mine = exploits.FindIndex(r => r.PlayerID == session.PlayerId);
+		session.Call("NotifyWBossExploitRankMessage", (uint)(mine + 1), mine < 0 ? 0ul : (ulong)exploits[mine].Exploit, exploits);
+		mine = bests.FindIndex(r => r.PlayerID == session.PlayerId);
+		session.Call("NotifyWBossOnceMaxHarmRankMessage", (uint)(mine + 1), mine < 0 ? 0ul : (ulong)bests[mine].OnceMaxHarm, bests);
 	}
 
 	// ---- the activity spaces (ActivitySpace rows, WND_ACTIVITY): entered with the activity, its hero and helper
