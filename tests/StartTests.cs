@@ -83,18 +83,22 @@ public class StartTests
 	}
 
 	[Fact]
-	public void SecondRunLogsTheStoredGuestInOrRegistersAnAccount()
+	public void SecondRunLogsTheStoredGuestInOrBindsItToAnAccount()
 	{
 		string run = NewRun();
 		Run(run, NameRole);
 		// The stored guest gets the bind tip; binding later logs the same account in, role and all.
 		Assert.Contains("RoleNameLabel \"Hero01\"", Run(run, "waitfor " + Bind + "btn_Delay", "tap " + Bind + "btn_Delay", "waitfor " + RoleName, "show"));
-		// Binding registers a new account, which logs in and names its own role.
+		// Binding registers an account bound to the guest's: it logs in to the guest's role, and so does a later start,
+		// with the account's name.
 		string[] register = { "waitfor " + Bind + "btn_BindAccount", "tap " + Bind + "btn_BindAccount", "type " + Register + "UserName/Input player01",
 			"type " + Register + "Password/Input secret99", "type " + Register + "PasswordConfirm/Input secret99", "tap " + Register + "ButtonRegister", "show" };
-		string printed = Run(run, register.Also("waitfor " + CreateBtn, "wait 10", "type " + NameInput + " Second", "tap " + CreateBtn, "waitfor " + RoleName, "show"));
+		string printed = Run(run, register.Also("waitfor " + RoleName, "show"));
 		Assert.Contains("Account registered.", printed);
-		Assert.Contains("RoleNameLabel \"Second\"", printed);
+		Assert.Contains("RoleNameLabel \"Hero01\"", printed);
+		printed = Run(run, "waitfor " + RoleName, "show");
+		Assert.Contains("GameServer: login player01", printed);
+		Assert.Contains("RoleNameLabel \"Hero01\"", printed);
 	}
 }
 

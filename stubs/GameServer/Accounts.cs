@@ -52,6 +52,15 @@ public static class Accounts
 		return account;
 	}
 
+	/// <summary>Gives the account (its token, so its role) a new name and password; returns it.</summary>
+	public static string[] Bind(string[] account, string name, string password)
+	{
+		List<string> lines = new List<string>();
+		foreach (string[] a in All()) lines.Add(string.Join("\t", a[2] == account[2] ? new[] { name, password, a[2] } : a));
+		File.WriteAllLines(Path.Combine(Folder, "accounts.txt"), lines);
+		return new[] { name, password, account[2] };
+	}
+
 	/// <summary>The file of the account's role (it exists once the role is created).</summary>
 	public static string RoleFile(string token)
 	{

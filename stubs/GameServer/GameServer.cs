@@ -2,8 +2,9 @@
 // group (dyn-url), version, notice, resource list and server list requests with the files of its www folder,
 // and the login server's POST api/dologin (form field "upa") and api/reg (form field "utww"), whose JSON
 // carries username and pass. Accounts are kept in the run folder (server/accounts.txt: name, password, token
-// a line); a guest login ("yk":"1") of an unknown name opens that account. Answers {"status":1,"token":T}
-// or {"status":0,"ErrorCode":N}: 1 no such account, 2 wrong password, 3 name taken (the client shows text
+// a line); a guest login ("yk":"1") of an unknown name opens that account, and a register binding a guest ("guest":"1",
+// its account in "device") gives the guest's account (its token, so its role) the new name and password. Answers
+// {"status":1,"token":T} or {"status":0,"ErrorCode":N}: 1 no such account, 2 wrong password, 3 name taken (the client shows text
 // 5600+N). Start also starts the game's TCP server stand-in (GameSession.cs) at the server list's port_cell.
 // In a served file "{base}" becomes the address the request came to (http://host:port), so one answer
 // names this same server for the next step.
@@ -143,7 +144,8 @@ public static class GameServer
 			if (register)
 			{
 				if (account != null) return "{\"status\":0,\"ErrorCode\":3}";
-				account = Accounts.Add(user, pass);
+				string[] guest = Field(form, "guest") == "1" ? Accounts.Find(Field(form, "device")) : null;
+				account = guest != null ? Accounts.Bind(guest, user, pass) : Accounts.Add(user, pass);
 			}
 			else if (account == null)
 			{
