@@ -248,26 +248,25 @@ public class CityTests
 		Assert.Contains("Label_ShowingVIPLevel \"VIP 0 privileges\"", Last(printed));
 	}
 
-	// A player's card: a world line said by the guest's role is there for a role of another account entering later (the
-	// register panel of the bind tip on the same run folder); a tap on its speaker's name asks for the card, which the
-	// stand-in answers from that role, and the card's Talk turns the chat to private chat with it.
+	// A player's card: a world line said by the guest's role is there for a role of another account entering later
+	// (GameData.PlayAsSecondRole: the guest bound to an account, a new guest on the same run folder); a tap on its
+	// speaker's name asks for the card, which the stand-in answers from that role, and the card's Talk turns the chat to
+	// private chat with it. The friends' search finds that role by its name.
 	[Fact]
-	public void ChatNameOpensTheSpeakersCardWhoseTalkChatsPrivately()
+	public void ChatNameOpensTheSpeakersCardWhoseTalkChatsPrivatelyAndASearchFindsIt()
 	{
-		const string Chat = "P_ChatWnd/Anchors/AnchorLeft/", Login = "P_LoginWnd/Anchors/AnchorCenter/", Register = Login + "RegisterWnd/WndTitle/";
-		string run = Path.Combine(Path.GetTempPath(), "game-run-" + Guid.NewGuid().ToString("N"));
-		RunIn(run, Start.Also("tap " + Corner + "ChatBtn", "wait 10", "type " + Chat + "Center/Content/Input Hello city", "tap " + Chat + "Bottom/Buttons/SendBtn", "wait 10"));
-		string printed = RunIn(run, new[] { "wait 60", "tap P_ServiceNotice/Anchors/Rule/Close", "tap " + Login + "LoginWnd/StartGameButton",
-			"waitfor " + Login + "LoginWnd/BindGuestTip/btn_BindAccount", "tap " + Login + "LoginWnd/BindGuestTip/btn_BindAccount", "type " + Register + "UserName/Input player01",
-			"type " + Register + "Password/Input secret99", "type " + Register + "PasswordConfirm/Input secret99", "tap " + Register + "ButtonRegister",
-			"waitfor P_CreateRoleName/Anchors/Board/Buttons/CreateBtn 300000", "wait 10", "type P_CreateRoleName/Anchors/Board/Text/Input Second",
-			"tap P_CreateRoleName/Anchors/Board/Buttons/CreateBtn", "waitfor " + Main + "AnchorTopLeft/TweenRoot/RoleInfoContainer/RoleNameLabel 300000", "wait 150",
-			"tap " + Corner + "ChatBtn", "wait 10", "tap " + Chat + "Center/Panel/Grid/Template0/NameLabel", "waitfor P_UIFriendDetailWnd/Anchors/NameLabel 300000", "wait 5", "show",
-			"tap P_UIFriendDetailWnd/Anchors/TalkBtn", "wait 5", "show" });
+		const string Chat = "P_ChatWnd/Anchors/AnchorLeft/", Friend = "P_UIFriendWnd/Anchors/introducePageComp/";
+		GameData.PlayFromMainCity("tap " + Corner + "ChatBtn", "wait 10", "type " + Chat + "Center/Content/Input Hello city", "tap " + Chat + "Bottom/Buttons/SendBtn", "wait 10");
+		string printed = GameData.PlayAsSecondRole("wait 120",
+			"tap " + Corner + "ChatBtn", "wait 10", "tap " + Chat + "Center/Panel/Grid/Template0/NameLabel", "waitfor P_UIFriendDetailWnd/Anchors/NameLabel", "wait 5", "show",
+			"tap P_UIFriendDetailWnd/Anchors/TalkBtn", "wait 5", "show", "tap " + Chat + "Bottom/Buttons/CloseBtn", "wait 5", "tap " + Corner + "HaoYouBtn", "wait 15",
+			"tap P_UIFriendWnd/Anchors/introducePageBtn", "wait 5", "tap " + Friend + "SeachFriendBtn", "wait 3", "type " + Friend + "SeachPanelComp/m_input Hero01",
+			"tap " + Friend + "SeachPanelComp/m_confirmButton", "wait 10", "show");
 		Assert.Contains("PlayerRequestTargetPlayerSimpleData(209) pPlayerID=1000001", printed);
 		string card = printed.Substring(printed.IndexOf("P_UIFriendDetailWnd", StringComparison.Ordinal));
 		Assert.Contains("NameLabel \"Hero01\"", card);
 		Assert.Contains("LevelLabel \"LV.12\"", card);
-		Assert.Contains("TargetLabel \"To Hero01:\"", Last(printed));
+		Assert.Contains("TargetLabel \"To Hero01:\"", printed);
+		Assert.Contains("Name \"Hero01\"", Last(printed).Substring(Last(printed).IndexOf("SeachResultComp", StringComparison.Ordinal)));
 	}
 }

@@ -113,9 +113,36 @@ static class GameData
 	public static string PlayFromMainCity(params string[] steps)
 	{
 		LastRun = Path.Combine(Path.GetTempPath(), "game-run-" + Guid.NewGuid().ToString("N"));
-		return Play(LastRun, new[] { "wait 60", "tap P_ServiceNotice/Anchors/Rule/Close", "tap P_LoginWnd/Anchors/AnchorCenter/LoginWnd/StartGameButton",
-			"waitfor P_CreateRoleName/Anchors/Board/Buttons/CreateBtn", "wait 10", "type P_CreateRoleName/Anchors/Board/Text/Input Hero01",
-			"tap P_CreateRoleName/Anchors/Board/Buttons/CreateBtn", "waitfor P_UIMain/Anchors/AnchorTopLeft/TweenRoot/RoleInfoContainer/RoleNameLabel", "wait 30" }, steps);
+		return Play(LastRun, NewGuest("Hero01"), steps);
+	}
+
+	/// From the start to the main city as a new guest, whose role is named so.
+	static string[] NewGuest(string role)
+	{
+		return new[] { "wait 60", "tap P_ServiceNotice/Anchors/Rule/Close", "tap P_LoginWnd/Anchors/AnchorCenter/LoginWnd/StartGameButton",
+			"waitfor P_CreateRoleName/Anchors/Board/Buttons/CreateBtn", "wait 10", "type P_CreateRoleName/Anchors/Board/Text/Input " + role,
+			"tap P_CreateRoleName/Anchors/Board/Buttons/CreateBtn", "waitfor P_UIMain/Anchors/AnchorTopLeft/TweenRoot/RoleInfoContainer/RoleNameLabel", "wait 30" };
+	}
+
+	/// A role of another account on the last PlayFromMainCity's run folder: BindLastGuest, then a new guest names its
+	/// role Second; plays the steps as PlayFromMainCity does.
+	public static string PlayAsSecondRole(params string[] steps)
+	{
+		BindLastGuest();
+		return Play(LastRun, NewGuest("Second"), steps);
+	}
+
+	/// The stored guest of the last run folder binds to the account player01 (the bind tip's register: the guest's role
+	/// is that account's now), and the device's PlayerPrefs go, as after a new install, so that the next start on the
+	/// folder is a new guest's.
+	public static void BindLastGuest()
+	{
+		const string Login = "P_LoginWnd/Anchors/AnchorCenter/", Register = Login + "RegisterWnd/WndTitle/";
+		Play(LastRun, new[] { "wait 60", "tap P_ServiceNotice/Anchors/Rule/Close", "tap " + Login + "LoginWnd/StartGameButton",
+			"waitfor " + Login + "LoginWnd/BindGuestTip/btn_BindAccount", "tap " + Login + "LoginWnd/BindGuestTip/btn_BindAccount",
+			"type " + Register + "UserName/Input player01", "type " + Register + "Password/Input secret99", "type " + Register + "PasswordConfirm/Input secret99",
+			"tap " + Register + "ButtonRegister", "waitfor P_UIMain/Anchors/AnchorTopLeft/TweenRoot/RoleInfoContainer/RoleNameLabel" }, new string[0]);
+		File.Delete(Path.Combine(LastRun, "playerprefs.txt"));
 	}
 
 	/// The run folder of the last PlayFromMainCity (server/role-T1.txt holds rows of its role's record).

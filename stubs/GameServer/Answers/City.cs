@@ -106,7 +106,8 @@ static class CityAnswers
 	// friend entries only when they change, and the record's entries have not; an update would redraw the list
 	// and ask again.
 
-	// The players this server knows besides the player are its friends: a search finds them by ID or name.
+	// The players this server knows besides the player are its friends and the other roles of the run folder (a player
+	// ID is 1000000 + its account's number): a search finds them by ID or name.
 	[Answer("PlayerRequestFindFriend")]
 	static void FindFriend(GameSession session, Request request)
 	{
@@ -119,6 +120,14 @@ static class CityAnswers
 			ReceiveDataFriendRelationProperty f = entry.Property;
 			if (f.PlayerID.Value == id || (!string.IsNullOrEmpty(name) && f.PlayerName.Value == name))
 				found.Add(new FindFriendProperty { PlayerID = f.PlayerID.Value, PlayerName = f.PlayerName.Value, PlayerLevel = (uint)f.PlayerLevel.Value, FightPower = (uint)f.FightPower.Value, ShowHeroID = f.ServantTemplateID.Value });
+		}
+		foreach (string file in Directory.GetFiles(Accounts.Folder, "role-*.txt"))
+		{
+			string token = Path.GetFileNameWithoutExtension(file).Substring("role-".Length);
+			ulong playerId = 1000000 + ulong.Parse(token.Substring(1));
+			PlayerReceiveProperty p = GameSession.RoleRecord(token).Property;
+			if (playerId != session.PlayerId && (playerId == id || (!string.IsNullOrEmpty(name) && p.RoleName.Value == name)))
+				found.Add(new FindFriendProperty { PlayerID = playerId, PlayerName = p.RoleName.Value, PlayerLevel = (uint)p.Level.Value, FightPower = p.FightPower.Value, ShowHeroID = p.FollowServantId.Value });
 		}
 		session.Call("OnResponePlayerFindFriend", found);
 	}

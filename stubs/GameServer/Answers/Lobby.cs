@@ -73,16 +73,21 @@ static class LobbyAnswers
 
 	// The player's union, kept in the run folder beside the role (server/faction-TOKEN.txt: its name, then its notice),
 	// since the player record holds none: made by the create request, read by the union's lookups.
-	static string FactionFile(GameSession session) { return Accounts.RoleFile(session.Account[2]).Replace("role-", "faction-"); }
+	static string FactionFile(string token) { return Accounts.RoleFile(token).Replace("role-", "faction-"); }
 
-	internal static FactionProperty Faction(GameSession session)
+	internal static FactionProperty Faction(GameSession session) { return Faction(session.Account[2]); }
+
+	/// <summary>The union the role of the account's token founded (its number the union's ID, the role its master), or
+	/// an empty union.</summary>
+	static FactionProperty Faction(string token)
 	{
-		string file = FactionFile(session);
+		string file = FactionFile(token);
 		if (!System.IO.File.Exists(file)) return new FactionProperty();
 		string[] lines = System.IO.File.ReadAllLines(file);
+		PlayerReceiveProperty master = GameSession.RoleRecord(token).Property;
 		FactionProperty faction = new FactionProperty {
-			FactionID = 1, FactionLevel = 1, FactionName = lines[0], MasterName = P(session).RoleName.Value, MemberCount = 1,
-			MasterShowHeroID = P(session).FollowServantId.Value, NoticeMessage = lines.Length > 1 ? lines[1] : "" };
+			FactionID = uint.Parse(token.Substring(1)), FactionLevel = 1, FactionName = lines[0], MasterName = master.RoleName.Value, MemberCount = 1,
+			MasterShowHeroID = master.FollowServantId.Value, NoticeMessage = lines.Length > 1 ? lines[1] : "" };
 		// A new union's buildings (hall, casino, ...) stand at level 1.
 		for (int i = 0; i < FactionTechPropertyList.Count; ++i) faction.TechPropertyList[i].TechLevel = 1;
 		return faction;
@@ -99,7 +104,7 @@ static class LobbyAnswers
 	[Answer("PlayerRequestCreateFaction")]
 	static void CreateFaction(GameSession session, Request request)
 	{
-		System.IO.File.WriteAllText(FactionFile(session), (string)request.Args[0] + "\n");
+		System.IO.File.WriteAllText(FactionFile(session.Account[2]), (string)request.Args[0] + "\n");
 		session.Call("OnResponePlayerFactionOfPlayerID", Faction(session));
 	}
 
@@ -107,7 +112,7 @@ static class LobbyAnswers
 	[Answer("PlayerRequestSetFactionNotice")]
 	static void FactionNotice(GameSession session, Request request)
 	{
-		System.IO.File.WriteAllText(FactionFile(session), Faction(session).FactionName + "\n" + ((string)request.Args[0]).Replace("\n", " ") + "\n");
+		System.IO.File.WriteAllText(FactionFile(session.Account[2]), Faction(session).FactionName + "\n" + ((string)request.Args[0]).Replace("\n", " ") + "\n");
 		session.Call("OnResponePlayerFactionOk");
 	}
 
@@ -131,11 +136,18 @@ static class LobbyAnswers
 		session.Call("OnResponePlayerFactionApplyList", new List<FactionApplyProperty>());
 	}
 
-	// The union list of a player without a union: no union exists on this server.
+	// The union list of a player without a union: the unions founded in the run folder (its faction files).
 	[Answer("PlayerRequestFactionList")]
 	static void FactionList(GameSession session, Request request)
 	{
-		session.Call("OnResponePlayerFactionList", new List<FactionRankProperty>(), new List<FactionApplyProperty>());
+		List<FactionRankProperty> unions = new List<FactionRankProperty>();
+		foreach (string file in System.IO.Directory.GetFiles(Accounts.Folder, "faction-*.txt"))
+		{
+			FactionProperty f = Faction(System.IO.Path.GetFileNameWithoutExtension(file).Substring("faction-".Length));
+			unions.Add(new FactionRankProperty { FactionID = f.FactionID, FactionLevel = f.FactionLevel, FactionName = f.FactionName, MasterName = f.MasterName,
+				MasterShowHeroID = f.MasterShowHeroID, MemberCount = f.MemberCount, NoticeMessage = f.NoticeMessage });
+		}
+		session.Call("OnResponePlayerFactionList", unions, new List<FactionApplyProperty>());
 	}
 
 	[Answer("PlayerRequestFactionInviteList")]
