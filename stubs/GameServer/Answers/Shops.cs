@@ -80,8 +80,9 @@ static class ShopsAnswers
 
 	// A cornucopia draw (0: one, else ten; with the double card or not): the rows of the drop group its window previews
 	// (SpecialRewardStruct 1200, as UICornucopiaWndComponent reads it), in row order, at most one a draw, twice their
-	// count with the double card (UICornucopiaWnd.CornucopiaDoubleRewardCardID, one card used); the draw's ingots
-	// (ConstValue) leave, the rewards arrive and the record counts the draws; OnResponeGiftRewardItemList shows them.
+	// count with the double card (UICornucopiaWnd.CornucopiaDoubleRewardCardID, a card a draw, as the window counts
+	// them); the draw's ingots (ConstValue) leave, the rewards arrive and the record counts the draws;
+	// OnResponeGiftRewardItemList shows them.
 	[Answer("PlayerRequestCornucopiaDrawReward")]
 	static void CornucopiaDraw(GameSession session, Request request)
 	{
@@ -93,7 +94,7 @@ static class ShopsAnswers
 			if (pool.DropGroupID == group && rewards.Count < draws)
 				rewards.Add(new RewardItems { ItemType = pool.ItemType.Value, ItemID = (uint)pool.ItemID, ItemCount = (uint)(pool.ItemCount * times) });
 		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.GAME_ITEM_ID_MONEY, -(draws == 1 ? ConstValue.CornuCopia1Cost.Value : ConstValue.CornuCopia10Cost.Value));
-		if (times == 2) session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, 105, -1);
+		if (times == 2) session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, 105, -draws);
 		foreach (RewardItems reward in rewards) session.Give((GameItemType)reward.ItemType, (int)reward.ItemID, (int)reward.ItemCount);
 		session.Set("CornucopiaDrawCount " + (session.Record.Property.CornucopiaDrawCount.Value + draws));
 		session.Call("OnResponeGiftRewardItemList", rewards);
@@ -143,8 +144,9 @@ static class ShopsAnswers
 		return list;
 	}
 
-	// A festival exchange (festival rid, its exchange count): the exchange's needed items leave, its items arrive, and
-	// the record counts it under festival * 100 + exchange (RechargeExchangePropertyList), which the festival window redraws on.
+	// A festival exchange (festival rid, its exchange in count): the exchange's needed items leave, its items arrive,
+	// and the record counts it under festival * 100 + exchange (RechargeExchangePropertyList), which the festival
+	// window redraws on.
 	[Answer("PlayerRequestRechargeFestivalExchange")]
 	static void RechargeFestivalExchange(GameSession session, Request request)
 	{
@@ -157,10 +159,10 @@ static class ShopsAnswers
 			if (node.NeedItems[i].ItemCount > 0) session.Give((GameItemType)node.NeedItems[i].ItemType, (int)node.NeedItems[i].ItemID, -(int)node.NeedItems[i].ItemCount);
 			if (node.GetItems[i].ItemCount > 0) session.Give((GameItemType)node.GetItems[i].ItemType, (int)node.GetItems[i].ItemID, (int)node.GetItems[i].ItemCount);
 		}
-		string key = "RechargeExchangePropertyList[" + (festivalId * 100 + nodeId) + "]";
+		uint key = (uint)(festivalId * 100 + nodeId);
 		ReceiveDataRechargeExchangeProperty done;
-		session.Record.Property.RechargeExchangePropertyList.TryGetValue(new ViStreamUInt32((uint)(festivalId * 100 + nodeId)), out done);
-		session.Set(key + " ExchangeTime=" + (done == null ? 1 : done.ExchangeTime.Value + 1));
+		session.Record.Property.RechargeExchangePropertyList.TryGetValue(new ViStreamUInt32(key), out done);
+		session.Set("RechargeExchangePropertyList[" + key + "] ExchangeTime=" + (done == null ? 1 : done.ExchangeTime.Value + 1));
 	}
 
 	// A store row bought (the hero store's slot, the discount store's index: the key of the record's row in that list):
