@@ -87,4 +87,12 @@ public class DrawTests
 		Assert.Contains("Content \"[FFFFFF]Not enough ingots[-]\"", printed);
 		Assert.Contains("LblName \"[ffffff]Herb[-]\"\n                LblRemainNum \"Left: 0\"", printed.Substring(printed.LastIndexOf("UI Root")));
 	}
+
+	// The tavern building (JiuGuan) opens the draw cards with its draws.
+	[Fact]
+	public void TheTavernBuildingOpensTheDrawCards()
+	{
+		string printed = Play("tap JiuGuan", "waitfor " + Card + "OnceBtn", "show");
+		Assert.Contains("Label \"Hero draw\"", printed);
+	}
 }
