@@ -21,17 +21,16 @@ public class LobbyTests : IDisposable
 	public LobbyTests() { GameData.Restart(); }
 	public void Dispose() { GameData.Restart(); Environment.SetEnvironmentVariable("GAME_RUN", null); }
 
-	/// <summary>Starts the game on a fresh run folder (or the one given) up to the main window: a guest login, and the
-	/// role named (Hero01, or the name given) when the guest has none yet (the login server of this process keeps the
-	/// guests of an earlier start).</summary>
-	static void StartGame(string run = null, string role = "Hero01")
+	/// <summary>Starts the game on a fresh run folder up to the main window: a guest login, and the role named when the
+	/// guest has none yet (the login server of this process keeps the guests of an earlier start).</summary>
+	static void StartGame()
 	{
-		Environment.SetEnvironmentVariable("GAME_RUN", run ?? Path.Combine(Path.GetTempPath(), "game-run-" + Guid.NewGuid().ToString("N")));
+		Environment.SetEnvironmentVariable("GAME_RUN", Path.Combine(Path.GetTempPath(), "game-run-" + Guid.NewGuid().ToString("N")));
 		GameData.Use();
 		UnityPlayer.StartScene();
 		Play("wait 60", "tap P_ServiceNotice/Anchors/Rule/Close", "tap P_LoginWnd/Anchors/AnchorCenter/LoginWnd/StartGameButton");
 		for (int frame = 0; frame < 900 && GameObject.Find(CreateBtn) == null && GameObject.Find(RoleName) == null; frame++) EngineLoop.Step();
-		if (GameObject.Find(CreateBtn) != null) Play("wait 10", "type P_CreateRoleName/Anchors/Board/Text/Input " + role, "tap " + CreateBtn);
+		if (GameObject.Find(CreateBtn) != null) Play("wait 10", "type P_CreateRoleName/Anchors/Board/Text/Input Hero01", "tap " + CreateBtn);
 		Play("waitfor " + RoleName, "wait 30");
 	}
 
@@ -191,23 +190,15 @@ public class LobbyTests : IDisposable
 		Assert.Contains("ItemCountLabel \"1000\"", UnityPlayer.Show());
 	}
 
-	// The union list: a union founded by one role is listed for a role of another account on the same run folder (the
-	// first role's guest bound to an account, then a new guest: GameData.BindLastGuest).
+	// The union list: a union founded by one role is listed for a role of another account on the same run folder
+	// (GameData.PlayAsSecondRole: the first role's guest bound to an account, then a new guest).
 	[Fact]
 	public void AUnionFoundedByOneRoleIsInAnotherRolesUnionList()
 	{
 		const string Union = "P_UIUnionWnd/Anchors/TitlePanel/";
-		StartGame();
-		Building("_BangPaiBtnOnClick");
-		Play("waitfor " + Union + "CreateUnionBtn", "tap " + Union + "CreateUnionBtn", "type " + Union + "createUnionNameInput Clan",
+		GameData.PlayFromMainCity("tap BangHui", "waitfor " + Union + "CreateUnionBtn", "tap " + Union + "CreateUnionBtn", "type " + Union + "createUnionNameInput Clan",
 			"tap " + Union + "MakeSureCreateUnionBtn", "waitfor P_UIUnionWnd/Anchors/UnionLobbyMgr/UnionNameLb");
-		GameData.LastRun = Environment.GetEnvironmentVariable("GAME_RUN");
-		GameData.BindLastGuest();
-		StartGame(GameData.LastRun, "Second");
-		Building("_BangPaiBtnOnClick");
-		Play("waitfor " + Union + "CreateUnionBtn", "wait 5");
-		string list = UnityPlayer.Show();
-		Assert.Contains("lblName \"Clan\"", list);
+		Assert.Contains("lblName \"Clan\"", GameData.PlayAsSecondRole("tap BangHui", "waitfor " + Union + "CreateUnionBtn", "wait 5", "show"));
 	}
 
 	/// <summary>A tap on a JiangHu lobby NPC (its model's pick agent): the main player's trigger gets its collider, as
