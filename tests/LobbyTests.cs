@@ -193,6 +193,17 @@ public class LobbyTests : IDisposable
 		Assert.Contains("ItemCountLabel \"1000\"", UnityPlayer.Show());
 	}
 
+	// The union list: a union founded by one role is listed for a role of another account on the same run folder
+	// (GameData.PlayAsSecondRole: the first role's guest bound to an account, then a new guest).
+	[Fact]
+	public void AUnionFoundedByOneRoleIsInAnotherRolesUnionList()
+	{
+		const string Union = "P_UIUnionWnd/Anchors/TitlePanel/";
+		GameData.PlayFromMainCity("tap BangHui", "waitfor " + Union + "CreateUnionBtn", "tap " + Union + "CreateUnionBtn", "type " + Union + "createUnionNameInput Clan",
+			"tap " + Union + "MakeSureCreateUnionBtn", "waitfor P_UIUnionWnd/Anchors/UnionLobbyMgr/UnionNameLb");
+		Assert.Contains("lblName \"Clan\"", GameData.PlayAsSecondRole("tap BangHui", "waitfor " + Union + "CreateUnionBtn", "wait 5", "show"));
+	}
+
 	// The market building (JiShi) opens the store on its market tab: the record's market goods (NormalShopItemList) from
 	// their shop rows, each with its price.
 	[Fact]
