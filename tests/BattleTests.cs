@@ -7,7 +7,7 @@ using Xunit;
 // its fight button; the server stand-in enters the level with its NPCs, the heroes and the level's monsters stand
 // in the battle and fight through their AI, skills and damage; when the monsters have fallen the level controller
 // sends the result, the stand-in settles it with the level's rewards and the result window shows the win, its star
-// condition and its rewards.
+// condition and its rewards; its Next enters the following level's battle.
 public class BattleTests
 {
 	const string CreateBtn = "P_CreateRoleName/Anchors/Board/Buttons/CreateBtn";
@@ -68,6 +68,10 @@ public class BattleTests
 		Assert.Contains("Label \"Next\"", screen);
 		// The level's drop row (two herbs) in the item grid.
 		Assert.Contains("ItemCountLabel \"2\"", screen);
+		// Next enters the following level's battle (Bandit Fort, whose chief stands).
+		Play("tap P_UIBattleResultWnd/Anchors/AnchorBottomRight/Btns/nextBtn", "wait 60");
+		Assert.Equal(cGameChiefDispatcher.MainState.CHALLENGEMODESTATE, cGameChiefDispatcher.Instance.State);
+		Assert.NotNull(cCharacterManager.Instance.GetCharacterInAllGroup(1020101));
 		Environment.SetEnvironmentVariable("GAME_RUN", null);
 	}
 

@@ -18,7 +18,9 @@ static class BattleAnswers
 		return list;
 	}
 
+	// The result window's Next and Again (SpaceFightAgain) enter their level as GotoSpace does.
 	[Answer("GotoSpace")]
+	[Answer("SpaceFightAgain")]
 	static void GotoSpace(GameSession session, Request request)
 	{
 		uint spaceId = (uint)request.Args[0];
