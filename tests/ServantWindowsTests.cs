@@ -37,20 +37,24 @@ public class ServantWindowsTests
 
 	// The level bar's plus opens the exp pills: the swordsman at the team's level refuses a pill with the code's notice;
 	// the archer's pill reaches the server, which raises its exp; the pill not held opens the buy panel, whose buy
-	// reaches the server.
+	// reaches the server: the pills bought arrive (the panel closes with the code's notice) and the pill shows their count.
 	[Fact]
 	public void ExpPillsRaiseTheArchersExpAndTheMissingPillOpensTheBuyPanel()
 	{
 		const string Pills = "P_UIServantLevelUpWnd/Anchors/AnchorTopRight/Container/ExpContainer/", Plus = Servant + "InfoPanel/InfoContainer/LevelBar/AddBtn";
 		string printed = Play("tap " + Plus, "wait 20", "tap " + Pills + "ItemPrefab_0", "wait 3", "show", "tap P_UIServantLevelUpWnd/Anchors/Cover/Background", "wait 20",
 			"tap " + Servant + "HeadListPanel/gc/1002", "wait 10", "tap " + Plus, "wait 20", "tap " + Pills + "ItemPrefab_0", "wait 10",
-			"tap " + Pills + "ItemPrefab_1", "wait 10", "show", "tap P_BuyExpPanel/Anchors/AddButton", "tap P_BuyExpPanel/Anchors/BuyButton", "wait 5");
+			"tap " + Pills + "ItemPrefab_1", "wait 10", "show", "tap P_BuyExpPanel/Anchors/AddButton", "tap P_BuyExpPanel/Anchors/BuyButton", "wait 5", "show");
 		Assert.Contains(Notice + "A servant cannot rise above the team level.[-]\"", printed);
 		Assert.Contains("AddExpNum \"+100 exp\"", printed);
 		Assert.Contains("GameServer: PlayerCellInvoker.UseExpCard(63) itemID=5 num=1002", printed);
 		Assert.Contains("SliderLabel \"100/600\"", printed);
 		Assert.Contains("Name \"[00ff00]Great exp pill[-]\"", printed);
 		Assert.Contains("GameServer: PlayerCellInvoker.BuyExpShopItem(69) id=1 num=2", printed);
+		string screen = printed.Substring(printed.LastIndexOf("UI Root", System.StringComparison.Ordinal));
+		Assert.Contains(Notice + "Bought.[-]\"", screen);
+		Assert.DoesNotContain("P_BuyExpPanel", screen);
+		Assert.Contains("ItemCountLabel \"2\"", screen.Substring(screen.IndexOf("ItemPrefab_1", System.StringComparison.Ordinal)));
 	}
 
 	// The rank-up comes back as the record's next rank: the attribute-up window shows the rank before and after; the

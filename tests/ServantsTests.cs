@@ -21,19 +21,25 @@ public class ServantsTests
 		return GameData.PlayFromMainCity(all.ToArray());
 	}
 
-	// The bag lists the player file's items; a herb's info, sold two at a time, reaches the server; the worn iron sword's
-	// decompose button shows the code's notice instead of opening the smithy.
+	// The bag lists the player file's items; a herb's info, its whole stack sold, reaches the server: the herb leaves the
+	// bag and its price arrives as gold (the money bar of the smithy, opened from the robe, shows it); the worn iron
+	// sword's decompose button shows the code's notice instead of opening the smithy.
 	[Fact]
 	public void BagSellsAnItemAndWillNotDecomposeWornEquipment()
 	{
+		const string Add = "tap " + Package + "AnchorCenter/SalePanel/Buttons/AddBtn", Info = "tap " + Package + "AnchorCenter/ItemInfo/BtnContainer/ButtonPrefab(Clone)";
 		string printed = Play("tap P_UILevelChapter/Anchors/AnchorBottomRight/Grid/BeiBaoBtn", "wait 10", "tap " + Package + "AnchorLeft/ItemList/Grid/Item0", "show",
-			"tap " + Package + "AnchorCenter/ItemInfo/BtnContainer/ButtonPrefab(Clone)", "tap " + Package + "AnchorCenter/SalePanel/Buttons/AddBtn",
-			"tap " + Package + "AnchorCenter/SalePanel/Buttons/SaleBtn", "wait 5", "tap " + Package + "AnchorLeft/Tabs/Tab1", "tap " + Package + "AnchorLeft/ItemList/Grid/Item0",
-			"tap " + Package + "AnchorCenter/ItemInfo/BtnContainer/ButtonPrefab(Clone)", "wait 5", "show");
-		Assert.Contains("ItemCountLabel \"10\"", printed);
-		Assert.Contains("DescLabel \"Restores a little strength.\"", printed);
-		Assert.Contains("GameServer: PlayerCellInvoker.SaleItem(65) itemID=1 num=2", printed);
-		Assert.Contains("Content \"[FFFFFF]Take the equipment off before decomposing it.[-]\"", printed);
+			Info, Add, Add, Add, Add,
+			"tap " + Package + "AnchorCenter/SalePanel/Buttons/SaleBtn", "wait 5", "show", "tap " + Package + "AnchorLeft/Tabs/Tab1", "tap " + Package + "AnchorLeft/ItemList/Grid/Item0",
+			Info, "wait 5", "show", "tap " + Package + "AnchorLeft/ItemList/Grid/Item1", Info, "wait 20", "show");
+		string[] screens = printed.Split("UI Root");
+		Assert.Contains("ItemCountLabel \"10\"", screens[1]);
+		Assert.Contains("DescLabel \"Restores a little strength.\"", screens[1]);
+		Assert.Contains("GameServer: PlayerCellInvoker.SaleItem(65) itemID=1 num=5", printed);
+		Assert.Contains("Item3", screens[2]);
+		Assert.DoesNotContain("Item4", screens[2]);
+		Assert.Contains("Content \"[FFFFFF]Take the equipment off before decomposing it.[-]\"", screens[3]);
+		Assert.Contains("Label \"5050\"", screens[4]);
 	}
 
 	// The servant window shows the first hero of the record, whose rank-up (herbs enough, level reached) reaches the

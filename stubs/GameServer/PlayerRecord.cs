@@ -5,7 +5,7 @@
 // A row (one a line; '#' starts a comment line):
 //   PATH VALUE                  sets the value field at PATH                      Level 12
 //   PATH NAME=VALUE ...         sets fields below PATH (NAME may be a path too)   ItemPropertyList[] ID=1 ModelID=2001 Num=5
-//   -PATH[KEY]                  removes that dictionary entry                     -FriendRelationPropertyList[2000001]
+//   -PATH[KEY]                  removes that dictionary entry (or array element)  -FriendRelationPropertyList[2000001]
 // PATH is field names joined by '.', each may end with [KEY] (the dictionary entry of that key, made when missing),
 // [N] (the array element at index N) or [] (a new array element appended). A VALUE holding spaces is put in "quotes".
 // Field names are those of PlayerReceiveProperty and of the ReceiveData* classes of its lists and dictionaries.
@@ -52,7 +52,9 @@ public class PlayerRecord
 		{
 			Step gone = steps[steps.Count - 1];
 			Type[] args = gone.Parent.GetType().GetGenericArguments();
-			((IDictionary)gone.Parent.GetType().GetProperty("Array").GetValue(gone.Parent)).Remove(args[0] == args[1] ? gone.Key : Activator.CreateInstance(args[0], gone.Key));
+			object array = gone.Parent.GetType().GetProperty("Array").GetValue(gone.Parent);
+			if (gone.Key == null) ((IList)array).RemoveAt(gone.Index);
+			else ((IDictionary)array).Remove(args[0] == args[1] ? gone.Key : Activator.CreateInstance(args[0], gone.Key));
 			gone.Removed = true;
 			changed.Add(steps);
 			return changed;
@@ -255,6 +257,12 @@ public class PlayerRecord
 			}
 			else
 			{
+				if (step.Removed)
+				{
+					OS.Append((byte)ViDataArrayOperator.Remove);
+					OS.Append((UInt32)step.Index);
+					return;
+				}
 				if (last || step.Added)
 				{
 					// A new element is appended; a changed one goes with the whole array again.

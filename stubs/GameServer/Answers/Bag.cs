@@ -82,6 +82,27 @@ static class BagAnswers
 		session.Set("EquipPropertyList[" + equipId + "] EquipHero=0");
 	}
 
+	/// An item sold from the bag (the sale panel's sell button): the count sold leaves its stack (the entry leaves the bag
+	/// with its last one), which the bag redraws, and its price (the ItemStruct row's m_SoldPrice each, as the panel
+	/// counts it) arrives as gold.
+	[Answer("SaleItem")]
+	static void SaleItem(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		ulong id = (ulong)request.Args[0];
+		int num = (int)request.Args[1];
+		var items = session.Record.Property.ItemPropertyList;
+		for (int i = 0; i < items.Count; ++i)
+		{
+			ReceiveDataItemProperty item = items[i].Property;
+			if (item.ID.Value != id) continue;
+			ItemStruct row = ViSealedDB<ItemStruct>.GetData((int)item.TemplateID.Value);
+			session.Set(item.StackCount.Value > num ? "ItemPropertyList[" + i + "] StackCount=" + (item.StackCount.Value - num) : "-ItemPropertyList[" + i + "]");
+			session.Set("JinBi " + (long.Parse(session.Record.Get("JinBi")) + (long)num * row.m_SoldPrice));
+			return;
+		}
+	}
+
 	/// A gift opened from the bag (its use button): the client shows the gift's rewards (the RewardStruct row its
 	/// ItemStruct row names) from OnResponeGiftBag; the record's stack shrinks by the count opened.
 	[Answer("PlayerRequestOpenGiftItems")]

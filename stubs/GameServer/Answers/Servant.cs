@@ -32,6 +32,18 @@ static class ServantAnswers
 		}
 	}
 
+	/// Exp pills bought (the buy panel of a pill the level-up window does not hold): the slot's pill
+	/// (ConstValue.ExpShopItemIDList) arrives in the bag, as many as asked, on which the panel closes, and their price
+	/// (ExpShopItemPrice each, in ingots, as the panel counts it) leaves the ingots.
+	[Answer("BuyExpShopItem")]
+	static void BuyExpShopItem(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		int slot = (byte)request.Args[0], num = (int)request.Args[1];
+		session.Set("YuanBao " + (long.Parse(session.Record.Get("YuanBao")) - (long)num * ConstValue.ExpShopItemPrice.Value[slot]));
+		session.AddToBag((uint)ConstValue.ExpShopItemIDList.Value[slot], num);
+	}
+
 	/// A servant's rank up (the servant window's rank button): the record's rank of that hero goes up by one; the
 	/// servant window shows the attribute-up window on the change.
 	[Answer("LevelUpServantRank")]
