@@ -139,19 +139,26 @@ public class CityTests
 		Assert.Contains(Notice + "Title changed", screen);
 	}
 
-	// Settings from the account window: sound, effects and push change their labels; the gift code goes to the stand-in.
+	// Settings from the account window: sound, effects and push change their labels; a gift code of the stand-in's list
+	// shows its gift in the reward window, another code the refusal notice.
 	[Fact]
-	public void SettingsToggleTheirStatesAndTheGiftCodeIsSent()
+	public void SettingsToggleTheirStatesAndAGiftCodeShowsItsGift()
 	{
-		const string Set = "P_UIPlayerSet/Anchors/Board/Panel/PlayerSet/";
+		const string Set = "P_UIPlayerSet/Anchors/Board/Panel/PlayerSet/", Code = "P_UIExchangeCodeWnd/Anchors/AnchorCenter/";
 		string printed = Run("tap " + Main + "AnchorTopLeft/TweenRoot/RoleInfoContainer", "wait 5",
 			"tap P_UIAccountInfoWnd/Anchors/AnchorCenter/Content/TaiWan_Buttons/TaiWan_SystemSettingButton", "wait 5",
 			"tap " + Set + "Sound", "tap " + Set + "Effect", "tap " + Set + "Push", "show", "tap " + Set + "ExchangeBtn", "wait 5",
-			"type P_UIExchangeCodeWnd/Anchors/AnchorCenter/Text/Input GIFT7", "tap P_UIExchangeCodeWnd/Anchors/AnchorCenter/Buttons/SendBtn", "wait 2");
-		string screen = Last(printed);
-		Assert.Contains("State \"Off\"", screen);
-		Assert.Contains("State \"High\"", screen);
+			"type " + Code + "Text/Input GIFT7", "tap " + Code + "Buttons/SendBtn", "waitfor P_UIRewardShowView/Anchors/Board 300000", "wait 20", "show",
+			"tap P_UIRewardShowView/Anchors/Cover/Close", "wait 10", "tap " + Set + "ExchangeBtn", "wait 5", "type " + Code + "Text/Input NOPE",
+			"tap " + Code + "Buttons/SendBtn", "waitfor P_UINotificationWnd/Anchors 300000", "show");
+		string[] screens = printed.Split("UI Root");
+		Assert.Contains("State \"Off\"", screens[1]);
+		Assert.Contains("State \"High\"", screens[1]);
 		Assert.Contains("OnRequestGiftExchange(216) szGiftCode=\"GIFT7\"", printed);
+		Assert.Contains("ItemNameLabel \"[ffffff]Herb[-]\"", screens[2]);
+		Assert.Contains("ItemCountLabel \"500\"", screens[2]);
+		Assert.Contains("Label \"The gift code NOPE is not valid.\"", screens[3]);
+		Assert.DoesNotContain("P_UIRewardShowView", screens[3]);
 	}
 
 	// VIP from the main window's VIP badge; Next shows the next level's pack and prices.

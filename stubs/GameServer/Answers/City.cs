@@ -1,4 +1,4 @@
-// Answers of the city group (chat, mail, friends, player cards, title, rename, the new-system guide): the messages their client code
+// Answers of the city group (chat, mail, friends, player cards, title, rename, the new-system guide, the gift code): the messages their client code
 // waits for, built from the request and the player's record. Each answered request is logged as one line too.
 using System;
 using System.Collections.Generic;
@@ -176,6 +176,31 @@ static class CityAnswers
 	{
 		GameSession.Log(request.ToString());
 		session.Set("FeatureRewardList[" + (uint)request.Args[0] + "] Value=1");
+	}
+
+	// The gift code (settings' exchange window): a code of the server's list (www/giftcodes.txt) gives its RewardStruct
+	// row's items, which the client's gift reply shows in the reward window; another code gets the personal notice of a
+	// refused code (NoticeStruct row GiftCodeRefused, the code its parameter).
+	const uint GiftCodeRefused = 216;
+
+	[Answer("OnRequestGiftExchange")]
+	static void GiftExchange(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		string code = (string)request.Args[0];
+		foreach (string line in File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "www", "giftcodes.txt")))
+		{
+			string[] words = line.Split(' ');
+			if (line.StartsWith("#") || words.Length < 2 || words[0] != code) continue;
+			List<RewardItems> items = GameSession.RewardItemsOf(ViSealedDB<RewardStruct>.GetData(int.Parse(words[1])));
+			session.Give(items);
+			var gift = new List<BattleDropProperty>();
+			foreach (RewardItems item in items)
+				gift.Add(new BattleDropProperty { ItemID = item.ItemID, ItemTmplID = item.ItemID, ItemCount = item.ItemCount, ItemNumber = (int)item.ItemCount, ItemType = item.ItemType, ItemKind = (GameItemType)item.ItemType });
+			session.Call("OnResponeGiftBag", gift);
+			return;
+		}
+		session.Call("NotifyPersonalMessage", new NoticeMessage { NoticeID = GiftCodeRefused, Parameter1 = code, Parameter2 = "", Parameter3 = "", Parameter4 = "" });
 	}
 
 	// Rename (the account window's pop-up): the role takes the name asked for (the panels redraw on RoleName).
