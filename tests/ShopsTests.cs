@@ -17,7 +17,8 @@ public class ShopsTests
 
 	// The activity button asks for the opening-rank data, whose answer opens the welfare window; its single-charge tab
 	// asks for the activity's config and lists it with the player's record (SingleChargeRewardList): charge 32 has a
-	// claim waiting, charge 33 none; a claim reaches the server. The VIP gifts tab (the second tab) shows the daily
+	// claim waiting, charge 33 none; the claim marks it claimed (the row offers to charge again) and the reward window
+	// shows the charge's reward. The VIP gifts tab (the second tab) shows the daily
 	// pack of the player's VIP level and the next level's with what is still to top up; its claim shows the
 	// reward once the record has it. The cards tab (the third) offers the month card for its price and the bought
 	// lifetime card's daily ingots, whose claim shows them. Back, VIP, top up: the recharge window lists the
@@ -26,8 +27,8 @@ public class ShopsTests
 	public void WelfareShowsTheSingleChargeRecordAndRechargeListsTheCharges()
 	{
 		const string Welfare = "P_UIActivityWelfareWnd/Anchors/AnchorCenter/";
-		string printed = Play("wait 100", "tap " + Main + "ActivityBtn", "waitfor " + Rows + "Template1/i_btnRecharge", "show", "tap " + Rows + "Template0/i_btnGetReward", "wait 30",
-			"tap " + Welfare + "PagePanel/Grid/TabItem(Clone)#1", "wait 10", "show", "tap " + Welfare + "Activity/Activity_VIPReward/Container_Daily/Panel_Daily/gc/Template0/btnCollect", "wait 20", "show",
+		string printed = Play("wait 100", "tap " + Main + "ActivityBtn", "waitfor " + Rows + "Template1/i_btnRecharge", "show", "tap " + Rows + "Template0/i_btnGetReward", "wait 30", "show",
+			"tap P_UIRewardShowView/Anchors/Cover/Close", "wait 10",			"tap " + Welfare + "PagePanel/Grid/TabItem(Clone)#1", "wait 10", "show", "tap " + Welfare + "Activity/Activity_VIPReward/Container_Daily/Panel_Daily/gc/Template0/btnCollect", "wait 20", "show",
 			"tap " + Welfare + "PagePanel/Grid/TabItem(Clone)#2", "wait 10", "show", "tap " + Welfare + "Activity/Activity_MonthCard/LifeCard/GetRewardBtn", "wait 20", "show",
 			"tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 10", "tap P_UIMain/Anchors/AnchorTopLeft/TweenRoot/VipContainer", "wait 10",
 			"tap P_UIVIPWnd/Anchors/AnchorCenter/Btn_TopUp", "wait 10", "show", "tap " + Charges + "Template0", "wait 5", "show");
@@ -35,6 +36,11 @@ public class ShopsTests
 		Assert.Contains("i_labProgress \"Claimable 1, still open 1\"", printed);
 		Assert.Contains("i_labProgress \"Claimable 0, still open 1\"", printed);
 		Assert.Contains("PlayerRequestSingleChargeReward(282) sID=32", printed);
+		string claimed = printed.Split("UI Root")[2];
+		string row = claimed.Substring(claimed.IndexOf("Template0", StringComparison.Ordinal), claimed.IndexOf("Template1", StringComparison.Ordinal) - claimed.IndexOf("Template0", StringComparison.Ordinal));
+		Assert.Contains("i_btnRecharge", row);
+		Assert.DoesNotContain("i_btnGetReward", row);
+		Assert.Contains("ItemCountLabel \"10000\"", claimed.Substring(claimed.IndexOf("P_UIRewardShowView", StringComparison.Ordinal)));
 		Assert.Contains("labelNextLevelTip \"Top up 20 more ingots to unlock\"", printed);
 		Assert.Contains("ItemNameLabel \"[ffffff]Gold[-]\"", printed);
 		Assert.Contains("DesLabel \"Gives 100 ingots a day\"", printed);
@@ -45,21 +51,26 @@ public class ShopsTests
 		Assert.Contains("Content \"[FFFFFF]The lifetime card is already bought.[-]\"", printed);
 	}
 
-	// The first-charge window shows the first-recharge reward and its claim reaches the server; the tasks window
-	// (from the level chapter) lists the main-line task of the player's record and the achievement claim reaches the
-	// server.
+	// The first-charge window shows the first-recharge reward; its claim marks it collected: the window closes, its
+	// main button goes and the reward window shows the reward. The tasks window (from the level chapter) lists the
+	// main-line task of the player's record; the achievement claim is marked claimed, so a second tap sends nothing.
 	[Fact]
-	public void FirstChargeAndTasksShowTheRecordAndTheirClaimsReachTheServer()
+	public void FirstChargeAndTasksShowTheRecordAndTheirClaimsAreMarked()
 	{
-		string printed = Play("tap " + Main + "FirstChargeBtn", "wait 10", "show", "tap P_UIFirstChargeWnd/Anchors/Btn_GetReward", "wait 30",
-			"tap P_UIFirstChargeWnd/Anchors/Btn_Close", "wait 10", "tap P_UIMain/Anchors/AnchorBottomRight/TweenRoot/JiangHuBtn", "wait 30",
+		string printed = Play("tap " + Main + "FirstChargeBtn", "wait 10", "show", "tap P_UIFirstChargeWnd/Anchors/Btn_GetReward", "wait 30", "show",
+			"tap P_UIRewardShowView/Anchors/Cover/Close", "wait 10", "tap P_UIMain/Anchors/AnchorBottomRight/TweenRoot/JiangHuBtn", "wait 30",
 			"tap P_UILevelChapter/Anchors/AnchorBottomRight/Grid/TaskBtn", "wait 10", "tap P_UITasksWnd/Anchors/AnchorCenter/Board/P_TabContainer/TabGrid/Tab1",
 			"wait 5", "show", "tap P_UITasksWnd/Anchors/AnchorCenter/Board/P_TabContainer/TabGrid/Tab2", "wait 5",
+			"tap P_UITasksWnd/Anchors/AnchorCenter/Board/ProgressTab", "wait 30", "tap P_UIRewardShowView/Anchors/Cover/Close", "wait 10",
 			"tap P_UITasksWnd/Anchors/AnchorCenter/Board/ProgressTab", "wait 30");
 		Assert.Contains("ItemCountLabel \"20000\"", printed);
 		Assert.Contains("PlayerRequestFirstRechargeReward(267)", printed);
+		string claimed = printed.Split("UI Root")[2];
+		Assert.DoesNotContain("P_UIFirstChargeWnd", claimed);
+		Assert.DoesNotContain("FirstChargeBtn", claimed);
+		Assert.Contains("ItemNameLabel \"[ffffff]Ingot[-]\"", claimed.Substring(claimed.IndexOf("P_UIRewardShowView", StringComparison.Ordinal)));
 		Assert.Contains("NameLabel \"Reach level 10\"", printed);
-		Assert.Contains("PlayerReceiveAchieveTask(112)", printed);
+		Assert.Equal(1, printed.Split("PlayerReceiveAchieveTask(112)").Length - 1);
 	}
 
 	// The seven-day window lists the day's targets of the player's record; a target's go opens the draw cards, whose
@@ -81,8 +92,8 @@ public class ShopsTests
 
 	// The cornucopia button shows once the stand-in answers the cornucopia's time; its window previews the pool's
 	// drops, a draw reaches the server, and the rank window opens with its tabs. The daily recharge window lists its
-	// levels from the stand-in's answer, the compensation's claim reaches the server, and the festival window lists
-	// its exchanges; an exchange reaches the server.
+	// levels from the stand-in's answer, the compensation's claim is marked taken (its window closes, its main button
+	// goes) and shows its reward, and the festival window lists its exchanges; an exchange reaches the server.
 	[Fact]
 	public void CornucopiaDailyRechargeFestivalAndCompensationFromTheMainButtons()
 	{
@@ -91,8 +102,8 @@ public class ShopsTests
 			"tap P_UICornucopiaWnd/Anchors/Draw1BtnObj", "wait 30", "tap P_UICornucopiaWnd/Anchors/RankBtnObj", "wait 10", "show",
 			"tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 10", "tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 10",
 			"tap " + Grid2 + "AccumulateChargeBtn", "wait 10", "show", "tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 10",
-			"tap " + Grid2 + "CompensateRewardBtn", "wait 10", "tap P_EncourageRewardWnd/Anchors/GetRewardBtnObj", "wait 30",
-			"tap P_EncourageRewardWnd/Anchors/BackBtnObj", "wait 10", "tap " + Grid2 + "FestivalBtn", "wait 10", "show",
+			"tap " + Grid2 + "CompensateRewardBtn", "wait 10", "tap P_EncourageRewardWnd/Anchors/GetRewardBtnObj", "wait 30", "show",
+			"tap P_UIRewardShowView/Anchors/Cover/Close", "wait 10", "tap " + Grid2 + "FestivalBtn", "wait 10", "show",
 			"tap P_UIActivityFestivalWnd/Anchors/DragPanel/gc/Template0/ExchangeBtn", "wait 30");
 		Assert.Contains("ItemCountLabel \"20000\"", printed);
 		Assert.Contains("PlayerRequestCornucopiaDrawReward(344)", printed);
@@ -100,6 +111,10 @@ public class ShopsTests
 		Assert.Contains("Label \"Recharge 150 today\"", printed);
 		Assert.Contains("TipLabel \"Exchanged 0/5\"", printed);
 		Assert.Contains("PlayerRequestCompensateReward(191)", printed);
+		string claimed = printed.Split("UI Root")[4];
+		Assert.DoesNotContain("P_EncourageRewardWnd", claimed);
+		Assert.DoesNotContain("CompensateRewardBtn", claimed);
+		Assert.Contains("ItemCountLabel \"2000\"", claimed.Substring(claimed.IndexOf("P_UIRewardShowView", StringComparison.Ordinal)));
 		Assert.Contains("PlayerRequestRechargeFestivalExchange(198) rid=1 count=1", printed);
 	}
 

@@ -1,9 +1,11 @@
 // Answers of the shops group (tasks, sign-in, activities, recharge, draw cards, stores): the messages that these
 // windows' code waits for, built from the request, the player file and the server's activity config
 // (www/activities.json: the activities it runs, by action type, the daily recharge, the festivals and the cornucopia, as the game's own *Property classes).
-// Claims, buys and draws are logged; what they would change is the server's rule, which is not kept here, except
-// where the client's code waits for that change of the record before it goes on (the online reward, the VIP daily pack and the cards' daily claims,
-// the wheel's bought turns, the discount store's welfare step).
+// Buys and draws are logged; what they would change is the server's rule, which is not kept here, except where the
+// client's code waits for that change of the record before it goes on (the online reward, the VIP daily pack and the cards' daily claims,
+// the wheel's bought turns, the discount store's welfare step). A task's, the achievement's, a single charge's, the first
+// charge's and the compensation's claim is marked claimed in the record and its reward (the row the client shows for it)
+// given; where the client does not show that reward itself, the generic reward list (OnResponeGiftRewardItemList) shows it.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -193,6 +195,92 @@ static class ShopsAnswers
 	{
 		GameSession.Log(request.ToString());
 		session.Set("RechargeShopRewardList[" + request.Args[0] + "] Value=1");
+	}
+
+	// A task's claim (the honor window's task rows, the world boss's reward rows): the task is marked received in the
+	// record's list that holds it (the rows redraw without it), its TaskStruct row's reward is given, and the client's
+	// answer names the task.
+	[Answer("PlayerReceiveTaskReward")]
+	static void ReceiveTaskReward(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		uint id = (uint)request.Args[0];
+		PlayerReceiveProperty p = session.Record.Property;
+		ReceiveDataTaskProperty task;
+		string list = p.DailyTaskPropertyList.TryGetValue(new ViStreamUInt32(id), out task) ? "DailyTaskPropertyList"
+			: p.WeekTaskPropertyList.TryGetValue(new ViStreamUInt32(id), out task) ? "WeekTaskPropertyList"
+			: p.AchieveTaskPropertyList.TryGetValue(new ViStreamUInt32(id), out task) ? "AchieveTaskPropertyList" : null;
+		TaskStruct row = ViSealedDB<TaskStruct>.GetData((int)id);
+		if (list == null || row == null || task.IsTaskReceived.Value != 0) return;
+		List<RewardItems> items = GameSession.RewardItemsOf(ViSealedDB<RewardStruct>.GetData(row.TaskReward.Value));
+		session.Give(items);
+		session.Set(list + "[" + id + "] IsTaskReceived=1");
+		session.Call("OnResponePlayerRewardTaskOK", id);
+		session.Call("OnResponeGiftRewardItemList", items);
+	}
+
+	// The achievement progress claim (the tasks window's progress bar): the client shows the tier's reward itself
+	// (ConstValue.AchieveTaskNumber and AchieveTaskReward: that many of item 2, of the bound-ingot kind); the tier of the
+	// record's AchieveMaxCount is marked claimed (AchieveTaskRewardList) and its reward given.
+	[Answer("PlayerReceiveAchieveTask")]
+	static void ReceiveAchieveTask(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		int max = session.Record.Property.AchieveMaxCount.Value, tier = ConstValue.AchieveTaskNumber.Value.IndexOf(max);
+		if (tier < 0) return;
+		session.Give(new List<RewardItems> { new RewardItems { ItemType = (int)GameItemType.GAMEITEM_TYPE_BANGZUAN, ItemID = 2, ItemCount = (uint)ConstValue.AchieveTaskReward.Value[tier] } });
+		session.Set("AchieveTaskRewardList[" + max + "] Value=1");
+	}
+
+	// A single charge's claim (the welfare window's single-charge row): one of its claimable times is marked claimed
+	// (SingleChargeRewardList, which the row redraws from) and the reward items of the charge's config (the row's
+	// preview, www/activities.json) are given.
+	[Answer("PlayerRequestSingleChargeReward")]
+	static void ReceiveSingleChargeReward(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		uint charge = (uint)request.Args[0];
+		ReceiveDataSingleChargeRewardProperty record;
+		if (!session.Record.Property.SingleChargeRewardList.TryGetValue(new ViStreamUInt32(charge), out record) || record.CanRewardTimes.Value == 0) return;
+		foreach (JsonProperty action in Activities().EnumerateObject())
+		{
+			JsonElement configs;
+			if (action.Value.ValueKind != JsonValueKind.Object || !action.Value.TryGetProperty("SingleCharge", out configs)) continue;
+			foreach (SingleChargeRewardProperty config in configs.Deserialize<List<SingleChargeRewardProperty>>(Json))
+			{
+				if (config.ChargeID != charge) continue;
+				session.Give(config.RewardList);
+				session.Set("SingleChargeRewardList[" + charge + "] HadRewardTimes=" + (record.HadRewardTimes.Value + 1) + " CanRewardTimes=" + (record.CanRewardTimes.Value - 1));
+				session.Call("OnResponeGiftRewardItemList", config.RewardList);
+				return;
+			}
+		}
+	}
+
+	// The first charge's claim (the first-charge window): the reward row the window shows (ConstValue.FirstRechargeRewardID)
+	// is given and the record marks it collected, on which the window shows it in the reward window and closes.
+	[Answer("PlayerRequestFirstRechargeReward")]
+	static void ReceiveFirstRechargeReward(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		if (session.Record.Property.FirstRechargeReceived.Value != (int)UIFirstChargeWnd.RewardState.Qulified) return;
+		session.Give(GameSession.RewardItemsOf(ViSealedDB<RewardStruct>.GetData((int)ConstValue.FirstRechargeRewardID)));
+		session.Set("FirstRechargeReceived " + (int)UIFirstChargeWnd.RewardState.Collected);
+	}
+
+	// The compensation's claim (the compensation window): the reward of the compensation row the record's
+	// IsCompensateReceived names (as the window reads it) is given and the record marks it taken (0, on which the window
+	// closes).
+	[Answer("PlayerRequestCompensateReward")]
+	static void ReceiveCompensateReward(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		int index = session.Record.Property.IsCompensateReceived.Value;
+		if (index == 0) return;
+		List<RewardItems> items = GameSession.RewardItemsOf(ViSealedDB<CompensateRewardStruct>.Datas[index].RewardID.Data);
+		session.Give(items);
+		session.Set("IsCompensateReceived 0");
+		session.Call("OnResponeGiftRewardItemList", items);
 	}
 
 	static readonly JsonSerializerOptions Json = new JsonSerializerOptions { IncludeFields = true };
