@@ -7,8 +7,9 @@ using UnityEngine;
 using Xunit;
 
 // The lobby group's windows, reached from the start (a guest login, a named role, the main window) with the game
-// server stand-in answering from the player file. Their only entry in the main city is a 3D building, whose scene is
-// not written, so a tap reaches the building's handler in UIMainComponent as the scene's pick would.
+// server stand-in answering from the player file. Their only entry in the main city is a 3D building: a tap on the
+// host's building (`tap BangHui`) goes through the main window's scene area to UIMainComponent's pick; a lobby NPC is
+// tapped the same way, picked by the main player's trigger.
 public class LobbyTests : IDisposable
 {
 	const string Main = "P_UIMain/Anchors/";
@@ -40,16 +41,6 @@ public class LobbyTests : IDisposable
 		return printed;
 	}
 
-	/// <summary>A tap on a main-city building: the building's handler of the main window, as its pick calls it.</summary>
-	static void Building(string handler)
-	{
-		UIMainComponent main = GameObject.Find(Main.TrimEnd('/')).GetComponent<UIMainComponent>();
-		GameObject building = new GameObject(handler);
-		UIEventListener.Get(building).onClick = (UIEventListener.VoidDelegate)Delegate.CreateDelegate(typeof(UIEventListener.VoidDelegate), main, handler);
-		UICamera.Notify(building, "OnClick", null);
-		Play("wait 10");
-	}
-
 	// One start (the game's statics allow one start a process, see above) and the group's buildings in turn, back to the
 	// main window between them.
 	// Union: a player of no union gets the union list; creating one with no name gets the client's refusal; a named one
@@ -70,7 +61,7 @@ public class LobbyTests : IDisposable
 	public void UnionTowerArenaAndTheJiangHuLobbyOpenWithTheRecordAndTheReplies()
 	{
 		StartGame();
-		Building("_BangPaiBtnOnClick");
+		Play("tap BangHui", "wait 10");
 		Play("waitfor P_UIUnionWnd/Anchors/TitlePanel/CreateUnionBtn");
 		Assert.Contains("Label \"Unions\"", UnityPlayer.Show());
 		Play("tap P_UIUnionWnd/Anchors/TitlePanel/CreateUnionBtn", "tap P_UIUnionWnd/Anchors/TitlePanel/MakeSureCreateUnionBtn", "wait 2");
@@ -114,7 +105,7 @@ public class LobbyTests : IDisposable
 		Assert.Contains("thisTimesCostNumLb \"20\"", UnityPlayer.Show());
 		Play("tap " + Back, "wait 5", "tap " + Back, "wait 5");
 
-		Building("_ShiLianBtnOnClick");
+		Play("tap ShiLian", "wait 10");
 		string tower = UnityPlayer.Show();
 		Assert.Contains("FloorLabel \"Floor 1\"", tower);
 		Assert.Contains("FloorLabel \"Floor 3\"", tower);
@@ -124,7 +115,7 @@ public class LobbyTests : IDisposable
 		Assert.Contains("InfoLabel \"Floor: 1\"", rank);
 		Play("tap " + Back, "wait 5", "tap P_UITowerEntranceWnd/Anchors/AnchorTopLeft/BackBtn", "wait 5");
 
-		Building("_JingJiChangBtnOnClick");
+		Play("tap JingJiChang", "wait 10");
 		Play("waitfor P_UISport/Anchors/dragPanel/gc/Template0/RankText");
 		string arena = UnityPlayer.Show();
 		Assert.Contains("PlayerNameLabel \"Me\"", arena);
@@ -184,7 +175,7 @@ public class LobbyTests : IDisposable
 	{
 		StartGame();
 		const string Hang = "P_GuaJiView/Anchors/";
-		Building("_GuaJiBtnOnClick");
+		Play("tap GuaJi", "wait 10");
 		Play("waitfor " + Hang + "Buttons/EventBtn", "wait 5");
 		string hang = UnityPlayer.Show();
 		Assert.Contains("YinBiNum \"360\"", hang);
@@ -206,5 +197,42 @@ public class LobbyTests : IDisposable
 		NPCTrigger npc = Array.Find(UnityEngine.Object.FindObjectsOfType<NPCTrigger>(), t => t.Owner != null && t.Owner.ID == triggerObject);
 		UnityEngine.Object.FindObjectOfType<MainPlayerTrigger>().onClickTrigger(npc.GetComponent<Collider>());
 		Play("wait 1");
+	}
+
+	// The market building (JiShi) opens the store on its market tab: the record's market goods (NormalShopItemList) from
+	// their shop rows, each with its price.
+	[Fact]
+	public void TheMarketBuildingListsTheRecordsGoods()
+	{
+		string printed = GameData.PlayFromMainCity("tap JiShi", "waitfor P_ArenaStore/Anchors/Board/PanelOptimise/gc/Template1/NameTable/NameLabel", "show");
+		Assert.Contains("LabelTitle \"Market\"", printed);
+		Assert.Contains("NameLabel \"[ffffff]Herb[-]\"", printed);
+		Assert.Contains("Price \"200\"", printed);
+		Assert.Contains("NameLabel \"[ffffff]Exp pill[-]\"", printed);
+	}
+
+	// The rank building refuses the player file's level 12 with its opening level; at level 15 (a row of the role's own
+	// file) it opens the level rank with the stand-in's answer, the player ranked first.
+	[Fact]
+	public void TheRankBuildingRefusesBelowItsLevelAndOpensTheLevelRankAt15()
+	{
+		string refused = GameData.PlayFromMainCity("tap Paihangbang", "wait 5", "show");
+		Assert.Contains("Content \"[FFFFFF]Opens at level 15[-]\"", refused);
+		Assert.DoesNotContain("P_UIRankWnd", refused);
+		File.AppendAllText(Path.Combine(GameData.LastRun, "server", "role-T1.txt"), "Level 15\n");
+		string rank = GameData.PlayAgain("tap Paihangbang", "waitfor P_UIRankWnd/Anchors/AnchorCenter/ScrollView/gc/1/NameLabel", "show");
+		Assert.Contains("InfoLabel \"Level: 15\"", rank);
+		Assert.Contains("MyRankLabel \"My rank: 1\"", rank);
+	}
+
+	// The JiangHu lobby's union button walks the player to the union steward (the lobby's NPC of the union type), whose
+	// talk opens the union: the union list for a player of no union.
+	[Fact]
+	public void TheLobbyUnionButtonWalksToTheUnionStewardWhoseTalkOpensTheUnion()
+	{
+		string printed = GameData.PlayFromMainCity("tap " + Main + "AnchorBottomRight/TweenRoot/JiangHuLobbyBtn",
+			"waitfor " + RoleName.Replace("P_UIMain/", "P_UIJiangHuLobbyMainWnd/"), "tap P_UIJiangHuLobbyMainWnd/Anchors/AnchorBottomRight/TweenRoot/MainBtnGrid/BangpaiBtn",
+			"waitfor P_UIUnionWnd/Anchors/TitlePanel/CreateUnionBtn 600", "show");
+		Assert.Contains("Label \"Unions\"", printed);
 	}
 }
