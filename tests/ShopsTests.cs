@@ -15,6 +15,14 @@ public class ShopsTests
 
 	static string Play(params string[] steps) { return GameData.PlayFromMainCity(steps); }
 
+	/// <summary>The first screen shown after the printed line holding the marker.</summary>
+	static string ScreenAfter(string printed, string marker)
+	{
+		int start = printed.IndexOf("UI Root", printed.IndexOf(marker, StringComparison.Ordinal), StringComparison.Ordinal);
+		int end = printed.IndexOf("UI Root", start + 1, StringComparison.Ordinal);
+		return end < 0 ? printed.Substring(start) : printed.Substring(start, end - start);
+	}
+
 	// The activity button asks for the opening-rank data, whose answer opens the welfare window; its single-charge tab
 	// asks for the activity's config and lists it with the player's record (SingleChargeRewardList): charge 32 has a
 	// claim waiting, charge 33 none; the claim marks it claimed (the row offers to charge again) and the reward window
@@ -36,7 +44,7 @@ public class ShopsTests
 		Assert.Contains("i_labProgress \"Claimable 1, still open 1\"", printed);
 		Assert.Contains("i_labProgress \"Claimable 0, still open 1\"", printed);
 		Assert.Contains("PlayerRequestSingleChargeReward(282) sID=32", printed);
-		string claimed = printed.Split("UI Root")[2];
+		string claimed = ScreenAfter(printed, "PlayerRequestSingleChargeReward(282)");
 		string row = claimed.Substring(claimed.IndexOf("Template0", StringComparison.Ordinal), claimed.IndexOf("Template1", StringComparison.Ordinal) - claimed.IndexOf("Template0", StringComparison.Ordinal));
 		Assert.Contains("i_btnRecharge", row);
 		Assert.DoesNotContain("i_btnGetReward", row);
@@ -65,12 +73,12 @@ public class ShopsTests
 			"tap P_UITasksWnd/Anchors/AnchorCenter/Board/ProgressTab", "wait 30");
 		Assert.Contains("ItemCountLabel \"20000\"", printed);
 		Assert.Contains("PlayerRequestFirstRechargeReward(267)", printed);
-		string claimed = printed.Split("UI Root")[2];
+		string claimed = ScreenAfter(printed, "PlayerRequestFirstRechargeReward(267)");
 		Assert.DoesNotContain("P_UIFirstChargeWnd", claimed);
 		Assert.DoesNotContain("FirstChargeBtn", claimed);
 		Assert.Contains("ItemNameLabel \"[ffffff]Ingot[-]\"", claimed.Substring(claimed.IndexOf("P_UIRewardShowView", StringComparison.Ordinal)));
 		Assert.Contains("NameLabel \"Reach level 10\"", printed);
-		Assert.Equal(1, printed.Split("PlayerReceiveAchieveTask(112)").Length - 1);
+		Assert.Equal(1, printed.Split("GameServer: PlayerCellInvoker.PlayerReceiveAchieveTask(112)").Length - 1);
 	}
 
 	// The seven-day window lists the day's targets of the player's record; a target's go opens the draw cards, whose
@@ -111,7 +119,7 @@ public class ShopsTests
 		Assert.Contains("Label \"Recharge 150 today\"", printed);
 		Assert.Contains("TipLabel \"Exchanged 0/5\"", printed);
 		Assert.Contains("PlayerRequestCompensateReward(191)", printed);
-		string claimed = printed.Split("UI Root")[4];
+		string claimed = ScreenAfter(printed, "PlayerRequestCompensateReward(191)");
 		Assert.DoesNotContain("P_EncourageRewardWnd", claimed);
 		Assert.DoesNotContain("CompensateRewardBtn", claimed);
 		Assert.Contains("ItemCountLabel \"2000\"", claimed.Substring(claimed.IndexOf("P_UIRewardShowView", StringComparison.Ordinal)));

@@ -27,6 +27,8 @@
 //           session.Set("ArenaPoint 90");               // change the record with a player-file row: the property
 //           session.Set("ArenaShopItemList[3] TemplateID=" + item + " AlreadyBuy=1");  // update goes to the client,
 //                                                       // the row is kept in the role's file (the next login has it)
+//           session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, 19, -50);   // items given, a negative count taken, through
+//                                                       // Set: a currency its record field, an item its bag stack
 //           session.Call("OnResponePlayerCornucopiaData", new List<CornucopiaDataProperty>());
 //                                                       // a client method by name: the first PlayerClientMethod
 //                                                       // METHOD_N_<name> (else AccountClientMethod); arguments are
@@ -42,8 +44,8 @@
 // message; session.PlayerId / AccountId / Account (name, password, token) name the connection's entities.
 // [Answer(GameSession.EnterName)] ("@Enter") runs at each login once the player is sent into the main city (for what
 // the server sends unasked then).
-// A reward: session.Give(items) puts reward items (RewardItems: type, item, count) into the record as the client counts
-// them (session.AddToBag(template, count) a plain item); GameSession.RewardItemsOf(row) lists a RewardStruct row's items.
+// A reward's items (RewardItems: type, item, count; GameSession.RewardItemsOf(row) lists a RewardStruct row's) are given
+// together by session.Give(items).
 // The player file's row format is at the top of PlayerRecord.cs and of www/player.txt.
 using System;
 using System.Collections.Generic;
@@ -297,69 +299,48 @@ public partial class GameSession
 		});
 	}
 
-	// ---- rewards
-
-	/// <summary>The record's field of each virtual item (its ItemStruct row is a resource), as the client counts them
-	/// (LocalPlayerControler.GetItemCount).</summary>
-	static readonly Dictionary<VirtualItemID, string> s_virtualFields = new Dictionary<VirtualItemID, string>
+	/// <summary>Gives the player count of an item (a negative count takes them), as the client counts it
+	/// (LocalPlayerControler.GetItemCount): a currency (ItemStruct type 1) is its record field, equipment one new entry
+	/// each, any other item the bag's stack of its template (a new stack when there is none).</summary>
+	public void Give(GameItemType type, int id, int count)
 	{
-		{ VirtualItemID.GAME_ITEM_ID_GOLD, "JinBi" }, { VirtualItemID.GAME_ITEM_ID_MONEY, "YuanBao" }, { VirtualItemID.GAME_ITEM_ID_XIANYU, "XianYu" },
-		{ VirtualItemID.GAME_ITEM_ID_TILI, "Tili" }, { VirtualItemID.GAME_ITEM_ID_HONOUR, "Honour" }, { VirtualItemID.GAME_ITEM_ID_EXP, "Exp" },
-		{ VirtualItemID.GAME_ITEM_ID_CRAFT_SCORE, "CraftScore" }, { VirtualItemID.GAME_ITEM_ID_ZHENQI, "ZhenQi" }, { VirtualItemID.GAME_ITEM_ID_POLULAR, "PopularPoint" },
-		{ VirtualItemID.GAME_ITEM_ID_JINLI, "JingLi" }, { VirtualItemID.GAME_ITEM_ID_FRIEND, "FriendPoint" }, { VirtualItemID.GAME_ITEM_ID_WUDAO_VALUE, "WudaoValue" },
-		{ VirtualItemID.GAME_ITEM_ID_REPUTATION, "Reputation" }, { VirtualItemID.GAME_ITEM_ID_WORLD_BOSS_SCORE, "BattleValue" },
-		{ VirtualItemID.GAME_ITEM_ID_FACTION_MONEY, "FactionMoney" }, { VirtualItemID.GAME_ITEM_ID_ROUND_FIGHT_MONEY, "RoundFightMoney" },
-		{ VirtualItemID.GAME_ITEM_ID_DESIGNATION, "DesignationValue" },
-	};
-
-	/// <summary>The items of a reward row: its nodes that hold an item and a count.</summary>
-	public static List<RewardItems> RewardItemsOf(RewardStruct row)
-	{
-		List<RewardItems> items = new List<RewardItems>();
-		for (int n = 0; row != null && n < row.RewardNodeList.Length; ++n)
+		ItemStruct row = ViSealedDB<ItemStruct>.GetData(id);
+		if (type == GameItemType.GAME_ITEM_TYPE_ITEM && row != null && (int)row.m_ItemType.Value == 1)
 		{
-			RewardStruct.RewardNode node = row.RewardNodeList[n];
-			if (node != null && node.ItemID != 0 && node.ItemCount > 0)
-				items.Add(new RewardItems { ItemType = node.ItemType.Value, ItemID = (uint)node.ItemID, ItemCount = (uint)node.ItemCount });
+			string field = s_currencies[(VirtualItemID)id];
+			Set(field + " " + (long.Parse(Record.Get(field), CultureInfo.InvariantCulture) + count));
+			return;
 		}
-		return items;
-	}
-
-	/// <summary>Puts reward items into the record as the client counts them: a virtual item adds to its field, another
-	/// plain item to its stack in the bag (AddToBag). Empty slots are skipped; an item of another kind has no place here
-	/// and is printed.</summary>
-	public void Give(List<RewardItems> items)
-	{
-		foreach (RewardItems item in items)
+		if (type == GameItemType.GAME_ITEM_TYPE_EQUIP)
 		{
-			if (item.ItemID == 0 || item.ItemCount == 0) continue;
-			ItemStruct row = item.ItemType == (int)GameItemType.GAME_ITEM_TYPE_ITEM ? ViSealedDB<ItemStruct>.GetData((int)item.ItemID) : null;
-			string field;
-			if (row != null && row.m_ItemType.Value != (int)ItemType.ITEM_TYPE_RESOURCE)
-				AddToBag(item.ItemID, item.ItemCount);
-			else if (row != null && s_virtualFields.TryGetValue((VirtualItemID)item.ItemID, out field))
-				Set(field + " " + (long.Parse(Record.Get(field)) + item.ItemCount));
-			else
-				Log("reward of item type " + item.ItemType + " (item " + item.ItemID + ") not kept in the record");
-		}
-	}
-
-	/// <summary>Adds to the bag's stack of a template, or a new bag entry, numbered after the last, when it has none.</summary>
-	public void AddToBag(uint template, long count)
-	{
-		var bag = Record.Property.ItemPropertyList;
-		uint last = 0;
-		for (int i = 0; i < bag.Count; ++i)
-		{
-			if (bag[i].Property.TemplateID.Value == template)
+			for (int n = 0; n < count; ++n)
 			{
-				Set("ItemPropertyList[" + i + "] StackCount=" + (bag[i].Property.StackCount.Value + count));
+				ulong next = 1;
+				foreach (ViStreamUInt64 key in Record.Property.EquipPropertyList.Array.Keys) next = Math.Max(next, key.Value + 1);
+				Set("EquipPropertyList[" + next + "] EquipID=" + next + " TemplateID=" + id);
+			}
+			return;
+		}
+		if (type != GameItemType.GAME_ITEM_TYPE_ITEM) throw new ArgumentException("no record place for an item of type " + type);
+		var items = Record.Property.ItemPropertyList;
+		uint last = 0;
+		for (int i = 0; i < items.Count; ++i)
+		{
+			if (items[i].Property.TemplateID.Value == id)
+			{
+				Set("ItemPropertyList[" + i + "] StackCount=" + (items[i].Property.StackCount.Value + count));
 				return;
 			}
-			last = Math.Max(last, bag[i].Property.ID.Value);
+			last = Math.Max(last, items[i].Property.ID.Value);
 		}
-		Set("ItemPropertyList[] ID=" + (last + 1) + " TemplateID=" + template + " StackCount=" + count);
+		Set("ItemPropertyList[] ID=" + (last + 1) + " TemplateID=" + id + " StackCount=" + count);
 	}
+
+	// The record fields of the currencies that the shipped rows give and take.
+	static readonly Dictionary<VirtualItemID, string> s_currencies = new Dictionary<VirtualItemID, string>
+	{
+		{ VirtualItemID.GAME_ITEM_ID_GOLD, "JinBi" }, { VirtualItemID.GAME_ITEM_ID_MONEY, "YuanBao" }, { VirtualItemID.GAME_ITEM_ID_TILI, "Tili" },
+	};
 
 	// ---- the login and the role
 
@@ -461,6 +442,28 @@ public partial class GameSession
 		return s_clockStart + (Int64)(UnityEngine.Time.time * 100);
 	}
 	static Int64 s_clockStart;
+
+	// ---- rewards
+
+	/// <summary>The items of a reward row: its nodes that hold an item and a count.</summary>
+	public static List<RewardItems> RewardItemsOf(RewardStruct row)
+	{
+		List<RewardItems> items = new List<RewardItems>();
+		for (int n = 0; row != null && n < row.RewardNodeList.Length; ++n)
+		{
+			RewardStruct.RewardNode node = row.RewardNodeList[n];
+			if (node != null && node.ItemID != 0 && node.ItemCount > 0)
+				items.Add(new RewardItems { ItemType = node.ItemType.Value, ItemID = (uint)node.ItemID, ItemCount = (uint)node.ItemCount });
+		}
+		return items;
+	}
+
+	/// <summary>Gives each of a reward's items (Give); its empty slots are skipped.</summary>
+	public void Give(List<RewardItems> items)
+	{
+		foreach (RewardItems item in items)
+			if (item.ItemID != 0 && item.ItemCount != 0) Give((GameItemType)item.ItemType, (int)item.ItemID, (int)item.ItemCount);
+	}
 
 	// ---- the method tables
 

@@ -98,7 +98,7 @@ static class BagAnswers
 			if (item.ID.Value != id) continue;
 			ItemStruct row = ViSealedDB<ItemStruct>.GetData((int)item.TemplateID.Value);
 			session.Set(item.StackCount.Value > num ? "ItemPropertyList[" + i + "] StackCount=" + (item.StackCount.Value - num) : "-ItemPropertyList[" + i + "]");
-			session.Set("JinBi " + (long.Parse(session.Record.Get("JinBi")) + (long)num * row.m_SoldPrice));
+			session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.GAME_ITEM_ID_GOLD, num * row.m_SoldPrice);
 			return;
 		}
 	}

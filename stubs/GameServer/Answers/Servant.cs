@@ -40,8 +40,8 @@ static class ServantAnswers
 	{
 		GameSession.Log(request.ToString());
 		int slot = (byte)request.Args[0], num = (int)request.Args[1];
-		session.Set("YuanBao " + (long.Parse(session.Record.Get("YuanBao")) - (long)num * ConstValue.ExpShopItemPrice.Value[slot]));
-		session.AddToBag((uint)ConstValue.ExpShopItemIDList.Value[slot], num);
+		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.GAME_ITEM_ID_MONEY, -num * ConstValue.ExpShopItemPrice.Value[slot]);
+		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, ConstValue.ExpShopItemIDList.Value[slot], num);
 	}
 
 	/// A servant's rank up (the servant window's rank button): the record's rank of that hero goes up by one; the

@@ -221,15 +221,16 @@ static class ShopsAnswers
 
 	// The achievement progress claim (the tasks window's progress bar): the client shows the tier's reward itself
 	// (ConstValue.AchieveTaskNumber and AchieveTaskReward: that many of item 2, of the bound-ingot kind); the tier of the
-	// record's AchieveMaxCount is marked claimed (AchieveTaskRewardList) and its reward given.
+	// record's AchieveMaxCount is marked claimed (AchieveTaskRewardList) and its reward given (Give prints that the
+	// bound-ingot kind has no place in the record).
 	[Answer("PlayerReceiveAchieveTask")]
 	static void ReceiveAchieveTask(GameSession session, Request request)
 	{
 		GameSession.Log(request.ToString());
 		int max = session.Record.Property.AchieveMaxCount.Value, tier = ConstValue.AchieveTaskNumber.Value.IndexOf(max);
 		if (tier < 0) return;
-		session.Give(new List<RewardItems> { new RewardItems { ItemType = (int)GameItemType.GAMEITEM_TYPE_BANGZUAN, ItemID = 2, ItemCount = (uint)ConstValue.AchieveTaskReward.Value[tier] } });
 		session.Set("AchieveTaskRewardList[" + max + "] Value=1");
+		session.Give(GameItemType.GAMEITEM_TYPE_BANGZUAN, 2, ConstValue.AchieveTaskReward.Value[tier]);
 	}
 
 	// A single charge's claim (the welfare window's single-charge row): one of its claimable times is marked claimed
