@@ -178,6 +178,14 @@ static class CityAnswers
 		session.Set("FeatureRewardList[" + (uint)request.Args[0] + "] Value=1");
 	}
 
+	// Rename (the account window's pop-up): the role takes the name asked for (the panels redraw on RoleName).
+	[Answer("PlayerRequestRename")]
+	static void Rename(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		session.Set("RoleName \"" + ((CreateRoleProperty)request.Args[0]).RoleName + "\"");
+	}
+
 	// The gift code (settings' exchange window): a code of the server's list (www/giftcodes.txt) gives its RewardStruct
 	// row's items, which the client's gift reply shows in the reward window; another code gets the personal notice of a
 	// refused code (NoticeStruct row GiftCodeRefused, the code its parameter).
@@ -201,13 +209,5 @@ static class CityAnswers
 			return;
 		}
 		session.Call("NotifyPersonalMessage", new NoticeMessage { NoticeID = GiftCodeRefused, Parameter1 = code, Parameter2 = "", Parameter3 = "", Parameter4 = "" });
-	}
-
-	// Rename (the account window's pop-up): the role takes the name asked for (the panels redraw on RoleName).
-	[Answer("PlayerRequestRename")]
-	static void Rename(GameSession session, Request request)
-	{
-		GameSession.Log(request.ToString());
-		session.Set("RoleName \"" + ((CreateRoleProperty)request.Args[0]).RoleName + "\"");
 	}
 }
