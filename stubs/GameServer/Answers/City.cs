@@ -1,4 +1,4 @@
-// Answers of the city group (chat, mail, friends, player cards, title, rename, the new-system guide, the gift code): the messages their client code
+// Answers of the city group (chat, mail, friends, player cards, title, rename, the new-system guide): the messages their client code
 // waits for, built from the request and the player's record. Each answered request is logged as one line too.
 using System;
 using System.Collections.Generic;
@@ -162,30 +162,6 @@ static class CityAnswers
 		session.Set(row);
 	}
 
-	// Title: the chosen title becomes the current one (the title window waits for CurrentTitleID).
-	[Answer("PlayerRequestSetTitleID")]
-	static void SetTitle(GameSession session, Request request)
-	{
-		GameSession.Log(request.ToString());
-		session.Set("CurrentTitleID " + (uint)request.Args[0]);
-	}
-
-	// New-system guide: the feature's reward is marked taken (the window waits for its FeatureRewardList entry).
-	[Answer("PlayerequestFeatureOpenReward")]
-	static void FeatureReward(GameSession session, Request request)
-	{
-		GameSession.Log(request.ToString());
-		session.Set("FeatureRewardList[" + (uint)request.Args[0] + "] Value=1");
-	}
-
-	// Rename (the account window's pop-up): the role takes the name asked for (the panels redraw on RoleName).
-	[Answer("PlayerRequestRename")]
-	static void Rename(GameSession session, Request request)
-	{
-		GameSession.Log(request.ToString());
-		session.Set("RoleName \"" + ((CreateRoleProperty)request.Args[0]).RoleName + "\"");
-	}
-
 	// The gift code (settings' exchange window): a code of the server's list (www/giftcodes.txt) gives its RewardStruct
 	// row's items, which the client's gift reply shows in the reward window; another code gets the personal notice of a
 	// refused code (NoticeStruct row GiftCodeRefused, the code its parameter).
@@ -209,5 +185,29 @@ static class CityAnswers
 			return;
 		}
 		session.Call("NotifyPersonalMessage", new NoticeMessage { NoticeID = GiftCodeRefused, Parameter1 = code, Parameter2 = "", Parameter3 = "", Parameter4 = "" });
+	}
+
+	// Title: the chosen title becomes the current one (the title window waits for CurrentTitleID).
+	[Answer("PlayerRequestSetTitleID")]
+	static void SetTitle(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		session.Set("CurrentTitleID " + (uint)request.Args[0]);
+	}
+
+	// New-system guide: the feature's reward is marked taken (the window waits for its FeatureRewardList entry).
+	[Answer("PlayerequestFeatureOpenReward")]
+	static void FeatureReward(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		session.Set("FeatureRewardList[" + (uint)request.Args[0] + "] Value=1");
+	}
+
+	// Rename (the account window's pop-up): the role takes the name asked for (the panels redraw on RoleName).
+	[Answer("PlayerRequestRename")]
+	static void Rename(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		session.Set("RoleName \"" + ((CreateRoleProperty)request.Args[0]).RoleName + "\"");
 	}
 }
