@@ -44,6 +44,8 @@
 // message; session.PlayerId / AccountId / Account (name, password, token) name the connection's entities.
 // [Answer(GameSession.EnterName)] ("@Enter") runs at each login once the player is sent into the main city (for what
 // the server sends unasked then).
+// A reward's items (RewardItems: type, item, count; GameSession.RewardItemsOf(row) lists a RewardStruct row's) are given
+// together by session.Give(items).
 // The player file's row format is at the top of PlayerRecord.cs and of www/player.txt.
 using System;
 using System.Collections.Generic;
@@ -440,6 +442,28 @@ public partial class GameSession
 		return s_clockStart + (Int64)(UnityEngine.Time.time * 100);
 	}
 	static Int64 s_clockStart;
+
+	// ---- rewards
+
+	/// <summary>The items of a reward row: its nodes that hold an item and a count.</summary>
+	public static List<RewardItems> RewardItemsOf(RewardStruct row)
+	{
+		List<RewardItems> items = new List<RewardItems>();
+		for (int n = 0; row != null && n < row.RewardNodeList.Length; ++n)
+		{
+			RewardStruct.RewardNode node = row.RewardNodeList[n];
+			if (node != null && node.ItemID != 0 && node.ItemCount > 0)
+				items.Add(new RewardItems { ItemType = node.ItemType.Value, ItemID = (uint)node.ItemID, ItemCount = (uint)node.ItemCount });
+		}
+		return items;
+	}
+
+	/// <summary>Gives each of a reward's items (Give); its empty slots are skipped.</summary>
+	public void Give(List<RewardItems> items)
+	{
+		foreach (RewardItems item in items)
+			if (item.ItemID != 0 && item.ItemCount != 0) Give((GameItemType)item.ItemType, (int)item.ItemID, (int)item.ItemCount);
+	}
 
 	// ---- the method tables
 

@@ -171,6 +171,31 @@ static class CityAnswers
 		session.Set(row);
 	}
 
+	// The gift code (settings' exchange window): a code of the server's list (www/giftcodes.txt) gives its RewardStruct
+	// row's items, which the client's gift reply shows in the reward window; another code gets the personal notice of a
+	// refused code (NoticeStruct row GiftCodeRefused, the code its parameter).
+	const uint GiftCodeRefused = 216;
+
+	[Answer("OnRequestGiftExchange")]
+	static void GiftExchange(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		string code = (string)request.Args[0];
+		foreach (string line in File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, "www", "giftcodes.txt")))
+		{
+			string[] words = line.Split(' ');
+			if (line.StartsWith("#") || words.Length < 2 || words[0] != code) continue;
+			List<RewardItems> items = GameSession.RewardItemsOf(ViSealedDB<RewardStruct>.GetData(int.Parse(words[1])));
+			session.Give(items);
+			var gift = new List<BattleDropProperty>();
+			foreach (RewardItems item in items)
+				gift.Add(new BattleDropProperty { ItemID = item.ItemID, ItemTmplID = item.ItemID, ItemCount = item.ItemCount, ItemNumber = (int)item.ItemCount, ItemType = item.ItemType, ItemKind = (GameItemType)item.ItemType });
+			session.Call("OnResponeGiftBag", gift);
+			return;
+		}
+		session.Call("NotifyPersonalMessage", new NoticeMessage { NoticeID = GiftCodeRefused, Parameter1 = code, Parameter2 = "", Parameter3 = "", Parameter4 = "" });
+	}
+
 	// Title: the chosen title becomes the current one (the title window waits for CurrentTitleID).
 	[Answer("PlayerRequestSetTitleID")]
 	static void SetTitle(GameSession session, Request request)
