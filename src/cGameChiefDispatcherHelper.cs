@@ -572,6 +572,9 @@ public class cGameChiefDispatcherHelper : MonoBehaviour {
                 cCharacterManager.Instance.ClearDeadMsg();
 
                 //标记关卡开始，开始计算时间
+                LevelDataCensus.Instance.Reset();
+                LevelDataCensus.Instance.Init();
+                LevelTimeModule.SetLevelTime(GameWorld.Instance.GetSpaceFightTimeLimit());
                 LevelMainLogicModule.LevelStartExecEvent();
 
                 //设置镜头直线动画滤镜

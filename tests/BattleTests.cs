@@ -7,7 +7,7 @@ using Xunit;
 // its fight button; the server stand-in enters the level with its NPCs, the heroes and the level's monsters stand
 // in the battle and fight through their AI, skills and damage; when the monsters have fallen the level controller
 // sends the result, the stand-in settles it with the level's rewards and the result window shows the win, its star
-// condition and its rewards.
+// conditions and its rewards.
 public class BattleTests
 {
 	const string CreateBtn = "P_CreateRoleName/Anchors/Board/Buttons/CreateBtn";
@@ -63,11 +63,19 @@ public class BattleTests
 		Assert.Equal(cGameChiefDispatcher.MainState.CHALLENGESETTLESTATE, cGameChiefDispatcher.Instance.State);
 		string screen = UnityPlayer.Show();
 		Assert.Contains("CommonTitle", screen);
-		Assert.Contains("Win the battle", screen);
+		// A flawless win meets the level's three star conditions.
+		Assert.Contains("[5AE400]Win the battle[-]\"", screen);
+		Assert.Contains("[5AE400]No hero falls[-]\"", screen);
+		Assert.Contains("[5AE400]Win within 60 seconds[-]\"", screen);
 		Assert.Contains("Label \"120\"", screen);
 		Assert.Contains("Label \"Next\"", screen);
 		// The level's drop row (two herbs) in the item grid.
 		Assert.Contains("ItemCountLabel \"2\"", screen);
+		// Its three stars stay in the record: the level sweeps.
+		Play("tap P_UIBattleResultWnd/Anchors/AnchorBottomRight/Btns/ButtonPrefab(Clone)", "wait 200",
+			"tap P_UILevelChapter/Anchors/AnchorCenter/ChapterPanel/ChapterListContainer/1/SectionRoot/0/Icon", "wait 10",
+			"tap P_UILevelInfo/Anchors/AnchorCenter/SweepBtn", "wait 60");
+		Assert.Contains("RoundLabel \"Sweep 1\"", UnityPlayer.Show());
 		Environment.SetEnvironmentVariable("GAME_RUN", null);
 	}
 

@@ -26,7 +26,7 @@ static class BattleAnswers
 	}
 
 	/// <summary>The result the client sent, settled with the level's reward rows: a win pays them and keeps the
-	/// stars in the space's record; a loss pays nothing.</summary>
+	/// space's best stars in its record; a loss pays nothing.</summary>
 	[Answer("OnNotifyBattleSpaceResult")]
 	static void OnNotifyBattleSpaceResult(GameSession session, Request request)
 	{
@@ -52,7 +52,9 @@ static class BattleAnswers
 			}
 			session.Set("JinBi " + (long.Parse(session.Record.Get("JinBi")) + space.RewardJinbi));
 			session.Set("ZhenQi " + (long.Parse(session.Record.Get("ZhenQi")) + space.RewardZhenqi));
-			session.Set("SpaceRecordList[" + result.SpaceID + "] Star=" + result.StarValue);
+			ReceiveDataSpaceProperty record;
+			if (!session.Record.Property.SpaceRecordList.TryGetValue(new ViStreamUInt32(result.SpaceID), out record) || record.Star.Value < result.StarValue)
+				session.Set("SpaceRecordList[" + result.SpaceID + "] Star=" + result.StarValue);
 		}
 		session.Call("OnClearSpace", clear);
 	}
