@@ -3,5 +3,5 @@
 /// </summary>
 public enum eItemReward
 {
-    EIR_Money = 0, // a money item is a plain item in reward rows (GameItemType.GAME_ITEM_TYPE_ITEM), as the reward view shows it
+    EIR_Money = 1, // a money item is a plain item in reward rows (GameItemType.GAME_ITEM_TYPE_ITEM), as the reward view shows it
 }

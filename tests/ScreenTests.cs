@@ -110,7 +110,7 @@ public class ScreenTests : IDisposable
 		Rows<ColorStruct>("[{\"ID\":1,\"Rank\":1,\"ColorFormatStr\":\"ffffff\"}]");
 		wm.OutCallActiveResidentWnd(M.WND_ExchangeCode);
 		player.OnResponeGiftBag(new System.Collections.Generic.List<BattleDropProperty> {
-			new BattleDropProperty { ItemID = 6, ItemCount = 100 }, new BattleDropProperty { ItemID = 9, ItemCount = 0 }, new BattleDropProperty { ItemID = 9, ItemCount = 3 } });
+			new BattleDropProperty { ItemType = 1, ItemID = 6, ItemCount = 100 }, new BattleDropProperty { ItemType = 1, ItemID = 9, ItemCount = 0 }, new BattleDropProperty { ItemType = 1, ItemID = 9, ItemCount = 3 } });
 		EngineLoop.Step();
 		var reward = all.RewardShowViewWndInstance;
 		Assert.Same(all.UIExchangeCodeWndInstance, reward.GetParent());

@@ -82,7 +82,7 @@ public class ShopsTests
 	// The cornucopia button shows once the stand-in answers the cornucopia's time; its window previews the pool's
 	// drops, a draw reaches the server, and the rank window opens with its tabs. The daily recharge window lists its
 	// levels from the stand-in's answer, the compensation's claim reaches the server, and the festival window lists
-	// its exchanges; an exchange reaches the server.
+	// its exchanges; an exchange reaches the server. The login gift's claim shows its gold in the reward window.
 	[Fact]
 	public void CornucopiaDailyRechargeFestivalAndCompensationFromTheMainButtons()
 	{
@@ -93,7 +93,11 @@ public class ShopsTests
 			"tap " + Grid2 + "AccumulateChargeBtn", "wait 10", "show", "tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 10",
 			"tap " + Grid2 + "CompensateRewardBtn", "wait 10", "tap P_EncourageRewardWnd/Anchors/GetRewardBtnObj", "wait 30",
 			"tap P_EncourageRewardWnd/Anchors/BackBtnObj", "wait 10", "tap " + Grid2 + "FestivalBtn", "wait 10", "show",
-			"tap P_UIActivityFestivalWnd/Anchors/DragPanel/gc/Template0/ExchangeBtn", "wait 30");
+			"tap P_UIActivityFestivalWnd/Anchors/DragPanel/gc/Template0/ExchangeBtn", "wait 30", "tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 10",
+			"tap " + Grid2 + "LoginCompensateBtn", "wait 10", "tap P_UILoginCompensateWnd/Anchors/AnchorCenter/Panel/gc/Template0/BtnGet", "wait 10", "show");
+		string login = printed.Substring(printed.LastIndexOf("UI Root"));
+		Assert.Contains("P_UIRewardShowView", login);
+		Assert.Contains("ItemNameLabel \"[ffffff]Gold[-]\"", login);
 		Assert.Contains("ItemCountLabel \"20000\"", printed);
 		Assert.Contains("PlayerRequestCornucopiaDrawReward(344)", printed);
 		Assert.Contains("Label \"Elite rank\"", printed);
