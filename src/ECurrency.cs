@@ -3,5 +3,5 @@
 /// </summary>
 public enum ECurrency
 {
-	E_YuanBao = 19, // the YuanBao item (VirtualItemID.GAME_ITEM_ID_MONEY)
+	E_YuanBao = 2, // the YuanBao item (VirtualItemID.GAME_ITEM_ID_MONEY)
 }

@@ -174,17 +174,20 @@ public class CityTests
 		Assert.Contains("ConditionLbUnCompleted \"Reach level 15\"", printed);
 	}
 
-	// The money bar's add button on gold opens the item track window with the gold buy row; a buy past the day's
-	// buys gets the client's refusal.
+	// The money bar's add button on gold opens the item track window with the gold buy row (the day's buys left of
+	// VIP 0's two); a buy takes its ingots and the stand-in's gold arrives.
 	[Fact]
 	public void MoneyBarAddShowsTheGoldBuyRow()
 	{
 		const string Track = "P_UIItemTrackWnd/Anchors/AnchorCenter/";
-		string printed = Run("tap P_UIMainBottom/Anchors/AnchorTopRight/AssetContainer/Grid/11/AddBtn", "wait 5", "show",
-			"tap " + Track + "ScrollView/Grid/BuyItemPrefab(Clone)/BuyBtn", "wait 3", "show");
+		string printed = Run("tap P_UIMainBottom/Anchors/AnchorTopRight/AssetContainer/Grid/1/AddBtn", "wait 5", "show",
+			"tap " + Track + "ScrollView/Grid/BuyItemPrefab(Clone)/BuyBtn", "wait 10", "show");
 		Assert.Contains("NameLabel \"[ffffff]Gold[-]\"", printed);
-		Assert.Contains("TipLabel \"(0/0)\"", printed);
-		Assert.Contains("P_TouchNoticeWnd", Last(printed));
+		Assert.Contains("TipLabel \"(2/2)\"", printed);
+		Assert.Contains("BuyGold(100)", printed);
+		Assert.Contains("TipLabel \"(1/2)\"", Last(printed));
+		Assert.Contains("Label \"265\"", Last(printed));
+		Assert.Contains("Label \"5034\"", Last(printed));
 	}
 
 	// Chat settings from the chat window: the level shown steps up with its plus button and OK keeps it; opened again

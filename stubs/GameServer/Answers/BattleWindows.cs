@@ -8,7 +8,7 @@ using System.Collections.Generic;
 
 static class BattleWindowsAnswers
 {
-	static readonly Dictionary<int, string> s_money = new Dictionary<int, string> { { 11, "JinBi" }, { 19, "YuanBao" }, { 23, "Tili" } };
+	static readonly Dictionary<int, string> s_money = new Dictionary<int, string> { { 1, "JinBi" }, { 2, "YuanBao" }, { 4, "Tili" } };
 
 	/// <summary>ReqChapterReward(chapter, box, mode): mode 2 is the elite chapter's boxes, else the normal ones.</summary>
 	[Answer("ReqChapterReward")]

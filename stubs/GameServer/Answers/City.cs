@@ -1,4 +1,4 @@
-// Answers of the city group (chat, mail, friends, player cards, title, rename, the new-system guide): the messages their client code
+// Answers of the city group (chat, mail, friends, player cards, title, rename, the new-system guide, the money bar's gold buy): the messages their client code
 // waits for, built from the request and the player's record. Each answered request is logged as one line too.
 using System;
 using System.Collections.Generic;
@@ -184,5 +184,18 @@ static class CityAnswers
 	{
 		GameSession.Log(request.ToString());
 		session.Set("RoleName \"" + ((CreateRoleProperty)request.Args[0]).RoleName + "\"");
+	}
+
+	// The money bar's gold buy: the day's next buy (GoldBuyCount) costs and gives what the client's buy row reads
+	// (ConstValue's gold buy values); the ingots leave, the gold arrives and the day's count goes up.
+	[Answer("BuyGold")]
+	static void BuyGold(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		int index = int.Parse(session.Record.Get("GoldBuyCount"));
+		bool past = index >= ConstValue.GoldBuyGetValue.Value.Count;
+		session.Set("YuanBao " + (long.Parse(session.Record.Get("YuanBao")) - (past ? ConstValue.GoldBuyCostMax.Value : ConstValue.GoldBuyCostValue.Value[index])));
+		session.Set("JinBi " + (long.Parse(session.Record.Get("JinBi")) + (past ? ConstValue.GoldBuyAddMax.Value : ConstValue.GoldBuyGetValue.Value[index])));
+		session.Set("GoldBuyCount " + (index + 1));
 	}
 }
