@@ -31,6 +31,17 @@ public class DrawTests
 		Assert.Contains("GoldLabelDes \"Top up 2300 ingots\"", printed);
 	}
 
+	// The equipment draw's free card: the reward window reveals the drop-pool row and fills its next draw (the
+	// draw-ticket count, then the lottery's price).
+	[Fact]
+	public void AFreeEquipmentDrawShowsItsRewardAndTheNextDraw()
+	{
+		string printed = Play(ToDrawCards("tap P_DrawCardNew/Anchors/BG/UIPanel/gc/item0/Buttons/OnceBtn",
+			"waitfor P_UIDrawCardRewardWnd/Anchors/AnchorCenter/RewardContainer/CostContainer 600", "show"));
+		Assert.Contains("TipLabel \"Equipment draw points +10\"", printed);
+		Assert.Contains("Label \"Draw once more\"\n              CostContainer\n                Icon\n                Label \"200\"", printed.Replace("\r", ""));
+	}
+
 	// A drawn hero makes the stand-in broadcast the hero-count red packet in the player's name; its claim is answered
 	// with the packet's reward.
 	[Fact]
