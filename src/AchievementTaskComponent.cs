@@ -41,7 +41,7 @@ public class AchievementTaskComponent : BaseSubPanelComp
 			GameObject row = NGUITools.AddChild(gameObject, _itemTemplate);
 			row.SetActive(true);
 			TaskStruct task = ViSealedDB<TaskStruct>.GetData((int)_tasks[i].TaskID.Value);
-			UILabel label = row.GetComponentInChildren<UILabel>();
+			UILabel label = row.GetComponentInChildren<UILabel>(true);
 			if (label != null && task != null)
 			{
 				label.text = task.Name;

@@ -46,19 +46,20 @@ public class ShopsTests
 	}
 
 	// The first-charge window shows the first-recharge reward and its claim reaches the server; the tasks window
-	// (from the level chapter) lists the main-line task of the player's record and the achievement claim reaches the
-	// server.
+	// (from the level chapter) lists the main-line task of the player's record, the achievements at their first
+	// opening, and the achievement claim reaches the server.
 	[Fact]
 	public void FirstChargeAndTasksShowTheRecordAndTheirClaimsReachTheServer()
 	{
 		string printed = Play("tap " + Main + "FirstChargeBtn", "wait 10", "show", "tap P_UIFirstChargeWnd/Anchors/Btn_GetReward", "wait 30",
 			"tap P_UIFirstChargeWnd/Anchors/Btn_Close", "wait 10", "tap P_UIMain/Anchors/AnchorBottomRight/TweenRoot/JiangHuBtn", "wait 30",
 			"tap P_UILevelChapter/Anchors/AnchorBottomRight/Grid/TaskBtn", "wait 10", "tap P_UITasksWnd/Anchors/AnchorCenter/Board/P_TabContainer/TabGrid/Tab1",
-			"wait 5", "show", "tap P_UITasksWnd/Anchors/AnchorCenter/Board/P_TabContainer/TabGrid/Tab2", "wait 5",
+			"wait 5", "show", "tap P_UITasksWnd/Anchors/AnchorCenter/Board/P_TabContainer/TabGrid/Tab2", "wait 5", "show",
 			"tap P_UITasksWnd/Anchors/AnchorCenter/Board/ProgressTab", "wait 30");
 		Assert.Contains("ItemCountLabel \"20000\"", printed);
 		Assert.Contains("PlayerRequestFirstRechargeReward(267)", printed);
 		Assert.Contains("NameLabel \"Reach level 10\"", printed);
+		Assert.Contains("NameLabel \"Gather two heroes\"", printed);
 		Assert.Contains("PlayerReceiveAchieveTask(112)", printed);
 	}
 
