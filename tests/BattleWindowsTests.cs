@@ -12,14 +12,16 @@ public class BattleWindowsTests
 
 	// The battle window shows its controls, the heroes' heads (portrait, HP bar) and the level's star conditions;
 	// auto fight turns on, the exit button pauses the fight under its alert, and Cancel goes on fighting to the result
-	// (it does not clear the space).
+	// (it does not clear the space); the result window's Next enters the following level's battle (Bandit Fort's chief
+	// stands).
 	[Fact]
 	public void BattleWindowControlsDuringTheLevelFight()
 	{
 		const string Controls = "tap P_BattleWnd/Anchors/AnchorTopLeft/TopLeftContainer/";
 		string screen = GameData.PlayFromMainCity(Chapter, "wait 30", Section + "0/Icon", "wait 10", "tap P_UILevelInfo/Anchors/AnchorCenter/FightBtn", "wait 20",
 			"tap P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn", "wait 30", "show", Controls + "AutoFightBtn", Controls + "ExitBtn", "wait 20", "show",
-			"tap P_UIAlertWnd/Anchors/AnchorCenter/Buttons/BtnCancel", "wait 900", "show");
+			"tap P_UIAlertWnd/Anchors/AnchorCenter/Buttons/BtnCancel", "wait 900", "show",
+			"tap P_UIBattleResultWnd/Anchors/AnchorBottomRight/Btns/nextBtn", "wait 60", "show");
 		int fight = screen.IndexOf("P_BattleWnd"), alert = screen.IndexOf("UI Root", fight), result = screen.IndexOf("UI Root", alert + 1);
 		Assert.True(fight > 0 && result > 0, screen);
 		string before = screen.Substring(fight, alert - fight), after = screen.Substring(alert, result - alert);
@@ -32,6 +34,9 @@ public class BattleWindowsTests
 		Assert.Contains("LabelContent \"Leave the battle?\"", after);
 		Assert.Contains("P_UIBattleResultWnd", screen.Substring(result));
 		Assert.DoesNotContain("ClearSpace", screen);
+		string next = screen.Substring(screen.IndexOf("UI Root", result + 1));
+		Assert.Contains("P_BattleWnd", next);
+		Assert.Contains("P_HPWnd\n        Anchors\n          1020101", next.Replace("\r", ""));
 	}
 
 	// Level 101 is cleared with three stars in the record: a sweep plays its round (stars, team exp, money, zhenqi,

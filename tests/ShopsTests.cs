@@ -62,14 +62,15 @@ public class ShopsTests
 
 	// The first-charge window shows the first-recharge reward; its claim marks it collected: the window closes, its
 	// main button goes and the reward window shows the reward. The tasks window (from the level chapter) lists the
-	// main-line task of the player's record; the achievement claim is marked claimed, so a second tap sends nothing.
+	// main-line task of the player's record and the achievements at their first opening; the achievement claim is
+	// marked claimed, so a second tap sends nothing.
 	[Fact]
 	public void FirstChargeAndTasksShowTheRecordAndTheirClaimsAreMarked()
 	{
 		string printed = Play("tap " + Main + "FirstChargeBtn", "wait 10", "show", "tap P_UIFirstChargeWnd/Anchors/Btn_GetReward", "wait 30", "show",
 			"tap P_UIRewardShowView/Anchors/Cover/Close", "wait 10", "tap P_UIMain/Anchors/AnchorBottomRight/TweenRoot/JiangHuBtn", "wait 30",
 			"tap P_UILevelChapter/Anchors/AnchorBottomRight/Grid/TaskBtn", "wait 10", "tap P_UITasksWnd/Anchors/AnchorCenter/Board/P_TabContainer/TabGrid/Tab1",
-			"wait 5", "show", "tap P_UITasksWnd/Anchors/AnchorCenter/Board/P_TabContainer/TabGrid/Tab2", "wait 5",
+			"wait 5", "show", "tap P_UITasksWnd/Anchors/AnchorCenter/Board/P_TabContainer/TabGrid/Tab2", "wait 5", "show",
 			"tap P_UITasksWnd/Anchors/AnchorCenter/Board/ProgressTab", "wait 30", "tap P_UIRewardShowView/Anchors/Cover/Close", "wait 10",
 			"tap P_UITasksWnd/Anchors/AnchorCenter/Board/ProgressTab", "wait 30");
 		Assert.Contains("ItemCountLabel \"20000\"", printed);
@@ -80,6 +81,7 @@ public class ShopsTests
 		Assert.Contains("ItemNameLabel \"[ffffff]Ingot[-]\"", claimed.Substring(claimed.IndexOf("P_UIRewardShowView", StringComparison.Ordinal)));
 		Assert.Contains("NameLabel \"Reach level 10\"", printed);
 		Assert.Equal(1, printed.Split("GameServer: PlayerCellInvoker.PlayerReceiveAchieveTask(112)").Length - 1);
+		Assert.Contains("NameLabel \"Gather two heroes\"", printed);
 	}
 
 	// The seven-day window lists the day's targets of the player's record; a target's go opens the draw cards, whose
@@ -107,7 +109,7 @@ public class ShopsTests
 	// drops, a draw shows the pool's first drop (5000 gold) for its 151 ingots, and the rank window opens with its tabs.
 	// The daily recharge window lists its levels from the stand-in's answer, the compensation's claim is marked taken
 	// (its window closes, its main button goes) and shows its reward, and the festival window lists its exchanges; an
-	// exchange is counted on its row.
+	// exchange is counted on its row. The login gift's claim shows its gold in the reward window.
 	[Fact]
 	public void CornucopiaDailyRechargeFestivalAndCompensationFromTheMainButtons()
 	{
@@ -119,7 +121,11 @@ public class ShopsTests
 			"tap " + Grid2 + "AccumulateChargeBtn", "wait 10", "show", "tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 10",
 			"tap " + Grid2 + "CompensateRewardBtn", "wait 10", "tap P_EncourageRewardWnd/Anchors/GetRewardBtnObj", "wait 30", "show",
 			"tap P_UIRewardShowView/Anchors/Cover/Close", "wait 10", "tap " + Grid2 + "FestivalBtn", "wait 10", "show",
-			"tap P_UIActivityFestivalWnd/Anchors/DragPanel/gc/Template0/ExchangeBtn", "wait 30", "show").Replace("\r", "");
+			"tap P_UIActivityFestivalWnd/Anchors/DragPanel/gc/Template0/ExchangeBtn", "wait 30", "show", "tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 10",
+			"tap " + Grid2 + "LoginCompensateBtn", "wait 10", "tap P_UILoginCompensateWnd/Anchors/AnchorCenter/Panel/gc/Template0/BtnGet", "wait 10", "show").Replace("\r", "");
+		string login = printed.Substring(printed.LastIndexOf("UI Root"));
+		Assert.Contains("P_UIRewardShowView", login);
+		Assert.Contains("ItemNameLabel \"[ffffff]Gold[-]\"", login);
 		Assert.Contains("ItemCountLabel \"20000\"", printed);
 		Assert.Contains("SingleRowRewardGride\n              P_UICommonItemHead(Clone)(Clone)\n                ItemRankBg\n                IconTexture\n                ItemCountLabel \"5000\"", printed);
 		Assert.Contains(Ingots + "149\"", printed);
