@@ -94,7 +94,7 @@ public class DrawTests
 		Assert.Contains("LblName \"[ffffff]Herb[-]\"", printed);
 		Assert.Contains("LblDiscount \"Hot\"", printed);
 		Assert.Contains("Content \"[FFFFFF]Bought![-]\"", printed);
-		Assert.Contains("19\n                  Icon\n                  Label \"60\"", printed);
+		Assert.Contains("2\n                  Icon\n                  Label \"60\"", printed);
 		Assert.Contains("Content \"[FFFFFF]Not enough ingots[-]\"", printed);
 		Assert.Contains("LblName \"[ffffff]Herb[-]\"\n                LblRemainNum \"Left: 0\"", printed.Substring(printed.LastIndexOf("UI Root")));
 	}

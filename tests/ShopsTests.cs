@@ -12,7 +12,7 @@ public class ShopsTests
 	const string Main = "P_UIMain/Anchors/AnchorTopRight/TweenRoot/Grid1/";
 	const string Rows = "P_UIActivityWelfareWnd/Anchors/AnchorCenter/Activity/Activity_SingleRecharge/i_dragPanel/gc/";
 	const string Charges = "P_UIRechargeWnd/Anchors/PanelOptimise/gc/";
-	const string Ingots = "19\n                  Icon\n                  Label \"";  // the money bar's ingots
+	const string Ingots = "2\n                  Icon\n                  Label \"";  // the money bar's ingots
 
 	static string Play(params string[] steps) { return GameData.PlayFromMainCity(steps); }
 

@@ -27,7 +27,7 @@
 //           session.Set("ArenaPoint 90");               // change the record with a player-file row: the property
 //           session.Set("ArenaShopItemList[3] TemplateID=" + item + " AlreadyBuy=1");  // update goes to the client,
 //                                                       // the row is kept in the role's file (the next login has it)
-//           session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, 19, -50);   // items given, a negative count taken, through
+//           session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, 2, -50);    // items given, a negative count taken, through
 //                                                       // Set: a currency its record field, an item its bag stack
 //           session.Call("OnResponePlayerCornucopiaData", new List<CornucopiaDataProperty>());
 //                                                       // a client method by name: the first PlayerClientMethod

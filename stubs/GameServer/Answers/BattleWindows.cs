@@ -3,13 +3,11 @@
 // record) pays each sweep the space row's money, servant exp, zhenqi and fixed drops (the rows the client shares)
 // and costs the row's stamina; its team exp raises the team level by the level rows; a level not cleared is printed like an unanswered request. A chapter's star box is
 // marked claimed in the record's chapter reward mask (the chapter window waits for it) and its RewardStruct row is
-// paid into the record's money fields (the money items the asset bar shows by these ids).
+// given (GameSession.Give).
 using System.Collections.Generic;
 
 static class BattleWindowsAnswers
 {
-	static readonly Dictionary<int, string> s_money = new Dictionary<int, string> { { 1, "JinBi" }, { 2, "YuanBao" }, { 4, "Tili" } };
-
 	/// <summary>ReqChapterReward(chapter, box, mode): mode 2 is the elite chapter's boxes, else the normal ones.</summary>
 	[Answer("ReqChapterReward")]
 	static void ReqChapterReward(GameSession session, Request request)
@@ -26,13 +24,7 @@ static class BattleWindowsAnswers
 			return;
 		}
 		RewardStruct reward = ViSealedDB<RewardStruct>.GetData((elite ? row.EliteStarRewards : row.NormalStarRewards)[(int)box].RewardItem.Value);
-		for (int n = 0; reward != null && n < reward.RewardNodeList.Length; ++n)
-		{
-			RewardStruct.RewardNode node = reward.RewardNodeList[n];
-			string field;
-			if (node != null && s_money.TryGetValue(node.ItemID, out field))
-				session.Set(field + " " + (long.Parse(session.Record.Get(field)) + node.ItemCount));
-		}
+		if (reward != null) session.Give(GameSession.RewardItemsOf(reward));
 		session.Set("ChapterRewardPropertyList[" + chapter + "] " + mask + "=" + (claimed | (1 << (int)box)));
 	}
 

@@ -204,32 +204,15 @@ static class CityAnswers
 		session.Set("CurrentTitleID " + (uint)request.Args[0]);
 	}
 
-	// New-system guide: the feature's reward row (FeatureOpenReward.RewardID) is paid into the record (gold, ingots and
-	// stamina into their fields, an item onto its bag stack or a new one), then the reward is marked taken (the window
-	// waits for its FeatureRewardList entry).
+	// New-system guide: the feature's reward row (FeatureOpenReward.RewardID) is given (GameSession.Give), then the reward
+	// is marked taken (the window waits for its FeatureRewardList entry).
 	[Answer("PlayerequestFeatureOpenReward")]
 	static void FeatureReward(GameSession session, Request request)
 	{
 		GameSession.Log(request.ToString());
 		FeatureOpenReward row = ViSealedDB<FeatureOpenReward>.GetData((int)(uint)request.Args[0]);
 		RewardStruct reward = row == null ? null : ViSealedDB<RewardStruct>.GetData(row.RewardID.Value);
-		var items = session.Record.Property.ItemPropertyList;
-		for (int n = 0; reward != null && n < reward.RewardNodeList.Length; ++n)
-		{
-			RewardStruct.RewardNode node = reward.RewardNodeList[n];
-			string field;
-			if (node == null || node.ItemID == 0) continue;
-			if (s_money.TryGetValue(node.ItemID, out field))
-			{
-				session.Set(field + " " + (long.Parse(session.Record.Get(field)) + node.ItemCount));
-				continue;
-			}
-			int i = 0;
-			uint last = 0;
-			for (; i < items.Count && items[i].Property.TemplateID.Value != (uint)node.ItemID; ++i) last = Math.Max(last, items[i].Property.ID.Value);
-			session.Set(i < items.Count ? "ItemPropertyList[" + i + "] StackCount=" + (items[i].Property.StackCount.Value + node.ItemCount)
-				: "ItemPropertyList[] ID=" + (last + 1) + " TemplateID=" + node.ItemID + " StackCount=" + node.ItemCount);
-		}
+		if (reward != null) session.Give(GameSession.RewardItemsOf(reward));
 		session.Set("FeatureRewardList[" + (uint)request.Args[0] + "] Value=1");
 	}
 
@@ -243,8 +226,6 @@ static class CityAnswers
 		if (long.Parse(session.Record.Get("TiliNextRecoverTime")) <= now) session.Set("TiliNextRecoverTime " + (now + 300 * 100));
 		if (long.Parse(session.Record.Get("JingLiNextRecoverTime")) <= now) session.Set("JingLiNextRecoverTime " + (now + ConstValue.JinliRecoverInterval));
 	}
-
-	static readonly Dictionary<int, string> s_money = new Dictionary<int, string> { { 11, "JinBi" }, { 19, "YuanBao" }, { 23, "Tili" } };
 
 	// Rename (the account window's pop-up): the role takes the name asked for (the panels redraw on RoleName).
 	[Answer("PlayerRequestRename")]
