@@ -7,6 +7,7 @@ public enum GameItemType
     GAME_ITEM_EQUIP = 3,
     GAME_ITEM_SPIRITI = 4,
     GAME_ITEM_HERO = 2,
+    GAMEITEM_TYPE_BANGZUAN = 1,     // the achievement reward's ingots (item 2 of the item table)
     GAME_ITEM_TYPE_NORMAL = 7,
     GAME_ITEM_TYPE_PLANT_WATER,
     GAME_ITEM_TYPE_HEROCHIP,
@@ -21,7 +22,6 @@ public enum GameItemType
     GAME_ITEM_TYPE_WEAPON,
     GAME_ITEM_TYPE_CRYSTAL,
     GAME_ITEM_TYPE_MATERIAL,
-    GAMEITEM_TYPE_BANGZUAN,
     GAME_ITEM_TYPE_ERROR,
     GAME_ITEM_TYPE_INVALID,
 }

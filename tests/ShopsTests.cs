@@ -62,8 +62,8 @@ public class ShopsTests
 
 	// The first-charge window shows the first-recharge reward; its claim marks it collected: the window closes, its
 	// main button goes and the reward window shows the reward. The tasks window (from the level chapter) lists the
-	// main-line task of the player's record and the achievements at their first opening; the achievement claim is
-	// marked claimed, so a second tap sends nothing.
+	// main-line task of the player's record and the achievements at their first opening; the achievement claim shows
+	// its 50 ingots and is marked claimed, so a second tap sends nothing.
 	[Fact]
 	public void FirstChargeAndTasksShowTheRecordAndTheirClaimsAreMarked()
 	{
@@ -71,7 +71,7 @@ public class ShopsTests
 			"tap P_UIRewardShowView/Anchors/Cover/Close", "wait 10", "tap P_UIMain/Anchors/AnchorBottomRight/TweenRoot/JiangHuBtn", "wait 30",
 			"tap P_UILevelChapter/Anchors/AnchorBottomRight/Grid/TaskBtn", "wait 10", "tap P_UITasksWnd/Anchors/AnchorCenter/Board/P_TabContainer/TabGrid/Tab1",
 			"wait 5", "show", "tap P_UITasksWnd/Anchors/AnchorCenter/Board/P_TabContainer/TabGrid/Tab2", "wait 5", "show",
-			"tap P_UITasksWnd/Anchors/AnchorCenter/Board/ProgressTab", "wait 30", "tap P_UIRewardShowView/Anchors/Cover/Close", "wait 10",
+			"tap P_UITasksWnd/Anchors/AnchorCenter/Board/ProgressTab", "wait 30", "show", "tap P_UIRewardShowView/Anchors/Cover/Close", "wait 10",
 			"tap P_UITasksWnd/Anchors/AnchorCenter/Board/ProgressTab", "wait 30");
 		Assert.Contains("ItemCountLabel \"20000\"", printed);
 		Assert.Contains("PlayerRequestFirstRechargeReward(267)", printed);
@@ -81,6 +81,8 @@ public class ShopsTests
 		Assert.Contains("ItemNameLabel \"[ffffff]Ingot[-]\"", claimed.Substring(claimed.IndexOf("P_UIRewardShowView", StringComparison.Ordinal)));
 		Assert.Contains("NameLabel \"Reach level 10\"", printed);
 		Assert.Equal(1, printed.Split("GameServer: PlayerCellInvoker.PlayerReceiveAchieveTask(112)").Length - 1);
+		string achieved = ScreenAfter(printed, "PlayerReceiveAchieveTask(112)");
+		Assert.Contains("ItemCountLabel \"50\"", achieved.Substring(achieved.IndexOf("P_UIRewardShowView", StringComparison.Ordinal)));
 		Assert.Contains("NameLabel \"Gather two heroes\"", printed);
 	}
 

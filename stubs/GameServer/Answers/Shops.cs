@@ -301,8 +301,7 @@ static class ShopsAnswers
 
 	// The achievement progress claim (the tasks window's progress bar): the client shows the tier's reward itself
 	// (ConstValue.AchieveTaskNumber and AchieveTaskReward: that many of item 2, of the bound-ingot kind); the tier of the
-	// record's AchieveMaxCount is marked claimed (AchieveTaskRewardList) and its reward given (Give prints that the
-	// bound-ingot kind has no place in the record).
+	// record's AchieveMaxCount is marked claimed (AchieveTaskRewardList) and its reward given.
 	[Answer("PlayerReceiveAchieveTask")]
 	static void ReceiveAchieveTask(GameSession session, Request request)
 	{
