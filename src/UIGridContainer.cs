@@ -68,7 +68,7 @@ public class UIGridContainer : MonoBehaviour
             while (controlList.Count < _maxCount && Template != null)
             {
                 GameObject copy = NGUITools.AddChild(gameObject, Template);
-                copy.name = Template.name + controlList.Count;
+                copy.name = Template.name + "_" + controlList.Count;
                 copy.SetActive(true);
                 controlList.Add(copy);
             }

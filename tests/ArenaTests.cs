@@ -54,18 +54,18 @@ public class ArenaTests : IDisposable
 	{
 		StartGame();
 		Play("tap JingJiChang", "wait 10");
-		Play("waitfor " + Sport + "dragPanel/gc/Template0/RankText");
+		Play("waitfor " + Sport + "dragPanel/gc/Template_0/RankText");
 		Play("tap " + Sport + "AnchorBottomLeft/Group/RewardBtn", "waitfor P_PvpReward/Anchors/CurrentRankLabel", "wait 5");
 		string reward = UnityPlayer.Show();
 		Assert.Contains("RankLabel \"Rank 200\"", reward);
 		Assert.Contains("HighestRankLabel \"120\"", reward);
-		Play("tap P_PvpReward/Anchors/dragPanel/gc/Template2/RewardButton", "wait 10");
+		Play("tap P_PvpReward/Anchors/dragPanel/gc/Template_2/RewardButton", "wait 10");
 		string claimed = UnityPlayer.Show();
 		Assert.Contains("RewardedLabel", claimed);
 		Assert.DoesNotContain(" RewardButton\n", claimed);
 		Play("tap " + Back, "wait 5");
 
-		Play("tap " + Sport + "dragPanel/gc/Template0/HistoryButton", "waitfor P_ArenaFightRecord/Anchors/Board/Panel/Grid", "wait 5");
+		Play("tap " + Sport + "dragPanel/gc/Template_0/HistoryButton", "waitfor P_ArenaFightRecord/Anchors/Board/Panel/Grid", "wait 5");
 		string records = UnityPlayer.Show();
 		Assert.True(records.IndexOf("Name \"Wanderer\"") < records.IndexOf("Name \"Swordsman\""));
 		Assert.Contains("Rank \"[00ff00]5[-]\"", records);
@@ -147,7 +147,7 @@ public class ArenaTests : IDisposable
 	static void TowerByTaps()
 	{
 		Play("tap " + Main + "AnchorTopLeft/TweenRoot/BtnGrid/SevenDaysBtn", "wait 10",
-			"tap P_SevenDaysActivityWnd/RightComp/SevenTargetComp/PanelOptimise/gc/Template2/BtnGet", "wait 20");
+			"tap P_SevenDaysActivityWnd/RightComp/SevenTargetComp/PanelOptimise/gc/Template_2/BtnGet", "wait 20");
 	}
 
 	// Tower, a lost floor: the role's record gives its two heroes next to no attack and life, so floor 2's bandit beats them;

@@ -48,9 +48,9 @@ public class BattleKindsTests : IDisposable
 	{
 		StartGame();
 		Play("tap JingJiChang", "wait 10");
-		Play("waitfor P_UISport/Anchors/dragPanel/gc/Template1/ChallengeButton", "wait 5");
+		Play("waitfor P_UISport/Anchors/dragPanel/gc/Template_1/ChallengeButton", "wait 5");
 		Assert.Contains("PlayerNameLabel \"Rival\"", UnityPlayer.Show());
-		Play("tap P_UISport/Anchors/dragPanel/gc/Template1/ChallengeButton", "waitfor P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn",
+		Play("tap P_UISport/Anchors/dragPanel/gc/Template_1/ChallengeButton", "waitfor P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn",
 			"tap P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn");
 		Until(cGameChiefDispatcher.MainState.CHALLENGEMODESTATE, 300);
 		Play("wait 30");
@@ -133,7 +133,7 @@ public class BattleKindsTests : IDisposable
 		StartGame();
 		const string Talk = "p_TalkDialodWnd";
 		Play("tap " + Main + "AnchorTopLeft/TweenRoot/BtnGrid/SevenDaysBtn", "wait 10",
-			"tap P_SevenDaysActivityWnd/RightComp/SevenTargetComp/PanelOptimise/gc/Template2/BtnGet", "wait 20",
+			"tap P_SevenDaysActivityWnd/RightComp/SevenTargetComp/PanelOptimise/gc/Template_2/BtnGet", "wait 20",
 			"tap P_UITowerEntranceWnd/Anchors/AnchorBottomRight/FormationContainer/FightBtn", "waitfor " + Talk + "/TalkDialog(Clone)/Label 3000");
 		string shown = UnityPlayer.Show();
 		Assert.Contains("TalkDialog(Clone)\n          Label \"Who climbs my tower?\"", shown.Substring(shown.IndexOf(Talk)));

@@ -60,7 +60,7 @@ public class CityTests
 	{
 		const string Chat = "P_ChatWnd/Anchors/AnchorLeft/";
 		string printed = Run("tap " + Corner + "ChatBtn", "wait 10", "type " + Chat + "Center/Content/Input Hello city",
-			"tap " + Chat + "Bottom/Buttons/SendBtn", "waitfor " + Chat + "Center/Panel/Grid/Template1 300000", "show", "type " + Chat + "Center/Content/Input Again", "tap " + Chat + "Bottom/Buttons/SendBtn", "wait 2", "show");
+			"tap " + Chat + "Bottom/Buttons/SendBtn", "waitfor " + Chat + "Center/Panel/Grid/Template_1 300000", "show", "type " + Chat + "Center/Content/Input Again", "tap " + Chat + "Bottom/Buttons/SendBtn", "wait 2", "show");
 		Assert.Contains("ReqChat(68) guid=0 type=0 context=\"Hello city\"", printed);
 		Assert.DoesNotContain("context=\"Again\"", printed);
 		string screen = Last(printed);
@@ -74,7 +74,7 @@ public class CityTests
 	public void MailAttachmentIsTakenAndShown()
 	{
 		const string Mail = "P_UIMailWnd/Anchors/AnchorCenter/";
-		string printed = Run("tap " + Corner + "MailBtn", "wait 10", "tap " + Mail + "MailListPanel/PagePanel/gc/Template0", "wait 10", "show",
+		string printed = Run("tap " + Corner + "MailBtn", "wait 10", "tap " + Mail + "MailListPanel/PagePanel/gc/Template_0", "wait 10", "show",
 			"tap " + Mail + "MailDetailPanel/RewardBtn", "waitfor P_UIRewardShowView/Anchors/Board 300000", "show");
 		Assert.Contains("Content \"Mail brings gifts: open one", printed);
 		Assert.Contains("TitleLabel \"Welcome\"", printed);
@@ -89,9 +89,9 @@ public class CityTests
 	public void FriendListFromTheRecordBlacklistAndAnUnknownName()
 	{
 		const string Friend = "P_UIFriendWnd/Anchors/";
-		string printed = Run("tap " + Corner + "HaoYouBtn", "wait 15", "show", "tap " + Friend + "friendListComp/_dragPanel/gc/Template0/HeadContainer",
+		string printed = Run("tap " + Corner + "HaoYouBtn", "wait 15", "show", "tap " + Friend + "friendListComp/_dragPanel/gc/Template_0/HeadContainer",
 			"wait 10", "tap " + Friend + "friendListComp/friendDetailComp/AddBlackListBtn", "tap " + Friend + "blackListPageBtn",
-			"waitfor " + Friend + "blackListPageComp/_dragPanel/gc/Template0/RemoveBlackListBtn 300000", "show", "tap " + Friend + "introducePageBtn", "wait 5",
+			"waitfor " + Friend + "blackListPageComp/_dragPanel/gc/Template_0/RemoveBlackListBtn 300000", "show", "tap " + Friend + "introducePageBtn", "wait 5",
 			"tap " + Friend + "introducePageComp/SeachFriendBtn", "wait 3", "type " + Friend + "introducePageComp/SeachPanelComp/m_input Nobody",
 			"tap " + Friend + "introducePageComp/SeachPanelComp/m_confirmButton", "waitfor P_TouchNoticeWnd/Anchors/Desc/Content 300000", "show");
 		Assert.Contains("Name \"Friend\"", printed);
@@ -108,10 +108,10 @@ public class CityTests
 	public void FriendCardTalksPrivatelyAndDeleteDropsTheFriend()
 	{
 		const string Friend = "P_UIFriendWnd/Anchors/", Card = Friend + "friendListComp/", Chat = "P_ChatWnd/Anchors/AnchorLeft/";
-		string printed = Run("tap " + Corner + "HaoYouBtn", "wait 15", "tap " + Card + "_dragPanel/gc/Template0/HeadContainer", "wait 10",
+		string printed = Run("tap " + Corner + "HaoYouBtn", "wait 15", "tap " + Card + "_dragPanel/gc/Template_0/HeadContainer", "wait 10",
 			"tap " + Card + "friendDetailComp/TalkBtn", "wait 10", "type " + Chat + "Center/Content/Input Hi friend", "tap " + Chat + "Bottom/Buttons/SendBtn",
-			"waitfor " + Chat + "Center/Panel/Grid/Template1 300000", "show", "tap " + Chat + "Bottom/Buttons/CloseBtn", "wait 5", "tap " + Corner + "HaoYouBtn",
-			"wait 15", "tap " + Card + "_dragPanel/gc/Template0/HeadContainer", "wait 10", "tap " + Card + "friendDetailComp/DeleteBtn", "tap " + Friend + "introducePageBtn",
+			"waitfor " + Chat + "Center/Panel/Grid/Template_1 300000", "show", "tap " + Chat + "Bottom/Buttons/CloseBtn", "wait 5", "tap " + Corner + "HaoYouBtn",
+			"wait 15", "tap " + Card + "_dragPanel/gc/Template_0/HeadContainer", "wait 10", "tap " + Card + "friendDetailComp/DeleteBtn", "tap " + Friend + "introducePageBtn",
 			"wait 5", "tap " + Friend + "introducePageComp/SeachFriendBtn", "wait 3", "type " + Friend + "introducePageComp/SeachPanelComp/m_input Friend",
 			"tap " + Friend + "introducePageComp/SeachPanelComp/m_confirmButton", "waitfor P_TouchNoticeWnd/Anchors/Desc/Content 300000", "tap " + Friend + "friendPageBtn", "wait 3", "show");
 		Assert.Contains("ReqChat(68) guid=2000001 type=1 context=\"Hi friend\"", printed);
@@ -130,7 +130,7 @@ public class CityTests
 	{
 		const string Title = "P_UITitleWnd/Anchors/AnchorCenter/Root/";
 		string printed = Run("tap " + Main + "AnchorTopLeft/TweenRoot/RoleInfoContainer", "wait 5", "show",
-			"tap P_UIAccountInfoWnd/Anchors/AnchorCenter/Content/TitleBtn", "wait 10", "tap " + Title + "ScrollView/gc/Template1", "wait 3",
+			"tap P_UIAccountInfoWnd/Anchors/AnchorCenter/Content/TitleBtn", "wait 10", "tap " + Title + "ScrollView/gc/Template_1", "wait 3",
 			"tap " + Title + "TitleContainer/ShowBtn", "waitfor " + Title + "TitleContainer/ShowTipBtn 300000", "show");
 		Assert.Contains("CountLabel \"5000\"", printed);
 		Assert.Contains("RemainingTimeLabel \"Next stamina in 00:04:", printed);
@@ -179,8 +179,8 @@ public class CityTests
 	public void NewSystemRewardIsClaimed()
 	{
 		string printed = Run("tap " + Main + "AnchorTopLeft/TweenRoot/BtnGrid/NewSystemGuideBtn", "wait 15",
-			"tap P_UINewSytstemGuidanceWnd/Anchors/dragPanel/gc/Template0", "waitfor P_UINewSytstemGuidanceWnd/Anchors/dragPanel/gc/Template0/GetedLb 300000", "wait 5", "show",
-			"tap P_UINewSytstemGuidanceWnd/Anchors/dragPanel/gc/Template1", "wait 5", "show");
+			"tap P_UINewSytstemGuidanceWnd/Anchors/dragPanel/gc/Template_0", "waitfor P_UINewSytstemGuidanceWnd/Anchors/dragPanel/gc/Template_0/GetedLb 300000", "wait 5", "show",
+			"tap P_UINewSytstemGuidanceWnd/Anchors/dragPanel/gc/Template_1", "wait 5", "show");
 		Assert.Contains("PlayerequestFeatureOpenReward(337)", printed);
 		Assert.Contains("GetedLb \"Claimed\"", printed);
 		Assert.Contains("ItemTitleLb \"Archer shard shard 5/20\"", printed);
@@ -257,7 +257,7 @@ public class CityTests
 	public void RestockPastTheIngotsShowsTheVipTip()
 	{
 		string printed = Run("tap " + Main + "AnchorTopLeft/TweenRoot/BtnGrid/SevenDaysBtn", "wait 10",
-			"tap P_SevenDaysActivityWnd/RightComp/SevenTargetComp/PanelOptimise/gc/Template0/BtnGet", "wait 10", "tap P_DrawCardNew/Anchors/StoreBtn", "wait 20",
+			"tap P_SevenDaysActivityWnd/RightComp/SevenTargetComp/PanelOptimise/gc/Template_0/BtnGet", "wait 10", "tap P_DrawCardNew/Anchors/StoreBtn", "wait 20",
 			"tap P_ArenaStore/Anchors/Board/RefreshBtn", "wait 5", "show", "tap P_UIAlertWnd/Anchors/AnchorCenter/Buttons/BtnConfirm", "wait 5", "show",
 			"tap P_UIVIPTipWnd/Anchors/AnchorCenter/Center/Btn_Buy", "wait 5", "show");
 		Assert.Contains("LabelContent \"Spend 500 ingots to restock?\"", printed);
@@ -276,7 +276,7 @@ public class CityTests
 		const string Chat = "P_ChatWnd/Anchors/AnchorLeft/", Friend = "P_UIFriendWnd/Anchors/introducePageComp/";
 		GameData.PlayFromMainCity("tap " + Corner + "ChatBtn", "wait 10", "type " + Chat + "Center/Content/Input Hello city", "tap " + Chat + "Bottom/Buttons/SendBtn", "wait 10");
 		string printed = GameData.PlayAsSecondRole("wait 120",
-			"tap " + Corner + "ChatBtn", "wait 10", "tap " + Chat + "Center/Panel/Grid/Template0/NameLabel", "waitfor P_UIFriendDetailWnd/Anchors/NameLabel", "wait 5", "show",
+			"tap " + Corner + "ChatBtn", "wait 10", "tap " + Chat + "Center/Panel/Grid/Template_0/NameLabel", "waitfor P_UIFriendDetailWnd/Anchors/NameLabel", "wait 5", "show",
 			"tap P_UIFriendDetailWnd/Anchors/TalkBtn", "wait 5", "show", "tap " + Chat + "Bottom/Buttons/CloseBtn", "wait 5", "tap " + Corner + "HaoYouBtn", "wait 15",
 			"tap P_UIFriendWnd/Anchors/introducePageBtn", "wait 5", "tap " + Friend + "SeachFriendBtn", "wait 3", "type " + Friend + "SeachPanelComp/m_input Hero01",
 			"tap " + Friend + "SeachPanelComp/m_confirmButton", "wait 10", "show");

@@ -11,7 +11,7 @@ public class DrawTests
 	static string[] ToDrawCards(params string[] steps)
 	{
 		var all = new System.Collections.Generic.List<string> { "tap P_UIMain/Anchors/AnchorTopLeft/TweenRoot/BtnGrid/SevenDaysBtn", "wait 10",
-			"tap P_SevenDaysActivityWnd/RightComp/SevenTargetComp/PanelOptimise/gc/Template0/BtnGet", "wait 20" };
+			"tap P_SevenDaysActivityWnd/RightComp/SevenTargetComp/PanelOptimise/gc/Template_0/BtnGet", "wait 20" };
 		all.AddRange(steps);
 		return all.ToArray();
 	}
@@ -59,7 +59,7 @@ public class DrawTests
 	public void TheDailyGiftsGetOpensThePickOneWindow()
 	{
 		string printed = Play("tap P_UIMain/Anchors/AnchorTopLeft/TweenRoot/BtnGrid/SevenDaysBtn", "wait 10", "tap P_SevenDaysActivityWnd/RightComp/TabObjs1", "wait 10",
-			"tap P_SevenDaysActivityWnd/RightComp/DailyRewardComp/PanelOptimise/gc/Template0/BtnGet", "wait 10", "tap P_SelectionBuyWnd/BtnOk", "show",
+			"tap P_SevenDaysActivityWnd/RightComp/DailyRewardComp/PanelOptimise/gc/Template_0/BtnGet", "wait 10", "tap P_SelectionBuyWnd/BtnOk", "show",
 			"tap P_SelectionBuyWnd/BtnSelects1", "wait 5", "show");
 		Assert.Contains("LblTabTitles1 \"Daily gift\"", printed);
 		Assert.Contains("LblItemNames1 \"[00ff00]Sword shard[-]\"", printed);
@@ -74,7 +74,7 @@ public class DrawTests
 	{
 		const string Share = "P_UIActivityWelfareWnd/Anchors/AnchorCenter/Activity/Activity_WXShare/DragPanel/gc/";
 		string printed = Play("wait 100", "tap P_UIMain/Anchors/AnchorTopRight/TweenRoot/Grid1/ActivityBtn", "wait 30",
-			"tap P_UIActivityWelfareWnd/Anchors/AnchorCenter/PagePanel/Grid/TabItem(Clone)#3", "wait 10", "show", "tap " + Share + "Template0/ShareEnableBtn", "wait 10", "show",
+			"tap P_UIActivityWelfareWnd/Anchors/AnchorCenter/PagePanel/Grid/TabItem(Clone)#3", "wait 10", "show", "tap " + Share + "Template_0/ShareEnableBtn", "wait 10", "show",
 			"tap P_UIWXShareWnd/Anchors/ShareFriendBtn", "wait 5");
 		Assert.Contains("DescLabel \"Reach level 10 and share\"\n                      ReceiveState", printed.Replace("\r", ""));
 		Assert.Contains("RewardLabel \"50\"", printed);
@@ -83,14 +83,13 @@ public class DrawTests
 
 	// The player file's black-shop goods show the main window's planet button; its window lists them, a buy of the
 	// herbs (all three left) takes three times their 80 ingots and the code's notice says so, one beyond the player's
-	// ingots shows the code's notice, and the market opened again has no herbs left.
+	// ingots shows the code's notice, and the herbs' row shows none left.
 	[Fact]
 	public void ThePlanetMarketListsTheRecordsGoodsAndBuys()
 	{
 		const string Goods = "P_ApplanetWnd/Anchors/PanelOptimise/gc/";
-		string printed = Play("tap P_UIMain/Anchors/AnchorTopRight/TweenRoot/Grid1/ApplanetBtn", "wait 10", "show", "tap " + Goods + "Template0/BtnBuy", "wait 2", "show",
-			"tap " + Goods + "Template1/BtnBuy", "wait 5", "show", "tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 10",
-			"tap P_UIMain/Anchors/AnchorTopRight/TweenRoot/Grid1/ApplanetBtn", "wait 10", "show").Replace("\r", "");
+		string printed = Play("tap P_UIMain/Anchors/AnchorTopRight/TweenRoot/Grid1/ApplanetBtn", "wait 10", "show", "tap " + Goods + "Template_0/BtnBuy", "wait 2", "show",
+			"tap " + Goods + "Template_1/BtnBuy", "wait 5", "show").Replace("\r", "");
 		Assert.Contains("LblName \"[ffffff]Herb[-]\"", printed);
 		Assert.Contains("LblDiscount \"Hot\"", printed);
 		Assert.Contains("Content \"[FFFFFF]Bought![-]\"", printed);

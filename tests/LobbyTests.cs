@@ -76,7 +76,7 @@ public class LobbyTests : IDisposable
 		Assert.Contains("UnionNameLb \"Clan\"", union);
 		Assert.Contains("UnionMemberLb \"Members: 1/30\"", union);
 		Play("tap " + Union + "UnionLobbyMgr/UnionEnterGrid/EnterTemplateObj(Clone)", "tap " + Union + "TabScroll/TabBtnsGrid/2",
-			"waitfor " + Union + "FullPanel/DragPanel/gc/Template0/lblName", "wait 10");
+			"waitfor " + Union + "FullPanel/DragPanel/gc/Template_0/lblName", "wait 10");
 		string members = UnityPlayer.Show();
 		Assert.Contains("lblName \"Hero01\"", members);
 		Assert.Contains("lblClass \"Leader\"", members);
@@ -86,7 +86,7 @@ public class LobbyTests : IDisposable
 		// the lobby's store entry (its entries are copies of one template, so by their place): the record's union goods
 		Play("tap " + Back, "wait 5");
 		UICamera.Notify(GameObject.Find(Union + "UnionLobbyMgr/UnionEnterGrid").transform.GetChild(3).gameObject, "OnClick", null);
-		Play("waitfor P_UIUnionShopWnd/Anchors/PanelOptimise/gc/Template0/Count");
+		Play("waitfor P_UIUnionShopWnd/Anchors/PanelOptimise/gc/Template_0/Count");
 		Assert.Contains("Count \"3\"", UnityPlayer.Show());
 		// the tech entry: the hall's tech and the donation choices; a donation is answered with the union's tech
 		Play("tap " + Back, "wait 5");
@@ -119,7 +119,7 @@ public class LobbyTests : IDisposable
 		Play("tap " + Back, "wait 5", "tap P_UITowerEntranceWnd/Anchors/AnchorTopLeft/BackBtn", "wait 5");
 
 		Play("tap JingJiChang", "wait 10");
-		Play("waitfor P_UISport/Anchors/dragPanel/gc/Template0/RankText");
+		Play("waitfor P_UISport/Anchors/dragPanel/gc/Template_0/RankText");
 		string arena = UnityPlayer.Show();
 		Assert.Contains("PlayerNameLabel \"Me\"", arena);
 		Assert.Contains("RankText \"120\"", arena);
@@ -209,7 +209,7 @@ public class LobbyTests : IDisposable
 	[Fact]
 	public void TheMarketBuildingListsTheRecordsGoods()
 	{
-		string printed = GameData.PlayFromMainCity("tap JiShi", "waitfor P_ArenaStore/Anchors/Board/PanelOptimise/gc/Template1/NameTable/NameLabel", "show");
+		string printed = GameData.PlayFromMainCity("tap JiShi", "waitfor P_ArenaStore/Anchors/Board/PanelOptimise/gc/Template_1/NameTable/NameLabel", "show");
 		Assert.Contains("LabelTitle \"Market\"", printed);
 		Assert.Contains("NameLabel \"[ffffff]Herb[-]\"", printed);
 		Assert.Contains("Price \"200\"", printed);

@@ -89,7 +89,7 @@ public class ServantWindowsTests
 	{
 		const string Extend = "P_UIExtendServantWnd/Anchors/AnchorCenter/";
 		string printed = Play("tap " + Servant + "ChuanGongBtn", "wait 20", "tap " + Extend + "ConfirmBtn", "wait 3", "show", "tap " + Extend + "RightContainer", "wait 20",
-			"show", "tap P_UIExtendServantChooseWnd/Anchors/AnchorCenter/ScrollView/gc/Template0", "wait 10", "tap " + Extend + "ConfirmBtn", "wait 10",
+			"show", "tap P_UIExtendServantChooseWnd/Anchors/AnchorCenter/ScrollView/gc/Template_0", "wait 10", "tap " + Extend + "ConfirmBtn", "wait 10",
 			"tap P_UIAlertWnd/Anchors/AnchorCenter/Buttons/BtnConfirm", "wait 30", "show");
 		Assert.Contains(Notice + "Choose the servant to take the power first.[-]\"", printed);
 		Assert.Contains("NameLabel \"[00ff00]Archer[-]\"", printed);
@@ -104,7 +104,7 @@ public class ServantWindowsTests
 	{
 		const string Card = "P_UIFriendWnd/Anchors/friendListComp/";
 		string printed = GameData.PlayFromMainCity("wait 120", "tap P_UIMain/Anchors/AnchorBottomLeft/TweenRoot/ChatContainer/HaoYouBtn", "wait 15",
-			"tap " + Card + "_dragPanel/gc/Template0/HeadContainer", "wait 10", "tap " + Card + "friendDetailComp/LookBtn", "wait 30", "show");
+			"tap " + Card + "_dragPanel/gc/Template_0/HeadContainer", "wait 10", "tap " + Card + "friendDetailComp/LookBtn", "wait 30", "show");
 		Assert.Contains("GameServer: PlayerCellInvoker.PlayerRequestTargetPlayerDetailData(210) pPlayerID=2000001 pShowIDList=[]", printed);
 		Assert.Contains("HeroQulityLabel \"Common\"", printed);
 		Assert.Contains("ActiveLabel \"Sworn brothers\"", printed);
@@ -117,7 +117,7 @@ public class ServantWindowsTests
 		const string Package = "P_UIPackage/Anchors/", Smithy = "P_UITieJiangPuWnd/Anchors/AnchorCenter/FenJiePanel/", Choose = "P_UIEquipDecomposeChooseWnd/Anchors/AnchorCenter/";
 		string printed = GameData.PlayFromMainCity("tap P_UIMain/Anchors/AnchorBottomRight/TweenRoot/JiangHuBtn", "wait 10", "tap P_UILevelChapter/Anchors/AnchorBottomRight/Grid/BeiBaoBtn",
 			"wait 10", "tap " + Package + "AnchorLeft/Tabs/Tab1", "tap " + Package + "AnchorLeft/ItemList/Grid/Item1", "tap " + Package + "AnchorCenter/ItemInfo/BtnContainer/ButtonPrefab(Clone)",
-			"wait 20", "tap " + Smithy + "Container/ScrollView/gc/Template0/SelectBtn", "tap " + Smithy + "Container/ChooseBtn", "wait 10", "show",
+			"wait 20", "tap " + Smithy + "Container/ScrollView/gc/Template_0/SelectBtn", "tap " + Smithy + "Container/ChooseBtn", "wait 10", "show",
 			"tap " + Choose + "Grid/Green/ShowBtn", "wait 10", "tap " + Choose + "ConfirmBtn", "wait 10", "tap " + Smithy + "FenJieBtn", "wait 5");
 		Assert.Contains("Label \"Purple\"", printed);
 		Assert.Contains("GameServer: PlayerCellInvoker.PlayerRequestEquipMelt(167) eqList=[1002] type=1", printed);
@@ -131,7 +131,7 @@ public class ServantWindowsTests
 		string printed = Play("tap " + Servant + "TabContainer/TabGrid/Tab2", "wait 10",
 			"tap " + Servant + "YuanFenPanel/ScrollView/Table/YuanFenContainer/YuanFenGrid/YuanFenPrefab(Clone)/ActiveBtn", "wait 10", "show",
 			"tap " + Servant + "TabContainer/TabGrid/Tab0", "wait 10", "tap " + Servant + "EquipPanel/EquipContainer/LeftEquipContainer/Equip2", "wait 30",
-			"tap P_UIServantEquipRecommendWnd/Anchors/AnchorCenter/RightContainer/ScrollView/gc/Template0/OpBtn", "wait 30", "show");
+			"tap P_UIServantEquipRecommendWnd/Anchors/AnchorCenter/RightContainer/ScrollView/gc/Template_0/OpBtn", "wait 30", "show");
 		Assert.Contains("GameServer: PlayerCellInvoker.PlayerRequestActiveHeroFate(75) heroId=1001 groupId=0", printed);
 		Assert.Contains("ActivedContainer", printed);
 		Assert.Contains("Content \"Swordsman: Road robe\"", printed);

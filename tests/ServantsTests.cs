@@ -67,8 +67,8 @@ public class ServantsTests
 	{
 		string printed = Play("tap P_UILevelChapter/Anchors/AnchorBottomRight/Grid/BeiBaoBtn", "wait 10", "tap " + Package + "AnchorLeft/Tabs/Tab1",
 			"tap " + Package + "AnchorLeft/ItemList/Grid/Item1", "tap " + Package + "AnchorCenter/ItemInfo/BtnContainer/ButtonPrefab(Clone)", "wait 20", "show",
-			"tap " + Smithy + "Container/ScrollView/gc/Template0/SelectBtn", "tap " + Smithy + "FenJieBtn", "wait 3", "show",
-			"tap " + Smithy + "Container/ScrollView/gc/Template0/SelectBtn", "tap " + Smithy + "FenJieBtn", "wait 5");
+			"tap " + Smithy + "Container/ScrollView/gc/Template_0/SelectBtn", "tap " + Smithy + "FenJieBtn", "wait 3", "show",
+			"tap " + Smithy + "Container/ScrollView/gc/Template_0/SelectBtn", "tap " + Smithy + "FenJieBtn", "wait 5");
 		Assert.Contains("TitleLabel \"Smithy\"", printed);
 		Assert.Contains("NameLabel \"[00ff00]Cloth robe[-]\"", printed);
 		Assert.Contains("Content \"[FFFFFF]Choose the equipment to decompose first.[-]\"", printed);
@@ -117,7 +117,7 @@ public class ServantsTests
 	{
 		string printed = Play("tap P_UILevelChapter/Anchors/AnchorBottomRight/Grid/HeroBtn", "wait 60",
 			"tap " + Servant + "EquipPanel/EquipContainer/LeftEquipContainer/Equip2", "wait 30",
-			"tap P_UIServantEquipRecommendWnd/Anchors/AnchorCenter/RightContainer/ScrollView/gc/Template0/OpBtn", "wait 30", "show");
+			"tap P_UIServantEquipRecommendWnd/Anchors/AnchorCenter/RightContainer/ScrollView/gc/Template_0/OpBtn", "wait 30", "show");
 		Assert.Contains("GameServer: PlayerCellInvoker.PlayerRequestTakeOnEquip(158) petID=1001 mentalID=1002", printed);
 		Assert.DoesNotContain("P_UIServantEquipRecommendWnd", printed);
 		Assert.DoesNotContain("TipLabel \"Can equip\"", printed);

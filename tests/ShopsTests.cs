@@ -36,17 +36,17 @@ public class ShopsTests
 	public void WelfareShowsTheSingleChargeRecordAndRechargeListsTheCharges()
 	{
 		const string Welfare = "P_UIActivityWelfareWnd/Anchors/AnchorCenter/";
-		string printed = Play("wait 100", "tap " + Main + "ActivityBtn", "waitfor " + Rows + "Template1/i_btnRecharge", "show", "tap " + Rows + "Template0/i_btnGetReward", "wait 30", "show",
-			"tap P_UIRewardShowView/Anchors/Cover/Close", "wait 10",			"tap " + Welfare + "PagePanel/Grid/TabItem(Clone)#1", "wait 10", "show", "tap " + Welfare + "Activity/Activity_VIPReward/Container_Daily/Panel_Daily/gc/Template0/btnCollect", "wait 20", "show",
+		string printed = Play("wait 100", "tap " + Main + "ActivityBtn", "waitfor " + Rows + "Template_1/i_btnRecharge", "show", "tap " + Rows + "Template_0/i_btnGetReward", "wait 30", "show",
+			"tap P_UIRewardShowView/Anchors/Cover/Close", "wait 10",			"tap " + Welfare + "PagePanel/Grid/TabItem(Clone)#1", "wait 10", "show", "tap " + Welfare + "Activity/Activity_VIPReward/Container_Daily/Panel_Daily/gc/Template_0/btnCollect", "wait 20", "show",
 			"tap " + Welfare + "PagePanel/Grid/TabItem(Clone)#2", "wait 10", "show", "tap " + Welfare + "Activity/Activity_MonthCard/LifeCard/GetRewardBtn", "wait 20", "show",
 			"tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 10", "tap P_UIMain/Anchors/AnchorTopLeft/TweenRoot/VipContainer", "wait 10",
-			"tap P_UIVIPWnd/Anchors/AnchorCenter/Btn_TopUp", "wait 10", "show", "tap " + Charges + "Template0", "wait 5", "show");
+			"tap P_UIVIPWnd/Anchors/AnchorCenter/Btn_TopUp", "wait 10", "show", "tap " + Charges + "Template_0", "wait 5", "show");
 		Assert.Contains("i_labTitle \"Charge 60 ingots once\"", printed);
 		Assert.Contains("i_labProgress \"Claimable 1, still open 1\"", printed);
 		Assert.Contains("i_labProgress \"Claimable 0, still open 1\"", printed);
 		Assert.Contains("PlayerRequestSingleChargeReward(282) sID=32", printed);
 		string claimed = ScreenAfter(printed, "PlayerRequestSingleChargeReward(282)");
-		string row = claimed.Substring(claimed.IndexOf("Template0", StringComparison.Ordinal), claimed.IndexOf("Template1", StringComparison.Ordinal) - claimed.IndexOf("Template0", StringComparison.Ordinal));
+		string row = claimed.Substring(claimed.IndexOf("Template_0", StringComparison.Ordinal), claimed.IndexOf("Template_1", StringComparison.Ordinal) - claimed.IndexOf("Template_0", StringComparison.Ordinal));
 		Assert.Contains("i_btnRecharge", row);
 		Assert.DoesNotContain("i_btnGetReward", row);
 		Assert.Contains("ItemCountLabel \"10000\"", claimed.Substring(claimed.IndexOf("P_UIRewardShowView", StringComparison.Ordinal)));
@@ -94,8 +94,8 @@ public class ShopsTests
 	{
 		const string Store = "P_ArenaStore/Anchors/Board/PanelOptimise/gc/";
 		string printed = Play("tap P_UIMain/Anchors/AnchorTopLeft/TweenRoot/BtnGrid/SevenDaysBtn", "wait 10", "show",
-			"tap P_SevenDaysActivityWnd/RightComp/SevenTargetComp/PanelOptimise/gc/Template0/BtnGet", "wait 10", "tap P_DrawCardNew/Anchors/StoreBtn", "wait 10",
-			"wait 10", "show", "tap " + Store + "Template0/BtnBuy", "wait 10", "tap P_BuyStoreItem/Anchors/Board/Buy", "wait 30", "show",
+			"tap P_SevenDaysActivityWnd/RightComp/SevenTargetComp/PanelOptimise/gc/Template_0/BtnGet", "wait 10", "tap P_DrawCardNew/Anchors/StoreBtn", "wait 10",
+			"wait 10", "show", "tap " + Store + "Template_0/BtnBuy", "wait 10", "tap P_BuyStoreItem/Anchors/Board/Buy", "wait 30", "show",
 			"tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 10", "tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 10",
 			"tap P_UIMain/Anchors/AnchorBottomRight/TweenRoot/JiangHuBtn", "wait 30", "tap P_UILevelChapter/Anchors/AnchorBottomRight/Grid/BeiBaoBtn", "wait 10", "show").Replace("\r", "");
 		Assert.Contains("LblProgressDesc \"Draw one hero card\"", printed);
@@ -123,8 +123,8 @@ public class ShopsTests
 			"tap " + Grid2 + "AccumulateChargeBtn", "wait 10", "show", "tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 10",
 			"tap " + Grid2 + "CompensateRewardBtn", "wait 10", "tap P_EncourageRewardWnd/Anchors/GetRewardBtnObj", "wait 30", "show",
 			"tap P_UIRewardShowView/Anchors/Cover/Close", "wait 10", "tap " + Grid2 + "FestivalBtn", "wait 10", "show",
-			"tap P_UIActivityFestivalWnd/Anchors/DragPanel/gc/Template0/ExchangeBtn", "wait 30", "show", "tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 10",
-			"tap " + Grid2 + "LoginCompensateBtn", "wait 10", "tap P_UILoginCompensateWnd/Anchors/AnchorCenter/Panel/gc/Template0/BtnGet", "wait 10", "show").Replace("\r", "");
+			"tap P_UIActivityFestivalWnd/Anchors/DragPanel/gc/Template_0/ExchangeBtn", "wait 30", "show", "tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 10",
+			"tap " + Grid2 + "LoginCompensateBtn", "wait 10", "tap P_UILoginCompensateWnd/Anchors/AnchorCenter/Panel/gc/Template_0/BtnGet", "wait 10", "show").Replace("\r", "");
 		string login = printed.Substring(printed.LastIndexOf("UI Root"));
 		Assert.Contains("P_UIRewardShowView", login);
 		Assert.Contains("ItemNameLabel \"[ffffff]Gold[-]\"", login);
@@ -154,7 +154,7 @@ public class ShopsTests
 		string printed = Play("tap " + Main + "QianDaoBtn", "wait 10", "tap P_UIMonthSigninWnd/Anchors/BackBtn", "wait 10",
 			"tap P_UIMain/Anchors/AnchorTopLeft/TweenRoot/BtnGrid/HuoDongBtn", "wait 10", "tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 10",
 			"waitfor " + Grid2 + "ActivityDiscountStoreBtn 100", "tap " + Grid2 + "ActivityDiscountStoreBtn", "wait 10", "show",
-			"tap " + Offers + "Template1/BuyBtn", "wait 5", "show", "tap " + Offers + "Template0/BuyBtn", "wait 10", "show",
+			"tap " + Offers + "Template_1/BuyBtn", "wait 5", "show", "tap " + Offers + "Template_0/BuyBtn", "wait 10", "show",
 			"tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 10", "tap " + Grid2 + "TimeLimitRechargeBtn", "wait 20", "show",
 			"tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 10", "tap " + Main + "OnLineRewardBtn", "wait 10", "show").Replace("\r", "");
 		Assert.Contains("DiscountLb \"5% off\"", printed);
@@ -197,7 +197,7 @@ public class ShopsTests
 	{
 		const string Wnd = "P_UIDiscountStoreActivityWnd/Anchors/";
 		string printed = Play("waitfor P_UIMain/Anchors/AnchorTopRight/TweenRoot/Grid2/ActivityDiscountStoreBtn 100", "tap P_UIMain/Anchors/AnchorTopRight/TweenRoot/Grid2/ActivityDiscountStoreBtn",
-			"wait 10", "tap " + Wnd + "Tabs/Tab2", "wait 10", "show", "tap " + Wnd + "GeneralWelfarePanel/gc/Template0/GetBtn", "wait 20", "show");
+			"wait 10", "tap " + Wnd + "Tabs/Tab2", "wait 10", "show", "tap " + Wnd + "GeneralWelfarePanel/gc/Template_0/GetBtn", "wait 20", "show");
 		Assert.Contains("titleLb \"5 players bought\"", printed);
 		Assert.Contains("Label \"Not reached\"", printed);
 		Assert.Contains("PlayerRequestReceiveRechargeShopReward(194) id=2", printed);

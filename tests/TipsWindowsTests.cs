@@ -14,7 +14,7 @@ public class TipsWindowsTests
 	{
 		const string Tasks = "P_UIHonorWnd/Anchors/AnchorCenter/TaskPanel/";
 		string printed = GameData.PlayFromFightPowerTips(Tips + "8/Root/Icon", "wait 30", "tap " + Tasks + "tabContainerComponent/TabGrid/Tab2", "wait 5",
-			"show", "tap " + Tasks + "DragPanel/gc/Template0/RewardBtn", "wait 20", "show");
+			"show", "tap " + Tasks + "DragPanel/gc/Template_0/RewardBtn", "wait 20", "show");
 		Assert.Contains("NameLabel \"Squire\"", printed);
 		Assert.Contains("SliderLabel \"0/100\"", printed);
 		Assert.Contains("TaskDescLabel \"Gather two heroes\"", printed);
