@@ -111,7 +111,8 @@ public class ShopsTests
 	// drops, a draw shows the pool's first drop (5000 gold) for its 151 ingots, and the rank window opens with its tabs.
 	// The daily recharge window lists its levels from the stand-in's answer, the compensation's claim is marked taken
 	// (its window closes, its main button goes) and shows its reward, and the festival window lists its exchanges; an
-	// exchange is counted on its row. The login gift's claim shows its gold in the reward window.
+	// exchange is counted on its row. The login gift's claim shows its gold in the reward window and its row turns to
+	// the paid claim.
 	[Fact]
 	public void CornucopiaDailyRechargeFestivalAndCompensationFromTheMainButtons()
 	{
@@ -128,6 +129,7 @@ public class ShopsTests
 		string login = printed.Substring(printed.LastIndexOf("UI Root"));
 		Assert.Contains("P_UIRewardShowView", login);
 		Assert.Contains("ItemNameLabel \"[ffffff]Gold[-]\"", login);
+		Assert.Contains("BtnGetAgain", login);
 		Assert.Contains("ItemCountLabel \"20000\"", printed);
 		Assert.Contains("SingleRowRewardGride\n              P_UICommonItemHead(Clone)(Clone)\n                ItemRankBg\n                IconTexture\n                ItemCountLabel \"5000\"", printed);
 		Assert.Contains(Ingots + "149\"", printed);

@@ -363,6 +363,25 @@ static class ShopsAnswers
 		session.Call("OnResponeGiftRewardItemList", items);
 	}
 
+	// The login gift's claim (the login compensation window's row): the free claim (0) or the paid one (1, its gold
+	// cost taken) is marked received in the record's row, on which the row redraws, and the row's item is given in the
+	// count and for the cost the row shows (its LoginCompensateStruct row against the record's LastTotal).
+	[Answer("PlayerRequestLoginCompensateReward")]
+	static void ReceiveLoginCompensateReward(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		uint id = (uint)request.Args[0];
+		bool paid = (byte)request.Args[1] == 1;
+		LoginCompensateStruct row = ViSealedDB<LoginCompensateStruct>.GetData((int)id);
+		ReceiveDataLoginCompensateProperty record;
+		if (row == null || !session.Record.Property.LoginCompensatePropertyList.TryGetValue(new ViStreamUInt32(id), out record)
+			|| (paid ? record.BuyReceived.Value : record.FreeReceived.Value) != 0) return;
+		float shortfall = (row.InitAddValue - (int)record.LastTotal.Value) * (row.DoubleRate / 100f);
+		if (paid) session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.GAME_ITEM_ID_GOLD, -(int)(shortfall * row.DoubleInitValue / row.InitAddValue));
+		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)id, (int)(shortfall / 2));
+		session.Set("LoginCompensatePropertyList[" + id + "] " + (paid ? "BuyReceived" : "FreeReceived") + "=1");
+	}
+
 	static readonly JsonSerializerOptions Json = new JsonSerializerOptions { IncludeFields = true };
 
 	static JsonElement Activities()
