@@ -94,9 +94,24 @@ public class UIPackageComponent : BaseWinPanel
         ShowTab((PackageTab)System.Array.IndexOf(_tabs, go));
     }
 
+    /// <summary>
+    /// Lists the tab again; an item shown in the info panel is drawn with its new count, or the panel
+    /// hides once the item has left the bag.
+    /// </summary>
     private void _OnListUpdate(uint eventID, ViReceiveDataNode node, object oldObject)
     {
         ShowTab(_tab);
+        ItemProperty shown = _itemInfo != null ? _itemInfo.data as ItemProperty : null;
+        if (shown == null) return;
+        foreach (var entry in Player.LocalPlayer.Property.ItemPropertyList.Array)
+        {
+            if (entry.Property.ID.Value == shown.ID)
+            {
+                _itemInfo.OnItemCountUpdateCallBack(entry.Property);
+                return;
+            }
+        }
+        _itemInfo.UpdateData(shown, true);
     }
 
     /// <summary>

@@ -22,8 +22,8 @@ public class ServantsTests
 	}
 
 	// The bag lists the player file's items; a herb's info, its whole stack sold, reaches the server: the herb leaves the
-	// bag and its price arrives as gold (the money bar of the smithy, opened from the robe, shows it); the worn iron
-	// sword's decompose button shows the code's notice instead of opening the smithy.
+	// bag (its info panel with it) and its price arrives as gold (the money bar of the smithy, opened from the robe,
+	// shows it); the worn iron sword's decompose button shows the code's notice instead of opening the smithy.
 	[Fact]
 	public void BagSellsAnItemAndWillNotDecomposeWornEquipment()
 	{
@@ -38,6 +38,7 @@ public class ServantsTests
 		Assert.Contains("GameServer: PlayerCellInvoker.SaleItem(65) itemID=1 num=5", printed);
 		Assert.Contains("Item3", screens[2]);
 		Assert.DoesNotContain("Item4", screens[2]);
+		Assert.DoesNotContain("Owned: 5", screens[2]);
 		Assert.Contains("Content \"[FFFFFF]Take the equipment off before decomposing it.[-]\"", screens[3]);
 		Assert.Contains("Label \"5050\"", screens[4]);
 	}
