@@ -458,6 +458,12 @@ public partial class GameSession
 		return items;
 	}
 
+	/// <summary>An item as a drop or gift row of the client's reward windows (BattleDropProperty).</summary>
+	public static BattleDropProperty Drop(int type, uint id, int count)
+	{
+		return new BattleDropProperty { ItemID = id, ItemTmplID = id, ItemCount = (uint)count, ItemNumber = count, ItemType = type, ItemKind = (GameItemType)type };
+	}
+
 	/// <summary>Gives each of a reward's items (Give); its empty slots are skipped.</summary>
 	public void Give(List<RewardItems> items)
 	{

@@ -53,8 +53,7 @@ static class ArenaAnswers
 			p.CraftSpacePropertyList.TryGetValue(new ViStreamUInt32((uint)floor), out cleared);
 			ClearSpaceResultProperty round = new ClearSpaceResultProperty { SpaceID = 186, Flag = 1, Star = cleared == null ? 0 : (int)cleared.MaxStar.Value };
 			foreach (RewardItems item in BattleTowerAnswers.Chest(floor))
-				round.BattleDropPropertyList.Add(new BattleDropProperty { ItemID = item.ItemID, ItemTmplID = item.ItemID, ItemCount = item.ItemCount,
-					ItemNumber = (int)item.ItemCount, ItemType = item.ItemType, ItemKind = (GameItemType)item.ItemType });
+				round.BattleDropPropertyList.Add(GameSession.Drop(item.ItemType, item.ItemID, (int)item.ItemCount));
 			rounds.Add(round);
 		}
 		session.Set("CraftBattlePropertyList[1] EnemyIndex=" + floor);

@@ -123,7 +123,7 @@ static class BagAnswers
 			{
 				RewardStruct.RewardNode node = reward.RewardNodeList[n];
 				if (node == null || node.ItemID == 0) continue;
-				drops.Add(new BattleDropProperty { ItemID = (uint)node.ItemID, ItemTmplID = (uint)node.ItemID, ItemCount = (uint)(node.ItemCount * count), ItemNumber = node.ItemCount * count, ItemType = (int)node.ItemType.Value, ItemKind = (GameItemType)node.ItemType.Value });
+				drops.Add(GameSession.Drop((int)node.ItemType.Value, (uint)node.ItemID, node.ItemCount * count));
 			}
 			session.Set("ItemPropertyList[" + i + "] StackCount=" + (item.StackCount.Value - count));
 			session.Call("OnResponeGiftBag", drops);

@@ -50,7 +50,7 @@ static class BattleAnswers
 			{
 				SpaceStruct.SpaceDropNode drop = space.SpaceDropNodeList[i];
 				if (drop == null || drop.ItemID == 0) continue;
-				clear.BattleDropPropertyList.Add(new BattleDropProperty { ItemID = (uint)drop.ItemID, ItemTmplID = (uint)drop.ItemID, ItemCount = (uint)drop.ItemCount, ItemNumber = drop.ItemCount, ItemType = drop.ItemType.Value, ItemKind = (GameItemType)drop.ItemType.Value });
+				clear.BattleDropPropertyList.Add(GameSession.Drop(drop.ItemType.Value, (uint)drop.ItemID, drop.ItemCount));
 			}
 			session.Set("JinBi " + (long.Parse(session.Record.Get("JinBi")) + space.RewardJinbi));
 			session.Set("ZhenQi " + (long.Parse(session.Record.Get("ZhenQi")) + space.RewardZhenqi));

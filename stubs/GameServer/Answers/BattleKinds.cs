@@ -248,7 +248,7 @@ static class BattleKindsAnswers
 		{
 			foreach (SpaceStruct.SpaceDropNode drop in space.SpaceDropNodeList)
 				if (drop != null && drop.ItemID != 0)
-					ret.BattleDropItemList.Add(new BattleDropProperty { ItemID = (uint)drop.ItemID, ItemTmplID = (uint)drop.ItemID, ItemCount = (uint)drop.ItemCount, ItemNumber = drop.ItemCount, ItemType = drop.ItemType.Value, ItemKind = (GameItemType)drop.ItemType.Value });
+					ret.BattleDropItemList.Add(GameSession.Drop(drop.ItemType.Value, (uint)drop.ItemID, drop.ItemCount));
 			ret.ComplateCount = Npcs(result.SpaceID).Count;
 			session.Set("JinBi " + (long.Parse(session.Record.Get("JinBi")) + space.RewardJinbi));
 		}

@@ -47,7 +47,7 @@ static class BattleWindowsAnswers
 				RewaredMoney = space.RewardJinbi, PlayerExp = space.TiliCost * ConstValue.MultipleTeam.Value, ServantExp = space.RewardServantExp, RewaredZhenqi = space.RewardZhenqi };
 			foreach (SpaceStruct.SpaceDropNode drop in space.SpaceDropNodeList)
 				if (drop != null && drop.ItemID != 0)
-					round.BattleDropPropertyList.Add(new BattleDropProperty { ItemID = (uint)drop.ItemID, ItemTmplID = (uint)drop.ItemID, ItemCount = (uint)drop.ItemCount, ItemNumber = drop.ItemCount, ItemType = drop.ItemType.Value, ItemKind = (GameItemType)drop.ItemType.Value });
+					round.BattleDropPropertyList.Add(GameSession.Drop(drop.ItemType.Value, (uint)drop.ItemID, drop.ItemCount));
 			rounds.Add(round);
 		}
 		// The team's exp: each sweep's PlayerExp (the stamina spent times the team multiple, as the client shows it); the

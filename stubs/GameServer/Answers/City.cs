@@ -189,7 +189,7 @@ static class CityAnswers
 			session.Give(items);
 			var gift = new List<BattleDropProperty>();
 			foreach (RewardItems item in items)
-				gift.Add(new BattleDropProperty { ItemID = item.ItemID, ItemTmplID = item.ItemID, ItemCount = item.ItemCount, ItemNumber = (int)item.ItemCount, ItemType = item.ItemType, ItemKind = (GameItemType)item.ItemType });
+				gift.Add(GameSession.Drop(item.ItemType, item.ItemID, (int)item.ItemCount));
 			session.Call("OnResponeGiftBag", gift);
 			return;
 		}
@@ -243,8 +243,8 @@ static class CityAnswers
 		GameSession.Log(request.ToString());
 		int index = int.Parse(session.Record.Get("GoldBuyCount"));
 		bool past = index >= ConstValue.GoldBuyGetValue.Value.Count;
-		session.Set("YuanBao " + (long.Parse(session.Record.Get("YuanBao")) - (past ? ConstValue.GoldBuyCostMax.Value : ConstValue.GoldBuyCostValue.Value[index])));
-		session.Set("JinBi " + (long.Parse(session.Record.Get("JinBi")) + (past ? ConstValue.GoldBuyAddMax.Value : ConstValue.GoldBuyGetValue.Value[index])));
+		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.GAME_ITEM_ID_MONEY, -(past ? ConstValue.GoldBuyCostMax.Value : ConstValue.GoldBuyCostValue.Value[index]));
+		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.GAME_ITEM_ID_GOLD, past ? ConstValue.GoldBuyAddMax.Value : ConstValue.GoldBuyGetValue.Value[index]);
 		session.Set("GoldBuyCount " + (index + 1));
 	}
 }

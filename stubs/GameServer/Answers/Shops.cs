@@ -98,7 +98,7 @@ static class ShopsAnswers
 				rewards.Add(new RewardItems { ItemType = pool.ItemType.Value, ItemID = (uint)pool.ItemID, ItemCount = (uint)(pool.ItemCount * times) });
 		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.GAME_ITEM_ID_MONEY, -(draws == 1 ? ConstValue.CornuCopia1Cost.Value : ConstValue.CornuCopia10Cost.Value));
 		if (times == 2) session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, 105, -draws);
-		foreach (RewardItems reward in rewards) session.Give((GameItemType)reward.ItemType, (int)reward.ItemID, (int)reward.ItemCount);
+		session.Give(rewards);
 		session.Set("CornucopiaDrawCount " + (session.Record.Property.CornucopiaDrawCount.Value + draws));
 		session.Call("OnResponeGiftRewardItemList", rewards);
 	}
