@@ -124,7 +124,7 @@ public static class ConstValue
     public static readonly Item<int> FactionQuitInterval = new Item<int>(70);
     public static readonly Item<int> FactionKickMax = new Item<int>(71);
     public static readonly Item<int> MultipleTeam = new Item<int>(72);
-    public static readonly Item<List<int>> BuyActivityCountCostList = new Item<List<int>>(new List<int>());
+    public static readonly Item<List<int>> BuyActivityCountCostList = new Item<List<int>>(new List<int> { 50, 100, 150, 200 }); // the ingots of an activity try, by today's buy count (VIP 2 allows 3 buys; the alert reads entry 3 before the refusal)
     public static readonly Item<List<int>> MarketShopResetTimeList = new Item<List<int>>(new List<int> { 2160000, 4320000, 6480000, 7560000 }); // the market's four restock times of the day (6, 12, 18, 21 h, in 1/100 s)
     public static readonly Item<int> RefreshTimeSixOclock = new Item<int>(75);
     public static readonly Item<int> ArenaShopSwitch = new Item<int>(76);

@@ -124,6 +124,25 @@ public class BattleKindsTests : IDisposable
 		Assert.Contains("ActivityBattle\n              NameIcon\n              Label \"2\"", result);
 	}
 
+	// The activity window's "+": the alert asks the price of today's first buy, the stand-in takes it and counts one try
+	// more; past the VIP 0 player's one buy the alert asks the next price and the confirm is refused.
+	[Fact]
+	public void ActivityPlusBuysOneTryThenRefusesPastTheVipBuys()
+	{
+		StartGame();
+		const string Plus = "tap P_UIActivityWnd/Anchors/AnchorCenter/BG/RightFrame/Text/AddChallenge", Ok = "P_UIAlertWnd/Anchors/AnchorCenter/Buttons/BtnConfirm";
+		Play("tap JiangHuFengYun", "waitfor P_UIActivityWnd/Anchors/m_challengeButton", "wait 10", Plus, "waitfor " + Ok, "wait 2");
+		Assert.Contains("buy 1 for 50 ingots.", UnityPlayer.Show());
+		Play("tap " + Ok, "wait 30", Plus, "waitfor " + Ok, "wait 2");
+		string window = UnityPlayer.Show();
+		Assert.Contains("m_challengeCountLabel \"Tries left: 3\"", window);
+		Assert.Contains("Tries bought today 1/1: buy 1 for 100 ingots.", window);
+		Assert.Equal(250, (int)Player.LocalPlayer.Property.YuanBao.Value);
+		Play("tap " + Ok, "wait 5");
+		Assert.Contains(ViSealedDB<UITextStruct>.Data(1523).Name, UnityPlayer.Show());
+		Assert.Equal(250, (int)Player.LocalPlayer.Property.YuanBao.Value);
+	}
+
 	// The tower floor's monster talk: once the wave is born, the tower's level script plays its trigger's talk chain
 	// (TowerMonsterTalk, the TalkBasicStruct row of that trigger) in the talk window's bubble over the monster, and the
 	// line's timer brings the next line of the chain.

@@ -235,6 +235,20 @@ static class BattleKindsAnswers
 		session.Set("ActivityPropertyList[" + activity + "] TodayEnterCount=" + (entered + 1));
 	}
 
+	// A bought try (the activity window's "+"): the price of today's buy count (ConstValue) leaves, and the activity's
+	// row, under its type as the window reads it, counts one buy more (one try more).
+	[Answer("PlayerRequestBuyActivityEnterCount")]
+	static void BuyActivityEnterCount(GameSession session, Request request)
+	{
+		ActivitySpace row = ViSealedDB<ActivitySpace>.GetData((int)(uint)request.Args[0]);
+		if (row == null) return;
+		int bought = 0;
+		ReceiveDataActivityProperty record;
+		if (session.Record.Property.ActivityPropertyList.TryGetValue(new ViStreamUInt32((uint)row.ActivityType.Value), out record)) bought = record.TodayBuyCount.Value;
+		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.GAME_ITEM_ID_MONEY, -ConstValue.BuyActivityCountCostList.Value[bought]);
+		session.Set("ActivityPropertyList[" + row.ActivityType.Value + "] TodayBuyCount=" + (bought + 1));
+	}
+
 	// The activity's result: a win counts the space's NPCs as beaten and pays the space's gold and drops (SpaceStruct), a
 	// loss nothing.
 	[Answer("OnNotifyBattleSpaceResult")]
