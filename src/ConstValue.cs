@@ -90,10 +90,10 @@ public static class ConstValue
     public static readonly Item<int> ZhenqiBuyAddMax = new Item<int>(38);
     public static readonly Item<int> ZhenqiBuyCostMax = new Item<int>(39);
     public static readonly Item<List<int>> ZhenqiBuyCostValue = new Item<List<int>>(new List<int>());
-    public static readonly Item<int> TiliTotalMax = new Item<int>(41);
-    public static readonly Item<int> TiliBuyMax = new Item<int>(42);
-    public static readonly Item<int> JingliTotalMax = new Item<int>(43);
-    public static readonly Item<int> JingliBuyMax = new Item<int>(44);
+    public static readonly Item<int> TiliTotalMax = new Item<int>(999); // the most stamina held: the buy and the login gift's stamina row stop there (above any level's StrengthMax)
+    public static readonly Item<int> TiliBuyMax = new Item<int>(500); // stamina from which no more is bought (above any level's StrengthMax, below TiliTotalMax)
+    public static readonly Item<int> JingliTotalMax = new Item<int>(999); // the most energy held, as TiliTotalMax (above any level's JinliMax)
+    public static readonly Item<int> JingliBuyMax = new Item<int>(500); // energy from which no more is bought, as TiliBuyMax
     public static readonly Item<int> TeamLevelMax = new Item<int>(45);
     public static readonly Misc JinliRecoverInterval = new Misc(36000);
     public static readonly Misc ArenaCoefficlient = new Misc(2);
@@ -126,7 +126,7 @@ public static class ConstValue
     public static readonly Item<int> MultipleTeam = new Item<int>(72);
     public static readonly Item<List<int>> BuyActivityCountCostList = new Item<List<int>>(new List<int>());
     public static readonly Item<List<int>> MarketShopResetTimeList = new Item<List<int>>(new List<int> { 2160000, 4320000, 6480000, 7560000 }); // the market's four restock times of the day (6, 12, 18, 21 h, in 1/100 s)
-    public static readonly Item<int> RefreshTimeSixOclock = new Item<int>(75);
+    public static readonly Item<int> RefreshTimeSixOclock = new Item<int>(2160000); // 6 o'clock in 1/100 s of the day (its readers divide by 360000)
     public static readonly Item<int> ArenaShopSwitch = new Item<int>(76);
     public static readonly Item<int> NormalShopSwitch = new Item<int>(77);
     public static readonly Item<int> SwordShopSwitch = new Item<int>(78);

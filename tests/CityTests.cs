@@ -205,6 +205,20 @@ public class CityTests
 		Assert.Contains("Label \"5034\"", Last(printed));
 	}
 
+	// The money bar's stamina buy at 60/80: the row's 27 ingots leave, its 26 stamina arrive (the bar shows the record's
+	// stamina), one buy fewer left.
+	[Fact]
+	public void MoneyBarStaminaBuyAddsTheRowsStamina()
+	{
+		string printed = Run("tap P_UIMainBottom/Anchors/AnchorTopRight/AssetContainer/Grid/4/AddBtn", "wait 5", "show",
+			"tap P_UIItemTrackWnd/Anchors/AnchorCenter/ScrollView/Grid/BuyItemPrefab(Clone)/BuyBtn", "wait 10", "show");
+		Assert.Contains("Label \"60/80\"", printed);
+		Assert.Contains("TipLabel \"(2/2)\"", printed);
+		Assert.Contains("Label \"[20cdff]86[-]/80\"", Last(printed));
+		Assert.Contains("Label \"273\"", Last(printed));
+		Assert.Contains("TipLabel \"(1/2)\"", Last(printed));
+	}
+
 	// Chat settings from the chat window: the level shown steps up with its plus button and OK keeps it; opened again
 	// the window shows the kept level.
 	[Fact]

@@ -102,6 +102,7 @@ public class ShopsTests
 		Assert.Contains("LblProgress \"5/5\"", printed);
 		Assert.Contains("Gift pouch[-]\"", printed);
 		Assert.Contains("Price \"500\"", printed);
+		Assert.Matches("TimeLabel \"(Refreshes at )?6:00\"", printed); // before 6:00 the code shows the time alone
 		Assert.Contains("Gift pouch[-]\"\n                  State", printed);
 		Assert.Contains(Ingots + "250\"", printed);
 		Assert.Contains("Item2\n                  ItemRankBg\n                  IconTexture\n                  ItemCountLabel \"12\"", printed);

@@ -1,4 +1,4 @@
-// Answers of the city group (chat, mail, friends, player cards, title, rename, the new-system guide, the money bar's gold buy): the messages their client code
+// Answers of the city group (chat, mail, friends, player cards, title, rename, the new-system guide, the money bar's gold and stamina buys): the messages their client code
 // waits for, built from the request and the player's record. Each answered request is logged as one line too.
 using System;
 using System.Collections.Generic;
@@ -246,5 +246,18 @@ static class CityAnswers
 		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.GAME_ITEM_ID_MONEY, -(past ? ConstValue.GoldBuyCostMax.Value : ConstValue.GoldBuyCostValue.Value[index]));
 		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.GAME_ITEM_ID_GOLD, past ? ConstValue.GoldBuyAddMax.Value : ConstValue.GoldBuyGetValue.Value[index]);
 		session.Set("GoldBuyCount " + (index + 1));
+	}
+
+	// The money bar's stamina buy, as the gold buy: the day's next buy (TiliBuyCount) costs and gives ConstValue's stamina
+	// buy values, as the client's buy row reads them.
+	[Answer("BuyTili")]
+	static void BuyTili(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		int index = int.Parse(session.Record.Get("TiliBuyCount"));
+		bool past = index >= ConstValue.TiliBuyGetValue.Value.Count;
+		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.GAME_ITEM_ID_MONEY, -(past ? ConstValue.TiliBuyCostMax.Value : ConstValue.TiliBuyCostValue.Value[index]));
+		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.GAME_ITEM_ID_TILI, past ? ConstValue.TiliBuyAddMax.Value : ConstValue.TiliBuyGetValue.Value[index]);
+		session.Set("TiliBuyCount " + (index + 1));
 	}
 }
