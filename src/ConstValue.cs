@@ -301,7 +301,7 @@ public static class ConstValue
     public static readonly Item<int> BuyLatticesCost = new Item<int>(247);
     public static readonly Item<int> RoundHeroMaxCount = new Item<int>(2);
     public static readonly Item<int> MaxHangReveiveInterval = new Item<int>(249);
-    public static readonly Item<int> NoticeTimeDelay = new Item<int>(250);
+    public static readonly Item<int> NoticeTimeDelay = new Item<int>(1500); // ms: TouchNoticeComponent reads 1500 as 1.5 s
     public static readonly Item<int> WulinMasterStartDayInterval = new Item<int>(251);
     public static readonly Item<int> WulinDetailValidDays = new Item<int>(252);
     public static readonly Item<int> WulinDetailIntervalDay = new Item<int>(253);

@@ -183,7 +183,7 @@ public class CityTests
 			"tap P_UINewSytstemGuidanceWnd/Anchors/dragPanel/gc/Template_1", "wait 5", "show");
 		Assert.Contains("PlayerequestFeatureOpenReward(337)", printed);
 		Assert.Contains("GetedLb \"Claimed\"", printed);
-		Assert.Contains("ItemTitleLb \"Archer shard shard 5/20\"", printed);
+		Assert.Contains("ItemTitleLb \"Archer shard: 5/20\"", printed);
 		Assert.Contains("Label \"6000\"", printed);
 		Assert.Contains("_reqNewSystemOpenLabel \"Arena\"", printed);
 		Assert.Contains("ItemCountLabel \"50\"", printed);

@@ -131,7 +131,6 @@ public class ScreenTests : IDisposable
 	{
 		var wm = Start();
 		var notice = AllWndInstance.Instance.TouchNoticeWndInstance;
-		ConstValue.NoticeTimeDelay.Value = 1500;
 		LocalPlayer().OnResponePlayerAddFriend(1);
 		EngineLoop.Step();
 		Assert.Equal("[FFFFFF]\u53d1\u9001\u597d\u53cb\u7533\u8bf7\u6210\u529f[-]", Text(notice, "Anchors/Desc/Content"));

@@ -12,6 +12,7 @@ public class ShopsTests
 	const string Main = "P_UIMain/Anchors/AnchorTopRight/TweenRoot/Grid1/";
 	const string Rows = "P_UIActivityWelfareWnd/Anchors/AnchorCenter/Activity/Activity_SingleRecharge/i_dragPanel/gc/";
 	const string Charges = "P_UIRechargeWnd/Anchors/PanelOptimise/gc/";
+	const string Vip = "tap P_UIMain/Anchors/AnchorTopLeft/TweenRoot/VipContainer", TopUp = "tap P_UIVIPWnd/Anchors/AnchorCenter/Btn_TopUp";
 	const string Ingots = "2\n                  Icon\n                  Label \"";  // the money bar's ingots
 
 	static string Play(params string[] steps) { return GameData.PlayFromMainCity(steps); }
@@ -204,5 +205,30 @@ public class ShopsTests
 		Assert.Contains("Label \"Not reached\"", printed);
 		Assert.Contains("PlayerRequestReceiveRechargeShopReward(194) id=2", printed);
 		Assert.Contains("Label \"Claimed\"", printed);
+	}
+
+	// The charges name the ingot (item 2): each row's icon shows its item; with no channel SDK a tap on 60 and on 300
+	// ingots throws nothing and sends nothing.
+	[Fact]
+	public void ChargesShowTheIngotAndWithoutSdkSendNothing()
+	{
+		var errors = new StringWriter(); TextWriter console = Console.Error; Console.SetError(errors);
+		string printed = Play(Vip, "wait 10", TopUp, "wait 10", "tap " + Charges + "Template_1", "wait 5", "tap " + Charges + "Template_2", "wait 5", "show");
+		Console.SetError(console);
+		Assert.Contains("_nameLabel \"300 ingots\"", printed);
+		Assert.Equal(3, printed.Split("P_UICommonItemHead(Clone)(Clone)\n                  ItemRankBg\n                  IconTexture").Length - 1);
+		Assert.DoesNotContain("GameServer:", printed);
+		Assert.DoesNotContain("Exception", errors.ToString());
+	}
+
+	// A refusal notice (the lifetime card, already bought) is still on screen 20 frames after it shows and gone after
+	// its 1.5 s (45 frames).
+	[Fact]
+	public void RefusalNoticeStaysOneAndAHalfSeconds()
+	{
+		string printed = Play(Vip, "wait 10", TopUp, "wait 10", "tap " + Charges + "Template_0", "wait 20", "show", "wait 30", "show");
+		int later = printed.LastIndexOf("UI Root", StringComparison.Ordinal);
+		Assert.Contains("Content \"[FFFFFF]The lifetime card is already bought.[-]\"", printed.Substring(0, later));
+		Assert.DoesNotContain("P_TouchNoticeWnd", printed.Substring(later));
 	}
 }
