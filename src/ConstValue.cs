@@ -225,7 +225,7 @@ public static class ConstValue
     public static readonly Misc WenQuXingRecahValue = new Misc(171);
     public const float FirstTimeOut = 172;
     public const float DeltaTime = 173;
-    public static readonly Item<int> PercentDenominator = new Item<int>(174);
+    public static readonly Item<int> PercentDenominator = new Item<int>(100);
     public static readonly Item<int> ServantStarUpMax = new Item<int>(175);
     public static readonly Item<List<int>> ServantRankLevelLimit = new Item<List<int>>(new List<int> { 1, 10, 20, 30, 40 });
     public static readonly Item<List<int>> MentalBookVipLimit = new Item<List<int>>(new List<int>());

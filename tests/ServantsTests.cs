@@ -111,6 +111,21 @@ public class ServantsTests
 		Assert.Contains("GameServer: PlayerCellInvoker.PlayerRequestTakeOffEquip(161) petID=1001 mentalID=1001", printed);
 	}
 
+	// The sword's strengthen shows each level's gain (EquipStruct's growth in hundredths of PercentDenominator): Attack 25 -> 30
+	// at Lv2, and after the strengthen the sword's attack is 30.
+	[Fact]
+	public void EquipmentWindowStrengthenShowsTheGain()
+	{
+		const string Equip = "P_UIServantEquipMainWnd/Anchors/AnchorCenter/";
+		string printed = Play("tap P_UILevelChapter/Anchors/AnchorBottomRight/Grid/HeroBtn", "wait 60",
+			"tap " + Servant + "EquipPanel/EquipContainer/RightEquipContainer/Equip6", "wait 30", "show", "tap " + Equip + "EquipStrengPanel/StrengBtn", "wait 30", "show");
+		string[] screens = printed.Split("UI Root");
+		Assert.Contains("CurrentAttrLabel \"Attack: 25\"", screens[1]);
+		Assert.Contains("NextAttrLabel \"-> 30\"", screens[1]);
+		Assert.Contains("AttrValueLabel \"30\"", screens[2]);
+		Assert.Contains("NextAttrLabel \"-> 35\"", screens[2]);
+	}
+
 	// The empty robe slot offers the robe in the recommend window; wearing it reaches the server, which sets the robe's
 	// entry whole naming the swordsman as its wearer, on which the recommend window closes and the slot shows the robe.
 	[Fact]
