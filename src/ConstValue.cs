@@ -69,8 +69,8 @@ public static class ConstValue
     public static readonly Item<int> CraftRankMaxCount = new Item<int>(17);
     public static readonly Item<int> WudaoRankMaxCount = new Item<int>(18);
     public static readonly Item<int> RoundFightMaxCount = new Item<int>(19);
-    public static readonly Item<List<int>> ServantGroupUpAtrrList = new Item<List<int>>(new List<int>());
-    public static readonly Item<List<int>> ServantBaseAtrrList = new Item<List<int>>(new List<int>());
+    public static readonly Item<List<int>> ServantGroupUpAtrrList = new Item<List<int>>(new List<int> { 100, 101, 102, 103, 104 }); // the growths of the base attributes (PropertyAddIndex)
+    public static readonly Item<List<int>> ServantBaseAtrrList = new Item<List<int>>(new List<int> { 1, 3, 5, 7, 9 }); // the attributes AttributeNameStruct names: HP, attack, magic attack, defence, magic defence
     public static readonly Item<List<int>> ServantHurtAtrrList = new Item<List<int>>(new List<int>());
     public static readonly Item<int> ChatMaxRecord = new Item<int>(23);
     public static readonly Item<int> ChatWordCDTime = new Item<int>(24);
@@ -229,7 +229,7 @@ public static class ConstValue
     public static readonly Item<int> ServantStarUpMax = new Item<int>(175);
     public static readonly Item<List<int>> ServantRankLevelLimit = new Item<List<int>>(new List<int> { 1, 10, 20, 30, 40 });
     public static readonly Item<List<int>> MentalBookVipLimit = new Item<List<int>>(new List<int>());
-    public static readonly Item<List<int>> ServantPropertyChangeTipAtrrList = new Item<List<int>>(new List<int>());
+    public static readonly Item<List<int>> ServantPropertyChangeTipAtrrList = new Item<List<int>>(new List<int> { 1, 3, 5, 7, 9 }); // the servant attributes AttributeNameStruct names
     public static readonly Item<int> RefreshNeedMoney = new Item<int>(179);
     public static readonly Item<int> EquipRankUpMax = new Item<int>(180);
     public static readonly Item<int> EquipStarUpZiMaxLimit = new Item<int>(181);

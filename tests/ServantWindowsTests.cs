@@ -110,6 +110,27 @@ public class ServantWindowsTests
 		Assert.Contains("ActiveLabel \"Sworn brothers\"", printed);
 	}
 
+	// The view's detail button shows its attribute grid: the growths of the hero row's star and the servant's attributes.
+	[Fact]
+	public void FriendsLookShowsTheAttributeGrid()
+	{
+		const string Card = "P_UIFriendWnd/Anchors/friendListComp/";
+		string printed = GameData.PlayFromMainCity("wait 120", "tap P_UIMain/Anchors/AnchorBottomLeft/TweenRoot/ChatContainer/HaoYouBtn", "wait 15",
+			"tap " + Card + "_dragPanel/gc/Template_0/HeadContainer", "wait 10", "tap " + Card + "friendDetailComp/LookBtn", "wait 30",
+			"tap P_ServantViewWnd/Anchors/AnchorTopRight/ServantInfoPanel/DetailBtn", "wait 10", "show");
+		Assert.Contains("DescLabel \"HP growth: 0.1\"", printed);
+		Assert.Contains("DescLabel \"Defense: 20\"", printed);
+	}
+
+	// The robe worn from the recommend window raises the swordsman's HP by the robe's, which the attribute tip tells.
+	[Fact]
+	public void WornRobeShowsTheAttributeTip()
+	{
+		string printed = Play("tap " + Servant + "EquipPanel/EquipContainer/LeftEquipContainer/Equip2", "wait 30",
+			"tap P_UIServantEquipRecommendWnd/Anchors/AnchorCenter/RightContainer/ScrollView/gc/Template_0/OpBtn", "wait 20", "show");
+		Assert.Matches("TipLabel \".+: \\+[1-9]", printed);
+	}
+
 	// The smithy's Choose opens the rank choice; green chosen selects the robe again, whose decompose reaches the server.
 	[Fact]
 	public void SmithysChooseSelectsTheGreenRobe()

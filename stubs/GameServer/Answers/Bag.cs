@@ -59,10 +59,28 @@ static class BagAnswers
 		var servants = session.Record.Property.ServantInPlayerPropertyList;
 		for (int i = 0; i < servants.Count; ++i)
 			if (servants[i].Property.TemplateID.Value == hero)
-				session.Set("ServantInPlayerPropertyList[" + i + "] HeroEquipList.Element" + (row.EquipPositionType.Value - 1) + ".EquipID=" + equipId
+				session.Set("ServantInPlayerPropertyList[" + i + "]" + AddEquipAttributes(session, i, equip, 1) + " HeroEquipList.Element" + (row.EquipPositionType.Value - 1) + ".EquipID=" + equipId
 					+ " HeroEquipList.Element" + (row.EquipPositionType.Value - 1) + ".TemplateID=" + template
 					+ " HeroEquipList.Element" + (row.EquipPositionType.Value - 1) + ".StrengthLevel=" + session.Record.Get(equip + ".StrengthLevel"));
 		session.Set(equip + " EquipHero=" + hero, true);
+	}
+
+	/// The servant's battle property (record row i) with the equipment's attributes at its strength level added (sign 1)
+	/// or taken (sign -1), as the equipment window counts them (UIServantWnd.GetEquipAttrValue); the fields go before the
+	/// slot's, whose change the servant window's tip compares against the property before the request.
+	static string AddEquipAttributes(GameSession session, int i, string equip, int sign)
+	{
+		EquipStruct row = ViSealedDB<EquipStruct>.GetData(int.Parse(session.Record.Get(equip + ".TemplateID")));
+		int level = int.Parse(session.Record.Get(equip + ".StrengthLevel"));
+		string set = "";
+		for (int j = 0; j < row.UpgradeAttributeList.Length; ++j)
+		{
+			EquipStruct.BasicAttribute a = row.UpgradeAttributeList[j];
+			if (a.PropertyID == 0) continue;
+			string field = "BattleProperty." + (PropertyIndex)a.PropertyID;
+			set += " " + field + "=" + (int.Parse(session.Record.Get("ServantInPlayerPropertyList[" + i + "]." + field)) + sign * (a.PropertyValue + a.GrowthValue / ConstValue.PercentDenominator.Value * (level - 1)));
+		}
+		return set;
 	}
 
 	/// An equipment taken off (the equipment window's take-off button): the servant's slot holding it is emptied and the
@@ -78,7 +96,8 @@ static class BagAnswers
 			if (servants[i].Property.TemplateID.Value == hero)
 				for (int slot = 0; slot < ReceiveDataServantEquipList.Count; ++slot)
 					if (servants[i].Property.HeroEquipList[slot].EquipID.Value == equipId)
-						session.Set("ServantInPlayerPropertyList[" + i + "] HeroEquipList.Element" + slot + ".EquipID=0 HeroEquipList.Element" + slot + ".TemplateID=0");
+						session.Set("ServantInPlayerPropertyList[" + i + "]" + AddEquipAttributes(session, i, "EquipPropertyList[" + equipId + "]", -1)
+							+ " HeroEquipList.Element" + slot + ".EquipID=0 HeroEquipList.Element" + slot + ".TemplateID=0");
 		session.Set("EquipPropertyList[" + equipId + "] EquipHero=0");
 	}
 

@@ -83,7 +83,7 @@ static class ServantAnswers
 
 	/// A look at another player's team (a friend's card, a rank row): the friend rows of the record say whom the player
 	/// follows and at what level, so the answer lists that player's followed servant (its hero row's stars and rank at
-	/// the player's level and power); the client shows it on the card, whose Look opens the servant view. Another
+	/// the player's level and power, its attributes the row's); the client shows it on the card, whose Look opens the servant view. Another
 	/// player's record (a role of the run folder, the arena's rival) lists its servants.
 	[Answer("PlayerRequestTargetPlayerDetailData")]
 	static void TargetPlayerDetailData(GameSession session, Request request)
@@ -98,7 +98,8 @@ static class ServantAnswers
 			if (row == null) continue;
 			heroes.Add(new ServantInPlayerProperty { ID = 1, TemplateID = (uint)row.ID, HeroLevel = friend.Value.Property.PlayerLevel.Value, HeroStar = row.StarValue,
 				HeroRank = row.RankID, FightPower = friend.Value.Property.FightPower.Value, BaseBattleProperty = new BaseBattleProperty(),
-				BattleProperty = new GameUnitBattleProperty(), MagicProperty = new MagicProperty() });
+				BattleProperty = new GameUnitBattleProperty { HPMax = row.Battle.HPMax, PhyAttack = row.Battle.PhyAttack, MagicAttack = row.Battle.MagicAttcak,
+				PhyDefence = row.Battle.PhyDefense, MagicDefence = row.Battle.MagicDefense }, MagicProperty = new MagicProperty() });
 		}
 		// not a friend: a role of the run folder (a player ID is 1000000 + its account's number) or the arena's rival
 		string token = "T" + (player - 1000000);
