@@ -58,7 +58,7 @@ public class ServantWindowsTests
 	}
 
 	// The rank-up comes back as the record's next rank: the attribute-up window shows the rank before and after, and
-	// no new-servant window opens over it. The archer's rank-up shows its window too.
+	// no new-servant window opens over it. The archer's rank-up shows its window too, with the gains of its rank rows.
 	[Fact]
 	public void RankUpShowsTheAttributeUpWindow()
 	{
@@ -68,6 +68,7 @@ public class ServantWindowsTests
 		Assert.Contains("NameLabel \"[00ff00]Swordsman[-] [00ff00]+1[-]\"", printed);
 		Assert.Contains("+2[-]\"", printed);
 		Assert.Contains("LevelUpLabel \"800\"", printed);
+		Assert.Contains("LevelUpLabel \"660\"", printed);
 		Assert.DoesNotContain("P_UIFaeryActiveWnd", printed);
 	}
 

@@ -44,14 +44,30 @@ static class ServantAnswers
 		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, ConstValue.ExpShopItemIDList.Value[slot], num);
 	}
 
-	/// A servant's rank up (the servant window's rank button): the record's rank of that hero goes up by one; the
-	/// servant window shows the attribute-up window on the change.
+	/// A servant's rank up (the servant window's rank button): the servant's battle attributes rise by what the next
+	/// rank's row (GameUnitRankStruct, keyed TemplateID * 1000 + rank as the client reads it) gives over the current
+	/// one's, then the record's rank of that hero goes up by one; the servant window shows the attribute-up window on
+	/// the change, old against new.
 	[Answer("LevelUpServantRank")]
 	static void LevelUpServantRank(GameSession session, Request request)
 	{
 		GameSession.Log(request.ToString());
 		string servant = ServantRow(session, (uint)request.Args[0]);
-		if (servant.Length > 0) session.Set(servant + " HeroRank=" + (int.Parse(session.Record.Get(servant + ".HeroRank")) + 1));
+		if (servant.Length == 0) return;
+		int rank = int.Parse(session.Record.Get(servant + ".HeroRank")), key = (int)(uint)request.Args[0] * 1000 + rank;
+		GameUnitRankStruct now = ViSealedDB<GameUnitRankStruct>.GetData(key), next = ViSealedDB<GameUnitRankStruct>.GetData(key + 1);
+		if (now != null && next != null)
+		{
+			string row = servant;
+			foreach (string name in new[] { "HPMax", "PhyAttack", "MagicAttack", "PhyDefence", "MagicDefence" })
+			{
+				var field = typeof(GameUnitAttributes).GetField("m_i" + name);
+				row += " BattleProperty." + name + "=" + (int.Parse(session.Record.Get(servant + ".BattleProperty." + name))
+					+ (int)field.GetValue(next.Attributies) - (int)field.GetValue(now.Attributies));
+			}
+			session.Set(row);
+		}
+		session.Set(servant + " HeroRank=" + (rank + 1));
 	}
 
 	/// A servant's star up (the servant window's star button): the record's star of that hero goes up by one; the
