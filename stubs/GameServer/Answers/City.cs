@@ -235,29 +235,29 @@ static class CityAnswers
 		session.Set("RoleName \"" + ((CreateRoleProperty)request.Args[0]).RoleName + "\"");
 	}
 
-	// The money bar's gold buy: the day's next buy (GoldBuyCount) costs and gives what the client's buy row reads
-	// (ConstValue's gold buy values); the ingots leave, the gold arrives and the day's count goes up.
+	// The money bar's gold and stamina buys: the day's next buy (GoldBuyCount, TiliBuyCount) costs and gives what the
+	// client's buy row reads (ConstValue's buy values); the ingots leave, the gold or stamina arrives and the day's count
+	// goes up.
 	[Answer("BuyGold")]
 	static void BuyGold(GameSession session, Request request)
 	{
-		GameSession.Log(request.ToString());
-		int index = int.Parse(session.Record.Get("GoldBuyCount"));
-		bool past = index >= ConstValue.GoldBuyGetValue.Value.Count;
-		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.GAME_ITEM_ID_MONEY, -(past ? ConstValue.GoldBuyCostMax.Value : ConstValue.GoldBuyCostValue.Value[index]));
-		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.GAME_ITEM_ID_GOLD, past ? ConstValue.GoldBuyAddMax.Value : ConstValue.GoldBuyGetValue.Value[index]);
-		session.Set("GoldBuyCount " + (index + 1));
+		Buy(session, request, "GoldBuyCount", ConstValue.GoldBuyCostValue, ConstValue.GoldBuyCostMax, VirtualItemID.GAME_ITEM_ID_GOLD, ConstValue.GoldBuyGetValue, ConstValue.GoldBuyAddMax);
 	}
 
-	// The money bar's stamina buy, as the gold buy: the day's next buy (TiliBuyCount) costs and gives ConstValue's stamina
-	// buy values, as the client's buy row reads them.
 	[Answer("BuyTili")]
 	static void BuyTili(GameSession session, Request request)
 	{
+		Buy(session, request, "TiliBuyCount", ConstValue.TiliBuyCostValue, ConstValue.TiliBuyCostMax, VirtualItemID.GAME_ITEM_ID_TILI, ConstValue.TiliBuyGetValue, ConstValue.TiliBuyAddMax);
+	}
+
+	static void Buy(GameSession session, Request request, string count, ConstValue.Item<List<int>> costs, ConstValue.Item<int> costMax, VirtualItemID item,
+		ConstValue.Item<List<int>> gets, ConstValue.Item<int> getMax)
+	{
 		GameSession.Log(request.ToString());
-		int index = int.Parse(session.Record.Get("TiliBuyCount"));
-		bool past = index >= ConstValue.TiliBuyGetValue.Value.Count;
-		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.GAME_ITEM_ID_MONEY, -(past ? ConstValue.TiliBuyCostMax.Value : ConstValue.TiliBuyCostValue.Value[index]));
-		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.GAME_ITEM_ID_TILI, past ? ConstValue.TiliBuyAddMax.Value : ConstValue.TiliBuyGetValue.Value[index]);
-		session.Set("TiliBuyCount " + (index + 1));
+		int index = int.Parse(session.Record.Get(count));
+		bool past = index >= gets.Value.Count;
+		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.GAME_ITEM_ID_MONEY, -(past ? costMax.Value : costs.Value[index]));
+		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)item, past ? getMax.Value : gets.Value[index]);
+		session.Set(count + " " + (index + 1));
 	}
 }
