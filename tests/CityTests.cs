@@ -53,6 +53,13 @@ public class CityTests
 	/// <summary>What the last "show" printed.</summary>
 	static string Last(string printed) { return printed.Substring(printed.LastIndexOf("UI Root", StringComparison.Ordinal)); }
 
+	// The money bar's add button on the currency named NAME (its object), shown, then its buy row's Buy, shown.
+	static string MoneyBarBuy(string name)
+	{
+		return Run("tap P_UIMainBottom/Anchors/AnchorTopRight/AssetContainer/Grid/" + name + "/AddBtn", "wait 5", "show",
+			"tap P_UIItemTrackWnd/Anchors/AnchorCenter/ScrollView/Grid/BuyItemPrefab(Clone)/BuyBtn", "wait 10", "show");
+	}
+
 	// Chat: a sent line goes to the stand-in, which hands it back on its channel (the sender's own copy and the
 	// server's); a second send within the word interval gets the client's wait notice and sends nothing.
 	[Fact]
@@ -194,9 +201,7 @@ public class CityTests
 	[Fact]
 	public void MoneyBarAddShowsTheGoldBuyRow()
 	{
-		const string Track = "P_UIItemTrackWnd/Anchors/AnchorCenter/";
-		string printed = Run("tap P_UIMainBottom/Anchors/AnchorTopRight/AssetContainer/Grid/1/AddBtn", "wait 5", "show",
-			"tap " + Track + "ScrollView/Grid/BuyItemPrefab(Clone)/BuyBtn", "wait 10", "show");
+		string printed = MoneyBarBuy("1");
 		Assert.Contains("NameLabel \"[ffffff]Gold[-]\"", printed);
 		Assert.Contains("TipLabel \"(2/2)\"", printed);
 		Assert.Contains("BuyGold(100)", printed);
@@ -210,8 +215,7 @@ public class CityTests
 	[Fact]
 	public void MoneyBarStaminaBuyAddsTheRowsStamina()
 	{
-		string printed = Run("tap P_UIMainBottom/Anchors/AnchorTopRight/AssetContainer/Grid/4/AddBtn", "wait 5", "show",
-			"tap P_UIItemTrackWnd/Anchors/AnchorCenter/ScrollView/Grid/BuyItemPrefab(Clone)/BuyBtn", "wait 10", "show");
+		string printed = MoneyBarBuy("4");
 		Assert.Contains("Label \"60/80\"", printed);
 		Assert.Contains("TipLabel \"(2/2)\"", printed);
 		Assert.Contains("Label \"[20cdff]86[-]/80\"", Last(printed));

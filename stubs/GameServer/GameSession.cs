@@ -458,6 +458,15 @@ public partial class GameSession
 		return items;
 	}
 
+	/// <summary>The index of the record's item stack with this unique ID (ItemPropertyList), or -1.</summary>
+	public int ItemIndex(ulong id)
+	{
+		var items = Record.Property.ItemPropertyList;
+		for (int i = 0; i < items.Count; ++i)
+			if (items[i].Property.ID.Value == id) return i;
+		return -1;
+	}
+
 	/// <summary>An item as a drop or gift row of the client's reward windows (BattleDropProperty).</summary>
 	public static BattleDropProperty Drop(int type, uint id, int count)
 	{

@@ -108,18 +108,12 @@ static class BagAnswers
 	static void SaleItem(GameSession session, Request request)
 	{
 		GameSession.Log(request.ToString());
-		ulong id = (ulong)request.Args[0];
-		int num = (int)request.Args[1];
-		var items = session.Record.Property.ItemPropertyList;
-		for (int i = 0; i < items.Count; ++i)
-		{
-			ReceiveDataItemProperty item = items[i].Property;
-			if (item.ID.Value != id) continue;
-			ItemStruct row = ViSealedDB<ItemStruct>.GetData((int)item.TemplateID.Value);
-			session.Set(item.StackCount.Value > num ? "ItemPropertyList[" + i + "] StackCount=" + (item.StackCount.Value - num) : "-ItemPropertyList[" + i + "]");
-			session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.GAME_ITEM_ID_GOLD, num * row.m_SoldPrice);
-			return;
-		}
+		int num = (int)request.Args[1], i = session.ItemIndex((ulong)request.Args[0]);
+		if (i < 0) return;
+		ReceiveDataItemProperty item = session.Record.Property.ItemPropertyList[i].Property;
+		ItemStruct row = ViSealedDB<ItemStruct>.GetData((int)item.TemplateID.Value);
+		session.Set(item.StackCount.Value > num ? "ItemPropertyList[" + i + "] StackCount=" + (item.StackCount.Value - num) : "-ItemPropertyList[" + i + "]");
+		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.GAME_ITEM_ID_GOLD, num * row.m_SoldPrice);
 	}
 
 	/// A gift opened from the bag (its use button): the client shows the gift's rewards (the RewardStruct row its
@@ -128,25 +122,19 @@ static class BagAnswers
 	static void OpenGiftItems(GameSession session, Request request)
 	{
 		GameSession.Log(request.ToString());
-		ulong id = (ulong)request.Args[0];
-		int count = (int)request.Args[1];
-		var items = session.Record.Property.ItemPropertyList;
-		for (int i = 0; i < items.Count; ++i)
+		int count = (int)request.Args[1], i = session.ItemIndex((ulong)request.Args[0]);
+		if (i < 0) return;
+		ReceiveDataItemProperty item = session.Record.Property.ItemPropertyList[i].Property;
+		ItemStruct gift = ViSealedDB<ItemStruct>.GetData((int)item.TemplateID.Value);
+		RewardStruct reward = gift == null ? null : ViSealedDB<RewardStruct>.GetData(gift.RandomRewardID);
+		var drops = new System.Collections.Generic.List<BattleDropProperty>();
+		for (int n = 0; reward != null && n < reward.RewardNodeList.Length; ++n)
 		{
-			ReceiveDataItemProperty item = items[i].Property;
-			if (item.ID.Value != id) continue;
-			ItemStruct gift = ViSealedDB<ItemStruct>.GetData((int)item.TemplateID.Value);
-			RewardStruct reward = gift == null ? null : ViSealedDB<RewardStruct>.GetData(gift.RandomRewardID);
-			var drops = new System.Collections.Generic.List<BattleDropProperty>();
-			for (int n = 0; reward != null && n < reward.RewardNodeList.Length; ++n)
-			{
-				RewardStruct.RewardNode node = reward.RewardNodeList[n];
-				if (node == null || node.ItemID == 0) continue;
-				drops.Add(GameSession.Drop((int)node.ItemType.Value, (uint)node.ItemID, node.ItemCount * count));
-			}
-			session.Set("ItemPropertyList[" + i + "] StackCount=" + (item.StackCount.Value - count));
-			session.Call("OnResponeGiftBag", drops);
-			return;
+			RewardStruct.RewardNode node = reward.RewardNodeList[n];
+			if (node == null || node.ItemID == 0) continue;
+			drops.Add(GameSession.Drop((int)node.ItemType.Value, (uint)node.ItemID, node.ItemCount * count));
 		}
+		session.Set("ItemPropertyList[" + i + "] StackCount=" + (item.StackCount.Value - count));
+		session.Call("OnResponeGiftBag", drops);
 	}
 }

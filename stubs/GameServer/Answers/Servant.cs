@@ -18,18 +18,13 @@ static class ServantAnswers
 	static void UseExpCard(GameSession session, Request request)
 	{
 		GameSession.Log(request.ToString());
-		ulong id = (ulong)request.Args[0];
 		string servant = ServantRow(session, (uint)request.Args[1]);
-		var items = session.Record.Property.ItemPropertyList;
-		for (int i = 0; i < items.Count && servant.Length > 0; ++i)
-		{
-			ReceiveDataItemProperty item = items[i].Property;
-			if (item.ID.Value != id) continue;
-			ItemStruct pill = ViSealedDB<ItemStruct>.GetData((int)item.TemplateID.Value);
-			session.Set("ItemPropertyList[" + i + "] StackCount=" + (item.StackCount.Value - 1));
-			session.Set(servant + " HeroExp=" + (long.Parse(session.Record.Get(servant + ".HeroExp")) + (pill == null ? 0 : pill.m_EffectValue)));
-			return;
-		}
+		int i = session.ItemIndex((ulong)request.Args[0]);
+		if (i < 0 || servant.Length == 0) return;
+		ReceiveDataItemProperty item = session.Record.Property.ItemPropertyList[i].Property;
+		ItemStruct pill = ViSealedDB<ItemStruct>.GetData((int)item.TemplateID.Value);
+		session.Set("ItemPropertyList[" + i + "] StackCount=" + (item.StackCount.Value - 1));
+		session.Set(servant + " HeroExp=" + (long.Parse(session.Record.Get(servant + ".HeroExp")) + (pill == null ? 0 : pill.m_EffectValue)));
 	}
 
 	/// Exp pills bought (the buy panel of a pill the level-up window does not hold): the slot's pill
