@@ -105,4 +105,19 @@ public class DrawTests
 		string printed = Play("tap JiuGuan", "waitfor " + Card + "OnceBtn", "show");
 		Assert.Contains("Label \"Hero draw\"", printed);
 	}
+
+	// The welfare window's VIP gifts tab shows its own panel only (no rank panel of a rank tab); its weekly switch lists
+	// the weekly packs the player's VIP level shows (VipWeekRewardStruct): VIP 0's to buy, VIP 1's not yet.
+	[Fact]
+	public void TheWelfareVipGiftsWeeklySwitchListsTheWeeklyPacks()
+	{
+		const string Welfare = "P_UIActivityWelfareWnd/Anchors/AnchorCenter/";
+		string printed = Play("wait 100", "tap P_UIMain/Anchors/AnchorTopRight/TweenRoot/Grid1/ActivityBtn", "wait 30",
+			"tap " + Welfare + "PagePanel/Grid/TabItem(Clone)#1", "wait 10", "tap " + Welfare + "Activity/Activity_VIPReward/Btn_Weekly", "wait 10", "show");
+		Assert.DoesNotContain("Activity_RankReward", printed);
+		Assert.DoesNotContain("Container_Daily", printed);
+		Assert.Contains("labelPackLabel \"VIP 0 weekly pack\"", printed);
+		Assert.Contains("labelTip \"Left this week: 1\"", printed);
+		Assert.Contains("labelTip \"Needs VIP 1\"", printed);
+	}
 }

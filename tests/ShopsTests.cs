@@ -195,7 +195,8 @@ public class ShopsTests
 	}
 
 	// The discount store's general welfare tab lists the purchase steps (RechargeTotalBuyRewardStruct) against the
-	// server's purchase count (3): the step of 2 is claimed (the record marks it), the step of 5 is not reached.
+	// server's purchase count (3): the step of 2 is claimed (the record marks it, its 1000 gold show), the step of 5 is
+	// not reached.
 	[Fact]
 	public void DiscountStoreWelfareTabClaimsAReachedStep()
 	{
@@ -206,6 +207,7 @@ public class ShopsTests
 		Assert.Contains("Label \"Not reached\"", printed);
 		Assert.Contains("PlayerRequestReceiveRechargeShopReward(194) id=2", printed);
 		Assert.Contains("Label \"Claimed\"", printed);
+		Assert.Contains("ItemCountLabel \"1000\"", ScreenAfter(printed, "PlayerRequestReceiveRechargeShopReward(194)"));
 	}
 
 	// The charges name the ingot (item 2): each row's icon shows its item; with no channel SDK a tap on 60 and on 300

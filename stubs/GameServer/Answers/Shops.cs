@@ -269,12 +269,16 @@ static class ShopsAnswers
 		session.Set("PlayerTurntableList[0] TurnTimes=" + (turns + (uint)request.Args[0]));
 	}
 
-	// A discount store welfare step's claim waits for the record's RechargeShopRewardList to mark it claimed (1).
+	// A discount store welfare step's claim waits for the record's RechargeShopRewardList to mark it claimed (1); the
+	// step's reward (its RechargeTotalBuyRewardStruct row's RewardItem, the item the row shows) is given and shown.
 	[Answer("PlayerRequestReceiveRechargeShopReward")]
 	static void ReceiveRechargeShopReward(GameSession session, Request request)
 	{
 		GameSession.Log(request.ToString());
+		List<RewardItems> items = GameSession.RewardItemsOf(ViSealedDB<RechargeTotalBuyRewardStruct>.GetData((int)(uint)request.Args[0]).RewardItem.Data);
+		session.Give(items);
 		session.Set("RechargeShopRewardList[" + request.Args[0] + "] Value=1");
+		session.Call("OnResponeGiftRewardItemList", items);
 	}
 
 	// A task's claim (the honor window's task rows, the world boss's reward rows): the task is marked received in the
