@@ -176,7 +176,9 @@ public class ShopsTests
 	// folder (applied after the player file) raises it, and the stored guest logs in again past the bind tip. The
 	// wheel's button shows with the stand-in's config; its window shows the config's prices and spend tiers, the
 	// record's wheel row and the player's place in the score rank from the stand-in's answer, and a spin
-	// without turns opens the buy panel for the missing turn; its buy reaches the server and the record's turn shows.
+	// without turns opens the buy panel for the missing turn; its buy reaches the server, takes its 20 ingots and the
+	// record's turn shows. The face holds the six prizes; a spin stops on the first prize and shows the score gained
+	// (10) and the turns left, the rank panel shows the reward of rank 1, and the rule lists its texts.
 	[Fact]
 	public void LuckyWheelAtLevel15ShowsItsConfigAndASpinWithoutTurnsOffersToBuy()
 	{
@@ -184,7 +186,9 @@ public class ShopsTests
 		Play("wait 1");
 		File.AppendAllText(Path.Combine(GameData.LastRun, "server", "role-T1.txt"), "Level 15\n");
 		string printed = GameData.PlayAgain("waitfor P_UIMain/Anchors/AnchorTopRight/TweenRoot/Grid2/TurntableBtn 100", "tap P_UIMain/Anchors/AnchorTopRight/TweenRoot/Grid2/TurntableBtn",
-			"wait 20", "show", "tap " + Wheel + "Turntable1BtnObj", "wait 10", "show", "tap " + Wheel + "BuyTurntableTimesDetail/BuyBtn", "wait 20", "show");
+			"wait 20", "show", "tap " + Wheel + "Turntable1BtnObj", "wait 10", "show", "tap " + Wheel + "BuyTurntableTimesDetail/BuyBtn", "wait 20", "show",
+			"tap " + Wheel + "Turntable1BtnObj", "wait 200", "tap " + Wheel + "RankRewardBtnObj", "wait 20", "tap " + Wheel + "TheRuleBtnObj", "wait 10", "show");
+		string spun = printed.Substring(printed.LastIndexOf("UI Root", StringComparison.Ordinal));
 		Assert.Contains("TodayCostCashType2TimesLb \"Spins: +5\"", printed);
 		Assert.Contains("MyTotalCostLb \"60\"", printed);
 		Assert.Contains("MyRankLb \"1\"", printed);
@@ -192,6 +196,11 @@ public class ShopsTests
 		Assert.Contains("BuyTimesLb \"1\"", printed);
 		Assert.Contains("PlayerRequestBuyTurnTimes(279) actionGUID=1", printed);
 		Assert.Contains("RemainTimesLb \"Spins left1\"", printed);
+		Assert.Contains(Ingots + "280\"", printed);
+		Assert.Matches(@"Pos5\s+P_UICommonItemHead\(Clone\)\(Clone\)\s+ItemRankBg\s+IconTexture\s+ItemCountLabel ""20000""", spun);
+		Assert.Contains("Label \"+10 (1) 0\"", spun);
+		Assert.Matches(@"myRewardGrid\s+P_UICommonItemHead", spun);
+		Assert.Contains("Label \"Lucky wheel rules\"", spun);
 	}
 
 	// The discount store's general welfare tab lists the purchase steps (RechargeTotalBuyRewardStruct) against the

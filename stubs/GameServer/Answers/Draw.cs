@@ -4,6 +4,8 @@
 // changes it by what it asks (its goods arrive, its price leaves).
 using System;
 using System.Collections.Generic;
+using System.IO;
+using System.Text.Json;
 
 static class DrawAnswers
 {
@@ -57,5 +59,38 @@ static class DrawAnswers
 	{
 		HongbaoStruct packet = ViSealedDB<HongbaoStruct>.GetData((int)((uint)request.Args[0] % 1000));
 		session.Call("OnResponeHongbao", packet == null ? 0 : 1, packet == null ? 0 : packet.m_ItemID, packet == null ? 0 : packet.m_ItemCount);
+	}
+
+	// A spin of the lucky wheel (how many turns): turn i stops on the wheel's prize i (the config's drop group, in row
+	// order, round the wheel); OnResponeTurnable names each stop by its place on the wheel, the last one the stop it
+	// shows, with the prizes, which arrive; the record's wheel row spends the turns and adds the config's TurnScore a
+	// turn (as the client counts the score gained).
+	[Answer("PlayerRequestTurnable")]
+	static void Turnable(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		uint turns = (uint)request.Args[0];
+		TurntableDataProperty config = Turntable();
+		ReceiveDataPlayerTurntableProperty row = session.Record.Property.PlayerTurntableList[0].Property;
+		List<DropPool> prizes = ViSealedDB<DropPool>.Datas.FindAll(pool => pool.DropGroupID == config.DropGroupID);
+		if (prizes.Count == 0 || row.TurnTimes.Value < turns) return;
+		List<uint> stops = new List<uint>();
+		List<RewardItems> items = new List<RewardItems>();
+		for (int i = 0; i < turns; ++i)
+		{
+			DropPool prize = prizes[i % prizes.Count];
+			stops.Add((uint)(i % prizes.Count));
+			items.Add(new RewardItems { ItemType = prize.ItemType.Value, ItemID = (uint)prize.ItemID, ItemCount = (uint)prize.ItemCount });
+		}
+		session.Give(items);
+		session.Set("PlayerTurntableList[0] TurnTimes=" + (row.TurnTimes.Value - turns) + " Score=" + (row.Score.Value + turns * (uint)config.TurnScore));
+		session.Call("OnResponeTurnable", stops, items);
+	}
+
+	/// <summary>The lucky wheel's config (www/activities.json, the wheel's action type 18).</summary>
+	static TurntableDataProperty Turntable()
+	{
+		using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "www", "activities.json"))))
+			return doc.RootElement.GetProperty("18").GetProperty("Turntable").Deserialize<TurntableDataProperty>(new JsonSerializerOptions { IncludeFields = true });
 	}
 }

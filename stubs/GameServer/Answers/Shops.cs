@@ -260,11 +260,13 @@ static class ShopsAnswers
 		session.Set(((byte)request.Args[0] == 1 ? "LastMonthCardTime " : "LastLifeCardTime ") + GameSession.ServerTime());
 	}
 
-	// The wheel's buy panel waits for the record's wheel row (PlayerTurntableList) to hold the turns bought.
+	// The wheel's buy panel waits for the record's wheel row (PlayerTurntableList) to hold the turns bought; they cost
+	// the config's TurnPrice each in ingots (as UIActivityTurntableWnd.RequestBuyTurnTimes counts them).
 	[Answer("PlayerRequestBuyTurnTimes")]
 	static void BuyTurnTimes(GameSession session, Request request)
 	{
 		GameSession.Log(request.ToString());
+		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.GAME_ITEM_ID_MONEY, -(int)(uint)request.Args[0] * Activities().GetProperty("18").GetProperty("Turntable").GetProperty("TurnPrice").GetInt32());
 		uint turns = session.Record.Property.PlayerTurntableList[0].Property.TurnTimes.Value;
 		session.Set("PlayerTurntableList[0] TurnTimes=" + (turns + (uint)request.Args[0]));
 	}
