@@ -202,9 +202,9 @@ public static class ConstValue
     public static readonly Item<List<int>> PhyServantFilterAtrrList = new Item<List<int>>(new List<int>());
     public static readonly Item<List<int>> MagicServantFilterAtrrList = new Item<List<int>>(new List<int>());
     public static readonly Item<List<int>> RecommendEquipRank = new Item<List<int>>(new List<int>());
-    public static readonly Item<int> CornuCopia1Cost = new Item<int>(151);
-    public static readonly Item<int> CornuCopia10Cost = new Item<int>(152);
-    public static readonly Item<int> CornuCopiaRankTime = new Item<int>(153);
+    public static readonly Item<int> CornuCopia1Cost = new Item<int>(20); // ingots of one cornucopia draw (the code gives no number)
+    public static readonly Item<int> CornuCopia10Cost = new Item<int>(180); // ingots of ten draws (the code gives no number)
+    public static readonly Item<int> CornuCopiaRankTime = new Item<int>(8640000); // the ranking phase after the end, in 1/100 s (one day; the code gives no number)
     public static readonly Item<int> CornuCopiaEliteRankScore = new Item<int>(154);
     public static readonly Item<int> TipLevelUpValue = new Item<int>(155);
     public static readonly Misc ArenaSpaceDefenceNumMax = new Misc(156);

@@ -3,5 +3,5 @@
 /// </summary>
 public static class RankType
 {
-    public const byte Cornucopia = 1;
+    public const byte Cornucopia = 18; // numbered after UIRankWnd.GameRankTypeEnum's kinds (1 is the level rank)
 }

@@ -120,4 +120,26 @@ public class DrawTests
 		Assert.Contains("labelTip \"Left this week: 1\"", printed);
 		Assert.Contains("labelTip \"Needs VIP 1\"", printed);
 	}
+
+	// The cornucopia's stage box of 10 draws previews its reward until reached; ten draws (180 ingots) reach it and its
+	// claim shows the reward. The rank window lists the player with the record's score (the stand-in's cornucopia
+	// rank), its rewards tab the normal rank rewards (RankRewardStruct 1001), and its rule the rule texts.
+	[Fact]
+	public void TheCornucopiasStageBoxRankAndRuleShowTheirContent()
+	{
+		const string Wnd = "P_UICornucopiaWnd/Anchors/", Rank = "P_UICornucopiaRankWnd/Anchors/";
+		string printed = Play("waitfor P_UIMain/Anchors/AnchorTopRight/TweenRoot/Grid2/CornucopiaBtn", "tap P_UIMain/Anchors/AnchorTopRight/TweenRoot/Grid2/CornucopiaBtn",
+			"waitfor " + Wnd + "Draw10BtnObj", "tap " + Wnd + "StageBoxs", "wait 10", "show", "tap P_UILevelReward/Anchors/AnchorCenter/P_UIPanel/CloseBtn", "wait 10",
+			"tap " + Wnd + "Draw10BtnObj", "wait 150", "tap " + Wnd + "RewardShowMgr/MakeSureBtnObj", "wait 5", "tap " + Wnd + "StageBoxs", "wait 20", "show",
+			"tap P_UIRewardShowView/Anchors/Cover/Close", "wait 10", "tap " + Wnd + "RankBtnObj", "wait 20", "show",
+			"tap " + Rank + "_tabContainerComponentRight/TabGrid/Tab1", "wait 20", "tap " + Rank + "RuleBtnObj", "wait 10", "show").Replace("\r", "");
+		Assert.Contains("Label1 \"Reach\"\n              ReqLabel \"10\"", printed);
+		Assert.Contains("CostNumLb \"180\"", printed);
+		Assert.Contains("RequestReceiveCornucopiaStageReward(345) param_Cell_345_RequestReceiveCornucopiaStageReward=10", printed);
+		Assert.Matches(@"P_UIRewardShowView[\s\S]*ItemCountLabel ""1000""\s+(SuiPian\s+)?ItemNameLabel ""\[ffffff\]Gold\[-\]""", printed);
+		Assert.Contains("NameLb \"Hero01\"", printed);
+		string last = printed.Substring(printed.LastIndexOf("UI Root", System.StringComparison.Ordinal));
+		Assert.Matches(@"RewardsGrid\s+P_UICommonItemHead\(Clone\)\(Clone\)\s+ItemRankBg\s+IconTexture\s+ItemCountLabel ""2000""", last);
+		Assert.Contains("Label \"Cornucopia rules\"", last);
+	}
 }

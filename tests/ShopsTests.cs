@@ -110,7 +110,7 @@ public class ShopsTests
 	}
 
 	// The cornucopia button shows once the stand-in answers the cornucopia's time; its window previews the pool's
-	// drops, a draw shows the pool's first drop (5000 gold) for its 151 ingots, and the rank window opens with its tabs.
+	// drops, a draw shows the pool's first drop (5000 gold) for its 20 ingots, and the rank window opens with its tabs.
 	// The daily recharge window lists its levels from the stand-in's answer, the compensation's claim is marked taken
 	// (its window closes, its main button goes) and shows its reward, and the festival window lists its exchanges; an
 	// exchange is counted on its row. The login gift's claim shows its gold in the reward window and its row turns to
@@ -134,7 +134,7 @@ public class ShopsTests
 		Assert.Contains("BtnGetAgain", login);
 		Assert.Contains("ItemCountLabel \"20000\"", printed);
 		Assert.Contains("SingleRowRewardGride\n              P_UICommonItemHead(Clone)(Clone)\n                ItemRankBg\n                IconTexture\n                ItemCountLabel \"5000\"", printed);
-		Assert.Contains(Ingots + "149\"", printed);
+		Assert.Contains(Ingots + "280\"", printed);
 		Assert.Contains("Label \"Elite rank\"", printed);
 		Assert.Contains("Label \"Recharge 150 today\"", printed);
 		Assert.Contains("TipLabel \"Exchanged 0/5\"", printed);

@@ -93,4 +93,31 @@ static class DrawAnswers
 		using (JsonDocument doc = JsonDocument.Parse(File.ReadAllText(Path.Combine(AppContext.BaseDirectory, "www", "activities.json"))))
 			return doc.RootElement.GetProperty("18").GetProperty("Turntable").Deserialize<TurntableDataProperty>(new JsonSerializerOptions { IncludeFields = true });
 	}
+
+	// A cornucopia stage box claimed (its draw count): the stage's reward (CornucopiaTimesStageStruct's
+	// TimesStageRewardID, the reward the box previews) is given and shown, and the record marks the box taken (1).
+	[Answer("RequestReceiveCornucopiaStageReward")]
+	static void CornucopiaStageReward(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		uint stage = (uint)request.Args[0];
+		CornucopiaTimesStageStruct row = ViSealedDB<CornucopiaTimesStageStruct>.GetData((int)stage);
+		if (row == null || session.Record.Property.CornucopiaDrawCount.Value < stage) return;
+		List<RewardItems> items = GameSession.RewardItemsOf(row.TimesStageRewardID.Data);
+		session.Give(items);
+		session.Set("CornucopiaRewardList[" + stage + "] Value=1");
+		session.Call("OnResponeGiftRewardItemList", items);
+	}
+
+	// The cornucopia's score rank (RankType.Cornucopia): on this server of one player, the player is first with the
+	// record's cornucopia score; the client takes the list's first entry off as the player's own.
+	[Answer("PlayerRequestRankTopList")]
+	static void CornucopiaRank(GameSession session, Request request)
+	{
+		if ((byte)request.Args[0] != RankType.Cornucopia) return;
+		PlayerReceiveProperty p = session.Record.Property;
+		CornucopiaRankProperty own = new CornucopiaRankProperty { CornucopiaScore = p.CornucopiaScore.Value, FightPower = (int)p.FightPower.Value,
+			PlayerID = session.PlayerId, PlayerLevel = p.Level.Value, PlayerName = p.RoleName.Value, ShowHeroID = p.FollowServantId.Value, VipLevel = p.VIPLevel.Value };
+		session.Call("OnResponePlayerCornucopiaRankList", 1, new List<CornucopiaRankProperty> { own, own });
+	}
 }
