@@ -142,4 +142,14 @@ public class DrawTests
 		Assert.Matches(@"RewardsGrid\s+P_UICommonItemHead\(Clone\)\(Clone\)\s+ItemRankBg\s+IconTexture\s+ItemCountLabel ""2000""", last);
 		Assert.Contains("Label \"Cornucopia rules\"", last);
 	}
+
+	// Five minutes online (the record's online gift 2), the main window's online gift button claims it: the stand-in
+	// gives its reward (1000 gold), which the reward window shows.
+	[Fact]
+	public void TheOnlineGiftsClaimShowsItsReward()
+	{
+		string printed = Play("wait 9050", "tap P_UIMain/Anchors/AnchorTopRight/TweenRoot/Grid1/OnLineRewardBtn", "wait 10", "show").Replace("\r", "");
+		Assert.Contains("PlayerRequestReceiveOnlineReward(179)", printed);
+		Assert.Matches(@"P_UIRewardShowView[\s\S]*ItemCountLabel ""1000""\s+(SuiPian\s+)?ItemNameLabel ""\[ffffff\]Gold\[-\]""", printed);
+	}
 }

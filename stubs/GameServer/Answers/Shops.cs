@@ -234,13 +234,19 @@ static class ShopsAnswers
 		if (session.Record.Get("LastOnLineRewardTime") == "0") session.Set("LastOnLineRewardTime " + GameSession.ServerTime());
 	}
 
-	// The claim's answer is the record's next online reward, counted from now (the main button listens to NowOnlineID).
+	// The claim gives the record's online reward (its OnlineRewardStruct row's RewardItems, the reward the window shows)
+	// and shows it; the answer is the record's next online reward, counted from now (the main button listens to
+	// NowOnlineID).
 	[Answer("PlayerRequestReceiveOnlineReward")]
 	static void ReceiveOnlineReward(GameSession session, Request request)
 	{
 		GameSession.Log(request.ToString());
-		session.Set("NowOnlineID " + (ulong.Parse(session.Record.Get("NowOnlineID")) + 1));
+		ulong id = ulong.Parse(session.Record.Get("NowOnlineID"));
+		List<RewardItems> items = GameSession.RewardItemsOf(ViSealedDB<OnlineRewardStruct>.GetData((int)id).RewardItems.Data);
+		session.Give(items);
+		session.Set("NowOnlineID " + (id + 1));
 		session.Set("LastOnLineRewardTime " + GameSession.ServerTime());
+		session.Call("OnResponeGiftRewardItemList", items);
 	}
 
 	// The VIP daily pack's claim waits for the record's VipDailyReceived to turn to collected (1), then shows the reward.
