@@ -266,8 +266,8 @@ public static class ConstValue
     public static readonly Item<int> MonthCardBuyLimitDay = new Item<int>(212);
     public static readonly Item<int> ArenaSpaceDefenceConfigID = new Item<int>(213);
     public static readonly Item<int> ArenaGuidRewardHonour = new Item<int>(214);
-    public static readonly Item<int> RedPacketTime = new Item<int>(215);
-    public static readonly Item<int> RedPacketCount = new Item<int>(216);
+    public static readonly Item<int> RedPacketTime = new Item<int>(10); // seconds a pass of the red-packet banner takes: its 500 board and a label as wide, at the world notice's 100 a second
+    public static readonly Item<int> RedPacketCount = new Item<int>(1); // passes of a red packet before it goes: once, as the world notice
     public static readonly Item<int> ReceiveHongbaoCount = new Item<int>(217);
     public static readonly Item<int> ArenaEnmeyTopCount = new Item<int>(218);
     public const float ArenaEnmeyAfterCount = 219;

@@ -152,4 +152,14 @@ public class DrawTests
 		Assert.Contains("PlayerRequestReceiveOnlineReward(179)", printed);
 		Assert.Matches(@"P_UIRewardShowView[\s\S]*ItemCountLabel ""1000""\s+(SuiPian\s+)?ItemNameLabel ""\[ffffff\]Gold\[-\]""", printed);
 	}
+
+	// The drawn hero's red packet, not claimed, passes the banner once in ten seconds and goes.
+	[Fact]
+	public void TheRedPacketBannerPassesOnceAndGoes()
+	{
+		string printed = Play(ToDrawCards("tap " + Card + "OnceBtn", "wait 280", "show", "wait 40", "show"));
+		int later = printed.LastIndexOf("UI Root", System.StringComparison.Ordinal);
+		Assert.Contains("P_RedPacketWnd", printed.Substring(0, later));
+		Assert.DoesNotContain("P_RedPacketWnd", printed.Substring(later));
+	}
 }
