@@ -146,7 +146,7 @@ public static class ConstValue
     public static readonly Item<List<int>> MarketShopListCasino = new Item<List<int>>(new List<int>());
     public static readonly Item<List<int>> MarketShopListFaction = new Item<List<int>>(new List<int>());
     public static readonly Item<List<int>> MarketShopListRound = new Item<List<int>>(new List<int>());
-    public static readonly Misc GuideFirstChargeSpaceID = new Misc(95);
+    public static readonly Misc GuideFirstChargeSpaceID = new Misc(102); // the level the battle result's Next reaches (Bandit Fort, after Forest Road), entered with no stars
     public static readonly Item<int> WholePlantNeedItem = new Item<int>(96);
     public static readonly Item<int> HalfPlantNeedItem = new Item<int>(97);
     public static readonly Item<int> HalfPlantNeedMoney = new Item<int>(98);

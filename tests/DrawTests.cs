@@ -162,4 +162,21 @@ public class DrawTests
 		Assert.Contains("P_RedPacketWnd", printed.Substring(0, later));
 		Assert.DoesNotContain("P_RedPacketWnd", printed.Substring(later));
 	}
+
+	// A player with no charge (a row of the role's own file) who leaves Bandit Fort, entered with no stars by the
+	// result window's Next after Forest Road, sees the first-charge pop-up over the level chapter.
+	[Fact]
+	public void AfterTheGuideLevelAPlayerWithNoChargeSeesTheFirstChargePopUp()
+	{
+		const string Fight = "tap P_BattleWnd/Anchors/AnchorTopLeft/TopLeftContainer/";
+		Play("wait 1");
+		System.IO.File.AppendAllText(System.IO.Path.Combine(GameData.LastRun, "server", "role-T1.txt"), "TotalChargeRMB 0\n");
+		string printed = GameData.PlayAgain("tap P_UIMain/Anchors/AnchorBottomRight/TweenRoot/JiangHuBtn", "wait 30",
+			"tap P_UILevelChapter/Anchors/AnchorCenter/ChapterPanel/ChapterListContainer/1/SectionRoot/0/Icon", "wait 10", "tap P_UILevelInfo/Anchors/AnchorCenter/FightBtn",
+			"wait 20", "tap P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn", "wait 30", Fight + "AutoFightBtn", "wait 900",
+			"tap P_UIBattleResultWnd/Anchors/AnchorBottomRight/Btns/nextBtn", "wait 60", Fight + "ExitBtn", "wait 20",
+			"tap P_UIAlertWnd/Anchors/AnchorCenter/Buttons/BtnConfirm", "wait 200", "show");
+		Assert.Contains("P_UILevelChapter", printed);
+		Assert.Contains("P_UIFirstChargeWnd", printed);
+	}
 }
