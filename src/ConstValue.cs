@@ -179,8 +179,8 @@ public static class ConstValue
     public static readonly Item<bool> EnableEnemyFate = new Item<bool>(false);
     public const float EnemyDirectionOfGrabSpace = 126;
     public const float EnemyDirectionOfAneraSpace = 127;
-    public static readonly Item<int> EquipRankRankLimit = new Item<int>(128);
-    public static readonly Item<int> EquipStarRankLimit = new Item<int>(129);
+    public static readonly Item<int> EquipRankRankLimit = new Item<int>(2); // the lowest equipment rank that ranks up: the shipped pieces' EquipRankValue
+    public static readonly Item<int> EquipStarRankLimit = new Item<int>(2); // the lowest equipment rank that stars up: the shipped pieces' EquipRankValue
     public static readonly Item<int> QiYuPointMaxNum = new Item<int>(130);
     public static readonly Item<int> QiYuRefreshCost = new Item<int>(131);
     public static readonly Item<int> FinishQiyuTaskCost = new Item<int>(132);
@@ -201,7 +201,7 @@ public static class ConstValue
     public static readonly Item<int> AddStrongholdRateValue = new Item<int>(147);
     public static readonly Item<List<int>> PhyServantFilterAtrrList = new Item<List<int>>(new List<int>());
     public static readonly Item<List<int>> MagicServantFilterAtrrList = new Item<List<int>>(new List<int>());
-    public static readonly Item<List<int>> RecommendEquipRank = new Item<List<int>>(new List<int>());
+    public static readonly Item<List<int>> RecommendEquipRank = new Item<List<int>>(new List<int> { 30 }); // the team level that opens rank-3 recommendations; below it the rank-2 pieces
     public static readonly Item<int> CornuCopia1Cost = new Item<int>(151);
     public static readonly Item<int> CornuCopia10Cost = new Item<int>(152);
     public static readonly Item<int> CornuCopiaRankTime = new Item<int>(153);
@@ -231,7 +231,7 @@ public static class ConstValue
     public static readonly Item<List<int>> MentalBookVipLimit = new Item<List<int>>(new List<int>());
     public static readonly Item<List<int>> ServantPropertyChangeTipAtrrList = new Item<List<int>>(new List<int> { 1, 3, 5, 7, 9 }); // the servant attributes AttributeNameStruct names
     public static readonly Item<int> RefreshNeedMoney = new Item<int>(179);
-    public static readonly Item<int> EquipRankUpMax = new Item<int>(180);
+    public static readonly Item<int> EquipRankUpMax = new Item<int>(2); // the last EquipUpgradeStruct rank (rows TemplateID*100+0..2)
     public static readonly Item<int> EquipStarUpZiMaxLimit = new Item<int>(181);
     public static readonly Item<int> EquipStarUpChengMaxLimit = new Item<int>(182);
     public static readonly Item<int> EquipStarUpJinMaxLimit = new Item<int>(183);

@@ -3,13 +3,23 @@
 // requests without an answer are, then answers from the request alone.
 static class BagAnswers
 {
-	/// A fragment combine (the bag's and the smithy's combine button): the client redraws its open windows on the
+	/// A fragment combine (the bag's and the smithy's combine button): the shards its EquipStruct row's ComposeNeedList
+	/// names leave the bag and the piece arrives at strength level 1; the client redraws its open windows on the
 	/// success call, which names the template asked for.
 	[Answer("PlayerRequestComposeEquip")]
 	static void ComposeEquip(GameSession session, Request request)
 	{
 		GameSession.Log(request.ToString());
-		session.Call("OnResponeEquipComposeSuccess", (uint)request.Args[0]);
+		uint template = (uint)request.Args[0];
+		EquipStruct row = ViSealedDB<EquipStruct>.GetData((int)template);
+		for (int i = 0; i < row.ComposeNeedList.Length; ++i)
+			if (row.ComposeNeedList[i].ItemID.Value > 0)
+				session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, row.ComposeNeedList[i].ItemID.Value, -row.ComposeNeedList[i].NeedCount);
+		session.Give(GameItemType.GAME_ITEM_TYPE_EQUIP, (int)template, 1);
+		ulong made = 0;
+		foreach (ViStreamUInt64 key in session.Record.Property.EquipPropertyList.Array.Keys) made = System.Math.Max(made, key.Value);
+		session.Set("EquipPropertyList[" + made + "] StrengthLevel=1");
+		session.Call("OnResponeEquipComposeSuccess", template);
 	}
 
 	/// An equipment decompose (the smithy's decompose button): the smithy waits on its success call to redraw.
@@ -34,14 +44,116 @@ static class BagAnswers
 	}
 
 	/// An equipment strengthened (the equipment window's strengthen button): the window waits on the equipment's
-	/// strength level in the record, which goes up by the one level asked for.
+	/// strength level in the record, which goes up by the one level asked for; the gold the window showed is taken.
 	[Answer("PlayerRequestStrengthEquip")]
 	static void StrengthEquip(GameSession session, Request request)
 	{
 		GameSession.Log(request.ToString());
 		string equip = "EquipPropertyList[" + (ulong)request.Args[1] + "]";
-		session.Set(equip + " StrengthLevel=" + (int.Parse(session.Record.Get(equip + ".StrengthLevel")) + 1));
+		int level = int.Parse(session.Record.Get(equip + ".StrengthLevel"));
+		session.Set(equip + " StrengthLevel=" + (level + 1));
+		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.GAME_ITEM_ID_GOLD, -StrengthGold(session, equip, level, level + 1));
 		session.Call("OnResponeEquipStrengthSuccess", 1u);
+	}
+
+	/// The gold of strengthening the equipment from one level to another, as the equipment window and one-key strengthen
+	/// count it: each level's EquipLevelUpStruct row, its cost of the equipment's rank.
+	static int StrengthGold(GameSession session, string equip, int from, int to)
+	{
+		EquipStruct row = ViSealedDB<EquipStruct>.GetData(int.Parse(session.Record.Get(equip + ".TemplateID")));
+		int gold = 0;
+		for (int level = from; level < to; ++level)
+		{
+			EquipLevelUpStruct cost = ViSealedDB<EquipLevelUpStruct>.GetData(level);
+			if (cost != null && row.EquipRankValue >= 1 && row.EquipRankValue <= cost.EquipRankNodeList.Length)
+				gold += cost.EquipRankNodeList[row.EquipRankValue - 1].NeedGold;
+		}
+		return gold;
+	}
+
+	/// One-key strengthen (the servant window's AutoQiangHuaBtn): each listed equipment's strength level becomes the one
+	/// asked for, which the servant window polls, and the gold of the levels between is taken.
+	[Answer("PlayerRequestStrengthAllEquip")]
+	static void StrengthAllEquip(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		int gold = 0;
+		foreach (EquipStrengthProperty strength in (System.Collections.Generic.List<EquipStrengthProperty>)request.Args[1])
+		{
+			string equip = "EquipPropertyList[" + strength.EquipID + "]";
+			gold += StrengthGold(session, equip, int.Parse(session.Record.Get(equip + ".StrengthLevel")), (int)strength.StrengthLevel);
+			session.Set(equip + " StrengthLevel=" + strength.StrengthLevel);
+		}
+		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.GAME_ITEM_ID_GOLD, -gold);
+	}
+
+	/// The materials of a star-up or rank-up leave the record: equipment its entry, an item one of its stack each.
+	static void TakeMaterials(GameSession session, System.Collections.Generic.List<ConsumeItems> materials)
+	{
+		foreach (ConsumeItems material in materials)
+		{
+			if (material.ItemType == (int)GameItemType.GAME_ITEM_TYPE_EQUIP)
+			{
+				session.Set("-EquipPropertyList[" + material.ItemID + "]");
+				continue;
+			}
+			int i = session.ItemIndex(material.ItemID);
+			if (i < 0) continue;
+			ReceiveDataItemProperty item = session.Record.Property.ItemPropertyList[i].Property;
+			session.Set(item.StackCount.Value > material.ItemCount ? "ItemPropertyList[" + i + "] StackCount=" + (item.StackCount.Value - material.ItemCount) : "-ItemPropertyList[" + i + "]");
+		}
+	}
+
+	/// An equipment's star raised (the star-up panel's button): the chosen materials leave the record and the
+	/// equipment's star level goes up by one, on which the equipment window shows the star-up result.
+	[Answer("PlayerRequestStarEquip")]
+	static void StarEquip(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		string equip = "EquipPropertyList[" + (ulong)request.Args[0] + "]";
+		TakeMaterials(session, (System.Collections.Generic.List<ConsumeItems>)request.Args[1]);
+		int star = int.Parse(session.Record.Get(equip + ".StarLevel")) + 1;
+		session.Set(equip + " StarLevel=" + star);
+		session.Call("OnResponeEquipStarSuccess", (uint)star);
+	}
+
+	/// An equipment's rank raised (the rank-up panel's button): the fed materials' exp (an item's ItemStruct
+	/// m_EffectValue, equipment its EquipStruct EquipUpgradeExp) fills the EquipUpgradeStruct rows from the equipment's
+	/// rank and exp on, up to EquipRankUpMax, and each row's NeedGold for the share of its exp filled is taken, as the
+	/// panel counts the cost; the materials leave the record.
+	[Answer("PlayerRequestUpgradeEquip")]
+	static void UpgradeEquip(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		string equip = "EquipPropertyList[" + (ulong)request.Args[0] + "]";
+		var materials = (System.Collections.Generic.List<ConsumeItems>)request.Args[1];
+		int template = int.Parse(session.Record.Get(equip + ".TemplateID")), fed = 0, gold = 0;
+		foreach (ConsumeItems material in materials)
+		{
+			if (material.ItemType == (int)GameItemType.GAME_ITEM_TYPE_EQUIP)
+				fed += ViSealedDB<EquipStruct>.GetData(int.Parse(session.Record.Get("EquipPropertyList[" + material.ItemID + "].TemplateID"))).EquipUpgradeExp * (int)material.ItemCount;
+			else
+				fed += ViSealedDB<ItemStruct>.GetData((int)session.Record.Property.ItemPropertyList[session.ItemIndex(material.ItemID)].Property.TemplateID.Value).m_EffectValue * (int)material.ItemCount;
+		}
+		int rank = int.Parse(session.Record.Get(equip + ".UpgradeLevel")), exp = int.Parse(session.Record.Get(equip + ".UpgradeExp"));
+		while (fed > 0 && rank < ConstValue.EquipRankUpMax.Value)
+		{
+			EquipUpgradeStruct row = ViSealedDB<EquipUpgradeStruct>.GetData(template * 100 + rank);
+			if (row.NeedExp <= 0) break;
+			int part = System.Math.Min(fed, row.NeedExp - exp);
+			gold += (int)((float)part / row.NeedExp * row.NeedGold);
+			fed -= part;
+			exp += part;
+			if (exp >= row.NeedExp)
+			{
+				rank++;
+				exp = 0;
+			}
+		}
+		TakeMaterials(session, materials);
+		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.GAME_ITEM_ID_GOLD, -gold);
+		session.Set(equip + " UpgradeExp=" + exp + " UpgradeLevel=" + rank);
+		session.Call("OnResponeEquipUpgradeSuccess", (uint)rank);
 	}
 
 	/// An equipment put on a servant (the recommend window's wear button): the servant's slot of the equipment's position
@@ -51,9 +163,26 @@ static class BagAnswers
 	static void TakeOnEquip(GameSession session, Request request)
 	{
 		GameSession.Log(request.ToString());
-		uint hero = (uint)request.Args[0];
-		ulong equipId = (ulong)request.Args[1];
+		TakeOn(session, (uint)request.Args[0], (ulong)request.Args[1]);
+	}
+
+	/// One-key wear (the servant window's AutoEquipBtn): each listed equipment is put on the servant as the recommend
+	/// window's wear does, then the servant window redraws on OnResponePlayerOneKeyEquipOk.
+	[Answer("PlayerRequestOneKeyTakeOnEquip")]
+	static void OneKeyTakeOnEquip(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		foreach (ulong equipId in (System.Collections.Generic.List<ulong>)request.Args[1])
+			TakeOn(session, (uint)request.Args[0], equipId);
+		session.Call("OnResponePlayerOneKeyEquipOk");
+	}
+
+	/// The equipment put on the hero: a servant that wore it first loses it (its slot and attributes, as a take-off).
+	static void TakeOn(GameSession session, uint hero, ulong equipId)
+	{
 		string equip = "EquipPropertyList[" + equipId + "]";
+		uint wearer = uint.Parse(session.Record.Get(equip + ".EquipHero"));
+		if (wearer != 0 && wearer != hero) EmptySlot(session, wearer, equipId);
 		string template = session.Record.Get(equip + ".TemplateID");
 		EquipStruct row = ViSealedDB<EquipStruct>.GetData(int.Parse(template));
 		var servants = session.Record.Property.ServantInPlayerPropertyList;
@@ -89,8 +218,14 @@ static class BagAnswers
 	static void TakeOffEquip(GameSession session, Request request)
 	{
 		GameSession.Log(request.ToString());
-		uint hero = (uint)request.Args[0];
 		ulong equipId = (ulong)request.Args[1];
+		EmptySlot(session, (uint)request.Args[0], equipId);
+		session.Set("EquipPropertyList[" + equipId + "] EquipHero=0");
+	}
+
+	/// The hero's slot holding the equipment is emptied and its attributes leave the hero's battle property.
+	static void EmptySlot(GameSession session, uint hero, ulong equipId)
+	{
 		var servants = session.Record.Property.ServantInPlayerPropertyList;
 		for (int i = 0; i < servants.Count; ++i)
 			if (servants[i].Property.TemplateID.Value == hero)
@@ -98,7 +233,6 @@ static class BagAnswers
 					if (servants[i].Property.HeroEquipList[slot].EquipID.Value == equipId)
 						session.Set("ServantInPlayerPropertyList[" + i + "]" + AddEquipAttributes(session, i, "EquipPropertyList[" + equipId + "]", -1)
 							+ " HeroEquipList.Element" + slot + ".EquipID=0 HeroEquipList.Element" + slot + ".TemplateID=0");
-		session.Set("EquipPropertyList[" + equipId + "] EquipHero=0");
 	}
 
 	/// An item sold from the bag (the sale panel's sell button): the count sold leaves its stack (the entry leaves the bag
