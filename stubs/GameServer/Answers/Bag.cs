@@ -119,8 +119,8 @@ static class BagAnswers
 
 	/// An equipment's rank raised (the rank-up panel's button): the fed materials' exp (an item's ItemStruct
 	/// m_EffectValue, equipment its EquipStruct EquipUpgradeExp) fills the EquipUpgradeStruct rows from the equipment's
-	/// rank and exp on, up to EquipRankUpMax, and each row's NeedGold for the share of its exp filled is taken, as the
-	/// panel counts the cost; the materials leave the record.
+	/// rank and exp on, up to EquipRankUpMax (the panel reads the materials' exp on the rank's update, so the materials
+	/// leave the record after it), and each row's NeedGold for the share of its exp filled is taken, as the panel counts it.
 	[Answer("PlayerRequestUpgradeEquip")]
 	static void UpgradeEquip(GameSession session, Request request)
 	{
@@ -150,9 +150,9 @@ static class BagAnswers
 				exp = 0;
 			}
 		}
+		session.Set(equip + " UpgradeExp=" + exp + " UpgradeLevel=" + rank);
 		TakeMaterials(session, materials);
 		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.GAME_ITEM_ID_GOLD, -gold);
-		session.Set(equip + " UpgradeExp=" + exp + " UpgradeLevel=" + rank);
 		session.Call("OnResponeEquipUpgradeSuccess", (uint)rank);
 	}
 
