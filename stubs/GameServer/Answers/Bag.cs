@@ -51,9 +51,32 @@ static class BagAnswers
 		GameSession.Log(request.ToString());
 		string equip = "EquipPropertyList[" + (ulong)request.Args[1] + "]";
 		int level = int.Parse(session.Record.Get(equip + ".StrengthLevel"));
-		session.Set(equip + " StrengthLevel=" + (level + 1));
+		SetStrength(session, equip, level + 1);
 		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.GAME_ITEM_ID_GOLD, -StrengthGold(session, equip, level, level + 1));
 		session.Call("OnResponeEquipStrengthSuccess", 1u);
+	}
+
+	/// The equipment's strength level set; a worn one's wearer gains its attributes' growth over the levels between, so
+	/// that a take-off takes what the take-on and the strengthens added.
+	static void SetStrength(GameSession session, string equip, int level)
+	{
+		EquipStruct row = ViSealedDB<EquipStruct>.GetData(int.Parse(session.Record.Get(equip + ".TemplateID")));
+		int from = int.Parse(session.Record.Get(equip + ".StrengthLevel"));
+		var servants = session.Record.Property.ServantInPlayerPropertyList;
+		for (int i = 0; i < servants.Count; ++i)
+			if (servants[i].Property.TemplateID.Value.ToString() == session.Record.Get(equip + ".EquipHero"))
+			{
+				string set = "";
+				for (int j = 0; j < row.UpgradeAttributeList.Length; ++j)
+				{
+					EquipStruct.BasicAttribute a = row.UpgradeAttributeList[j];
+					if (a.PropertyID == 0) continue;
+					string field = "BattleProperty." + (PropertyIndex)a.PropertyID;
+					set += " " + field + "=" + (int.Parse(session.Record.Get("ServantInPlayerPropertyList[" + i + "]." + field)) + a.GrowthValue / ConstValue.PercentDenominator.Value * (level - from));
+				}
+				session.Set("ServantInPlayerPropertyList[" + i + "]" + set);
+			}
+		session.Set(equip + " StrengthLevel=" + level);
 	}
 
 	/// The gold of strengthening the equipment from one level to another, as the equipment window and one-key strengthen
@@ -82,7 +105,7 @@ static class BagAnswers
 		{
 			string equip = "EquipPropertyList[" + strength.EquipID + "]";
 			gold += StrengthGold(session, equip, int.Parse(session.Record.Get(equip + ".StrengthLevel")), (int)strength.StrengthLevel);
-			session.Set(equip + " StrengthLevel=" + strength.StrengthLevel);
+			SetStrength(session, equip, (int)strength.StrengthLevel);
 		}
 		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.GAME_ITEM_ID_GOLD, -gold);
 	}
