@@ -127,16 +127,89 @@ public class ServantsTests
 	}
 
 	// The empty robe slot offers the robe in the recommend window; wearing it reaches the server, which sets the robe's
-	// entry whole naming the swordsman as its wearer, on which the recommend window closes and the slot shows the robe.
+	// entry whole naming the swordsman as its wearer, on which the recommend window closes and the slot shows the robe;
+	// the robe's slot then opens the equipment window on it, with its info and strengthen.
 	[Fact]
 	public void RecommendWindowPutsTheRobeOn()
 	{
 		string printed = Play("tap P_UILevelChapter/Anchors/AnchorBottomRight/Grid/HeroBtn", "wait 60",
 			"tap " + Servant + "EquipPanel/EquipContainer/LeftEquipContainer/Equip2", "wait 30",
-			"tap P_UIServantEquipRecommendWnd/Anchors/AnchorCenter/RightContainer/ScrollView/gc/Template_0/OpBtn", "wait 30", "show");
+			"tap P_UIServantEquipRecommendWnd/Anchors/AnchorCenter/RightContainer/ScrollView/gc/Template_0/OpBtn", "wait 30", "show",
+			"tap " + Servant + "EquipPanel/EquipContainer/LeftEquipContainer/Equip2", "wait 30", "show");
+		string[] screens = printed.Split("UI Root");
 		Assert.Contains("GameServer: PlayerCellInvoker.PlayerRequestTakeOnEquip(158) petID=1001 mentalID=1002", printed);
-		Assert.DoesNotContain("P_UIServantEquipRecommendWnd", printed);
-		Assert.DoesNotContain("TipLabel \"Can equip\"", printed);
+		Assert.DoesNotContain("P_UIServantEquipRecommendWnd", screens[1]);
+		Assert.DoesNotContain("TipLabel \"Can equip\"", screens[1]);
+		Assert.Contains("NameLabel \"[00ff00]Cloth robe[-]\"", screens[2]);
+		Assert.Contains("CurrentAttrLabel \"Strength: Lv2/12\"", screens[2]);
+		Assert.DoesNotContain("Exception", printed);
+	}
+
+	// The smithy's combine takes five of the six sword shards and adds an iron sword, which the swordsman's worn sword
+	// takes as its star-up material: the star-up reaches the server, the sword's star row shows Attack 10 and the next
+	// star asks for two; the rank-up panel with no material opens the refining stone's gather ways.
+	[Fact]
+	public void SmithyCombinesASwordThatStarsUpTheWornOne()
+	{
+		const string Equip = "tap P_UIServantEquipMainWnd/Anchors/AnchorCenter/";
+		string combined = GameData.PlayFromMainCity("tap TieJiangPu", "waitfor P_UITieJiangPuWnd", "wait 5",
+			"tap P_UITieJiangPuWnd/Anchors/AnchorCenter/HeChengPanel/ScrollView/gc/Template_0/HeChengBtn", "wait 20", "tap P_UIRewardShowView/Anchors/Cover/Close", "wait 10", "show");
+		string printed = GameData.PlayAgain("tap P_UIMain/Anchors/AnchorBottomRight/TweenRoot/JiangHuBtn", "wait 10", "tap P_UILevelChapter/Anchors/AnchorBottomRight/Grid/HeroBtn", "wait 60",
+			"tap " + Servant + "EquipPanel/EquipContainer/RightEquipContainer/Equip6", "wait 30", Equip + "TabContainer/TabGrid/Tab1", "wait 10",
+			Equip + "EquipStarUpPanel/CostItemGrid/CostItemPrefab(Clone)", "wait 10", "tap P_UIServantEquipStarUpChooseWnd/Anchors/AnchorCenter/ConfirmBtn", "wait 10",
+			Equip + "EquipStarUpPanel/StarUpBtn", "wait 30", "show", Equip + "TabContainer/TabGrid/Tab2", "wait 10", Equip + "EquipRankUpPanel/AddItemBtn", "wait 10", "show");
+		string[] screens = printed.Split("UI Root");
+		Assert.Contains("DescLabel \"Shards: 1/5\"", combined);
+		Assert.Contains("GameServer: PlayerCellInvoker.PlayerRequestStarEquip(164) uid=1001 ciList=[{ItemCount=1, ItemID=1003, ItemType=3}]", printed);
+		Assert.Contains("AttrValueLabel \"10\"", screens[1]);
+		Assert.Contains("CountLabel \"[ff0000]0/2[-]\"", screens[1]);
+		Assert.Contains("P_UIColorAttributeUPWnd", screens[1]);
+		Assert.Contains("NameLabel \"[00ff00]Refining stone[-]\"", screens[2]);
+		Assert.DoesNotContain("Exception", combined + printed);
+	}
+
+	// The sword strengthened to 5 (its rank row's need) ranks up on the combined sword: the rank-up reaches the server, the
+	// panel shows rank 1 and the next, and the money bar the gold of the strengthens and of the rank-up taken.
+	[Fact]
+	public void TheSwordRanksUpOnTheCombinedSword()
+	{
+		const string Equip = "tap P_UIServantEquipMainWnd/Anchors/AnchorCenter/", Streng = Equip + "EquipStrengPanel/StrengBtn";
+		GameData.PlayFromMainCity("tap TieJiangPu", "waitfor P_UITieJiangPuWnd", "wait 5", "tap P_UITieJiangPuWnd/Anchors/AnchorCenter/HeChengPanel/ScrollView/gc/Template_0/HeChengBtn", "wait 20");
+		string printed = GameData.PlayAgain("tap P_UIMain/Anchors/AnchorBottomRight/TweenRoot/JiangHuBtn", "wait 10", "tap P_UILevelChapter/Anchors/AnchorBottomRight/Grid/HeroBtn", "wait 60",
+			"tap " + Servant + "EquipPanel/EquipContainer/RightEquipContainer/Equip6", "wait 30", Streng, "wait 30", Streng, "wait 30", Streng, "wait 30",
+			Equip + "TabContainer/TabGrid/Tab2", "wait 10", Equip + "EquipRankUpPanel/AddItemBtn", "wait 10", Equip + "EquipRankUpPanel/RankUpBtn", "wait 40", "show");
+		Assert.Contains("GameServer: PlayerCellInvoker.PlayerRequestUpgradeEquip(165) uid=1001 ciList=[{ItemCount=1, ItemID=1003, ItemType=3}]", printed);
+		Assert.Contains("CurrentRankLabel \"Rank +1\"", printed);
+		Assert.Contains("NextRankLabel \"Rank +2\"", printed);
+		Assert.Contains("Label \"2700\"", printed);
+		Assert.DoesNotContain("Exception", printed);
+	}
+
+	// One-key wear puts the robe on the swordsman (its suit tip names the set); one-key strengthen raises his sword and robe
+	// as far as the gold goes (the sword shows Lv5); the archer, wearing nothing, gets the code's notice, his empty cuffs slot recommends the
+	// leather cuffs and where they drop, and the robe worn onto him leaves the swordsman's slot; his master window
+	// lists the robe.
+	[Fact]
+	public void OneKeyWearAndStrengthenAndTheRobeMovesToTheArcher()
+	{
+		const string Left = "tap " + Servant + "EquipPanel/EquipContainer/LeftEquipContainer/";
+		string printed = Play("tap P_UILevelChapter/Anchors/AnchorBottomRight/Grid/HeroBtn", "wait 60", "tap " + Servant + "AutoEquipBtn", "wait 30",
+			"tap " + Servant + "AutoQiangHuaBtn", "wait 60", "tap " + Servant + "HeadListPanel/gc/1002", "wait 10", "tap " + Servant + "AutoQiangHuaBtn", "wait 5",
+			Left + "Equip1", "wait 30", "show", "tap P_UIServantEquipRecommendWnd/Anchors/AnchorCenter/LeftContainer/P_UIPanel/CloseBtn", "wait 10",
+			Left + "Equip2", "wait 30", "tap P_UIServantEquipRecommendWnd/Anchors/AnchorCenter/RightContainer/ScrollView/gc/Template_0/OpBtn", "wait 30",
+			"tap " + Servant + "EquipMasterBtn", "wait 20", "show", "tap P_UIEquipMasterWnd/Anchors/AnchorCenter/P_UIPanel/CloseBtn", "wait 10",
+			"tap " + Servant + "HeadListPanel/gc/1001", "wait 10", "show");
+		string[] screens = printed.Split("UI Root");
+		Assert.Contains("GameServer: PlayerCellInvoker.PlayerRequestOneKeyTakeOnEquip(168) heroId=1001 equid=[1002]", printed);
+		Assert.Contains("GameServer: PlayerCellInvoker.PlayerRequestStrengthAllEquip(163) hid=1001 esp=[{EquipID=1001, StrengthLevel=5}, {EquipID=1002, StrengthLevel=6}]", printed);
+		Assert.Contains("SuiteTipLabel \"Part of the Wanderer set\"", screens[1]);
+		Assert.Contains("Content \"[FFFFFF]No equipment worn to strengthen.[-]\"", screens[1]);
+		Assert.Contains("NameLabel \"[00ff00]Leather cuffs[-]\"", screens[1]);
+		Assert.Contains("NameLabel \"Forest Road\"", screens[1]);
+		Assert.Contains("NameLabel \"[00ff00]Cloth robe[-]\"", screens[2]);
+		Assert.Contains("TipLabel \"Can equip\"", screens[3]);
+		Assert.Contains("ItemLevelLabel \"5\"", screens[3]);
+		Assert.DoesNotContain("Exception", printed);
 	}
 
 	// A gift pouch of the bag opened: the request reaches the server, whose answer shows the pouch's rewards and
