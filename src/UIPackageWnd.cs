@@ -45,6 +45,30 @@ public class UIPackageWnd : ViewController
         get { return _packageType; }
     }
 
+    public override void Open()
+    {
+        base.Open();
+        // Open and Show both attach the shared bottom bar, whose back returns to the window that opened the bag.
+        AllWndInstance.Instance.MainBottomWndInstance.OpenBottomWnd(this, _OnCloseCallBack);
+    }
+
+    public override void Show()
+    {
+        AllWndInstance.Instance.MainBottomWndInstance.OpenBottomWnd(this, _OnCloseCallBack);
+        base.Show();
+    }
+
+    public override void Close()
+    {
+        AllWndInstance.Instance.MainBottomWndInstance.CloseBottomWnd(this);
+        base.Close();
+    }
+
+    private void _OnCloseCallBack()
+    {
+        GetParent().Back();
+    }
+
     public override void AddReference()
     {
         _comp = WndRootGameobject.transform.Find("Anchors").GetComponent<UIPackageComponent>();
