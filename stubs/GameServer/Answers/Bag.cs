@@ -117,7 +117,8 @@ static class BagAnswers
 	}
 
 	/// A gift opened from the bag (its use button): the client shows the gift's rewards (the RewardStruct row its
-	/// ItemStruct row names) from OnResponeGiftBag; the record's stack shrinks by the count opened.
+	/// ItemStruct row names) from OnResponeGiftBag and the record gets them; the record's stack shrinks by the count
+	/// opened (the entry leaves the bag with its last one, as a sale's).
 	[Answer("PlayerRequestOpenGiftItems")]
 	static void OpenGiftItems(GameSession session, Request request)
 	{
@@ -134,7 +135,8 @@ static class BagAnswers
 			if (node == null || node.ItemID == 0) continue;
 			drops.Add(GameSession.Drop((int)node.ItemType.Value, (uint)node.ItemID, node.ItemCount * count));
 		}
-		session.Set("ItemPropertyList[" + i + "] StackCount=" + (item.StackCount.Value - count));
+		session.Set(item.StackCount.Value > count ? "ItemPropertyList[" + i + "] StackCount=" + (item.StackCount.Value - count) : "-ItemPropertyList[" + i + "]");
+		foreach (BattleDropProperty drop in drops) session.Give(drop.ItemKind, (int)drop.ItemID, drop.ItemNumber);
 		session.Call("OnResponeGiftBag", drops);
 	}
 }
