@@ -12,11 +12,41 @@ static class BagAnswers
 		session.Call("OnResponeEquipComposeSuccess", (uint)request.Args[0]);
 	}
 
-	/// An equipment decompose (the smithy's decompose button): the smithy waits on its success call to redraw.
+	/// An equipment decompose (the smithy's decompose button): each piece leaves the record and its returns arrive as the
+	/// smithy's preview counts them (UITieJiangFenJiePanelComponent.UpdateFenJieRewardView): the gold spent on it, the
+	/// star items of each star (EquipStarStruct rows), its upgrade exp as exp items (ItemStruct 605 down to 601) and the
+	/// piece's template afresh; the smithy waits on its success call to show them and redraw.
 	[Answer("PlayerRequestEquipMelt")]
 	static void EquipMelt(GameSession session, Request request)
 	{
 		GameSession.Log(request.ToString());
+		var returns = new System.Collections.Generic.List<RewardItems>();
+		foreach (ulong id in (System.Collections.Generic.List<ulong>)request.Args[0])
+		{
+			ReceiveDataEquipProperty equip = session.Record.Property.EquipPropertyList.Array[new ViStreamUInt64(id)].Property;
+			EquipStruct row = ViSealedDB<EquipStruct>.GetData((int)equip.TemplateID.Value);
+			returns.Add(new RewardItems { ItemType = 1, ItemID = (uint)VirtualItemID.GAME_ITEM_ID_GOLD, ItemCount = (uint)equip.GoldCost.Value });
+			for (int star = 0; star < equip.StarLevel.Value; ++star)
+				foreach (EquipStarStruct.UpgradeNeedNode need in ViSealedDB<EquipStarStruct>.GetData(row.ID * 100 + star).UpgradeNeedNodeList)
+					foreach (ItemStruct item in ViSealedDB<ItemStruct>.Datas)
+						if (need.NeedCount > 0 && item.m_ItemType.Value == (uint)ItemsType.STAR && item.m_EffectValue == row.EquipPositionType.Value && item.m_ItemRank == need.NeedRank)
+						{
+							returns.Add(new RewardItems { ItemType = 1, ItemID = (uint)item.ID, ItemCount = (uint)need.NeedCount });
+							break;
+						}
+			int exp = equip.UpgradeExp.Value;
+			for (int level = 0; level < equip.UpgradeLevel.Value; ++level) exp += ViSealedDB<EquipUpgradeStruct>.GetData(row.ID * 100 + level).NeedExp;
+			for (int i = 6; i > 1 && exp > 0; --i)
+			{
+				ItemStruct item = ViSealedDB<ItemStruct>.GetData(599 + i);
+				if (item.m_EffectValue <= 0) continue;
+				returns.Add(new RewardItems { ItemType = 1, ItemID = (uint)item.ID, ItemCount = (uint)(exp / item.m_EffectValue) });
+				exp %= item.m_EffectValue;
+			}
+			returns.Add(new RewardItems { ItemType = (int)GameItemType.GAME_ITEM_TYPE_EQUIP, ItemID = (uint)row.ID, ItemCount = 1 });
+			session.Set("-EquipPropertyList[" + id + "]");
+		}
+		session.Give(returns);
 		session.Call("OnResponeEquipMeltSuccess");
 	}
 
@@ -138,5 +168,42 @@ static class BagAnswers
 		session.Set(item.StackCount.Value > count ? "ItemPropertyList[" + i + "] StackCount=" + (item.StackCount.Value - count) : "-ItemPropertyList[" + i + "]");
 		foreach (BattleDropProperty drop in drops) session.Give(drop.ItemKind, (int)drop.ItemID, drop.ItemNumber);
 		session.Call("OnResponeGiftBag", drops);
+	}
+
+	// ---- mental books: the smithy's refine, the mental window's slots, combine and transition
+
+	/// A new mental book of the template in the record (its entry keyed by the next free MentalID, at level 1).
+	static void GiveMentalBook(GameSession session, int template)
+	{
+		ulong next = 1;
+		foreach (ViStreamUInt64 key in session.Record.Property.MentalBookPropertyList.Array.Keys) next = System.Math.Max(next, key.Value + 1);
+		session.Set("MentalBookPropertyList[" + next + "] MentalID=" + next + " TemplateID=" + template + " StrengthLevel=1 EquipHero=0");
+	}
+
+	/// Mental books refined (the smithy's refine button): each book leaves the record and its returns arrive as the
+	/// refine panel's preview counts them (UITieJiangTiLianPanelComponent.UpdateTiLianRewardView): the book's template
+	/// afresh, and the gold and items of each level-up step below its level (MentalBookLevelUpStruct, by its rank); the
+	/// panel waits on the success call to show them and redraw.
+	[Answer("PlayerRequestMentalMelt")]
+	static void MentalMelt(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		var returns = new System.Collections.Generic.List<RewardItems>();
+		foreach (ulong id in (System.Collections.Generic.List<ulong>)request.Args[0])
+		{
+			ReceiveDataMentalBookProperty book = session.Record.Property.MentalBookPropertyList.Array[new ViStreamUInt64(id)].Property;
+			MentalBookStruct row = ViSealedDB<MentalBookStruct>.GetData((int)book.TemplateID.Value);
+			for (int level = 1; level < book.StrengthLevel.Value; ++level)
+			{
+				MentalBookLevelUpStruct.MentalBookRankNode node = ViSealedDB<MentalBookLevelUpStruct>.GetData(level).MentalBookRankNodeList[row.MentalRankValue - 1];
+				returns.Add(new RewardItems { ItemType = 1, ItemID = (uint)VirtualItemID.GAME_ITEM_ID_GOLD, ItemCount = (uint)node.NeedGold });
+				foreach (MentalBookLevelUpStruct.CostItemNode cost in node.CostItemNodeList)
+					returns.Add(new RewardItems { ItemType = 1, ItemID = (uint)cost.ItemID, ItemCount = (uint)cost.ItemCount });
+			}
+			session.Set("-MentalBookPropertyList[" + id + "]");
+			GiveMentalBook(session, row.ID);
+		}
+		session.Give(returns);
+		session.Call("OnResponeMentalMeltSuccess");
 	}
 }
