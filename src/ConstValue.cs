@@ -210,7 +210,7 @@ public static class ConstValue
     public static readonly Misc ArenaSpaceDefenceNumMax = new Misc(156);
     public static readonly Misc VALUE_CaveSpaceID = new Misc(157);
     public static readonly Misc FirstRechargeRewardID = new Misc(158);
-    public static readonly Item<List<int>> MentalBookLevelLimit = new Item<List<int>>(new List<int>());
+    public static readonly Item<List<int>> MentalBookLevelLimit = new Item<List<int>>(new List<int> { 1, 1, 1, 1, 5, 10, 15, 20 }); // the team level each of the eight mental book slots opens at (chosen)
     public static readonly Item<int> ArenaSpaceID = new Item<int>(160);
     public static readonly Misc PlayerNameColor = new Misc(161);
     public static readonly Misc PlayerTextColor = new Misc(162);
@@ -305,7 +305,7 @@ public static class ConstValue
     public static readonly Item<int> WulinMasterStartDayInterval = new Item<int>(251);
     public static readonly Item<int> WulinDetailValidDays = new Item<int>(252);
     public static readonly Item<int> WulinDetailIntervalDay = new Item<int>(253);
-    public static readonly Item<List<int>> MentalBookComposeCost = new Item<List<int>>(new List<int>());
+    public static readonly Item<List<int>> MentalBookComposeCost = new Item<List<int>>(new List<int> { 1000, 2000, 3000, 4000, 5000, 6000 }); // the gold of a combine of six books, by their rank 1-6 (chosen)
     public static readonly Item<List<string>> Value_FightPowerTipsGoToConfig = new Item<List<string>>(new List<string> { "Mental", "Learn mental books", "icon_mental", ((int)WndModuleDefine.WNDMODULE.WND_MENTAL).ToString(),
         "Honor", "Rise in designation", "icon_honor", ((int)WndModuleDefine.WNDMODULE.WND_HONOR).ToString() });
     public static readonly Misc VALUE_SWITCHPET_CD = new Misc(256);

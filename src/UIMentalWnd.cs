@@ -69,8 +69,10 @@ public class UIMentalWnd : ViewController
     {
         base.Open();
         // Books may have changed while the window was closed, so the cached lists are rebuilt
-        // before the first refresh.
+        // before the first refresh; an opening by its module id alone (the fight-power tips) shows
+        // the strongest servant, as GameSence's opening does.
         MarkMentalBookPropertyListAsDirty();
+        SetData(0);
         RefreshView();
     }
 

@@ -206,4 +206,63 @@ static class BagAnswers
 		session.Give(returns);
 		session.Call("OnResponeMentalMeltSuccess");
 	}
+
+	/// The record's index of the servant of this template (ServantInPlayerPropertyList), or -1.
+	static int ServantIndex(GameSession session, uint hero)
+	{
+		var servants = session.Record.Property.ServantInPlayerPropertyList;
+		for (int i = 0; i < servants.Count; ++i)
+			if (servants[i].Property.TemplateID.Value == hero) return i;
+		return -1;
+	}
+
+	/// A mental book worn (the mental switch window's wear button): the servant's slot asked for holds it and the book
+	/// names its hero; the mental window redraws on the servant's slot list.
+	[Answer("PlayerRequestEquipMental")]
+	static void EquipMental(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		byte slot = (byte)request.Args[0];
+		uint hero = (uint)request.Args[1];
+		ulong id = (ulong)request.Args[2];
+		session.Set("MentalBookPropertyList[" + id + "] EquipHero=" + hero);
+		session.Set("ServantInPlayerPropertyList[" + ServantIndex(session, hero) + "] HeroMentalBookList.Element" + slot + ".MentalID=" + id);
+		session.Call("OnResponePlayerMentalInfo", slot, id);
+	}
+
+	/// A mental book taken off (the mental strengthen window's take-off button): the servant's slot holding it is emptied
+	/// and the book names no hero.
+	[Answer("PlayerRequestTakeOffMental")]
+	static void TakeOffMental(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		int i = ServantIndex(session, (uint)request.Args[0]);
+		ulong id = (ulong)request.Args[1];
+		var slots = session.Record.Property.ServantInPlayerPropertyList[i].Property.HeroMentalBookList;
+		session.Set("MentalBookPropertyList[" + id + "] EquipHero=0");
+		for (int slot = 0; slot < HeroStruct.MENTAL_BOOK_MAX; ++slot)
+			if (slots[slot].MentalID.Value == id) session.Set("ServantInPlayerPropertyList[" + i + "] HeroMentalBookList.Element" + slot + ".MentalID=0");
+	}
+
+	/// A mental book levelled up (the mental strengthen window's level-up button): the level-up row of the book's level
+	/// (MentalBookLevelUpStruct, the node of its rank) takes its gold and items, as the window shows them, and the book's
+	/// level goes up by one; its wearer's slot is sent again, on which the strengthen window redraws the book.
+	[Answer("PlayerRequestStrengthMental")]
+	static void StrengthMental(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		ulong id = (ulong)request.Args[0];
+		ReceiveDataMentalBookProperty book = session.Record.Property.MentalBookPropertyList.Array[new ViStreamUInt64(id)].Property;
+		MentalBookStruct row = ViSealedDB<MentalBookStruct>.GetData((int)book.TemplateID.Value);
+		MentalBookLevelUpStruct.MentalBookRankNode node = ViSealedDB<MentalBookLevelUpStruct>.GetData(book.StrengthLevel.Value).MentalBookRankNodeList[row.MentalRankValue - 1];
+		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.GAME_ITEM_ID_GOLD, -node.NeedGold);
+		foreach (MentalBookLevelUpStruct.CostItemNode cost in node.CostItemNodeList)
+			if (cost.ItemID > 0 && cost.ItemCount > 0) session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, cost.ItemID, -cost.ItemCount);
+		session.Set("MentalBookPropertyList[" + id + "] StrengthLevel=" + (book.StrengthLevel.Value + 1));
+		int i = ServantIndex(session, (uint)book.EquipHero.Value);
+		for (int slot = 0; i >= 0 && slot < HeroStruct.MENTAL_BOOK_MAX; ++slot)
+			if (session.Record.Property.ServantInPlayerPropertyList[i].Property.HeroMentalBookList[slot].MentalID.Value == id)
+				session.Set("ServantInPlayerPropertyList[" + i + "] HeroMentalBookList.Element" + slot + ".MentalID=" + id);
+		session.Call("OnResponeMentalStrengthSuccess", 1u);
+	}
 }
