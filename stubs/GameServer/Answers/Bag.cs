@@ -265,4 +265,52 @@ static class BagAnswers
 				session.Set("ServantInPlayerPropertyList[" + i + "] HeroMentalBookList.Element" + slot + ".MentalID=" + id);
 		session.Call("OnResponeMentalStrengthSuccess", 1u);
 	}
+
+	/// The first mental book row of the rank whose property is (or, with other, is not) the given one, else 0.
+	static int MentalBookOf(int rank, int property, bool other)
+	{
+		foreach (MentalBookStruct row in ViSealedDB<MentalBookStruct>.Datas)
+			if (row.MentalRankValue == rank && (row.PropertyID.Value == property) != other) return row.ID;
+		return 0;
+	}
+
+	/// Six mental books combined (the combine window's combine button): the gold of their rank (MentalBookComposeCost,
+	/// as the window shows it) is taken, and the first book becomes a level-1 book of the next rank (of its property,
+	/// else the rank's first row), the other five leaving the record; the window shows the book it gains on that entry's
+	/// update.
+	[Answer("PlayerRequestComposeMental")]
+	static void ComposeMental(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		var ids = (System.Collections.Generic.List<UInt64Property>)request.Args[0];
+		ReceiveDataMentalBookProperty first = session.Record.Property.MentalBookPropertyList.Array[new ViStreamUInt64(ids[0].Value)].Property;
+		MentalBookStruct row = ViSealedDB<MentalBookStruct>.GetData((int)first.TemplateID.Value);
+		int next = MentalBookOf(row.MentalRankValue + 1, row.PropertyID.Value, false);
+		if (next == 0) next = MentalBookOf(row.MentalRankValue + 1, 0, true);
+		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.GAME_ITEM_ID_GOLD, -ConstValue.MentalBookComposeCost.Value[row.MentalRankValue - 1]);
+		for (int i = 1; i < ids.Count; ++i) session.Set("-MentalBookPropertyList[" + ids[i].Value + "]");
+		session.Set("MentalBookPropertyList[" + ids[0].Value + "] TemplateID=" + next + " StrengthLevel=1");
+		session.Call("OnResponeMentalComposeSuccess", (uint)ids[0].Value);
+	}
+
+	/// A mental book transformed (the combine window's transition button): the ingots of the rank's next change
+	/// (MentalChangeCostStruct, by the record's change count of the rank, as the window shows them) are taken, the
+	/// rank's change count goes up by one, and the book becomes the rank's first book of another property.
+	[Answer("PlayerRequestMentalChange")]
+	static void MentalChange(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		ulong id = (ulong)request.Args[0];
+		ReceiveDataMentalBookProperty book = session.Record.Property.MentalBookPropertyList.Array[new ViStreamUInt64(id)].Property;
+		MentalBookStruct row = ViSealedDB<MentalBookStruct>.GetData((int)book.TemplateID.Value);
+		ReceiveDataUInt32Property count;
+		session.Record.Property.MentalChangeCountList.TryGetValue(new ViStreamUInt32((uint)row.MentalRankValue), out count);
+		uint changes = count == null ? 1 : count.Value.Value + 1;
+		int cost = 0;
+		foreach (MentalChangeCostStruct change in ViSealedDB<MentalChangeCostStruct>.Datas)
+			if (change.MentalRank == row.MentalRankValue && change.MentalChangeCount <= changes) cost = change.ChangeCost;
+		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.GAME_ITEM_ID_MONEY, -cost);
+		session.Set("MentalChangeCountList[" + row.MentalRankValue + "] Value=" + changes);
+		session.Set("MentalBookPropertyList[" + id + "] TemplateID=" + MentalBookOf(row.MentalRankValue, row.PropertyID.Value, true));
+	}
 }
