@@ -162,10 +162,16 @@ static class GameData
 	/// the steps, as PlayAgain.
 	public static string PlayFromFightPowerTips(params string[] steps)
 	{
+		return PlayFromFightPowerTipsWith("", steps);
+	}
+
+	/// PlayFromFightPowerTips with more rows (one a line) in the role's own file.
+	public static string PlayFromFightPowerTipsWith(string rows, params string[] steps)
+	{
 		const string Formation = "P_UIFormationWnd/Anchors/";
 		PlayFromMainCity("wait 1");
 		File.AppendAllText(Path.Combine(LastRun, "server", "role-T1.txt"),
-			"ServantInPlayerPropertyList[] ID=3 TemplateID=1003 HeroLevel=10 HeroStar=1 HeroRank=1 FightPower=400\n");
+			"ServantInPlayerPropertyList[] ID=3 TemplateID=1003 HeroLevel=10 HeroStar=1 HeroRank=1 FightPower=400\n" + rows);
 		var all = new List<string> { "tap P_UIMain/Anchors/AnchorBottomRight/TweenRoot/JiangHuBtn", "wait 30",
 			"tap P_UILevelChapter/Anchors/AnchorCenter/ChapterPanel/ChapterListContainer/1/SectionRoot/1/Icon", "wait 10",
 			"tap P_UILevelInfo/Anchors/AnchorCenter/FightBtn", "wait 30", "tap " + Formation + "AnchorBottom/HeadPanel/Grid/1003", "wait 5",

@@ -7,7 +7,7 @@ public class TipsWindowsTests
 	const string Tips = "tap P_UIFormationWnd/Anchors/AnchorCenter/FightPowerTips/CenterEnterGrid/";
 
 	// The honor entry opens the designation window on the record's designation (none yet) and the next, with the honor
-	// points the next one needs; the Growth tab lists the record's completed task, whose claim leaves the list as received
+	// points the next one needs, and the money bar its designation (7); the Growth tab lists the record's completed task, whose claim leaves the list as received
 	// and shows its reward (its TaskStruct row's) in the reward window.
 	[Fact]
 	public void FightPowerTipsOpenTheHonorWindow()
@@ -17,11 +17,116 @@ public class TipsWindowsTests
 			"show", "tap " + Tasks + "DragPanel/gc/Template_0/RewardBtn", "wait 20", "show");
 		Assert.Contains("NameLabel \"Squire\"", printed);
 		Assert.Contains("SliderLabel \"0/100\"", printed);
+		Assert.Contains("7\n                  Icon\n                  Label \"0\"", printed);
 		Assert.Contains("TaskDescLabel \"Gather two heroes\"", printed);
 		Assert.Contains("GameServer: PlayerCellInvoker.PlayerReceiveTaskReward(111) arg0=201", printed);
 		string screen = printed.Substring(printed.LastIndexOf("UI Root", System.StringComparison.Ordinal));
 		Assert.DoesNotContain("TaskDescLabel \"Gather two heroes\"", screen);
 		Assert.Contains("ItemNameLabel \"[ffffff]Gold[-]\"", screen.Substring(screen.IndexOf("P_UIRewardShowView", System.StringComparison.Ordinal)));
 		Assert.Contains("ItemCountLabel \"1000\"", screen);
+	}
+
+	const string Mental = "p_UIMentalWnd/Anchors/AnchorCenter/", Combine = "p_uimentalCombain/Anchors/AnchorCenter/";
+	const string Package = "P_UIPackage/Anchors/", FenJie = "P_UITieJiangPuWnd/Anchors/AnchorCenter/FenJiePanel/", TiLian = "P_UITieJiangPuWnd/Anchors/AnchorCenter/TiLianPanel/";
+
+	/// The screen printed by the last show of a run.
+	static string Last(string printed)
+	{
+		return printed.Substring(printed.LastIndexOf("UI Root", System.StringComparison.Ordinal));
+	}
+
+	// The bag opened from the chapter window has the bottom bar, whose Back returns to the chapter; a gift pouch's Open
+	// all pays its ten rewards into the record (gold 5000 -> 10000, herbs 5 -> 25) and the emptied stack leaves the bag.
+	[Fact]
+	public void BagGoesBackAndAnOpenedPouchPaysIntoTheRecord()
+	{
+		string printed = GameData.PlayFromMainCity("tap P_UIMain/Anchors/AnchorBottomRight/TweenRoot/JiangHuBtn", "wait 10",
+			"tap P_UILevelChapter/Anchors/AnchorBottomRight/Grid/BeiBaoBtn", "wait 10", "tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 30", "show",
+			"tap P_UILevelChapter/Anchors/AnchorBottomRight/Grid/BeiBaoBtn", "wait 10", "tap " + Package + "AnchorLeft/ItemList/Grid/Item2",
+			"tap " + Package + "AnchorCenter/ItemInfo/BtnContainer/ButtonPrefab(Clone)#1", "wait 20", "show");
+		string back = printed.Substring(0, printed.LastIndexOf("UI Root", System.StringComparison.Ordinal)), screen = Last(printed);
+		Assert.DoesNotContain("P_UIPackage", back);
+		Assert.Contains("P_UILevelChapter", back);
+		Assert.Contains("GameServer: PlayerCellInvoker.PlayerRequestOpenGiftItems(237) pPlayerID=3 nOpenType=10 nIndex=0", printed);
+		Assert.Contains("ItemCountLabel \"25\"", screen);
+		Assert.Contains("Label \"10000\"", screen);
+		Assert.DoesNotContain("ItemCountLabel \"10\"", screen.Substring(0, screen.IndexOf("P_UIRewardShowView", System.StringComparison.Ordinal)));
+	}
+
+	// The robe's decompose takes it from the record and gives its returns, the preview's fresh robe, which the reward
+	// window shows; the smithy's list is then empty, and its add button tells that there is nothing to add.
+	[Fact]
+	public void SmithyDecomposeTakesTheRobeAndTheAddButtonTellsNothingIsLeft()
+	{
+		string printed = GameData.PlayFromMainCity("tap P_UIMain/Anchors/AnchorBottomRight/TweenRoot/JiangHuBtn", "wait 10",
+			"tap P_UILevelChapter/Anchors/AnchorBottomRight/Grid/BeiBaoBtn", "wait 10", "tap " + Package + "AnchorLeft/Tabs/Tab1",
+			"tap " + Package + "AnchorLeft/ItemList/Grid/Item1", "tap " + Package + "AnchorCenter/ItemInfo/BtnContainer/ButtonPrefab(Clone)", "wait 20",
+			"tap " + FenJie + "FenJieBtn", "wait 60", "tap " + FenJie + "AddBtn", "wait 3", "show");
+		string screen = Last(printed);
+		Assert.Contains("GameServer: PlayerCellInvoker.PlayerRequestEquipMelt(167) eqList=[1002] type=1", printed);
+		Assert.DoesNotContain("NameLabel \"[00ff00]Cloth robe[-]\"", screen.Substring(0, screen.IndexOf("P_UIRewardShowView", System.StringComparison.Ordinal)));
+		Assert.Contains("ItemNameLabel \"[00ff00]Cloth robe[-]\"", screen.Substring(screen.IndexOf("P_UIRewardShowView", System.StringComparison.Ordinal)));
+		Assert.Contains("Content \"[FFFFFF]No more equipment to add.[-]\"", screen);
+	}
+
+	// The smithy's refine (a Lv2 book in the role's own file): refine with nothing chosen and a second add give their
+	// notices; the refine takes the book and gives its returns, the book afresh and its level-up's 200 gold.
+	[Fact]
+	public void SmithyRefineTakesALevelTwoBook()
+	{
+		GameData.PlayFromMainCity("wait 1");
+		System.IO.File.AppendAllText(System.IO.Path.Combine(GameData.LastRun, "server", "role-T1.txt"), "MentalBookPropertyList[3002] MentalID=3002 TemplateID=30001 StrengthLevel=2 EquipHero=0\n");
+		string printed = GameData.PlayAgain("tap TieJiangPu", "waitfor P_UITieJiangPuWnd", "wait 5", "tap P_UITieJiangPuWnd/Anchors/AnchorCenter/TabContainer/TabGrid/Tab2", "wait 5",
+			"tap " + TiLian + "FenJieBtn", "wait 3", "show", "tap " + TiLian + "AddBtn", "tap " + TiLian + "AddBtn", "wait 3", "show", "tap " + TiLian + "FenJieBtn", "wait 60", "show");
+		string screen = Last(printed);
+		Assert.Contains("Content \"[FFFFFF]Choose the mental books to refine first.[-]\"", printed);
+		Assert.Contains("Content \"[FFFFFF]No more mental books to add.[-]\"", printed);
+		Assert.Contains("GameServer: PlayerCellInvoker.PlayerRequestMentalMelt(142) mentalIDs=[3002]", printed);
+		Assert.Contains("ItemCountLabel \"200\"", screen.Substring(screen.IndexOf("P_UIRewardShowView", System.StringComparison.Ordinal)));
+		Assert.Contains("Label \"5200\"", screen);
+	}
+
+	// The mental window (the tips' mental entry) shows the servant list, the eight slots and the swordsman's power; the
+	// book worn in the first slot is levelled (its gold taken) and taken off; Rob tells its opening level.
+	[Fact]
+	public void MentalWindowWearsLevelsAndTakesOffABook()
+	{
+		const string Slot = "tap " + Mental + "MentalEquipPanel/LeftEquipContainer/Mental0";
+		string printed = GameData.PlayFromFightPowerTips(Tips + "4/Root/Icon", "wait 30", "show", Slot, "wait 10",
+			"tap p_uimentalSwitch/Anchors/AnchorCenter/MentalList/ScrollView/gc/Template_0/BtnZhuangbei", "wait 20", "show", Slot, "wait 20",
+			"tap p_uimentalStrong/Anchors/MindPower/BtnStrong", "wait 20", "show", "tap p_uimentalStrong/Anchors/MindPower/AnchorRight/TakeOffBtn", "wait 20",
+			"tap " + Mental + "Btn/BottomRight/Button_Rob", "wait 3", "show");
+		string[] screens = printed.Split("UI Root");
+		Assert.Contains("CombatLabel \"600\"", screens[1]);
+		Assert.Contains("Template_2", screens[1]);
+		Assert.Contains("Mental7", screens[1]);
+		Assert.Contains("TipLabel \"Opens at Lv20\"", screens[1]);
+		Assert.Contains("GameServer: PlayerCellInvoker.PlayerRequestEquipMental(135) mentalType=0 petID=1001 mentalID=3001", printed);
+		Assert.Contains("LevelLabel \"Lv.1\"", screens[2]);
+		Assert.Contains("Level \"Lv2/7\"", screens[3]);
+		Assert.Contains("Label \"4800\"", screens[3]);
+		Assert.Contains("GameServer: PlayerCellInvoker.PlayerRequestTakeOffMental(137) petID=1001 mentalID=3001", printed);
+		Assert.DoesNotContain("AttributeLabel", screens[4]);
+		Assert.Contains("Content \"[FFFFFF]Rob opens at team level 15.[-]\"", screens[4]);
+	}
+
+	// Six green books (five more in the role's own file, and a seventh) combine into a blue one for the rank's 2000 gold;
+	// the transition tab changes the green book left for 50 ingots, and its next change costs 100.
+	[Fact]
+	public void MentalCombineMakesABookOfTheNextRankAndTransitionChangesOne()
+	{
+		string rows = "";
+		for (int i = 2; i <= 7; ++i) rows += "MentalBookPropertyList[300" + i + "] MentalID=300" + i + " TemplateID=30003 StrengthLevel=1 EquipHero=0\n";
+		string printed = GameData.PlayFromFightPowerTipsWith(rows, Tips + "4/Root/Icon", "wait 30", "tap " + Mental + "Btn/BottomRight/Button_Combine", "wait 20",
+			"tap " + Combine + "P_TabContainer/TabGrid/Tab1", "wait 5", "tap " + Combine + "Widget_Right/Container_Combine/BtnOnekeyAdd", "wait 3",
+			"tap " + Combine + "Widget_Right/Container_Combine/BtnCombine", "wait 60", "show", "tap " + Combine + "Widget_Right/StateTabContainer/TabGrid/Tab1", "wait 5",
+			"tap " + Combine + "MindPower/ScrollView/gc/Template_0", "wait 3", "tap " + Combine + "Widget_Right/Container_Transition/BtnTransition", "wait 60", "show");
+		string[] screens = printed.Split("UI Root");
+		Assert.Contains("GameServer: PlayerCellInvoker.PlayerRequestComposeMental(139)", printed);
+		Assert.Contains("Iron Body Sutra[-]\"", screens[1].Substring(screens[1].IndexOf("P_UIRewardShowView", System.StringComparison.Ordinal)));
+		Assert.Contains("Label \"3000\"", screens[1]);
+		Assert.Contains("GameServer: PlayerCellInvoker.PlayerRequestMentalChange(145)", printed);
+		Assert.Contains("Label \"250\"", screens[2]);
+		Assert.Contains("Label_Cost \"100\"", screens[2]);
 	}
 }
