@@ -22,11 +22,41 @@ static class BagAnswers
 		session.Call("OnResponeEquipComposeSuccess", template);
 	}
 
-	/// An equipment decompose (the smithy's decompose button): the smithy waits on its success call to redraw.
+	/// An equipment decompose (the smithy's decompose button): each piece leaves the record and its returns arrive as the
+	/// smithy's preview counts them (UITieJiangFenJiePanelComponent.UpdateFenJieRewardView): the gold spent on it, the
+	/// star items of each star (EquipStarStruct rows), its upgrade exp as exp items (ItemStruct 605 down to 601) and the
+	/// piece's template afresh; the smithy waits on its success call to show them and redraw.
 	[Answer("PlayerRequestEquipMelt")]
 	static void EquipMelt(GameSession session, Request request)
 	{
 		GameSession.Log(request.ToString());
+		var returns = new System.Collections.Generic.List<RewardItems>();
+		foreach (ulong id in (System.Collections.Generic.List<ulong>)request.Args[0])
+		{
+			ReceiveDataEquipProperty equip = session.Record.Property.EquipPropertyList.Array[new ViStreamUInt64(id)].Property;
+			EquipStruct row = ViSealedDB<EquipStruct>.GetData((int)equip.TemplateID.Value);
+			returns.Add(new RewardItems { ItemType = 1, ItemID = (uint)VirtualItemID.GAME_ITEM_ID_GOLD, ItemCount = (uint)equip.GoldCost.Value });
+			for (int star = 0; star < equip.StarLevel.Value; ++star)
+				foreach (EquipStarStruct.UpgradeNeedNode need in ViSealedDB<EquipStarStruct>.GetData(row.ID * 100 + star).UpgradeNeedNodeList)
+					foreach (ItemStruct item in ViSealedDB<ItemStruct>.Datas)
+						if (need.NeedCount > 0 && item.m_ItemType.Value == (uint)ItemsType.STAR && item.m_EffectValue == row.EquipPositionType.Value && item.m_ItemRank == need.NeedRank)
+						{
+							returns.Add(new RewardItems { ItemType = 1, ItemID = (uint)item.ID, ItemCount = (uint)need.NeedCount });
+							break;
+						}
+			int exp = equip.UpgradeExp.Value;
+			for (int level = 0; level < equip.UpgradeLevel.Value; ++level) exp += ViSealedDB<EquipUpgradeStruct>.GetData(row.ID * 100 + level).NeedExp;
+			for (int i = 6; i > 1 && exp > 0; --i)
+			{
+				ItemStruct item = ViSealedDB<ItemStruct>.GetData(599 + i);
+				if (item.m_EffectValue <= 0) continue;
+				returns.Add(new RewardItems { ItemType = 1, ItemID = (uint)item.ID, ItemCount = (uint)(exp / item.m_EffectValue) });
+				exp %= item.m_EffectValue;
+			}
+			returns.Add(new RewardItems { ItemType = (int)GameItemType.GAME_ITEM_TYPE_EQUIP, ItemID = (uint)row.ID, ItemCount = 1 });
+			session.Set("-EquipPropertyList[" + id + "]");
+		}
+		session.Give(returns);
 		session.Call("OnResponeEquipMeltSuccess");
 	}
 
@@ -274,7 +304,8 @@ static class BagAnswers
 	}
 
 	/// A gift opened from the bag (its use button): the client shows the gift's rewards (the RewardStruct row its
-	/// ItemStruct row names) from OnResponeGiftBag; the record's stack shrinks by the count opened.
+	/// ItemStruct row names) from OnResponeGiftBag and the record gets them; the record's stack shrinks by the count
+	/// opened (the entry leaves the bag with its last one, as a sale's).
 	[Answer("PlayerRequestOpenGiftItems")]
 	static void OpenGiftItems(GameSession session, Request request)
 	{
@@ -291,7 +322,152 @@ static class BagAnswers
 			if (node == null || node.ItemID == 0) continue;
 			drops.Add(GameSession.Drop((int)node.ItemType.Value, (uint)node.ItemID, node.ItemCount * count));
 		}
-		session.Set("ItemPropertyList[" + i + "] StackCount=" + (item.StackCount.Value - count));
+		session.Set(item.StackCount.Value > count ? "ItemPropertyList[" + i + "] StackCount=" + (item.StackCount.Value - count) : "-ItemPropertyList[" + i + "]");
+		foreach (BattleDropProperty drop in drops) session.Give(drop.ItemKind, (int)drop.ItemID, drop.ItemNumber);
 		session.Call("OnResponeGiftBag", drops);
+	}
+
+	// ---- mental books: the smithy's refine, the mental window's slots, combine and transition
+
+	/// A new mental book of the template in the record (its entry keyed by the next free MentalID, at level 1).
+	static void GiveMentalBook(GameSession session, int template)
+	{
+		ulong next = 1;
+		foreach (ViStreamUInt64 key in session.Record.Property.MentalBookPropertyList.Array.Keys) next = System.Math.Max(next, key.Value + 1);
+		session.Set("MentalBookPropertyList[" + next + "] MentalID=" + next + " TemplateID=" + template + " StrengthLevel=1 EquipHero=0");
+	}
+
+	/// Mental books refined (the smithy's refine button): each book leaves the record and its returns arrive as the
+	/// refine panel's preview counts them (UITieJiangTiLianPanelComponent.UpdateTiLianRewardView): the book's template
+	/// afresh, and the gold and items of each level-up step below its level (MentalBookLevelUpStruct, by its rank); the
+	/// panel waits on the success call to show them and redraw.
+	[Answer("PlayerRequestMentalMelt")]
+	static void MentalMelt(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		var returns = new System.Collections.Generic.List<RewardItems>();
+		foreach (ulong id in (System.Collections.Generic.List<ulong>)request.Args[0])
+		{
+			ReceiveDataMentalBookProperty book = session.Record.Property.MentalBookPropertyList.Array[new ViStreamUInt64(id)].Property;
+			MentalBookStruct row = ViSealedDB<MentalBookStruct>.GetData((int)book.TemplateID.Value);
+			for (int level = 1; level < book.StrengthLevel.Value; ++level)
+			{
+				MentalBookLevelUpStruct.MentalBookRankNode node = ViSealedDB<MentalBookLevelUpStruct>.GetData(level).MentalBookRankNodeList[row.MentalRankValue - 1];
+				returns.Add(new RewardItems { ItemType = 1, ItemID = (uint)VirtualItemID.GAME_ITEM_ID_GOLD, ItemCount = (uint)node.NeedGold });
+				foreach (MentalBookLevelUpStruct.CostItemNode cost in node.CostItemNodeList)
+					returns.Add(new RewardItems { ItemType = 1, ItemID = (uint)cost.ItemID, ItemCount = (uint)cost.ItemCount });
+			}
+			session.Set("-MentalBookPropertyList[" + id + "]");
+			GiveMentalBook(session, row.ID);
+		}
+		session.Give(returns);
+		session.Call("OnResponeMentalMeltSuccess");
+	}
+
+	/// The record's index of the servant of this template (ServantInPlayerPropertyList), or -1.
+	static int ServantIndex(GameSession session, uint hero)
+	{
+		var servants = session.Record.Property.ServantInPlayerPropertyList;
+		for (int i = 0; i < servants.Count; ++i)
+			if (servants[i].Property.TemplateID.Value == hero) return i;
+		return -1;
+	}
+
+	/// A mental book worn (the mental switch window's wear button): the servant's slot asked for holds it and the book
+	/// names its hero; the mental window redraws on the servant's slot list.
+	[Answer("PlayerRequestEquipMental")]
+	static void EquipMental(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		byte slot = (byte)request.Args[0];
+		uint hero = (uint)request.Args[1];
+		ulong id = (ulong)request.Args[2];
+		session.Set("MentalBookPropertyList[" + id + "] EquipHero=" + hero);
+		session.Set("ServantInPlayerPropertyList[" + ServantIndex(session, hero) + "] HeroMentalBookList.Element" + slot + ".MentalID=" + id);
+		session.Call("OnResponePlayerMentalInfo", slot, id);
+	}
+
+	/// A mental book taken off (the mental strengthen window's take-off button): the servant's slot holding it is emptied
+	/// and the book names no hero.
+	[Answer("PlayerRequestTakeOffMental")]
+	static void TakeOffMental(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		int i = ServantIndex(session, (uint)request.Args[0]);
+		ulong id = (ulong)request.Args[1];
+		var slots = session.Record.Property.ServantInPlayerPropertyList[i].Property.HeroMentalBookList;
+		session.Set("MentalBookPropertyList[" + id + "] EquipHero=0");
+		for (int slot = 0; slot < HeroStruct.MENTAL_BOOK_MAX; ++slot)
+			if (slots[slot].MentalID.Value == id) session.Set("ServantInPlayerPropertyList[" + i + "] HeroMentalBookList.Element" + slot + ".MentalID=0");
+	}
+
+	/// A mental book levelled up (the mental strengthen window's level-up button): the level-up row of the book's level
+	/// (MentalBookLevelUpStruct, the node of its rank) takes its gold and items, as the window shows them, and the book's
+	/// level goes up by one; its wearer's slot is sent again, on which the strengthen window redraws the book.
+	[Answer("PlayerRequestStrengthMental")]
+	static void StrengthMental(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		ulong id = (ulong)request.Args[0];
+		ReceiveDataMentalBookProperty book = session.Record.Property.MentalBookPropertyList.Array[new ViStreamUInt64(id)].Property;
+		MentalBookStruct row = ViSealedDB<MentalBookStruct>.GetData((int)book.TemplateID.Value);
+		MentalBookLevelUpStruct.MentalBookRankNode node = ViSealedDB<MentalBookLevelUpStruct>.GetData(book.StrengthLevel.Value).MentalBookRankNodeList[row.MentalRankValue - 1];
+		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.GAME_ITEM_ID_GOLD, -node.NeedGold);
+		foreach (MentalBookLevelUpStruct.CostItemNode cost in node.CostItemNodeList)
+			if (cost.ItemID > 0 && cost.ItemCount > 0) session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, cost.ItemID, -cost.ItemCount);
+		session.Set("MentalBookPropertyList[" + id + "] StrengthLevel=" + (book.StrengthLevel.Value + 1));
+		int i = ServantIndex(session, (uint)book.EquipHero.Value);
+		for (int slot = 0; i >= 0 && slot < HeroStruct.MENTAL_BOOK_MAX; ++slot)
+			if (session.Record.Property.ServantInPlayerPropertyList[i].Property.HeroMentalBookList[slot].MentalID.Value == id)
+				session.Set("ServantInPlayerPropertyList[" + i + "] HeroMentalBookList.Element" + slot + ".MentalID=" + id);
+		session.Call("OnResponeMentalStrengthSuccess", 1u);
+	}
+
+	/// The first mental book row of the rank whose property is (or, with other, is not) the given one, else 0.
+	static int MentalBookOf(int rank, int property, bool other)
+	{
+		foreach (MentalBookStruct row in ViSealedDB<MentalBookStruct>.Datas)
+			if (row.MentalRankValue == rank && (row.PropertyID.Value == property) != other) return row.ID;
+		return 0;
+	}
+
+	/// Six mental books combined (the combine window's combine button): the gold of their rank (MentalBookComposeCost,
+	/// as the window shows it) is taken, and the first book becomes a level-1 book of the next rank (of its property,
+	/// else the rank's first row), the other five leaving the record; the window shows the book it gains on that entry's
+	/// update.
+	[Answer("PlayerRequestComposeMental")]
+	static void ComposeMental(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		var ids = (System.Collections.Generic.List<UInt64Property>)request.Args[0];
+		ReceiveDataMentalBookProperty first = session.Record.Property.MentalBookPropertyList.Array[new ViStreamUInt64(ids[0].Value)].Property;
+		MentalBookStruct row = ViSealedDB<MentalBookStruct>.GetData((int)first.TemplateID.Value);
+		int next = MentalBookOf(row.MentalRankValue + 1, row.PropertyID.Value, false);
+		if (next == 0) next = MentalBookOf(row.MentalRankValue + 1, 0, true);
+		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.GAME_ITEM_ID_GOLD, -ConstValue.MentalBookComposeCost.Value[row.MentalRankValue - 1]);
+		for (int i = 1; i < ids.Count; ++i) session.Set("-MentalBookPropertyList[" + ids[i].Value + "]");
+		session.Set("MentalBookPropertyList[" + ids[0].Value + "] TemplateID=" + next + " StrengthLevel=1");
+		session.Call("OnResponeMentalComposeSuccess", (uint)ids[0].Value);
+	}
+
+	/// A mental book transformed (the combine window's transition button): the ingots of the rank's next change
+	/// (MentalChangeCostStruct, by the record's change count of the rank, as the window shows them) are taken, the
+	/// rank's change count goes up by one, and the book becomes the rank's first book of another property.
+	[Answer("PlayerRequestMentalChange")]
+	static void MentalChange(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		ulong id = (ulong)request.Args[0];
+		ReceiveDataMentalBookProperty book = session.Record.Property.MentalBookPropertyList.Array[new ViStreamUInt64(id)].Property;
+		MentalBookStruct row = ViSealedDB<MentalBookStruct>.GetData((int)book.TemplateID.Value);
+		ReceiveDataUInt32Property count;
+		session.Record.Property.MentalChangeCountList.TryGetValue(new ViStreamUInt32((uint)row.MentalRankValue), out count);
+		uint changes = count == null ? 1 : count.Value.Value + 1;
+		int cost = 0;
+		foreach (MentalChangeCostStruct change in ViSealedDB<MentalChangeCostStruct>.Datas)
+			if (change.MentalRank == row.MentalRankValue && change.MentalChangeCount <= changes) cost = change.ChangeCost;
+		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.GAME_ITEM_ID_MONEY, -cost);
+		session.Set("MentalChangeCountList[" + row.MentalRankValue + "] Value=" + changes);
+		session.Set("MentalBookPropertyList[" + id + "] TemplateID=" + MentalBookOf(row.MentalRankValue, row.PropertyID.Value, true));
 	}
 }
