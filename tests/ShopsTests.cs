@@ -232,4 +232,40 @@ public class ShopsTests
 		Assert.Contains("Content \"[FFFFFF]The lifetime card is already bought.[-]\"", printed.Substring(0, later));
 		Assert.DoesNotContain("P_TouchNoticeWnd", printed.Substring(later));
 	}
+
+	// The tower's store opens on its craft tab with the record's goods and the other stores' tabs; the market tab's
+	// buy takes the herbs' 200 ingots, and its restock (20 ingots, confirmed) deals the rows' next goods.
+	[Fact]
+	public void TheTowerStoreHasTheStoresTabsAndTheMarketBuysAndRestocks()
+	{
+		const string Store = "P_ArenaStore/Anchors/Board/";
+		string printed = Play("tap ShiLian", "wait 10", "tap P_UITowerEntranceWnd/Anchors/AnchorBottomLeft/StoreBtn", "wait 20", "show",
+			"tap P_ArenaStore/Anchors/P_TabContainer/TabGrid/Tab1", "wait 10", "tap " + Store + "PanelOptimise/gc/Template_0/BtnBuy", "wait 10",
+			"tap P_BuyStoreItem/Anchors/Board/Buy", "wait 30", "show", "tap " + Store + "RefreshBtn", "wait 5", "tap P_UIAlertWnd/Anchors/AnchorCenter/Buttons/BtnConfirm", "wait 30", "show");
+		Assert.Contains("LabelTitle \"Craft store\"", printed);
+		Assert.Contains("Price \"1000\"", printed);
+		Assert.Contains("Label \"Round store\"", printed);
+		Assert.Contains("BuyNormalShopItem(123) arg0=1", printed);
+		Assert.Contains(Ingots + "100\"", printed);
+		string restocked = ScreenAfter(printed, "RefreshNormalShop(114)");
+		Assert.Contains("Gift pouch[-]\"", restocked);
+		Assert.Contains(Ingots + "80\"", restocked);
+	}
+
+	// With 1000 ingots (a row of the role's own file) the hero store's restock takes its 500 and deals the rows' next
+	// goods; a second restock is past VIP 0's one and opens the VIP tip.
+	[Fact]
+	public void TheHeroStoreRestocksForItsIngots()
+	{
+		Play("wait 1");
+		File.AppendAllText(Path.Combine(GameData.LastRun, "server", "role-T1.txt"), "YuanBao 1000\n");
+		string printed = GameData.PlayAgain("tap P_UIMain/Anchors/AnchorTopLeft/TweenRoot/BtnGrid/SevenDaysBtn", "wait 10",
+			"tap P_SevenDaysActivityWnd/RightComp/SevenTargetComp/PanelOptimise/gc/Template_0/BtnGet", "wait 10", "tap P_DrawCardNew/Anchors/StoreBtn", "wait 20",
+			"tap P_ArenaStore/Anchors/Board/RefreshBtn", "wait 5", "tap P_UIAlertWnd/Anchors/AnchorCenter/Buttons/BtnConfirm", "wait 30", "show",
+			"tap P_ArenaStore/Anchors/Board/RefreshBtn", "wait 5", "show");
+		string restocked = ScreenAfter(printed, "RefreshHeroShop(119)");
+		Assert.Contains("Price \"40\"", restocked);
+		Assert.Contains(Ingots + "500\"", restocked);
+		Assert.Contains("VipLabelDes \"Reach VIP 1\"", printed.Substring(printed.LastIndexOf("UI Root")));
+	}
 }

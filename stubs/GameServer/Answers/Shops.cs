@@ -189,6 +189,48 @@ static class ShopsAnswers
 		BuyMarketRow(session, "HeroShopItemList", (uint)request.Args[0]);
 	}
 
+	[Answer("BuyNormalShopItem")]
+	static void BuyNormalShopItem(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		BuyMarketRow(session, "NormalShopItemList", (uint)request.Args[0]);
+	}
+
+	// A store's restock for the price its confirm showed (LocalPlayerControler.BuyCostItemStruct: the CostItemStruct
+	// row of today's restocks so far plus one, past the last row the last) in ingots; the restock is counted under the
+	// store's OperationCountList key, and each of the record's rows of the store is dealt anew, unbought: its shop row's
+	// next goods after the row's RandomIndex (ShopItemNodeList, round to the first), which the store redraws on.
+	static void RestockMarket(GameSession session, string list, ViReceiveDataDictionary<ViStreamUInt16, UInt16, ReceiveDataMarketShopItemProperty, MarketShopItemProperty> rows,
+		uint countKey, Func<CostItemStruct, int> price)
+	{
+		ReceiveDataInt32Property done;
+		int count = session.Record.Property.OperationCountList.TryGetValue(new ViStreamUInt32(countKey), out done) ? done.Value : 0;
+		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.GAME_ITEM_ID_MONEY,
+			-price(ViSealedDB<CostItemStruct>.GetData(Math.Min(count + 1, ViSealedDB<CostItemStruct>.Datas.Count - 1))));
+		session.Set("OperationCountList[" + countKey + "] Value=" + (count + 1));
+		foreach (var row in new List<ViReceiveDataDictionaryNode<ViStreamUInt16, ReceiveDataMarketShopItemProperty>>(rows.Array.Values))
+		{
+			MarketShopStruct shop = ViSealedDB<MarketShopStruct>.GetData((int)row.Property.TemplateID.Value);
+			int next = row.Property.RandomIndex.Value;
+			do next = (next + 1) % shop.ShopItemNodeList.Length; while (shop.ShopItemNodeList[next].BuyItemID == 0);
+			session.Set(list + "[" + row.Key.Value + "] RandomIndex=" + next + " AlreadyBuy=0");
+		}
+	}
+
+	[Answer("RefreshHeroShop")]
+	static void RefreshHeroShop(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		RestockMarket(session, "HeroShopItemList", session.Record.Property.HeroShopItemList, 12, c => c.HeroShopRefreshCost);
+	}
+
+	[Answer("RefreshNormalShop")]
+	static void RefreshNormalShop(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		RestockMarket(session, "NormalShopItemList", session.Record.Property.NormalShopItemList, 7, c => c.NormalShopRefreshCost);
+	}
+
 	[Answer("BuyRechargeShopItem")]
 	static void BuyRechargeShopItem(GameSession session, Request request)
 	{
