@@ -268,4 +268,20 @@ public class ShopsTests
 		Assert.Contains(Ingots + "500\"", restocked);
 		Assert.Contains("VipLabelDes \"Reach VIP 1\"", printed.Substring(printed.LastIndexOf("UI Root")));
 	}
+
+	// Seven days: a done target's claim gives its 1000 gold (the reward window) and shows it received; the Day 2 tab
+	// switches to that day's target, the Day 3 tab (no target of the record) tells it is not reached.
+	[Fact]
+	public void SevenDaysClaimsATargetAndItsDayTabsSwitch()
+	{
+		const string Wnd = "P_SevenDaysActivityWnd/";
+		string printed = Play("tap P_UIMain/Anchors/AnchorTopLeft/TweenRoot/BtnGrid/SevenDaysBtn", "wait 10",
+			"tap " + Wnd + "RightComp/SevenTargetComp/PanelOptimise/gc/Template_1/BtnGet", "wait 20", "show", "tap P_UIRewardShowView/Anchors/Cover/Close", "wait 10",
+			"tap " + Wnd + "PanelOptimise/gc/Template_1", "wait 5", "show", "tap " + Wnd + "PanelOptimise/gc/Template_2", "wait 5", "show").Replace("\r", "");
+		string claimed = ScreenAfter(printed, "PlayerRequestTargetReward(175) id=102");
+		Assert.Contains("LblBtnGet \"Claim\"\n                  Bg\n                  ReceiveState", claimed);
+		Assert.Contains("ItemCountLabel \"1000\"", claimed.Substring(claimed.IndexOf("P_UIRewardShowView", StringComparison.Ordinal)));
+		Assert.Contains("LblProgressDesc \"Clear any ten stages\"", printed);
+		Assert.Contains("Content \"[FFFFFF]Not reached yet[-]\"", printed.Substring(printed.LastIndexOf("UI Root")));
+	}
 }

@@ -354,6 +354,20 @@ static class ShopsAnswers
 		session.Give(GameItemType.GAMEITEM_TYPE_BANGZUAN, 2, ConstValue.AchieveTaskReward.Value[tier]);
 	}
 
+	// A seven-days target's claim (its row's Claim, the progress bar's BtnGet): its SevenTargetStruct row's reward is
+	// given and the record marks it received, on which the window shows that reward.
+	[Answer("PlayerRequestTargetReward")]
+	static void ReceiveTargetReward(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		uint id = (uint)request.Args[0];
+		SevenTargetStruct row = ViSealedDB<SevenTargetStruct>.GetData((int)id);
+		ReceiveDataSevenTargetProperty target;
+		if (row == null || !session.Record.Property.SevenTargetPropertyList.TryGetValue(new ViStreamUInt32(id), out target) || target.IsTargetReceived.Value != 0) return;
+		session.Give(GameSession.RewardItemsOf(row.RewardItems.Data));
+		session.Set("SevenTargetPropertyList[" + id + "] IsTargetReceived=1");
+	}
+
 	// A single charge's claim (the welfare window's single-charge row): one of its claimable times is marked claimed
 	// (SingleChargeRewardList, which the row redraws from) and the reward items of the charge's config (the row's
 	// preview, www/activities.json) are given.
