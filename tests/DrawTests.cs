@@ -18,7 +18,8 @@ public class DrawTests
 
 	// The hero draw's one card: the stand-in answers with the lottery's drop-pool row (the Archer, already owned), the
 	// reward window reveals it and opens the hero window; closed, the reward window offers the next draw at the
-	// lottery's price. The ten draw costs more ingots than the player has: the gold tip tells how many are missing.
+	// lottery's price. The one card took its 280 ingots; the ten draw costs more than the 20 left: the gold tip tells how
+	// many are missing.
 	[Fact]
 	public void AHeroDrawOpensTheRewardAndHeroWindowsAndTenDrawsShortOfIngotsOpenTheGoldTip()
 	{
@@ -28,7 +29,7 @@ public class DrawTests
 		Assert.Contains("TitleLabel \"Archer is already yours: 10 shards instead\"", printed);
 		Assert.Contains("TipLabel \"Hero draw points +10\"", printed);
 		Assert.Contains("Label \"Draw once more\"", printed);
-		Assert.Contains("GoldLabelDes \"Top up 2300 ingots\"", printed);
+		Assert.Contains("GoldLabelDes \"Top up 2580 ingots\"", printed);
 	}
 
 	// The equipment draw's free card: the reward window reveals the drop-pool row and fills its next draw (the
@@ -104,5 +105,19 @@ public class DrawTests
 	{
 		string printed = Play("tap JiuGuan", "waitfor " + Card + "OnceBtn", "show");
 		Assert.Contains("Label \"Hero draw\"", printed);
+	}
+
+	// Next scrolls the cards: the page buttons hide while no card is centred and come back once the next one is (about
+	// 50 frames); Pre then scrolls back the same way.
+	[Fact]
+	public void NextAndPrePageTheCards()
+	{
+		const string Bg = "P_DrawCardNew/Anchors/BG/";
+		string printed = Play(ToDrawCards("tap " + Bg + "NextBtn", "wait 10", "show", "waitfor " + Bg + "PreBtn 90", "show", "wait 10", "tap " + Bg + "PreBtn", "wait 10", "show",
+			"waitfor " + Bg + "NextBtn 90"));
+		string[] screens = printed.Split("UI Root");
+		Assert.DoesNotContain("NextBtn", screens[1]);
+		Assert.Contains("NextBtn", screens[2]);
+		Assert.DoesNotContain("PreBtn", screens[3]);
 	}
 }

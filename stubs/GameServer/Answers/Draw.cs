@@ -9,12 +9,18 @@ static class DrawAnswers
 {
 	// A draw of lottery L, COUNT cards (Player.OnPlayerBuyItems opens the draw reward window with the pools it names):
 	// the drop-pool rows of the lottery's group (BaseGroupID for one card, MultiGroupID for ten), in row order, at most
-	// COUNT of them; no row of the group, no card (the client shows its notice).
+	// COUNT of them; no row of the group, no card (the client shows its notice). The draw's ingots leave as the card showed
+	// them (UIDrawCardItemNew: one card free while the record's row of its drop type has a free draw and no wait left,
+	// else SingleCost; ten MultipleCost).
 	[Answer("PlayerRequestBuyItems")]
 	static void BuyItems(GameSession session, Request request)
 	{
 		LotteryStruct lottery = ViSealedDB<LotteryStruct>.GetData((int)(uint)request.Args[0]);
 		uint count = (uint)request.Args[1];
+		ReceiveDataDropItemProperty drop;
+		bool free = lottery != null && count == 1 && session.Record.Property.DropItemPropertyList.TryGetValue(new ViStreamUInt32((uint)lottery.DropType), out drop)
+			&& drop.LeftFreeCount.Value > 0 && drop.NextRecoverTime.Value / 100 <= (ulong)GameSession.ServerTime() / 100;
+		if (lottery != null && !free) session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.GAME_ITEM_ID_MONEY, -(count > 1 ? lottery.MultipleCost : lottery.SingleCost));
 		int group = lottery == null ? 0 : count > 1 ? lottery.MultiGroupID : lottery.BaseGroupID;
 		List<int> pools = new List<int>();
 		foreach (DropPool pool in ViSealedDB<DropPool>.Datas)
