@@ -57,7 +57,7 @@ public class UIItemTrackWnd : ViewController
     /// <summary>
     /// Goes to the feature of a TaskDirectType from the given window, when the feature is open for
     /// the player (a closed one shows its own notice). closeSelf also closes this window when it is
-    /// open on its own.
+    /// open on its own. JumpType.FIRST_CHARGE_ACTIVITY pops the first-charge window over the given one.
     /// </summary>
     public void JumpToSystem(int directType, ViewController from, bool closeSelf = false)
     {
@@ -69,6 +69,11 @@ public class UIItemTrackWnd : ViewController
     /// </summary>
     public void JumpToSpace(int directType, ViewController from, int param, bool closeSelf = false)
     {
+        if (directType == (int)JumpType.FIRST_CHARGE_ACTIVITY)
+        {
+            from.PopChild(WndModuleDefine.WNDMODULE.WND_FirstCharge);
+            return;
+        }
         TaskDirectType_LevelLimitType_Pair pair = ViSealedDB<TaskDirectType_LevelLimitType_Pair>.GetData(directType);
         if (pair != null && !AllWndInstance.Instance.MainWndInstance.checkFunctionIsOpen((LevelLimitType)pair.LevelLimitType.Value, true))
         {

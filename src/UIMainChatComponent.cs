@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -22,6 +23,14 @@ public class UIMainChatComponent : MonoBehaviour
         _SetClick("MailBtn", _MailOnClick);
         _SetClick("HaoYouBtn", _HaoYouOnClick);
         UIChatDataManager.Instance.OnChanged += _OnChatChanged;
+        // Lines that came while the window was hidden (the chat window open over it) were not heard:
+        // the corner shows the newest one when the window shows again.
+        List<UIChatData> newest = new List<UIChatData>();
+        UIChatDataManager.Instance.GetLastWords(1, ref newest);
+        if (newest.Count > 0)
+        {
+            _OnChatChanged(newest[0]);
+        }
     }
 
     public void RemoveEventListener()

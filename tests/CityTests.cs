@@ -61,16 +61,19 @@ public class CityTests
 	}
 
 	// Chat: a sent line goes to the stand-in, which hands it back on its channel (the sender's own copy and the
-	// server's); a second send within the word interval gets the client's wait notice and sends nothing.
+	// server's); a second send within the word interval gets the client's wait notice and sends nothing. Closed, the
+	// main window's chat corner shows the newest line.
 	[Fact]
 	public void ChatLineComesBackOnItsChannelAndASecondSendWaits()
 	{
 		const string Chat = "P_ChatWnd/Anchors/AnchorLeft/";
 		string printed = Run("tap " + Corner + "ChatBtn", "wait 10", "type " + Chat + "Center/Content/Input Hello city",
-			"tap " + Chat + "Bottom/Buttons/SendBtn", "waitfor " + Chat + "Center/Panel/Grid/Template_1 300000", "show", "type " + Chat + "Center/Content/Input Again", "tap " + Chat + "Bottom/Buttons/SendBtn", "wait 2", "show");
+			"tap " + Chat + "Bottom/Buttons/SendBtn", "waitfor " + Chat + "Center/Panel/Grid/Template_1 300000", "show", "type " + Chat + "Center/Content/Input Again", "tap " + Chat + "Bottom/Buttons/SendBtn", "wait 2", "show",
+			"tap " + Chat + "Bottom/Buttons/CloseBtn", "wait 5", "show");
 		Assert.Contains("ReqChat(68) guid=0 type=0 context=\"Hello city\"", printed);
 		Assert.DoesNotContain("context=\"Again\"", printed);
-		string screen = Last(printed);
+		Assert.Contains("ChatLabel \"Hero01: Hello city\"", Last(printed));
+		string screen = printed.Split("UI Root")[2];
 		Assert.Equal(2, screen.Split("ContentLabel \"Hello city\"").Length - 1);
 		Assert.Contains(Notice + "Wait 24 seconds between messages", screen);
 	}
@@ -171,6 +174,31 @@ public class CityTests
 		Assert.DoesNotContain("P_UIRewardShowView", screens[3]);
 	}
 
+	// The main window's bag and task buttons open their windows; the money bar's ingots "+" opens the first-charge window.
+	[Fact]
+	public void MainBagTaskAndIngotButtonsOpenTheirWindows()
+	{
+		string printed = Run("tap " + Main + "AnchorBottomRight/TweenRoot/MainBtnGrid/RenWuBtn", "wait 10", "show",
+			"tap P_UIMainBottom/Anchors/AnchorTopRight/AssetContainer/Grid/2/AddBtn", "wait 10", "show", "tap P_UIFirstChargeWnd/Anchors/Btn_Close", "wait 5",
+			"tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 5", "tap " + Main + "AnchorBottomRight/TweenRoot/MainBtnGrid/BeiBaoBtn", "wait 10", "show");
+		string[] screens = printed.Split("UI Root");
+		Assert.Contains("TitleLabel \"Tasks\"", screens[1]);
+		Assert.Contains("P_UIFirstChargeWnd", screens[2]);
+		Assert.Contains("Label \"Mental books\"", screens[3]);
+	}
+
+	// Account info's binding and customer-service buttons reach the SDK (the Android bridge's activity); its exit asks first.
+	[Fact]
+	public void AccountSdkButtonsReachTheSdkAndExitAsks()
+	{
+		const string Buttons = "P_UIAccountInfoWnd/Anchors/AnchorCenter/Content/TaiWan_Buttons/";
+		string printed = Run("tap " + Main + "AnchorTopLeft/TweenRoot/RoleInfoContainer", "wait 5", "tap " + Buttons + "TaiWan_UserBindingButton",
+			"tap " + Buttons + "TaiWan_CustomerServiceButton", "tap " + Buttons + "TaiWan_ExitGameButton", "wait 5", "show");
+		Assert.Contains("Android: com.unity3d.player.UnityPlayer.currentActivity.bindAccount()", printed);
+		Assert.Contains("currentActivity.UIReporter(1, Hero01)", printed);
+		Assert.Contains("TitleLabel \"Exit game\"", Last(printed));
+	}
+
 	// VIP from the main window's VIP badge; Next shows the next level's pack and prices.
 	[Fact]
 	public void VipNextShowsTheNextLevel()
@@ -197,7 +225,7 @@ public class CityTests
 	}
 
 	// The money bar's add button on gold opens the item track window with the gold buy row (the day's buys left of
-	// VIP 0's two); a buy takes its ingots and the stand-in's gold arrives.
+	// VIP 0's two); a buy takes its 10 ingots and the stand-in's 2000 gold arrive (a few strengthens' worth).
 	[Fact]
 	public void MoneyBarAddShowsTheGoldBuyRow()
 	{
@@ -206,11 +234,11 @@ public class CityTests
 		Assert.Contains("TipLabel \"(2/2)\"", printed);
 		Assert.Contains("BuyGold(100)", printed);
 		Assert.Contains("TipLabel \"(1/2)\"", Last(printed));
-		Assert.Contains("Label \"265\"", Last(printed));
-		Assert.Contains("Label \"5034\"", Last(printed));
+		Assert.Contains("Label \"290\"", Last(printed));
+		Assert.Contains("Label \"7000\"", Last(printed));
 	}
 
-	// The money bar's stamina buy at 60/80: the row's 27 ingots leave, its 26 stamina arrive (the bar shows the record's
+	// The money bar's stamina buy at 60/80: the row's 50 ingots leave, its 60 stamina arrive (the bar shows the record's
 	// stamina), one buy fewer left.
 	[Fact]
 	public void MoneyBarStaminaBuyAddsTheRowsStamina()
@@ -218,8 +246,8 @@ public class CityTests
 		string printed = MoneyBarBuy("4");
 		Assert.Contains("Label \"60/80\"", printed);
 		Assert.Contains("TipLabel \"(2/2)\"", printed);
-		Assert.Contains("Label \"[20cdff]86[-]/80\"", Last(printed));
-		Assert.Contains("Label \"273\"", Last(printed));
+		Assert.Contains("Label \"[20cdff]120[-]/80\"", Last(printed));
+		Assert.Contains("Label \"250\"", Last(printed));
 		Assert.Contains("TipLabel \"(1/2)\"", Last(printed));
 	}
 

@@ -1,4 +1,5 @@
-// Stand-in for Unity's Android bridge and handheld calls: there is no Java VM and no device; calls do nothing and answer default values.
+// Stand-in for Unity's Android bridge and handheld calls: there is no Java VM and no device; calls do nothing and answer default values,
+// except that a class's static object (the player's currentActivity) is an object of its own, whose calls are logged (the SDK's side).
 using System;
 
 namespace UnityEngine
@@ -7,14 +8,14 @@ namespace UnityEngine
     {
         public AndroidJavaObject(string className, params object[] args) { ClassName = className; }
         internal string ClassName { get; }
-        public void Call(string methodName, params object[] args) { }
+        public void Call(string methodName, params object[] args) { Debug.Log("Android: " + ClassName + "." + methodName + "(" + string.Join(", ", args) + ")"); }
         public T Call<T>(string methodName, params object[] args) => default;
         public void CallStatic(string methodName, params object[] args) { }
         public T CallStatic<T>(string methodName, params object[] args) => default;
         public T Get<T>(string fieldName) => default;
         public void Set<T>(string fieldName, T val) { }
         public void Dispose() { }
-        public T GetStatic<T>(string fieldName) => default;
+        public T GetStatic<T>(string fieldName) => typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(ClassName + "." + fieldName) : default;
     }
     public class AndroidJavaClass : AndroidJavaObject { public AndroidJavaClass(string className) : base(className) { } }
     public static class AndroidJNI
