@@ -134,22 +134,27 @@ public class CityTests
 	}
 
 	// Account info (its stamina and energy timers count to the record's next points, minutes away), then its title
-	// button: an owned title chosen and worn becomes the current one.
+	// button: an owned title chosen and worn becomes the current one; each title shows its attributes, and an unowned
+	// one's Track opens the level that earns it.
 	[Fact]
 	public void TitleChosenFromTheAccountWindowBecomesCurrent()
 	{
 		const string Title = "P_UITitleWnd/Anchors/AnchorCenter/Root/";
 		string printed = Run("tap " + Main + "AnchorTopLeft/TweenRoot/RoleInfoContainer", "wait 5", "show",
 			"tap P_UIAccountInfoWnd/Anchors/AnchorCenter/Content/TitleBtn", "wait 10", "tap " + Title + "ScrollView/gc/Template_1", "wait 3",
-			"tap " + Title + "TitleContainer/ShowBtn", "waitfor " + Title + "TitleContainer/ShowTipBtn 300000", "show");
+			"tap " + Title + "TitleContainer/ShowBtn", "waitfor " + Title + "TitleContainer/ShowTipBtn 300000", "show",
+			"tap " + Title + "ScrollView/gc/Template_2", "wait 3", "show", "tap " + Title + "TitleContainer/TrackBtn", "wait 10", "show");
 		Assert.Contains("CountLabel \"5000\"", printed);
 		Assert.Contains("RemainingTimeLabel \"Next stamina in 00:04:", printed);
 		Assert.Contains("RemainingJingLiTimeLabel \"Next energy in 00:05:", printed);
 		Assert.Contains("PlayerRequestSetTitleID(264) titleID=3", printed);
-		string screen = Last(printed);
-		Assert.Contains("DescLabel \"Win ten arena fights\"", screen);
-		Assert.Contains("ShowTipBtn", screen);
-		Assert.Contains(Notice + "Title changed", screen);
+		string[] screens = printed.Split("UI Root");
+		Assert.Contains("DescLabel \"Win ten arena fights\"", screens[2]);
+		Assert.Contains("AttrNameLabel \"Magic defense\"", screens[2]);
+		Assert.Contains("ShowTipBtn", screens[2]);
+		Assert.Contains(Notice + "Title changed", screens[2]);
+		Assert.Contains("AttrValueLabel \"20\"", screens[3]);
+		Assert.Contains("NameLabel \"Forest Road\"", screens[4]);
 	}
 
 	// Settings from the account window: sound, effects and push change their labels; a gift code of the stand-in's list
@@ -199,13 +204,21 @@ public class CityTests
 		Assert.Contains("TitleLabel \"Exit game\"", Last(printed));
 	}
 
-	// VIP from the main window's VIP badge; Next shows the next level's pack and prices.
+	// VIP from the main window's VIP badge, with a tab a tier; Next shows the next level's privileges, pack and prices;
+	// the own tier's tab, then its pack's Buy: the stand-in takes the pack's price and gives its reward, shown.
 	[Fact]
-	public void VipNextShowsTheNextLevel()
+	public void VipNextShowsTheNextLevelAndTheOwnPackIsBought()
 	{
-		string printed = Run("tap " + Main + "AnchorTopLeft/TweenRoot/VipContainer", "wait 5", "tap P_UIVIPWnd/Anchors/AnchorTopRight/Btn_Next", "wait 3", "show");
+		const string Vip = "P_UIVIPWnd/Anchors/AnchorCenter/";
+		string printed = Run("tap " + Main + "AnchorTopLeft/TweenRoot/VipContainer", "wait 5", "tap P_UIVIPWnd/Anchors/AnchorTopRight/Btn_Next", "wait 3", "show",
+			"tap " + Vip + "Tabs/Panel/Grid/Tab0", "wait 3", "tap " + Vip + "VIP_Special/Btn_Buy", "wait 10", "show");
 		Assert.Contains("Label_ShowingVIPLevel \"VIP 1 privileges\"", printed);
 		Assert.Contains("Label_PackLabel \"VIP 1 pack\"", printed);
+		Assert.Contains("LabelBonusInfo \"Buy stamina 3 times a day", printed);
+		Assert.Contains("Label \"VIP2\"", printed);
+		Assert.Contains("PlayerRequestBuyVipPackage(253) packageType=0", printed);
+		Assert.Contains("ItemNameLabel \"[ffffff]Stamina[-]\"", Last(printed));
+		Assert.Contains("Label \"290\"", Last(printed));
 	}
 
 	// The new-system guide: a feature whose level is reached is claimed through the stand-in and shows as claimed, its

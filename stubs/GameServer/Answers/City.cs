@@ -260,4 +260,17 @@ static class CityAnswers
 		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)item, past ? getMax.Value : gets.Value[index]);
 		session.Set(count + " " + (index + 1));
 	}
+
+	// VIP: a tier's pack (VipRewardStruct row of the tier) costs its RealMoney ingots, the price the window shows, and
+	// gives its ChargeReward row; the tier is marked bought (VipBuyList 2), on which the window shows the reward.
+	[Answer("PlayerRequestBuyVipPackage")]
+	static void BuyVipPackage(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		byte level = (byte)request.Args[0];
+		VipRewardStruct row = ViSealedDB<VipRewardStruct>.GetData(level);
+		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.GAME_ITEM_ID_MONEY, -row.RealMoney);
+		session.Give(GameSession.RewardItemsOf(ViSealedDB<RewardStruct>.GetData(row.ChargeReward)));
+		session.Set("VipBuyList[" + level + "] Value=2");
+	}
 }
