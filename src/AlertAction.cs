@@ -3,5 +3,5 @@
 /// </summary>
 public enum AlertAction
 {
-	Sure_Action,
+	Sure_Action = UIAlertWndCompoent.BUTTON_CONFIRM, // the alert reports its OK button so
 }

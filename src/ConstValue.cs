@@ -235,7 +235,7 @@ public static class ConstValue
     public static readonly Item<int> EquipStarUpZiMaxLimit = new Item<int>(181);
     public static readonly Item<int> EquipStarUpChengMaxLimit = new Item<int>(182);
     public static readonly Item<int> EquipStarUpJinMaxLimit = new Item<int>(183);
-    public static readonly Item<int> FriendTiliReceiveMax = new Item<int>(184);
+    public static readonly Item<int> FriendTiliReceiveMax = new Item<int>(20); // the day's stamina gifts received: the friend row's own check is 20
     public static readonly Item<int> AutoPlaySwitchTime = new Item<int>(185);
     public static readonly Item<int> TowerSpaceId = new Item<int>(186);
     public static readonly Misc CriticalBase = new Misc(187);

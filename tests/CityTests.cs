@@ -93,22 +93,61 @@ public class CityTests
 		Assert.Contains("ItemNameLabel \"[ffffff]Herb[-]\"", Last(printed));
 	}
 
-	// Friends: the list shows the record's friend; blacklisting it from its card puts it on the blacklist page; a
-	// search for a name nobody has gets the client's notice.
+	// Friends: the list shows the record's friend; blacklisting it from its card puts it on the blacklist page, whose
+	// remove (confirmed) takes it off; a search for a name nobody has gets the client's notice.
 	[Fact]
 	public void FriendListFromTheRecordBlacklistAndAnUnknownName()
 	{
 		const string Friend = "P_UIFriendWnd/Anchors/";
 		string printed = Run("tap " + Corner + "HaoYouBtn", "wait 15", "show", "tap " + Friend + "friendListComp/_dragPanel/gc/Template_0/HeadContainer",
 			"wait 10", "tap " + Friend + "friendListComp/friendDetailComp/AddBlackListBtn", "tap " + Friend + "blackListPageBtn",
-			"waitfor " + Friend + "blackListPageComp/_dragPanel/gc/Template_0/RemoveBlackListBtn 300000", "show", "tap " + Friend + "introducePageBtn", "wait 5",
+			"waitfor " + Friend + "blackListPageComp/_dragPanel/gc/Template_0/RemoveBlackListBtn 300000", "show", "tap " + Friend + "blackListPageComp/_dragPanel/gc/Template_0/RemoveBlackListBtn",
+			"wait 3", "tap P_UIAlertWnd/Anchors/AnchorCenter/Buttons/BtnConfirm", "wait 10", "show", "tap " + Friend + "introducePageBtn", "wait 5",
 			"tap " + Friend + "introducePageComp/SeachFriendBtn", "wait 3", "type " + Friend + "introducePageComp/SeachPanelComp/m_input Nobody",
 			"tap " + Friend + "introducePageComp/SeachPanelComp/m_confirmButton", "waitfor P_TouchNoticeWnd/Anchors/Desc/Content 300000", "show");
 		Assert.Contains("Name \"Friend\"", printed);
 		Assert.Contains("FriendCount \"1/20\"", printed);
 		Assert.Contains("PlayerRequestAddChatBanned(234) pPlayerID=2000001", printed);
+		Assert.DoesNotContain("RemoveBlackListBtn", printed.Split("UI Root")[3]);
 		Assert.Contains("PlayerRequestFindFriend(203) pGetPlayerID=0 pName=\"Nobody\"", printed);
 		Assert.Contains(Notice + "No player of that name was found", Last(printed));
+	}
+
+	// Friends: the requests page lists the player file's two requests (the tabs captioned); Agree makes the first a friend,
+	// Decline drops the second.
+	[Fact]
+	public void FriendRequestsAreAgreedAndDeclined()
+	{
+		const string Friend = "P_UIFriendWnd/Anchors/", Row = Friend + "requestPageComp/_dragPanel/gc/Template_0/";
+		string printed = Run("tap " + Corner + "HaoYouBtn", "wait 15", "tap " + Friend + "requestPageBtn", "wait 5", "show", "tap " + Row + "AgreeBtn", "wait 5",
+			"tap " + Row + "DeclineBtn", "wait 5", "show", "tap " + Friend + "friendPageBtn", "wait 5", "show");
+		string[] screens = printed.Split("UI Root");
+		Assert.Contains("Label \"Suggestions\"", screens[1]);
+		Assert.Contains("Name \"Stranger\"", screens[1]);
+		Assert.Contains("PlayerRefuseAddFriend(204) pApplyPlayerID=2000003", printed);
+		Assert.DoesNotContain("AgreeBtn", screens[2]);
+		Assert.Contains("Name \"Wayfarer\"", screens[3]);
+		Assert.Contains("FriendCount \"2/20\"", screens[3]);
+	}
+
+	// Friends: the friend's stamina is sent, and its gift (a role row) received: counted against the day's 20, its
+	// stamina added; the friend's card shows its union line and its Invite answers with the client's notice.
+	[Fact]
+	public void FriendStaminaIsSentAndReceivedAndTheCardShowsItsUnion()
+	{
+		const string Card = "P_UIFriendWnd/Anchors/friendListComp/";
+		GameData.PlayFromMainCity("wait 1");
+		File.AppendAllText(Path.Combine(GameData.LastRun, "server", "role-T1.txt"), "FriendRelationPropertyList[2000001] TiliReceiveState=1\n");
+		string printed = GameData.PlayAgain("tap " + Corner + "HaoYouBtn", "wait 15", "tap " + Card + "_dragPanel/gc/Template_0/SendTILIBtn",
+			"tap " + Card + "_dragPanel/gc/Template_0/GetTILIBtn", "wait 5", "show", "tap " + Card + "_dragPanel/gc/Template_0/HeadContainer", "wait 20",
+			"tap " + Card + "friendDetailComp/InviteBtn", "wait 5", "show");
+		string[] screens = printed.Split("UI Root");
+		Assert.Contains("PlayerRequestSendFriendTili(200) F_UID=2000001 type=0", printed);
+		Assert.Contains("SendTILIBtn Gray", screens[1]);
+		Assert.Contains("GetTiLiCount \"1/20\"", screens[1]);
+		Assert.Contains("Label \"62/80\"", screens[1]);
+		Assert.Contains("mUnionNameLb \"Union: none\"", screens[2]);
+		Assert.Contains(Notice + "Invite players to your union", screens[2]);
 	}
 
 	// Friends: Talk on the friend's card opens the chat on private chat with it, where a line goes to the stand-in and
@@ -328,7 +367,8 @@ public class CityTests
 	// A player's card: a world line said by the guest's role is there for a role of another account entering later
 	// (GameData.PlayAsSecondRole: the guest bound to an account, a new guest on the same run folder); a tap on its
 	// speaker's name asks for the card, which the stand-in answers from that role, and the card's Talk turns the chat to
-	// private chat with it. The friends' search finds that role by its name.
+	// private chat with it. The friends' suggestions list that role and the search finds it by its name; its invite sends
+	// the friend request, which the stand-in puts among that role's requests and tells the sender.
 	[Fact]
 	public void ChatNameOpensTheSpeakersCardWhoseTalkChatsPrivatelyAndASearchFindsIt()
 	{
@@ -338,12 +378,16 @@ public class CityTests
 			"tap " + Corner + "ChatBtn", "wait 10", "tap " + Chat + "Center/Panel/Grid/Template_0/NameLabel", "waitfor P_UIFriendDetailWnd/Anchors/NameLabel", "wait 5", "show",
 			"tap P_UIFriendDetailWnd/Anchors/TalkBtn", "wait 5", "show", "tap " + Chat + "Bottom/Buttons/CloseBtn", "wait 5", "tap " + Corner + "HaoYouBtn", "wait 15",
 			"tap P_UIFriendWnd/Anchors/introducePageBtn", "wait 5", "tap " + Friend + "SeachFriendBtn", "wait 3", "type " + Friend + "SeachPanelComp/m_input Hero01",
-			"tap " + Friend + "SeachPanelComp/m_confirmButton", "wait 10", "show");
+			"tap " + Friend + "SeachPanelComp/m_confirmButton", "wait 10", "show", "tap " + Friend + "SeachResultComp/_dragPanel/gc/Template_0/InviteBtn_Seach", "wait 5", "show");
 		Assert.Contains("PlayerRequestTargetPlayerSimpleData(209) pPlayerID=1000001", printed);
 		string card = printed.Substring(printed.IndexOf("P_UIFriendDetailWnd", StringComparison.Ordinal));
 		Assert.Contains("NameLabel \"Hero01\"", card);
 		Assert.Contains("LevelLabel \"LV.12\"", card);
 		Assert.Contains("TargetLabel \"To Hero01:\"", printed);
-		Assert.Contains("Name \"Hero01\"", Last(printed).Substring(Last(printed).IndexOf("SeachResultComp", StringComparison.Ordinal)));
+		string[] screens = printed.Split("UI Root");
+		Assert.Contains("Name \"Hero01\"", screens[3].Substring(screens[3].IndexOf("SeachResultComp", StringComparison.Ordinal)));
+		Assert.Contains("Name \"Hero01\"", screens[4]);
+		Assert.Contains("Label \"Your friend request went to Hero01.\"", screens[4]);
+		Assert.Contains("FriendApplyPropertyList[1000002] SendPlayerID=1000002 PlayerName=\"Second\"", File.ReadAllText(Path.Combine(GameData.LastRun, "server", "role-T1.txt")));
 	}
 }

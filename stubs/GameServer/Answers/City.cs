@@ -132,19 +132,99 @@ static class CityAnswers
 		session.Call("OnResponePlayerFindFriend", found);
 	}
 
+	// Suggestions: the other roles of the run folder that are not the player's friends, as the search finds them.
 	[Answer("PlayerRequestRecommandFriend")]
 	static void RecommendFriends(GameSession session, Request request)
 	{
 		GameSession.Log(request.ToString());
-		session.Call("OnResponePlayerSuggestFriend", new List<FriendRelationProperty>());
+		var suggested = new List<FriendRelationProperty>();
+		foreach (string file in Directory.GetFiles(Accounts.Folder, "role-*.txt"))
+		{
+			string token = Path.GetFileNameWithoutExtension(file).Substring("role-".Length);
+			ulong playerId = 1000000 + ulong.Parse(token.Substring(1));
+			PlayerReceiveProperty p = GameSession.RoleRecord(token).Property;
+			if (playerId != session.PlayerId && !session.Record.Property.FriendRelationPropertyList.Contain(new ViStreamUInt64(playerId)))
+				suggested.Add(new FriendRelationProperty { PlayerID = playerId, PlayerName = p.RoleName.Value, PlayerLevel = (uint)p.Level.Value, VipLevel = (uint)p.VIPLevel.Value,
+					FightPower = p.FightPower.Value, ServantTemplateID = p.FollowServantId.Value });
+		}
+		session.Call("OnResponePlayerSuggestFriend", suggested);
 	}
 
-	// A friend request is sent on: the answer says so.
+	// A friend request goes to the player asked: a role of the run folder finds it among its requests at its next entry
+	// (a row of its file); the sender gets the personal notice of a sent request (NoticeStruct row FriendRequestSent,
+	// the name its parameter). The client has no method of its own for the reply.
+	const uint FriendRequestSent = 217;
+
 	[Answer("PlayerRequestAddFriend")]
 	static void AddFriend(GameSession session, Request request)
 	{
 		GameSession.Log(request.ToString());
-		session.Call("OnResponePlayerAddFriend", 1u);
+		ulong id = (ulong)request.Args[0];
+		PlayerReceiveProperty p = session.Record.Property;
+		string token = "T" + (id - 1000000), name = "";
+		if (id > 1000000 && File.Exists(Accounts.RoleFile(token)))
+		{
+			name = GameSession.RoleRecord(token).Property.RoleName.Value;
+			File.AppendAllText(Accounts.RoleFile(token), "FriendApplyPropertyList[" + session.PlayerId + "] SendPlayerID=" + session.PlayerId + " PlayerName=\"" + p.RoleName.Value
+				+ "\" PlayerLevel=" + p.Level.Value + " VipLevel=" + p.VIPLevel.Value + " FightPower=" + p.FightPower.Value + " ServantTemplateID=" + p.FollowServantId.Value + "\n");
+		}
+		session.Call("NotifyPersonalMessage", new NoticeMessage { NoticeID = FriendRequestSent, Parameter1 = name, Parameter2 = "", Parameter3 = "", Parameter4 = "" });
+	}
+
+	// A friend's request agreed: it leaves the requests and its sender becomes a friend, as the request knows it.
+	[Answer("PlayerAgreeAddFriend")]
+	static void AgreeFriend(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		ulong id = (ulong)request.Args[0];
+		ReceiveDataFriendApplyProperty a;
+		if (!session.Record.Property.FriendApplyPropertyList.TryGetValue(new ViStreamUInt64(id), out a)) return;
+		session.Set("FriendRelationPropertyList[" + id + "] PlayerID=" + id + " PlayerName=\"" + a.PlayerName.Value + "\" PlayerLevel=" + a.PlayerLevel.Value + " VipLevel=" + a.VipLevel.Value
+			+ " FightPower=" + a.FightPower.Value + " ServantTemplateID=" + a.ServantTemplateID.Value + " RenQi=" + a.RenQi.Value);
+		session.Set("-FriendApplyPropertyList[" + id + "]");
+	}
+
+	// A friend's request declined: it leaves the requests.
+	[Answer("PlayerRefuseAddFriend")]
+	static void RefuseFriend(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		session.Set("-FriendApplyPropertyList[" + (ulong)request.Args[0] + "]");
+	}
+
+	// Stamina to friends: to the one asked (type 0) or to every friend not yet given today (type 1, ID 0); each is
+	// marked given (TiliSendState 1, the row's grey button).
+	[Answer("PlayerRequestSendFriendTili")]
+	static void SendFriendTili(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		foreach (var entry in new List<ReceiveDataFriendRelationProperty>(Friends(session)))
+			if (entry.TiliSendState.Value == 0 && ((byte)request.Args[1] == 1 || entry.PlayerID.Value == (ulong)request.Args[0]))
+				session.Set("FriendRelationPropertyList[" + entry.PlayerID.Value + "] TiliSendState=1");
+	}
+
+	// Stamina from friends: from the one asked (type 0) or every friend whose gift waits (type 1, ID 0), while the day's
+	// count is below FriendTiliReceiveMax: the gift is taken (TiliReceiveState 0), counted, and its stamina given (the
+	// client names no amount: FriendTiliGift).
+	const int FriendTiliGift = 2;
+
+	[Answer("PlayerReceiveFriendTili")]
+	static void ReceiveFriendTili(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		foreach (var entry in new List<ReceiveDataFriendRelationProperty>(Friends(session)))
+			if (entry.TiliReceiveState.Value == 1 && ((byte)request.Args[1] == 1 || entry.PlayerID.Value == (ulong)request.Args[0])
+				&& session.Record.Property.TodayTiliReceiveCount.Value < ConstValue.FriendTiliReceiveMax.Value)
+			{
+				session.Set("FriendRelationPropertyList[" + entry.PlayerID.Value + "] TiliReceiveState=0");
+				session.Set("TodayTiliReceiveCount " + (session.Record.Property.TodayTiliReceiveCount.Value + 1));
+				session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.GAME_ITEM_ID_TILI, FriendTiliGift);
+			}
+	}
+
+	static IEnumerable<ReceiveDataFriendRelationProperty> Friends(GameSession session)
+	{
+		foreach (var entry in session.Record.Property.FriendRelationPropertyList.Array.Values) yield return entry.Property;
 	}
 
 	// Delete: the friend's entry leaves the record (the friend list redraws without it).
@@ -169,6 +249,14 @@ static class CityAnswers
 		if (session.Record.Property.FriendRelationPropertyList.TryGetValue(new ViStreamUInt64(id), out f) || known.Property.FriendRelationPropertyList.TryGetValue(new ViStreamUInt64(id), out f))
 			row += " PlayerName=\"" + f.PlayerName.Value + "\" PlayerLevel=" + f.PlayerLevel.Value + " FightPower=" + f.FightPower.Value + " ShowHeroID=" + f.ServantTemplateID.Value;
 		session.Set(row);
+	}
+
+	// Off the blacklist: the player's entry leaves the record's banned list.
+	[Answer("PlayerRequestRemoveChatBanned")]
+	static void Unban(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		session.Set("-ChatBannedPropertyList[" + (ulong)request.Args[0] + "]");
 	}
 
 	// The gift code (settings' exchange window): a code of the server's list (www/giftcodes.txt) gives its RewardStruct

@@ -93,11 +93,12 @@ static class LobbyAnswers
 		return faction;
 	}
 
-	// The union window opens on the reply about the player's union: the one the player made, else an empty union.
+	// The union window opens on the reply about the player's union, a card on another player's (the player ID asked:
+	// 1000000 + its account's number): the one that player made, else an empty union.
 	[Answer("PlayerRequestFactionOfPlayerID")]
 	static void FactionOfPlayer(GameSession session, Request request)
 	{
-		session.Call("OnResponePlayerFactionOfPlayerID", Faction(session));
+		session.Call("OnResponePlayerFactionOfPlayerID", Faction("T" + ((ulong)request.Args[0] - 1000000)));
 	}
 
 	// A union made by the player, of the name asked, with the player as its master: its reply is the player's union.
