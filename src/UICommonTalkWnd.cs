@@ -1,6 +1,6 @@
 /// <summary>
 /// Guide page window for a talk step (GuideTemplateType.CommonTalk).
-/// Shows the page handed over by UIGuideDataManager: its text (Note) on the view's label.
+/// Shows the page handed over by UIGuideDataManager: its text (Note) on the view's label; a tap on the page hides it.
 /// </summary>
 public class UICommonTalkWnd : ViewController, UIGuidePageTemplateInterface
 {
@@ -21,6 +21,7 @@ public class UICommonTalkWnd : ViewController, UIGuidePageTemplateInterface
         base.Open();
         // The talk step's text, on the view's label.
         WndRootGameobject.transform.Find("Anchors/Content").GetComponent<UILabel>().text = _page.Note;
+        UIEventListener.Get(WndRootGameobject.transform.Find("Anchors").gameObject).onClick = go => hidePage();
     }
 
     public void SetData(GuidePageStruct page)

@@ -81,11 +81,18 @@ public class UIGuideDataManager
     }
 
     /// <summary>
-    /// Called when a window opens: shows the current page of the first group that may run and
-    /// waits for this window.
+    /// Called when a window opens or shows again: a talk page whose window has closed goes (the page
+    /// lives as long as the window it waited for), then the current page of the first group that may
+    /// run and waits for this window shows.
     /// </summary>
     public void HandleUIEvent(string prefabName)
     {
+        GuidePageStruct talk = AllWndInstance.Instance.CommonTalkWndInstance.Page;
+        ViewController waited = talk != null ? cWndManager.GetWndModuleByPrefab(talk.WaitingEvent) as ViewController : null;
+        if (talk != null && (waited == null || !waited.IsOpen()))
+        {
+            AllWndInstance.Instance.CommonTalkWndInstance.hidePage();
+        }
         foreach (UIGuideGroupData group in _groupDict.Values)
         {
             if (!group.IsActive())

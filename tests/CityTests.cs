@@ -78,19 +78,29 @@ public class CityTests
 		Assert.Contains(Notice + "Wait 24 seconds between messages", screen);
 	}
 
-	// Mail: opening it brings up its guide page; the list holds the player file's mails; taking the gift's attachment
-	// marks it taken and shows its items.
+	// Mail: opening it brings up its guide page, which a tap hides; the list holds the player file's mails; taking the
+	// gift's attachment marks it taken and shows its items.
 	[Fact]
 	public void MailAttachmentIsTakenAndShown()
 	{
 		const string Mail = "P_UIMailWnd/Anchors/AnchorCenter/";
 		string printed = Run("tap " + Corner + "MailBtn", "wait 10", "tap " + Mail + "MailListPanel/PagePanel/gc/Template_0", "wait 10", "show",
-			"tap " + Mail + "MailDetailPanel/RewardBtn", "waitfor P_UIRewardShowView/Anchors/Board 300000", "show");
+			"tap P_GuideCommonTalkWnd/Anchors", "tap " + Mail + "MailDetailPanel/RewardBtn", "waitfor P_UIRewardShowView/Anchors/Board 300000", "show");
 		Assert.Contains("Content \"Mail brings gifts: open one", printed);
 		Assert.Contains("TitleLabel \"Welcome\"", printed);
 		Assert.Contains("DescLabel \"Herbs for your journey.\"", printed);
 		Assert.Contains("PlayerRequestReceiveItems(93) arg0=2 arg1=2", printed);
 		Assert.Contains("ItemNameLabel \"[ffffff]Herb[-]\"", Last(printed));
+		Assert.DoesNotContain("P_GuideCommonTalkWnd", Last(printed));
+	}
+
+	// The mail window's guide page closes with the mail window.
+	[Fact]
+	public void MailGuidePageClosesWithTheMail()
+	{
+		string printed = Run("tap " + Corner + "MailBtn", "wait 10", "show", "tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 10", "show");
+		Assert.Contains("P_GuideCommonTalkWnd", printed.Split("UI Root")[1]);
+		Assert.DoesNotContain("P_GuideCommonTalkWnd", Last(printed));
 	}
 
 	// Friends: the list shows the record's friend; blacklisting it from its card puts it on the blacklist page, whose
