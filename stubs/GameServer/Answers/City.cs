@@ -153,7 +153,7 @@ static class CityAnswers
 	// A friend request goes to the player asked: a role of the run folder finds it among its requests at its next entry
 	// (a row of its file); the sender gets the personal notice of a sent request (NoticeStruct row FriendRequestSent,
 	// the name its parameter). The client has no method of its own for the reply.
-	const uint FriendRequestSent = 217;
+	const uint FriendRequestSent = 215;
 
 	[Answer("PlayerRequestAddFriend")]
 	static void AddFriend(GameSession session, Request request)
@@ -192,20 +192,20 @@ static class CityAnswers
 		session.Set("-FriendApplyPropertyList[" + (ulong)request.Args[0] + "]");
 	}
 
-	// Stamina to friends: to the one asked (type 0) or to every friend not yet given today (type 1, ID 0); each is
-	// marked given (TiliSendState 1, the row's grey button).
+	// Stamina to friends: to the one asked (type 0) or to every friend (type 1, ID 0); each is marked given
+	// (TiliSendState 1, the row's grey button).
 	[Answer("PlayerRequestSendFriendTili")]
 	static void SendFriendTili(GameSession session, Request request)
 	{
 		GameSession.Log(request.ToString());
 		foreach (var entry in new List<ReceiveDataFriendRelationProperty>(Friends(session)))
-			if (entry.TiliSendState.Value == 0 && ((byte)request.Args[1] == 1 || entry.PlayerID.Value == (ulong)request.Args[0]))
+			if ((byte)request.Args[1] == 1 || entry.PlayerID.Value == (ulong)request.Args[0])
 				session.Set("FriendRelationPropertyList[" + entry.PlayerID.Value + "] TiliSendState=1");
 	}
 
-	// Stamina from friends: from the one asked (type 0) or every friend whose gift waits (type 1, ID 0), while the day's
-	// count is below FriendTiliReceiveMax: the gift is taken (TiliReceiveState 0), counted, and its stamina given (the
-	// client names no amount: FriendTiliGift).
+	// Stamina from friends: from the one asked (type 0) or every friend whose gift waits (type 1, ID 0): the gift is taken
+	// (TiliReceiveState 0), counted in the day's TodayTiliReceiveCount, and its stamina given (the client names no
+	// amount: FriendTiliGift).
 	const int FriendTiliGift = 2;
 
 	[Answer("PlayerReceiveFriendTili")]
@@ -213,8 +213,7 @@ static class CityAnswers
 	{
 		GameSession.Log(request.ToString());
 		foreach (var entry in new List<ReceiveDataFriendRelationProperty>(Friends(session)))
-			if (entry.TiliReceiveState.Value == 1 && ((byte)request.Args[1] == 1 || entry.PlayerID.Value == (ulong)request.Args[0])
-				&& session.Record.Property.TodayTiliReceiveCount.Value < ConstValue.FriendTiliReceiveMax.Value)
+			if (entry.TiliReceiveState.Value == 1 && ((byte)request.Args[1] == 1 || entry.PlayerID.Value == (ulong)request.Args[0]))
 			{
 				session.Set("FriendRelationPropertyList[" + entry.PlayerID.Value + "] TiliReceiveState=0");
 				session.Set("TodayTiliReceiveCount " + (session.Record.Property.TodayTiliReceiveCount.Value + 1));
