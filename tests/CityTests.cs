@@ -61,51 +61,103 @@ public class CityTests
 	}
 
 	// Chat: a sent line goes to the stand-in, which hands it back on its channel (the sender's own copy and the
-	// server's); a second send within the word interval gets the client's wait notice and sends nothing.
+	// server's); a second send within the word interval gets the client's wait notice and sends nothing. Closed, the
+	// main window's chat corner shows the newest line.
 	[Fact]
 	public void ChatLineComesBackOnItsChannelAndASecondSendWaits()
 	{
 		const string Chat = "P_ChatWnd/Anchors/AnchorLeft/";
 		string printed = Run("tap " + Corner + "ChatBtn", "wait 10", "type " + Chat + "Center/Content/Input Hello city",
-			"tap " + Chat + "Bottom/Buttons/SendBtn", "waitfor " + Chat + "Center/Panel/Grid/Template_1 300000", "show", "type " + Chat + "Center/Content/Input Again", "tap " + Chat + "Bottom/Buttons/SendBtn", "wait 2", "show");
+			"tap " + Chat + "Bottom/Buttons/SendBtn", "waitfor " + Chat + "Center/Panel/Grid/Template_1 300000", "show", "type " + Chat + "Center/Content/Input Again", "tap " + Chat + "Bottom/Buttons/SendBtn", "wait 2", "show",
+			"tap " + Chat + "Bottom/Buttons/CloseBtn", "wait 5", "show");
 		Assert.Contains("ReqChat(68) guid=0 type=0 context=\"Hello city\"", printed);
 		Assert.DoesNotContain("context=\"Again\"", printed);
-		string screen = Last(printed);
+		Assert.Contains("ChatLabel \"Hero01: Hello city\"", Last(printed));
+		string screen = printed.Split("UI Root")[2];
 		Assert.Equal(2, screen.Split("ContentLabel \"Hello city\"").Length - 1);
 		Assert.Contains(Notice + "Wait 24 seconds between messages", screen);
 	}
 
-	// Mail: opening it brings up its guide page; the list holds the player file's mails; taking the gift's attachment
-	// marks it taken and shows its items.
+	// Mail: opening it brings up its guide page, which a tap hides; the list holds the player file's mails; taking the
+	// gift's attachment marks it taken and shows its items.
 	[Fact]
 	public void MailAttachmentIsTakenAndShown()
 	{
 		const string Mail = "P_UIMailWnd/Anchors/AnchorCenter/";
 		string printed = Run("tap " + Corner + "MailBtn", "wait 10", "tap " + Mail + "MailListPanel/PagePanel/gc/Template_0", "wait 10", "show",
-			"tap " + Mail + "MailDetailPanel/RewardBtn", "waitfor P_UIRewardShowView/Anchors/Board 300000", "show");
+			"tap P_GuideCommonTalkWnd/Anchors", "tap " + Mail + "MailDetailPanel/RewardBtn", "waitfor P_UIRewardShowView/Anchors/Board 300000", "show");
 		Assert.Contains("Content \"Mail brings gifts: open one", printed);
 		Assert.Contains("TitleLabel \"Welcome\"", printed);
 		Assert.Contains("DescLabel \"Herbs for your journey.\"", printed);
 		Assert.Contains("PlayerRequestReceiveItems(93) arg0=2 arg1=2", printed);
 		Assert.Contains("ItemNameLabel \"[ffffff]Herb[-]\"", Last(printed));
+		Assert.DoesNotContain("P_GuideCommonTalkWnd", Last(printed));
 	}
 
-	// Friends: the list shows the record's friend; blacklisting it from its card puts it on the blacklist page; a
-	// search for a name nobody has gets the client's notice.
+	// The mail window's guide page closes with the mail window.
+	[Fact]
+	public void MailGuidePageClosesWithTheMail()
+	{
+		string printed = Run("tap " + Corner + "MailBtn", "wait 10", "show", "tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 10", "show");
+		Assert.Contains("P_GuideCommonTalkWnd", printed.Split("UI Root")[1]);
+		Assert.DoesNotContain("P_GuideCommonTalkWnd", Last(printed));
+	}
+
+	// Friends: the list shows the record's friend; blacklisting it from its card puts it on the blacklist page, whose
+	// remove (confirmed) takes it off; a search for a name nobody has gets the client's notice.
 	[Fact]
 	public void FriendListFromTheRecordBlacklistAndAnUnknownName()
 	{
 		const string Friend = "P_UIFriendWnd/Anchors/";
 		string printed = Run("tap " + Corner + "HaoYouBtn", "wait 15", "show", "tap " + Friend + "friendListComp/_dragPanel/gc/Template_0/HeadContainer",
 			"wait 10", "tap " + Friend + "friendListComp/friendDetailComp/AddBlackListBtn", "tap " + Friend + "blackListPageBtn",
-			"waitfor " + Friend + "blackListPageComp/_dragPanel/gc/Template_0/RemoveBlackListBtn 300000", "show", "tap " + Friend + "introducePageBtn", "wait 5",
+			"waitfor " + Friend + "blackListPageComp/_dragPanel/gc/Template_0/RemoveBlackListBtn 300000", "show", "tap " + Friend + "blackListPageComp/_dragPanel/gc/Template_0/RemoveBlackListBtn",
+			"wait 3", "tap P_UIAlertWnd/Anchors/AnchorCenter/Buttons/BtnConfirm", "wait 10", "show", "tap " + Friend + "introducePageBtn", "wait 5",
 			"tap " + Friend + "introducePageComp/SeachFriendBtn", "wait 3", "type " + Friend + "introducePageComp/SeachPanelComp/m_input Nobody",
 			"tap " + Friend + "introducePageComp/SeachPanelComp/m_confirmButton", "waitfor P_TouchNoticeWnd/Anchors/Desc/Content 300000", "show");
 		Assert.Contains("Name \"Friend\"", printed);
 		Assert.Contains("FriendCount \"1/20\"", printed);
 		Assert.Contains("PlayerRequestAddChatBanned(234) pPlayerID=2000001", printed);
+		Assert.DoesNotContain("RemoveBlackListBtn", printed.Split("UI Root")[3]);
 		Assert.Contains("PlayerRequestFindFriend(203) pGetPlayerID=0 pName=\"Nobody\"", printed);
 		Assert.Contains(Notice + "No player of that name was found", Last(printed));
+	}
+
+	// Friends: the requests page lists the player file's two requests (the tabs captioned); Agree makes the first a friend,
+	// Decline drops the second.
+	[Fact]
+	public void FriendRequestsAreAgreedAndDeclined()
+	{
+		const string Friend = "P_UIFriendWnd/Anchors/", Row = Friend + "requestPageComp/_dragPanel/gc/Template_0/";
+		string printed = Run("tap " + Corner + "HaoYouBtn", "wait 15", "tap " + Friend + "requestPageBtn", "wait 5", "show", "tap " + Row + "AgreeBtn", "wait 5",
+			"tap " + Row + "DeclineBtn", "wait 5", "show", "tap " + Friend + "friendPageBtn", "wait 5", "show");
+		string[] screens = printed.Split("UI Root");
+		Assert.Contains("Label \"Suggestions\"", screens[1]);
+		Assert.Contains("Name \"Stranger\"", screens[1]);
+		Assert.Contains("PlayerRefuseAddFriend(204) pApplyPlayerID=2000003", printed);
+		Assert.DoesNotContain("AgreeBtn", screens[2]);
+		Assert.Contains("Name \"Wayfarer\"", screens[3]);
+		Assert.Contains("FriendCount \"2/20\"", screens[3]);
+	}
+
+	// Friends: the friend's stamina is sent, and its gift (a role row) received: counted against the day's 20, its
+	// stamina added; the friend's card shows its union line and its Invite answers with the client's notice.
+	[Fact]
+	public void FriendStaminaIsSentAndReceivedAndTheCardShowsItsUnion()
+	{
+		const string Card = "P_UIFriendWnd/Anchors/friendListComp/";
+		GameData.PlayFromMainCity("wait 1");
+		File.AppendAllText(Path.Combine(GameData.LastRun, "server", "role-T1.txt"), "FriendRelationPropertyList[2000001] TiliReceiveState=1\n");
+		string printed = GameData.PlayAgain("tap " + Corner + "HaoYouBtn", "wait 15", "tap " + Card + "_dragPanel/gc/Template_0/SendTILIBtn",
+			"tap " + Card + "_dragPanel/gc/Template_0/GetTILIBtn", "wait 5", "show", "tap " + Card + "_dragPanel/gc/Template_0/HeadContainer", "wait 20",
+			"tap " + Card + "friendDetailComp/InviteBtn", "wait 5", "show");
+		string[] screens = printed.Split("UI Root");
+		Assert.Contains("PlayerRequestSendFriendTili(200) F_UID=2000001 type=0", printed);
+		Assert.Contains("SendTILIBtn Gray", screens[1]);
+		Assert.Contains("GetTiLiCount \"1/20\"", screens[1]);
+		Assert.Contains("Label \"62/80\"", screens[1]);
+		Assert.Contains("mUnionNameLb \"Union: none\"", screens[2]);
+		Assert.Contains(Notice + "Invite players to your union", screens[2]);
 	}
 
 	// Friends: Talk on the friend's card opens the chat on private chat with it, where a line goes to the stand-in and
@@ -131,22 +183,27 @@ public class CityTests
 	}
 
 	// Account info (its stamina and energy timers count to the record's next points, minutes away), then its title
-	// button: an owned title chosen and worn becomes the current one.
+	// button: an owned title chosen and worn becomes the current one; each title shows its attributes, and an unowned
+	// one's Track opens the level that earns it.
 	[Fact]
 	public void TitleChosenFromTheAccountWindowBecomesCurrent()
 	{
 		const string Title = "P_UITitleWnd/Anchors/AnchorCenter/Root/";
 		string printed = Run("tap " + Main + "AnchorTopLeft/TweenRoot/RoleInfoContainer", "wait 5", "show",
 			"tap P_UIAccountInfoWnd/Anchors/AnchorCenter/Content/TitleBtn", "wait 10", "tap " + Title + "ScrollView/gc/Template_1", "wait 3",
-			"tap " + Title + "TitleContainer/ShowBtn", "waitfor " + Title + "TitleContainer/ShowTipBtn 300000", "show");
+			"tap " + Title + "TitleContainer/ShowBtn", "waitfor " + Title + "TitleContainer/ShowTipBtn 300000", "show",
+			"tap " + Title + "ScrollView/gc/Template_2", "wait 3", "show", "tap " + Title + "TitleContainer/TrackBtn", "wait 10", "show");
 		Assert.Contains("CountLabel \"5000\"", printed);
 		Assert.Contains("RemainingTimeLabel \"Next stamina in 00:04:", printed);
 		Assert.Contains("RemainingJingLiTimeLabel \"Next energy in 00:05:", printed);
 		Assert.Contains("PlayerRequestSetTitleID(264) titleID=3", printed);
-		string screen = Last(printed);
-		Assert.Contains("DescLabel \"Win ten arena fights\"", screen);
-		Assert.Contains("ShowTipBtn", screen);
-		Assert.Contains(Notice + "Title changed", screen);
+		string[] screens = printed.Split("UI Root");
+		Assert.Contains("DescLabel \"Win ten arena fights\"", screens[2]);
+		Assert.Contains("AttrNameLabel \"Magic defense\"", screens[2]);
+		Assert.Contains("ShowTipBtn", screens[2]);
+		Assert.Contains(Notice + "Title changed", screens[2]);
+		Assert.Contains("AttrValueLabel \"20\"", screens[3]);
+		Assert.Contains("NameLabel \"Forest Road\"", screens[4]);
 	}
 
 	// Settings from the account window: sound, effects and push change their labels; a gift code of the stand-in's list
@@ -171,13 +228,46 @@ public class CityTests
 		Assert.DoesNotContain("P_UIRewardShowView", screens[3]);
 	}
 
-	// VIP from the main window's VIP badge; Next shows the next level's pack and prices.
+	// The main window's bag and task buttons open their windows; the money bar's ingots "+" opens the first-charge window.
 	[Fact]
-	public void VipNextShowsTheNextLevel()
+	public void MainBagTaskAndIngotButtonsOpenTheirWindows()
 	{
-		string printed = Run("tap " + Main + "AnchorTopLeft/TweenRoot/VipContainer", "wait 5", "tap P_UIVIPWnd/Anchors/AnchorTopRight/Btn_Next", "wait 3", "show");
+		string printed = Run("tap " + Main + "AnchorBottomRight/TweenRoot/MainBtnGrid/RenWuBtn", "wait 10", "show",
+			"tap P_UIMainBottom/Anchors/AnchorTopRight/AssetContainer/Grid/2/AddBtn", "wait 10", "show", "tap P_UIFirstChargeWnd/Anchors/Btn_Close", "wait 5",
+			"tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 5", "tap " + Main + "AnchorBottomRight/TweenRoot/MainBtnGrid/BeiBaoBtn", "wait 10", "show");
+		string[] screens = printed.Split("UI Root");
+		Assert.Contains("TitleLabel \"Tasks\"", screens[1]);
+		Assert.Contains("P_UIFirstChargeWnd", screens[2]);
+		Assert.Contains("Label \"Mental books\"", screens[3]);
+	}
+
+	// Account info's binding and customer-service buttons reach the SDK (the Android bridge's activity); its exit asks first.
+	[Fact]
+	public void AccountSdkButtonsReachTheSdkAndExitAsks()
+	{
+		const string Buttons = "P_UIAccountInfoWnd/Anchors/AnchorCenter/Content/TaiWan_Buttons/";
+		string printed = Run("tap " + Main + "AnchorTopLeft/TweenRoot/RoleInfoContainer", "wait 5", "tap " + Buttons + "TaiWan_UserBindingButton",
+			"tap " + Buttons + "TaiWan_CustomerServiceButton", "tap " + Buttons + "TaiWan_ExitGameButton", "wait 5", "show");
+		Assert.Contains("Android: com.unity3d.player.UnityPlayer.currentActivity.bindAccount()", printed);
+		Assert.Contains("currentActivity.UIReporter(1, Hero01)", printed);
+		Assert.Contains("TitleLabel \"Exit game\"", Last(printed));
+	}
+
+	// VIP from the main window's VIP badge, with a tab a tier; Next shows the next level's privileges, pack and prices;
+	// the own tier's tab, then its pack's Buy: the stand-in takes the pack's price and gives its reward, shown.
+	[Fact]
+	public void VipNextShowsTheNextLevelAndTheOwnPackIsBought()
+	{
+		const string Vip = "P_UIVIPWnd/Anchors/AnchorCenter/";
+		string printed = Run("tap " + Main + "AnchorTopLeft/TweenRoot/VipContainer", "wait 5", "tap P_UIVIPWnd/Anchors/AnchorTopRight/Btn_Next", "wait 3", "show",
+			"tap " + Vip + "Tabs/Panel/Grid/Tab0", "wait 3", "tap " + Vip + "VIP_Special/Btn_Buy", "wait 10", "show");
 		Assert.Contains("Label_ShowingVIPLevel \"VIP 1 privileges\"", printed);
 		Assert.Contains("Label_PackLabel \"VIP 1 pack\"", printed);
+		Assert.Contains("LabelBonusInfo \"Buy stamina 3 times a day", printed);
+		Assert.Contains("Label \"VIP2\"", printed);
+		Assert.Contains("PlayerRequestBuyVipPackage(253) packageType=0", printed);
+		Assert.Contains("ItemNameLabel \"[ffffff]Stamina[-]\"", Last(printed));
+		Assert.Contains("Label \"290\"", Last(printed));
 	}
 
 	// The new-system guide: a feature whose level is reached is claimed through the stand-in and shows as claimed, its
@@ -197,7 +287,7 @@ public class CityTests
 	}
 
 	// The money bar's add button on gold opens the item track window with the gold buy row (the day's buys left of
-	// VIP 0's two); a buy takes its ingots and the stand-in's gold arrives.
+	// VIP 0's two); a buy takes its 10 ingots and the stand-in's 2000 gold arrive (a few strengthens' worth).
 	[Fact]
 	public void MoneyBarAddShowsTheGoldBuyRow()
 	{
@@ -206,11 +296,11 @@ public class CityTests
 		Assert.Contains("TipLabel \"(2/2)\"", printed);
 		Assert.Contains("BuyGold(100)", printed);
 		Assert.Contains("TipLabel \"(1/2)\"", Last(printed));
-		Assert.Contains("Label \"265\"", Last(printed));
-		Assert.Contains("Label \"5034\"", Last(printed));
+		Assert.Contains("Label \"290\"", Last(printed));
+		Assert.Contains("Label \"7000\"", Last(printed));
 	}
 
-	// The money bar's stamina buy at 60/80: the row's 27 ingots leave, its 26 stamina arrive (the bar shows the record's
+	// The money bar's stamina buy at 60/80: the row's 50 ingots leave, its 60 stamina arrive (the bar shows the record's
 	// stamina), one buy fewer left.
 	[Fact]
 	public void MoneyBarStaminaBuyAddsTheRowsStamina()
@@ -218,8 +308,8 @@ public class CityTests
 		string printed = MoneyBarBuy("4");
 		Assert.Contains("Label \"60/80\"", printed);
 		Assert.Contains("TipLabel \"(2/2)\"", printed);
-		Assert.Contains("Label \"[20cdff]86[-]/80\"", Last(printed));
-		Assert.Contains("Label \"273\"", Last(printed));
+		Assert.Contains("Label \"[20cdff]120[-]/80\"", Last(printed));
+		Assert.Contains("Label \"250\"", Last(printed));
 		Assert.Contains("TipLabel \"(1/2)\"", Last(printed));
 	}
 
@@ -287,7 +377,8 @@ public class CityTests
 	// A player's card: a world line said by the guest's role is there for a role of another account entering later
 	// (GameData.PlayAsSecondRole: the guest bound to an account, a new guest on the same run folder); a tap on its
 	// speaker's name asks for the card, which the stand-in answers from that role, and the card's Talk turns the chat to
-	// private chat with it. The friends' search finds that role by its name.
+	// private chat with it. The friends' suggestions list that role and the search finds it by its name; its invite sends
+	// the friend request, which the stand-in puts among that role's requests and tells the sender.
 	[Fact]
 	public void ChatNameOpensTheSpeakersCardWhoseTalkChatsPrivatelyAndASearchFindsIt()
 	{
@@ -297,12 +388,16 @@ public class CityTests
 			"tap " + Corner + "ChatBtn", "wait 10", "tap " + Chat + "Center/Panel/Grid/Template_0/NameLabel", "waitfor P_UIFriendDetailWnd/Anchors/NameLabel", "wait 5", "show",
 			"tap P_UIFriendDetailWnd/Anchors/TalkBtn", "wait 5", "show", "tap " + Chat + "Bottom/Buttons/CloseBtn", "wait 5", "tap " + Corner + "HaoYouBtn", "wait 15",
 			"tap P_UIFriendWnd/Anchors/introducePageBtn", "wait 5", "tap " + Friend + "SeachFriendBtn", "wait 3", "type " + Friend + "SeachPanelComp/m_input Hero01",
-			"tap " + Friend + "SeachPanelComp/m_confirmButton", "wait 10", "show");
+			"tap " + Friend + "SeachPanelComp/m_confirmButton", "wait 10", "show", "tap " + Friend + "SeachResultComp/_dragPanel/gc/Template_0/InviteBtn_Seach", "wait 5", "show");
 		Assert.Contains("PlayerRequestTargetPlayerSimpleData(209) pPlayerID=1000001", printed);
 		string card = printed.Substring(printed.IndexOf("P_UIFriendDetailWnd", StringComparison.Ordinal));
 		Assert.Contains("NameLabel \"Hero01\"", card);
 		Assert.Contains("LevelLabel \"LV.12\"", card);
 		Assert.Contains("TargetLabel \"To Hero01:\"", printed);
-		Assert.Contains("Name \"Hero01\"", Last(printed).Substring(Last(printed).IndexOf("SeachResultComp", StringComparison.Ordinal)));
+		string[] screens = printed.Split("UI Root");
+		Assert.Contains("Name \"Hero01\"", screens[3].Substring(screens[3].IndexOf("SeachResultComp", StringComparison.Ordinal)));
+		Assert.Contains("Name \"Hero01\"", screens[4]);
+		Assert.Contains("Label \"Your friend request went to Hero01.\"", screens[4]);
+		Assert.Contains("FriendApplyPropertyList[1000002] SendPlayerID=1000002 PlayerName=\"Second\"", File.ReadAllText(Path.Combine(GameData.LastRun, "server", "role-T1.txt")));
 	}
 }
