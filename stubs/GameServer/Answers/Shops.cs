@@ -196,6 +196,15 @@ static class ShopsAnswers
 		BuyMarketRow(session, "NormalShopItemList", (uint)request.Args[0]);
 	}
 
+	// The other stores' buys (the arena's, the tower's, the lobby's, the world boss's, the round fight's), as the hero
+	// store's, on the record's list of the store the request names.
+	[Answer("BuyArenaShopItem"), Answer("BuyCraftShopItem"), Answer("BuySwordShopItem"), Answer("BuyBossShopItem"), Answer("BuyRoundFightShopItem")]
+	static void BuyStoreItem(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		BuyMarketRow(session, request.Name.Substring(3) + "List", (uint)request.Args[0]);
+	}
+
 	// A store's restock for the price its confirm showed (LocalPlayerControler.BuyCostItemStruct: the CostItemStruct
 	// row of today's restocks so far plus one, past the last row the last) in ingots; the restock is counted under the
 	// store's OperationCountList key, and each of the record's rows of the store is dealt anew, unbought: its shop row's
