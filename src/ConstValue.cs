@@ -94,7 +94,7 @@ public static class ConstValue
     public static readonly Item<int> TiliBuyMax = new Item<int>(500); // stamina from which no more is bought (above any level's StrengthMax, below TiliTotalMax)
     public static readonly Item<int> JingliTotalMax = new Item<int>(999); // the most energy held, as TiliTotalMax (above any level's JinliMax)
     public static readonly Item<int> JingliBuyMax = new Item<int>(500); // energy from which no more is bought, as TiliBuyMax
-    public static readonly Item<int> TeamLevelMax = new Item<int>(45);
+    public static readonly Item<int> TeamLevelMax = new Item<int>(20); // the last LevelStruct row
     public static readonly Misc JinliRecoverInterval = new Misc(36000);
     public static readonly Misc ArenaCoefficlient = new Misc(2);
     public static readonly Misc VALUE_TransferNPCID = new Misc(48);
