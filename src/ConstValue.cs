@@ -86,10 +86,10 @@ public static class ConstValue
     public static readonly Item<int> GoldBuyAddMax = new Item<int>(34);
     public static readonly Item<int> GoldBuyCostMax = new Item<int>(35);
     public static readonly Item<List<int>> GoldBuyCostValue = new Item<List<int>>(new List<int>());
-    public static readonly Item<List<int>> ZhenqiBuyGetValue = new Item<List<int>>(new List<int>());
-    public static readonly Item<int> ZhenqiBuyAddMax = new Item<int>(38);
-    public static readonly Item<int> ZhenqiBuyCostMax = new Item<int>(39);
-    public static readonly Item<List<int>> ZhenqiBuyCostValue = new Item<List<int>>(new List<int>());
+    public static readonly Item<List<int>> ZhenqiBuyGetValue = new Item<List<int>>(new List<int> { 100, 100, 100, 100 }); // the Zhenqi of each day's buy, up to VIP 2's four
+    public static readonly Item<int> ZhenqiBuyAddMax = new Item<int>(100); // past the list: its last entry
+    public static readonly Item<int> ZhenqiBuyCostMax = new Item<int>(80); // past the list: its last entry
+    public static readonly Item<List<int>> ZhenqiBuyCostValue = new Item<List<int>>(new List<int> { 20, 40, 60, 80 }); // their prices in ingots
     public static readonly Item<int> TiliTotalMax = new Item<int>(999); // the most stamina held: the buy and the login gift's stamina row stop there (above any level's StrengthMax)
     public static readonly Item<int> TiliBuyMax = new Item<int>(500); // stamina from which no more is bought (above any level's StrengthMax, below TiliTotalMax)
     public static readonly Item<int> JingliTotalMax = new Item<int>(999); // the most energy held, as TiliTotalMax (above any level's JinliMax)
@@ -206,7 +206,7 @@ public static class ConstValue
     public static readonly Item<int> CornuCopia10Cost = new Item<int>(152);
     public static readonly Item<int> CornuCopiaRankTime = new Item<int>(153);
     public static readonly Item<int> CornuCopiaEliteRankScore = new Item<int>(154);
-    public static readonly Item<int> TipLevelUpValue = new Item<int>(155);
+    public static readonly Item<int> TipLevelUpValue = new Item<int>(2); // the levels a servant is behind the team before its level bar's plus lights (a few)
     public static readonly Misc ArenaSpaceDefenceNumMax = new Misc(156);
     public static readonly Misc VALUE_CaveSpaceID = new Misc(157);
     public static readonly Misc FirstRechargeRewardID = new Misc(158);

@@ -2,7 +2,7 @@ using System;
 
 /// <summary>
 /// A reference by ID to a row of the table of T: Data (PData) looks the row up, and the key
-/// converts to that row and to its integer ID. Keys compare by ID, with null as no key.
+/// converts to that row (none for key 0, an empty node) and to its integer ID. Keys compare by ID, with null as no key.
 /// </summary>
 public class ViForeignKey32<T> where T : ViSealedData
 {
@@ -23,7 +23,7 @@ public class ViForeignKey32<T> where T : ViSealedData
 
 	public static implicit operator T(ViForeignKey32<T> key)
 	{
-		return key == null ? null : key.Data;
+		return key == null || key.Value == 0 ? null : key.Data;
 	}
 
 	public static implicit operator Int32(ViForeignKey32<T> key)

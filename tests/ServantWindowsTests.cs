@@ -172,4 +172,23 @@ public class ServantWindowsTests
 		Assert.Contains("LevelLabel \"Lv12\"", printed);
 		Assert.Contains("LabelTitle \"Refine\"", printed);
 	}
+
+	// The Skills tab lists the swordsman's two skills past his normal attack; a level-up reaches the server, which raises
+	// Power Strike to Lv.2 for its 20 Zhenqi; the one-key level-up spends the other 80 on both; the Zhenqi "+" buys 100
+	// Zhenqi at VIP 0's first of two buys.
+	[Fact]
+	public void SkillsLevelUpForZhenqiAndTheBuyRefillsIt()
+	{
+		const string Skills = Servant + "SkillPanel/";
+		string printed = Play("tap " + Servant + "TabContainer/TabGrid/Tab1", "wait 10", "tap " + Skills + "Panel/Grid/ItemPrefab(Clone)#0/LevelUpBtn", "wait 10", "show",
+			"tap " + Skills + "AutoLevelUpBtn", "wait 10", "show", "tap " + Skills + "ZhenQiWidget/AddBtn", "wait 20",
+			"tap P_UIItemTrackWnd/Anchors/AnchorCenter/ScrollView/Grid/BuyItemPrefab(Clone)/BuyBtn", "wait 10", "show");
+		Assert.Contains("NameLabel \"Flying Sword\"", printed);
+		Assert.Contains("LevelLabel \"Lv.2\"", printed);
+		Assert.Matches("ZhenQiWidget\\s+Icon\\s+Label \"80\"", printed);
+		Assert.Contains("GameServer: PlayerCellInvoker.LevelUpServantSpellOneKey(72) servantId=1001 list=[{DestLevel=3, SlotID=1}, {DestLevel=3, SlotID=2}]", printed);
+		Assert.Matches("ZhenQiWidget\\s+Icon\\s+Label \"0\"", printed);
+		Assert.Contains("TipLabel \"(1/2)\"", printed);
+		Assert.Matches("ZhenQiWidget\\s+Icon\\s+Label \"100\"", printed);
+	}
 }

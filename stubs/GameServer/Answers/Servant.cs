@@ -24,7 +24,104 @@ static class ServantAnswers
 		ReceiveDataItemProperty item = session.Record.Property.ItemPropertyList[i].Property;
 		ItemStruct pill = ViSealedDB<ItemStruct>.GetData((int)item.TemplateID.Value);
 		session.Set("ItemPropertyList[" + i + "] StackCount=" + (item.StackCount.Value - 1));
-		session.Set(servant + " HeroExp=" + (long.Parse(session.Record.Get(servant + ".HeroExp")) + (pill == null ? 0 : pill.m_EffectValue)));
+		AddExp(session, servant, pill == null ? 0 : pill.m_EffectValue);
+	}
+
+	/// Exp given to a servant: each time its exp reaches its level's LevelStruct.ServantExp, that much is spent on the
+	/// next level, up to the team level (the servant window's level label and exp bar redraw on the change).
+	static void AddExp(GameSession session, string servant, long gained)
+	{
+		int level = int.Parse(session.Record.Get(servant + ".HeroLevel")), team = int.Parse(session.Record.Get("Level"));
+		long exp = long.Parse(session.Record.Get(servant + ".HeroExp")) + gained;
+		for (LevelStruct row; level < team && (row = ViSealedDB<LevelStruct>.GetData(level)) != null && row.ServantExp > 0 && exp >= row.ServantExp; ++level)
+			exp -= row.ServantExp;
+		session.Set(servant + " HeroLevel=" + level + " HeroExp=" + exp);
+	}
+
+	/// The count of an item template in the record's bag.
+	static int Held(GameSession session, int template)
+	{
+		var items = session.Record.Property.ItemPropertyList;
+		for (int i = 0; i < items.Count; ++i)
+			if (items[i].Property.TemplateID.Value == template) return (int)items[i].Property.StackCount.Value;
+		return 0;
+	}
+
+	/// The level-up window's button: the server picks the pills (ConstValue.ExpShopItemIDList, the small ones first)
+	/// that fill the servant's exp bar, takes them from the bag and gives their exp, which raises the level.
+	[Answer("LevelUpServantOneLevel")]
+	static void LevelUpServantOneLevel(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		string servant = ServantRow(session, (uint)request.Args[0]);
+		if (servant.Length == 0) return;
+		LevelStruct row = ViSealedDB<LevelStruct>.GetData(int.Parse(session.Record.Get(servant + ".HeroLevel")));
+		long need = (row == null ? 0 : row.ServantExp) - long.Parse(session.Record.Get(servant + ".HeroExp")), gained = 0;
+		foreach (int id in ConstValue.ExpShopItemIDList.Value)
+		{
+			ItemStruct pill = ViSealedDB<ItemStruct>.GetData(id);
+			int used = 0;
+			for (int held = Held(session, id); pill != null && pill.m_EffectValue > 0 && gained < need && used < held; ++used) gained += pill.m_EffectValue;
+			if (used > 0) session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, id, -used);
+		}
+		AddExp(session, servant, gained);
+	}
+
+	/// A skill level-up (the Skills tab's LevelUpBtn, the slot of the hero row's skill): the servant's skill level in
+	/// that slot goes up by one for the Zhenqi the tab showed, LevelStruct(level).SkillCostNodeList[slot].NeedZhenqi.
+	[Answer("LevelUpServantSpell")]
+	static void LevelUpServantSpell(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		string servant = ServantRow(session, (uint)request.Args[1]);
+		if (servant.Length > 0) LevelUpSpell(session, servant, (ushort)request.Args[0], 1);
+	}
+
+	/// The Skills tab's one-key level-up: each listed slot rises to its DestLevel, for the Zhenqi of every level passed.
+	[Answer("LevelUpServantSpellOneKey")]
+	static void LevelUpServantSpellOneKey(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		string servant = ServantRow(session, (uint)request.Args[0]);
+		if (servant.Length == 0) return;
+		foreach (SkillLevelUpProperty up in (System.Collections.Generic.List<SkillLevelUpProperty>)request.Args[1])
+			LevelUpSpell(session, servant, up.SlotID, (int)up.DestLevel - int.Parse(session.Record.Get(servant + ".SpellPropertyList[" + up.SlotID + "].Value")));
+	}
+
+	/// Raises a servant's skill slot by some levels and takes each level's Zhenqi (LevelStruct of the level left).
+	static void LevelUpSpell(GameSession session, string servant, int slot, int levels)
+	{
+		int level = int.Parse(session.Record.Get(servant + ".SpellPropertyList[" + slot + "].Value")), cost = 0;
+		for (int n = 0; n < levels; ++n, ++level)
+		{
+			LevelStruct row = ViSealedDB<LevelStruct>.GetData(level);
+			cost += row == null ? 0 : row.SkillCostNodeList[slot].NeedZhenqi;
+		}
+		session.Set("ZhenQi " + (long.Parse(session.Record.Get("ZhenQi")) - cost));
+		session.Set(servant + ".SpellPropertyList[" + slot + "] Value=" + level);
+	}
+
+	/// Zhenqi bought (its "+" in the skill tab's buy row): the day's next buy (ZhenqiBuyCount indexes
+	/// ConstValue.ZhenqiBuyGetValue / ZhenqiBuyCostValue, past them the Max values, as the row shows them) takes its
+	/// ingots and gives its Zhenqi, and the count goes up by one, on which the row redraws.
+	[Answer("BuyZhenqi")]
+	static void BuyZhenqi(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		int index = int.Parse(session.Record.Get("ZhenqiBuyCount"));
+		bool past = index >= ConstValue.ZhenqiBuyGetValue.Value.Count;
+		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.GAME_ITEM_ID_MONEY, -(past ? ConstValue.ZhenqiBuyCostMax.Value : ConstValue.ZhenqiBuyCostValue.Value[index]));
+		session.Set("ZhenQi " + (long.Parse(session.Record.Get("ZhenQi")) + (past ? ConstValue.ZhenqiBuyAddMax.Value : ConstValue.ZhenqiBuyGetValue.Value[index])));
+		session.Set("ZhenqiBuyCount " + (index + 1));
+	}
+
+	/// The servant panel's follow button: the record's followed servant becomes that hero, which moves the panel's
+	/// follow mark (ShowTip) and the main city's avatar.
+	[Answer("SetMainSpaceShowServant")]
+	static void SetMainSpaceShowServant(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		session.Set("FollowServantId " + (uint)request.Args[0]);
 	}
 
 	/// Exp pills bought (the buy panel of a pill the level-up window does not hold): the slot's pill
@@ -41,8 +138,9 @@ static class ServantAnswers
 
 	/// A servant's rank up (the servant window's rank button): the servant's battle attributes rise by what the next
 	/// rank's row (GameUnitRankStruct, keyed TemplateID * 1000 + rank as the client reads it) gives over the current
-	/// one's, then the record's rank of that hero goes up by one; the servant window shows the attribute-up window on
-	/// the change, old against new.
+	/// one's, the current rank row's gold and items (NeedGold, RankNeedNodeList, as the rank panel shows and checks
+	/// them) leave, then the record's rank of that hero goes up by one; the servant window shows the attribute-up
+	/// window on the change, old against new.
 	[Answer("LevelUpServantRank")]
 	static void LevelUpServantRank(GameSession session, Request request)
 	{
@@ -62,17 +160,28 @@ static class ServantAnswers
 			}
 			session.Set(row);
 		}
+		if (now != null)
+		{
+			session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.GAME_ITEM_ID_GOLD, -now.NeedGold);
+			foreach (GameUnitRankStruct.RankNeedNode node in now.RankNeedNodeList)
+				if (node.ItemID.Value > 0 && node.ItemCount > 0) session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, node.ItemID.Value, -node.ItemCount);
+		}
 		session.Set(servant + " HeroRank=" + (rank + 1));
 	}
 
-	/// A servant's star up (the servant window's star button): the record's star of that hero goes up by one; the
-	/// servant window shows the star-up window on the change.
+	/// A servant's star up (the servant window's star button): the shards of the star's HeroStarStruct row
+	/// (TemplateID * 1000 + star, HeroChipMax of the hero's ChipID) leave the bag and the record's star of that hero
+	/// goes up by one; the servant window shows the star-up window on the change.
 	[Answer("LevelUpServantStar")]
 	static void LevelUpServantStar(GameSession session, Request request)
 	{
 		GameSession.Log(request.ToString());
 		string servant = ServantRow(session, (uint)request.Args[0]);
-		if (servant.Length > 0) session.Set(servant + " HeroStar=" + (int.Parse(session.Record.Get(servant + ".HeroStar")) + 1));
+		if (servant.Length == 0) return;
+		int star = int.Parse(session.Record.Get(servant + ".HeroStar")), hero = (int)(uint)request.Args[0];
+		HeroStarStruct cost = ViSealedDB<HeroStarStruct>.GetData(hero * 1000 + star);
+		if (cost != null) session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, ViSealedDB<HeroStruct>.GetData(hero).ChipID.Value, -cost.HeroChipMax);
+		session.Set(servant + " HeroStar=" + (star + 1));
 	}
 
 	/// A servant's power passed on (the extend window's confirm): the other servant takes the servant's level, exp, rank
