@@ -36,29 +36,43 @@ public class ServantWindowsTests
 	}
 
 	// The level bar's plus opens the exp pills: the swordsman at the team's level refuses a pill with the code's notice;
-	// the archer's pill reaches the server, which raises its exp; the pill not held opens the buy panel, whose buy
-	// reaches the server: the pills bought arrive (the panel closes with the code's notice) and the pill shows their count.
+	// the archer, followed by his ShowBtn (the server moves the follow mark), lights the plus's dot two levels behind the
+	// team; his pill reaches the server, which raises his exp; the pill not held opens the buy panel, whose buy reaches
+	// the server: the pills bought arrive (the panel closes with the code's notice) and the pill shows their count. Two
+	// great pills fill his bar to Lv11 and the window's level-up button spends two small ones to Lv12.
 	[Fact]
-	public void ExpPillsRaiseTheArchersExpAndTheMissingPillOpensTheBuyPanel()
+	public void ExpPillsRaiseTheArchersLevelAndTheMissingPillOpensTheBuyPanel()
 	{
 		const string Pills = "P_UIServantLevelUpWnd/Anchors/AnchorTopRight/Container/ExpContainer/", Plus = Servant + "InfoPanel/InfoContainer/LevelBar/AddBtn";
-		string printed = Play("tap " + Plus, "wait 20", "tap " + Pills + "ItemPrefab_0", "wait 3", "show", "tap P_UIServantLevelUpWnd/Anchors/Cover/Background", "wait 20",
-			"tap " + Servant + "HeadListPanel/gc/1002", "wait 10", "tap " + Plus, "wait 20", "tap " + Pills + "ItemPrefab_0", "wait 10",
-			"tap " + Pills + "ItemPrefab_1", "wait 10", "show", "tap P_BuyExpPanel/Anchors/AddButton", "tap P_BuyExpPanel/Anchors/BuyButton", "wait 5", "show");
+		string printed = Play("tap " + Plus, "wait 20", "tap " + Pills + "ItemPrefab_0", "wait 3", "show", "tap P_UIServantLevelUpWnd/Anchors/Cover/Background", "wait 80",
+			"tap " + Servant + "HeadListPanel/gc/1002", "wait 10", "tap " + Servant + "ServantPanel/RightContainer/ShowContainer/ShowBtn", "wait 10", "show",
+			"tap " + Plus, "wait 20", "tap " + Pills + "ItemPrefab_0", "wait 10",
+			"tap " + Pills + "ItemPrefab_1", "wait 10", "show", "tap P_BuyExpPanel/Anchors/AddButton", "tap P_BuyExpPanel/Anchors/BuyButton", "wait 5", "show",
+			"tap " + Pills + "ItemPrefab_1", "wait 10", "tap " + Pills + "ItemPrefab_1", "wait 30", "show",
+			"tap P_UIServantLevelUpWnd/Anchors/AnchorTopRight/Container/LevelUpBtn", "wait 30", "show");
 		Assert.Contains(Notice + "A servant cannot rise above the team level.[-]\"", printed);
+		Assert.Contains("GameServer: PlayerCellInvoker.SetMainSpaceShowServant(74) heroId=1002", printed);
+		Assert.Contains(Notice + "This servant now follows you.[-]\"", printed);
+		Assert.Matches("ShowBtn\\s+ShowTip\\s+QulitySprite\\s+UP_1\\s+NameLabel \"\\[00ff00\\]Archer", printed);
+		Assert.Matches("LevelBar\\s+Slider\\s+SliderLabel \"0/600\"\\s+AddBtn\\s+Point", printed);
 		Assert.Contains("AddExpNum \"+100 exp\"", printed);
 		Assert.Contains("GameServer: PlayerCellInvoker.UseExpCard(63) itemID=5 num=1002", printed);
 		Assert.Contains("SliderLabel \"100/600\"", printed);
 		Assert.Contains("Name \"[00ff00]Great exp pill[-]\"", printed);
 		Assert.Contains("GameServer: PlayerCellInvoker.BuyExpShopItem(69) id=1 num=2", printed);
-		string screen = printed.Substring(printed.LastIndexOf("UI Root", System.StringComparison.Ordinal));
-		Assert.Contains(Notice + "Bought.[-]\"", screen);
-		Assert.DoesNotContain("P_BuyExpPanel", screen);
-		Assert.Contains("ItemCountLabel \"2\"", screen.Substring(screen.IndexOf("ItemPrefab_1", System.StringComparison.Ordinal)));
+		string bought = printed.Substring(printed.IndexOf("BuyExpShopItem", System.StringComparison.Ordinal));
+		bought = bought.Substring(0, bought.IndexOf("UseExpCard", System.StringComparison.Ordinal));
+		Assert.Contains(Notice + "Bought.[-]\"", bought);
+		Assert.DoesNotContain("P_BuyExpPanel", bought.Substring(bought.IndexOf("UI Root", System.StringComparison.Ordinal)));
+		Assert.Contains("ItemCountLabel \"2\"", bought.Substring(bought.IndexOf("ItemPrefab_1", System.StringComparison.Ordinal)));
+		Assert.Contains("SliderLabel \"500/700\"", printed);
+		Assert.Contains("GameServer: PlayerCellInvoker.LevelUpServantOneLevel(73) servantId=1002", printed);
+		Assert.Contains("SliderLabel \"0/800\"", printed.Substring(printed.LastIndexOf("UI Root", System.StringComparison.Ordinal)));
 	}
 
 	// The rank-up comes back as the record's next rank: the attribute-up window shows the rank before and after, and
-	// no new-servant window opens over it. The archer's rank-up shows its window too, with the gains of its rank rows.
+	// no new-servant window opens over it. The archer's rank-up shows its window too, with the gains of its rank rows;
+	// each took its two herbs, so one of the next rank's four is left.
 	[Fact]
 	public void RankUpShowsTheAttributeUpWindow()
 	{
@@ -69,18 +83,19 @@ public class ServantWindowsTests
 		Assert.Contains("+2[-]\"", printed);
 		Assert.Contains("LevelUpLabel \"800\"", printed);
 		Assert.Contains("LevelUpLabel \"660\"", printed);
+		Assert.Contains("Label \"[ff0000]1/4[-]\"", printed);
 		Assert.DoesNotContain("P_UIFaeryActiveWnd", printed);
 	}
 
-	// The swordsman holds the 20 shards his next star needs: the star button reaches the server, whose answer opens the
-	// star-up window with the growth rows, and the star bar now counts against the third star's 40.
+	// The swordsman holds the 20 shards his next star needs: the star button reaches the server, whose answer takes them
+	// and opens the star-up window with the growth rows, and the star bar now counts none against the third star's 40.
 	[Fact]
 	public void StarUpShowsTheGrowthOfTheNewStar()
 	{
 		string printed = Play("tap " + Servant + "InfoPanel/InfoContainer/StarBar/AddBtn", "wait 30", "show");
 		Assert.Contains("GameServer: PlayerCellInvoker.LevelUpServantStar(67) heroID=1001", printed);
 		Assert.Contains("CurrentNameLabel \"HP growth:\"", printed);
-		Assert.Contains("SliderLabel \"20/40\"", printed);
+		Assert.Contains("SliderLabel \"0/40\"", printed);
 	}
 
 	// Passing the swordsman's power on: confirming with no servant chosen shows the code's notice; the archer chosen and
