@@ -147,9 +147,9 @@ public static class ConstValue
     public static readonly Item<List<int>> MarketShopListFaction = new Item<List<int>>(new List<int>());
     public static readonly Item<List<int>> MarketShopListRound = new Item<List<int>>(new List<int>());
     public static readonly Misc GuideFirstChargeSpaceID = new Misc(95);
-    public static readonly Item<int> WholePlantNeedItem = new Item<int>(96);
-    public static readonly Item<int> HalfPlantNeedItem = new Item<int>(97);
-    public static readonly Item<int> HalfPlantNeedMoney = new Item<int>(98);
+    public static readonly Item<int> WholePlantNeedItem = new Item<int>(10); // the develop items of a develop without ingots
+    public static readonly Item<int> HalfPlantNeedItem = new Item<int>(5); // the VIP develop: half the items
+    public static readonly Item<int> HalfPlantNeedMoney = new Item<int>(10); // and these ingots
     public static readonly Item<int> DevelopItemId = new Item<int>(99);
     public static readonly Item<int> CraftFaeryId = new Item<int>(1002);   // the tower keeper shown by the tower buff and NPC windows: a hero row
     public static readonly Item<bool> RecordMainStatData = new Item<bool>(false);

@@ -9,8 +9,8 @@ public enum GameItemType
     GAME_ITEM_HERO = 2,
     GAMEITEM_TYPE_BANGZUAN = 1,     // the achievement reward's ingots (item 2 of the item table)
     GAME_ITEM_TYPE_NORMAL = 7,
-    GAME_ITEM_TYPE_PLANT_WATER,
-    GAME_ITEM_TYPE_HEROCHIP,
+    GAME_ITEM_TYPE_PLANT_WATER = 99,    // the develop item the develop panel counts: ConstValue.DevelopItemId's
+    GAME_ITEM_TYPE_HEROCHIP = 9,
     GAME_ITEM_TYPE_MAGIC,
     GAME_ITEM_TYPE_MENTAL_BOOK,
     GAME_ITEM_TYPE_NULL,

@@ -206,4 +206,19 @@ public class ServantWindowsTests
 		Assert.Contains("TipLabel \"(1/2)\"", printed);
 		Assert.Matches("ZhenQiWidget\\s+Icon\\s+Label \"100\"", printed);
 	}
+
+	// With twelve develop pills (a row of the role's own file) the develop tab's counter shows them; a develop reaches
+	// the server, which takes the ten the normal develop costs and raises the swordsman's HP (20 of 200) by its row's pick.
+	[Fact]
+	public void DevelopTakesThePillsAndRaisesThePlantValues()
+	{
+		GameData.PlayFromMainCity("wait 1");
+		System.IO.File.AppendAllText(System.IO.Path.Combine(GameData.LastRun, "server", "role-T1.txt"), "ItemPropertyList[] ID=20 TemplateID=99 StackCount=12\n");
+		string printed = GameData.PlayAgain("tap P_UIMain/Anchors/AnchorBottomRight/TweenRoot/JiangHuBtn", "wait 10", "tap P_UILevelChapter/Anchors/AnchorBottomRight/Grid/HeroBtn",
+			"wait 60", "tap " + Servant + "TabContainer/TabGrid/Tab3", "wait 10", "show", "tap " + Servant + "DevelopPanel/DevelopBtn", "wait 60", "show");
+		Assert.Matches("OwnItem\\s+Icon\\s+Label \"12\"", printed);
+		Assert.Contains("GameServer: PlayerCellInvoker.PlayerRequestHeroPlant(77) proType=0 heroId=1001 otherHeroId=1", printed);
+		Assert.Matches("OwnItem\\s+Icon\\s+Label \"2\"", printed);
+		Assert.Contains("SliderLabel \"23/200\"", printed);
+	}
 }

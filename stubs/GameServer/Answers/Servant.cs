@@ -115,6 +115,36 @@ static class ServantAnswers
 		session.Set("ZhenqiBuyCount " + (index + 1));
 	}
 
+	/// A servant developed (the develop tab's buttons: proType 0 the items alone, 1 half the items and ingots, count times):
+	/// each attribute of the HeroDevelopStruct row the panel shows ((DefinitionType + 1) * 1000 + team level) rises by a
+	/// pick in its RandomMinValue..RandomMaxValue a time, up to its MaxAttributeValue, in the servant's PlantPropertyList
+	/// (in step with the row's nodes), for the items (ConstValue.DevelopItemId) and ingots the panel showed.
+	[Answer("PlayerRequestHeroPlant")]
+	static void HeroPlant(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		int type = (byte)request.Args[0], count = (int)(uint)request.Args[2];
+		uint hero = (uint)request.Args[1];
+		string servant = ServantRow(session, hero);
+		HeroStruct heroRow = ViSealedDB<HeroStruct>.GetData((int)hero);
+		HeroDevelopStruct row = heroRow == null ? null : ViSealedDB<HeroDevelopStruct>.GetData((heroRow.DefinitionType + 1) * 1000 + int.Parse(session.Record.Get("Level")));
+		if (servant.Length == 0 || row == null) return;
+		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, ConstValue.DevelopItemId.Value, -count * (type == 0 ? ConstValue.WholePlantNeedItem.Value : ConstValue.HalfPlantNeedItem.Value));
+		if (type != 0) session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.GAME_ITEM_ID_MONEY, -count * ConstValue.HalfPlantNeedMoney.Value);
+		var plants = session.Record.Property.ServantInPlayerPropertyList[int.Parse(servant.Substring(servant.IndexOf('[') + 1).TrimEnd(']'))].Property.PlantPropertyList;
+		int seed = (int)hero;   // a pick that repeats from the same record
+		for (int i = 0; i < plants.Count; ++i) seed = seed * 31 + plants[i].Property.PropertyValue.Value;
+		System.Random pick = new System.Random(seed);
+		for (int i = 0; i < row.AttributeNodeList.Length; ++i)
+		{
+			HeroDevelopStruct.AttributeNode node = row.AttributeNodeList[i];
+			if (node.PropertyID.Value <= 0) continue;
+			int value = i < plants.Count ? plants[i].Property.PropertyValue.Value : 0;
+			for (int n = 0; n < count; ++n) value += pick.Next(node.RandomMinValue, node.RandomMaxValue + 1);
+			session.Set(servant + ".PlantPropertyList[" + (i < plants.Count ? i.ToString() : "") + "] PropertyValue=" + System.Math.Min(value, node.MaxAttributeValue));
+		}
+	}
+
 	/// The servant panel's follow button: the record's followed servant becomes that hero, which moves the panel's
 	/// follow mark (ShowTip) and the main city's avatar.
 	[Answer("SetMainSpaceShowServant")]
