@@ -134,4 +134,20 @@ public class BattleTests
 		Assert.Contains("p_SkillText\n        Anchors\n          Camera\n          Template \"Flying Sword\"", UnityPlayer.Show().Replace("\r", ""));
 		Environment.SetEnvironmentVariable("GAME_RUN", null);
 	}
+
+	// Forest Road swept again and again carries the team past level 13 (its LevelStruct rows, up to TeamLevelMax): each
+	// sweep window shows its Confirm and Sweep again, and its level bar the next row's exp.
+	[Fact]
+	public void SweepsCarryTheTeamPastLevel13()
+	{
+		const string Sweep = "P_UILevelSweepWnd/Anchors/AnchorCenter/";
+		StartToLevelInfo(0);
+		Play("tap P_UILevelInfo/Anchors/AnchorCenter/SweepBtn", "wait 60", "tap " + Sweep + "SweepAgainBtn", "wait 60", "tap " + Sweep + "SweepAgainBtn", "wait 60");
+		Assert.Contains("ProgressLabel \"596/1200\"", UnityPlayer.Show());
+		Play("tap " + Sweep + "SweepAgainBtn", "wait 60", "tap " + Sweep + "SweepAgainBtn", "wait 60");
+		string screen = UnityPlayer.Show();
+		Assert.Contains("ProgressLabel \"260/1300\"\n              LevelLabel \"Lv.14\"", screen.Replace("\r", ""));
+		Assert.Contains("ConfirmBtn\n            SweepAgainBtn", screen.Replace("\r", ""));
+		Environment.SetEnvironmentVariable("GAME_RUN", null);
+	}
 }
