@@ -23,6 +23,13 @@ public class ViReceiveDataNode
 
 	public ViReceiveDataNode Parent { get; set; }
 
+	/// <summary>A struct node is made with its child nodes, so a node made by the code (a preview's empty record) reads
+	/// as zeros.</summary>
+	public ViReceiveDataNode()
+	{
+		_children = _CollectChildren();
+	}
+
 	/// <summary>The child nodes of a struct node (none for the other kinds).</summary>
 	private List<ViReceiveDataNode> Children
 	{

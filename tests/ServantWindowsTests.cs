@@ -221,4 +221,22 @@ public class ServantWindowsTests
 		Assert.Matches("OwnItem\\s+Icon\\s+Label \"2\"", printed);
 		Assert.Contains("SliderLabel \"23/200\"", printed);
 	}
+
+	// The Monk, not owned, shows his preview with its Get button; with twelve of his shards (a row of the role's own
+	// file) his head offers to combine, which reaches the server: the new-servant window names him and he joins the
+	// list at level 1.
+	[Fact]
+	public void MonksPreviewShowsAndHisShardsCombineHim()
+	{
+		string preview = Play("tap " + Servant + "HeadListPanel/gc/1003", "wait 20", "show");
+		System.IO.File.AppendAllText(System.IO.Path.Combine(GameData.LastRun, "server", "role-T1.txt"), "ItemPropertyList[] ID=20 TemplateID=2301003 StackCount=12\n");
+		string printed = GameData.PlayAgain("tap P_UIMain/Anchors/AnchorBottomRight/TweenRoot/JiangHuBtn", "wait 10", "tap P_UILevelChapter/Anchors/AnchorBottomRight/Grid/HeroBtn",
+			"wait 60", "show", "tap " + Servant + "HeadListPanel/gc/1003", "wait 150", "show", "tap P_UIFaeryActiveWnd/Anchors/Cover/Background", "wait 30", "show");
+		Assert.Contains("NameLabel \"[00ff00]Monk[-]\"", preview);
+		Assert.Contains("GetBtn", preview);
+		Assert.Contains("TipLabel \"Tap to combine\"", printed);
+		Assert.Contains("GameServer: PlayerCellInvoker.CombineServant(70) servantID=1003", printed);
+		Assert.Contains("TitleLabel \"A new servant joins\"", printed);
+		Assert.Contains("RoleLevelLabel \"1\"", printed.Substring(printed.LastIndexOf("UI Root", System.StringComparison.Ordinal)));
+	}
 }

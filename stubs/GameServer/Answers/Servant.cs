@@ -145,6 +145,32 @@ static class ServantAnswers
 		}
 	}
 
+	/// A servant combined from its shards (the head of a hero not owned, with the shards its star-0 row asks): the shards
+	/// (HeroStarStruct TemplateID * 1000, HeroChipMax of the hero's ChipID) leave the bag and the hero joins
+	/// ServantInPlayerPropertyList at level 1 with its hero row's stars, rank and battle attributes, its skills of the
+	/// row's skill nodes at level 1 (four slots), its develop values (one a develop node) and its fate at 0, as the servant window reads
+	/// a servant.
+	[Answer("CombineServant")]
+	static void CombineServant(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		uint hero = (uint)request.Args[0];
+		HeroStruct row = ViSealedDB<HeroStruct>.GetData((int)hero);
+		HeroStarStruct cost = ViSealedDB<HeroStarStruct>.GetData((int)hero * 1000);
+		if (row == null || cost == null || ServantRow(session, hero).Length > 0) return;
+		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, row.ChipID.Value, -cost.HeroChipMax);
+		uint id = 1;
+		foreach (var servant in session.Record.Property.ServantInPlayerPropertyList.Array) id = System.Math.Max(id, servant.Property.ID.Value + 1);
+		string added = "ServantInPlayerPropertyList[] ID=" + id + " TemplateID=" + hero + " HeroLevel=1 HeroExp=0 HeroStar=" + row.StarValue + " HeroRank=" + row.RankID
+			+ " BattleProperty.HPMax=" + row.Battle.HPMax + " BattleProperty.PhyAttack=" + row.Battle.PhyAttack + " BattleProperty.MagicAttack=" + row.Battle.MagicAttcak
+			+ " BattleProperty.PhyDefence=" + row.Battle.PhyDefense + " BattleProperty.MagicDefence=" + row.Battle.MagicDefense
+			+ " BattleProperty.HitRate=" + row.Battle.HitRate + " BattleProperty.AttackSpeed=" + row.Battle.ATKSpeed + " HeroFateList[].Value=0 EquipFateList[].Value=0";
+		for (int slot = 0; slot < ServantSpellList.Count; ++slot)
+			added += " SpellPropertyList[].Value=" + (slot < row.ActiveSkillNodeList.Length && row.ActiveSkillNodeList[slot].SpellNode.Value != 0 ? 1 : 0);
+		for (int i = 0; i < HeroDevelopStruct.DEVELOP_ATTRIBUTE_MAX; ++i) added += " PlantPropertyList[].PropertyValue=0";
+		session.Set(added);
+	}
+
 	/// The servant panel's follow button: the record's followed servant becomes that hero, which moves the panel's
 	/// follow mark (ShowTip) and the main city's avatar.
 	[Answer("SetMainSpaceShowServant")]
