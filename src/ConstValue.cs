@@ -281,9 +281,9 @@ public static class ConstValue
     public static readonly Item<int> EnemySkipHoldDownValue = new Item<int>(227);
     public static readonly Item<int> SkipFailValue = new Item<int>(228);
     public static readonly Item<int> SkipWinValue = new Item<int>(229);
-    public static readonly Item<int> ServantMagicActiveNeedStar = new Item<int>(230);
-    public static readonly Item<int> ServantMagicStarUpMax = new Item<int>(231);
-    public static readonly Item<int> ServantMagicRankUpMax = new Item<int>(232);
+    public static readonly Item<int> ServantMagicActiveNeedStar = new Item<int>(2); // the hero star a magic activates at (stars run 1-5)
+    public static readonly Item<int> ServantMagicStarUpMax = new Item<int>(5); // the last MagicStarStruct row
+    public static readonly Item<int> ServantMagicRankUpMax = new Item<int>(5); // the last MagicUpgradeStruct row
     public static readonly Item<int> MentalRewardFightCount = new Item<int>(233);
     public static readonly Misc FeeForTruce = new Misc(234);
     public static readonly Misc GrabTimeLimit = new Misc(235);

@@ -28,7 +28,7 @@ public class ServantWindowsTests
 		string printed = Play("tap " + Servant + "MagicBtn", "wait 20", "show", "tap " + Magic + "ActiveBtn", "wait 3", "show",
 			"tap " + Magic + "NextBtn", "wait 10", "show", "tap " + Magic + "BackBtn", "wait 10", "tap " + Servant + "ServantPanel/SpecialTypeIcon", "wait 10", "show");
 		Assert.Contains("NameLabel \"Sword Wind\"", printed);
-		Assert.Contains("StarUpSliderLabel \"20/30\"", printed);
+		Assert.Contains("StarUpSliderLabel \"20/20\"", printed);
 		Assert.Contains(Notice + "The magic needs more stars and materials.[-]\"", printed);
 		Assert.Contains("NameLabel \"Arrow Rain\"", printed);
 		Assert.Contains("ServantTitleLabel \"Bow servants\"", printed);
@@ -238,5 +238,27 @@ public class ServantWindowsTests
 		Assert.Contains("GameServer: PlayerCellInvoker.CombineServant(70) servantID=1003", printed);
 		Assert.Contains("TitleLabel \"A new servant joins\"", printed);
 		Assert.Contains("RoleLevelLabel \"1\"", printed.Substring(printed.LastIndexOf("UI Root", System.StringComparison.Ordinal)));
+	}
+
+	// With fifty of his shards (a row of the role's own file) the swordsman's second star (20 shards) lets his magic
+	// activate (20 more), which reaches the server; its star-up (10) comes back in the attribute-up window, HP 50 to 100,
+	// its rank-up (a herb) as rank 1; the effect tab lists the star tiers of the magic's glow.
+	[Fact]
+	public void MagicActivatesAndItsStarAndRankRise()
+	{
+		const string Magic = "P_UIServantMagicWnd/Anchors/", Close = "tap P_UIColorAttributeUPWnd/Anchors/Cover/Background";
+		GameData.PlayFromMainCity("wait 1");
+		System.IO.File.AppendAllText(System.IO.Path.Combine(GameData.LastRun, "server", "role-T1.txt"), "ItemPropertyList[3] StackCount=50\n");
+		string printed = GameData.PlayAgain("tap P_UIMain/Anchors/AnchorBottomRight/TweenRoot/JiangHuBtn", "wait 10", "tap P_UILevelChapter/Anchors/AnchorBottomRight/Grid/HeroBtn",
+			"wait 60", "tap " + Servant + "InfoPanel/InfoContainer/StarBar/AddBtn", "wait 30", Close, "wait 30", "tap " + Servant + "MagicBtn", "wait 20",
+			"tap " + Magic + "ActiveBtn", "wait 60", "tap " + Magic + "StarUpBtn", "wait 30", "show", Close, "wait 30", "tap " + Magic + "RankUpBtn", "wait 30", "show",
+			Close, "wait 30", "tap " + Magic + "AnchorTopLeft/TabContainer/TabGrid/Tab1", "wait 60", "show");
+		Assert.Contains("GameServer: PlayerCellInvoker.PlayerRequestComposeMagic(338) param_Cell_338_PlayerRequestComposeMagic=1001", printed);
+		Assert.Contains("GameServer: PlayerCellInvoker.PlayerRequestStarMagic(339) param_Cell_339_PlayerRequestStarMagic=1001", printed);
+		Assert.Contains("StarUpSliderLabel \"0/20\"", printed);
+		Assert.Contains("CurrentLabel \"50\"\n                  LevelUpLabel \"100\"", printed.Replace("\r", ""));
+		Assert.Contains("RankLabel \"1\"", printed);
+		Assert.Contains("EquipUpgradeLabel \"+1\"", printed);
+		Assert.Contains("NameLabel \"Stars 6-10\"\n                LockIcon", printed.Replace("\r", ""));
 	}
 }

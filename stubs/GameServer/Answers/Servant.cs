@@ -171,6 +171,56 @@ static class ServantAnswers
 		session.Set(added);
 	}
 
+	/// A magic activated (the magic window's Activate; a magic's ID is its hero's template, as the window reads it): the
+	/// MagicStruct row's ComposeNeedList items leave the bag and the hero's MagicProperty holds the magic (at star and
+	/// rank 0, the first MagicStarStruct and MagicUpgradeStruct rows), on which the window shows its star and rank views.
+	[Answer("PlayerRequestComposeMagic")]
+	static void ComposeMagic(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		uint magic = (uint)request.Args[0];
+		string servant = ServantRow(session, magic);
+		MagicStruct row = ViSealedDB<MagicStruct>.GetData((int)magic);
+		if (servant.Length == 0 || row == null) return;
+		foreach (MagicStruct.ItemNode node in row.ComposeNeedList)
+			if (node != null && node.ItemID.Value > 0 && node.NeedCount > 0) session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, node.ItemID.Value, -node.NeedCount);
+		session.Set(servant + " MagicProperty.MagicID=" + magic);
+	}
+
+	/// A magic's star up: the items of its MagicStarStruct row (TemplateID * 1000 + star, as the window shows them) leave
+	/// the bag and the star goes up by one; the window opens the attribute-up window on the change.
+	[Answer("PlayerRequestStarMagic")]
+	static void StarMagic(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		uint magic = (uint)request.Args[0];
+		string servant = ServantRow(session, magic);
+		if (servant.Length == 0) return;
+		int star = int.Parse(session.Record.Get(servant + ".MagicProperty.MagicStar"));
+		MagicStarStruct row = ViSealedDB<MagicStarStruct>.GetData((int)magic * 1000 + star);
+		if (row != null)
+			foreach (MagicStarStruct.UpgradeNeedNode node in row.UpgradeNeedNodeList)
+				if (node != null && node.ItemID > 0 && node.ItemCount > 0) session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, node.ItemID, -node.ItemCount);
+		session.Set(servant + " MagicProperty.MagicStar=" + (star + 1));
+	}
+
+	/// A magic's rank up: the items of its MagicUpgradeStruct row (TemplateID * 1000 + rank) leave the bag and the rank
+	/// goes up by one; the window opens the attribute-up window on the change.
+	[Answer("PlayerRequestUpgradeMagic")]
+	static void UpgradeMagic(GameSession session, Request request)
+	{
+		GameSession.Log(request.ToString());
+		uint magic = (uint)request.Args[0];
+		string servant = ServantRow(session, magic);
+		if (servant.Length == 0) return;
+		int rank = int.Parse(session.Record.Get(servant + ".MagicProperty.MagicUpgrade"));
+		MagicUpgradeStruct row = ViSealedDB<MagicUpgradeStruct>.GetData((int)magic * 1000 + rank);
+		if (row != null)
+			foreach (MagicUpgradeStruct.UpgradeNeedNode node in row.UpgradeNeedNodeList)
+				if (node != null && node.ItemID > 0 && node.ItemCount > 0) session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, node.ItemID, -node.ItemCount);
+		session.Set(servant + " MagicProperty.MagicUpgrade=" + (rank + 1));
+	}
+
 	/// The servant panel's follow button: the record's followed servant becomes that hero, which moves the panel's
 	/// follow mark (ShowTip) and the main city's avatar.
 	[Answer("SetMainSpaceShowServant")]
