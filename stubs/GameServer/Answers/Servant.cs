@@ -1,6 +1,7 @@
-// Stand-in answers of the servant window's sub-windows (level-up pills, rank up, star up): what their code waits for in
-// the record after a request (API at the top of GameSession.cs). Each answer prints its request on the host's log as
-// the requests without an answer are, then changes the record from the request and the player file alone.
+// Stand-in answers of the servant window and its sub-windows (level-up pills, rank and star up, skills, Zhenqi, develop,
+// follow, combine, magic): what their code waits for in the record after a request (API at the top of GameSession.cs).
+// Each answer prints its request on the host's log as the requests without an answer are, then changes the record from
+// the request, the player file and the shipped rows alone, taking the cost the client showed.
 static class ServantAnswers
 {
 	/// The servant-in-player row of a hero template ("" when the record has none).
