@@ -28,7 +28,7 @@ public class ServantWindowsTests
 		string printed = Play("tap " + Servant + "MagicBtn", "wait 20", "show", "tap " + Magic + "ActiveBtn", "wait 3", "show",
 			"tap " + Magic + "NextBtn", "wait 10", "show", "tap " + Magic + "BackBtn", "wait 10", "tap " + Servant + "ServantPanel/SpecialTypeIcon", "wait 10", "show");
 		Assert.Contains("NameLabel \"Sword Wind\"", printed);
-		Assert.Contains("StarUpSliderLabel \"20/30\"", printed);
+		Assert.Contains("StarUpSliderLabel \"20/20\"", printed);
 		Assert.Contains(Notice + "The magic needs more stars and materials.[-]\"", printed);
 		Assert.Contains("NameLabel \"Arrow Rain\"", printed);
 		Assert.Contains("ServantTitleLabel \"Bow servants\"", printed);
@@ -36,29 +36,43 @@ public class ServantWindowsTests
 	}
 
 	// The level bar's plus opens the exp pills: the swordsman at the team's level refuses a pill with the code's notice;
-	// the archer's pill reaches the server, which raises its exp; the pill not held opens the buy panel, whose buy
-	// reaches the server: the pills bought arrive (the panel closes with the code's notice) and the pill shows their count.
+	// the archer, followed by his ShowBtn (the server moves the follow mark), lights the plus's dot two levels behind the
+	// team; his pill reaches the server, which raises his exp; the pill not held opens the buy panel, whose buy reaches
+	// the server: the pills bought arrive (the panel closes with the code's notice) and the pill shows their count. Two
+	// great pills fill his bar to Lv11 and the window's level-up button spends two small ones to Lv12.
 	[Fact]
-	public void ExpPillsRaiseTheArchersExpAndTheMissingPillOpensTheBuyPanel()
+	public void ExpPillsRaiseTheArchersLevelAndTheMissingPillOpensTheBuyPanel()
 	{
 		const string Pills = "P_UIServantLevelUpWnd/Anchors/AnchorTopRight/Container/ExpContainer/", Plus = Servant + "InfoPanel/InfoContainer/LevelBar/AddBtn";
-		string printed = Play("tap " + Plus, "wait 20", "tap " + Pills + "ItemPrefab_0", "wait 3", "show", "tap P_UIServantLevelUpWnd/Anchors/Cover/Background", "wait 20",
-			"tap " + Servant + "HeadListPanel/gc/1002", "wait 10", "tap " + Plus, "wait 20", "tap " + Pills + "ItemPrefab_0", "wait 10",
-			"tap " + Pills + "ItemPrefab_1", "wait 10", "show", "tap P_BuyExpPanel/Anchors/AddButton", "tap P_BuyExpPanel/Anchors/BuyButton", "wait 5", "show");
+		string printed = Play("tap " + Plus, "wait 20", "tap " + Pills + "ItemPrefab_0", "wait 3", "show", "tap P_UIServantLevelUpWnd/Anchors/Cover/Background", "wait 80",
+			"tap " + Servant + "HeadListPanel/gc/1002", "wait 10", "tap " + Servant + "ServantPanel/RightContainer/ShowContainer/ShowBtn", "wait 10", "show",
+			"tap " + Plus, "wait 20", "tap " + Pills + "ItemPrefab_0", "wait 10",
+			"tap " + Pills + "ItemPrefab_1", "wait 10", "show", "tap P_BuyExpPanel/Anchors/AddButton", "tap P_BuyExpPanel/Anchors/BuyButton", "wait 5", "show",
+			"tap " + Pills + "ItemPrefab_1", "wait 10", "tap " + Pills + "ItemPrefab_1", "wait 30", "show",
+			"tap P_UIServantLevelUpWnd/Anchors/AnchorTopRight/Container/LevelUpBtn", "wait 30", "show");
 		Assert.Contains(Notice + "A servant cannot rise above the team level.[-]\"", printed);
+		Assert.Contains("GameServer: PlayerCellInvoker.SetMainSpaceShowServant(74) heroId=1002", printed);
+		Assert.Contains(Notice + "This servant now follows you.[-]\"", printed);
+		Assert.Matches("ShowBtn\\s+ShowTip\\s+QulitySprite\\s+UP_1\\s+NameLabel \"\\[00ff00\\]Archer", printed);
+		Assert.Matches("LevelBar\\s+Slider\\s+SliderLabel \"0/600\"\\s+AddBtn\\s+Point", printed);
 		Assert.Contains("AddExpNum \"+100 exp\"", printed);
 		Assert.Contains("GameServer: PlayerCellInvoker.UseExpCard(63) itemID=5 num=1002", printed);
 		Assert.Contains("SliderLabel \"100/600\"", printed);
 		Assert.Contains("Name \"[00ff00]Great exp pill[-]\"", printed);
 		Assert.Contains("GameServer: PlayerCellInvoker.BuyExpShopItem(69) id=1 num=2", printed);
-		string screen = printed.Substring(printed.LastIndexOf("UI Root", System.StringComparison.Ordinal));
-		Assert.Contains(Notice + "Bought.[-]\"", screen);
-		Assert.DoesNotContain("P_BuyExpPanel", screen);
-		Assert.Contains("ItemCountLabel \"2\"", screen.Substring(screen.IndexOf("ItemPrefab_1", System.StringComparison.Ordinal)));
+		string bought = printed.Substring(printed.IndexOf("BuyExpShopItem", System.StringComparison.Ordinal));
+		bought = bought.Substring(0, bought.IndexOf("UseExpCard", System.StringComparison.Ordinal));
+		Assert.Contains(Notice + "Bought.[-]\"", bought);
+		Assert.DoesNotContain("P_BuyExpPanel", bought.Substring(bought.IndexOf("UI Root", System.StringComparison.Ordinal)));
+		Assert.Contains("ItemCountLabel \"2\"", bought.Substring(bought.IndexOf("ItemPrefab_1", System.StringComparison.Ordinal)));
+		Assert.Contains("SliderLabel \"500/700\"", printed);
+		Assert.Contains("GameServer: PlayerCellInvoker.LevelUpServantOneLevel(73) servantId=1002", printed);
+		Assert.Contains("SliderLabel \"0/800\"", printed.Substring(printed.LastIndexOf("UI Root", System.StringComparison.Ordinal)));
 	}
 
 	// The rank-up comes back as the record's next rank: the attribute-up window shows the rank before and after, and
-	// no new-servant window opens over it. The archer's rank-up shows its window too, with the gains of its rank rows.
+	// no new-servant window opens over it. The archer's rank-up shows its window too, with the gains of its rank rows;
+	// each took its two herbs, so one of the next rank's four is left.
 	[Fact]
 	public void RankUpShowsTheAttributeUpWindow()
 	{
@@ -69,18 +83,19 @@ public class ServantWindowsTests
 		Assert.Contains("+2[-]\"", printed);
 		Assert.Contains("LevelUpLabel \"800\"", printed);
 		Assert.Contains("LevelUpLabel \"660\"", printed);
+		Assert.Contains("Label \"[ff0000]1/4[-]\"", printed);
 		Assert.DoesNotContain("P_UIFaeryActiveWnd", printed);
 	}
 
-	// The swordsman holds the 20 shards his next star needs: the star button reaches the server, whose answer opens the
-	// star-up window with the growth rows, and the star bar now counts against the third star's 40.
+	// The swordsman holds the 20 shards his next star needs: the star button reaches the server, whose answer takes them
+	// and opens the star-up window with the growth rows, and the star bar now counts none against the third star's 40.
 	[Fact]
 	public void StarUpShowsTheGrowthOfTheNewStar()
 	{
 		string printed = Play("tap " + Servant + "InfoPanel/InfoContainer/StarBar/AddBtn", "wait 30", "show");
 		Assert.Contains("GameServer: PlayerCellInvoker.LevelUpServantStar(67) heroID=1001", printed);
 		Assert.Contains("CurrentNameLabel \"HP growth:\"", printed);
-		Assert.Contains("SliderLabel \"20/40\"", printed);
+		Assert.Contains("SliderLabel \"0/40\"", printed);
 	}
 
 	// Passing the swordsman's power on: confirming with no servant chosen shows the code's notice; the archer chosen and
@@ -171,5 +186,79 @@ public class ServantWindowsTests
 		Assert.Contains("p_UIMentalWnd", printed);
 		Assert.Contains("LevelLabel \"Lv12\"", printed);
 		Assert.Contains("LabelTitle \"Refine\"", printed);
+	}
+
+	// The Skills tab lists the swordsman's two skills past his normal attack; a level-up reaches the server, which raises
+	// Power Strike to Lv.2 for its 20 Zhenqi; the one-key level-up spends the other 80 on both; the Zhenqi "+" buys 100
+	// Zhenqi at VIP 0's first of two buys.
+	[Fact]
+	public void SkillsLevelUpForZhenqiAndTheBuyRefillsIt()
+	{
+		const string Skills = Servant + "SkillPanel/";
+		string printed = Play("tap " + Servant + "TabContainer/TabGrid/Tab1", "wait 10", "tap " + Skills + "Panel/Grid/ItemPrefab(Clone)#0/LevelUpBtn", "wait 10", "show",
+			"tap " + Skills + "AutoLevelUpBtn", "wait 10", "show", "tap " + Skills + "ZhenQiWidget/AddBtn", "wait 20",
+			"tap P_UIItemTrackWnd/Anchors/AnchorCenter/ScrollView/Grid/BuyItemPrefab(Clone)/BuyBtn", "wait 10", "show");
+		Assert.Contains("NameLabel \"Flying Sword\"", printed);
+		Assert.Contains("LevelLabel \"Lv.2\"", printed);
+		Assert.Matches("ZhenQiWidget\\s+Icon\\s+Label \"80\"", printed);
+		Assert.Contains("GameServer: PlayerCellInvoker.LevelUpServantSpellOneKey(72) servantId=1001 list=[{DestLevel=3, SlotID=1}, {DestLevel=3, SlotID=2}]", printed);
+		Assert.Matches("ZhenQiWidget\\s+Icon\\s+Label \"0\"", printed);
+		Assert.Contains("TipLabel \"(1/2)\"", printed);
+		Assert.Matches("ZhenQiWidget\\s+Icon\\s+Label \"100\"", printed);
+	}
+
+	// With twelve develop pills (a row of the role's own file) the develop tab's counter shows them; a develop reaches
+	// the server, which takes the ten the normal develop costs and raises the swordsman's HP (20 of 200) by its row's pick.
+	[Fact]
+	public void DevelopTakesThePillsAndRaisesThePlantValues()
+	{
+		GameData.PlayFromMainCity("wait 1");
+		System.IO.File.AppendAllText(System.IO.Path.Combine(GameData.LastRun, "server", "role-T1.txt"), "ItemPropertyList[] ID=20 TemplateID=99 StackCount=12\n");
+		string printed = GameData.PlayAgain("tap P_UIMain/Anchors/AnchorBottomRight/TweenRoot/JiangHuBtn", "wait 10", "tap P_UILevelChapter/Anchors/AnchorBottomRight/Grid/HeroBtn",
+			"wait 60", "tap " + Servant + "TabContainer/TabGrid/Tab3", "wait 10", "show", "tap " + Servant + "DevelopPanel/DevelopBtn", "wait 60", "show");
+		Assert.Matches("OwnItem\\s+Icon\\s+Label \"12\"", printed);
+		Assert.Contains("GameServer: PlayerCellInvoker.PlayerRequestHeroPlant(77) proType=0 heroId=1001 otherHeroId=1", printed);
+		Assert.Matches("OwnItem\\s+Icon\\s+Label \"2\"", printed);
+		Assert.Contains("SliderLabel \"23/200\"", printed);
+	}
+
+	// The Monk, not owned, shows his preview with its Get button; with twelve of his shards (a row of the role's own
+	// file) his head offers to combine, which reaches the server: the new-servant window names him and he joins the
+	// list at level 1.
+	[Fact]
+	public void MonksPreviewShowsAndHisShardsCombineHim()
+	{
+		string preview = Play("tap " + Servant + "HeadListPanel/gc/1003", "wait 20", "show");
+		System.IO.File.AppendAllText(System.IO.Path.Combine(GameData.LastRun, "server", "role-T1.txt"), "ItemPropertyList[] ID=20 TemplateID=2301003 StackCount=12\n");
+		string printed = GameData.PlayAgain("tap P_UIMain/Anchors/AnchorBottomRight/TweenRoot/JiangHuBtn", "wait 10", "tap P_UILevelChapter/Anchors/AnchorBottomRight/Grid/HeroBtn",
+			"wait 60", "show", "tap " + Servant + "HeadListPanel/gc/1003", "wait 150", "show", "tap P_UIFaeryActiveWnd/Anchors/Cover/Background", "wait 30", "show");
+		Assert.Contains("NameLabel \"[00ff00]Monk[-]\"", preview);
+		Assert.Contains("GetBtn", preview);
+		Assert.Contains("TipLabel \"Tap to combine\"", printed);
+		Assert.Contains("GameServer: PlayerCellInvoker.CombineServant(70) servantID=1003", printed);
+		Assert.Contains("TitleLabel \"A new servant joins\"", printed);
+		Assert.Contains("RoleLevelLabel \"1\"", printed.Substring(printed.LastIndexOf("UI Root", System.StringComparison.Ordinal)));
+	}
+
+	// With fifty of his shards (a row of the role's own file) the swordsman's second star (20 shards) lets his magic
+	// activate (20 more), which reaches the server; its star-up (10) comes back in the attribute-up window, HP 50 to 100,
+	// its rank-up (a herb) as rank 1; the effect tab lists the star tiers of the magic's glow.
+	[Fact]
+	public void MagicActivatesAndItsStarAndRankRise()
+	{
+		const string Magic = "P_UIServantMagicWnd/Anchors/", Close = "tap P_UIColorAttributeUPWnd/Anchors/Cover/Background";
+		GameData.PlayFromMainCity("wait 1");
+		System.IO.File.AppendAllText(System.IO.Path.Combine(GameData.LastRun, "server", "role-T1.txt"), "ItemPropertyList[3] StackCount=50\n");
+		string printed = GameData.PlayAgain("tap P_UIMain/Anchors/AnchorBottomRight/TweenRoot/JiangHuBtn", "wait 10", "tap P_UILevelChapter/Anchors/AnchorBottomRight/Grid/HeroBtn",
+			"wait 60", "tap " + Servant + "InfoPanel/InfoContainer/StarBar/AddBtn", "wait 30", Close, "wait 30", "tap " + Servant + "MagicBtn", "wait 20",
+			"tap " + Magic + "ActiveBtn", "wait 60", "tap " + Magic + "StarUpBtn", "wait 30", "show", Close, "wait 30", "tap " + Magic + "RankUpBtn", "wait 30", "show",
+			Close, "wait 30", "tap " + Magic + "AnchorTopLeft/TabContainer/TabGrid/Tab1", "wait 60", "show");
+		Assert.Contains("GameServer: PlayerCellInvoker.PlayerRequestComposeMagic(338) param_Cell_338_PlayerRequestComposeMagic=1001", printed);
+		Assert.Contains("GameServer: PlayerCellInvoker.PlayerRequestStarMagic(339) param_Cell_339_PlayerRequestStarMagic=1001", printed);
+		Assert.Contains("StarUpSliderLabel \"0/20\"", printed);
+		Assert.Contains("CurrentLabel \"50\"\n                  LevelUpLabel \"100\"", printed.Replace("\r", ""));
+		Assert.Contains("RankLabel \"1\"", printed);
+		Assert.Contains("EquipUpgradeLabel \"+1\"", printed);
+		Assert.Contains("NameLabel \"Stars 6-10\"\n                LockIcon", printed.Replace("\r", ""));
 	}
 }
