@@ -244,13 +244,15 @@ public class ShopsTests
 		Assert.DoesNotContain("P_TouchNoticeWnd", printed.Substring(later));
 	}
 
-	// The tower's store opens on its craft tab with the record's goods and the other stores' tabs; the market tab's
-	// buy takes the herbs' 200 ingots, and its restock (20 ingots, confirmed) deals the rows' next goods.
+	// The tower's store opens on its craft tab with the record's goods and the other stores' tabs; its buy takes the
+	// exp pills' 1000 gold; the market tab's buy takes the herbs' 200 ingots, and its restock (20 ingots, confirmed)
+	// deals the rows' next goods.
 	[Fact]
 	public void TheTowerStoreHasTheStoresTabsAndTheMarketBuysAndRestocks()
 	{
 		const string Store = "P_ArenaStore/Anchors/Board/";
 		string printed = Play("tap ShiLian", "wait 10", "tap P_UITowerEntranceWnd/Anchors/AnchorBottomLeft/StoreBtn", "wait 20", "show",
+			"tap " + Store + "PanelOptimise/gc/Template_0/BtnBuy", "wait 10", "tap P_BuyStoreItem/Anchors/Board/Buy", "wait 30",
 			"tap P_ArenaStore/Anchors/P_TabContainer/TabGrid/Tab1", "wait 10", "tap " + Store + "PanelOptimise/gc/Template_0/BtnBuy", "wait 10",
 			"tap P_BuyStoreItem/Anchors/Board/Buy", "wait 30", "show", "tap " + Store + "RefreshBtn", "wait 5", "tap P_UIAlertWnd/Anchors/AnchorCenter/Buttons/BtnConfirm", "wait 30", "show");
 		Assert.Contains("LabelTitle \"Craft store\"", printed);
@@ -258,6 +260,7 @@ public class ShopsTests
 		Assert.Contains("Label \"Round store\"", printed);
 		Assert.Contains("BuyNormalShopItem(123) arg0=1", printed);
 		Assert.Contains(Ingots + "100\"", printed);
+		Assert.Contains("Label \"4000\"", ScreenAfter(printed, "BuyNormalShopItem(123)"));
 		string restocked = ScreenAfter(printed, "RefreshNormalShop(114)");
 		Assert.Contains("Gift pouch[-]\"", restocked);
 		Assert.Contains(Ingots + "80\"", restocked);

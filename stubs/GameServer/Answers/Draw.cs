@@ -1,6 +1,7 @@
 // Answers of the draw group (draw cards, red packets, the seven-day selection buy, sharing, the planet): the messages
 // that these windows' code waits for, built from the request, the player file and the game's data rows.
-// What a draw or a claim would change in the record is the server's rule, which is not kept here; a planet market buy
+// What a draw or a claim would change in the record is the server's rule, which is not kept here, but for a paid draw's
+// price, which leaves; a planet market buy
 // changes it by what it asks (its goods arrive, its price leaves), as a lucky wheel spin (its turns leave, its prizes and
 // score arrive) and a cornucopia stage box's claim (its reward arrives, the box is marked taken) do; the cornucopia's rank
 // is answered here too.
