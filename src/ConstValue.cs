@@ -230,7 +230,7 @@ public static class ConstValue
     public static readonly Item<List<int>> ServantRankLevelLimit = new Item<List<int>>(new List<int> { 1, 10, 20, 30, 40 });
     public static readonly Item<List<int>> MentalBookVipLimit = new Item<List<int>>(new List<int>());
     public static readonly Item<List<int>> ServantPropertyChangeTipAtrrList = new Item<List<int>>(new List<int> { 1, 3, 5, 7, 9 }); // the servant attributes AttributeNameStruct names
-    public static readonly Item<int> RefreshNeedMoney = new Item<int>(179);
+    public static readonly Item<int> RefreshNeedMoney = new Item<int>(20); // ingots for a paid refresh of the tower buff offer (the code gives no number)
     public static readonly Item<int> EquipRankUpMax = new Item<int>(180);
     public static readonly Item<int> EquipStarUpZiMaxLimit = new Item<int>(181);
     public static readonly Item<int> EquipStarUpChengMaxLimit = new Item<int>(182);

@@ -60,6 +60,23 @@ static class ArenaAnswers
 		session.Call("OnCraftSweepResult", rounds, 0);
 	}
 
+	// The buff window's paid refresh: the price (ConstValue.RefreshNeedMoney ingots) leaves, and the offer is replaced by
+	// the shipped buffs (CraftSpaceBuffer rows), none bought. The window rebuilds its list on the list's first update,
+	// so the new offer goes in the record first and reaches the client as the whole list at once.
+	[Answer("PlayerRequestRefreshFightBuff")]
+	static void RefreshTowerBuff(GameSession session, Request request)
+	{
+		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.GAME_ITEM_ID_MONEY, -ConstValue.RefreshNeedMoney.Value);
+		List<string> rows = new List<string>();
+		foreach (var offer in session.Record.Property.CraftBuyBufferList.Array) rows.Add("-CraftBuyBufferList[" + offer.Key.Value + "]");
+		int slot = 0;
+		foreach (CraftSpaceBuffer buffer in ViSealedDB<CraftSpaceBuffer>.Datas)
+			if (buffer.ID > 0) rows.Add("CraftBuyBufferList[" + ++slot + "] BufferID=" + buffer.ID + " BufferState=0");
+		foreach (string row in rows) session.Record.Apply(row);
+		System.IO.File.AppendAllText(Accounts.RoleFile(session.Account[2]), string.Join("\n", rows) + "\n");
+		session.Set("CraftBuyBufferList");
+	}
+
 	// A tower fight buff bought (the buff window): the record's buff of that id is bought and its stars are paid.
 	[Answer("PlayerRequestBuyFightBuff")]
 	static void BuyTowerBuff(GameSession session, Request request)

@@ -79,6 +79,19 @@ static class BattleKindsAnswers
 		return kind == (int)SpaceType.ARENA_SPACE || kind == (int)SpaceType.ACTIVITY_SPACE;
 	}
 
+	// An elite level entered (as a level, GotoSpace answers the entry): one of its tries today (SpaceStruct ChallengeTimes)
+	// is counted in its record row, which the level info's count reads.
+	[Answer("GotoSpace")]
+	[Answer("SpaceFightAgain")]
+	static void EnterEliteSpace(GameSession session, Request request)
+	{
+		uint spaceId = (uint)request.Args[0];
+		if (Kind(spaceId) != (int)SpaceType.ELITE_SPACE) return;
+		ReceiveDataEliteSpaceProperty record;
+		int entered = session.Record.Property.EliteSpaceRecordList.TryGetValue(new ViStreamUInt32(spaceId), out record) ? record.TodayEnterCount.Value : 0;
+		session.Set("EliteSpaceRecordList[" + spaceId + "] TodayEnterCount=" + (entered + 1));
+	}
+
 	// The arena challenge: the rival's defence line-up enters the arena space against the player's.
 	[Answer("ReqArenaBattle")]
 	static void ArenaBattle(GameSession session, Request request)
