@@ -173,7 +173,7 @@ public static class ConstValue
     public static readonly Item<int> ArtiFactBlueCompose = new Item<int>(119);
     public static readonly Item<int> ArtiFactPurpleCompose = new Item<int>(120);
     public static readonly Item<int> ArtiFactYellowCompose = new Item<int>(121);
-    public static readonly Item<int> ArenaBattleMaxCount = new Item<int>(122);
+    public static readonly Item<int> ArenaBattleMaxCount = new Item<int>(5); // a day's free arena fights (the code gives no number)
     public static readonly Item<List<int>> ArenaPointRewardItemList = new Item<List<int>>(new List<int>());
     public static readonly Item<List<int>> ArenaPointRewardReqLiist = new Item<List<int>>(new List<int>());
     public static readonly Item<bool> EnableEnemyFate = new Item<bool>(false);

@@ -72,12 +72,31 @@ public class ArenaTests : IDisposable
 		Play("tap P_ArenaFightRecord/Anchors/Board/Close", "wait 5");
 
 		Play("tap " + Sport + "Board/MyInfo/Aocao_Challenge/BuyNumBtn", "wait 5");
-		Assert.Contains("SurplusNum \"121/122\"", UnityPlayer.Show());
+		Assert.Contains("SurplusNum \"4/5\"", UnityPlayer.Show());
 		Play("tap P_UIAlertWnd/Anchors/AnchorCenter/Buttons/BtnConfirm", "wait 10");
 		Play("tap " + Sport + "Board/MyInfo/Aocao_Challenge/BuyNumBtn", "wait 5");
 		string bought = UnityPlayer.Show();
-		Assert.Contains("SurplusNum \"122/122\"", bought);
+		Assert.Contains("SurplusNum \"5/5\"", bought);
 		Assert.Contains("VipLabelDes \"Reach VIP 1\"", bought);
+	}
+
+	// Arena: the rule and rival panels stay closed until asked; Explain shows the rule's rows and its Close closes it;
+	// Adjust opens the defence line-up (SpaceServantStruct 213), whose Save is answered and goes back to the arena.
+	[Fact]
+	public void ArenaExplainAndDefenceLineUp()
+	{
+		StartGame();
+		Play("tap JingJiChang", "waitfor " + Sport + "dragPanel/gc/Template_0/RankText", "wait 5");
+		Assert.DoesNotContain("MyRankInfo", UnityPlayer.Show());
+		Play("tap " + Sport + "AnchorTopLeft/ExplainBtn", "wait 5");
+		string rule = UnityPlayer.Show();
+		Assert.Contains("Label \"Daily fights\"", rule);
+		Assert.Contains("Rank \"Rank 5\"", rule);
+		Play("tap " + Sport + "Rule/Close", "wait 5", "tap " + Sport + "AnchorBottomLeft/Group/AdjustBtn", "waitfor P_UIFormationWnd/Anchors/AnchorBottomRight/SaveBtn", "wait 10");
+		Assert.Contains("NameLabel \"[00ff00]Archer[-]\"", UnityPlayer.Show());
+		Play("tap P_UIFormationWnd/Anchors/AnchorBottomRight/SaveBtn", "waitfor " + Sport + "AnchorTopLeft/ExplainBtn", "wait 10");
+		Assert.DoesNotContain("P_UIFormationWnd", UnityPlayer.Show());
+		Assert.DoesNotContain("MyRankInfo", UnityPlayer.Show());
 	}
 
 	static string StageShown() { return GameObject.Find("P_UIRoundStageWnd/Anchors/AnchorCenter/Bottom/StageName").GetComponent<UILabel>().text; }
@@ -122,6 +141,13 @@ public class ArenaTests : IDisposable
 		string tower = UnityPlayer.Show();
 		Assert.Contains("RoleLevelLabel \"10\"", tower);
 		Assert.Contains("TipLabel \"Opens at level 15\"", tower);
+		Assert.DoesNotContain("SweepAlertPanel", tower);
+		Play("tap P_UITowerEntranceWnd/Anchors/AnchorTopLeft/RuleBtn", "wait 5");
+		Assert.Contains("Label2 \"Floors won with three stars can be swept, straight to their rewards.\"", UnityPlayer.Show());
+		Play("tap P_RuleViewWnd/Anchors/Rule/Close", "wait 5", "tap P_UITowerEntranceWnd/Anchors/AnchorBottomLeft/ScrollView/gc/Template_1/Container1", "wait 5");
+		Assert.Contains("Label \"First-clear reward\"\n", UnityPlayer.Show().Replace("\r", ""));
+		Assert.Contains("ItemCountLabel \"1500\"", UnityPlayer.Show());
+		Play("tap P_UILevelReward/Anchors/AnchorCenter/P_UIPanel/CloseBtn", "wait 5");
 		Play("tap " + Cells + "Cell0", "waitfor P_UIFormationPopUpWnd/Anchors/AnchorCenter/P_UIPanel/CloseBtn", "wait 5");
 		string lineUp = UnityPlayer.Show();
 		Assert.Contains("NameLabel \"Archer\"", lineUp);
@@ -224,5 +250,13 @@ public class ArenaTests : IDisposable
 		Assert.Contains("Content \"[FFFFFF]Buff bought.[-]\"", bought);
 		Assert.Contains("AssetStarLabel \"1\"", bought);
 		Assert.Equal(4, AllWndInstance.Instance.TowerEntranceWndInstance.GetCraftBattleProperty().EnemyIndex.Value);
+		// A second buy of the bought buff gets the code's notice; the refresh takes its price and offers the shipped buffs.
+		Play("wait 60", "tap P_UITowerBuffWnd/Anchors/AnchorRight/Grid/BuffPrefab(Clone)/BuyBtn", "wait 5");
+		Assert.Contains("Content \"[FFFFFF]This buff is bought already.[-]\"", UnityPlayer.Show());
+		Play("tap P_UITowerBuffWnd/Anchors/AnchorRight/RefreshContainer/RefreshBtn", "wait 5");
+		string refreshed = UnityPlayer.Show();
+		Assert.Contains("AssetGoldLabel \"280\"", refreshed);
+		Assert.Contains("NameLabel \"Iron skin\"", refreshed);
+		Assert.DoesNotContain("TipIcon", refreshed);
 	}
 }

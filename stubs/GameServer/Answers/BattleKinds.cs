@@ -163,7 +163,25 @@ static class BattleKindsAnswers
 	{
 		int damage = (int)request.Args[1];
 		if (damage > session.Record.Property.TodayBossDamageMax.Value) session.Set("TodayBossDamageMax " + damage);
-		File.AppendAllText(WorldBossFights, session.PlayerId + "\t" + session.Record.Property.RoleName.Value + "\t" + damage + "\n");
+		KeepFight(session, damage);
+		session.Call("OnResPkWorldBossResult", (uint)request.Args[0], damage, (uint)Math.Max(damage, 0), (uint)session.Record.Property.BattleValue.Value);
+	}
+
+	/// <summary>Keeps a fight of the boss: the player, its role's name, the damage, its level, followed servant and power.</summary>
+	static void KeepFight(GameSession session, int damage)
+	{
+		PlayerReceiveProperty p = session.Record.Property;
+		File.AppendAllText(WorldBossFights, session.PlayerId + "\t" + p.RoleName.Value + "\t" + damage + "\t" + p.Level.Value + "\t"
+			+ p.FollowServantId.Value + "\t" + p.FightPower.Value + "\n");
+	}
+
+	// The sweep (the boss window's Sweep, after a fight today): the player's best fight today (TodayBossDamageMax) is
+	// dealt again, kept as a fight and answered as a fought result, which the client shows in the lobby's result window.
+	[Answer("ReqWorldBossSweep")]
+	static void WorldBossSweep(GameSession session, Request request)
+	{
+		int damage = session.Record.Property.TodayBossDamageMax.Value;
+		KeepFight(session, damage);
 		session.Call("OnResPkWorldBossResult", (uint)request.Args[0], damage, (uint)Math.Max(damage, 0), (uint)session.Record.Property.BattleValue.Value);
 	}
 
@@ -195,21 +213,22 @@ static class BattleKindsAnswers
 		if (names.Count > 0 && boss != null) session.Call("NotifyWorldBossHarmMessage", (uint)fights.Count, (ulong)boss.HP, names, damages);
 	}
 
-	// The boss window's two ranks from the kept fights: exploit (a player's damage of all its fights) and single-fight
-	// damage (its best fight), highest first, each with the player's own place (0: not ranked) and value.
-	[Answer("ReqWorldBossRankInfo")]
-	static void WorldBossRanks(GameSession session, Request request)
+	/// <summary>The two ranks of the kept fights: exploit (a player's damage of all its fights) and single-fight damage (its
+	/// best fight), highest first.</summary>
+	static void Ranks(out List<WBossExploitRankProperty> exploits, out List<WBossOnceMaxHarmRankProperty> bests)
 	{
-		List<WBossExploitRankProperty> exploits = new List<WBossExploitRankProperty>();
-		List<WBossOnceMaxHarmRankProperty> bests = new List<WBossOnceMaxHarmRankProperty>();
+		exploits = new List<WBossExploitRankProperty>();
+		bests = new List<WBossOnceMaxHarmRankProperty>();
 		foreach (string[] fight in Fights())
 		{
 			ulong id = ulong.Parse(fight[0]);
 			int damage = int.Parse(fight[2]), at = exploits.FindIndex(r => r.PlayerID == id);
 			if (at < 0)
 			{
-				exploits.Add(new WBossExploitRankProperty { PlayerID = id, PlayerName = fight[1] });
-				bests.Add(new WBossOnceMaxHarmRankProperty { PlayerID = id, PlayerName = fight[1] });
+				uint level = uint.Parse(fight[3]), servant = uint.Parse(fight[4]);
+				int power = int.Parse(fight[5]);
+				exploits.Add(new WBossExploitRankProperty { PlayerID = id, PlayerName = fight[1], PlayerLevel = level, ServantID = servant, TotalFightPower = power });
+				bests.Add(new WBossOnceMaxHarmRankProperty { PlayerID = id, PlayerName = fight[1], PlayerLevel = level, ServantID = servant, TotalFightPower = power });
 				at = exploits.Count - 1;
 			}
 			exploits[at].Exploit += damage;
@@ -217,10 +236,46 @@ static class BattleKindsAnswers
 		}
 		exploits.Sort((a, b) => b.Exploit.CompareTo(a.Exploit));
 		bests.Sort((a, b) => b.OnceMaxHarm.CompareTo(a.OnceMaxHarm));
+	}
+
+	// The boss window's two ranks from the kept fights, each with the player's own place (0: not ranked) and value.
+	[Answer("ReqWorldBossRankInfo")]
+	static void WorldBossRanks(GameSession session, Request request)
+	{
+		List<WBossExploitRankProperty> exploits;
+		List<WBossOnceMaxHarmRankProperty> bests;
+		Ranks(out exploits, out bests);
 		int mine = exploits.FindIndex(r => r.PlayerID == session.PlayerId);
 		session.Call("NotifyWBossExploitRankMessage", (uint)(mine + 1), mine < 0 ? 0ul : (ulong)exploits[mine].Exploit, exploits);
 		mine = bests.FindIndex(r => r.PlayerID == session.PlayerId);
 		session.Call("NotifyWBossOnceMaxHarmRankMessage", (uint)(mine + 1), mine < 0 ? 0ul : (ulong)bests[mine].OnceMaxHarm, bests);
+	}
+
+	// The rank window's two world boss lists (its merit and damage tabs): the player's own row first (its place, 0 when
+	// not ranked), then the ranking of the kept fights.
+	[Answer("PlayerRequestRankTopList")]
+	static void WorldBossRankList(GameSession session, Request request)
+	{
+		UIRankWnd.GameRankTypeEnum kind = (UIRankWnd.GameRankTypeEnum)(byte)request.Args[0];
+		if (kind != UIRankWnd.GameRankTypeEnum.GAME_RANK_TYPE_WS_EXPLOIT && kind != UIRankWnd.GameRankTypeEnum.GAME_RANK_TYPE_WS_ONCE_HARM) return;
+		PlayerReceiveProperty p = session.Record.Property;
+		List<WBossExploitRankProperty> exploits;
+		List<WBossOnceMaxHarmRankProperty> bests;
+		Ranks(out exploits, out bests);
+		if (kind == UIRankWnd.GameRankTypeEnum.GAME_RANK_TYPE_WS_EXPLOIT)
+		{
+			int mine = exploits.FindIndex(r => r.PlayerID == session.PlayerId);
+			exploits.Insert(0, mine >= 0 ? exploits[mine] : new WBossExploitRankProperty { PlayerID = session.PlayerId, PlayerName = p.RoleName.Value,
+				PlayerLevel = (uint)p.Level.Value, ServantID = p.FollowServantId.Value, TotalFightPower = (int)p.FightPower.Value });
+			session.Call("OnResWBossExploitRankList", mine + 1, exploits);
+		}
+		else
+		{
+			int mine = bests.FindIndex(r => r.PlayerID == session.PlayerId);
+			bests.Insert(0, mine >= 0 ? bests[mine] : new WBossOnceMaxHarmRankProperty { PlayerID = session.PlayerId, PlayerName = p.RoleName.Value,
+				PlayerLevel = (uint)p.Level.Value, ServantID = p.FollowServantId.Value, TotalFightPower = (int)p.FightPower.Value });
+			session.Call("OnResWBossOnceMaxHarmRankList", mine + 1, bests);
+		}
 	}
 
 	// ---- the activity spaces (ActivitySpace rows, WND_ACTIVITY): entered with the activity, its hero and helper
