@@ -68,8 +68,9 @@ public class BattleKindsTests : IDisposable
 
 	// The world boss: its opening hours (ConstValue, the whole day) let the JiangHu lobby's button walk the player to the
 	// world boss NPC, whose talk asks for the boss (ReqWorldBossData) and opens the window with the stand-in's boss; its
-	// fight (ReqPkWorldBoss) loads the boss's space, the heroes and the boss fight, and the damage the client sends comes
-	// back in the result window; back at the boss window, its rank lists the role with that damage.
+	// fight (ReqPkWorldBoss) loads the boss's space, the heroes and the boss fight, and leaving the fight sends the damage
+	// dealt, which comes back in the result window; back at the boss window, its rank lists the role with that damage, the
+	// HP bar shows the boss's HP left, the rank window lists the role, and Sweep deals the best fight again.
 	[Fact]
 	public void WorldBossFromTheLobbyButtonToItsResult()
 	{
@@ -84,6 +85,7 @@ public class BattleKindsTests : IDisposable
 		Play("wait 30");
 		Assert.Equal(cGameChiefDispatcher.MainState.CHALLENGEMODESTATE, cGameChiefDispatcher.Instance.State);
 		Assert.NotNull(cCharacterManager.Instance.GetCharacterInAllGroup(105010001));
+		Play("wait 400", "tap P_BattleWnd/Anchors/AnchorTopLeft/TopLeftContainer/ExitBtn", "wait 10", "tap P_UIAlertWnd/Anchors/AnchorCenter/Buttons/BtnConfirm");
 		Until(cGameChiefDispatcher.MainState.CHALLENGESETTLESTATE, 1800);
 		Play("wait 30");
 		string result = UnityPlayer.Show();
@@ -96,6 +98,30 @@ public class BattleKindsTests : IDisposable
 		string rank = UnityPlayer.Show();
 		Assert.Contains("LabelName \"Hero01\"\n                      LabelNum \"" + damage + "\"", rank.Replace("\r", ""));
 		Assert.Contains("LabelMyDmNum \"" + damage + "\"", rank);
+		Assert.Contains("Labelblood \"" + (int)((4000 - int.Parse(damage)) / 4000f * 100) + "%\"", rank);
+		Play("tap " + Boss + "AnchorLeft/TweenPos/Panel/RankBtn", "wait 30");
+		Assert.Contains("InfoLabel \"Merit: " + damage + "\"", UnityPlayer.Show());
+		Play("tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "waitfor " + Boss + "AnchorRight/TweenPos/SweepBtn 300", "tap " + Boss + "AnchorRight/TweenPos/SweepBtn", "wait 60");
+		Assert.Contains("HurtNumLabel \"" + damage + "\"", UnityPlayer.Show());
+	}
+
+	// The world boss window before a fight: its rule's rows, the grey Sweep's notice, and the reward window's merit goals
+	// (TaskStruct 7201-7205, the record's daily goals) with their reward items.
+	[Fact]
+	public void WorldBossRuleSweepNoticeAndRewardGoals()
+	{
+		StartGame();
+		const string Boss = "P_UIWorldBossWnd/Anchors/PanelContent/";
+		Play("tap " + Main + "AnchorBottomRight/TweenRoot/JiangHuLobbyBtn", "waitfor P_UIJiangHuLobbyMainWnd/Anchors/AnchorBottomRight/TweenRoot/MainBtnGrid/WorldBossBtn",
+			"tap P_UIJiangHuLobbyMainWnd/Anchors/AnchorBottomRight/TweenRoot/MainBtnGrid/WorldBossBtn", "waitfor " + Boss + "AnchorRight/TweenPos/BeginBtn", "wait 30",
+			"tap " + Boss + "AnchorLeft/TweenPos/Panel/RuleBtn", "wait 10");
+		Assert.Contains("Label \"World boss rules\"", UnityPlayer.Show());
+		Play("tap P_RuleViewWnd/Anchors/Rule/Close", "wait 5", "tap " + Boss + "AnchorRight/TweenPos/SweepBtnForGray", "wait 3");
+		Assert.Contains("Fight the boss once today before you sweep.", UnityPlayer.Show());
+		Play("wait 60", "tap " + Boss + "AnchorLeft/TweenPos/Panel/RewardBtn", "wait 20");
+		string goals = UnityPlayer.Show();
+		Assert.Contains("LabelName \"Merit\"\n                      LabelGxNum \"1000\"\n                      LabelCurNum \"(0/1000)\"", goals.Replace("\r", ""));
+		Assert.Contains("ItemCountLabel \"2000\"", goals);
 	}
 
 	// An activity space (a tap on the "JiangHuFengYun" building opens the activity window): the activity of the rows

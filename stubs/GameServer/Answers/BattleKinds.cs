@@ -126,7 +126,8 @@ static class BattleKindsAnswers
 	}
 
 	// ---- the world boss: the boss of its space's birth trigger (SpaceStruct 10501, the space the world boss window's
-	// fight names), at its full HP (MonsterBasic); the fight's result is answered with the damage the client sent.
+	// fight names), at its full HP (MonsterBasic) less the kept fights' damage; the fight's result is answered with the
+	// damage the client sent.
 	const uint WorldBossSpace = 10501;
 
 	static MonsterBasic WorldBoss()
@@ -137,22 +138,30 @@ static class BattleKindsAnswers
 		return null;
 	}
 
-	// The world boss window's data: the boss, its name, level and HP; no wait before the next fight.
+	/// <summary>The boss's HP left: its full HP less the damage of the kept fights (none below 0).</summary>
+	static ulong HpLeft(MonsterBasic boss)
+	{
+		long left = boss.HP;
+		foreach (string[] fight in Fights()) left -= Math.Max(int.Parse(fight[2]), 0);
+		return (ulong)Math.Max(left, 0);
+	}
+
+	// The world boss window's data: the boss, its name, level and HP left; no wait before the next fight.
 	[Answer("ReqWorldBossData")]
 	static void WorldBossData(GameSession session, Request request)
 	{
 		MonsterBasic boss = WorldBoss();
 		if (boss == null) return;
-		session.Call("OnResWorldBossData", (uint)boss.ID, boss.Name, (uint)boss.Level, (ulong)boss.HP, 0u);
+		session.Call("OnResWorldBossData", (uint)boss.ID, boss.Name, (uint)boss.Level, HpLeft(boss), 0u);
 	}
 
-	// The fight asked from the formation: the boss at its full HP (the client loads the boss's space).
+	// The fight asked from the formation: the boss at its HP left (the client loads the boss's space).
 	[Answer("ReqPkWorldBoss")]
 	static void PkWorldBoss(GameSession session, Request request)
 	{
 		MonsterBasic boss = WorldBoss();
 		if (boss == null) return;
-		session.Call("OnResPkWorldBoss", (uint)request.Args[0], (ulong)boss.HP);
+		session.Call("OnResPkWorldBoss", (uint)request.Args[0], HpLeft(boss));
 	}
 
 	// The fight's result: the damage the client sent is the player's exploit, and the record's boss-damage best. The
@@ -187,7 +196,7 @@ static class BattleKindsAnswers
 
 	static string WorldBossFights { get { return Path.Combine(Accounts.Folder, "world-boss.txt"); } }
 
-	/// <summary>The kept world boss fights, oldest first: { player ID, role name, damage }.</summary>
+	/// <summary>The kept world boss fights, oldest first: { player ID, role name, damage, level, servant, power }.</summary>
 	static List<string[]> Fights()
 	{
 		List<string[]> fights = new List<string[]>();
@@ -197,7 +206,7 @@ static class BattleKindsAnswers
 	}
 
 	// The boss window asks for the damage dealt since the notice index it holds: the fights kept after it (their
-	// roles and damage), with the new index and the boss's HP; nothing when none is new.
+	// roles and damage), with the new index and the boss's HP left; nothing when none is new.
 	[Answer("ReqWorldBossPlayerHarm")]
 	static void WorldBossHarm(GameSession session, Request request)
 	{
@@ -210,7 +219,7 @@ static class BattleKindsAnswers
 			names.Add(fights[i][1]);
 			damages.Add((ulong)Math.Max(int.Parse(fights[i][2]), 0));
 		}
-		if (names.Count > 0 && boss != null) session.Call("NotifyWorldBossHarmMessage", (uint)fights.Count, (ulong)boss.HP, names, damages);
+		if (names.Count > 0 && boss != null) session.Call("NotifyWorldBossHarmMessage", (uint)fights.Count, HpLeft(boss), names, damages);
 	}
 
 	/// <summary>The two ranks of the kept fights: exploit (a player's damage of all its fights) and single-fight damage (its
@@ -315,6 +324,27 @@ static class BattleKindsAnswers
 		if (session.Record.Property.ActivityPropertyList.TryGetValue(new ViStreamUInt32((uint)row.ActivityType.Value), out record)) bought = record.TodayBuyCount.Value;
 		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.GAME_ITEM_ID_MONEY, -ConstValue.BuyActivityCountCostList.Value[bought]);
 		session.Set("ActivityPropertyList[" + row.ActivityType.Value + "] TodayBuyCount=" + (bought + 1));
+	}
+
+	// The activity window's sweep: one try of the activity's row (under its type, as the window reads it) and its
+	// stamina (TiliNeed) are spent, and the reward the window lists (the boss trial's ActivityReward, another's
+	// SweepReward) is given and sent back as the sweep's result.
+	[Answer("PlayerRequestSweepActivitySpace")]
+	static void SweepActivitySpace(GameSession session, Request request)
+	{
+		ActivitySpace row = ViSealedDB<ActivitySpace>.GetData((int)(uint)request.Args[0]);
+		if (row == null) return;
+		int entered = 0;
+		ReceiveDataActivityProperty record;
+		if (session.Record.Property.ActivityPropertyList.TryGetValue(new ViStreamUInt32((uint)row.ActivityType.Value), out record)) entered = record.TodayEnterCount.Value;
+		session.Set("ActivityPropertyList[" + row.ActivityType.Value + "] TodayEnterCount=" + (entered + 1));
+		session.Set("Tili " + (session.Record.Property.Tili.Value - row.TiliNeed));
+		RewardStruct reward = row.ActivityType.Value == (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_FIGHT_BOSS ? row.ActivityReward.Data : row.SweepReward.Data;
+		List<RewardItems> items = GameSession.RewardItemsOf(reward);
+		session.Give(items);
+		ActivityBattleResult ret = new ActivityBattleResult { FightResult = 1 };
+		foreach (RewardItems item in items) ret.BattleDropItemList.Add(GameSession.Drop(item.ItemType, item.ItemID, (int)item.ItemCount));
+		session.Call(PlayerClientMethod.METHOD_52_OnActivityBattleResult, ret, (byte)1);
 	}
 
 	// The activity's result: a win counts the space's NPCs as beaten and pays the space's gold and drops (SpaceStruct), a
