@@ -251,7 +251,7 @@ public static class ConstValue
     public static readonly Item<int> WulinMasterDialogShowTime = new Item<int>(197);
     public static readonly Misc WulinMasterDialogNextTime = new Misc(198);
     public static readonly Item<int> WelfareProtectTime = new Item<int>(199);
-    public const float FingerWidth = 200;
+    public const float FingerWidth = 1; // a finger's width in centimetres (cInputCommandDist turns it into pixels by dpi; the code gives no number)
     public static readonly Item<List<int>> AchieveTaskNumber = new Item<List<int>>(new List<int> { 10, 20, 40 });
     public const float MentalSweepVipLimit = 202;
     public static readonly Item<List<int>> ExpShopItemPrice = new Item<List<int>>(new List<int> { 50, 100 }); // their prices in ingots

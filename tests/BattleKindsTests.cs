@@ -150,6 +150,43 @@ public class BattleKindsTests : IDisposable
 		Assert.Contains("ActivityBattle\n              NameIcon\n              Label \"2\"", result);
 	}
 
+	// A friend's card Duel: the duel's line-up (SpaceStruct 5, an arena space), whose fight asks for the friend's team and
+	// fights its servants (ids of their own block) to a result, which the client shows with the friend's name.
+	[Fact]
+	public void FriendDuelFightsTheFriendsServantsToAResult()
+	{
+		StartGame();
+		const string Friend = "P_UIFriendWnd/Anchors/friendListComp/";
+		Play("tap " + Main + "AnchorBottomLeft/TweenRoot/ChatContainer/HaoYouBtn", "wait 15", "tap " + Friend + "_dragPanel/gc/Template_0/HeadContainer", "wait 10",
+			"tap " + Friend + "friendDetailComp/DualBtn", "waitfor P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn", "wait 10",
+			"tap P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn");
+		Until(cGameChiefDispatcher.MainState.CHALLENGEMODESTATE, 300);
+		Play("wait 30");
+		Assert.NotNull(cCharacterManager.Instance.GetCharacterInAllGroup(1700001));
+		Until(cGameChiefDispatcher.MainState.CHALLENGESETTLESTATE, 1800);
+		Play("wait 60");
+		Assert.Contains("DualResultContent \"A friendly duel with Friend.\"", UnityPlayer.Show());
+	}
+
+	// The activity window's Boss trial tab shows its space (its description and the reward it lists); back on the Gold
+	// trial, the sweep spends a try and its stamina, and the stand-in's result opens the sweep window with its reward.
+	[Fact]
+	public void ActivityBossTabAndSweep()
+	{
+		StartGame();
+		const string Wnd = "P_UIActivityWnd/Anchors/";
+		Play("tap JiangHuFengYun", "waitfor " + Wnd + "m_challengeButton", "wait 10", "tap " + Wnd + "m_grid/6", "wait 10");
+		string boss = UnityPlayer.Show();
+		Assert.Contains("m_descriptionLabel \"Beat the boss to win gear.\"", boss);
+		Assert.Contains("DropList\n            m_dropListGrid\n              P_UICommonItemHead(Clone)(Clone)", boss.Replace("\r", ""));
+		Play("tap " + Wnd + "m_grid/1", "wait 10", "tap " + Wnd + "m_mopUpButton", "waitfor P_UILevelSweepWnd/Anchors/AnchorCenter/ConfirmBtn 300", "wait 10");
+		string sweep = UnityPlayer.Show();
+		Assert.Contains("m_challengeCountLabel \"Tries left: 1\"", sweep);
+		Assert.Contains("RoundLabel \"Sweep 1\"", sweep);
+		Assert.Contains("ItemCountLabel \"200\"", sweep);
+		Assert.Equal(54, (int)Player.LocalPlayer.Property.Tili.Value);
+	}
+
 	// The activity window's "+": the alert asks the price of today's first buy, the stand-in takes it and counts one try
 	// more; past the VIP 0 player's one buy the alert asks the next price and the confirm is refused.
 	[Fact]

@@ -94,7 +94,8 @@ static class ServantAnswers
 
 	/// A look at another player's team (a friend's card, a rank row): the friend rows of the record say whom the player
 	/// follows and at what level, so the answer lists that player's followed servant (its hero row's stars and rank at
-	/// the player's level and power, its attributes the row's); the client shows it on the card, whose Look opens the servant view. Another
+	/// the player's level and power, its attributes the row's, its ID of a block of its own (1700001), apart from the player's
+	/// servants' when a duel fights it); the client shows it on the card, whose Look opens the servant view. Another
 	/// player's record (a role of the run folder, the arena's rival) lists its servants.
 	[Answer("PlayerRequestTargetPlayerDetailData")]
 	static void TargetPlayerDetailData(GameSession session, Request request)
@@ -107,7 +108,7 @@ static class ServantAnswers
 			if (friend.Value.Property.PlayerID.Value != player) continue;
 			HeroStruct row = ViSealedDB<HeroStruct>.GetData((int)friend.Value.Property.ServantTemplateID.Value);
 			if (row == null) continue;
-			heroes.Add(new ServantInPlayerProperty { ID = 1, TemplateID = (uint)row.ID, HeroLevel = friend.Value.Property.PlayerLevel.Value, HeroStar = row.StarValue,
+			heroes.Add(new ServantInPlayerProperty { ID = 1700001 + heroes.Count, TemplateID = (uint)row.ID, HeroLevel = friend.Value.Property.PlayerLevel.Value, HeroStar = row.StarValue,
 				HeroRank = row.RankID, FightPower = friend.Value.Property.FightPower.Value, BaseBattleProperty = new BaseBattleProperty(),
 				BattleProperty = new GameUnitBattleProperty { HPMax = row.Battle.HPMax, PhyAttack = row.Battle.PhyAttack, MagicAttack = row.Battle.MagicAttcak,
 				PhyDefence = row.Battle.PhyDefense, MagicDefence = row.Battle.MagicDefense }, MagicProperty = new MagicProperty() });
