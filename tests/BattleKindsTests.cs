@@ -150,6 +150,27 @@ public class BattleKindsTests : IDisposable
 		Assert.Contains("ActivityBattle\n              NameIcon\n              Label \"2\"", result);
 	}
 
+	// The chapter window's Elite tab lists chapter 1's elite levels (StorySpaceStruct's m_kEliteSpace); the first, open
+	// since the player file clears its normal level, shows its tries and is fought as a level to its result window,
+	// and the stand-in counts the try.
+	[Fact]
+	public void EliteTabLevelIsFoughtToItsResult()
+	{
+		StartGame();
+		Play("tap " + Main + "AnchorBottomRight/TweenRoot/JiangHuBtn", "wait 30", "tap P_UILevelChapter/Anchors/AnchorTopLeft/TabContainer/TabGrid/Tab1", "wait 20",
+			"tap P_UILevelChapter/Anchors/AnchorCenter/ChapterPanel/ChapterListContainer/1/SectionRoot/0/Icon", "wait 10");
+		string info = UnityPlayer.Show();
+		Assert.Contains("NameLabel \"Elite Forest Road\"", info);
+		Assert.Contains("CountLabel \"3/3\"", info);
+		Play("tap P_UILevelInfo/Anchors/AnchorCenter/FightBtn", "wait 20", "tap P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn");
+		Until(cGameChiefDispatcher.MainState.CHALLENGESETTLESTATE, 1800);
+		Play("wait 30");
+		Assert.Contains("[5AE400]Win the battle[-]\"", UnityPlayer.Show());
+		ReceiveDataEliteSpaceProperty tries;
+		Assert.True(Player.LocalPlayer.Property.EliteSpaceRecordList.TryGetValue(new ViStreamUInt32(151), out tries));
+		Assert.Equal(1, tries.TodayEnterCount.Value);
+	}
+
 	// A friend's card Duel: the duel's line-up (SpaceStruct 5, an arena space), whose fight asks for the friend's team and
 	// fights its servants (ids of their own block) to a result, which the client shows with the friend's name.
 	[Fact]
