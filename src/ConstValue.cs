@@ -173,7 +173,7 @@ public static class ConstValue
     public static readonly Item<int> ArtiFactBlueCompose = new Item<int>(119);
     public static readonly Item<int> ArtiFactPurpleCompose = new Item<int>(120);
     public static readonly Item<int> ArtiFactYellowCompose = new Item<int>(121);
-    public static readonly Item<int> ArenaBattleMaxCount = new Item<int>(122);
+    public static readonly Item<int> ArenaBattleMaxCount = new Item<int>(5); // a day's free arena fights (the code gives no number)
     public static readonly Item<List<int>> ArenaPointRewardItemList = new Item<List<int>>(new List<int>());
     public static readonly Item<List<int>> ArenaPointRewardReqLiist = new Item<List<int>>(new List<int>());
     public static readonly Item<bool> EnableEnemyFate = new Item<bool>(false);
@@ -230,7 +230,7 @@ public static class ConstValue
     public static readonly Item<List<int>> ServantRankLevelLimit = new Item<List<int>>(new List<int> { 1, 10, 20, 30, 40 });
     public static readonly Item<List<int>> MentalBookVipLimit = new Item<List<int>>(new List<int>());
     public static readonly Item<List<int>> ServantPropertyChangeTipAtrrList = new Item<List<int>>(new List<int> { 1, 3, 5, 7, 9 }); // the servant attributes AttributeNameStruct names
-    public static readonly Item<int> RefreshNeedMoney = new Item<int>(179);
+    public static readonly Item<int> RefreshNeedMoney = new Item<int>(20); // ingots for a paid refresh of the tower buff offer (the code gives no number)
     public static readonly Item<int> EquipRankUpMax = new Item<int>(2); // the last EquipUpgradeStruct rank (rows TemplateID*100+0..2)
     public static readonly Item<int> EquipStarUpZiMaxLimit = new Item<int>(181);
     public static readonly Item<int> EquipStarUpChengMaxLimit = new Item<int>(182);
@@ -251,7 +251,7 @@ public static class ConstValue
     public static readonly Item<int> WulinMasterDialogShowTime = new Item<int>(197);
     public static readonly Misc WulinMasterDialogNextTime = new Misc(198);
     public static readonly Item<int> WelfareProtectTime = new Item<int>(199);
-    public const float FingerWidth = 200;
+    public const float FingerWidth = 1; // a finger's width in centimetres (cInputCommandDist turns it into pixels by dpi; the code gives no number)
     public static readonly Item<List<int>> AchieveTaskNumber = new Item<List<int>>(new List<int> { 10, 20, 40 });
     public const float MentalSweepVipLimit = 202;
     public static readonly Item<List<int>> ExpShopItemPrice = new Item<List<int>>(new List<int> { 50, 100 }); // their prices in ingots

@@ -68,8 +68,9 @@ public class BattleKindsTests : IDisposable
 
 	// The world boss: its opening hours (ConstValue, the whole day) let the JiangHu lobby's button walk the player to the
 	// world boss NPC, whose talk asks for the boss (ReqWorldBossData) and opens the window with the stand-in's boss; its
-	// fight (ReqPkWorldBoss) loads the boss's space, the heroes and the boss fight, and the damage the client sends comes
-	// back in the result window; back at the boss window, its rank lists the role with that damage.
+	// fight (ReqPkWorldBoss) loads the boss's space, the heroes and the boss fight, and leaving the fight sends the damage
+	// dealt, which comes back in the result window; back at the boss window, its rank lists the role with that damage, the
+	// HP bar shows the boss's HP left, the rank window lists the role, and Sweep deals the best fight again.
 	[Fact]
 	public void WorldBossFromTheLobbyButtonToItsResult()
 	{
@@ -84,6 +85,7 @@ public class BattleKindsTests : IDisposable
 		Play("wait 30");
 		Assert.Equal(cGameChiefDispatcher.MainState.CHALLENGEMODESTATE, cGameChiefDispatcher.Instance.State);
 		Assert.NotNull(cCharacterManager.Instance.GetCharacterInAllGroup(105010001));
+		Play("wait 400", "tap P_BattleWnd/Anchors/AnchorTopLeft/TopLeftContainer/ExitBtn", "wait 10", "tap P_UIAlertWnd/Anchors/AnchorCenter/Buttons/BtnConfirm");
 		Until(cGameChiefDispatcher.MainState.CHALLENGESETTLESTATE, 1800);
 		Play("wait 30");
 		string result = UnityPlayer.Show();
@@ -96,6 +98,30 @@ public class BattleKindsTests : IDisposable
 		string rank = UnityPlayer.Show();
 		Assert.Contains("LabelName \"Hero01\"\n                      LabelNum \"" + damage + "\"", rank.Replace("\r", ""));
 		Assert.Contains("LabelMyDmNum \"" + damage + "\"", rank);
+		Assert.Contains("Labelblood \"" + (int)((4000 - int.Parse(damage)) / 4000f * 100) + "%\"", rank);
+		Play("tap " + Boss + "AnchorLeft/TweenPos/Panel/RankBtn", "wait 30");
+		Assert.Contains("InfoLabel \"Merit: " + damage + "\"", UnityPlayer.Show());
+		Play("tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "waitfor " + Boss + "AnchorRight/TweenPos/SweepBtn 300", "tap " + Boss + "AnchorRight/TweenPos/SweepBtn", "wait 60");
+		Assert.Contains("HurtNumLabel \"" + damage + "\"", UnityPlayer.Show());
+	}
+
+	// The world boss window before a fight: its rule's rows, the grey Sweep's notice, and the reward window's merit goals
+	// (TaskStruct 7201-7205, the record's daily goals) with their reward items.
+	[Fact]
+	public void WorldBossRuleSweepNoticeAndRewardGoals()
+	{
+		StartGame();
+		const string Boss = "P_UIWorldBossWnd/Anchors/PanelContent/";
+		Play("tap " + Main + "AnchorBottomRight/TweenRoot/JiangHuLobbyBtn", "waitfor P_UIJiangHuLobbyMainWnd/Anchors/AnchorBottomRight/TweenRoot/MainBtnGrid/WorldBossBtn",
+			"tap P_UIJiangHuLobbyMainWnd/Anchors/AnchorBottomRight/TweenRoot/MainBtnGrid/WorldBossBtn", "waitfor " + Boss + "AnchorRight/TweenPos/BeginBtn", "wait 30",
+			"tap " + Boss + "AnchorLeft/TweenPos/Panel/RuleBtn", "wait 10");
+		Assert.Contains("Label \"World boss rules\"", UnityPlayer.Show());
+		Play("tap P_RuleViewWnd/Anchors/Rule/Close", "wait 5", "tap " + Boss + "AnchorRight/TweenPos/SweepBtnForGray", "wait 3");
+		Assert.Contains("Fight the boss once today before you sweep.", UnityPlayer.Show());
+		Play("wait 60", "tap " + Boss + "AnchorLeft/TweenPos/Panel/RewardBtn", "wait 20");
+		string goals = UnityPlayer.Show();
+		Assert.Contains("LabelName \"Merit\"\n                      LabelGxNum \"1000\"\n                      LabelCurNum \"(0/1000)\"", goals.Replace("\r", ""));
+		Assert.Contains("ItemCountLabel \"2000\"", goals);
 	}
 
 	// An activity space (a tap on the "JiangHuFengYun" building opens the activity window): the activity of the rows
@@ -122,6 +148,64 @@ public class BattleKindsTests : IDisposable
 		string result = UnityPlayer.Show();
 		// The activity's count: the two guards beaten.
 		Assert.Contains("ActivityBattle\n              NameIcon\n              Label \"2\"", result);
+	}
+
+	// The chapter window's Elite tab lists chapter 1's elite levels (StorySpaceStruct's m_kEliteSpace); the first, open
+	// since the player file clears its normal level, shows its tries and is fought as a level to its result window,
+	// and the stand-in counts the try.
+	[Fact]
+	public void EliteTabLevelIsFoughtToItsResult()
+	{
+		StartGame();
+		Play("tap " + Main + "AnchorBottomRight/TweenRoot/JiangHuBtn", "wait 30", "tap P_UILevelChapter/Anchors/AnchorTopLeft/TabContainer/TabGrid/Tab1", "wait 20",
+			"tap P_UILevelChapter/Anchors/AnchorCenter/ChapterPanel/ChapterListContainer/1/SectionRoot/0/Icon", "wait 10");
+		string info = UnityPlayer.Show();
+		Assert.Contains("NameLabel \"Elite Forest Road\"", info);
+		Assert.Contains("CountLabel \"3/3\"", info);
+		Play("tap P_UILevelInfo/Anchors/AnchorCenter/FightBtn", "wait 20", "tap P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn");
+		Until(cGameChiefDispatcher.MainState.CHALLENGESETTLESTATE, 1800);
+		Play("wait 30");
+		Assert.Contains("[5AE400]Win the battle[-]\"", UnityPlayer.Show());
+		ReceiveDataEliteSpaceProperty tries;
+		Assert.True(Player.LocalPlayer.Property.EliteSpaceRecordList.TryGetValue(new ViStreamUInt32(151), out tries));
+		Assert.Equal(1, tries.TodayEnterCount.Value);
+	}
+
+	// A friend's card Duel: the duel's line-up (SpaceStruct 5, an arena space), whose fight asks for the friend's team and
+	// fights its servants (ids of their own block) to a result, which the client shows with the friend's name.
+	[Fact]
+	public void FriendDuelFightsTheFriendsServantsToAResult()
+	{
+		StartGame();
+		const string Friend = "P_UIFriendWnd/Anchors/friendListComp/";
+		Play("tap " + Main + "AnchorBottomLeft/TweenRoot/ChatContainer/HaoYouBtn", "wait 15", "tap " + Friend + "_dragPanel/gc/Template_0/HeadContainer", "wait 10",
+			"tap " + Friend + "friendDetailComp/DualBtn", "waitfor P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn", "wait 10",
+			"tap P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn");
+		Until(cGameChiefDispatcher.MainState.CHALLENGEMODESTATE, 300);
+		Play("wait 30");
+		Assert.NotNull(cCharacterManager.Instance.GetCharacterInAllGroup(1700001));
+		Until(cGameChiefDispatcher.MainState.CHALLENGESETTLESTATE, 1800);
+		Play("wait 60");
+		Assert.Contains("DualResultContent \"A friendly duel with Friend.\"", UnityPlayer.Show());
+	}
+
+	// The activity window's Boss trial tab shows its space (its description and the reward it lists); back on the Gold
+	// trial, the sweep spends a try and its stamina, and the stand-in's result opens the sweep window with its reward.
+	[Fact]
+	public void ActivityBossTabAndSweep()
+	{
+		StartGame();
+		const string Wnd = "P_UIActivityWnd/Anchors/";
+		Play("tap JiangHuFengYun", "waitfor " + Wnd + "m_challengeButton", "wait 10", "tap " + Wnd + "m_grid/6", "wait 10");
+		string boss = UnityPlayer.Show();
+		Assert.Contains("m_descriptionLabel \"Beat the boss to win gear.\"", boss);
+		Assert.Contains("DropList\n            m_dropListGrid\n              P_UICommonItemHead(Clone)(Clone)", boss.Replace("\r", ""));
+		Play("tap " + Wnd + "m_grid/1", "wait 10", "tap " + Wnd + "m_mopUpButton", "waitfor P_UILevelSweepWnd/Anchors/AnchorCenter/ConfirmBtn 300", "wait 10");
+		string sweep = UnityPlayer.Show();
+		Assert.Contains("m_challengeCountLabel \"Tries left: 1\"", sweep);
+		Assert.Contains("RoundLabel \"Sweep 1\"", sweep);
+		Assert.Contains("ItemCountLabel \"200\"", sweep);
+		Assert.Equal(54, (int)Player.LocalPlayer.Property.Tili.Value);
 	}
 
 	// The activity window's "+": the alert asks the price of today's first buy, the stand-in takes it and counts one try

@@ -79,6 +79,19 @@ static class BattleKindsAnswers
 		return kind == (int)SpaceType.ARENA_SPACE || kind == (int)SpaceType.ACTIVITY_SPACE;
 	}
 
+	// An elite level entered (as a level, GotoSpace answers the entry): one of its tries today (SpaceStruct ChallengeTimes)
+	// is counted in its record row, which the level info's count reads.
+	[Answer("GotoSpace")]
+	[Answer("SpaceFightAgain")]
+	static void EnterEliteSpace(GameSession session, Request request)
+	{
+		uint spaceId = (uint)request.Args[0];
+		if (Kind(spaceId) != (int)SpaceType.ELITE_SPACE) return;
+		ReceiveDataEliteSpaceProperty record;
+		int entered = session.Record.Property.EliteSpaceRecordList.TryGetValue(new ViStreamUInt32(spaceId), out record) ? record.TodayEnterCount.Value : 0;
+		session.Set("EliteSpaceRecordList[" + spaceId + "] TodayEnterCount=" + (entered + 1));
+	}
+
 	// The arena challenge: the rival's defence line-up enters the arena space against the player's.
 	[Answer("ReqArenaBattle")]
 	static void ArenaBattle(GameSession session, Request request)
@@ -113,7 +126,8 @@ static class BattleKindsAnswers
 	}
 
 	// ---- the world boss: the boss of its space's birth trigger (SpaceStruct 10501, the space the world boss window's
-	// fight names), at its full HP (MonsterBasic); the fight's result is answered with the damage the client sent.
+	// fight names), at its full HP (MonsterBasic) less the kept fights' damage; the fight's result is answered with the
+	// damage the client sent.
 	const uint WorldBossSpace = 10501;
 
 	static MonsterBasic WorldBoss()
@@ -124,22 +138,30 @@ static class BattleKindsAnswers
 		return null;
 	}
 
-	// The world boss window's data: the boss, its name, level and HP; no wait before the next fight.
+	/// <summary>The boss's HP left: its full HP less the damage of the kept fights (none below 0).</summary>
+	static ulong HpLeft(MonsterBasic boss)
+	{
+		long left = boss.HP;
+		foreach (string[] fight in Fights()) left -= Math.Max(int.Parse(fight[2]), 0);
+		return (ulong)Math.Max(left, 0);
+	}
+
+	// The world boss window's data: the boss, its name, level and HP left; no wait before the next fight.
 	[Answer("ReqWorldBossData")]
 	static void WorldBossData(GameSession session, Request request)
 	{
 		MonsterBasic boss = WorldBoss();
 		if (boss == null) return;
-		session.Call("OnResWorldBossData", (uint)boss.ID, boss.Name, (uint)boss.Level, (ulong)boss.HP, 0u);
+		session.Call("OnResWorldBossData", (uint)boss.ID, boss.Name, (uint)boss.Level, HpLeft(boss), 0u);
 	}
 
-	// The fight asked from the formation: the boss at its full HP (the client loads the boss's space).
+	// The fight asked from the formation: the boss at its HP left (the client loads the boss's space).
 	[Answer("ReqPkWorldBoss")]
 	static void PkWorldBoss(GameSession session, Request request)
 	{
 		MonsterBasic boss = WorldBoss();
 		if (boss == null) return;
-		session.Call("OnResPkWorldBoss", (uint)request.Args[0], (ulong)boss.HP);
+		session.Call("OnResPkWorldBoss", (uint)request.Args[0], HpLeft(boss));
 	}
 
 	// The fight's result: the damage the client sent is the player's exploit, and the record's boss-damage best. The
@@ -150,13 +172,31 @@ static class BattleKindsAnswers
 	{
 		int damage = (int)request.Args[1];
 		if (damage > session.Record.Property.TodayBossDamageMax.Value) session.Set("TodayBossDamageMax " + damage);
-		File.AppendAllText(WorldBossFights, session.PlayerId + "\t" + session.Record.Property.RoleName.Value + "\t" + damage + "\n");
+		KeepFight(session, damage);
+		session.Call("OnResPkWorldBossResult", (uint)request.Args[0], damage, (uint)Math.Max(damage, 0), (uint)session.Record.Property.BattleValue.Value);
+	}
+
+	/// <summary>Keeps a fight of the boss: the player, its role's name, the damage, its level, followed servant and power.</summary>
+	static void KeepFight(GameSession session, int damage)
+	{
+		PlayerReceiveProperty p = session.Record.Property;
+		File.AppendAllText(WorldBossFights, session.PlayerId + "\t" + p.RoleName.Value + "\t" + damage + "\t" + p.Level.Value + "\t"
+			+ p.FollowServantId.Value + "\t" + p.FightPower.Value + "\n");
+	}
+
+	// The sweep (the boss window's Sweep, after a fight today): the player's best fight today (TodayBossDamageMax) is
+	// dealt again, kept as a fight and answered as a fought result, which the client shows in the lobby's result window.
+	[Answer("ReqWorldBossSweep")]
+	static void WorldBossSweep(GameSession session, Request request)
+	{
+		int damage = session.Record.Property.TodayBossDamageMax.Value;
+		KeepFight(session, damage);
 		session.Call("OnResPkWorldBossResult", (uint)request.Args[0], damage, (uint)Math.Max(damage, 0), (uint)session.Record.Property.BattleValue.Value);
 	}
 
 	static string WorldBossFights { get { return Path.Combine(Accounts.Folder, "world-boss.txt"); } }
 
-	/// <summary>The kept world boss fights, oldest first: { player ID, role name, damage }.</summary>
+	/// <summary>The kept world boss fights, oldest first: { player ID, role name, damage, level, servant, power }.</summary>
 	static List<string[]> Fights()
 	{
 		List<string[]> fights = new List<string[]>();
@@ -166,7 +206,7 @@ static class BattleKindsAnswers
 	}
 
 	// The boss window asks for the damage dealt since the notice index it holds: the fights kept after it (their
-	// roles and damage), with the new index and the boss's HP; nothing when none is new.
+	// roles and damage), with the new index and the boss's HP left; nothing when none is new.
 	[Answer("ReqWorldBossPlayerHarm")]
 	static void WorldBossHarm(GameSession session, Request request)
 	{
@@ -179,24 +219,25 @@ static class BattleKindsAnswers
 			names.Add(fights[i][1]);
 			damages.Add((ulong)Math.Max(int.Parse(fights[i][2]), 0));
 		}
-		if (names.Count > 0 && boss != null) session.Call("NotifyWorldBossHarmMessage", (uint)fights.Count, (ulong)boss.HP, names, damages);
+		if (names.Count > 0 && boss != null) session.Call("NotifyWorldBossHarmMessage", (uint)fights.Count, HpLeft(boss), names, damages);
 	}
 
-	// The boss window's two ranks from the kept fights: exploit (a player's damage of all its fights) and single-fight
-	// damage (its best fight), highest first, each with the player's own place (0: not ranked) and value.
-	[Answer("ReqWorldBossRankInfo")]
-	static void WorldBossRanks(GameSession session, Request request)
+	/// <summary>The two ranks of the kept fights: exploit (a player's damage of all its fights) and single-fight damage (its
+	/// best fight), highest first.</summary>
+	static void Ranks(out List<WBossExploitRankProperty> exploits, out List<WBossOnceMaxHarmRankProperty> bests)
 	{
-		List<WBossExploitRankProperty> exploits = new List<WBossExploitRankProperty>();
-		List<WBossOnceMaxHarmRankProperty> bests = new List<WBossOnceMaxHarmRankProperty>();
+		exploits = new List<WBossExploitRankProperty>();
+		bests = new List<WBossOnceMaxHarmRankProperty>();
 		foreach (string[] fight in Fights())
 		{
 			ulong id = ulong.Parse(fight[0]);
 			int damage = int.Parse(fight[2]), at = exploits.FindIndex(r => r.PlayerID == id);
 			if (at < 0)
 			{
-				exploits.Add(new WBossExploitRankProperty { PlayerID = id, PlayerName = fight[1] });
-				bests.Add(new WBossOnceMaxHarmRankProperty { PlayerID = id, PlayerName = fight[1] });
+				uint level = uint.Parse(fight[3]), servant = uint.Parse(fight[4]);
+				int power = int.Parse(fight[5]);
+				exploits.Add(new WBossExploitRankProperty { PlayerID = id, PlayerName = fight[1], PlayerLevel = level, ServantID = servant, TotalFightPower = power });
+				bests.Add(new WBossOnceMaxHarmRankProperty { PlayerID = id, PlayerName = fight[1], PlayerLevel = level, ServantID = servant, TotalFightPower = power });
 				at = exploits.Count - 1;
 			}
 			exploits[at].Exploit += damage;
@@ -204,10 +245,46 @@ static class BattleKindsAnswers
 		}
 		exploits.Sort((a, b) => b.Exploit.CompareTo(a.Exploit));
 		bests.Sort((a, b) => b.OnceMaxHarm.CompareTo(a.OnceMaxHarm));
+	}
+
+	// The boss window's two ranks from the kept fights, each with the player's own place (0: not ranked) and value.
+	[Answer("ReqWorldBossRankInfo")]
+	static void WorldBossRanks(GameSession session, Request request)
+	{
+		List<WBossExploitRankProperty> exploits;
+		List<WBossOnceMaxHarmRankProperty> bests;
+		Ranks(out exploits, out bests);
 		int mine = exploits.FindIndex(r => r.PlayerID == session.PlayerId);
 		session.Call("NotifyWBossExploitRankMessage", (uint)(mine + 1), mine < 0 ? 0ul : (ulong)exploits[mine].Exploit, exploits);
 		mine = bests.FindIndex(r => r.PlayerID == session.PlayerId);
 		session.Call("NotifyWBossOnceMaxHarmRankMessage", (uint)(mine + 1), mine < 0 ? 0ul : (ulong)bests[mine].OnceMaxHarm, bests);
+	}
+
+	// The rank window's two world boss lists (its merit and damage tabs): the player's own row first (its place, 0 when
+	// not ranked), then the ranking of the kept fights.
+	[Answer("PlayerRequestRankTopList")]
+	static void WorldBossRankList(GameSession session, Request request)
+	{
+		UIRankWnd.GameRankTypeEnum kind = (UIRankWnd.GameRankTypeEnum)(byte)request.Args[0];
+		if (kind != UIRankWnd.GameRankTypeEnum.GAME_RANK_TYPE_WS_EXPLOIT && kind != UIRankWnd.GameRankTypeEnum.GAME_RANK_TYPE_WS_ONCE_HARM) return;
+		PlayerReceiveProperty p = session.Record.Property;
+		List<WBossExploitRankProperty> exploits;
+		List<WBossOnceMaxHarmRankProperty> bests;
+		Ranks(out exploits, out bests);
+		if (kind == UIRankWnd.GameRankTypeEnum.GAME_RANK_TYPE_WS_EXPLOIT)
+		{
+			int mine = exploits.FindIndex(r => r.PlayerID == session.PlayerId);
+			exploits.Insert(0, mine >= 0 ? exploits[mine] : new WBossExploitRankProperty { PlayerID = session.PlayerId, PlayerName = p.RoleName.Value,
+				PlayerLevel = (uint)p.Level.Value, ServantID = p.FollowServantId.Value, TotalFightPower = (int)p.FightPower.Value });
+			session.Call("OnResWBossExploitRankList", mine + 1, exploits);
+		}
+		else
+		{
+			int mine = bests.FindIndex(r => r.PlayerID == session.PlayerId);
+			bests.Insert(0, mine >= 0 ? bests[mine] : new WBossOnceMaxHarmRankProperty { PlayerID = session.PlayerId, PlayerName = p.RoleName.Value,
+				PlayerLevel = (uint)p.Level.Value, ServantID = p.FollowServantId.Value, TotalFightPower = (int)p.FightPower.Value });
+			session.Call("OnResWBossOnceMaxHarmRankList", mine + 1, bests);
+		}
 	}
 
 	// ---- the activity spaces (ActivitySpace rows, WND_ACTIVITY): entered with the activity, its hero and helper
@@ -247,6 +324,27 @@ static class BattleKindsAnswers
 		if (session.Record.Property.ActivityPropertyList.TryGetValue(new ViStreamUInt32((uint)row.ActivityType.Value), out record)) bought = record.TodayBuyCount.Value;
 		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.GAME_ITEM_ID_MONEY, -ConstValue.BuyActivityCountCostList.Value[bought]);
 		session.Set("ActivityPropertyList[" + row.ActivityType.Value + "] TodayBuyCount=" + (bought + 1));
+	}
+
+	// The activity window's sweep: one try of the activity's row (under its type, as the window reads it) and its
+	// stamina (TiliNeed) are spent, and the reward the window lists (the boss trial's ActivityReward, another's
+	// SweepReward) is given and sent back as the sweep's result.
+	[Answer("PlayerRequestSweepActivitySpace")]
+	static void SweepActivitySpace(GameSession session, Request request)
+	{
+		ActivitySpace row = ViSealedDB<ActivitySpace>.GetData((int)(uint)request.Args[0]);
+		if (row == null) return;
+		int entered = 0;
+		ReceiveDataActivityProperty record;
+		if (session.Record.Property.ActivityPropertyList.TryGetValue(new ViStreamUInt32((uint)row.ActivityType.Value), out record)) entered = record.TodayEnterCount.Value;
+		session.Set("ActivityPropertyList[" + row.ActivityType.Value + "] TodayEnterCount=" + (entered + 1));
+		session.Set("Tili " + (session.Record.Property.Tili.Value - row.TiliNeed));
+		RewardStruct reward = row.ActivityType.Value == (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_FIGHT_BOSS ? row.ActivityReward.Data : row.SweepReward.Data;
+		List<RewardItems> items = GameSession.RewardItemsOf(reward);
+		session.Give(items);
+		ActivityBattleResult ret = new ActivityBattleResult { FightResult = 1 };
+		foreach (RewardItems item in items) ret.BattleDropItemList.Add(GameSession.Drop(item.ItemType, item.ItemID, (int)item.ItemCount));
+		session.Call(PlayerClientMethod.METHOD_52_OnActivityBattleResult, ret, (byte)1);
 	}
 
 	// The activity's result: a win counts the space's NPCs as beaten and pays the space's gold and drops (SpaceStruct), a
