@@ -172,7 +172,8 @@ public class LobbyTests : IDisposable
 	// Hang-up, from its main-city building: the show space of the record's hang level (its level script shows the hang-up
 	// window) with the level's hourly gains and the next level's needs, which the player's level does not meet for its
 	// fight; the stand-in's fight list holds no fight yet; the
-	// record's hang event shows its reward, and its claim brings the event row's reward.
+	// record's hang event shows its reward, and its claim brings the event row's reward once (the event leaves the record
+	// and its button goes); its rule button shows the rule rows.
 	[Fact]
 	public void HangUpShowsTheRecordsLevelAndItsEventsReward()
 	{
@@ -190,7 +191,11 @@ public class LobbyTests : IDisposable
 		Play("tap " + Hang + "Buttons/EventBtn", "wait 1");
 		Assert.Contains("Desc \"Your servants found a purse by the road.\"", UnityPlayer.Show());
 		Play("tap " + Hang + "GuanJiEventView/RewardBtn", "waitfor P_UIRewardShowView");
-		Assert.Contains("ItemCountLabel \"1000\"", UnityPlayer.Show());
+		string claimed = UnityPlayer.Show();
+		Assert.Contains("ItemCountLabel \"1000\"", claimed);
+		Assert.DoesNotContain("EventBtn", claimed);
+		Play("tap " + Hang + "Buttons/RuleExplainBtn", "wait 5");
+		Assert.Contains("Label2 \"Gains wait at the camp until you claim them; an event's reward can be claimed once.\"", UnityPlayer.Show());
 	}
 
 	// The union list: a union founded by one role is listed for a role of another account on the same run folder

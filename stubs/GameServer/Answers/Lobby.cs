@@ -180,18 +180,16 @@ static class LobbyAnswers
 		session.Call("OnResponePlayerHangShowResult", new HangRewardItem());
 	}
 
-	// The reward of the player's first hang-up event (the record's HangRandomEventList): its event row's reward items.
+	// The reward of the player's first hang-up event (the record's HangRandomEventList): its event row's reward items,
+	// given, and the event leaves the record (claimed once).
 	[Answer("PlayerRequestHangEventReward")]
 	static void HangEventReward(GameSession session, Request request)
 	{
-		List<RewardItems> rewards = new List<RewardItems>();
 		var events = P(session).HangRandomEventList;
 		HangEventStruct row = events.Count == 0 ? null : ViSealedDB<HangEventStruct>.GetData((int)events[0].Property.Value.Value);
-		RewardStruct reward = row == null ? null : ViSealedDB<RewardStruct>.GetData(row.RewardStruct);
-		for (int n = 0; reward != null && n < reward.RewardNodeList.Length; ++n)
-			if (reward.RewardNodeList[n] != null && reward.RewardNodeList[n].ItemID != 0)
-				rewards.Add(new RewardItems { ItemID = (uint)reward.RewardNodeList[n].ItemID, ItemCount = (uint)reward.RewardNodeList[n].ItemCount,
-					ItemType = (int)reward.RewardNodeList[n].ItemType.Value });
+		List<RewardItems> rewards = GameSession.RewardItemsOf(row == null ? null : ViSealedDB<RewardStruct>.GetData(row.RewardStruct));
+		session.Give(rewards);
+		if (events.Count > 0) session.Set("-HangRandomEventList[0]");
 		session.Call("OnResponePalyerReveiveEventReward", rewards);
 	}
 
