@@ -222,17 +222,29 @@ public class LobbyTests : IDisposable
 	}
 
 	// The rank building refuses the player file's level 12 with its opening level; at level 15 (a row of the role's own
-	// file) it opens the level rank with the stand-in's answer, the player ranked first.
+	// file) it opens the level rank with the stand-in's answer, the player ranked first. Its other tabs, under their
+	// captions, each list the stand-in's rows for their kind, the player's own entry first: hero power (the record's
+	// strongest servant), the tower (the floor and the day it was reached), WuDaoHui's week wins, the round fight's
+	// score, and the union copy's score rank (a player of no union has none).
 	[Fact]
 	public void TheRankBuildingRefusesBelowItsLevelAndOpensTheLevelRankAt15()
 	{
+		const string Tabs = "P_UIRankWnd/Anchors/AnchorCenter/TabContainer/TabGrid/Tab";
 		string refused = GameData.PlayFromMainCity("tap Paihangbang", "wait 5", "show");
 		Assert.Contains("Content \"[FFFFFF]Opens at level 15[-]\"", refused);
 		Assert.DoesNotContain("P_UIRankWnd", refused);
 		File.AppendAllText(Path.Combine(GameData.LastRun, "server", "role-T1.txt"), "Level 15\n");
-		string rank = GameData.PlayAgain("tap Paihangbang", "waitfor P_UIRankWnd/Anchors/AnchorCenter/ScrollView/gc/1/NameLabel", "show");
+		string rank = GameData.PlayAgain("tap Paihangbang", "waitfor P_UIRankWnd/Anchors/AnchorCenter/ScrollView/gc/1/NameLabel", "show",
+			"tap " + Tabs + "2", "wait 10", "show", "tap " + Tabs + "4", "wait 10", "show", "tap " + Tabs + "5", "wait 10", "show",
+			"tap " + Tabs + "6", "wait 10", "show", "tap " + Tabs + "7", "wait 10", "show");
 		Assert.Contains("InfoLabel \"Level: 15\"", rank);
 		Assert.Contains("MyRankLabel \"My rank: 1\"", rank);
+		Assert.Matches("Tab4\\s+Label \"Tower\"", rank);
+		Assert.Contains("TabInfoLabel2 \"Power: 600\"", rank);
+		Assert.Contains("TabInfoLabel2 \"Reached: 2026-05-28\"", rank);
+		Assert.Contains("InfoLabel \"Wins: 3\"", rank);
+		Assert.Contains("InfoLabel \"Score: 300\"", rank);
+		Assert.Contains("TabInfoLabel \"Union: \"", rank);
 	}
 
 	// The JiangHu lobby's union button walks the player to the union steward (the lobby's NPC of the union type), whose

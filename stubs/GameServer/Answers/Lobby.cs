@@ -63,10 +63,44 @@ static class LobbyAnswers
 				// The tower rank: the highest floor the record holds stars for.
 				int stage = 0;
 				foreach (ViStreamUInt32 floor in p.CraftSpacePropertyList.Array.Keys) stage = Math.Max(stage, (int)floor.Value);
+				// The record keeps no time a floor was reached: its floors are the player file's, reached at the first login.
 				CraftRankProperty craft = new CraftRankProperty {
 					MaxCraftStage = stage, PlayerID = session.PlayerId, PlayerLevel = (uint)p.Level.Value, PlayerName = p.RoleName.Value,
-					ServantID = p.FollowServantId.Value };
+					ServantID = p.FollowServantId.Value, ReachTime = p.FirstLoginTime.Value };
 				session.Call("OnResponePlayerCraftRankList", 1, new List<CraftRankProperty> { craft, craft });
+				break;
+			case UIRankWnd.GameRankTypeEnum.GAME_RANK_TYPE_SERVANT_FIGHTPOWER:
+				// The hero power rank: the record's strongest servant.
+				ReceiveDataServantInPlayerProperty top = null;
+				foreach (var servant in p.ServantInPlayerPropertyList.Array)
+					if (top == null || servant.Property.FightPower.Value > top.FightPower.Value) top = servant.Property;
+				SingleFightRankProperty hero = new SingleFightRankProperty {
+					HeroFightPower = top.FightPower.Value, PlayerID = session.PlayerId, PlayerLevel = (uint)p.Level.Value, PlayerName = p.RoleName.Value,
+					TopFightHeroID = top.TemplateID.Value, TopHeroStar = top.HeroStar.Value };
+				session.Call("OnResponePlayerSingleFightRankList", 1, new List<SingleFightRankProperty> { hero, hero });
+				break;
+			case UIRankWnd.GameRankTypeEnum.GAME_RANK_TYPE_ROUND:
+				RoundFightRankProperty round = new RoundFightRankProperty {
+					PlayerID = session.PlayerId, PlayerLevel = (uint)p.Level.Value, PlayerName = p.RoleName.Value, PlayerRoundScore = p.RoundFightScore.Value,
+					ServantID = p.FollowServantId.Value };
+				session.Call("OnResponePlayerRoundFightRankList", 1, new List<RoundFightRankProperty> { round, round });
+				break;
+			case UIRankWnd.GameRankTypeEnum.GAME_RANK_TYPE_WUDAOHUI:
+				// The WuDaoHui rank: the week's wins.
+				WudaoFightRankProperty wudao = new WudaoFightRankProperty {
+					FightWinCount = p.WudaoWeekWinCount.Value, PlayerID = session.PlayerId, PlayerLevel = (uint)p.Level.Value, PlayerName = p.RoleName.Value,
+					ServantID = p.FollowServantId.Value };
+				session.Call("OnResponePlayerWudaoFightRankList", 1, new List<WudaoFightRankProperty> { wudao, wudao });
+				break;
+			case (UIRankWnd.GameRankTypeEnum)15:
+				// Kind 15 (UIUnionLevelChapterWnd.RequestTurntableScoreRank): the union copy's score rank, the player's union first
+				// (no copy is fought here, so no score); a player of no union is unranked, with an empty entry of its own.
+				FactionProperty f = Faction(session);
+				FactionScoreRankProperty own = new FactionScoreRankProperty {
+					FactionLevel = f.FactionLevel, FactionName = f.FactionName ?? "", ShowHeroID = f.MasterShowHeroID };
+				List<FactionScoreRankProperty> unions = new List<FactionScoreRankProperty> { own };
+				if (f.FactionID != 0) unions.Add(own);
+				session.Call(PlayerClientMethod.METHOD_93_OnResponePlayerFactionSpaceRankList, f.FactionID != 0 ? 1 : 0, unions);
 				break;
 		}
 	}
