@@ -55,7 +55,9 @@ public class LobbyTests : IDisposable
 	// arena ranks of the stand-in's reply.
 	// JiangHu lobby, from the main window's button: its window with the role and the follow servant standing under
 	// the player's name; its round-fight button walks to the round-fight NPC, whose window shows the record's score and
-	// wins with the stand-in's rank reply, and its start with no fights left and none to buy gets the refusal. Its
+	// wins with the stand-in's rank reply, its rule rows; its start with no fights left buys one for the shown ingots,
+	// a second buy past VIP 0's one gets the refusal, and the bought fight's search finds the server's other player;
+	// Back while searching asks first. Its
 	// WuDaoHui button walks to the WuDaoHui NPC: the week's tier progress and the bracket of the record's seven rivals,
 	// one of whom a tap shows. A tap on the gold-mine NPC opens the strongholds of its kind: the table's four levels
 	// with the outputs of the stand-in's strongholds; the player holds none, which the own-stronghold tab tells. A tap
@@ -139,11 +141,26 @@ public class LobbyTests : IDisposable
 		Assert.Contains("RankWin \"Unranked\"", round);
 		Assert.Contains("JifenLabel \"300/1000\"", round);
 		Assert.Contains("LabelWin \"3 won / 1 lost\"", round);
+		Play("tap " + Round + "AnchorLeft/Panel/RuleBtn", "wait 5");
+		Assert.Contains("Label \"Round fight rules\"", UnityPlayer.Show());
+		Play("tap P_RuleViewWnd/Anchors/Rule/Close", "wait 5", "tap " + Round + "BeginBtn", "wait 5");
+		Assert.Contains("LabelContent \"Buy one more round fight for 30 ingots?\"", UnityPlayer.Show());
+		Play("tap P_UIAlertWnd/Anchors/AnchorCenter/Buttons/BtnConfirm", "wait 10");
+		string bought = UnityPlayer.Show();
+		Assert.Contains("LeftTimeLabel \"Fights left: 1/19\"", bought);
+		Assert.Contains("Label \"270\"", bought);
 		Play("tap " + Round + "BeginBtn", "wait 5");
 		Assert.Contains("LabelContent \"No more round fights can be bought today\"", UnityPlayer.Show());
+		Play("tap P_UIAlertWnd/Anchors/AnchorCenter/Buttons/BtnConfirm", "wait 5");
+		// the bought fight's search finds the server's other player, whose heroes the picks then reveal
+		Play("tap " + Round + "BeginBtn", "wait 150");
+		Assert.Contains("RoleName \"Rival\"", UnityPlayer.Show());
+		Play("tap " + Back, "wait 5");
+		Assert.Contains("LabelContent \"Stop searching and leave the round fight?\"", UnityPlayer.Show());
+		Play("tap P_UIAlertWnd/Anchors/AnchorCenter/Buttons/BtnConfirm", "wait 5");
 
 		const string WuDao = "P_UIWuDaoHui/Anchors/";
-		Play("tap " + Back, "wait 5", "tap P_UIJiangHuLobbyMainWnd/Anchors/AnchorBottomRight/TweenRoot/MainBtnGrid/WuDaoHuiBtn",
+		Play("tap P_UIJiangHuLobbyMainWnd/Anchors/AnchorBottomRight/TweenRoot/MainBtnGrid/WuDaoHuiBtn",
 			"waitfor " + WuDao + "WuDaoHuiPanelPrefab(Clone)/Player7/Name");
 		string wudao = UnityPlayer.Show();
 		Assert.Contains("StageTipsLabel \"2 more to Bronze\"", wudao);
@@ -245,6 +262,20 @@ public class LobbyTests : IDisposable
 		Assert.Contains("InfoLabel \"Wins: 3\"", rank);
 		Assert.Contains("InfoLabel \"Score: 300\"", rank);
 		Assert.Contains("TabInfoLabel \"Union: \"", rank);
+	}
+
+	// Round fight: a score past the next tier (a row of the role's own file) turns Start into Rank up, which the stand-in
+	// answers with the score's tier as the record's rank, and the stage window opens.
+	[Fact]
+	public void RoundFightRanksUpAtTheNextTiersScore()
+	{
+		GameData.PlayFromMainCity();
+		File.AppendAllText(Path.Combine(GameData.LastRun, "server", "role-T1.txt"), "RoundFightScore 1200\n");
+		string printed = GameData.PlayAgain("tap " + Main + "AnchorBottomRight/TweenRoot/JiangHuLobbyBtn", "waitfor " + RoleName.Replace("P_UIMain/", "P_UIJiangHuLobbyMainWnd/"),
+			"tap P_UIJiangHuLobbyMainWnd/Anchors/AnchorBottomRight/TweenRoot/MainBtnGrid/CheLunZhanBtn", "waitfor P_UIRoundWnd/Anchors/PanelContent/BeginBtn", "wait 10",
+			"show", "tap P_UIRoundWnd/Anchors/PanelContent/BeginBtn", "waitfor P_UIRoundStageWnd/Anchors/AnchorCenter/Bottom/StageName", "wait 5", "show");
+		Assert.Contains("Label \"Rank up\"", printed);
+		Assert.Contains("RoundFightRank 2", File.ReadAllText(Path.Combine(GameData.LastRun, "server", "role-T1.txt")));
 	}
 
 	// The JiangHu lobby's union button walks the player to the union steward (the lobby's NPC of the union type), whose

@@ -236,4 +236,51 @@ static class LobbyAnswers
 			PlayerLevel = p.Level.Value, PlayerName = p.RoleName.Value, RoundFightRank = p.RoundFightRank.Value,
 			RoundFightScore = p.RoundFightScore.Value, ServantID = p.FollowServantId.Value });
 	}
+
+	// A round-fight search finds the server's other player (www/rival.txt, BattleKindsAnswers.Rival): its servants and
+	// its line (name, level, score and rank as its record holds them); the search spends one of the day's fights.
+	[Answer("PlayerRequestEnterRoundFight")]
+	static void EnterRoundFight(GameSession session, Request request)
+	{
+		PlayerReceiveProperty r = BattleKindsAnswers.Rival.Property;
+		List<ServantInPlayerProperty> servants = new List<ServantInPlayerProperty>();
+		foreach (var servant in r.ServantInPlayerPropertyList.Array)
+		{
+			Made(servant.Property);
+			servants.Add(servant.Property);
+		}
+		session.Set("RoundLeftCount " + (P(session).RoundLeftCount.Value - 1));
+		session.Call("OnResponePlayerRoundFightHeroList", servants, new RoundFightTargetMessage {
+			PlayerLevel = r.Level.Value, PlayerName = r.RoleName.Value, RoundFightRank = r.RoundFightRank.Value,
+			RoundFightScore = r.RoundFightScore.Value, ServantID = r.FollowServantId.Value });
+	}
+
+	/// <summary>Makes the fields of a record node that no row has set (a node makes them when they are first listed).</summary>
+	static void Made(ViReceiveDataNode node)
+	{
+		foreach (ViReceiveDataNode child in PlayerRecord.Children(node)) Made(child);
+	}
+
+	// The round fight's rank up: the record's rank becomes the tier (RoundFightStruct row) its score has reached.
+	[Answer("PlayerRequestRoundFightRankUp")]
+	static void RoundFightRankUp(GameSession session, Request request)
+	{
+		int score = P(session).RoundFightScore.Value;
+		foreach (RoundFightStruct row in ViSealedDB<RoundFightStruct>.Datas)
+			if (row.NeedScoreMin <= score && score <= row.NeedScoreMax) session.Set("RoundFightRank " + row.ID);
+	}
+
+	// A bought round fight: the price the client showed (the CostItemStruct row of the next buy, as
+	// LocalPlayerControler.BuyCostItemStruct picks it) leaves the ingots, and the record counts one fight more and
+	// one buy more.
+	[Answer("PlayerRequestBuyRoundFightCount")]
+	static void BuyRoundFightCount(GameSession session, Request request)
+	{
+		PlayerReceiveProperty p = P(session);
+		int rows = ViSealedDB<CostItemStruct>.Datas.Count;
+		CostItemStruct cost = ViSealedDB<CostItemStruct>.Data(Math.Min(p.RoundBuyCount.Value + 1, rows - 1));
+		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.YuanBao, -cost.RoundFightBuyCost);
+		session.Set("RoundBuyCount " + (p.RoundBuyCount.Value + 1));
+		session.Set("RoundLeftCount " + (p.RoundLeftCount.Value + 1));
+	}
 }
