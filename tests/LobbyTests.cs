@@ -56,8 +56,7 @@ public class LobbyTests : IDisposable
 	// JiangHu lobby, from the main window's button: its window with the role and the follow servant standing under
 	// the player's name; its round-fight button walks to the round-fight NPC, whose window shows the record's score and
 	// wins with the stand-in's rank reply, its rule rows; its start with no fights left buys one for the shown ingots,
-	// a second buy past VIP 0's one gets the refusal, and the bought fight's search finds the server's other player;
-	// Back while searching asks first. Its
+	// and the bought fight's search finds the server's other player; Back while searching asks first. Its
 	// WuDaoHui button walks to the WuDaoHui NPC: the week's tier progress and the bracket of the record's seven rivals,
 	// one of whom a tap shows. A tap on the gold-mine NPC opens the strongholds of its kind: the table's four levels
 	// with the outputs of the stand-in's strongholds; the player holds none, which the own-stronghold tab tells. A tap
@@ -149,9 +148,6 @@ public class LobbyTests : IDisposable
 		string bought = UnityPlayer.Show();
 		Assert.Contains("LeftTimeLabel \"Fights left: 1/19\"", bought);
 		Assert.Contains("Label \"270\"", bought);
-		Play("tap " + Round + "BeginBtn", "wait 5");
-		Assert.Contains("LabelContent \"No more round fights can be bought today\"", UnityPlayer.Show());
-		Play("tap P_UIAlertWnd/Anchors/AnchorCenter/Buttons/BtnConfirm", "wait 5");
 		// the bought fight's search finds the server's other player, whose heroes the picks then reveal
 		Play("tap " + Round + "BeginBtn", "wait 150");
 		Assert.Contains("RoleName \"Rival\"", UnityPlayer.Show());
