@@ -262,7 +262,7 @@ public static class ConstValue
     public static readonly Item<int> JiangHuMiddleNum = new Item<int>(208);
     public static readonly Item<int> JiangHuHighNum = new Item<int>(209);
     public static readonly Item<int> JiangHuLowNum = new Item<int>(210);
-    public static readonly Item<int> FactionDonateMax = new Item<int>(211);
+    public static readonly Item<int> FactionDonateMax = new Item<int>(10); // a day's donations (the tech window's "left/max"); the code gives no number
     public static readonly Item<int> MonthCardBuyLimitDay = new Item<int>(212);
     public static readonly Item<int> ArenaSpaceDefenceConfigID = new Item<int>(213);
     public static readonly Item<int> ArenaGuidRewardHonour = new Item<int>(214);

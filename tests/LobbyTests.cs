@@ -48,7 +48,8 @@ public class LobbyTests : IDisposable
 	// main window between them.
 	// Union: a player of no union gets the union list; creating one with no name gets the client's refusal; a named one
 	// is made by the stand-in with the player as its master: its lobby, its member list, no applications, its store, its
-	// tech (a donation answered) and its casino (a card opened).
+	// tech (a donation raises the hall's exp; the union's donation lets the box open, and its reward is claimed)
+	// and its casino (a card opened, then a reset).
 	// Tower: the floors of the tower table with the record's star and position; its rank button opens the tower rank,
 	// which the stand-in answers with the highest floor the record holds stars for.
 	// Arena: the player's own row at the record's rank with its defence line-up's power; the rank button opens the
@@ -95,10 +96,14 @@ public class LobbyTests : IDisposable
 		const string Tech = "P_UIUnionTechnologyWnd/Anchors/TechDetailMgr/";
 		Play("waitfor " + Tech + "DonateBtnObj");
 		Assert.Contains("TechLevelLb \"Lv.1\"", UnityPlayer.Show());
-		Play("tap " + Tech + "DonateBtnObj", "wait 3");
+		Play("tap " + Tech + "DonateBtnObj", "wait 10");
 		string tech = UnityPlayer.Show();
 		Assert.Contains("Content \"[FFFFFF]Donated.[-]\"", tech);
-		Assert.Contains("DonateNumLb \"210/211\"", tech);
+		Assert.Contains("DonateNumLb \"9/10\"", tech);
+		Assert.Contains("ProgressNum \"10/300\"", tech);
+		Assert.Matches("ContributeRewardBoxs\\s+CanOpen", tech);
+		Play("tap P_UIUnionTechnologyWnd/Anchors/TechTreeMgr/ContributeRewardBoxs", "wait 10");
+		Assert.Matches("ContributeRewardBoxs\\s+Opened", UnityPlayer.Show());
 		Play("tap P_UIUnionTechnologyWnd/Anchors/BackBtn", "wait 5");
 		// the casino entry: the record's cards; Begin turns them down, and an opened card is answered in the record
 		UICamera.Notify(GameObject.Find(Union + "UnionLobbyMgr/UnionEnterGrid").transform.GetChild(1).gameObject, "OnClick", null);
@@ -107,6 +112,8 @@ public class LobbyTests : IDisposable
 		Assert.Contains("MyRewardNameLb \"[ffffff]Herb[-]\"", UnityPlayer.Show());
 		Play("tap " + Casino + "BeginBtnObj", "wait 60", "tap " + Casino + "CardParentGrid/3", "wait 30");
 		Assert.Contains("thisTimesCostNumLb \"20\"", UnityPlayer.Show());
+		Play("tap " + Casino + "ResetBtnObj", "tap P_UIAlertWnd/Anchors/AnchorCenter/Buttons/BtnConfirm", "wait 90");
+		Assert.Contains("resetTimesNumLb \"1/2\"", UnityPlayer.Show());
 		Play("tap " + Back, "wait 5", "tap " + Back, "wait 5");
 
 		Play("tap ShiLian", "wait 10");
@@ -212,14 +219,27 @@ public class LobbyTests : IDisposable
 	}
 
 	// The union list: a union founded by one role is listed for a role of another account on the same run folder
-	// (GameData.PlayAsSecondRole: the first role's guest bound to an account, then a new guest).
+	// (GameData.PlayAsSecondRole: the first role's guest bound to an account, then a new guest), who finds it by a
+	// search, applies to it (the row turns to applied) and joins it by one key: the union's lobby. The union's hall at
+	// level 2 (a row of the union's file) lets the maze's entry past its level check, to the maze's refresh notice.
 	[Fact]
 	public void AUnionFoundedByOneRoleIsInAnotherRolesUnionList()
 	{
 		const string Union = "P_UIUnionWnd/Anchors/TitlePanel/";
 		GameData.PlayFromMainCity("tap BangHui", "waitfor " + Union + "CreateUnionBtn", "tap " + Union + "CreateUnionBtn", "type " + Union + "createUnionNameInput Clan",
 			"tap " + Union + "MakeSureCreateUnionBtn", "waitfor P_UIUnionWnd/Anchors/UnionLobbyMgr/UnionNameLb");
-		Assert.Contains("lblName \"Clan\"", GameData.PlayAsSecondRole("tap BangHui", "waitfor " + Union + "CreateUnionBtn", "wait 5", "show"));
+		File.AppendAllText(Path.Combine(GameData.LastRun, "server", "faction-T1.txt"), "tech 0 2 0\n");
+		string second = GameData.PlayAsSecondRole("tap BangHui", "waitfor " + Union + "CreateUnionBtn", "wait 5", "show",
+			"type " + Union + "SearchInput Cl", "tap " + Union + "SearchUnionBtn", "wait 5", "show", "tap " + Union + "dragPanel/gc/Template_0/btnApply", "wait 10", "show",
+			"wait 50", "tap " + Union + "OneKeyEnterBtn", "waitfor P_UIUnionWnd/Anchors/UnionLobbyMgr/UnionNameLb", "wait 30", "show",
+			"wait 50", "tap P_UIUnionWnd/Anchors/UnionLobbyMgr/UnionEnterGrid/EnterTemplateObj(Clone)#5", "wait 30", "show");
+		Assert.Contains("lblName \"Clan\"", second);
+		Assert.Contains("Content \"[FFFFFF]Unions found.[-]\"", second);
+		Assert.Contains("Content \"[FFFFFF]Application sent.[-]\"", second);
+		Assert.Contains("requestedMark", second);
+		Assert.Contains("Content \"[FFFFFF]Welcome to the union![-]\"", second);
+		Assert.Contains("UnionNameLb \"Clan\"", second);
+		Assert.Contains("Content \"[FFFFFF]The maze opens at noon", second);
 	}
 
 	// The market building (JiShi) opens the store on its market tab: the record's market goods (NormalShopItemList) from

@@ -105,8 +105,8 @@ static class LobbyAnswers
 		}
 	}
 
-	// The player's union, kept in the run folder beside the role (server/faction-TOKEN.txt: its name, then its notice),
-	// since the player record holds none: made by the create request, read by the union's lookups.
+	// The player's union, kept in the run folder beside the role (server/faction-TOKEN.txt: its name, then its notice,
+	// then the union's rows of UnionAnswers.Kept), since the player record holds none: made by the create request, read by the union's lookups.
 	static string FactionFile(string token) { return Accounts.RoleFile(token).Replace("role-", "faction-"); }
 
 	internal static FactionProperty Faction(GameSession session) { return Faction(session.Account[2]); }
@@ -115,6 +115,7 @@ static class LobbyAnswers
 	/// an empty union.</summary>
 	static FactionProperty Faction(string token)
 	{
+		token = UnionAnswers.UnionOf(token);
 		string file = FactionFile(token);
 		if (!System.IO.File.Exists(file)) return new FactionProperty();
 		string[] lines = System.IO.File.ReadAllLines(file);
@@ -124,6 +125,7 @@ static class LobbyAnswers
 			MasterShowHeroID = master.FollowServantId.Value, NoticeMessage = lines.Length > 1 ? lines[1] : "" };
 		// A new union's buildings (hall, casino, ...) stand at level 1.
 		for (int i = 0; i < FactionTechPropertyList.Count; ++i) faction.TechPropertyList[i].TechLevel = 1;
+		UnionAnswers.Kept(token, faction);
 		return faction;
 	}
 
@@ -138,7 +140,7 @@ static class LobbyAnswers
 	[Answer("PlayerRequestCreateFaction")]
 	static void CreateFaction(GameSession session, Request request)
 	{
-		System.IO.File.WriteAllText(FactionFile(session.Account[2]), (string)request.Args[0] + "\n");
+		System.IO.File.WriteAllText(FactionFile(session.Account[2]), (string)request.Args[0] + "\n\n");
 		session.Call("OnResponePlayerFactionOfPlayerID", Faction(session));
 	}
 
@@ -146,11 +148,14 @@ static class LobbyAnswers
 	[Answer("PlayerRequestSetFactionNotice")]
 	static void FactionNotice(GameSession session, Request request)
 	{
-		System.IO.File.WriteAllText(FactionFile(session.Account[2]), Faction(session).FactionName + "\n" + ((string)request.Args[0]).Replace("\n", " ") + "\n");
+		string[] lines = System.IO.File.ReadAllLines(FactionFile(session.Account[2]));
+		lines[1] = ((string)request.Args[0]).Replace("\n", " ");
+		System.IO.File.WriteAllLines(FactionFile(session.Account[2]), lines);
 		session.Call("OnResponePlayerFactionOk");
 	}
 
-	// The members of the player's union: the player, its master (position 2, which the client shows as the master).
+	// The members of the player's union: the player, as its master (position 2, which the client shows as the master) or
+	// as a member who joined it (position 0).
 	[Answer("PlayerRequestFactionMemberList")]
 	static void FactionMembers(GameSession session, Request request)
 	{
@@ -158,8 +163,8 @@ static class LobbyAnswers
 		List<FactionMemberProperty> members = new List<FactionMemberProperty>();
 		if (Faction(session).FactionID == (ulong)request.Args[0])
 			members.Add(new FactionMemberProperty {
-				FactionID = 1, FactionPositon = 2, PlayerID = session.PlayerId, PlayerLevel = p.Level.Value, PlayerName = p.RoleName.Value,
-				ShowHeroID = p.FollowServantId.Value, VipLevel = (int)p.VIPLevel.Value });
+				FactionID = 1, FactionPositon = UnionAnswers.UnionOf(session.Account[2]) == session.Account[2] ? 2 : 0, PlayerID = session.PlayerId,
+				PlayerLevel = p.Level.Value, PlayerName = p.RoleName.Value, ShowHeroID = p.FollowServantId.Value, VipLevel = (int)p.VIPLevel.Value });
 		session.Call("OnResponePlayerFactionMemberList", members);
 	}
 
@@ -170,18 +175,25 @@ static class LobbyAnswers
 		session.Call("OnResponePlayerFactionApplyList", new List<FactionApplyProperty>());
 	}
 
-	// The union list of a player without a union: the unions founded in the run folder (its faction files).
+	// The union list of a player without a union: the unions founded in the run folder (its faction files), and the
+	// player's applications (UnionAnswers.Applications).
 	[Answer("PlayerRequestFactionList")]
 	static void FactionList(GameSession session, Request request)
 	{
 		List<FactionRankProperty> unions = new List<FactionRankProperty>();
-		foreach (string file in System.IO.Directory.GetFiles(Accounts.Folder, "faction-*.txt"))
-		{
-			FactionProperty f = Faction(System.IO.Path.GetFileNameWithoutExtension(file).Substring("faction-".Length));
+		foreach (FactionProperty f in Unions())
 			unions.Add(new FactionRankProperty { FactionID = f.FactionID, FactionLevel = f.FactionLevel, FactionName = f.FactionName, MasterName = f.MasterName,
 				MasterShowHeroID = f.MasterShowHeroID, MemberCount = f.MemberCount, NoticeMessage = f.NoticeMessage });
-		}
-		session.Call("OnResponePlayerFactionList", unions, new List<FactionApplyProperty>());
+		session.Call("OnResponePlayerFactionList", unions, UnionAnswers.Applications(session));
+	}
+
+	/// <summary>The unions founded in the run folder (its faction files).</summary>
+	internal static List<FactionProperty> Unions()
+	{
+		List<FactionProperty> unions = new List<FactionProperty>();
+		foreach (string file in System.IO.Directory.GetFiles(Accounts.Folder, "faction-*.txt"))
+			unions.Add(Faction(System.IO.Path.GetFileNameWithoutExtension(file).Substring("faction-".Length)));
+		return unions;
 	}
 
 	[Answer("PlayerRequestFactionInviteList")]

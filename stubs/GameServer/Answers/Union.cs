@@ -1,18 +1,127 @@
-// Answers of the union's tech and casino windows: what their code waits for, from the request, the player's union
-// (the run folder's faction file, LobbyAnswers.Faction) and the player's record. No costs, odds or levels are kept
-// here: the client checks the costs, and the union's techs stay at the level the union file gives them.
+using System.Collections.Generic;
+using System.IO;
+
+// Answers of the union's windows: what their code waits for, from the request, the player's union (the run folder's
+// faction file, LobbyAnswers.Faction) and the player's record. A union's techs and its donations of the day are rows of
+// its faction file after the name and the notice ("tech INDEX LEVEL EXP", "donated COUNT"; the last row of a tech
+// counts); a role that joined a union names its founder's token in server/member-TOKEN.txt, and the unions it applied
+// to are server/applies-TOKEN.txt (one union ID a line). No odds are kept here.
 
 static class UnionAnswers
 {
-	// A tech donation: the player's count of today's donations goes up by one in the record, and the donate result
-	// names the tech of the request with its level and exp as the union holds them.
+	static string RoleSide(string token, string kind) { return Accounts.RoleFile(token).Replace("role-", kind + "-"); }
+
+	/// <summary>The token of the union's founder for a role: the union it joined, else its own.</summary>
+	internal static string UnionOf(string token)
+	{
+		string member = RoleSide(token, "member");
+		return File.Exists(member) ? File.ReadAllText(member).Trim() : token;
+	}
+
+	/// <summary>Sets the union's kept rows (its techs, its donations of the day) on the union of that founder.</summary>
+	internal static void Kept(string token, FactionProperty faction)
+	{
+		string[] lines = File.ReadAllLines(RoleSide(token, "faction"));
+		for (int i = 2; i < lines.Length; ++i)
+		{
+			string[] words = lines[i].Split(' ');
+			if (words[0] == "tech")
+			{
+				faction.TechPropertyList[int.Parse(words[1])].TechLevel = int.Parse(words[2]);
+				faction.TechPropertyList[int.Parse(words[1])].TechExp = int.Parse(words[3]);
+			}
+			else if (words[0] == "donated") faction.TodayDonateCount = int.Parse(words[1]);
+		}
+	}
+
+	/// <summary>The player's applications: the unions of its applies file.</summary>
+	internal static List<FactionApplyProperty> Applications(GameSession session)
+	{
+		List<FactionApplyProperty> applied = new List<FactionApplyProperty>();
+		string file = RoleSide(session.Account[2], "applies");
+		if (File.Exists(file))
+			foreach (string line in File.ReadAllLines(file))
+				applied.Add(new FactionApplyProperty { FactionID = uint.Parse(line), PlayerID = session.PlayerId,
+					PlayerLevel = session.Record.Property.Level.Value, PlayerName = session.Record.Property.RoleName.Value });
+		return applied;
+	}
+
+	// A search: the run folder's unions whose name holds the words asked, or whose ID they are.
+	[Answer("PlayerRequestFindFaction")]
+	static void FindFaction(GameSession session, Request request)
+	{
+		string words = (string)request.Args[0];
+		List<FactionProperty> found = new List<FactionProperty>();
+		foreach (FactionProperty f in LobbyAnswers.Unions())
+			if (f.FactionName.Contains(words) || f.FactionID.ToString() == words) found.Add(f);
+		session.Call("OnResponePlayerFindFaction", found);
+	}
+
+	// An application to a union: kept on the player's applications, then the client's shared confirmation.
+	[Answer("PlayerRequestJoinFaction")]
+	static void JoinFaction(GameSession session, Request request)
+	{
+		File.AppendAllText(RoleSide(session.Account[2], "applies"), (ulong)request.Args[0] + "\n");
+		session.Call("OnResponePlayerFactionOk");
+	}
+
+	// One-key join: the player joins the run folder's first union (its founder's token kept as the player's union).
+	[Answer("PlayerRequestOneKeyJoinFaction")]
+	static void OneKeyJoinFaction(GameSession session, Request request)
+	{
+		List<FactionProperty> unions = LobbyAnswers.Unions();
+		if (unions.Count == 0)
+		{
+			GameSession.Log("no union to join for " + session.Account[2]);
+			return;
+		}
+		File.WriteAllText(RoleSide(session.Account[2], "member"), "T" + unions[0].FactionID + "\n"); // a founder's token is "T" + its union's ID
+		session.Call("OnResponePlayerFactionOk");
+	}
+
+	// A tech donation: its cost row's price leaves the player (gold or ingots), the player's donations of the day and
+	// union money rise by the row, and the union's tech gains the row's exp, rising a level each time it reaches the
+	// next level's need (FactionTechnologyStruct); the union's donations of the day rise too. The donate result names
+	// the tech with its new level and exp.
 	[Answer("PlayerRequestFactionTechDonate")]
 	static void TechDonate(GameSession session, Request request)
 	{
+		TechDonateCostStruct cost = ViSealedDB<TechDonateCostStruct>.Data((int)(uint)request.Args[0]);
 		byte tech = (byte)request.Args[1];
-		FactionTechProperty held = LobbyAnswers.Faction(session).TechPropertyList[tech];
-		session.Set("FactionDonateCount " + (session.Record.Property.FactionDonateCount.Value + 1));
-		session.Call("OnResponePlayerFactionDonateResult", tech, held.TechLevel, held.TechExp);
+		FactionProperty union = LobbyAnswers.Faction(session);
+		FactionTechProperty held = union.TechPropertyList[tech];
+		int level = held.TechLevel, exp = held.TechExp + cost.AddTechExp;
+		for (FactionTechnologyStruct next = ViSealedDB<FactionTechnologyStruct>.GetData(level + 1);
+			next != null && exp >= next.TechExpNodeList[tech].TechNeedExp; next = ViSealedDB<FactionTechnologyStruct>.GetData(level + 1))
+		{
+			exp -= next.TechExpNodeList[tech].TechNeedExp;
+			++level;
+		}
+		string file = RoleSide(UnionOf(session.Account[2]), "faction");
+		File.AppendAllText(file, "tech " + tech + " " + level + " " + exp + "\ndonated " + (union.TodayDonateCount + cost.AddDonateCount) + "\n");
+		PlayerReceiveProperty p = session.Record.Property;
+		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, cost.ItemID, -cost.ItemCount);
+		session.Set("FactionMoney " + (p.FactionMoney.Value + cost.AddFactionMoney));
+		session.Set("FactionDonateCount " + (p.FactionDonateCount.Value + cost.AddDonateCount));
+		session.Call("OnResponePlayerFactionDonateResult", tech, level, exp);
+	}
+
+	// A donation box opened: its reward row is given and the box is marked opened in the record.
+	[Answer("PlayerRequestFactionDonateReward")]
+	static void DonateReward(GameSession session, Request request)
+	{
+		uint box = (uint)request.Args[0];
+		session.Give(GameSession.RewardItemsOf(ViSealedDB<TechDonateRewardStruct>.Data((int)box).FactionRewardID.PData));
+		session.Set("FactionDonateRewardList[" + box + "] Value=" + box);
+	}
+
+	// The casino's reset: one reset more in the record, and every card of the record turns face down again.
+	[Answer("PlayerRequestResetFactionCasino")]
+	static void ResetCasino(GameSession session, Request request)
+	{
+		PlayerReceiveProperty p = session.Record.Property;
+		session.Set("CasinoResetCount " + (p.CasinoResetCount.Value + 1));
+		for (int i = 0; i < p.FactionCasinoItemList.Count; ++i) session.Set("FactionCasinoItemList[" + i + "] AlreadyOpened=0");
 	}
 
 	// A casino card opened: the record's card in the slot of the request turns face up (the update the casino waits on).
