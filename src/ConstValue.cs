@@ -105,7 +105,7 @@ public static class ConstValue
     public static readonly Item<int> WorldBossBeginTime = new Item<int>(0);
     public static readonly Item<int> WorldBossEndTime = new Item<int>(8640000);
     public const float FightPowerTipsTheRatio = 0.3f;
-    public static readonly Item<int> WuDaoWinRewardMin = new Item<int>(54);
+    public static readonly Item<int> WuDaoWinRewardMin = new Item<int>(3); // a bracket's three matches: the daily box fills at 3 wins, and Fight hides at round 3
     public static readonly Item<int> FactionCreateCost = new Item<int>(55);
     public static readonly Item<List<int>> CraftPosUnLockList = new Item<List<int>>(new List<int> { 1, 1, 15, 20, 25, 30 });
     public static readonly Misc VALUE_TimeScale = new Misc(1);

@@ -33,6 +33,9 @@ public class UIWuDaoHuiRewardBox : MonoBehaviour
     public void OnClicked()
     {
         AllWndInstance.Instance.WuDaoHuiWndInstance.PopChild(WndModuleDefine.WNDMODULE.WND_WUDAO_REWARD);
+        // The box's state is the reward window's status (0 locked, 1 claimable, 2 claimed); its claim asks for the reward.
+        AllWndInstance.Instance.WudaoRewardWndInstance.SetData(UIWudaoRewardWnd.RewardWndType.REWARD_WUDAOHUI_WINCOUNT, (int)_state, null,
+            data => AllWndInstance.Instance.WuDaoHuiWndInstance.PlayerRequestWuDaoRankUp());
     }
 
     private void _SetChild(string path, bool active)

@@ -218,6 +218,21 @@ static class LobbyAnswers
 		session.Call("OnResponePlayerStrongholdGeneralOfType", strongholds, new List<StrongholdProperty>(), new ExtraStrongholdInfo());
 	}
 
+	// A stronghold level's detail: the server's strongholds of that StrongholdStruct row (www/strongholds.txt, ID / 1000),
+	// held by nobody.
+	[Answer("PlayerRequestStrongholdFightList")]
+	static void StrongholdFightList(GameSession session, Request request)
+	{
+		List<StrongholdProperty> strongholds = new List<StrongholdProperty>();
+		foreach (string line in System.IO.File.ReadAllLines(System.IO.Path.Combine(AppContext.BaseDirectory, "www", "strongholds.txt")))
+		{
+			string[] words = line.Split(' ');
+			if (!line.StartsWith("#") && words.Length >= 3 && uint.Parse(words[0]) / 1000 == (uint)request.Args[0])
+				strongholds.Add(new StrongholdProperty { ID = uint.Parse(words[0]), DefenceList = new ArenaDefencePropertyList() });
+		}
+		session.Call("OnResponePlayerStrongholdFightList", strongholds);
+	}
+
 	// The hang-up window's fights: the record holds none since the hang began (no fight is played here), so an empty
 	// result with nothing gained.
 	[Answer("PlayerRequestNextShowFightList")]
@@ -294,5 +309,43 @@ static class LobbyAnswers
 		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.YuanBao, -cost.RoundFightBuyCost);
 		session.Set("RoundBuyCount " + (p.RoundBuyCount.Value + 1));
 		session.Set("RoundLeftCount " + (p.RoundLeftCount.Value + 1));
+	}
+
+	// WuDaoHui's daily box (and its tier-up button): the reward of the record's tier and bracket (the WuDaoFightStruct
+	// row of the week's wins, its first bracket node holding those wins and the player's level, as the client's
+	// UIWuDaoHuiWnd.ScreenRewardForDisplay picks it), given and shown; the record counts it received.
+	[Answer("OnRequestReceiveWuDaoStageReward")]
+	static void WuDaoStageReward(GameSession session, Request request)
+	{
+		PlayerReceiveProperty p = P(session);
+		WuDaoFightStruct site = null;
+		foreach (WuDaoFightStruct row in ViSealedDB<WuDaoFightStruct>.Datas)
+			if (site == null || p.WudaoWeekWinCount.Value >= row.ID) site = row;
+		RewardStruct reward = null;
+		for (int i = 0; site != null && reward == null && i < site.WudaoScreenNodeList.Length; i++)
+		{
+			WuDaoFightStruct.WudaoScreenNode node = site.WudaoScreenNodeList[i];
+			if (node.WeekWinMin <= p.WudaoWeekWinCount.Value && p.WudaoWeekWinCount.Value <= node.WeekWinMax
+				&& node.LimitLevelMin <= p.Level.Value && p.Level.Value <= node.LimitLevelMax)
+				reward = node.ScreenReward.PData;
+		}
+		List<RewardItems> items = GameSession.RewardItemsOf(reward);
+		session.Give(items);
+		session.Set("WudaoRewardReceiveCount " + (p.WudaoRewardReceiveCount.Value + 1));
+		session.Call("OnResponeWudaoStageReward", items);
+	}
+
+	// WuDaoHui's reset: the price the client showed (the CostItemStruct row after the day's resets) leaves the ingots,
+	// the day's reset count rises (OperationCountList) and the bracket starts again from its first match.
+	[Answer("PlayerRequestResetWudaoEnemies")]
+	static void ResetWudaoEnemies(GameSession session, Request request)
+	{
+		PlayerReceiveProperty p = P(session);
+		uint kind = (uint)OperationType.OPERATION_TYPE_RESET_WUDAO_ENEMIES;
+		ReceiveDataInt32Property done;
+		int resets = p.OperationCountList.TryGetValue(new ViStreamUInt32(kind), out done) ? done.Value.Value : 0;
+		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.YuanBao, -ViSealedDB<CostItemStruct>.Datas[resets + 1].WudaoFightBuyCost);
+		session.Set("OperationCountList[" + kind + "] Value=" + (resets + 1));
+		session.Set("WuDaoScreen 0");
 	}
 }
