@@ -59,8 +59,10 @@ public class LobbyTests : IDisposable
 	// wins with the stand-in's rank reply, its rule rows; its start with no fights left buys one for the shown ingots,
 	// and the bought fight's search finds the server's other player; Back while searching asks first. Its
 	// WuDaoHui button walks to the WuDaoHui NPC: the week's tier progress and the bracket of the record's seven rivals,
-	// one of whom a tap shows. A tap on the gold-mine NPC opens the strongholds of its kind: the table's four levels
-	// with the outputs of the stand-in's strongholds; the player holds none, which the own-stronghold tab tells. A tap
+	// one of whom a tap shows, the daily box's wins of 3, its rule rows and a reset for the shown ingots. A tap on the
+	// gold-mine NPC opens the strongholds of its kind: the table's four levels with the outputs of the stand-in's
+	// strongholds, the rule rows, the blessing refused to a non-holder, a level row's detail with its unheld
+	// stronghold; the player holds none, which the own-stronghold tab tells. A tap
 	// on a plain NPC opens its talk (its trigger row's name and words), which a tap on the background closes.
 	[Fact]
 	public void UnionTowerArenaAndTheJiangHuLobbyOpenWithTheRecordAndTheReplies()
@@ -168,8 +170,13 @@ public class LobbyTests : IDisposable
 		string wudao = UnityPlayer.Show();
 		Assert.Contains("StageTipsLabel \"2 more to Bronze\"", wudao);
 		Assert.Contains("Name \"Rival7\"", wudao);
+		Assert.Contains("BoxWinCountLb \"Wins today: 1/3\"", wudao);
 		Play("tap " + WuDao + "WuDaoHuiPanelPrefab(Clone)/Player1", "wait 1");
 		Assert.Contains("Power \"900\"", UnityPlayer.Show());
+		Play("tap " + WuDao + "RuleBtn", "wait 5");
+		Assert.Contains("Label \"Tournament rules\"", UnityPlayer.Show());
+		Play("tap P_RuleViewWnd/Anchors/Rule/Close", "wait 5", "tap " + WuDao + "ResetBtn", "wait 5", "tap P_UIAlertWnd/Anchors/AnchorCenter/Buttons/BtnConfirm", "wait 10");
+		Assert.Contains("YuanBao 220", File.ReadAllText(Path.Combine(Environment.GetEnvironmentVariable("GAME_RUN"), "server", "role-T1.txt")));
 
 		const string Judian = "P_UIJudianMain/Anchors/";
 		Play("tap " + WuDao + "BackBtn", "wait 5");
@@ -179,8 +186,15 @@ public class LobbyTests : IDisposable
 		Assert.Contains("JudianName \"Gold mine IV\"", judian);
 		Assert.Contains("OutputLabel \"Output 100 an hour\"", judian);
 		Assert.Contains("LevelLimit \"Opens at Lv.20\"", judian);
+		Play("tap " + Judian + "RuleBtn", "wait 5");
+		Assert.Contains("Label \"Stronghold rules\"", UnityPlayer.Show());
+		Play("tap P_RuleViewWnd/Anchors/Rule/Close", "wait 5", "tap " + Judian + "BlessBtn", "wait 5");
+		Assert.Contains("LabelContent \"Only the holder of the high stronghold can bless.\"", UnityPlayer.Show());
+		Play("tap P_UIAlertWnd/Anchors/AnchorCenter/Buttons/BtnConfirm", "wait 5");
 		Play("tap " + Judian + "tabContainer/TabGrid/Tab1", "wait 1");
 		Assert.Contains("Content \"[FFFFFF]You hold no stronghold.[-]\"", UnityPlayer.Show());
+		Play("tap " + Judian + "tabContainer/TabGrid/Tab0", "wait 1", "tap " + Judian + "JudianListPanel/grid/JudianLevel4/EnterButton", "wait 10");
+		Assert.Contains("DurableLabel \"Unheld\"", UnityPlayer.Show());
 
 		Play("tap " + Back, "wait 5");
 		Play("tap " + Npc + "#0", "wait 1");
@@ -292,6 +306,39 @@ public class LobbyTests : IDisposable
 			"show", "tap P_UIRoundWnd/Anchors/PanelContent/BeginBtn", "waitfor P_UIRoundStageWnd/Anchors/AnchorCenter/Bottom/StageName", "wait 5", "show");
 		Assert.Contains("Label \"Rank up\"", printed);
 		Assert.Contains("RoundFightRank 2", File.ReadAllText(Path.Combine(GameData.LastRun, "server", "role-T1.txt")));
+	}
+
+	// The JiangHu lobby's tip panel switches its tabs and folds; the round-fight NPC (a bandit of the lobby's pool) opens
+	// the round-fight window when tapped.
+	[Fact]
+	public void TheLobbyTipPanelSwitchesAndFoldsAndTheRoundFightNpcOpensItsWindow()
+	{
+		const string Tip = "P_UIJiangHuLobbyMainWnd/TipInfoPanel/";
+		string printed = GameData.PlayFromMainCity("tap " + Main + "AnchorBottomRight/TweenRoot/JiangHuLobbyBtn", "waitfor " + RoleName.Replace("P_UIMain/", "P_UIJiangHuLobbyMainWnd/"),
+			"wait 30", "tap " + Tip + "QiYuTab", "wait 5", "show", "tap " + Tip + "FoldOutView/FoldInButton", "wait 5", "show",
+			"tap " + Tip + "FoldInView/FoldOutButton", "wait 5", "tap GamePoolRootBasic/Monster_Bandit/Monster_Bandit#1", "waitfor P_UIRoundWnd/Anchors/PanelContent/BeginBtn 600");
+		Assert.Matches("QiYuTab\\s+JudianTab\\s+QiYuPanel", printed);
+		Assert.Matches("FoldInView\\s+FoldOutButton", printed);
+	}
+
+	// WuDaoHui with three wins today (a row of the role's own file): the daily box's reward window opens by itself with
+	// its tier's reward, whose claim brings it (the window then shows it claimed); Fight opens the line-up, whose Fight
+	// starts the match against the
+	// bracket's rival.
+	[Fact]
+	public void WuDaoHuisDailyBoxGivesItsRewardAndFightStartsTheMatch()
+	{
+		const string WuDao = "P_UIWuDaoHui/Anchors/";
+		GameData.PlayFromMainCity();
+		File.AppendAllText(Path.Combine(GameData.LastRun, "server", "role-T1.txt"), "WudaoDailyWinCount 3\n");
+		string printed = GameData.PlayAgain("tap " + Main + "AnchorBottomRight/TweenRoot/JiangHuLobbyBtn", "waitfor " + RoleName.Replace("P_UIMain/", "P_UIJiangHuLobbyMainWnd/"),
+			"tap P_UIJiangHuLobbyMainWnd/Anchors/AnchorBottomRight/TweenRoot/MainBtnGrid/WuDaoHuiBtn", "waitfor P_UIWudaoReward/Anchors/_rewardBtn", "wait 10", "show",
+			"tap P_UIWudaoReward/Anchors/_rewardBtn", "waitfor P_UIWudaoReward/Anchors/_alreadyRewardedBtn", "tap P_UIWudaoReward/Anchors/BackgroundCover", "wait 5",
+			"tap " + WuDao + "FightButton", "waitfor P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn", "tap P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn",
+			"waitfor P_UIRoundFightScore/Anchors/AnchorTop/EnemyScore");
+		Assert.Contains("_titleLabel \"Novice daily box\"", printed);
+		Assert.Contains("Label \"[ffffff]Gold[-]\"", printed);
+		Assert.Contains("JinBi 6000", File.ReadAllText(Path.Combine(GameData.LastRun, "server", "role-T1.txt")));
 	}
 
 	// The JiangHu lobby's union button walks the player to the union steward (the lobby's NPC of the union type), whose

@@ -313,7 +313,8 @@ static class LobbyAnswers
 
 	// WuDaoHui's daily box (and its tier-up button): the reward of the record's tier and bracket (the WuDaoFightStruct
 	// row of the week's wins, its first bracket node holding those wins and the player's level, as the client's
-	// UIWuDaoHuiWnd.ScreenRewardForDisplay picks it), given and shown; the record counts it received.
+	// UIWuDaoHuiWnd.ScreenRewardForDisplay picks it), given; the record counts it received, which redraws the reward window
+	// (Player.OnResponeWudaoStageReward has no client method to be called by).
 	[Answer("OnRequestReceiveWuDaoStageReward")]
 	static void WuDaoStageReward(GameSession session, Request request)
 	{
@@ -332,7 +333,6 @@ static class LobbyAnswers
 		List<RewardItems> items = GameSession.RewardItemsOf(reward);
 		session.Give(items);
 		session.Set("WudaoRewardReceiveCount " + (p.WudaoRewardReceiveCount.Value + 1));
-		session.Call("OnResponeWudaoStageReward", items);
 	}
 
 	// WuDaoHui's reset: the price the client showed (the CostItemStruct row after the day's resets) leaves the ingots,
@@ -347,5 +347,19 @@ static class LobbyAnswers
 		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.YuanBao, -ViSealedDB<CostItemStruct>.Datas[resets + 1].WudaoFightBuyCost);
 		session.Set("OperationCountList[" + kind + "] Value=" + (resets + 1));
 		session.Set("WuDaoScreen 0");
+	}
+
+	// A WuDaoHui match: the bracket's rival of the request (the record's WuDaoEnemyList entry) fights with the server's
+	// other player's servants (www/rival.txt), no friend skills.
+	[Answer("OnRequestWuDaoSiteChallenge")]
+	static void WuDaoSiteChallenge(GameSession session, Request request)
+	{
+		List<ServantInPlayerProperty> servants = new List<ServantInPlayerProperty>();
+		foreach (var servant in BattleKindsAnswers.Rival.Property.ServantInPlayerPropertyList.Array)
+		{
+			Made(servant.Property);
+			servants.Add(servant.Property);
+		}
+		session.Call("OnResponeWuDaoSiteChallenge", P(session).WuDaoEnemyList[(int)(uint)request.Args[0]].Property.PlayerID.Value, servants, new FriendSkillList());
 	}
 }
