@@ -87,13 +87,20 @@ public class LobbyTests : IDisposable
 		// (the founded notice has closed by now: its timer would close the next notice too)
 		Play("tap " + Union + "TabScroll/TabBtnsGrid/5", "wait 1");
 		Assert.Contains("Content \"[FFFFFF]No one has applied to join.[-]\"", UnityPlayer.Show());
-		// the lobby's store entry (its entries are copies of one template, so by their place): the record's union goods
+		// the lobby's store entry (its entries are copies of one template, so by their place): the record's union goods, their
+	// name and price; a buy brings the goods and the row turns bought
 		Play("tap " + Back, "wait 5");
 		UICamera.Notify(GameObject.Find(Union + "UnionLobbyMgr/UnionEnterGrid").transform.GetChild(3).gameObject, "OnClick", null);
 		Play("waitfor P_UIUnionShopWnd/Anchors/PanelOptimise/gc/Template_0/Count");
-		Assert.Contains("Count \"3\"", UnityPlayer.Show());
+		string store = UnityPlayer.Show();
+		Assert.Contains("Count \"3\"", store);
+		Assert.Contains("Name \"Union herbs\"", store);
+		Assert.Contains("Price \"20\"", store);
+		Play("tap P_UIUnionShopWnd/Anchors/PanelOptimise/gc/Template_0/BuyBtn", "wait 10");
+		Assert.DoesNotContain("BuyBtn", UnityPlayer.Show());
+		Assert.Contains("ItemPropertyList[0] StackCount=8", File.ReadAllText(Path.Combine(Environment.GetEnvironmentVariable("GAME_RUN"), "server", "role-T1.txt")));
 		// the tech entry: the hall's tech and the donation choices; a donation is answered with the union's tech
-		Play("tap " + Back, "wait 5");
+		Play("wait 50", "tap " + Back, "wait 5");
 		UICamera.Notify(GameObject.Find(Union + "UnionLobbyMgr/UnionEnterGrid").transform.GetChild(2).gameObject, "OnClick", null);
 		const string Tech = "P_UIUnionTechnologyWnd/Anchors/TechDetailMgr/";
 		Play("waitfor " + Tech + "DonateBtnObj");

@@ -340,6 +340,7 @@ public partial class GameSession
 	static readonly Dictionary<VirtualItemID, string> s_currencies = new Dictionary<VirtualItemID, string>
 	{
 		{ VirtualItemID.GAME_ITEM_ID_GOLD, "JinBi" }, { VirtualItemID.GAME_ITEM_ID_MONEY, "YuanBao" }, { VirtualItemID.GAME_ITEM_ID_TILI, "Tili" },
+		{ VirtualItemID.GAME_ITEM_ID_ZHENQI, "ZhenQi" },
 	};
 
 	// ---- the login and the role

@@ -130,4 +130,20 @@ static class UnionAnswers
 	{
 		session.Set("FactionCasinoItemList[" + (byte)request.Args[0] + "] AlreadyOpened=1");
 	}
+
+	// A union store buy: the record's goods of the slot asked (FactionShopItemList) are bought for their MarketShopStruct
+	// row's price, their items given and the slot marked bought.
+	[Answer("BuyFactionShopItem")]
+	static void BuyFactionShopItem(GameSession session, Request request)
+	{
+		ushort slot = (ushort)(uint)request.Args[0];
+		ReceiveDataMarketShopItemProperty goods;
+		if (!session.Record.Property.FactionShopItemList.TryGetValue(new ViStreamUInt16(slot), out goods)) return;
+		MarketShopStruct.ShopItemNode node = ViSealedDB<MarketShopStruct>.Data((int)goods.TemplateID.Value).ShopItemNodeList[goods.RandomIndex.Value];
+		for (int i = 0; i < node.CostNeedNodeList.Length; i++)
+			if (node.CostNeedNodeList[i].ItemID != 0 && node.CostNeedNodeList[i].ItemCount != 0)
+				session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, node.CostNeedNodeList[i].ItemID, -node.CostNeedNodeList[i].ItemCount);
+		session.Give((GameItemType)node.BuyItemType.Value, node.BuyItemID, node.BuyItemCount);
+		session.Set("FactionShopItemList[" + slot + "] AlreadyBuy=1");
+	}
 }
