@@ -105,7 +105,7 @@ public static class ConstValue
     public static readonly Item<int> WorldBossBeginTime = new Item<int>(0);
     public static readonly Item<int> WorldBossEndTime = new Item<int>(8640000);
     public const float FightPowerTipsTheRatio = 0.3f;
-    public static readonly Item<int> WuDaoWinRewardMin = new Item<int>(54);
+    public static readonly Item<int> WuDaoWinRewardMin = new Item<int>(3); // a bracket's three matches: the daily box fills at 3 wins, and Fight hides at round 3
     public static readonly Item<int> FactionCreateCost = new Item<int>(55);
     public static readonly Item<List<int>> CraftPosUnLockList = new Item<List<int>>(new List<int> { 1, 1, 15, 20, 25, 30 });
     public static readonly Misc VALUE_TimeScale = new Misc(1);
@@ -262,7 +262,7 @@ public static class ConstValue
     public static readonly Item<int> JiangHuMiddleNum = new Item<int>(208);
     public static readonly Item<int> JiangHuHighNum = new Item<int>(209);
     public static readonly Item<int> JiangHuLowNum = new Item<int>(210);
-    public static readonly Item<int> FactionDonateMax = new Item<int>(211);
+    public static readonly Item<int> FactionDonateMax = new Item<int>(10); // a day's donations (the tech window's "left/max"); the code gives no number
     public static readonly Item<int> MonthCardBuyLimitDay = new Item<int>(212);
     public static readonly Item<int> ArenaSpaceDefenceConfigID = new Item<int>(213);
     public static readonly Item<int> ArenaGuidRewardHonour = new Item<int>(214);

@@ -48,17 +48,21 @@ public class LobbyTests : IDisposable
 	// main window between them.
 	// Union: a player of no union gets the union list; creating one with no name gets the client's refusal; a named one
 	// is made by the stand-in with the player as its master: its lobby, its member list, no applications, its store, its
-	// tech (a donation answered) and its casino (a card opened).
+	// tech (a donation raises the hall's exp; the union's donation lets the box open, and its reward is claimed)
+	// and its casino (a card opened, then a reset).
 	// Tower: the floors of the tower table with the record's star and position; its rank button opens the tower rank,
 	// which the stand-in answers with the highest floor the record holds stars for.
 	// Arena: the player's own row at the record's rank with its defence line-up's power; the rank button opens the
 	// arena ranks of the stand-in's reply.
 	// JiangHu lobby, from the main window's button: its window with the role and the follow servant standing under
 	// the player's name; its round-fight button walks to the round-fight NPC, whose window shows the record's score and
-	// wins with the stand-in's rank reply, and its start with no fights left and none to buy gets the refusal. Its
+	// wins with the stand-in's rank reply, its rule rows; its start with no fights left buys one for the shown ingots,
+	// and the bought fight's search finds the server's other player; Back while searching asks first. Its
 	// WuDaoHui button walks to the WuDaoHui NPC: the week's tier progress and the bracket of the record's seven rivals,
-	// one of whom a tap shows. A tap on the gold-mine NPC opens the strongholds of its kind: the table's four levels
-	// with the outputs of the stand-in's strongholds; the player holds none, which the own-stronghold tab tells. A tap
+	// one of whom a tap shows, the daily box's wins of 3, its rule rows and a reset for the shown ingots. A tap on the
+	// gold-mine NPC opens the strongholds of its kind: the table's four levels with the outputs of the stand-in's
+	// strongholds, the rule rows, the blessing refused to a non-holder, a level row's detail with its unheld
+	// stronghold; the player holds none, which the own-stronghold tab tells. A tap
 	// on a plain NPC opens its talk (its trigger row's name and words), which a tap on the background closes.
 	[Fact]
 	public void UnionTowerArenaAndTheJiangHuLobbyOpenWithTheRecordAndTheReplies()
@@ -83,21 +87,32 @@ public class LobbyTests : IDisposable
 		// (the founded notice has closed by now: its timer would close the next notice too)
 		Play("tap " + Union + "TabScroll/TabBtnsGrid/5", "wait 1");
 		Assert.Contains("Content \"[FFFFFF]No one has applied to join.[-]\"", UnityPlayer.Show());
-		// the lobby's store entry (its entries are copies of one template, so by their place): the record's union goods
+		// the lobby's store entry (its entries are copies of one template, so by their place): the record's union goods, their
+	// name and price; a buy brings the goods and the row turns bought
 		Play("tap " + Back, "wait 5");
 		UICamera.Notify(GameObject.Find(Union + "UnionLobbyMgr/UnionEnterGrid").transform.GetChild(3).gameObject, "OnClick", null);
 		Play("waitfor P_UIUnionShopWnd/Anchors/PanelOptimise/gc/Template_0/Count");
-		Assert.Contains("Count \"3\"", UnityPlayer.Show());
+		string store = UnityPlayer.Show();
+		Assert.Contains("Count \"3\"", store);
+		Assert.Contains("Name \"Union herbs\"", store);
+		Assert.Contains("Price \"20\"", store);
+		Play("tap P_UIUnionShopWnd/Anchors/PanelOptimise/gc/Template_0/BuyBtn", "wait 10");
+		Assert.DoesNotContain("BuyBtn", UnityPlayer.Show());
+		Assert.Contains("ItemPropertyList[0] StackCount=8", File.ReadAllText(Path.Combine(Environment.GetEnvironmentVariable("GAME_RUN"), "server", "role-T1.txt")));
 		// the tech entry: the hall's tech and the donation choices; a donation is answered with the union's tech
-		Play("tap " + Back, "wait 5");
+		Play("wait 50", "tap " + Back, "wait 5");
 		UICamera.Notify(GameObject.Find(Union + "UnionLobbyMgr/UnionEnterGrid").transform.GetChild(2).gameObject, "OnClick", null);
 		const string Tech = "P_UIUnionTechnologyWnd/Anchors/TechDetailMgr/";
 		Play("waitfor " + Tech + "DonateBtnObj");
 		Assert.Contains("TechLevelLb \"Lv.1\"", UnityPlayer.Show());
-		Play("tap " + Tech + "DonateBtnObj", "wait 3");
+		Play("tap " + Tech + "DonateBtnObj", "wait 10");
 		string tech = UnityPlayer.Show();
 		Assert.Contains("Content \"[FFFFFF]Donated.[-]\"", tech);
-		Assert.Contains("DonateNumLb \"210/211\"", tech);
+		Assert.Contains("DonateNumLb \"9/10\"", tech);
+		Assert.Contains("ProgressNum \"10/300\"", tech);
+		Assert.Matches("ContributeRewardBoxs\\s+CanOpen", tech);
+		Play("tap P_UIUnionTechnologyWnd/Anchors/TechTreeMgr/ContributeRewardBoxs", "wait 10");
+		Assert.Matches("ContributeRewardBoxs\\s+Opened", UnityPlayer.Show());
 		Play("tap P_UIUnionTechnologyWnd/Anchors/BackBtn", "wait 5");
 		// the casino entry: the record's cards; Begin turns them down, and an opened card is answered in the record
 		UICamera.Notify(GameObject.Find(Union + "UnionLobbyMgr/UnionEnterGrid").transform.GetChild(1).gameObject, "OnClick", null);
@@ -106,6 +121,8 @@ public class LobbyTests : IDisposable
 		Assert.Contains("MyRewardNameLb \"[ffffff]Herb[-]\"", UnityPlayer.Show());
 		Play("tap " + Casino + "BeginBtnObj", "wait 60", "tap " + Casino + "CardParentGrid/3", "wait 30");
 		Assert.Contains("thisTimesCostNumLb \"20\"", UnityPlayer.Show());
+		Play("tap " + Casino + "ResetBtnObj", "tap P_UIAlertWnd/Anchors/AnchorCenter/Buttons/BtnConfirm", "wait 90");
+		Assert.Contains("resetTimesNumLb \"1/2\"", UnityPlayer.Show());
 		Play("tap " + Back, "wait 5", "tap " + Back, "wait 5");
 
 		Play("tap ShiLian", "wait 10");
@@ -139,17 +156,34 @@ public class LobbyTests : IDisposable
 		Assert.Contains("RankWin \"Unranked\"", round);
 		Assert.Contains("JifenLabel \"300/1000\"", round);
 		Assert.Contains("LabelWin \"3 won / 1 lost\"", round);
-		Play("tap " + Round + "BeginBtn", "wait 5");
-		Assert.Contains("LabelContent \"No more round fights can be bought today\"", UnityPlayer.Show());
+		Play("tap " + Round + "AnchorLeft/Panel/RuleBtn", "wait 5");
+		Assert.Contains("Label \"Round fight rules\"", UnityPlayer.Show());
+		Play("tap P_RuleViewWnd/Anchors/Rule/Close", "wait 5", "tap " + Round + "BeginBtn", "wait 5");
+		Assert.Contains("LabelContent \"Buy one more round fight for 30 ingots?\"", UnityPlayer.Show());
+		Play("tap P_UIAlertWnd/Anchors/AnchorCenter/Buttons/BtnConfirm", "wait 10");
+		string bought = UnityPlayer.Show();
+		Assert.Contains("LeftTimeLabel \"Fights left: 1/19\"", bought);
+		Assert.Contains("Label \"270\"", bought);
+		// the bought fight's search finds the server's other player, whose heroes the picks then reveal
+		Play("tap " + Round + "BeginBtn", "wait 150");
+		Assert.Contains("RoleName \"Rival\"", UnityPlayer.Show());
+		Play("tap " + Back, "wait 5");
+		Assert.Contains("LabelContent \"Stop searching and leave the round fight?\"", UnityPlayer.Show());
+		Play("tap P_UIAlertWnd/Anchors/AnchorCenter/Buttons/BtnConfirm", "wait 5");
 
 		const string WuDao = "P_UIWuDaoHui/Anchors/";
-		Play("tap " + Back, "wait 5", "tap P_UIJiangHuLobbyMainWnd/Anchors/AnchorBottomRight/TweenRoot/MainBtnGrid/WuDaoHuiBtn",
+		Play("tap P_UIJiangHuLobbyMainWnd/Anchors/AnchorBottomRight/TweenRoot/MainBtnGrid/WuDaoHuiBtn",
 			"waitfor " + WuDao + "WuDaoHuiPanelPrefab(Clone)/Player7/Name");
 		string wudao = UnityPlayer.Show();
 		Assert.Contains("StageTipsLabel \"2 more to Bronze\"", wudao);
 		Assert.Contains("Name \"Rival7\"", wudao);
+		Assert.Contains("BoxWinCountLb \"Wins today: 1/3\"", wudao);
 		Play("tap " + WuDao + "WuDaoHuiPanelPrefab(Clone)/Player1", "wait 1");
 		Assert.Contains("Power \"900\"", UnityPlayer.Show());
+		Play("tap " + WuDao + "RuleBtn", "wait 5");
+		Assert.Contains("Label \"Tournament rules\"", UnityPlayer.Show());
+		Play("tap P_RuleViewWnd/Anchors/Rule/Close", "wait 5", "tap " + WuDao + "ResetBtn", "wait 5", "tap P_UIAlertWnd/Anchors/AnchorCenter/Buttons/BtnConfirm", "wait 10");
+		Assert.Contains("YuanBao 220", File.ReadAllText(Path.Combine(Environment.GetEnvironmentVariable("GAME_RUN"), "server", "role-T1.txt")));
 
 		const string Judian = "P_UIJudianMain/Anchors/";
 		Play("tap " + WuDao + "BackBtn", "wait 5");
@@ -159,8 +193,15 @@ public class LobbyTests : IDisposable
 		Assert.Contains("JudianName \"Gold mine IV\"", judian);
 		Assert.Contains("OutputLabel \"Output 100 an hour\"", judian);
 		Assert.Contains("LevelLimit \"Opens at Lv.20\"", judian);
+		Play("tap " + Judian + "RuleBtn", "wait 5");
+		Assert.Contains("Label \"Stronghold rules\"", UnityPlayer.Show());
+		Play("tap P_RuleViewWnd/Anchors/Rule/Close", "wait 5", "tap " + Judian + "BlessBtn", "wait 5");
+		Assert.Contains("LabelContent \"Only the holder of the high stronghold can bless.\"", UnityPlayer.Show());
+		Play("tap P_UIAlertWnd/Anchors/AnchorCenter/Buttons/BtnConfirm", "wait 5");
 		Play("tap " + Judian + "tabContainer/TabGrid/Tab1", "wait 1");
 		Assert.Contains("Content \"[FFFFFF]You hold no stronghold.[-]\"", UnityPlayer.Show());
+		Play("tap " + Judian + "tabContainer/TabGrid/Tab0", "wait 1", "tap " + Judian + "JudianListPanel/grid/JudianLevel4/EnterButton", "wait 10");
+		Assert.Contains("DurableLabel \"Unheld\"", UnityPlayer.Show());
 
 		Play("tap " + Back, "wait 5");
 		Play("tap " + Npc + "#0", "wait 1");
@@ -172,7 +213,8 @@ public class LobbyTests : IDisposable
 	// Hang-up, from its main-city building: the show space of the record's hang level (its level script shows the hang-up
 	// window) with the level's hourly gains and the next level's needs, which the player's level does not meet for its
 	// fight; the stand-in's fight list holds no fight yet; the
-	// record's hang event shows its reward, and its claim brings the event row's reward.
+	// record's hang event shows its reward, and its claim brings the event row's reward once (the event leaves the record
+	// and its button goes); its rule button shows the rule rows.
 	[Fact]
 	public void HangUpShowsTheRecordsLevelAndItsEventsReward()
 	{
@@ -190,18 +232,35 @@ public class LobbyTests : IDisposable
 		Play("tap " + Hang + "Buttons/EventBtn", "wait 1");
 		Assert.Contains("Desc \"Your servants found a purse by the road.\"", UnityPlayer.Show());
 		Play("tap " + Hang + "GuanJiEventView/RewardBtn", "waitfor P_UIRewardShowView");
-		Assert.Contains("ItemCountLabel \"1000\"", UnityPlayer.Show());
+		string claimed = UnityPlayer.Show();
+		Assert.Contains("ItemCountLabel \"1000\"", claimed);
+		Assert.DoesNotContain("EventBtn", claimed);
+		Play("tap " + Hang + "Buttons/RuleExplainBtn", "wait 5");
+		Assert.Contains("Label2 \"Gains wait at the camp until you claim them; an event's reward can be claimed once.\"", UnityPlayer.Show());
 	}
 
 	// The union list: a union founded by one role is listed for a role of another account on the same run folder
-	// (GameData.PlayAsSecondRole: the first role's guest bound to an account, then a new guest).
+	// (GameData.PlayAsSecondRole: the first role's guest bound to an account, then a new guest), who finds it by a
+	// search, applies to it (the row turns to applied) and joins it by one key: the union's lobby. The union's hall at
+	// level 2 (a row of the union's file) lets the maze's entry past its level check, to the maze's refresh notice.
 	[Fact]
 	public void AUnionFoundedByOneRoleIsInAnotherRolesUnionList()
 	{
 		const string Union = "P_UIUnionWnd/Anchors/TitlePanel/";
 		GameData.PlayFromMainCity("tap BangHui", "waitfor " + Union + "CreateUnionBtn", "tap " + Union + "CreateUnionBtn", "type " + Union + "createUnionNameInput Clan",
 			"tap " + Union + "MakeSureCreateUnionBtn", "waitfor P_UIUnionWnd/Anchors/UnionLobbyMgr/UnionNameLb");
-		Assert.Contains("lblName \"Clan\"", GameData.PlayAsSecondRole("tap BangHui", "waitfor " + Union + "CreateUnionBtn", "wait 5", "show"));
+		File.AppendAllText(Path.Combine(GameData.LastRun, "server", "faction-T1.txt"), "tech 0 2 0\n");
+		string second = GameData.PlayAsSecondRole("tap BangHui", "waitfor " + Union + "CreateUnionBtn", "wait 5", "show",
+			"type " + Union + "SearchInput Cl", "tap " + Union + "SearchUnionBtn", "wait 5", "show", "tap " + Union + "dragPanel/gc/Template_0/btnApply", "wait 10", "show",
+			"wait 50", "tap " + Union + "OneKeyEnterBtn", "waitfor P_UIUnionWnd/Anchors/UnionLobbyMgr/UnionNameLb", "wait 30", "show",
+			"wait 50", "tap P_UIUnionWnd/Anchors/UnionLobbyMgr/UnionEnterGrid/EnterTemplateObj(Clone)#5", "wait 30", "show");
+		Assert.Contains("lblName \"Clan\"", second);
+		Assert.Contains("Content \"[FFFFFF]Unions found.[-]\"", second);
+		Assert.Contains("Content \"[FFFFFF]Application sent.[-]\"", second);
+		Assert.Contains("requestedMark", second);
+		Assert.Contains("Content \"[FFFFFF]Welcome to the union![-]\"", second);
+		Assert.Contains("UnionNameLb \"Clan\"", second);
+		Assert.Contains("Content \"[FFFFFF]The maze opens at noon", second);
 	}
 
 	// The market building (JiShi) opens the store on its market tab: the record's market goods (NormalShopItemList) from
@@ -217,17 +276,76 @@ public class LobbyTests : IDisposable
 	}
 
 	// The rank building refuses the player file's level 12 with its opening level; at level 15 (a row of the role's own
-	// file) it opens the level rank with the stand-in's answer, the player ranked first.
+	// file) it opens the level rank with the stand-in's answer, the player ranked first. Its other tabs, under their
+	// captions, each list the stand-in's rows for their kind, the player's own entry first: hero power (the record's
+	// strongest servant), the tower (the floor and the day it was reached), WuDaoHui's week wins, the round fight's
+	// score, and the union copy's score rank (a player of no union has none).
 	[Fact]
 	public void TheRankBuildingRefusesBelowItsLevelAndOpensTheLevelRankAt15()
 	{
+		const string Tabs = "P_UIRankWnd/Anchors/AnchorCenter/TabContainer/TabGrid/Tab";
 		string refused = GameData.PlayFromMainCity("tap Paihangbang", "wait 5", "show");
 		Assert.Contains("Content \"[FFFFFF]Opens at level 15[-]\"", refused);
 		Assert.DoesNotContain("P_UIRankWnd", refused);
 		File.AppendAllText(Path.Combine(GameData.LastRun, "server", "role-T1.txt"), "Level 15\n");
-		string rank = GameData.PlayAgain("tap Paihangbang", "waitfor P_UIRankWnd/Anchors/AnchorCenter/ScrollView/gc/1/NameLabel", "show");
+		string rank = GameData.PlayAgain("tap Paihangbang", "waitfor P_UIRankWnd/Anchors/AnchorCenter/ScrollView/gc/1/NameLabel", "show",
+			"tap " + Tabs + "2", "wait 10", "show", "tap " + Tabs + "4", "wait 10", "show", "tap " + Tabs + "5", "wait 10", "show",
+			"tap " + Tabs + "6", "wait 10", "show", "tap " + Tabs + "7", "wait 10", "show");
 		Assert.Contains("InfoLabel \"Level: 15\"", rank);
 		Assert.Contains("MyRankLabel \"My rank: 1\"", rank);
+		Assert.Matches("Tab4\\s+Label \"Tower\"", rank);
+		Assert.Contains("TabInfoLabel2 \"Power: 600\"", rank);
+		Assert.Contains("TabInfoLabel2 \"Reached: 2026-05-28\"", rank);
+		Assert.Contains("InfoLabel \"Wins: 3\"", rank);
+		Assert.Contains("InfoLabel \"Score: 300\"", rank);
+		Assert.Contains("TabInfoLabel \"Union: \"", rank);
+	}
+
+	// Round fight: a score past the next tier (a row of the role's own file) turns Start into Rank up, which the stand-in
+	// answers with the score's tier as the record's rank, and the stage window opens.
+	[Fact]
+	public void RoundFightRanksUpAtTheNextTiersScore()
+	{
+		GameData.PlayFromMainCity();
+		File.AppendAllText(Path.Combine(GameData.LastRun, "server", "role-T1.txt"), "RoundFightScore 1200\n");
+		string printed = GameData.PlayAgain("tap " + Main + "AnchorBottomRight/TweenRoot/JiangHuLobbyBtn", "waitfor " + RoleName.Replace("P_UIMain/", "P_UIJiangHuLobbyMainWnd/"),
+			"tap P_UIJiangHuLobbyMainWnd/Anchors/AnchorBottomRight/TweenRoot/MainBtnGrid/CheLunZhanBtn", "waitfor P_UIRoundWnd/Anchors/PanelContent/BeginBtn", "wait 10",
+			"show", "tap P_UIRoundWnd/Anchors/PanelContent/BeginBtn", "waitfor P_UIRoundStageWnd/Anchors/AnchorCenter/Bottom/StageName", "wait 5", "show");
+		Assert.Contains("Label \"Rank up\"", printed);
+		Assert.Contains("RoundFightRank 2", File.ReadAllText(Path.Combine(GameData.LastRun, "server", "role-T1.txt")));
+	}
+
+	// The JiangHu lobby's tip panel switches its tabs and folds; the round-fight NPC (a bandit of the lobby's pool) opens
+	// the round-fight window when tapped.
+	[Fact]
+	public void TheLobbyTipPanelSwitchesAndFoldsAndTheRoundFightNpcOpensItsWindow()
+	{
+		const string Tip = "P_UIJiangHuLobbyMainWnd/TipInfoPanel/";
+		string printed = GameData.PlayFromMainCity("tap " + Main + "AnchorBottomRight/TweenRoot/JiangHuLobbyBtn", "waitfor " + RoleName.Replace("P_UIMain/", "P_UIJiangHuLobbyMainWnd/"),
+			"wait 30", "tap " + Tip + "QiYuTab", "wait 5", "show", "tap " + Tip + "FoldOutView/FoldInButton", "wait 5", "show",
+			"tap " + Tip + "FoldInView/FoldOutButton", "wait 5", "tap GamePoolRootBasic/Monster_Bandit/Monster_Bandit#1", "waitfor P_UIRoundWnd/Anchors/PanelContent/BeginBtn 600");
+		Assert.Matches("QiYuTab\\s+JudianTab\\s+QiYuPanel", printed);
+		Assert.Matches("FoldInView\\s+FoldOutButton", printed);
+	}
+
+	// WuDaoHui with three wins today (a row of the role's own file): the daily box's reward window opens by itself with
+	// its tier's reward, whose claim brings it (the window then shows it claimed); Fight opens the line-up, whose Fight
+	// starts the match against the
+	// bracket's rival.
+	[Fact]
+	public void WuDaoHuisDailyBoxGivesItsRewardAndFightStartsTheMatch()
+	{
+		const string WuDao = "P_UIWuDaoHui/Anchors/";
+		GameData.PlayFromMainCity();
+		File.AppendAllText(Path.Combine(GameData.LastRun, "server", "role-T1.txt"), "WudaoDailyWinCount 3\n");
+		string printed = GameData.PlayAgain("tap " + Main + "AnchorBottomRight/TweenRoot/JiangHuLobbyBtn", "waitfor " + RoleName.Replace("P_UIMain/", "P_UIJiangHuLobbyMainWnd/"),
+			"tap P_UIJiangHuLobbyMainWnd/Anchors/AnchorBottomRight/TweenRoot/MainBtnGrid/WuDaoHuiBtn", "waitfor P_UIWudaoReward/Anchors/_rewardBtn", "wait 10", "show",
+			"tap P_UIWudaoReward/Anchors/_rewardBtn", "waitfor P_UIWudaoReward/Anchors/_alreadyRewardedBtn", "tap P_UIWudaoReward/Anchors/BackgroundCover", "wait 5",
+			"tap " + WuDao + "FightButton", "waitfor P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn", "tap P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn",
+			"waitfor P_UIRoundFightScore/Anchors/AnchorTop/EnemyScore");
+		Assert.Contains("_titleLabel \"Novice daily box\"", printed);
+		Assert.Contains("Label \"[ffffff]Gold[-]\"", printed);
+		Assert.Contains("JinBi 6000", File.ReadAllText(Path.Combine(GameData.LastRun, "server", "role-T1.txt")));
 	}
 
 	// The JiangHu lobby's union button walks the player to the union steward (the lobby's NPC of the union type), whose

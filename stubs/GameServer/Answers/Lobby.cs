@@ -63,16 +63,50 @@ static class LobbyAnswers
 				// The tower rank: the highest floor the record holds stars for.
 				int stage = 0;
 				foreach (ViStreamUInt32 floor in p.CraftSpacePropertyList.Array.Keys) stage = Math.Max(stage, (int)floor.Value);
+				// The record keeps no time a floor was reached: its floors are the player file's, reached at the first login.
 				CraftRankProperty craft = new CraftRankProperty {
 					MaxCraftStage = stage, PlayerID = session.PlayerId, PlayerLevel = (uint)p.Level.Value, PlayerName = p.RoleName.Value,
-					ServantID = p.FollowServantId.Value };
+					ServantID = p.FollowServantId.Value, ReachTime = p.FirstLoginTime.Value };
 				session.Call("OnResponePlayerCraftRankList", 1, new List<CraftRankProperty> { craft, craft });
+				break;
+			case UIRankWnd.GameRankTypeEnum.GAME_RANK_TYPE_SERVANT_FIGHTPOWER:
+				// The hero power rank: the record's strongest servant.
+				ReceiveDataServantInPlayerProperty top = null;
+				foreach (var servant in p.ServantInPlayerPropertyList.Array)
+					if (top == null || servant.Property.FightPower.Value > top.FightPower.Value) top = servant.Property;
+				SingleFightRankProperty hero = new SingleFightRankProperty {
+					HeroFightPower = top.FightPower.Value, PlayerID = session.PlayerId, PlayerLevel = (uint)p.Level.Value, PlayerName = p.RoleName.Value,
+					TopFightHeroID = top.TemplateID.Value, TopHeroStar = top.HeroStar.Value };
+				session.Call("OnResponePlayerSingleFightRankList", 1, new List<SingleFightRankProperty> { hero, hero });
+				break;
+			case UIRankWnd.GameRankTypeEnum.GAME_RANK_TYPE_ROUND:
+				RoundFightRankProperty round = new RoundFightRankProperty {
+					PlayerID = session.PlayerId, PlayerLevel = (uint)p.Level.Value, PlayerName = p.RoleName.Value, PlayerRoundScore = p.RoundFightScore.Value,
+					ServantID = p.FollowServantId.Value };
+				session.Call("OnResponePlayerRoundFightRankList", 1, new List<RoundFightRankProperty> { round, round });
+				break;
+			case UIRankWnd.GameRankTypeEnum.GAME_RANK_TYPE_WUDAOHUI:
+				// The WuDaoHui rank: the week's wins.
+				WudaoFightRankProperty wudao = new WudaoFightRankProperty {
+					FightWinCount = p.WudaoWeekWinCount.Value, PlayerID = session.PlayerId, PlayerLevel = (uint)p.Level.Value, PlayerName = p.RoleName.Value,
+					ServantID = p.FollowServantId.Value };
+				session.Call("OnResponePlayerWudaoFightRankList", 1, new List<WudaoFightRankProperty> { wudao, wudao });
+				break;
+			case (UIRankWnd.GameRankTypeEnum)15:
+				// Kind 15 (UIUnionLevelChapterWnd.RequestTurntableScoreRank): the union copy's score rank, the player's union first
+				// (no copy is fought here, so no score); a player of no union is unranked, with an empty entry of its own.
+				FactionProperty f = Faction(session);
+				FactionScoreRankProperty own = new FactionScoreRankProperty {
+					FactionLevel = f.FactionLevel, FactionName = f.FactionName ?? "", ShowHeroID = f.MasterShowHeroID };
+				List<FactionScoreRankProperty> unions = new List<FactionScoreRankProperty> { own };
+				if (f.FactionID != 0) unions.Add(own);
+				session.Call(PlayerClientMethod.METHOD_93_OnResponePlayerFactionSpaceRankList, f.FactionID != 0 ? 1 : 0, unions);
 				break;
 		}
 	}
 
-	// The player's union, kept in the run folder beside the role (server/faction-TOKEN.txt: its name, then its notice),
-	// since the player record holds none: made by the create request, read by the union's lookups.
+	// The player's union, kept in the run folder beside the role (server/faction-TOKEN.txt: its name, then its notice,
+	// then the union's rows of UnionAnswers.Kept), since the player record holds none: made by the create request, read by the union's lookups.
 	static string FactionFile(string token) { return Accounts.RoleFile(token).Replace("role-", "faction-"); }
 
 	internal static FactionProperty Faction(GameSession session) { return Faction(session.Account[2]); }
@@ -81,6 +115,7 @@ static class LobbyAnswers
 	/// an empty union.</summary>
 	static FactionProperty Faction(string token)
 	{
+		token = UnionAnswers.UnionOf(token);
 		string file = FactionFile(token);
 		if (!System.IO.File.Exists(file)) return new FactionProperty();
 		string[] lines = System.IO.File.ReadAllLines(file);
@@ -90,6 +125,7 @@ static class LobbyAnswers
 			MasterShowHeroID = master.FollowServantId.Value, NoticeMessage = lines.Length > 1 ? lines[1] : "" };
 		// A new union's buildings (hall, casino, ...) stand at level 1.
 		for (int i = 0; i < FactionTechPropertyList.Count; ++i) faction.TechPropertyList[i].TechLevel = 1;
+		UnionAnswers.Kept(token, faction);
 		return faction;
 	}
 
@@ -105,7 +141,7 @@ static class LobbyAnswers
 	[Answer("PlayerRequestCreateFaction")]
 	static void CreateFaction(GameSession session, Request request)
 	{
-		System.IO.File.WriteAllText(FactionFile(session.Account[2]), (string)request.Args[0] + "\n");
+		System.IO.File.WriteAllText(FactionFile(session.Account[2]), (string)request.Args[0] + "\n\n");
 		session.Call("OnResponePlayerFactionOfPlayerID", Faction(session));
 	}
 
@@ -113,11 +149,14 @@ static class LobbyAnswers
 	[Answer("PlayerRequestSetFactionNotice")]
 	static void FactionNotice(GameSession session, Request request)
 	{
-		System.IO.File.WriteAllText(FactionFile(session.Account[2]), Faction(session).FactionName + "\n" + ((string)request.Args[0]).Replace("\n", " ") + "\n");
+		string[] lines = System.IO.File.ReadAllLines(FactionFile(session.Account[2]));
+		lines[1] = ((string)request.Args[0]).Replace("\n", " ");
+		System.IO.File.WriteAllLines(FactionFile(session.Account[2]), lines);
 		session.Call("OnResponePlayerFactionOk");
 	}
 
-	// The members of the player's union: the player, its master (position 2, which the client shows as the master).
+	// The members of the player's union: the player, as its master (position 2, which the client shows as the master) or
+	// as a member who joined it (position 0).
 	[Answer("PlayerRequestFactionMemberList")]
 	static void FactionMembers(GameSession session, Request request)
 	{
@@ -125,8 +164,8 @@ static class LobbyAnswers
 		List<FactionMemberProperty> members = new List<FactionMemberProperty>();
 		if (Faction(session).FactionID == (ulong)request.Args[0])
 			members.Add(new FactionMemberProperty {
-				FactionID = 1, FactionPositon = 2, PlayerID = session.PlayerId, PlayerLevel = p.Level.Value, PlayerName = p.RoleName.Value,
-				ShowHeroID = p.FollowServantId.Value, VipLevel = (int)p.VIPLevel.Value });
+				FactionID = 1, FactionPositon = UnionAnswers.UnionOf(session.Account[2]) == session.Account[2] ? 2 : 0, PlayerID = session.PlayerId,
+				PlayerLevel = p.Level.Value, PlayerName = p.RoleName.Value, ShowHeroID = p.FollowServantId.Value, VipLevel = (int)p.VIPLevel.Value });
 		session.Call("OnResponePlayerFactionMemberList", members);
 	}
 
@@ -137,18 +176,25 @@ static class LobbyAnswers
 		session.Call("OnResponePlayerFactionApplyList", new List<FactionApplyProperty>());
 	}
 
-	// The union list of a player without a union: the unions founded in the run folder (its faction files).
+	// The union list of a player without a union: the unions founded in the run folder (its faction files), and the
+	// player's applications (UnionAnswers.Applications).
 	[Answer("PlayerRequestFactionList")]
 	static void FactionList(GameSession session, Request request)
 	{
 		List<FactionRankProperty> unions = new List<FactionRankProperty>();
-		foreach (string file in System.IO.Directory.GetFiles(Accounts.Folder, "faction-*.txt"))
-		{
-			FactionProperty f = Faction(System.IO.Path.GetFileNameWithoutExtension(file).Substring("faction-".Length));
+		foreach (FactionProperty f in Unions())
 			unions.Add(new FactionRankProperty { FactionID = f.FactionID, FactionLevel = f.FactionLevel, FactionName = f.FactionName, MasterName = f.MasterName,
 				MasterShowHeroID = f.MasterShowHeroID, MemberCount = f.MemberCount, NoticeMessage = f.NoticeMessage });
-		}
-		session.Call("OnResponePlayerFactionList", unions, new List<FactionApplyProperty>());
+		session.Call("OnResponePlayerFactionList", unions, UnionAnswers.Applications(session));
+	}
+
+	/// <summary>The unions founded in the run folder (its faction files).</summary>
+	internal static List<FactionProperty> Unions()
+	{
+		List<FactionProperty> unions = new List<FactionProperty>();
+		foreach (string file in System.IO.Directory.GetFiles(Accounts.Folder, "faction-*.txt"))
+			unions.Add(Faction(System.IO.Path.GetFileNameWithoutExtension(file).Substring("faction-".Length)));
+		return unions;
 	}
 
 	[Answer("PlayerRequestFactionInviteList")]
@@ -173,6 +219,21 @@ static class LobbyAnswers
 		session.Call("OnResponePlayerStrongholdGeneralOfType", strongholds, new List<StrongholdProperty>(), new ExtraStrongholdInfo());
 	}
 
+	// A stronghold level's detail: the server's strongholds of that StrongholdStruct row (www/strongholds.txt, ID / 1000),
+	// held by nobody.
+	[Answer("PlayerRequestStrongholdFightList")]
+	static void StrongholdFightList(GameSession session, Request request)
+	{
+		List<StrongholdProperty> strongholds = new List<StrongholdProperty>();
+		foreach (string line in System.IO.File.ReadAllLines(System.IO.Path.Combine(AppContext.BaseDirectory, "www", "strongholds.txt")))
+		{
+			string[] words = line.Split(' ');
+			if (!line.StartsWith("#") && words.Length >= 3 && uint.Parse(words[0]) / 1000 == (uint)request.Args[0])
+				strongholds.Add(new StrongholdProperty { ID = uint.Parse(words[0]), DefenceList = new ArenaDefencePropertyList() });
+		}
+		session.Call("OnResponePlayerStrongholdFightList", strongholds);
+	}
+
 	// The hang-up window's fights: the record holds none since the hang began (no fight is played here), so an empty
 	// result with nothing gained.
 	[Answer("PlayerRequestNextShowFightList")]
@@ -181,18 +242,16 @@ static class LobbyAnswers
 		session.Call("OnResponePlayerHangShowResult", new HangRewardItem());
 	}
 
-	// The reward of the player's first hang-up event (the record's HangRandomEventList): its event row's reward items.
+	// The reward of the player's first hang-up event (the record's HangRandomEventList): its event row's reward items,
+	// given, and the event leaves the record (claimed once).
 	[Answer("PlayerRequestHangEventReward")]
 	static void HangEventReward(GameSession session, Request request)
 	{
-		List<RewardItems> rewards = new List<RewardItems>();
 		var events = P(session).HangRandomEventList;
 		HangEventStruct row = events.Count == 0 ? null : ViSealedDB<HangEventStruct>.GetData((int)events[0].Property.Value.Value);
-		RewardStruct reward = row == null ? null : ViSealedDB<RewardStruct>.GetData(row.RewardStruct);
-		for (int n = 0; reward != null && n < reward.RewardNodeList.Length; ++n)
-			if (reward.RewardNodeList[n] != null && reward.RewardNodeList[n].ItemID != 0)
-				rewards.Add(new RewardItems { ItemID = (uint)reward.RewardNodeList[n].ItemID, ItemCount = (uint)reward.RewardNodeList[n].ItemCount,
-					ItemType = (int)reward.RewardNodeList[n].ItemType.Value });
+		List<RewardItems> rewards = GameSession.RewardItemsOf(row == null ? null : ViSealedDB<RewardStruct>.GetData(row.RewardStruct));
+		session.Give(rewards);
+		if (events.Count > 0) session.Set("-HangRandomEventList[0]");
 		session.Call("OnResponePalyerReveiveEventReward", rewards);
 	}
 
@@ -204,5 +263,104 @@ static class LobbyAnswers
 		session.Call("OnResponePlayerRoundFightSelfMessage", new RoundFightTargetMessage {
 			PlayerLevel = p.Level.Value, PlayerName = p.RoleName.Value, RoundFightRank = p.RoundFightRank.Value,
 			RoundFightScore = p.RoundFightScore.Value, ServantID = p.FollowServantId.Value });
+	}
+
+	// A round-fight search finds the server's other player (www/rival.txt, BattleKindsAnswers.Rival): its servants and
+	// its line (name, level, score and rank as its record holds them); the search spends one of the day's fights.
+	[Answer("PlayerRequestEnterRoundFight")]
+	static void EnterRoundFight(GameSession session, Request request)
+	{
+		PlayerReceiveProperty r = BattleKindsAnswers.Rival.Property;
+		List<ServantInPlayerProperty> servants = new List<ServantInPlayerProperty>();
+		foreach (var servant in r.ServantInPlayerPropertyList.Array)
+		{
+			Made(servant.Property);
+			servants.Add(servant.Property);
+		}
+		session.Set("RoundLeftCount " + (P(session).RoundLeftCount.Value - 1));
+		session.Call("OnResponePlayerRoundFightHeroList", servants, new RoundFightTargetMessage {
+			PlayerLevel = r.Level.Value, PlayerName = r.RoleName.Value, RoundFightRank = r.RoundFightRank.Value,
+			RoundFightScore = r.RoundFightScore.Value, ServantID = r.FollowServantId.Value });
+	}
+
+	/// <summary>Makes the fields of a record node that no row has set (a node makes them when they are first listed).</summary>
+	static void Made(ViReceiveDataNode node)
+	{
+		foreach (ViReceiveDataNode child in PlayerRecord.Children(node)) Made(child);
+	}
+
+	// The round fight's rank up: the record's rank becomes the tier (RoundFightStruct row) its score has reached.
+	[Answer("PlayerRequestRoundFightRankUp")]
+	static void RoundFightRankUp(GameSession session, Request request)
+	{
+		int score = P(session).RoundFightScore.Value;
+		foreach (RoundFightStruct row in ViSealedDB<RoundFightStruct>.Datas)
+			if (row.NeedScoreMin <= score && score <= row.NeedScoreMax) session.Set("RoundFightRank " + row.ID);
+	}
+
+	// A bought round fight: the price the client showed (the CostItemStruct row of the next buy, as
+	// LocalPlayerControler.BuyCostItemStruct picks it) leaves the ingots, and the record counts one fight more and
+	// one buy more.
+	[Answer("PlayerRequestBuyRoundFightCount")]
+	static void BuyRoundFightCount(GameSession session, Request request)
+	{
+		PlayerReceiveProperty p = P(session);
+		int rows = ViSealedDB<CostItemStruct>.Datas.Count;
+		CostItemStruct cost = ViSealedDB<CostItemStruct>.Data(Math.Min(p.RoundBuyCount.Value + 1, rows - 1));
+		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.YuanBao, -cost.RoundFightBuyCost);
+		session.Set("RoundBuyCount " + (p.RoundBuyCount.Value + 1));
+		session.Set("RoundLeftCount " + (p.RoundLeftCount.Value + 1));
+	}
+
+	// WuDaoHui's daily box (and its tier-up button): the reward of the record's tier and bracket (the WuDaoFightStruct
+	// row of the week's wins, its first bracket node holding those wins and the player's level, as the client's
+	// UIWuDaoHuiWnd.ScreenRewardForDisplay picks it), given; the record counts it received, which redraws the reward window
+	// (Player.OnResponeWudaoStageReward has no client method to be called by).
+	[Answer("OnRequestReceiveWuDaoStageReward")]
+	static void WuDaoStageReward(GameSession session, Request request)
+	{
+		PlayerReceiveProperty p = P(session);
+		WuDaoFightStruct site = null;
+		foreach (WuDaoFightStruct row in ViSealedDB<WuDaoFightStruct>.Datas)
+			if (site == null || p.WudaoWeekWinCount.Value >= row.ID) site = row;
+		RewardStruct reward = null;
+		for (int i = 0; site != null && reward == null && i < site.WudaoScreenNodeList.Length; i++)
+		{
+			WuDaoFightStruct.WudaoScreenNode node = site.WudaoScreenNodeList[i];
+			if (node.WeekWinMin <= p.WudaoWeekWinCount.Value && p.WudaoWeekWinCount.Value <= node.WeekWinMax
+				&& node.LimitLevelMin <= p.Level.Value && p.Level.Value <= node.LimitLevelMax)
+				reward = node.ScreenReward.PData;
+		}
+		List<RewardItems> items = GameSession.RewardItemsOf(reward);
+		session.Give(items);
+		session.Set("WudaoRewardReceiveCount " + (p.WudaoRewardReceiveCount.Value + 1));
+	}
+
+	// WuDaoHui's reset: the price the client showed (the CostItemStruct row after the day's resets) leaves the ingots,
+	// the day's reset count rises (OperationCountList) and the bracket starts again from its first match.
+	[Answer("PlayerRequestResetWudaoEnemies")]
+	static void ResetWudaoEnemies(GameSession session, Request request)
+	{
+		PlayerReceiveProperty p = P(session);
+		uint kind = (uint)OperationType.OPERATION_TYPE_RESET_WUDAO_ENEMIES;
+		ReceiveDataInt32Property done;
+		int resets = p.OperationCountList.TryGetValue(new ViStreamUInt32(kind), out done) ? done.Value.Value : 0;
+		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.YuanBao, -ViSealedDB<CostItemStruct>.Datas[resets + 1].WudaoFightBuyCost);
+		session.Set("OperationCountList[" + kind + "] Value=" + (resets + 1));
+		session.Set("WuDaoScreen 0");
+	}
+
+	// A WuDaoHui match: the bracket's rival of the request (the record's WuDaoEnemyList entry) fights with the server's
+	// other player's servants (www/rival.txt), no friend skills.
+	[Answer("OnRequestWuDaoSiteChallenge")]
+	static void WuDaoSiteChallenge(GameSession session, Request request)
+	{
+		List<ServantInPlayerProperty> servants = new List<ServantInPlayerProperty>();
+		foreach (var servant in BattleKindsAnswers.Rival.Property.ServantInPlayerPropertyList.Array)
+		{
+			Made(servant.Property);
+			servants.Add(servant.Property);
+		}
+		session.Call("OnResponeWuDaoSiteChallenge", P(session).WuDaoEnemyList[(int)(uint)request.Args[0]].Property.PlayerID.Value, servants, new FriendSkillList());
 	}
 }
