@@ -308,6 +308,20 @@ static class ShopsAnswers
 		session.Set("VipDailyReceived 1");
 	}
 
+	// A VIP weekly pack's buy (VipWeekRewardStruct row) takes the price its row shows and gives its WeekReward row; the
+	// pack's count this week (VipWeekBuyList) goes up, on which the window shows the reward.
+	[Answer("PlayerRequestBuyVipWeekPackage")]
+	static void BuyVipWeekPackage(GameSession session, Request request)
+	{
+		uint id = (uint)request.Args[0];
+		VipWeekRewardStruct row = ViSealedDB<VipWeekRewardStruct>.GetData((int)id);
+		ReceiveDataUInt8Property bought;
+		int count = session.Record.Property.VipWeekBuyList.TryGetValue(new ViStreamUInt32(id), out bought) ? bought.Value : 0;
+		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.GAME_ITEM_ID_MONEY, -row.BuyNeedMoney);
+		session.Give(GameSession.RewardItemsOf(ViSealedDB<RewardStruct>.GetData(row.WeekReward)));
+		session.Set("VipWeekBuyList[" + id + "] Value=" + (count + 1));
+	}
+
 	// A card's daily claim (1: month card, 2: lifetime card) waits for the record's time of its last claim, then shows
 	// the day's reward.
 	[Answer("PlayerRequestReciveRechargeCardReward")]
