@@ -186,8 +186,8 @@ public class ShopsTests
 		Play("wait 1");
 		File.AppendAllText(Path.Combine(GameData.LastRun, "server", "role-T1.txt"), "Level 15\n");
 		string printed = GameData.PlayAgain("waitfor P_UIMain/Anchors/AnchorTopRight/TweenRoot/Grid2/TurntableBtn 100", "tap P_UIMain/Anchors/AnchorTopRight/TweenRoot/Grid2/TurntableBtn",
-			"wait 20", "show", "tap " + Wheel + "Turntable1BtnObj", "wait 10", "show", "tap " + Wheel + "BuyTurntableTimesDetail/BuyBtn", "wait 20", "show",
-			"tap " + Wheel + "Turntable1BtnObj", "wait 200", "tap " + Wheel + "RankRewardBtnObj", "wait 20", "tap " + Wheel + "TheRuleBtnObj", "wait 10", "show");
+			"wait 20", "show", "tap " + Wheel + "Btns/Turntable1BtnObj", "wait 10", "show", "tap " + Wheel + "BuyTurntableTimesDetail/BuyBtn", "wait 20", "show",
+			"tap " + Wheel + "Btns/Turntable1BtnObj", "wait 200", "tap " + Wheel + "RankRewardBtnObj", "wait 20", "tap " + Wheel + "TheRuleBtnObj", "wait 10", "show");
 		string spun = printed.Substring(printed.LastIndexOf("UI Root", StringComparison.Ordinal));
 		Assert.Contains("TodayCostCashType2TimesLb \"Spins: +5\"", printed);
 		Assert.Contains("MyTotalCostLb \"60\"", printed);
