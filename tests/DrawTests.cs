@@ -108,13 +108,19 @@ public class DrawTests
 	}
 
 	// The welfare window's VIP gifts tab shows its own panel only (no rank panel of a rank tab); its weekly switch lists
-	// the weekly packs the player's VIP level shows (VipWeekRewardStruct): VIP 0's to buy, VIP 1's not yet.
+	// the weekly packs the player's VIP level shows (VipWeekRewardStruct): VIP 0's to buy, VIP 1's not yet. VIP 0's buy
+	// takes its 100 ingots and shows its reward; none is left this week.
 	[Fact]
 	public void TheWelfareVipGiftsWeeklySwitchListsTheWeeklyPacks()
 	{
 		const string Welfare = "P_UIActivityWelfareWnd/Anchors/AnchorCenter/";
 		string printed = Play("wait 100", "tap P_UIMain/Anchors/AnchorTopRight/TweenRoot/Grid1/ActivityBtn", "wait 30",
-			"tap " + Welfare + "PagePanel/Grid/TabItem(Clone)#1", "wait 10", "tap " + Welfare + "Activity/Activity_VIPReward/Btn_Weekly", "wait 10", "show");
+			"tap " + Welfare + "PagePanel/Grid/TabItem(Clone)#1", "wait 10", "tap " + Welfare + "Activity/Activity_VIPReward/Btn_Weekly", "wait 10", "show",
+			"tap " + Welfare + "Activity/Activity_VIPReward/Container_Weekly/Panel_Weekly/gc/Template_0/btnBuy", "wait 10", "show");
+		string bought = printed.Substring(printed.LastIndexOf("UI Root", System.StringComparison.Ordinal));
+		Assert.Contains("labelTip \"Left this week: 0\"", bought);
+		Assert.Contains("Label \"200\"", bought);
+		Assert.Contains("P_UIRewardShowView", bought);
 		Assert.DoesNotContain("Activity_RankReward", printed);
 		Assert.DoesNotContain("Container_Daily", printed);
 		Assert.Contains("labelPackLabel \"VIP 0 weekly pack\"", printed);
