@@ -195,7 +195,7 @@ public class ShopsTests
 		Assert.Contains("UnitPriceLb \"20\"", printed);
 		Assert.Contains("BuyTimesLb \"1\"", printed);
 		Assert.Contains("PlayerRequestBuyTurnTimes(279) actionGUID=1", printed);
-		Assert.Contains("RemainTimesLb \"Spins left1\"", printed);
+		Assert.Contains("RemainTimesLb \"Spins left: 1\"", printed);
 		Assert.Contains(Ingots + "280\"", printed);
 		Assert.Matches(@"Pos5\s+P_UICommonItemHead\(Clone\)\(Clone\)\s+ItemRankBg\s+IconTexture\s+ItemCountLabel ""20000""", spun);
 		Assert.Contains("Label \"+10 (1) 0\"", spun);
