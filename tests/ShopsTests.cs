@@ -186,8 +186,8 @@ public class ShopsTests
 		Play("wait 1");
 		File.AppendAllText(Path.Combine(GameData.LastRun, "server", "role-T1.txt"), "Level 15\n");
 		string printed = GameData.PlayAgain("waitfor P_UIMain/Anchors/AnchorTopRight/TweenRoot/Grid2/TurntableBtn 100", "tap P_UIMain/Anchors/AnchorTopRight/TweenRoot/Grid2/TurntableBtn",
-			"wait 20", "show", "tap " + Wheel + "Turntable1BtnObj", "wait 10", "show", "tap " + Wheel + "BuyTurntableTimesDetail/BuyBtn", "wait 20", "show",
-			"tap " + Wheel + "Turntable1BtnObj", "wait 200", "tap " + Wheel + "RankRewardBtnObj", "wait 20", "tap " + Wheel + "TheRuleBtnObj", "wait 10", "show");
+			"wait 20", "show", "tap " + Wheel + "Btns/Turntable1BtnObj", "wait 10", "show", "tap " + Wheel + "BuyTurntableTimesDetail/BuyBtn", "wait 20", "show",
+			"tap " + Wheel + "Btns/Turntable1BtnObj", "wait 200", "tap " + Wheel + "RankRewardBtnObj", "wait 20", "tap " + Wheel + "TheRuleBtnObj", "wait 10", "show");
 		string spun = printed.Substring(printed.LastIndexOf("UI Root", StringComparison.Ordinal));
 		Assert.Contains("TodayCostCashType2TimesLb \"Spins: +5\"", printed);
 		Assert.Contains("MyTotalCostLb \"60\"", printed);
@@ -195,7 +195,7 @@ public class ShopsTests
 		Assert.Contains("UnitPriceLb \"20\"", printed);
 		Assert.Contains("BuyTimesLb \"1\"", printed);
 		Assert.Contains("PlayerRequestBuyTurnTimes(279) actionGUID=1", printed);
-		Assert.Contains("RemainTimesLb \"Spins left1\"", printed);
+		Assert.Contains("RemainTimesLb \"Spins left: 1\"", printed);
 		Assert.Contains(Ingots + "280\"", printed);
 		Assert.Matches(@"Pos5\s+P_UICommonItemHead\(Clone\)\(Clone\)\s+ItemRankBg\s+IconTexture\s+ItemCountLabel ""20000""", spun);
 		Assert.Contains("Label \"+10 (1) 0\"", spun);
