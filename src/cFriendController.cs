@@ -52,6 +52,27 @@ public class cFriendController : cAIPlayerController
         base.UnbindCharacter();
     }
 
+    /// <summary>
+    /// A drag's release moves the hero along the navigation path to the point, as the player's and the AI NPC's manual
+    /// move do (a path end within 0.1 of the hero is no move).
+    /// </summary>
+    public override void Inner_MoveTo_Unity_ManualCommand(UnityEngine.Vector3 TargetPos)
+    {
+        mMovePath.Clear();
+        NavigationCommon.CalcPath(RootPosition, TargetPos, ref mMovePath);
+        if (mMovePath.Count == 0)
+        {
+            return;
+        }
+        UnityEngine.Vector2 PathEnd2D = new UnityEngine.Vector2(mMovePath[mMovePath.Count - 1].x, mMovePath[mMovePath.Count - 1].z);
+        UnityEngine.Vector2 Self2D = new UnityEngine.Vector2(RootPosition.x, RootPosition.z);
+        if (UnityEngine.Vector2.Distance(Self2D, PathEnd2D) < 0.1f)
+        {
+            return;
+        }
+        CommandInterfaceAgent.SetMovePath(mMovePath, mMovePath[mMovePath.Count - 1], 0.05f, true);
+    }
+
     public void AddToFriendDict()
     {
         if (!mIsInFriendDict)

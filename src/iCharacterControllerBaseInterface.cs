@@ -5674,6 +5674,15 @@ public class iCharacterControllerBaseInterface : iManagedObjectInterface {
 	#region @CharacterGetDummy
 	public virtual void PorcessPickAgentObject()
 	{
+		// Each pick agent of the model is handed this character and the model's hit agent, whose shoot-target point
+		// the input and FirCharacter aim at.
+		HitedAgent _hitedAgent = mCharacterRootGameObjectRef.GetComponentInChildren<HitedAgent>(true);
+		PickAgent[] _pickAgents = mCharacterRootGameObjectRef.GetComponentsInChildren<PickAgent>(true);
+		for (int _index = 0; _index < _pickAgents.Length; ++_index)
+		{
+			_pickAgents[_index].Owner = this;
+			_pickAgents[_index].mBindingHitedAgentComponent = _hitedAgent;
+		}
 	}
 
 	public virtual void ProcessDamageObjects()

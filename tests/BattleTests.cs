@@ -150,4 +150,24 @@ public class BattleTests
 		Assert.Contains("ConfirmBtn\n            SweepAgainBtn", screen.Replace("\r", ""));
 		Environment.SetEnvironmentVariable("GAME_RUN", null);
 	}
+
+	// A press 20 px beside the archer (off his pick collider, within a finger's width) picks him: while the finger moves
+	// the drag flag stands over his head; the release gives him the move order, and he walks to the point under it.
+	[Fact]
+	public void PressBesideAHeroDragsHim()
+	{
+		StartToLevelInfo(0);
+		Play("tap P_UILevelInfo/Anchors/AnchorCenter/FightBtn", "wait 20", "tap P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn", "wait 30",
+			"drag GamePoolRootBasic/Hero_Archer/Hero_Archer#0/Move/Root/PickAgent -55 0 -200 -100");
+		iCharacterControllerBaseInterface archer = cCharacterManager.Instance.GetCharacterInAllGroup(2);
+		Transform flag = GameObject.Find("UseInputGUI/Effect_dianji_touding(Clone)").transform;
+		Assert.InRange(Vector3.Distance(archer.RootPosition, flag.position), 0f, 0.5f);
+		Play("release");
+		Transform target = GameObject.Find("UseInputGUI/Effect_TargetTrue(Clone)").transform;
+		float far = Vector3.Distance(archer.RootPosition, target.position);
+		Play("wait 20");
+		Assert.False(flag.gameObject.activeSelf);
+		Assert.InRange(Vector3.Distance(archer.RootPosition, target.position), 0f, far - 1.5f);
+		Environment.SetEnvironmentVariable("GAME_RUN", null);
+	}
 }

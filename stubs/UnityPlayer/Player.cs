@@ -5,9 +5,13 @@
 //                     touched instead (a main-city building: `tap JingJiChang`; a lobby NPC, by its model's pool:
 //                     `tap GamePoolRootBasic/NPC_Villager/NPC_Villager#1`): the pointer goes to its collider's centre
 //                     (else its position) on the screen of the camera the game casts with (the scene's Camera.main,
-//                     else cMainCameraManager's), and the left button is pressed for a frame and released for a frame
-//                     through the engine's input, so NGUI's UICamera and the gesture detector hand the touch on and
-//                     the game's own pick chooses the object; it fails when the object is not on that screen
+//                     else cMainCameraManager's, through which the battle casts even while it is switched off), and
+//                     the left button is pressed for a frame and released for a frame through the engine's input, so
+//                     NGUI's UICamera, the gesture detector and the game's touch input (TouchDispatch) hand the touch
+//                     on and the game's own pick chooses the object; it fails when the object is not on that screen
+//   drag PATH OX OY DX DY   a touch of a world object as tap's, pressed OX, OY pixels off the object's screen point
+//                     and held while the pointer moves DX, DY pixels over 10 frames
+//   release           releases the held touch, a frame
 //   type PATH TEXT    sets the text of the UIInput at PATH and submits it
 //   wait N            runs N frames
 //   waitfor PATH [N]  runs frames until the object at PATH is active (at most N frames, default 900), else fails
@@ -59,6 +63,7 @@ public static class UnityPlayer
 		// The gesture library's detector, which the scene holds, hands the touches of the engine's input on.
 		GameObject gesture = new GameObject("Gesture");
 		gesture.AddComponent<BasicDetector>();
+		gesture.AddComponent<TouchDispatch>();
 		UnityEngine.Object.DontDestroyOnLoad(gesture);
 		return go;
 	}
@@ -129,6 +134,13 @@ public static class UnityPlayer
 				UICamera.Notify(tapped, "OnClick", null);
 				EngineLoop.Step();
 				return "";
+			case "drag":
+				string[] drag = line.Trim().Split(new[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
+				return Touch(Require(words), words[1], new Vector3(float.Parse(drag[2]), float.Parse(drag[3])), new Vector3(float.Parse(drag[4]), float.Parse(drag[5])));
+			case "release":
+				EngineLoop.SetMouseButton(0, false);
+				EngineLoop.Step();
+				return "";
 			case "type":
 				UIInput input = Require(words).GetComponent<UIInput>();
 				input.value = words.Length > 2 ? words[2] : "";
@@ -142,18 +154,28 @@ public static class UnityPlayer
 	}
 
 	/// <summary>A touch on an object of the world: the pointer at its collider's centre (else its position) on the screen
-	/// of the camera the game casts with, the left button pressed for a frame, then released for a frame.</summary>
-	static string Touch(GameObject go, string path)
+	/// of the camera the game casts with, the left button pressed for a frame, then released for a frame (a drag: pressed
+	/// off that point and held while it moves).</summary>
+	static string Touch(GameObject go, string path, Vector3 off = default, Vector3 move = default)
 	{
 		Camera camera = Camera.main != null ? Camera.main : cMainCameraManager.MainCamera;
 		Collider collider = go.GetComponent<Collider>();
-		Vector3 at = camera != null && camera.enabled && camera.gameObject.activeInHierarchy
-			? camera.WorldToScreenPoint(collider != null ? collider.bounds.center : go.transform.position) : new Vector3(0f, 0f, -1f);
+		Vector3 at = camera != null && camera.gameObject.activeInHierarchy
+			? camera.WorldToScreenPoint(collider != null ? collider.bounds.center : go.transform.position) + off : new Vector3(0f, 0f, -1f);
 		if (at.z <= 0f || at.x < 0f || at.y < 0f || at.x > Screen.width || at.y > Screen.height)
 			throw new ArgumentException("not on the screen: " + path);
 		EngineLoop.SetMousePosition(at);
 		EngineLoop.SetMouseButton(0, true);
 		EngineLoop.Step();
+		if (move != Vector3.zero)
+		{
+			for (int i = 1; i <= 10; ++i)
+			{
+				EngineLoop.SetMousePosition(at + move * (i / 10f));
+				EngineLoop.Step();
+			}
+			return "";
+		}
 		EngineLoop.SetMouseButton(0, false);
 		EngineLoop.Step();
 		return "";
@@ -208,5 +230,18 @@ public class ServerPump : MonoBehaviour
 	void Update()
 	{
 		GameSession.Pump();
+	}
+}
+
+/// <summary>Hands the left button of the engine's input on to the game's touch input, as the scene's input does on a
+/// device: its press, each frame it is held and its release, at the pointer (cInputCommandDist._ProcessTouch, whose
+/// caller is not in src; it skips a touch on the UI itself).</summary>
+public class TouchDispatch : MonoBehaviour
+{
+	void Update()
+	{
+		if (Input.GetMouseButtonDown(0)) cInputCommandDist.Instance._ProcessTouch(cInputCommandDist.EnTouch.EnTouch_Down, Input.mousePosition);
+		else if (Input.GetMouseButton(0)) cInputCommandDist.Instance._ProcessTouch(cInputCommandDist.EnTouch.EnTouch_Keep, Input.mousePosition);
+		if (Input.GetMouseButtonUp(0)) cInputCommandDist.Instance._ProcessTouch(cInputCommandDist.EnTouch.EnTouch_Up, Input.mousePosition);
 	}
 }
