@@ -37,6 +37,14 @@ public class UIServantMagicWnd : ViewController
 		base.Back();
 	}
 
+    // Closing the window ends the component's property listener, so the listener of a closed window (its
+    // snapshot unset) does not take the next magic change before the open one.
+    public override void DeleteEventListener()
+    {
+        base.DeleteEventListener();
+        _comp.DeleteEventListener();
+    }
+
     //添加子面板
     public override void AddReference()
     {

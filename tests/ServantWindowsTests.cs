@@ -240,9 +240,10 @@ public class ServantWindowsTests
 		Assert.Contains("RoleLevelLabel \"1\"", printed.Substring(printed.LastIndexOf("UI Root", System.StringComparison.Ordinal)));
 	}
 
-	// With fifty of his shards (a row of the role's own file) the swordsman's second star (20 shards) lets his magic
-	// activate (20 more), which reaches the server; its star-up (10) comes back in the attribute-up window, HP 50 to 100,
-	// its rank-up (a herb) as rank 1; the effect tab lists the star tiers of the magic's glow.
+	// With fifty of his shards (a row of the role's own file) and the magic window opened and left once, the swordsman's
+	// second star (20 shards) lets his magic activate (20 more) in the window opened again, which reaches the server; its
+	// star-up (10) comes back in the attribute-up window, HP 50 to 100, its rank-up (a herb) as rank 1; the effect tab
+	// lists the star tiers of the magic's glow.
 	[Fact]
 	public void MagicActivatesAndItsStarAndRankRise()
 	{
@@ -250,8 +251,9 @@ public class ServantWindowsTests
 		GameData.PlayFromMainCity("wait 1");
 		System.IO.File.AppendAllText(System.IO.Path.Combine(GameData.LastRun, "server", "role-T1.txt"), "ItemPropertyList[3] StackCount=50\n");
 		string printed = GameData.PlayAgain("tap P_UIMain/Anchors/AnchorBottomRight/TweenRoot/JiangHuBtn", "wait 10", "tap P_UILevelChapter/Anchors/AnchorBottomRight/Grid/HeroBtn",
-			"wait 60", "tap " + Servant + "InfoPanel/InfoContainer/StarBar/AddBtn", "wait 30", Close, "wait 30", "tap " + Servant + "MagicBtn", "wait 20",
-			"tap " + Magic + "ActiveBtn", "wait 60", "tap " + Magic + "StarUpBtn", "wait 30", "show", Close, "wait 30", "tap " + Magic + "RankUpBtn", "wait 30", "show",
+			"wait 60", "tap " + Servant + "MagicBtn", "wait 20", "tap " + Magic + "BackBtn", "wait 10", "tap " + Servant + "InfoPanel/InfoContainer/StarBar/AddBtn", "wait 30",
+			Close, "wait 30", "tap " + Servant + "MagicBtn", "wait 20", "tap " + Magic + "ActiveBtn", "wait 60", "tap " + Magic + "StarUpBtn", "wait 30", "show",
+			Close, "wait 30", "tap " + Magic + "RankUpBtn", "wait 30", "show",
 			Close, "wait 30", "tap " + Magic + "AnchorTopLeft/TabContainer/TabGrid/Tab1", "wait 60", "show");
 		Assert.Contains("GameServer: PlayerCellInvoker.PlayerRequestComposeMagic(338) param_Cell_338_PlayerRequestComposeMagic=1001", printed);
 		Assert.Contains("GameServer: PlayerCellInvoker.PlayerRequestStarMagic(339) param_Cell_339_PlayerRequestStarMagic=1001", printed);
