@@ -25,7 +25,7 @@ public class ServantWindowsTests
 	public void MagicWindowWantsStarsAndTheTipShowsTheServantType()
 	{
 		const string Magic = "P_UIServantMagicWnd/Anchors/";
-		string printed = Play("tap " + Servant + "MagicBtn", "wait 20", "show", "tap " + Magic + "ActiveBtn", "wait 3", "show",
+		string printed = Play("tap " + Servant + "MagicBtn", "wait 20", "show", "tap " + Magic + "ActiveContainer/ActiveBtn", "wait 3", "show",
 			"tap " + Magic + "NextBtn", "wait 10", "show", "tap " + Magic + "BackBtn", "wait 10", "tap " + Servant + "ServantPanel/SpecialTypeIcon", "wait 10", "show");
 		Assert.Contains("NameLabel \"Sword Wind\"", printed);
 		Assert.Contains("StarUpSliderLabel \"20/20\"", printed);
@@ -252,8 +252,8 @@ public class ServantWindowsTests
 		System.IO.File.AppendAllText(System.IO.Path.Combine(GameData.LastRun, "server", "role-T1.txt"), "ItemPropertyList[3] StackCount=50\n");
 		string printed = GameData.PlayAgain("tap P_UIMain/Anchors/AnchorBottomRight/TweenRoot/JiangHuBtn", "wait 10", "tap P_UILevelChapter/Anchors/AnchorBottomRight/Grid/HeroBtn",
 			"wait 60", "tap " + Servant + "MagicBtn", "wait 20", "tap " + Magic + "BackBtn", "wait 10", "tap " + Servant + "InfoPanel/InfoContainer/StarBar/AddBtn", "wait 30",
-			Close, "wait 30", "tap " + Servant + "MagicBtn", "wait 20", "tap " + Magic + "ActiveBtn", "wait 60", "tap " + Magic + "StarUpBtn", "wait 30", "show",
-			Close, "wait 30", "tap " + Magic + "RankUpBtn", "wait 30", "show",
+			Close, "wait 30", "tap " + Servant + "MagicBtn", "wait 20", "tap " + Magic + "ActiveContainer/ActiveBtn", "wait 60", "tap " + Magic + "StarUpContainer/StarUpBtn", "wait 30", "show",
+			Close, "wait 30", "tap " + Magic + "RankUpContainer/RankUpBtn", "wait 30", "show",
 			Close, "wait 30", "tap " + Magic + "AnchorTopLeft/TabContainer/TabGrid/Tab1", "wait 60", "show");
 		Assert.Contains("GameServer: PlayerCellInvoker.PlayerRequestComposeMagic(338) param_Cell_338_PlayerRequestComposeMagic=1001", printed);
 		Assert.Contains("GameServer: PlayerCellInvoker.PlayerRequestStarMagic(339) param_Cell_339_PlayerRequestStarMagic=1001", printed);
