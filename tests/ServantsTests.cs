@@ -186,7 +186,7 @@ public class ServantsTests
 	}
 
 	// One-key wear puts the robe on the swordsman (its suit tip names the set); one-key strengthen raises his sword and robe
-	// as far as the gold goes (the sword shows Lv5); the archer, wearing nothing, gets the code's notice, his empty cuffs slot recommends the
+	// as far as the gold goes (the robe's slot shows Lv6, the sword Lv5); the archer, wearing nothing, gets the code's notice, his empty cuffs slot recommends the
 	// leather cuffs and where they drop, and the robe worn onto him leaves the swordsman's slot; his master window
 	// lists the robe.
 	[Fact]
@@ -194,7 +194,7 @@ public class ServantsTests
 	{
 		const string Left = "tap " + Servant + "EquipPanel/EquipContainer/LeftEquipContainer/";
 		string printed = Play("tap P_UILevelChapter/Anchors/AnchorBottomRight/Grid/HeroBtn", "wait 60", "tap " + Servant + "AutoEquipBtn", "wait 30",
-			"tap " + Servant + "AutoQiangHuaBtn", "wait 60", "tap " + Servant + "HeadListPanel/gc/1002", "wait 10", "tap " + Servant + "AutoQiangHuaBtn", "wait 5",
+			"tap " + Servant + "AutoQiangHuaBtn", "wait 60", "show", "tap " + Servant + "HeadListPanel/gc/1002", "wait 10", "tap " + Servant + "AutoQiangHuaBtn", "wait 5",
 			Left + "Equip1", "wait 30", "show", "tap P_UIServantEquipRecommendWnd/Anchors/AnchorCenter/LeftContainer/P_UIPanel/CloseBtn", "wait 10",
 			Left + "Equip2", "wait 30", "tap P_UIServantEquipRecommendWnd/Anchors/AnchorCenter/RightContainer/ScrollView/gc/Template_0/OpBtn", "wait 30",
 			"tap " + Servant + "EquipMasterBtn", "wait 20", "show", "tap P_UIEquipMasterWnd/Anchors/AnchorCenter/P_UIPanel/CloseBtn", "wait 10",
@@ -202,13 +202,14 @@ public class ServantsTests
 		string[] screens = printed.Split("UI Root");
 		Assert.Contains("GameServer: PlayerCellInvoker.PlayerRequestOneKeyTakeOnEquip(168) heroId=1001 equid=[1002]", printed);
 		Assert.Contains("GameServer: PlayerCellInvoker.PlayerRequestStrengthAllEquip(163) hid=1001 esp=[{EquipID=1001, StrengthLevel=5}, {EquipID=1002, StrengthLevel=6}]", printed);
-		Assert.Contains("SuiteTipLabel \"Part of the Wanderer set\"", screens[1]);
-		Assert.Contains("Content \"[FFFFFF]No equipment worn to strengthen.[-]\"", screens[1]);
-		Assert.Contains("NameLabel \"[00ff00]Leather cuffs[-]\"", screens[1]);
-		Assert.Contains("NameLabel \"Forest Road\"", screens[1]);
-		Assert.Contains("NameLabel \"[00ff00]Cloth robe[-]\"", screens[2]);
-		Assert.Contains("TipLabel \"Can equip\"", screens[3]);
-		Assert.Contains("ItemLevelLabel \"5\"", screens[3]);
+		Assert.Matches("Equip2\\s+(\\S+\\s+){2,8}ItemLevelLabel \"6\"", screens[1]);
+		Assert.Contains("SuiteTipLabel \"Part of the Wanderer set\"", screens[2]);
+		Assert.Contains("Content \"[FFFFFF]No equipment worn to strengthen.[-]\"", screens[2]);
+		Assert.Contains("NameLabel \"[00ff00]Leather cuffs[-]\"", screens[2]);
+		Assert.Contains("NameLabel \"Forest Road\"", screens[2]);
+		Assert.Contains("NameLabel \"[00ff00]Cloth robe[-]\"", screens[3]);
+		Assert.Contains("TipLabel \"Can equip\"", screens[4]);
+		Assert.Contains("ItemLevelLabel \"5\"", screens[4]);
 		Assert.DoesNotContain("Exception", printed);
 	}
 

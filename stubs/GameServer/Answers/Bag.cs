@@ -86,9 +86,9 @@ static class BagAnswers
 		session.Call("OnResponeEquipStrengthSuccess", 1u);
 	}
 
-	/// The equipment's strength level set; a worn one's wearer gains its attributes' growth over the levels between, so
-	/// that a take-off takes what the take-on and the strengthens added.
-	static void SetStrength(GameSession session, string equip, int level)
+	/// The equipment's strength level set (unless the caller sets it); a worn one's wearer gains its attributes' growth
+	/// over the levels between, so that a take-off takes what the take-on and the strengthens added.
+	static void SetStrength(GameSession session, string equip, int level, bool setLevel = true)
 	{
 		EquipStruct row = ViSealedDB<EquipStruct>.GetData(int.Parse(session.Record.Get(equip + ".TemplateID")));
 		int from = int.Parse(session.Record.Get(equip + ".StrengthLevel"));
@@ -106,7 +106,7 @@ static class BagAnswers
 				}
 				session.Set("ServantInPlayerPropertyList[" + i + "]" + set);
 			}
-		session.Set(equip + " StrengthLevel=" + level);
+		if (setLevel) session.Set(equip + " StrengthLevel=" + level);
 	}
 
 	/// The gold of strengthening the equipment from one level to another, as the equipment window and one-key strengthen
@@ -125,18 +125,22 @@ static class BagAnswers
 	}
 
 	/// One-key strengthen (the servant window's AutoQiangHuaBtn): each listed equipment's strength level becomes the one
-	/// asked for, which the servant window polls, and the gold of the levels between is taken.
+	/// asked for, all in one update, since the servant window polls their sum and redraws every slot once it first rises;
+	/// the gold of the levels between is taken.
 	[Answer("PlayerRequestStrengthAllEquip")]
 	static void StrengthAllEquip(GameSession session, Request request)
 	{
 		GameSession.Log(request.ToString());
 		int gold = 0;
+		string levels = "";
 		foreach (EquipStrengthProperty strength in (System.Collections.Generic.List<EquipStrengthProperty>)request.Args[1])
 		{
 			string equip = "EquipPropertyList[" + strength.EquipID + "]";
 			gold += StrengthGold(session, equip, int.Parse(session.Record.Get(equip + ".StrengthLevel")), (int)strength.StrengthLevel);
-			SetStrength(session, equip, (int)strength.StrengthLevel);
+			SetStrength(session, equip, (int)strength.StrengthLevel, false);
+			levels += " [" + strength.EquipID + "].StrengthLevel=" + strength.StrengthLevel;
 		}
+		session.Set("EquipPropertyList" + levels);
 		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.GAME_ITEM_ID_GOLD, -gold);
 	}
 
