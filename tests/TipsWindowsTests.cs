@@ -54,15 +54,20 @@ public class TipsWindowsTests
 	}
 
 	// The robe's decompose takes it from the record and gives its returns, the preview's fresh robe, which the reward
-	// window shows; the smithy's list is then empty, and its add button tells that there is nothing to add.
+	// window shows; the smithy's list is then empty, and its add button tells that there is nothing to add. The fresh robe,
+	// worn from the servant window, opens its equipment window at strength 1.
 	[Fact]
 	public void SmithyDecomposeTakesTheRobeAndTheAddButtonTellsNothingIsLeft()
 	{
+		const string Robe = "tap P_UIServantNewWnd/Anchors/EquipPanel/EquipContainer/LeftEquipContainer/Equip2";
 		string printed = GameData.PlayFromMainCity("tap P_UIMain/Anchors/AnchorBottomRight/TweenRoot/JiangHuBtn", "wait 10",
 			"tap P_UILevelChapter/Anchors/AnchorBottomRight/Grid/BeiBaoBtn", "wait 10", "tap " + Package + "AnchorLeft/Tabs/Tab1",
 			"tap " + Package + "AnchorLeft/ItemList/Grid/Item1", "tap " + Package + "AnchorCenter/ItemInfo/BtnContainer/ButtonPrefab(Clone)", "wait 20",
-			"tap " + FenJie + "FenJieBtn", "wait 60", "tap " + FenJie + "AddBtn", "wait 3", "show");
-		string screen = Last(printed);
+			"tap " + FenJie + "FenJieBtn", "wait 60", "tap " + FenJie + "AddBtn", "wait 3", "show", "tap P_UIRewardShowView/Anchors/Cover/Close", "wait 10",
+			"tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 20", "tap P_UILevelChapter/Anchors/AnchorBottomRight/Grid/HeroBtn", "wait 60", Robe, "wait 30",
+			"tap P_UIServantEquipRecommendWnd/Anchors/AnchorCenter/RightContainer/ScrollView/gc/Template_0/OpBtn", "wait 30", Robe, "wait 30", "show");
+		string screen = printed.Split("UI Root")[1];
+		Assert.Contains("CurrentAttrLabel \"Strength: Lv1/12\"", Last(printed));
 		Assert.Contains("GameServer: PlayerCellInvoker.PlayerRequestEquipMelt(167) eqList=[1002] type=1", printed);
 		Assert.DoesNotContain("NameLabel \"[00ff00]Cloth robe[-]\"", screen.Substring(0, screen.IndexOf("P_UIRewardShowView", System.StringComparison.Ordinal)));
 		Assert.Contains("ItemNameLabel \"[00ff00]Cloth robe[-]\"", screen.Substring(screen.IndexOf("P_UIRewardShowView", System.StringComparison.Ordinal)));

@@ -56,7 +56,12 @@ static class BagAnswers
 			returns.Add(new RewardItems { ItemType = (int)GameItemType.GAME_ITEM_TYPE_EQUIP, ItemID = (uint)row.ID, ItemCount = 1 });
 			session.Set("-EquipPropertyList[" + id + "]");
 		}
+		var kept = new System.Collections.Generic.HashSet<ulong>();
+		foreach (ViStreamUInt64 key in session.Record.Property.EquipPropertyList.Array.Keys) kept.Add(key.Value);
 		session.Give(returns);
+		// The pieces afresh start at strength 1, as a combined one (strength rows begin at 1).
+		foreach (ViStreamUInt64 key in new System.Collections.Generic.List<ViStreamUInt64>(session.Record.Property.EquipPropertyList.Array.Keys))
+			if (!kept.Contains(key.Value)) session.Set("EquipPropertyList[" + key.Value + "] StrengthLevel=1");
 		session.Call("OnResponeEquipMeltSuccess");
 	}
 
