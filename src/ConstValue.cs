@@ -185,7 +185,7 @@ public static class ConstValue
     public static readonly Item<int> QiYuRefreshCost = new Item<int>(131);
     public static readonly Item<int> FinishQiyuTaskCost = new Item<int>(132);
     public static readonly Item<int> ServantStarShowMax = new Item<int>(5);
-    public static readonly Misc FactionCopyChallengeMaxTimes = new Misc(134);
+    public static readonly Misc FactionCopyChallengeMaxTimes = new Misc(3); // a day's maze challenges (the code gives no number)
     public static readonly Misc FactionStrategyNeed = new Misc(135);
     public static readonly Item<List<int>> ActivityReadPointList = new Item<List<int>>(new List<int>());
     public static readonly Item<string> BaiDuiWaiMaiUrl = new Item<string>("BaiDuiWaiMaiUrl");

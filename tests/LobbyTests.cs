@@ -242,7 +242,8 @@ public class LobbyTests : IDisposable
 	// The union list: a union founded by one role is listed for a role of another account on the same run folder
 	// (GameData.PlayAsSecondRole: the first role's guest bound to an account, then a new guest), who finds it by a
 	// search, applies to it (the row turns to applied) and joins it by one key: the union's lobby. The union's hall at
-	// level 2 (a row of the union's file) lets the maze's entry past its level check, to the maze's refresh notice.
+	// level 2 (a row of the union's file) lets the maze's entry past its level check, to the maze's refresh notice, as the
+	// union was made today; made long ago (another row), the maze opens on its spaces.
 	[Fact]
 	public void AUnionFoundedByOneRoleIsInAnotherRolesUnionList()
 	{
@@ -261,6 +262,12 @@ public class LobbyTests : IDisposable
 		Assert.Contains("Content \"[FFFFFF]Welcome to the union![-]\"", second);
 		Assert.Contains("UnionNameLb \"Clan\"", second);
 		Assert.Contains("Content \"[FFFFFF]The maze opens at noon", second);
+		File.AppendAllText(Path.Combine(GameData.LastRun, "server", "faction-T1.txt"), "created 0\n");
+		string maze = GameData.PlayAgain("tap BangHui", "waitfor P_UIUnionWnd/Anchors/UnionLobbyMgr/UnionNameLb", "wait 30",
+			"tap P_UIUnionWnd/Anchors/UnionLobbyMgr/UnionEnterGrid/EnterTemplateObj(Clone)#5", "waitfor P_UIFactionLevelChapter/Anchors/LevelGrid/3", "show");
+		Assert.Contains("ChallengeLeftLabel \"3/3\"", maze);
+		Assert.Contains("ProgressValueLb \"0%\"", maze);
+		Assert.DoesNotContain("Exception", maze);
 	}
 
 	// The market building (JiShi) opens the store on its market tab: the record's market goods (NormalShopItemList) from

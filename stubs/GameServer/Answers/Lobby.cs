@@ -137,11 +137,11 @@ static class LobbyAnswers
 		session.Call("OnResponePlayerFactionOfPlayerID", Faction("T" + ((ulong)request.Args[0] - 1000000)));
 	}
 
-	// A union made by the player, of the name asked, with the player as its master: its reply is the player's union.
+	// A union made by the player, of the name asked, with the player as its master and made now: its reply is the player's union.
 	[Answer("PlayerRequestCreateFaction")]
 	static void CreateFaction(GameSession session, Request request)
 	{
-		System.IO.File.WriteAllText(FactionFile(session.Account[2]), (string)request.Args[0] + "\n\n");
+		System.IO.File.WriteAllText(FactionFile(session.Account[2]), (string)request.Args[0] + "\n\ncreated " + GameSession.ServerTime() + "\n");
 		session.Call("OnResponePlayerFactionOfPlayerID", Faction(session));
 	}
 

@@ -3,8 +3,8 @@ using System.IO;
 
 // Answers of the union's windows: what their code waits for, from the request, the player's union (the run folder's
 // faction file, LobbyAnswers.Faction) and the player's record. A union's techs and its donations of the day are rows of
-// its faction file after the name and the notice ("tech INDEX LEVEL EXP", "donated COUNT"; the last row of a tech
-// counts); a role that joined a union names its founder's token in server/member-TOKEN.txt, and the unions it applied
+// its faction file after the name and the notice ("tech INDEX LEVEL EXP", "donated COUNT", "created SERVERTIME"; the
+// last row of a kind counts); a role that joined a union names its founder's token in server/member-TOKEN.txt, and the unions it applied
 // to are server/applies-TOKEN.txt (one union ID a line). No odds are kept here.
 
 static class UnionAnswers
@@ -31,6 +31,25 @@ static class UnionAnswers
 				faction.TechPropertyList[int.Parse(words[1])].TechExp = int.Parse(words[3]);
 			}
 			else if (words[0] == "donated") faction.TodayDonateCount = int.Parse(words[1]);
+			else if (words[0] == "created") faction.FactionCreateTime = long.Parse(words[1]);
+		}
+		Spaces(faction);
+	}
+
+	/// <summary>The union's maze: as many easy and hard spaces as the row of its copy-space tech's level counts, the first
+	/// FactionSpaceStruct rows of each kind, none fought yet.</summary>
+	static void Spaces(FactionProperty faction)
+	{
+		FactionTechnologyStruct tech = ViSealedDB<FactionTechnologyStruct>.GetData(faction.TechPropertyList[UIUnionTechnologyWnd.TECH_INDEX_COPY_SPACE].TechLevel);
+		if (tech == null) return;
+		int slot = 0, easy = 0, hard = 0;
+		foreach (FactionSpaceStruct row in ViSealedDB<FactionSpaceStruct>.Datas)
+		{
+			bool isEasy = row.SpaceType.Value == (int)FactionSpaceType.FACTION_SPACE_TYPE_EASY;
+			if (slot == FactionSpacePropertyList.Count || (isEasy ? easy++ >= tech.EasySpaceCount : hard++ >= tech.HardSpaceCount)) continue;
+			FactionSpaceProperty space = faction.SpacePropertyList[slot++];
+			space.SpaceID = (uint)row.ID;
+			space.TotalValue = row.TotalComplete;
 		}
 	}
 
