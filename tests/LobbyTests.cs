@@ -243,7 +243,8 @@ public class LobbyTests : IDisposable
 	// (GameData.PlayAsSecondRole: the first role's guest bound to an account, then a new guest), who finds it by a
 	// search, applies to it (the row turns to applied) and joins it by one key: the union's lobby. The union's hall at
 	// level 2 (a row of the union's file) lets the maze's entry past its level check, to the maze's refresh notice, as the
-	// union was made today; made long ago (another row), the maze opens on its spaces.
+	// union was made today; made long ago (another row), the maze opens on its spaces, a space on its detail, whose
+	// rank nobody is on.
 	[Fact]
 	public void AUnionFoundedByOneRoleIsInAnotherRolesUnionList()
 	{
@@ -264,9 +265,12 @@ public class LobbyTests : IDisposable
 		Assert.Contains("Content \"[FFFFFF]The maze opens at noon", second);
 		File.AppendAllText(Path.Combine(GameData.LastRun, "server", "faction-T1.txt"), "created 0\n");
 		string maze = GameData.PlayAgain("tap BangHui", "waitfor P_UIUnionWnd/Anchors/UnionLobbyMgr/UnionNameLb", "wait 30",
-			"tap P_UIUnionWnd/Anchors/UnionLobbyMgr/UnionEnterGrid/EnterTemplateObj(Clone)#5", "waitfor P_UIFactionLevelChapter/Anchors/LevelGrid/3", "show");
+			"tap P_UIUnionWnd/Anchors/UnionLobbyMgr/UnionEnterGrid/EnterTemplateObj(Clone)#5", "waitfor P_UIFactionLevelChapter/Anchors/LevelGrid/3", "show",
+			"tap P_UIFactionLevelChapter/Anchors/LevelGrid/1/LevelIcon", "tap P_UIFactionLevelChapter/Anchors/DetailPanel/rankBtnObj", "wait 5", "show");
 		Assert.Contains("ChallengeLeftLabel \"3/3\"", maze);
 		Assert.Contains("ProgressValueLb \"0%\"", maze);
+		Assert.Contains("MainTitleLb \"Bandit camp\"", maze);
+		Assert.Contains("Content \"[FFFFFF]No member has fought here yet.[-]\"", maze);
 		Assert.DoesNotContain("Exception", maze);
 	}
 

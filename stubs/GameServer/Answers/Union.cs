@@ -53,6 +53,14 @@ static class UnionAnswers
 		}
 	}
 
+	// A maze space's rank: the scores of the union's members in that space; no maze fight is played here, so nobody
+	// has one.
+	[Answer("PlayerRequestFactionSpaceRankList")]
+	static void FactionSpaceRank(GameSession session, Request request)
+	{
+		session.Call(PlayerClientMethod.METHOD_187_OnResponePlayerFactionSpaceRankList, (uint)request.Args[0], new List<FactionSpaceRankProperty>());
+	}
+
 	/// <summary>The player's applications: the unions of its applies file.</summary>
 	internal static List<FactionApplyProperty> Applications(GameSession session)
 	{
