@@ -299,7 +299,7 @@ public static class ConstValue
     public static readonly Misc ArtiFactJinbiNeed = new Misc(245);
     public static readonly Item<int> RefreshAlertRedCount = new Item<int>(246);
     public static readonly Item<int> BuyLatticesCost = new Item<int>(247);
-    public static readonly Item<int> RoundHeroMaxCount = new Item<int>(2);
+    public static readonly Item<int> RoundHeroMaxCount = new Item<int>(5); // a round fight's bouts: five picks a side (UICheLunZhanComponent.SetCelie), three won a victory
     public static readonly Item<int> MaxHangReveiveInterval = new Item<int>(249);
     public static readonly Item<int> NoticeTimeDelay = new Item<int>(1500); // ms: TouchNoticeComponent reads 1500 as 1.5 s
     public static readonly Item<int> WulinMasterStartDayInterval = new Item<int>(251);

@@ -20,6 +20,14 @@ public class LobbyTests : IDisposable
 	// gold-mine NPC 140003, 140005).
 	const string Npc = "GamePoolRootBasic/NPC_Villager/NPC_Villager";
 
+	// Three servants more in the role's own file, with their battle values and learned skills: a team of five, which the
+	// round fight needs.
+	const string FiveServants =
+		"ServantInPlayerPropertyList[] ID=3 TemplateID=1003 HeroLevel=10 HeroStar=1 HeroRank=1 FightPower=400 BattleProperty.HPMax=800 BattleProperty.PhyAttack=60 BattleProperty.PhyDefence=20 BattleProperty.HitRate=100 BattleProperty.AttackSpeed=100\n" +
+		"ServantInPlayerPropertyList[] ID=4 TemplateID=1004 HeroLevel=10 HeroStar=1 HeroRank=1 FightPower=400 BattleProperty.HPMax=800 BattleProperty.PhyAttack=60 BattleProperty.PhyDefence=20 BattleProperty.HitRate=100 BattleProperty.AttackSpeed=100\n" +
+		"ServantInPlayerPropertyList[] ID=5 TemplateID=1005 HeroLevel=10 HeroStar=1 HeroRank=1 FightPower=400 BattleProperty.HPMax=600 BattleProperty.PhyAttack=70 BattleProperty.PhyDefence=10 BattleProperty.HitRate=100 BattleProperty.AttackSpeed=100\n" +
+		"ServantInPlayerPropertyList[2].SpellPropertyList[] Value=1\nServantInPlayerPropertyList[3].SpellPropertyList[] Value=1\nServantInPlayerPropertyList[4].SpellPropertyList[] Value=1\n";
+
 	// Each start begins from the statics as they were when the tests were loaded, and leaves them so.
 	public LobbyTests() { GameData.Restart(); }
 	public void Dispose() { GameData.Restart(); Environment.SetEnvironmentVariable("GAME_RUN", null); }
@@ -55,9 +63,7 @@ public class LobbyTests : IDisposable
 	// Arena: the player's own row at the record's rank with its defence line-up's power; the rank button opens the
 	// arena ranks of the stand-in's reply.
 	// JiangHu lobby, from the main window's button: its window with the role and the follow servant standing under
-	// the player's name; its round-fight button walks to the round-fight NPC, whose window shows the record's score and
-	// wins with the stand-in's rank reply, its rule rows; its start with no fights left buys one for the shown ingots,
-	// and the bought fight's search finds the server's other player; Back while searching asks first. Its
+	// the player's name; its round-fight button walks to the round-fight NPC, who refuses a team under five. Its
 	// WuDaoHui button walks to the WuDaoHui NPC: the week's tier progress and the bracket of the record's seven rivals,
 	// one of whom a tap shows, the daily box's wins of 3, its rule rows and a reset for the shown ingots. A tap on the
 	// gold-mine NPC opens the strongholds of its kind: the table's four levels with the outputs of the stand-in's
@@ -150,26 +156,10 @@ public class LobbyTests : IDisposable
 		Assert.Contains("CombatLabel \"1100\"", lobby);
 		Assert.Contains("0Hero01 \"Hero01\"", lobby);
 
-		const string Round = "P_UIRoundWnd/Anchors/PanelContent/";
-		Play("tap P_UIJiangHuLobbyMainWnd/Anchors/AnchorBottomRight/TweenRoot/MainBtnGrid/CheLunZhanBtn", "waitfor " + Round + "AnchorLeft/MyInfo/RankSprite/RankWin", "wait 10");
-		string round = UnityPlayer.Show();
-		Assert.Contains("RankWin \"Unranked\"", round);
-		Assert.Contains("JifenLabel \"300/1000\"", round);
-		Assert.Contains("LabelWin \"3 won / 1 lost\"", round);
-		Play("tap " + Round + "AnchorLeft/Panel/RuleBtn", "wait 5");
-		Assert.Contains("Label \"Round fight rules\"", UnityPlayer.Show());
-		Play("tap P_RuleViewWnd/Anchors/Rule/Close", "wait 5", "tap " + Round + "BeginBtn", "wait 5");
-		Assert.Contains("LabelContent \"Buy one more round fight for 30 ingots?\"", UnityPlayer.Show());
-		Play("tap P_UIAlertWnd/Anchors/AnchorCenter/Buttons/BtnConfirm", "wait 10");
-		string bought = UnityPlayer.Show();
-		Assert.Contains("LeftTimeLabel \"Fights left: 1/19\"", bought);
-		Assert.Contains("Label \"270\"", bought);
-		// the bought fight's search finds the server's other player, whose heroes the picks then reveal
-		Play("tap " + Round + "BeginBtn", "wait 150");
-		Assert.Contains("RoleName \"Rival\"", UnityPlayer.Show());
-		Play("tap " + Back, "wait 5");
-		Assert.Contains("LabelContent \"Stop searching and leave the round fight?\"", UnityPlayer.Show());
-		Play("tap P_UIAlertWnd/Anchors/AnchorCenter/Buttons/BtnConfirm", "wait 5");
+		// the round-fight NPC refuses a team under five
+		Play("tap P_UIJiangHuLobbyMainWnd/Anchors/AnchorBottomRight/TweenRoot/MainBtnGrid/CheLunZhanBtn", "waitfor P_TouchNoticeWnd/Anchors/Desc/Content 600");
+		Assert.Contains("The round fight needs at least 5 heroes.", UnityPlayer.Show());
+		Play("wait 60");
 
 		const string WuDao = "P_UIWuDaoHui/Anchors/";
 		Play("tap P_UIJiangHuLobbyMainWnd/Anchors/AnchorBottomRight/TweenRoot/MainBtnGrid/WuDaoHuiBtn",
@@ -183,7 +173,7 @@ public class LobbyTests : IDisposable
 		Play("tap " + WuDao + "RuleBtn", "wait 5");
 		Assert.Contains("Label \"Tournament rules\"", UnityPlayer.Show());
 		Play("tap P_RuleViewWnd/Anchors/Rule/Close", "wait 5", "tap " + WuDao + "ResetBtn", "wait 5", "tap P_UIAlertWnd/Anchors/AnchorCenter/Buttons/BtnConfirm", "wait 10");
-		Assert.Contains("YuanBao 220", File.ReadAllText(Path.Combine(Environment.GetEnvironmentVariable("GAME_RUN"), "server", "role-T1.txt")));
+		Assert.Contains("YuanBao 250", File.ReadAllText(Path.Combine(Environment.GetEnvironmentVariable("GAME_RUN"), "server", "role-T1.txt")));
 
 		const string Judian = "P_UIJudianMain/Anchors/";
 		Play("tap " + WuDao + "BackBtn", "wait 5");
@@ -307,12 +297,40 @@ public class LobbyTests : IDisposable
 	public void RoundFightRanksUpAtTheNextTiersScore()
 	{
 		GameData.PlayFromMainCity();
-		File.AppendAllText(Path.Combine(GameData.LastRun, "server", "role-T1.txt"), "RoundFightScore 1200\n");
+		File.AppendAllText(Path.Combine(GameData.LastRun, "server", "role-T1.txt"), FiveServants + "RoundFightScore 1200\n");
 		string printed = GameData.PlayAgain("tap " + Main + "AnchorBottomRight/TweenRoot/JiangHuLobbyBtn", "waitfor " + RoleName.Replace("P_UIMain/", "P_UIJiangHuLobbyMainWnd/"),
 			"tap P_UIJiangHuLobbyMainWnd/Anchors/AnchorBottomRight/TweenRoot/MainBtnGrid/CheLunZhanBtn", "waitfor P_UIRoundWnd/Anchors/PanelContent/BeginBtn", "wait 10",
 			"show", "tap P_UIRoundWnd/Anchors/PanelContent/BeginBtn", "waitfor P_UIRoundStageWnd/Anchors/AnchorCenter/Bottom/StageName", "wait 5", "show");
 		Assert.Contains("Label \"Rank up\"", printed);
 		Assert.Contains("RoundFightRank 2", File.ReadAllText(Path.Combine(GameData.LastRun, "server", "role-T1.txt")));
+	}
+
+	// Round fight with a team of five (rows of the role's own file): the window shows the record's score and wins with the
+	// stand-in's rank reply, and its rule rows; Start with no fights left buys one for the shown ingots; the bought
+	// fight's search finds the server's other player (Back while searching asks first), the picks reveal both sides'
+	// five, and the fight's five bouts, each a picked servant against a revealed rival, end in the result window; the
+	// stand-in counts the won fight in the record.
+	[Fact]
+	public void ARoundFightIsFoughtToItsResult()
+	{
+		const string Round = "P_UIRoundWnd/Anchors/PanelContent/";
+		GameData.PlayFromMainCity();
+		File.AppendAllText(Path.Combine(GameData.LastRun, "server", "role-T1.txt"), FiveServants);
+		string printed = GameData.PlayAgain("tap " + Main + "AnchorBottomRight/TweenRoot/JiangHuLobbyBtn", "waitfor " + RoleName.Replace("P_UIMain/", "P_UIJiangHuLobbyMainWnd/"),
+			"tap P_UIJiangHuLobbyMainWnd/Anchors/AnchorBottomRight/TweenRoot/MainBtnGrid/CheLunZhanBtn", "waitfor " + Round + "AnchorLeft/MyInfo/RankSprite/RankWin 600", "wait 10",
+			"show", "tap " + Round + "AnchorLeft/Panel/RuleBtn", "wait 5", "show", "tap P_RuleViewWnd/Anchors/Rule/Close", "wait 5", "tap " + Round + "BeginBtn", "wait 5", "show",
+			"tap P_UIAlertWnd/Anchors/AnchorCenter/Buttons/BtnConfirm", "wait 10", "show", "tap " + Round + "BeginBtn", "wait 150", "show", "tap " + Back, "wait 5", "show",
+			"tap P_UIAlertWnd/Anchors/AnchorCenter/Buttons/BtnCancel", "waitfor P_UIRoundResultWnd 9000", "wait 60", "show");
+		Assert.Contains("RankWin \"Unranked\"", printed);
+		Assert.Contains("JifenLabel \"300/1000\"", printed);
+		Assert.Contains("LabelWin \"3 won / 1 lost\"", printed);
+		Assert.Contains("Label \"Round fight rules\"", printed);
+		Assert.Contains("LabelContent \"Buy one more round fight for 30 ingots?\"", printed);
+		Assert.Contains("LeftTimeLabel \"Fights left: 1/19\"", printed);
+		Assert.Contains("RoleName \"Rival\"", printed);
+		Assert.Contains("LabelContent \"Stop searching and leave the round fight?\"", printed);
+		Assert.Contains("LabelWinResult \"5 won / 0 lost\"", printed);
+		Assert.Contains("RoundTotalWinCount 4", File.ReadAllText(Path.Combine(GameData.LastRun, "server", "role-T1.txt")));
 	}
 
 	// The JiangHu lobby's tip panel switches its tabs and folds; the round-fight NPC (a bandit of the lobby's pool) opens
@@ -321,7 +339,9 @@ public class LobbyTests : IDisposable
 	public void TheLobbyTipPanelSwitchesAndFoldsAndTheRoundFightNpcOpensItsWindow()
 	{
 		const string Tip = "P_UIJiangHuLobbyMainWnd/TipInfoPanel/";
-		string printed = GameData.PlayFromMainCity("tap " + Main + "AnchorBottomRight/TweenRoot/JiangHuLobbyBtn", "waitfor " + RoleName.Replace("P_UIMain/", "P_UIJiangHuLobbyMainWnd/"),
+		GameData.PlayFromMainCity();
+		File.AppendAllText(Path.Combine(GameData.LastRun, "server", "role-T1.txt"), FiveServants);
+		string printed = GameData.PlayAgain("tap " + Main + "AnchorBottomRight/TweenRoot/JiangHuLobbyBtn", "waitfor " + RoleName.Replace("P_UIMain/", "P_UIJiangHuLobbyMainWnd/"),
 			"wait 30", "tap " + Tip + "QiYuTab", "wait 5", "show", "tap " + Tip + "FoldOutView/FoldInButton", "wait 5", "show",
 			"tap " + Tip + "FoldInView/FoldOutButton", "wait 5", "tap GamePoolRootBasic/Monster_Bandit/Monster_Bandit#1", "waitfor P_UIRoundWnd/Anchors/PanelContent/BeginBtn 600");
 		Assert.Matches("QiYuTab\\s+JudianTab\\s+QiYuPanel", printed);

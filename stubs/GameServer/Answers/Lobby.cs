@@ -283,6 +283,18 @@ static class LobbyAnswers
 			RoundFightScore = r.RoundFightScore.Value, ServantID = r.FollowServantId.Value });
 	}
 
+	// A round fight's result (RoundSpace.HandleRoundFightOver: the bouts won, the picked heroes): three bouts of five won
+	// is a victory (as the client counts it), which the record counts among its wins, else among its losses; no shipped
+	// row gives a score or a reward for it, so the reply holds none.
+	[Answer("PlayerRequestNotifyRoundFightResult")]
+	static void RoundFightResult(GameSession session, Request request)
+	{
+		PlayerReceiveProperty p = P(session);
+		if ((int)request.Args[0] >= 3) session.Set("RoundTotalWinCount " + (p.RoundTotalWinCount.Value + 1));
+		else session.Set("RoundTotalFailCount " + (p.RoundTotalFailCount.Value + 1));
+		session.Call("OnResponePlayerRoundFightResult", new List<RewardItems>());
+	}
+
 	/// <summary>Makes the fields of a record node that no row has set (a node makes them when they are first listed).</summary>
 	static void Made(ViReceiveDataNode node)
 	{
