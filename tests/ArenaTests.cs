@@ -99,33 +99,30 @@ public class ArenaTests : IDisposable
 		Assert.DoesNotContain("MyRankInfo", UnityPlayer.Show());
 	}
 
-	static string StageShown() { return GameObject.Find("P_UIRoundStageWnd/Anchors/AnchorCenter/Bottom/StageName").GetComponent<UILabel>().text; }
-
-	// Round fight, from the JiangHu lobby: the first tier box of the win-count bar opens its week reward (the tier the
+	// Round fight, from the JiangHu lobby (a team of five, rows of the role's own file): the first tier box of the win-count bar opens its week reward (the tier the
 	// record's score reaches), whose claim the stand-in marks taken, so the box then shows it claimed; the reward
 	// button opens the stage window with the tiers' rows, and a tapped stage shows its name and reward.
 	[Fact]
 	public void RoundFightTierRewardsAndStages()
 	{
-		StartGame();
 		const string Round = "P_UIRoundWnd/Anchors/";
-		Play("tap " + Main + "AnchorBottomRight/TweenRoot/JiangHuLobbyBtn", "waitfor " + RoleName.Replace("P_UIMain/", "P_UIJiangHuLobbyMainWnd/"));
-		Play("tap P_UIJiangHuLobbyMainWnd/Anchors/AnchorBottomRight/TweenRoot/MainBtnGrid/CheLunZhanBtn", "waitfor " + Round + "PanelContent/AnchorLeft/MyInfo/RankSprite/RankWin", "wait 10");
-		Play("tap " + Round + "AnchorBottomRight/Panel/WinCountBar/Grid/WinCountReward(Clone)", "waitfor P_UIRoundReward/Anchors/AnchorCenter/StageTip", "wait 5");
-		string tier = UnityPlayer.Show();
-		Assert.Contains("StageTip \"Bronze week chest\"", tier);
-		Assert.Contains("ItemCountLabel \"1000\"", tier);
-		Play("tap P_UIRoundReward/Anchors/AnchorCenter/NormalButtonPanel/RewardBtn", "wait 10");
-		Play("tap " + Round + "AnchorBottomRight/Panel/WinCountBar/Grid/WinCountReward(Clone)", "waitfor P_UIRoundReward/Anchors/AnchorCenter/StageTip", "wait 5");
-		Assert.Contains("Label \"Claimed\"", UnityPlayer.Show());
-		Play("tap P_UIRoundReward/Anchors/Cover/Background", "wait 5");
-		Play("tap " + Round + "PanelContent/AnchorLeft/Panel/RewardBtn", "waitfor P_UIRoundStageWnd/Anchors/AnchorCenter/Bottom/StageName", "wait 5");
-		string stages = UnityPlayer.Show();
-		Assert.Equal("Silver", StageShown());
-		Assert.Contains("StageLabel \"Score 5000\"", stages);
-		Assert.Contains("WinCountLabel \"300\"", stages);
-		Play("tap P_UIRoundStageWnd/Anchors/AnchorCenter/StageList/Stage3", "wait 5");
-		Assert.Equal("Jade", StageShown());
+		GameData.PlayFromMainCity();
+		File.AppendAllText(Path.Combine(GameData.LastRun, "server", "role-T1.txt"), LobbyTests.FiveServants);
+		string printed = GameData.PlayAgain("tap " + Main + "AnchorBottomRight/TweenRoot/JiangHuLobbyBtn", "waitfor " + RoleName.Replace("P_UIMain/", "P_UIJiangHuLobbyMainWnd/"),
+			"tap P_UIJiangHuLobbyMainWnd/Anchors/AnchorBottomRight/TweenRoot/MainBtnGrid/CheLunZhanBtn", "waitfor " + Round + "PanelContent/AnchorLeft/MyInfo/RankSprite/RankWin", "wait 10",
+			"tap " + Round + "AnchorBottomRight/Panel/WinCountBar/Grid/WinCountReward(Clone)", "waitfor P_UIRoundReward/Anchors/AnchorCenter/StageTip", "wait 5", "show",
+			"tap P_UIRoundReward/Anchors/AnchorCenter/NormalButtonPanel/RewardBtn", "wait 10",
+			"tap " + Round + "AnchorBottomRight/Panel/WinCountBar/Grid/WinCountReward(Clone)", "waitfor P_UIRoundReward/Anchors/AnchorCenter/StageTip", "wait 5", "show",
+			"tap P_UIRoundReward/Anchors/Cover/Background", "wait 5",
+			"tap " + Round + "PanelContent/AnchorLeft/Panel/RewardBtn", "waitfor P_UIRoundStageWnd/Anchors/AnchorCenter/Bottom/StageName", "wait 5", "show",
+			"tap P_UIRoundStageWnd/Anchors/AnchorCenter/StageList/Stage3", "wait 5", "show");
+		Assert.Contains("StageTip \"Bronze week chest\"", printed);
+		Assert.Contains("ItemCountLabel \"1000\"", printed);
+		Assert.Contains("Label \"Claimed\"", printed);
+		Assert.Contains("StageName \"Silver\"", printed);
+		Assert.Contains("StageLabel \"Score 5000\"", printed);
+		Assert.Contains("WinCountLabel \"300\"", printed);
+		Assert.Contains("StageName \"Jade\"", printed);
 	}
 
 	// Tower: the line-up places show the record's tower line-up (places past the player's level locked); a place opens

@@ -22,7 +22,7 @@ public class LobbyTests : IDisposable
 
 	// Three servants more in the role's own file, with their battle values and learned skills: a team of five, which the
 	// round fight needs.
-	const string FiveServants =
+	internal const string FiveServants =
 		"ServantInPlayerPropertyList[] ID=3 TemplateID=1003 HeroLevel=10 HeroStar=1 HeroRank=1 FightPower=400 BattleProperty.HPMax=800 BattleProperty.PhyAttack=60 BattleProperty.PhyDefence=20 BattleProperty.HitRate=100 BattleProperty.AttackSpeed=100\n" +
 		"ServantInPlayerPropertyList[] ID=4 TemplateID=1004 HeroLevel=10 HeroStar=1 HeroRank=1 FightPower=400 BattleProperty.HPMax=800 BattleProperty.PhyAttack=60 BattleProperty.PhyDefence=20 BattleProperty.HitRate=100 BattleProperty.AttackSpeed=100\n" +
 		"ServantInPlayerPropertyList[] ID=5 TemplateID=1005 HeroLevel=10 HeroStar=1 HeroRank=1 FightPower=400 BattleProperty.HPMax=600 BattleProperty.PhyAttack=70 BattleProperty.PhyDefence=10 BattleProperty.HitRate=100 BattleProperty.AttackSpeed=100\n" +
