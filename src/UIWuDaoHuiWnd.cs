@@ -57,13 +57,13 @@ public class UIWuDaoHuiWnd : ViewController
     }
 
     /// <summary>
-    /// Picks one of the round-fight spaces at random for the next fight; keeps the old one when
-    /// there is none.
+    /// Picks one of the tournament's spaces at random for the next fight (the match's result is
+    /// reported from a WuDaoHui space only); keeps the old one when there is none.
     /// </summary>
     public void GenerateRandomSpaceID()
     {
         var list = ViSealedDB<SpaceStruct>.Datas.FindAll(
-            info => info.FightSpaceType.Value == (uint)SpaceType.ROUND_FIGHT_SPACE);
+            info => info.FightSpaceType.Value == (uint)SpaceType.WU_DAO_HUI_SPACE);
         if (list.Count > 0)
         {
             NextWuDaoHuiSpceID = (uint)list[Random.Range(0, list.Count)].ID;

@@ -350,8 +350,8 @@ public class LobbyTests : IDisposable
 
 	// WuDaoHui with three wins today (a row of the role's own file): the daily box's reward window opens by itself with
 	// its tier's reward, whose claim brings it (the window then shows it claimed); Fight opens the line-up, whose Fight
-	// starts the match against the
-	// bracket's rival.
+	// starts the match against the bracket's rival in the tournament's space; the rival's five beat the team of two, and
+	// the loss opens the settlement window.
 	[Fact]
 	public void WuDaoHuisDailyBoxGivesItsRewardAndFightStartsTheMatch()
 	{
@@ -362,10 +362,11 @@ public class LobbyTests : IDisposable
 			"tap P_UIJiangHuLobbyMainWnd/Anchors/AnchorBottomRight/TweenRoot/MainBtnGrid/WuDaoHuiBtn", "waitfor P_UIWudaoReward/Anchors/_rewardBtn", "wait 10", "show",
 			"tap P_UIWudaoReward/Anchors/_rewardBtn", "waitfor P_UIWudaoReward/Anchors/_alreadyRewardedBtn", "tap P_UIWudaoReward/Anchors/BackgroundCover", "wait 5",
 			"tap " + WuDao + "FightButton", "waitfor P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn", "tap P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn",
-			"waitfor P_UIRoundFightScore/Anchors/AnchorTop/EnemyScore");
+			"waitfor P_UIRankSettleAccountWnd/Anchors/OkBtn 3000", "show");
 		Assert.Contains("_titleLabel \"Novice daily box\"", printed);
 		Assert.Contains("Label \"[ffffff]Gold[-]\"", printed);
 		Assert.Contains("JinBi 6000", File.ReadAllText(Path.Combine(GameData.LastRun, "server", "role-T1.txt")));
+		Assert.Contains("P_UIRankSettleAccountWnd", printed);
 	}
 
 	// The JiangHu lobby's union button walks the player to the union steward (the lobby's NPC of the union type), whose
