@@ -154,7 +154,7 @@ public class ArenaTests : IDisposable
 		Play("tap P_UIFormationPopUpWnd/Anchors/AnchorCenter/P_UIPanel/CloseBtn", "wait 10");
 		Play("tap " + Cells + "ResetBtn", "waitfor P_UIAlertWnd/Anchors/AnchorCenter/Buttons/BtnConfirm", "wait 2");
 		Assert.NotNull(GameObject.Find(Cells + "Cell1/AddIcon"));
-		Assert.Contains("LabelContent \"Spend 50 gold to reset the tower? (1 resets left)\"", UnityPlayer.Show());
+		Assert.Contains("LabelContent \"Spend 50 ingots to reset? (1 resets left)\"", UnityPlayer.Show());
 		Play("tap P_UIAlertWnd/Anchors/AnchorCenter/Buttons/BtnConfirm", "wait 30");
 		Play("tap " + Cells + "SweepBtn", "wait 5");
 		string sweep = UnityPlayer.Show();

@@ -77,10 +77,10 @@ public class LobbyTests : IDisposable
 		Play("tap BangHui", "wait 10");
 		Play("waitfor P_UIUnionWnd/Anchors/TitlePanel/CreateUnionBtn");
 		Assert.Contains("Label \"Unions\"", UnityPlayer.Show());
-		Play("tap P_UIUnionWnd/Anchors/TitlePanel/CreateUnionBtn", "tap P_UIUnionWnd/Anchors/TitlePanel/MakeSureCreateUnionBtn", "wait 2");
+		Play("tap P_UIUnionWnd/Anchors/TitlePanel/CreateUnionBtn", "tap P_UIUnionWnd/Anchors/TitlePanel/CreateUnionPanel/MakeSureCreateUnionBtn", "wait 2");
 		Assert.Contains("Content \"[FFFFFF]Enter a union name.[-]\"", UnityPlayer.Show());
 		const string Union = "P_UIUnionWnd/Anchors/";
-		Play("type " + Union + "TitlePanel/createUnionNameInput Clan", "tap " + Union + "TitlePanel/MakeSureCreateUnionBtn",
+		Play("type " + Union + "TitlePanel/CreateUnionPanel/createUnionNameInput Clan", "tap " + Union + "TitlePanel/CreateUnionPanel/MakeSureCreateUnionBtn",
 			"waitfor " + Union + "UnionLobbyMgr/UnionNameLb");
 		string union = UnityPlayer.Show();
 		Assert.Contains("UnionNameLb \"Clan\"", union);
@@ -239,8 +239,8 @@ public class LobbyTests : IDisposable
 	public void AUnionFoundedByOneRoleIsInAnotherRolesUnionList()
 	{
 		const string Union = "P_UIUnionWnd/Anchors/TitlePanel/";
-		GameData.PlayFromMainCity("tap BangHui", "waitfor " + Union + "CreateUnionBtn", "tap " + Union + "CreateUnionBtn", "type " + Union + "createUnionNameInput Clan",
-			"tap " + Union + "MakeSureCreateUnionBtn", "waitfor P_UIUnionWnd/Anchors/UnionLobbyMgr/UnionNameLb");
+		GameData.PlayFromMainCity("tap BangHui", "waitfor " + Union + "CreateUnionBtn", "tap " + Union + "CreateUnionBtn", "type " + Union + "CreateUnionPanel/createUnionNameInput Clan",
+			"tap " + Union + "CreateUnionPanel/MakeSureCreateUnionBtn", "waitfor P_UIUnionWnd/Anchors/UnionLobbyMgr/UnionNameLb");
 		File.AppendAllText(Path.Combine(GameData.LastRun, "server", "faction-T1.txt"), "tech 0 2 0\n");
 		string second = GameData.PlayAsSecondRole("tap BangHui", "waitfor " + Union + "CreateUnionBtn", "wait 5", "show",
 			"type " + Union + "SearchInput Cl", "tap " + Union + "SearchUnionBtn", "wait 5", "show", "tap " + Union + "dragPanel/gc/Template_0/btnApply", "wait 10", "show",
