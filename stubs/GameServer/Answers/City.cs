@@ -121,15 +121,24 @@ static class CityAnswers
 			if (f.PlayerID.Value == id || (!string.IsNullOrEmpty(name) && f.PlayerName.Value == name))
 				found.Add(new FindFriendProperty { PlayerID = f.PlayerID.Value, PlayerName = f.PlayerName.Value, PlayerLevel = (uint)f.PlayerLevel.Value, FightPower = (uint)f.FightPower.Value, ShowHeroID = f.ServantTemplateID.Value });
 		}
-		foreach (string file in Directory.GetFiles(Accounts.Folder, "role-*.txt"))
+		foreach (KeyValuePair<ulong, PlayerReceiveProperty> role in Roles())
 		{
-			string token = Path.GetFileNameWithoutExtension(file).Substring("role-".Length);
-			ulong playerId = 1000000 + ulong.Parse(token.Substring(1));
-			PlayerReceiveProperty p = GameSession.RoleRecord(token).Property;
+			ulong playerId = role.Key;
+			PlayerReceiveProperty p = role.Value;
 			if (playerId != session.PlayerId && (playerId == id || (!string.IsNullOrEmpty(name) && p.RoleName.Value == name)))
 				found.Add(new FindFriendProperty { PlayerID = playerId, PlayerName = p.RoleName.Value, PlayerLevel = (uint)p.Level.Value, FightPower = p.FightPower.Value, ShowHeroID = p.FollowServantId.Value });
 		}
 		session.Call("OnResponePlayerFindFriend", found);
+	}
+
+	/// <summary>The roles of the run folder, by player ID (1000000 + the account's number).</summary>
+	static IEnumerable<KeyValuePair<ulong, PlayerReceiveProperty>> Roles()
+	{
+		foreach (string file in Directory.GetFiles(Accounts.Folder, "role-*.txt"))
+		{
+			string token = Path.GetFileNameWithoutExtension(file).Substring("role-".Length);
+			yield return new KeyValuePair<ulong, PlayerReceiveProperty>(1000000 + ulong.Parse(token.Substring(1)), GameSession.RoleRecord(token).Property);
+		}
 	}
 
 	// Suggestions: the other roles of the run folder that are not the player's friends, as the search finds them.
@@ -138,11 +147,10 @@ static class CityAnswers
 	{
 		GameSession.Log(request.ToString());
 		var suggested = new List<FriendRelationProperty>();
-		foreach (string file in Directory.GetFiles(Accounts.Folder, "role-*.txt"))
+		foreach (KeyValuePair<ulong, PlayerReceiveProperty> role in Roles())
 		{
-			string token = Path.GetFileNameWithoutExtension(file).Substring("role-".Length);
-			ulong playerId = 1000000 + ulong.Parse(token.Substring(1));
-			PlayerReceiveProperty p = GameSession.RoleRecord(token).Property;
+			ulong playerId = role.Key;
+			PlayerReceiveProperty p = role.Value;
 			if (playerId != session.PlayerId && !session.Record.Property.FriendRelationPropertyList.Contain(new ViStreamUInt64(playerId)))
 				suggested.Add(new FriendRelationProperty { PlayerID = playerId, PlayerName = p.RoleName.Value, PlayerLevel = (uint)p.Level.Value, VipLevel = (uint)p.VIPLevel.Value,
 					FightPower = p.FightPower.Value, ServantTemplateID = p.FollowServantId.Value });
