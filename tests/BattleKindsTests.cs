@@ -105,6 +105,25 @@ public class BattleKindsTests : IDisposable
 		Assert.Contains("HurtNumLabel \"" + damage + "\"", UnityPlayer.Show());
 	}
 
+	// The world boss fought by the archer alone (the swordsman tapped out, the archer tapped into the first place): the
+	// archer falls, the level script sends the lost result with the damage dealt, the result window shows it, and the
+	// boss window shows it after.
+	[Fact]
+	public void WorldBossLostByTheArcherAloneShowsTheDamageDealt()
+	{
+		StartGame();
+		const string Boss = "P_UIWorldBossWnd/Anchors/PanelContent/", Head = "tap P_UIFormationWnd/Anchors/AnchorBottom/HeadPanel/Grid/";
+		Play("tap " + Main + "AnchorBottomRight/TweenRoot/JiangHuLobbyBtn", "waitfor P_UIJiangHuLobbyMainWnd/Anchors/AnchorBottomRight/TweenRoot/MainBtnGrid/WorldBossBtn",
+			"tap P_UIJiangHuLobbyMainWnd/Anchors/AnchorBottomRight/TweenRoot/MainBtnGrid/WorldBossBtn", "waitfor " + Boss + "AnchorRight/TweenPos/BeginBtn", "wait 30",
+			"tap " + Boss + "AnchorRight/TweenPos/BeginBtn", "waitfor P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn", "wait 30", Head + "1001", "wait 5",
+			Head + "1002", "wait 5", Head + "1002", "wait 5", "tap P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn",
+			"waitfor P_UIBattleResultWnd/Anchors/AnchorCenter/ButtonContinue 3600", "wait 30");
+		string damage = System.Text.RegularExpressions.Regex.Match(UnityPlayer.Show(), "HurtNumLabel \"([1-9][0-9]*)\"").Groups[1].Value;
+		Assert.NotEmpty(damage);
+		Play("tap P_UIBattleResultWnd/Anchors/AnchorCenter/ButtonContinue", "waitfor " + Boss + "AnchorRight/TweenPos/BeginBtn 300", "wait 30");
+		Assert.Contains("LabelMyDmNum \"" + damage + "\"", UnityPlayer.Show());
+	}
+
 	// The world boss window before a fight: its rule's rows, the grey Sweep's notice, and the reward window's merit goals
 	// (TaskStruct 7201-7205, the record's daily goals) with their reward items.
 	[Fact]
