@@ -127,7 +127,7 @@ public class ArenaTests : IDisposable
 
 	// Tower: the line-up places show the record's tower line-up (places past the player's level locked); a place opens
 	// the line-up window with the record's servants, where one leaves the line-up and its place empties. The reset's
-	// price is asked and the stand-in takes the run back to floor 1 (one reset fewer left); the sweep window then
+	// price is asked and the stand-in takes it and the run back to floor 1 (one reset fewer left); the sweep window then
 	// offers the record's floors, and a normal sweep past them is refused with the code's notice.
 	[Fact]
 	public void TowerLineUpResetAndSweep()
@@ -156,6 +156,7 @@ public class ArenaTests : IDisposable
 		Assert.NotNull(GameObject.Find(Cells + "Cell1/AddIcon"));
 		Assert.Contains("LabelContent \"Spend 50 ingots to reset? (1 resets left)\"", UnityPlayer.Show());
 		Play("tap P_UIAlertWnd/Anchors/AnchorCenter/Buttons/BtnConfirm", "wait 30");
+		Assert.Equal(250, (int)Player.LocalPlayer.Property.YuanBao.Value);
 		Play("tap " + Cells + "SweepBtn", "wait 5");
 		string sweep = UnityPlayer.Show();
 		Assert.Contains("RemainCountLabel \"Resets left: 0\"", sweep);

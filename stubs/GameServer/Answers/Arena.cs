@@ -27,11 +27,15 @@ static class ArenaAnswers
 		session.Set("RoundWeekScoreRewardList[" + (uint)request.Args[0] + "] Value=1");
 	}
 
-	// The tower's reset (bought on the tower window): the record's tower run goes back to its first floor, and one more
-	// reset is counted in today's buys.
+	// The tower's reset (bought on the tower window): the price the client showed (the CostItemStruct row of the next buy,
+	// as LocalPlayerControler.BuyCostItemStruct picks it) leaves the ingots, the record's tower run goes back to its first
+	// floor, and one more reset is counted in today's buys.
 	[Answer("PlayerRequestResetCraftFight")]
 	static void ResetTower(GameSession session, Request request)
 	{
+		int rows = ViSealedDB<CostItemStruct>.Datas.Count;
+		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, (int)VirtualItemID.YuanBao,
+			-ViSealedDB<CostItemStruct>.Data(Math.Min(session.Record.Property.CraftBuyCount.Value + 1, rows - 1)).CraftBuyCost);
 		session.Set("CraftBattlePropertyList[1] EnemyIndex=1");
 		session.Set("CraftBuyCount " + (session.Record.Property.CraftBuyCount.Value + 1));
 	}
