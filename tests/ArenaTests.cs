@@ -125,10 +125,10 @@ public class ArenaTests : IDisposable
 		Assert.Contains("StageName \"Jade\"", printed);
 	}
 
-	// Tower: the line-up places show the record's tower line-up (places past the player's level locked); a place opens
-	// the line-up window with the record's servants, where one leaves the line-up and its place empties. The reset's
-	// price is asked and the stand-in takes it and the run back to floor 1 (one reset fewer left); the sweep window then
-	// offers the record's floors, and a normal sweep past them is refused with the code's notice.
+	// Tower: the line-up places show the record's tower line-up (places past the player's level locked, no stray ship
+	// panel); a place opens the line-up window with the record's servants, where one leaves the line-up and its place
+	// empties. The reset's price is asked and the stand-in takes it and the run back to floor 1 (one reset fewer left);
+	// the sweep window then offers the record's floors, and a normal sweep past them is refused with the code's notice.
 	[Fact]
 	public void TowerLineUpResetAndSweep()
 	{
@@ -139,6 +139,7 @@ public class ArenaTests : IDisposable
 		Assert.Contains("RoleLevelLabel \"10\"", tower);
 		Assert.Contains("TipLabel \"Opens at level 15\"", tower);
 		Assert.DoesNotContain("SweepAlertPanel", tower);
+		Assert.DoesNotContain("_ParentFormationShipWnd", tower);
 		Play("tap P_UITowerEntranceWnd/Anchors/AnchorTopLeft/RuleBtn", "wait 5");
 		Assert.Contains("Label2 \"Floors won with three stars can be swept, straight to their rewards.\"", UnityPlayer.Show());
 		Play("tap P_RuleViewWnd/Anchors/Rule/Close", "wait 5", "tap P_UITowerEntranceWnd/Anchors/AnchorBottomLeft/ScrollView/gc/Template_1/Container1", "wait 5");
