@@ -119,6 +119,7 @@ public class LobbyTests : IDisposable
 		Assert.Matches("ContributeRewardBoxs\\s+CanOpen", tech);
 		Play("tap P_UIUnionTechnologyWnd/Anchors/TechTreeMgr/ContributeRewardBoxs", "wait 10");
 		Assert.Matches("ContributeRewardBoxs\\s+Opened", UnityPlayer.Show());
+		Assert.Matches("ParticlesFlyToPosArray1\\s+JuanXianMoveEndBoomParticleObj1", Play("wait 10", "show"));
 		Play("tap P_UIUnionTechnologyWnd/Anchors/BackBtn", "wait 5");
 		// the casino entry: the record's cards; Begin turns them down, and an opened card is answered in the record
 		UICamera.Notify(GameObject.Find(Union + "UnionLobbyMgr/UnionEnterGrid").transform.GetChild(1).gameObject, "OnClick", null);
@@ -174,6 +175,7 @@ public class LobbyTests : IDisposable
 		Assert.Contains("Label \"Tournament rules\"", UnityPlayer.Show());
 		Play("tap P_RuleViewWnd/Anchors/Rule/Close", "wait 5", "tap " + WuDao + "ResetBtn", "wait 5", "tap P_UIAlertWnd/Anchors/AnchorCenter/Buttons/BtnConfirm", "wait 10");
 		Assert.Contains("YuanBao 250", File.ReadAllText(Path.Combine(Environment.GetEnvironmentVariable("GAME_RUN"), "server", "role-T1.txt")));
+		Assert.Contains("LabelContent \"No resets left today.\"", Play("tap " + WuDao + "ResetBtn", "wait 5", "show", "tap P_UIAlertWnd/Anchors/AnchorCenter/Buttons/BtnCancel"));
 
 		const string Judian = "P_UIJudianMain/Anchors/";
 		Play("tap " + WuDao + "BackBtn", "wait 5");
@@ -378,6 +380,22 @@ public class LobbyTests : IDisposable
 		Assert.Contains("Label \"[ffffff]Gold[-]\"", printed);
 		Assert.Contains("JinBi 6000", File.ReadAllText(Path.Combine(GameData.LastRun, "server", "role-T1.txt")));
 		Assert.Contains("P_UIRankSettleAccountWnd", printed);
+	}
+
+	// WuDaoHui with a strong team (rows of the role's own file): the team beats the bracket's first rival, and the record
+	// moves the bracket to the next rival's round and counts the win for the day and for the week.
+	[Fact]
+	public void AWonWuDaoHuiMatchMovesTheBracketToItsNextRivalAndCountsTheWins()
+	{
+		const string WuDao = "P_UIWuDaoHui/Anchors/";
+		GameData.PlayFromMainCity();
+		string role = Path.Combine(GameData.LastRun, "server", "role-T1.txt");
+		File.AppendAllText(role, "ServantInPlayerPropertyList[0] BattleProperty.HPMax=50000 BattleProperty.PhyAttack=3000\n"
+			+ "ServantInPlayerPropertyList[1] BattleProperty.HPMax=50000 BattleProperty.PhyAttack=3000\n");
+		GameData.PlayAgain("tap " + Main + "AnchorBottomRight/TweenRoot/JiangHuLobbyBtn", "waitfor " + RoleName.Replace("P_UIMain/", "P_UIJiangHuLobbyMainWnd/"),
+			"tap P_UIJiangHuLobbyMainWnd/Anchors/AnchorBottomRight/TweenRoot/MainBtnGrid/WuDaoHuiBtn", "waitfor " + WuDao + "FightButton",
+			"tap " + WuDao + "FightButton", "waitfor P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn", "tap P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn", "wait 600");
+		Assert.Contains("WuDaoScreen 1\nWudaoDailyWinCount 2\nWudaoWeekWinCount 4\n", File.ReadAllText(role));
 	}
 
 	// The JiangHu lobby's union button walks the player to the union steward (the lobby's NPC of the union type), whose

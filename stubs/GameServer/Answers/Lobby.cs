@@ -362,6 +362,37 @@ static class LobbyAnswers
 		session.Set("WuDaoScreen 0");
 	}
 
+	// A WuDaoHui match's result (accumulateScore 1 on a win): a win moves the bracket to its next rival (the entry whose
+	// CurrentScreen is the next round) and counts the day's and the week's wins.
+	[Answer("OnRequestWDSChallengeResult")]
+	static void WDSChallengeResult(GameSession session, Request request)
+	{
+		PlayerReceiveProperty p = P(session);
+		if ((uint)request.Args[1] == 0) return;
+		session.Set("WuDaoScreen " + (p.WuDaoScreen.Value + 1));
+		session.Set("WudaoDailyWinCount " + (p.WudaoDailyWinCount.Value + 1));
+		session.Set("WudaoWeekWinCount " + (p.WudaoWeekWinCount.Value + 1));
+	}
+
+	// Before a lost WuDaoHui match's result: the team's and the rival's heroes as the fight left them (HP left, skill
+	// cooldowns), kept for the next match.
+	[Answer("PlayerRequestSetWudaoFigthData")]
+	static void SetWudaoFightData(GameSession session, Request request)
+	{
+		KeepWudaoHeroes(session, "WudaoSelfHeroList", (List<WudaoHeroProperty>)request.Args[1]);
+		KeepWudaoHeroes(session, "WudaoEnemyHeroList", (List<WudaoHeroProperty>)request.Args[2]);
+	}
+
+	static void KeepWudaoHeroes(GameSession session, string list, List<WudaoHeroProperty> heroes)
+	{
+		for (int i = 0; i < heroes.Count; ++i)
+		{
+			SkillCDList cd = heroes[i].WudaoHeroSkillCDList;
+			session.Set(list + "[" + i + "] HeroID=" + heroes[i].HeroID + " LeftHP=" + heroes[i].LeftHP + " WudaoHeroSkillCDList.Element0=" + cd.Element0
+				+ " WudaoHeroSkillCDList.Element1=" + cd.Element1 + " WudaoHeroSkillCDList.Element2=" + cd.Element2);
+		}
+	}
+
 	// A WuDaoHui match: the bracket's rival of the request (the record's WuDaoEnemyList entry) fights with the server's
 	// other player's servants (www/rival.txt), no friend skills.
 	[Answer("OnRequestWuDaoSiteChallenge")]
