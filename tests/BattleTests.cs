@@ -170,4 +170,20 @@ public class BattleTests
 		Assert.InRange(Vector3.Distance(archer.RootPosition, target.position), 0f, far - 1.5f);
 		Environment.SetEnvironmentVariable("GAME_RUN", null);
 	}
+
+	// A tap on a bandit in Forest Road picks him through his pick agent and its hit agent: the lead hero and the archer take
+	// him as their target and fell him first (untapped, the other bandit falls first); his HP bar leaves, the other's stays.
+	[Fact]
+	public void TapOnAnEnemyMakesTheHeroesAttackIt()
+	{
+		StartToLevelInfo(0);
+		Play("tap P_UILevelInfo/Anchors/AnchorCenter/FightBtn", "wait 20", "tap P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn", "wait 30",
+			"tap GamePoolRootBasic/Monster_Bandit/Monster_Bandit#0");
+		Assert.Equal(1010101ul, cCharacterManager.Instance.GetCharacterInAllGroup(2).ManualTarget);
+		for (int frames = 0; cCharacterManager.Instance.GetCharacterInAllGroup(1010101) != null && frames < 300; frames += 5) Play("wait 5");
+		string screen = UnityPlayer.Show();
+		Assert.DoesNotContain("1010101", screen);
+		Assert.Contains("1010102", screen);
+		Environment.SetEnvironmentVariable("GAME_RUN", null);
+	}
 }
