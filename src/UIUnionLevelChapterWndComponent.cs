@@ -54,7 +54,7 @@ public class UIUnionLevelChapterWndComponent : BaseWinPanel
         get
         {
             FactionSpaceProperty space = AllWndInstance.Instance.UIUnionCopyWndInstance.GetTheCurrSpaceProperty;
-            return space != null && (long)(ViTimerInstance.ServerTime / 100) < space.EndFightTime;
+            return space != null && (long)ViTimerInstance.ServerTime < space.EndFightTime;
         }
     }
 

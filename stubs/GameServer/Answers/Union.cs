@@ -4,7 +4,8 @@ using System.IO;
 // Answers of the union's windows: what their code waits for, from the request, the player's union (the run folder's
 // faction file, LobbyAnswers.Faction) and the player's record. A union's techs and its donations of the day are rows of
 // its faction file after the name and the notice ("tech INDEX LEVEL EXP", "donated COUNT", "created SERVERTIME"; the
-// last row of a kind counts); a role that joined a union names its founder's token in server/member-TOKEN.txt, and the unions it applied
+// last row of a kind counts; a maze space's rows "entered SPACE PLAYERID ENDFIGHTTIME NAME" and "hit SPACE NOWCOMPLETE NAME",
+// and a member's score on its rank "score SPACE TOKEN SCORE"); a role that joined a union names its founder's token in server/member-TOKEN.txt, and the unions it applied
 // to are server/applies-TOKEN.txt (one union ID a line). No odds are kept here.
 
 static class UnionAnswers
@@ -21,6 +22,7 @@ static class UnionAnswers
 	/// <summary>Sets the union's kept rows (its techs, its donations of the day) on the union of that founder.</summary>
 	internal static void Kept(string token, FactionProperty faction)
 	{
+		Spaces(faction);
 		string[] lines = File.ReadAllLines(RoleSide(token, "faction"));
 		for (int i = 2; i < lines.Length; ++i)
 		{
@@ -32,8 +34,53 @@ static class UnionAnswers
 			}
 			else if (words[0] == "donated") faction.TodayDonateCount = int.Parse(words[1]);
 			else if (words[0] == "created") faction.FactionCreateTime = long.Parse(words[1]);
+			else if (words[0] == "entered")
+			{
+				FactionSpaceProperty space = Slot(faction, uint.Parse(words[1]));
+				space.EnterPlayerID = ulong.Parse(words[2]);
+				space.EndFightTime = long.Parse(words[3]);
+				space.EnterPlayerName = lines[i].Split(' ', 5)[4];
+			}
+			else if (words[0] == "hit")
+			{
+				Slot(faction, uint.Parse(words[1])).NowComplete = int.Parse(words[2]);
+				Slot(faction, uint.Parse(words[1])).LastHitName = lines[i].Split(' ', 4)[3];
+			}
 		}
-		Spaces(faction);
+	}
+
+	/// <summary>The slot of a maze space in the union.</summary>
+	static FactionSpaceProperty Slot(FactionProperty faction, uint space)
+	{
+		for (int i = 0; i < FactionSpacePropertyList.Count; ++i)
+			if (faction.SpacePropertyList[i].SpaceID == space) return faction.SpacePropertyList[i];
+		return new FactionSpaceProperty();
+	}
+
+	/// <summary>Keeps a row of the union of the player's union.</summary>
+	static void Keep(GameSession session, string row)
+	{
+		File.AppendAllText(RoleSide(UnionOf(session.Account[2]), "faction"), row + "\n");
+	}
+
+	// A maze space's Challenge: the player takes its slot until the end of its prepare time (FactionSpaceStruct
+	// PostionTimeMax seconds, in the server's hundredths, as the formation counts it down); the client's shared
+	// confirmation, on which it reads the slot again.
+	[Answer("PlayerRequestPrepareFactionSpace")]
+	static void PrepareSpace(GameSession session, Request request)
+	{
+		uint space = (uint)request.Args[0];
+		long end = GameSession.ServerTime() + ViSealedDB<FactionSpaceStruct>.Data((int)space).PostionTimeMax * 100;
+		Keep(session, "entered " + space + " " + session.PlayerId + " " + end + " " + session.Record.Property.RoleName.Value);
+		session.Call("OnResponePlayerFactionOk");
+	}
+
+	// The formation's Back: the slot is freed; the confirmation, on which the client only resets its request.
+	[Answer("PlayerRequestLeaveFactionPrepare")]
+	static void LeavePrepare(GameSession session, Request request)
+	{
+		Keep(session, "entered " + (uint)request.Args[0] + " 0 0 ");
+		session.Call("OnResponePlayerFactionOk");
 	}
 
 	/// <summary>The union's maze: as many easy and hard spaces as the row of its copy-space tech's level counts, the first
