@@ -2,6 +2,6 @@ public class AllEnum
 {
     public enum LevelType
     {
-        SocietyWar,
+        SocietyWar = 1401,
     }
 }

@@ -157,7 +157,8 @@ public class LevelConditionManager
     }
 
     /// <summary>
-    /// Records the result once and starts the challenge settlement.
+    /// Records the result once and starts the challenge settlement; a union maze space sends its result as the level
+    /// script's LevelFinishSendResult does.
     /// </summary>
     public static void SettleLevel(bool _victory)
     {
@@ -169,6 +170,11 @@ public class LevelConditionManager
         LevelIsVictory = _victory;
         levelResultIsVictory = _victory;
         _FinishedEvent = _victory ? 1 : 0;
+        if (GameWorld.Instance.IsFactionCopySpace())
+        {
+            cGameChiefDispatcher.Instance.StartSendMessageProgress();
+            return;
+        }
         cGameChiefDispatcher.Instance.EnterChallengeSellte(_victory,
             _victory ? cGameChiefDispatcher.ChallengeSellteMode.CHALLENGE_NORMAL_VICTORY : cGameChiefDispatcher.ChallengeSellteMode.CHALLENGE_NORMAL_FAIL);
     }

@@ -5,7 +5,8 @@ using System.IO;
 // faction file, LobbyAnswers.Faction) and the player's record. A union's techs and its donations of the day are rows of
 // its faction file after the name and the notice ("tech INDEX LEVEL EXP", "donated COUNT", "created SERVERTIME"; the
 // last row of a kind counts; a maze space's rows "entered SPACE PLAYERID ENDFIGHTTIME NAME" and "hit SPACE NOWCOMPLETE NAME",
-// and a member's score on its rank "score SPACE TOKEN SCORE"); a role that joined a union names its founder's token in server/member-TOKEN.txt, and the unions it applied
+// a member's score on its rank "score SPACE TOKEN SCORE" and the enemies a fight left "enemies SPACE TRIGGER:HP,...");
+// a role that joined a union names its founder's token in server/member-TOKEN.txt, and the unions it applied
 // to are server/applies-TOKEN.txt (one union ID a line). No odds are kept here.
 
 static class UnionAnswers
@@ -100,12 +101,68 @@ static class UnionAnswers
 		}
 	}
 
-	// A maze space's rank: the scores of the union's members in that space; no maze fight is played here, so nobody
-	// has one.
+	// A maze space's rank: the scores of the union's members in that space (their last score rows), highest first.
 	[Answer("PlayerRequestFactionSpaceRankList")]
 	static void FactionSpaceRank(GameSession session, Request request)
 	{
-		session.Call(PlayerClientMethod.METHOD_187_OnResponePlayerFactionSpaceRankList, (uint)request.Args[0], new List<FactionSpaceRankProperty>());
+		uint space = (uint)request.Args[0];
+		Dictionary<string, int> scores = new Dictionary<string, int>();
+		foreach (string line in File.ReadAllLines(RoleSide(UnionOf(session.Account[2]), "faction")))
+			if (line.StartsWith("score " + space + " ")) scores[line.Split(' ')[2]] = int.Parse(line.Split(' ')[3]);
+		List<FactionSpaceRankProperty> ranks = new List<FactionSpaceRankProperty>();
+		foreach (KeyValuePair<string, int> score in scores)
+		{
+			PlayerReceiveProperty member = GameSession.RoleRecord(score.Key).Property;
+			ranks.Add(new FactionSpaceRankProperty { PlayerID = 1000000 + ulong.Parse(score.Key.Substring(1)), PlayerLevel = member.Level.Value,
+				PlayerName = member.RoleName.Value, RankScore = score.Value, ShowHeroID = member.FollowServantId.Value });
+		}
+		ranks.Sort((a, b) => b.RankScore - a.RankScore);
+		session.Call(PlayerClientMethod.METHOD_187_OnResponePlayerFactionSpaceRankList, space, ranks);
+	}
+
+	// The formation's Fight: the space starts with its enemies as the last fight left them (the space's last enemies
+	// row, "enemies SPACE TRIGGER:HP,..."; none before its first fight).
+	[Answer("PlayerRequestEnterFactionSpace")]
+	static void EnterSpace(GameSession session, Request request)
+	{
+		uint space = (uint)request.Args[0];
+		List<FactionSpaceEnemy> enemies = new List<FactionSpaceEnemy>();
+		foreach (string line in File.ReadAllLines(RoleSide(UnionOf(session.Account[2]), "faction")))
+			if (line.StartsWith("enemies " + space + " "))
+			{
+				enemies.Clear();
+				foreach (string enemy in line.Split(' ')[2].Split(',', System.StringSplitOptions.RemoveEmptyEntries))
+					enemies.Add(new FactionSpaceEnemy { TriggerID = uint.Parse(enemy.Split(':')[0]), LeftHP = int.Parse(enemy.Split(':')[1]) });
+			}
+		session.Call("OnResponePlayerFactionSpaceEnemies", space, enemies);
+	}
+
+	// A maze fight's result (the space, the damage done): the damage goes on the space's progress up to its total, the
+	// player named its last hitter, the player's score on the space's rank rises by it, the slot is freed, and the
+	// player has one challenge fewer (which the client waits on to settle).
+	[Answer("PlayerRequestFightFactionSpaceResult")]
+	static void FightSpaceResult(GameSession session, Request request)
+	{
+		uint space = (uint)request.Args[0];
+		int damage = (int)request.Args[1];
+		FactionSpaceProperty slot = Slot(LobbyAnswers.Faction(session), space);
+		int score = 0;
+		foreach (string line in File.ReadAllLines(RoleSide(UnionOf(session.Account[2]), "faction")))
+			if (line.StartsWith("score " + space + " " + session.Account[2] + " ")) score = int.Parse(line.Split(' ')[3]);
+		string name = session.Record.Property.RoleName.Value;
+		Keep(session, "hit " + space + " " + System.Math.Min(slot.NowComplete + damage, slot.TotalValue) + " " + name + "\nscore " + space + " " + session.Account[2] + " "
+			+ (score + damage) + "\nentered " + space + " 0 0 ");
+		session.Set("FactionLeftCount " + (session.Record.Property.FactionLeftCount.Value - 1));
+	}
+
+	// The enemies a fight left in a space, kept for its next fight; the client's shared confirmation, on which it settles.
+	[Answer("PlayerRequestSetFactionSpaceEnemies")]
+	static void SetSpaceEnemies(GameSession session, Request request)
+	{
+		string enemies = "";
+		foreach (FactionSpaceEnemy enemy in (List<FactionSpaceEnemy>)request.Args[1]) enemies += enemy.TriggerID + ":" + enemy.LeftHP + ",";
+		Keep(session, "enemies " + (uint)request.Args[0] + " " + enemies);
+		session.Call("OnResponePlayerFactionOk");
 	}
 
 	/// <summary>The player's applications: the unions of its applies file.</summary>
