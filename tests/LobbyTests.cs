@@ -390,4 +390,29 @@ public class LobbyTests : IDisposable
 			"waitfor P_UIUnionWnd/Anchors/TitlePanel/CreateUnionBtn 600", "show");
 		Assert.Contains("Label \"Unions\"", printed);
 	}
+
+	// The union maze (the founder's union at hall level 2, made on an earlier day: rows of its file): a space's Challenge
+	// takes its slot and opens the formation, whose Fight enters the space (the in-fight window with its goals and the
+	// damage left); the damage goal reached sends the result, the stand-in puts the damage on the space's progress with
+	// the player as its last hitter and takes a challenge, which leads to the settlement; its OK returns to the maze.
+	[Fact]
+	public void AMazeSpaceFoughtToItsResultShowsItsProgress()
+	{
+		const string Maze = "P_UIFactionLevelChapter/Anchors/";
+		GameData.PlayFromMainCity("tap BangHui", "waitfor P_UIUnionWnd/Anchors/TitlePanel/CreateUnionBtn", "tap P_UIUnionWnd/Anchors/TitlePanel/CreateUnionBtn",
+			"type P_UIUnionWnd/Anchors/TitlePanel/CreateUnionPanel/createUnionNameInput Clan", "tap P_UIUnionWnd/Anchors/TitlePanel/CreateUnionPanel/MakeSureCreateUnionBtn",
+			"waitfor P_UIUnionWnd/Anchors/UnionLobbyMgr/UnionNameLb");
+		File.AppendAllText(Path.Combine(GameData.LastRun, "server", "faction-T1.txt"), "tech 0 2 0\ncreated 0\n");
+		string printed = GameData.PlayAgain("tap BangHui", "waitfor P_UIUnionWnd/Anchors/UnionLobbyMgr/UnionNameLb", "wait 30",
+			"tap P_UIUnionWnd/Anchors/UnionLobbyMgr/UnionEnterGrid/EnterTemplateObj(Clone)#5", "waitfor " + Maze + "LevelGrid/3", "tap " + Maze + "LevelGrid/1/LevelIcon",
+			"wait 5", "tap " + Maze + "DetailPanel/challengeBtnObj", "wait 30", "show", "tap P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn", "wait 40", "show",
+			"waitfor P_UIRankSettleAccountWnd/Anchors/OkBtn 3000", "wait 100", "tap P_UIRankSettleAccountWnd/Anchors/OkBtn", "waitfor " + Maze + "LevelGrid/3", "wait 30", "show");
+		Assert.Contains("PrepareCDLb \"Fight within 300 s\"", printed);
+		Assert.Contains("NameLabel \"Win the battle\"", printed);
+		Assert.Contains("NameLabel \"Damage left: 100\"", printed);
+		Assert.Contains("ProgressValueLb \"100%\"", printed);
+		Assert.Contains("TheLastShotManNameLb \"Hero01\"", printed);
+		Assert.Contains("ChallengeLeftLabel \"2/3\"", printed);
+		Assert.DoesNotContain("Exception", printed);
+	}
 }
