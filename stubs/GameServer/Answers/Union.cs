@@ -4,7 +4,9 @@ using System.IO;
 // Answers of the union's windows: what their code waits for, from the request, the player's union (the run folder's
 // faction file, LobbyAnswers.Faction) and the player's record. A union's techs and its donations of the day are rows of
 // its faction file after the name and the notice ("tech INDEX LEVEL EXP", "donated COUNT", "created SERVERTIME"; the
-// last row of a kind counts); a role that joined a union names its founder's token in server/member-TOKEN.txt, and the unions it applied
+// last row of a kind counts; a maze space's rows "entered SPACE PLAYERID ENDFIGHTTIME NAME" and "hit SPACE NOWCOMPLETE NAME",
+// a member's score on its rank "score SPACE TOKEN SCORE" and the enemies a fight left "enemies SPACE TRIGGER:HP,...");
+// a role that joined a union names its founder's token in server/member-TOKEN.txt, and the unions it applied
 // to are server/applies-TOKEN.txt (one union ID a line). No odds are kept here.
 
 static class UnionAnswers
@@ -21,6 +23,7 @@ static class UnionAnswers
 	/// <summary>Sets the union's kept rows (its techs, its donations of the day) on the union of that founder.</summary>
 	internal static void Kept(string token, FactionProperty faction)
 	{
+		Spaces(faction);
 		string[] lines = File.ReadAllLines(RoleSide(token, "faction"));
 		for (int i = 2; i < lines.Length; ++i)
 		{
@@ -32,8 +35,53 @@ static class UnionAnswers
 			}
 			else if (words[0] == "donated") faction.TodayDonateCount = int.Parse(words[1]);
 			else if (words[0] == "created") faction.FactionCreateTime = long.Parse(words[1]);
+			else if (words[0] == "entered")
+			{
+				FactionSpaceProperty space = Slot(faction, uint.Parse(words[1]));
+				space.EnterPlayerID = ulong.Parse(words[2]);
+				space.EndFightTime = long.Parse(words[3]);
+				space.EnterPlayerName = lines[i].Split(' ', 5)[4];
+			}
+			else if (words[0] == "hit")
+			{
+				Slot(faction, uint.Parse(words[1])).NowComplete = int.Parse(words[2]);
+				Slot(faction, uint.Parse(words[1])).LastHitName = lines[i].Split(' ', 4)[3];
+			}
 		}
-		Spaces(faction);
+	}
+
+	/// <summary>The slot of a maze space in the union.</summary>
+	static FactionSpaceProperty Slot(FactionProperty faction, uint space)
+	{
+		for (int i = 0; i < FactionSpacePropertyList.Count; ++i)
+			if (faction.SpacePropertyList[i].SpaceID == space) return faction.SpacePropertyList[i];
+		return new FactionSpaceProperty();
+	}
+
+	/// <summary>Keeps a row of the union of the player's union.</summary>
+	static void Keep(GameSession session, string row)
+	{
+		File.AppendAllText(RoleSide(UnionOf(session.Account[2]), "faction"), row + "\n");
+	}
+
+	// A maze space's Challenge: the player takes its slot until the end of its prepare time (FactionSpaceStruct
+	// PostionTimeMax seconds, in the server's hundredths, as the formation counts it down); the client's shared
+	// confirmation, on which it reads the slot again.
+	[Answer("PlayerRequestPrepareFactionSpace")]
+	static void PrepareSpace(GameSession session, Request request)
+	{
+		uint space = (uint)request.Args[0];
+		long end = GameSession.ServerTime() + ViSealedDB<FactionSpaceStruct>.Data((int)space).PostionTimeMax * 100;
+		Keep(session, "entered " + space + " " + session.PlayerId + " " + end + " " + session.Record.Property.RoleName.Value);
+		session.Call("OnResponePlayerFactionOk");
+	}
+
+	// The formation's Back: the slot is freed; the confirmation, on which the client only resets its request.
+	[Answer("PlayerRequestLeaveFactionPrepare")]
+	static void LeavePrepare(GameSession session, Request request)
+	{
+		Keep(session, "entered " + (uint)request.Args[0] + " 0 0 ");
+		session.Call("OnResponePlayerFactionOk");
 	}
 
 	/// <summary>The union's maze: as many easy and hard spaces as the row of its copy-space tech's level counts, the first
@@ -53,12 +101,68 @@ static class UnionAnswers
 		}
 	}
 
-	// A maze space's rank: the scores of the union's members in that space; no maze fight is played here, so nobody
-	// has one.
+	// A maze space's rank: the scores of the union's members in that space (their last score rows), highest first.
 	[Answer("PlayerRequestFactionSpaceRankList")]
 	static void FactionSpaceRank(GameSession session, Request request)
 	{
-		session.Call(PlayerClientMethod.METHOD_187_OnResponePlayerFactionSpaceRankList, (uint)request.Args[0], new List<FactionSpaceRankProperty>());
+		uint space = (uint)request.Args[0];
+		Dictionary<string, int> scores = new Dictionary<string, int>();
+		foreach (string line in File.ReadAllLines(RoleSide(UnionOf(session.Account[2]), "faction")))
+			if (line.StartsWith("score " + space + " ")) scores[line.Split(' ')[2]] = int.Parse(line.Split(' ')[3]);
+		List<FactionSpaceRankProperty> ranks = new List<FactionSpaceRankProperty>();
+		foreach (KeyValuePair<string, int> score in scores)
+		{
+			PlayerReceiveProperty member = GameSession.RoleRecord(score.Key).Property;
+			ranks.Add(new FactionSpaceRankProperty { PlayerID = 1000000 + ulong.Parse(score.Key.Substring(1)), PlayerLevel = member.Level.Value,
+				PlayerName = member.RoleName.Value, RankScore = score.Value, ShowHeroID = member.FollowServantId.Value });
+		}
+		ranks.Sort((a, b) => b.RankScore - a.RankScore);
+		session.Call(PlayerClientMethod.METHOD_187_OnResponePlayerFactionSpaceRankList, space, ranks);
+	}
+
+	// The formation's Fight: the space starts with its enemies as the last fight left them (the space's last enemies
+	// row, "enemies SPACE TRIGGER:HP,..."; none before its first fight).
+	[Answer("PlayerRequestEnterFactionSpace")]
+	static void EnterSpace(GameSession session, Request request)
+	{
+		uint space = (uint)request.Args[0];
+		List<FactionSpaceEnemy> enemies = new List<FactionSpaceEnemy>();
+		foreach (string line in File.ReadAllLines(RoleSide(UnionOf(session.Account[2]), "faction")))
+			if (line.StartsWith("enemies " + space + " "))
+			{
+				enemies.Clear();
+				foreach (string enemy in line.Split(' ')[2].Split(',', System.StringSplitOptions.RemoveEmptyEntries))
+					enemies.Add(new FactionSpaceEnemy { TriggerID = uint.Parse(enemy.Split(':')[0]), LeftHP = int.Parse(enemy.Split(':')[1]) });
+			}
+		session.Call("OnResponePlayerFactionSpaceEnemies", space, enemies);
+	}
+
+	// A maze fight's result (the space, the damage done): the damage goes on the space's progress up to its total, the
+	// player named its last hitter, the player's score on the space's rank rises by it, the slot is freed, and the
+	// player has one challenge fewer (which the client waits on to settle).
+	[Answer("PlayerRequestFightFactionSpaceResult")]
+	static void FightSpaceResult(GameSession session, Request request)
+	{
+		uint space = (uint)request.Args[0];
+		int damage = (int)request.Args[1];
+		FactionSpaceProperty slot = Slot(LobbyAnswers.Faction(session), space);
+		int score = 0;
+		foreach (string line in File.ReadAllLines(RoleSide(UnionOf(session.Account[2]), "faction")))
+			if (line.StartsWith("score " + space + " " + session.Account[2] + " ")) score = int.Parse(line.Split(' ')[3]);
+		string name = session.Record.Property.RoleName.Value;
+		Keep(session, "hit " + space + " " + System.Math.Min(slot.NowComplete + damage, slot.TotalValue) + " " + name + "\nscore " + space + " " + session.Account[2] + " "
+			+ (score + damage) + "\nentered " + space + " 0 0 ");
+		session.Set("FactionLeftCount " + (session.Record.Property.FactionLeftCount.Value - 1));
+	}
+
+	// The enemies a fight left in a space, kept for its next fight; the client's shared confirmation, on which it settles.
+	[Answer("PlayerRequestSetFactionSpaceEnemies")]
+	static void SetSpaceEnemies(GameSession session, Request request)
+	{
+		string enemies = "";
+		foreach (FactionSpaceEnemy enemy in (List<FactionSpaceEnemy>)request.Args[1]) enemies += enemy.TriggerID + ":" + enemy.LeftHP + ",";
+		Keep(session, "enemies " + (uint)request.Args[0] + " " + enemies);
+		session.Call("OnResponePlayerFactionOk");
 	}
 
 	/// <summary>The player's applications: the unions of its applies file.</summary>
