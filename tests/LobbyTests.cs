@@ -264,6 +264,23 @@ public class LobbyTests : IDisposable
 		Assert.DoesNotContain("Exception", maze);
 	}
 
+	// The maze's Challenge with no challenge left (a FactionLeftCount 0 row in the founder's role file) buys one
+	// (PlayerRequestBuyFactionFightCount): the count shows 1/3.
+	[Fact]
+	public void AMazeChallengeWithNoneLeftBuysOne()
+	{
+		const string Union = "P_UIUnionWnd/Anchors/TitlePanel/", Maze = "P_UIFactionLevelChapter/Anchors/";
+		GameData.PlayFromMainCity("tap BangHui", "waitfor " + Union + "CreateUnionBtn", "tap " + Union + "CreateUnionBtn", "type " + Union + "CreateUnionPanel/createUnionNameInput Clan",
+			"tap " + Union + "CreateUnionPanel/MakeSureCreateUnionBtn", "waitfor P_UIUnionWnd/Anchors/UnionLobbyMgr/UnionNameLb");
+		File.AppendAllText(Path.Combine(GameData.LastRun, "server", "faction-T1.txt"), "tech 0 2 0\ncreated 0\n");
+		File.AppendAllText(Path.Combine(GameData.LastRun, "server", "role-T1.txt"), "FactionLeftCount 0\n");
+		string maze = GameData.PlayAgain("tap BangHui", "waitfor P_UIUnionWnd/Anchors/UnionLobbyMgr/UnionNameLb", "wait 30",
+			"tap P_UIUnionWnd/Anchors/UnionLobbyMgr/UnionEnterGrid/EnterTemplateObj(Clone)#5", "waitfor " + Maze + "LevelGrid/3",
+			"tap " + Maze + "LevelGrid/1/LevelIcon", "tap " + Maze + "DetailPanel/challengeBtnObj", "wait 10", "show");
+		Assert.Contains("ChallengeLeftLabel \"1/3\"", maze);
+		Assert.DoesNotContain("Exception", maze);
+	}
+
 	// The market building (JiShi) opens the store on its market tab: the record's market goods (NormalShopItemList) from
 	// their shop rows, each with its price.
 	[Fact]
