@@ -312,8 +312,8 @@ public static class ConstValue
     public static readonly Misc VALUE_PlayBodyRadius = new Misc(257);
     public static readonly Item<int> GuideArenaGroupId = new Item<int>(258);
     public static readonly Item<bool> UseBugly = new Item<bool>(false);
-    public static readonly Item<int> ActivityCardSecondVipLimit = new Item<int>(260);
-    public static readonly Item<int> ActivityCardThirdVipLimit = new Item<int>(261);
+    public static readonly Item<int> ActivityCardSecondVipLimit = new Item<int>(0); // the VIP level a result's second card needs (chosen: any)
+    public static readonly Item<int> ActivityCardThirdVipLimit = new Item<int>(1); // and its third card (chosen)
     public static readonly Item<int> GameTipsStart = new Item<int>(262);
     public static readonly Item<int> GameTipsEnd = new Item<int>(263);
     public static readonly Item<int> TrankEquipRankUpItemId = new Item<int>(264);

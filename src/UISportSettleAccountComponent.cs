@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Panel of the arena (sport) settlement window: the result ("Win", a UISportWinComponent), the
-/// rewards ("Rewards", SportSettleRewardsComp), the reward cards ("DrawCardList"), the card price
+/// rewards ("Rewards", SportSettleRewardsComp, which turns the reward cards), the card price
 /// line ("CardInfo/Label"), the player's avatar ("Avatar", raised above or lowered below the
 /// best-rank view) and the OK button ("OkBtn"), shown once a card is revealed (at once when there is
 /// no card to draw), which leaves the settlement.
@@ -15,7 +15,6 @@ public class UISportSettleAccountComponent : BaseWinPanel
     public UISportSettleRewardsComponent SportSettleRewardsComp;
 
     private UISportWinComponent _winComp;
-    private UISettleDrawCardList _drawCardList;
     private GameObject _okBtn;
     private UILabel _cardInfoLabel;
     private UIPanel _avatarPanel;
@@ -31,7 +30,6 @@ public class UISportSettleAccountComponent : BaseWinPanel
         base.AddReference();
         SportSettleRewardsComp = _Find<UISportSettleRewardsComponent>("Rewards");
         _winComp = _Find<UISportWinComponent>("Win");
-        _drawCardList = _Find<UISettleDrawCardList>("DrawCardList");
         _cardInfoLabel = _Find<UILabel>("CardInfo/Label");
         _avatarPanel = _Find<UIPanel>("Avatar");
         // The rewards sub-panel finds its own parts, as the other settlement windows' parents have them do.
@@ -85,10 +83,6 @@ public class UISportSettleAccountComponent : BaseWinPanel
         if (SportSettleRewardsComp != null)
         {
             SportSettleRewardsComp.StartWinAnim(data);
-        }
-        if (_drawCardList != null)
-        {
-            _drawCardList.SetData(data);
         }
         // With no card to turn (a loss has no rewards), nothing would call ShowOkBtn.
         if (data.RewaredsList.Count == 0)

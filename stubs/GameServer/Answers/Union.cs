@@ -101,7 +101,7 @@ static class UnionAnswers
 		}
 	}
 
-	// A maze space's rank: the scores of the union's members in that space (their last score rows), highest first.
+	// A maze space's rank: the scores of the union's members who scored in that space (their last score rows), highest first.
 	[Answer("PlayerRequestFactionSpaceRankList")]
 	static void FactionSpaceRank(GameSession session, Request request)
 	{
@@ -112,6 +112,7 @@ static class UnionAnswers
 		List<FactionSpaceRankProperty> ranks = new List<FactionSpaceRankProperty>();
 		foreach (KeyValuePair<string, int> score in scores)
 		{
+			if (score.Value == 0) continue;
 			PlayerReceiveProperty member = GameSession.RoleRecord(score.Key).Property;
 			ranks.Add(new FactionSpaceRankProperty { PlayerID = 1000000 + ulong.Parse(score.Key.Substring(1)), PlayerLevel = member.Level.Value,
 				PlayerName = member.RoleName.Value, RankScore = score.Value, ShowHeroID = member.FollowServantId.Value });
