@@ -428,12 +428,14 @@ public class LobbyTests : IDisposable
 
 	// The union maze (the founder's union at hall level 2, made on an earlier day: rows of its file): a space's Challenge
 	// takes its slot and opens the formation, whose Fight enters the space (the in-fight window with its goals and the
-	// damage left); the damage goal reached sends the result, the stand-in puts the damage on the space's progress with
-	// the player as its last hitter and takes a challenge, which leads to the settlement; its OK returns to the maze.
+	// damage left, the boss's HP); felling the boss reaches the damage goal and sends the result, the stand-in puts the
+	// damage on the space's progress with the player as its last hitter and takes a challenge, which leads to the
+	// settlement: its free card and a bought one (20 ingots) show their rows' rewards; OK returns to the maze, where the
+	// felled space's box gives its reward.
 	[Fact]
 	public void AMazeSpaceFoughtToItsResultShowsItsProgress()
 	{
-		const string Maze = "P_UIFactionLevelChapter/Anchors/";
+		const string Maze = "P_UIFactionLevelChapter/Anchors/", Cards = "tap P_UIRankSettleAccountWnd/Anchors/Rewards/TopLeft/RewardRoot/Root/Card";
 		GameData.PlayFromMainCity("tap BangHui", "waitfor P_UIUnionWnd/Anchors/TitlePanel/CreateUnionBtn", "tap P_UIUnionWnd/Anchors/TitlePanel/CreateUnionBtn",
 			"type P_UIUnionWnd/Anchors/TitlePanel/CreateUnionPanel/createUnionNameInput Clan", "tap P_UIUnionWnd/Anchors/TitlePanel/CreateUnionPanel/MakeSureCreateUnionBtn",
 			"waitfor P_UIUnionWnd/Anchors/UnionLobbyMgr/UnionNameLb");
@@ -441,13 +443,44 @@ public class LobbyTests : IDisposable
 		string printed = GameData.PlayAgain("tap BangHui", "waitfor P_UIUnionWnd/Anchors/UnionLobbyMgr/UnionNameLb", "wait 30",
 			"tap P_UIUnionWnd/Anchors/UnionLobbyMgr/UnionEnterGrid/EnterTemplateObj(Clone)#5", "waitfor " + Maze + "LevelGrid/3", "tap " + Maze + "LevelGrid/1/LevelIcon",
 			"wait 5", "tap " + Maze + "DetailPanel/challengeBtnObj", "wait 30", "show", "tap P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn", "wait 40", "show",
-			"waitfor P_UIRankSettleAccountWnd/Anchors/OkBtn 3000", "wait 100", "tap P_UIRankSettleAccountWnd/Anchors/OkBtn", "waitfor " + Maze + "LevelGrid/3", "wait 30", "show");
+			"waitfor P_UIRankSettleAccountWnd/Anchors/Rewards/TopLeft/RewardRoot/Root/Card0 3000", "wait 100", Cards + "0", "wait 30", Cards + "1", "wait 30", "show",
+			"tap P_UIRankSettleAccountWnd/Anchors/OkBtn", "waitfor " + Maze + "LevelGrid/3", "wait 30", "show", "tap " + Maze + "LevelGrid/1/RewardBox", "wait 30", "show");
 		Assert.Contains("PrepareCDLb \"Fight within 300 s\"", printed);
 		Assert.Contains("NameLabel \"Win the battle\"", printed);
-		Assert.Contains("NameLabel \"Damage left: 100\"", printed);
+		Assert.Contains("NameLabel \"Damage left: 4000\"", printed);
+		Assert.Contains("Label \"[ffffff]Herb[-]\"", printed);
+		Assert.Matches("Label \"\\[ffffff\\]Gold\\[-\\]\"\\s+P_UICommonItemHead\\S+\\s+ItemRankBg\\s+IconTexture\\s+ItemCountLabel \"5000\"", printed);
+		Assert.Contains("Label \"280\"", printed);
 		Assert.Contains("ProgressValueLb \"100%\"", printed);
 		Assert.Contains("TheLastShotManNameLb \"Hero01\"", printed);
 		Assert.Contains("ChallengeLeftLabel \"2/3\"", printed);
+		Assert.Matches("ItemCountLabel \"1000\"\\s+SuiPian\\s+ItemNameLabel \"\\[ffffff\\]Gold\\[-\\]\"", printed);
 		Assert.DoesNotContain("Exception", printed);
+	}
+
+	// The archer alone (the swordsman tapped out) loses in the maze: in the damage space his damage is on the space's
+	// progress and his score on its rank (only members who scored); in the remaining-enemies space (Thunder hall) the
+	// lost fight reports the enemies left (323), on which the settlement opens.
+	[Fact]
+	public void AMazeFightLostByTheArcherAloneShowsHisDamage()
+	{
+		const string Maze = "tap P_UIFactionLevelChapter/Anchors/", Head = "tap P_UIFormationWnd/Anchors/AnchorBottom/HeadPanel/Grid/";
+		GameData.PlayFromMainCity("tap BangHui", "waitfor P_UIUnionWnd/Anchors/TitlePanel/CreateUnionBtn", "tap P_UIUnionWnd/Anchors/TitlePanel/CreateUnionBtn",
+			"type P_UIUnionWnd/Anchors/TitlePanel/CreateUnionPanel/createUnionNameInput Clan", "tap P_UIUnionWnd/Anchors/TitlePanel/CreateUnionPanel/MakeSureCreateUnionBtn",
+			"waitfor P_UIUnionWnd/Anchors/UnionLobbyMgr/UnionNameLb");
+		File.AppendAllText(Path.Combine(GameData.LastRun, "server", "faction-T1.txt"), "tech 0 2 0\ncreated 0\n");
+		Func<string, string[]> lose = space => new[] { "tap BangHui", "waitfor P_UIUnionWnd/Anchors/UnionLobbyMgr/UnionNameLb", "wait 30",
+			"tap P_UIUnionWnd/Anchors/UnionLobbyMgr/UnionEnterGrid/EnterTemplateObj(Clone)#5", "waitfor P_UIFactionLevelChapter/Anchors/LevelGrid/3", Maze + "LevelGrid/" + space + "/LevelIcon",
+			"wait 5", Maze + "DetailPanel/challengeBtnObj", "wait 30", Head + "1001", "wait 5", Head + "1002", "wait 5", Head + "1002", "wait 5",
+			"tap P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn", "waitfor P_UIRankSettleAccountWnd/Anchors/Rewards/TopLeft/RewardRoot/Root/Card0 3000", "wait 100",
+			"tap P_UIRankSettleAccountWnd/Anchors/Rewards/TopLeft/RewardRoot/Root/Card0", "wait 30", "tap P_UIRankSettleAccountWnd/Anchors/OkBtn",
+			"waitfor P_UIFactionLevelChapter/Anchors/LevelGrid/3", "wait 30" };
+		List<string> steps = new List<string>(lose("1")) { Maze + "LevelGrid/1/LevelIcon", "wait 10", Maze + "DetailPanel/rankBtnObj", "wait 30", "show" };
+		string damage = GameData.PlayAgain(steps.ToArray());
+		string dealt = System.Text.RegularExpressions.Regex.Match(damage, "CompletedValue \"([1-9][0-9]*)/4000\"").Groups[1].Value;
+		Assert.NotEmpty(dealt);
+		Assert.Contains("rankConditionValueLb \"" + dealt + "\"", damage);
+		Assert.DoesNotContain("Exception", damage);
+		Assert.DoesNotContain("Exception", GameData.PlayAgain(lose("3")));
 	}
 }
