@@ -44,10 +44,15 @@ public class cFriendController : cAIPlayerController
 
     /// <summary>
     /// A bound friend is in the manager's friend group (the manager takes only the friend camps),
-    /// dead or alive, until it is unbound; it leaves before the base unbind clears its ID.
+    /// dead or alive, until it is unbound; it leaves before the base unbind clears its ID. The manual friend
+    /// hands the manual back to the player first, as its sibling the helper NPC does.
     /// </summary>
     public override void UnbindCharacter()
     {
+        if (this.Manual)
+        {
+            cCharacterManager.Instance.ManualFriendIsDestory(this);
+        }
         RemoveFromFriendDict();
         base.UnbindCharacter();
     }

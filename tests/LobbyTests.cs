@@ -431,7 +431,7 @@ public class LobbyTests : IDisposable
 	// damage left, the boss's HP); felling the boss reaches the damage goal and sends the result, the stand-in puts the
 	// damage on the space's progress with the player as its last hitter and takes a challenge, which leads to the
 	// settlement: its free card and a bought one (20 ingots) show their rows' rewards; OK returns to the maze, where the
-	// felled space's box gives its reward.
+	// felled space's box gives its reward, and another space's Challenge and Fight load a second fight without a fault.
 	[Fact]
 	public void AMazeSpaceFoughtToItsResultShowsItsProgress()
 	{
@@ -440,11 +440,14 @@ public class LobbyTests : IDisposable
 			"type P_UIUnionWnd/Anchors/TitlePanel/CreateUnionPanel/createUnionNameInput Clan", "tap P_UIUnionWnd/Anchors/TitlePanel/CreateUnionPanel/MakeSureCreateUnionBtn",
 			"waitfor P_UIUnionWnd/Anchors/UnionLobbyMgr/UnionNameLb");
 		File.AppendAllText(Path.Combine(GameData.LastRun, "server", "faction-T1.txt"), "tech 0 2 0\ncreated 0\n");
+		var errors = new StringWriter(); TextWriter console = Console.Error; Console.SetError(errors);
 		string printed = GameData.PlayAgain("tap BangHui", "waitfor P_UIUnionWnd/Anchors/UnionLobbyMgr/UnionNameLb", "wait 30",
 			"tap P_UIUnionWnd/Anchors/UnionLobbyMgr/UnionEnterGrid/EnterTemplateObj(Clone)#5", "waitfor " + Maze + "LevelGrid/3", "tap " + Maze + "LevelGrid/1/LevelIcon",
 			"wait 5", "tap " + Maze + "DetailPanel/challengeBtnObj", "wait 30", "show", "tap P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn", "wait 40", "show",
 			"waitfor P_UIRankSettleAccountWnd/Anchors/Rewards/TopLeft/RewardRoot/Root/Card0 3000", "wait 100", Cards + "0", "wait 30", Cards + "1", "wait 30", "show",
-			"tap P_UIRankSettleAccountWnd/Anchors/OkBtn", "waitfor " + Maze + "LevelGrid/3", "wait 30", "show", "tap " + Maze + "LevelGrid/1/RewardBox", "wait 30", "show");
+			"tap P_UIRankSettleAccountWnd/Anchors/OkBtn", "waitfor " + Maze + "LevelGrid/3", "wait 30", "show", "tap " + Maze + "LevelGrid/1/RewardBox", "wait 30", "show",
+			"tap " + Maze + "LevelGrid/3/LevelIcon", "wait 5", "tap " + Maze + "DetailPanel/challengeBtnObj", "wait 30", "tap P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn", "wait 40");
+		Console.SetError(console);
 		Assert.Contains("PrepareCDLb \"Fight within 300 s\"", printed);
 		Assert.Contains("NameLabel \"Win the battle\"", printed);
 		Assert.Contains("NameLabel \"Damage left: 4000\"", printed);
@@ -455,7 +458,7 @@ public class LobbyTests : IDisposable
 		Assert.Contains("TheLastShotManNameLb \"Hero01\"", printed);
 		Assert.Contains("ChallengeLeftLabel \"2/3\"", printed);
 		Assert.Matches("ItemCountLabel \"1000\"\\s+SuiPian\\s+ItemNameLabel \"\\[ffffff\\]Gold\\[-\\]\"", printed);
-		Assert.DoesNotContain("Exception", printed);
+		Assert.DoesNotContain("Exception", printed + errors);
 	}
 
 	// The archer alone (the swordsman tapped out) loses in the maze: in the damage space his damage is on the space's
