@@ -427,11 +427,12 @@ public class LobbyTests : IDisposable
 	}
 
 	// The union maze (the founder's union at hall level 2, made on an earlier day: rows of its file): a space's Challenge
-	// takes its slot and opens the formation, whose Fight enters the space (the in-fight window with its goals and the
-	// damage left, the boss's HP); felling the boss reaches the damage goal and sends the result, the stand-in puts the
-	// damage on the space's progress with the player as its last hitter and takes a challenge, which leads to the
-	// settlement: its free card and a bought one (20 ingots) show their rows' rewards; OK returns to the maze, where the
-	// felled space's box gives its reward, and another space's Challenge and Fight load a second fight without a fault.
+	// takes its slot and opens the formation, whose Back frees it (a second Challenge opens it again) and whose Fight
+	// enters the space (the in-fight window with its goals and the damage left, the boss's HP); felling the boss reaches
+	// the damage goal and sends the result, the stand-in puts the damage on the space's progress with the player as its
+	// last hitter and takes a challenge, which leads to the settlement: OK shows once a card is turned, its free card and
+	// a bought one (20 ingots) show their rows' rewards; OK returns to the maze, where the felled space's box gives its
+	// reward, and another space's Challenge and Fight load a second fight without a fault.
 	[Fact]
 	public void AMazeSpaceFoughtToItsResultShowsItsProgress()
 	{
@@ -443,13 +444,15 @@ public class LobbyTests : IDisposable
 		var errors = new StringWriter(); TextWriter console = Console.Error; Console.SetError(errors);
 		string printed = GameData.PlayAgain("tap BangHui", "waitfor P_UIUnionWnd/Anchors/UnionLobbyMgr/UnionNameLb", "wait 30",
 			"tap P_UIUnionWnd/Anchors/UnionLobbyMgr/UnionEnterGrid/EnterTemplateObj(Clone)#5", "waitfor " + Maze + "LevelGrid/3", "tap " + Maze + "LevelGrid/1/LevelIcon",
-			"wait 5", "tap " + Maze + "DetailPanel/challengeBtnObj", "wait 30", "show", "tap P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn", "wait 40", "show",
-			"waitfor P_UIRankSettleAccountWnd/Anchors/Rewards/TopLeft/RewardRoot/Root/Card0 3000", "wait 100", Cards + "0", "wait 30", Cards + "1", "wait 30", "show",
+			"wait 5", "tap " + Maze + "DetailPanel/challengeBtnObj", "wait 30", "show", "tap P_UIFormationWnd/Anchors/AnchorTopLeft/BackBtn", "wait 30",
+			"tap " + Maze + "DetailPanel/challengeBtnObj", "wait 30", "tap P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn", "wait 40", "show",
+			"waitfor P_UIRankSettleAccountWnd/Anchors/Rewards/TopLeft/RewardRoot/Root/Card0 3000", "wait 100", "show", Cards + "0", "wait 30", Cards + "1", "wait 30", "show",
 			"tap P_UIRankSettleAccountWnd/Anchors/OkBtn", "waitfor " + Maze + "LevelGrid/3", "wait 30", "show", "tap " + Maze + "LevelGrid/1/RewardBox", "wait 30", "show",
 			"tap " + Maze + "LevelGrid/3/LevelIcon", "wait 5", "tap " + Maze + "DetailPanel/challengeBtnObj", "wait 30", "tap P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn", "wait 40");
 		Console.SetError(console);
 		Assert.Contains("PrepareCDLb \"Fight within 300 s\"", printed);
-		Assert.Contains("NameLabel \"Win the battle\"", printed);
+		Assert.Matches("Task0\\s+NameLabel \"Win the battle\"", printed);
+		Assert.Matches("Avatar\\s+UI Root", printed);
 		Assert.Contains("NameLabel \"Damage left: 4000\"", printed);
 		Assert.Contains("Label \"[ffffff]Herb[-]\"", printed);
 		Assert.Matches("Label \"\\[ffffff\\]Gold\\[-\\]\"\\s+P_UICommonItemHead\\S+\\s+ItemRankBg\\s+IconTexture\\s+ItemCountLabel \"5000\"", printed);

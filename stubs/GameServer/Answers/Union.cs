@@ -76,12 +76,14 @@ static class UnionAnswers
 		session.Call("OnResponePlayerFactionOk");
 	}
 
-	// The formation's Back: the slot is freed; the confirmation, on which the client only resets its request.
+	// The formation's Back: the slot is freed; the confirmation, on which the client only resets its request, and the
+	// maze's refresh, on which it reads the freed slot again (a second Challenge of the space is not refused).
 	[Answer("PlayerRequestLeaveFactionPrepare")]
 	static void LeavePrepare(GameSession session, Request request)
 	{
 		Keep(session, "entered " + (uint)request.Args[0] + " 0 0 ");
 		session.Call("OnResponePlayerFactionOk");
+		session.Call("OnResponePlayerFactionTimeRefresh");
 	}
 
 	/// <summary>The union's maze: as many easy and hard spaces as the row of its copy-space tech's level counts, the first
