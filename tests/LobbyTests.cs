@@ -266,19 +266,33 @@ public class LobbyTests : IDisposable
 		Assert.DoesNotContain("Exception", maze);
 	}
 
+	// The player's founded union at hall level 2, made on an earlier day (rows of its file), so that its maze opens.
+	static void FoundMazeUnion()
+	{
+		const string Union = "P_UIUnionWnd/Anchors/TitlePanel/";
+		GameData.PlayFromMainCity("tap BangHui", "waitfor " + Union + "CreateUnionBtn", "tap " + Union + "CreateUnionBtn", "type " + Union + "CreateUnionPanel/createUnionNameInput Clan",
+			"tap " + Union + "CreateUnionPanel/MakeSureCreateUnionBtn", "waitfor P_UIUnionWnd/Anchors/UnionLobbyMgr/UnionNameLb");
+		File.AppendAllText(Path.Combine(GameData.LastRun, "server", "faction-T1.txt"), "tech 0 2 0\ncreated 0\n");
+	}
+
+	// From the union building into the maze, then the steps.
+	static string[] IntoMaze(params string[] steps)
+	{
+		List<string> all = new List<string> { "tap BangHui", "waitfor P_UIUnionWnd/Anchors/UnionLobbyMgr/UnionNameLb", "wait 30",
+			"tap P_UIUnionWnd/Anchors/UnionLobbyMgr/UnionEnterGrid/EnterTemplateObj(Clone)#5", "waitfor P_UIFactionLevelChapter/Anchors/LevelGrid/3" };
+		all.AddRange(steps);
+		return all.ToArray();
+	}
+
 	// The maze's Challenge with no challenge left (a FactionLeftCount 0 row in the founder's role file) buys one
 	// (PlayerRequestBuyFactionFightCount): the count shows 1/3.
 	[Fact]
 	public void AMazeChallengeWithNoneLeftBuysOne()
 	{
-		const string Union = "P_UIUnionWnd/Anchors/TitlePanel/", Maze = "P_UIFactionLevelChapter/Anchors/";
-		GameData.PlayFromMainCity("tap BangHui", "waitfor " + Union + "CreateUnionBtn", "tap " + Union + "CreateUnionBtn", "type " + Union + "CreateUnionPanel/createUnionNameInput Clan",
-			"tap " + Union + "CreateUnionPanel/MakeSureCreateUnionBtn", "waitfor P_UIUnionWnd/Anchors/UnionLobbyMgr/UnionNameLb");
-		File.AppendAllText(Path.Combine(GameData.LastRun, "server", "faction-T1.txt"), "tech 0 2 0\ncreated 0\n");
+		const string Maze = "P_UIFactionLevelChapter/Anchors/";
+		FoundMazeUnion();
 		File.AppendAllText(Path.Combine(GameData.LastRun, "server", "role-T1.txt"), "FactionLeftCount 0\n");
-		string maze = GameData.PlayAgain("tap BangHui", "waitfor P_UIUnionWnd/Anchors/UnionLobbyMgr/UnionNameLb", "wait 30",
-			"tap P_UIUnionWnd/Anchors/UnionLobbyMgr/UnionEnterGrid/EnterTemplateObj(Clone)#5", "waitfor " + Maze + "LevelGrid/3",
-			"tap " + Maze + "LevelGrid/1/LevelIcon", "tap " + Maze + "DetailPanel/challengeBtnObj", "wait 10", "show");
+		string maze = GameData.PlayAgain(IntoMaze("tap " + Maze + "LevelGrid/1/LevelIcon", "tap " + Maze + "DetailPanel/challengeBtnObj", "wait 10", "show"));
 		Assert.Contains("ChallengeLeftLabel \"1/3\"", maze);
 		Assert.DoesNotContain("Exception", maze);
 	}
@@ -437,18 +451,14 @@ public class LobbyTests : IDisposable
 	public void AMazeSpaceFoughtToItsResultShowsItsProgress()
 	{
 		const string Maze = "P_UIFactionLevelChapter/Anchors/", Cards = "tap P_UIRankSettleAccountWnd/Anchors/Rewards/TopLeft/RewardRoot/Root/Card";
-		GameData.PlayFromMainCity("tap BangHui", "waitfor P_UIUnionWnd/Anchors/TitlePanel/CreateUnionBtn", "tap P_UIUnionWnd/Anchors/TitlePanel/CreateUnionBtn",
-			"type P_UIUnionWnd/Anchors/TitlePanel/CreateUnionPanel/createUnionNameInput Clan", "tap P_UIUnionWnd/Anchors/TitlePanel/CreateUnionPanel/MakeSureCreateUnionBtn",
-			"waitfor P_UIUnionWnd/Anchors/UnionLobbyMgr/UnionNameLb");
-		File.AppendAllText(Path.Combine(GameData.LastRun, "server", "faction-T1.txt"), "tech 0 2 0\ncreated 0\n");
+		FoundMazeUnion();
 		var errors = new StringWriter(); TextWriter console = Console.Error; Console.SetError(errors);
-		string printed = GameData.PlayAgain("tap BangHui", "waitfor P_UIUnionWnd/Anchors/UnionLobbyMgr/UnionNameLb", "wait 30",
-			"tap P_UIUnionWnd/Anchors/UnionLobbyMgr/UnionEnterGrid/EnterTemplateObj(Clone)#5", "waitfor " + Maze + "LevelGrid/3", "tap " + Maze + "LevelGrid/1/LevelIcon",
+		string printed = GameData.PlayAgain(IntoMaze("tap " + Maze + "LevelGrid/1/LevelIcon",
 			"wait 5", "tap " + Maze + "DetailPanel/challengeBtnObj", "wait 30", "show", "tap P_UIFormationWnd/Anchors/AnchorTopLeft/BackBtn", "wait 30",
 			"tap " + Maze + "DetailPanel/challengeBtnObj", "wait 30", "tap P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn", "wait 40", "show",
 			"waitfor P_UIRankSettleAccountWnd/Anchors/Rewards/TopLeft/RewardRoot/Root/Card0 3000", "wait 100", "show", Cards + "0", "wait 30", Cards + "1", "wait 30", "show",
 			"tap P_UIRankSettleAccountWnd/Anchors/OkBtn", "waitfor " + Maze + "LevelGrid/3", "wait 30", "show", "tap " + Maze + "LevelGrid/1/RewardBox", "wait 30", "show",
-			"tap " + Maze + "LevelGrid/3/LevelIcon", "wait 5", "tap " + Maze + "DetailPanel/challengeBtnObj", "wait 30", "tap P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn", "wait 40");
+			"tap " + Maze + "LevelGrid/3/LevelIcon", "wait 5", "tap " + Maze + "DetailPanel/challengeBtnObj", "wait 30", "tap P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn", "wait 40"));
 		Console.SetError(console);
 		Assert.Contains("PrepareCDLb \"Fight within 300 s\"", printed);
 		Assert.Matches("Task0\\s+NameLabel \"Win the battle\"", printed);
@@ -471,16 +481,12 @@ public class LobbyTests : IDisposable
 	public void AMazeFightLostByTheArcherAloneShowsHisDamage()
 	{
 		const string Maze = "tap P_UIFactionLevelChapter/Anchors/", Head = "tap P_UIFormationWnd/Anchors/AnchorBottom/HeadPanel/Grid/";
-		GameData.PlayFromMainCity("tap BangHui", "waitfor P_UIUnionWnd/Anchors/TitlePanel/CreateUnionBtn", "tap P_UIUnionWnd/Anchors/TitlePanel/CreateUnionBtn",
-			"type P_UIUnionWnd/Anchors/TitlePanel/CreateUnionPanel/createUnionNameInput Clan", "tap P_UIUnionWnd/Anchors/TitlePanel/CreateUnionPanel/MakeSureCreateUnionBtn",
-			"waitfor P_UIUnionWnd/Anchors/UnionLobbyMgr/UnionNameLb");
-		File.AppendAllText(Path.Combine(GameData.LastRun, "server", "faction-T1.txt"), "tech 0 2 0\ncreated 0\n");
-		Func<string, string[]> lose = space => new[] { "tap BangHui", "waitfor P_UIUnionWnd/Anchors/UnionLobbyMgr/UnionNameLb", "wait 30",
-			"tap P_UIUnionWnd/Anchors/UnionLobbyMgr/UnionEnterGrid/EnterTemplateObj(Clone)#5", "waitfor P_UIFactionLevelChapter/Anchors/LevelGrid/3", Maze + "LevelGrid/" + space + "/LevelIcon",
+		FoundMazeUnion();
+		Func<string, string[]> lose = space => IntoMaze(Maze + "LevelGrid/" + space + "/LevelIcon",
 			"wait 5", Maze + "DetailPanel/challengeBtnObj", "wait 30", Head + "1001", "wait 5", Head + "1002", "wait 5", Head + "1002", "wait 5",
 			"tap P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn", "waitfor P_UIRankSettleAccountWnd/Anchors/Rewards/TopLeft/RewardRoot/Root/Card0 3000", "wait 100",
 			"tap P_UIRankSettleAccountWnd/Anchors/Rewards/TopLeft/RewardRoot/Root/Card0", "wait 30", "tap P_UIRankSettleAccountWnd/Anchors/OkBtn",
-			"waitfor P_UIFactionLevelChapter/Anchors/LevelGrid/3", "wait 30" };
+			"waitfor P_UIFactionLevelChapter/Anchors/LevelGrid/3", "wait 30");
 		List<string> steps = new List<string>(lose("1")) { Maze + "LevelGrid/1/LevelIcon", "wait 10", Maze + "DetailPanel/rankBtnObj", "wait 30", "show" };
 		string damage = GameData.PlayAgain(steps.ToArray());
 		string dealt = System.Text.RegularExpressions.Regex.Match(damage, "CompletedValue \"([1-9][0-9]*)/4000\"").Groups[1].Value;
