@@ -58,10 +58,16 @@ static class UnionAnswers
 		return new FactionSpaceProperty();
 	}
 
+	/// <summary>The faction file of the player's union.</summary>
+	static string UnionFile(GameSession session)
+	{
+		return RoleSide(UnionOf(session.Account[2]), "faction");
+	}
+
 	/// <summary>Keeps a row of the union of the player's union.</summary>
 	static void Keep(GameSession session, string row)
 	{
-		File.AppendAllText(RoleSide(UnionOf(session.Account[2]), "faction"), row + "\n");
+		File.AppendAllText(UnionFile(session), row + "\n");
 	}
 
 	// A maze space's Challenge: the player takes its slot until the end of its prepare time (FactionSpaceStruct
@@ -109,7 +115,7 @@ static class UnionAnswers
 	{
 		uint space = (uint)request.Args[0];
 		Dictionary<string, int> scores = new Dictionary<string, int>();
-		foreach (string line in File.ReadAllLines(RoleSide(UnionOf(session.Account[2]), "faction")))
+		foreach (string line in File.ReadAllLines(UnionFile(session)))
 			if (line.StartsWith("score " + space + " ")) scores[line.Split(' ')[2]] = int.Parse(line.Split(' ')[3]);
 		List<FactionSpaceRankProperty> ranks = new List<FactionSpaceRankProperty>();
 		foreach (KeyValuePair<string, int> score in scores)
@@ -130,7 +136,7 @@ static class UnionAnswers
 	{
 		uint space = (uint)request.Args[0];
 		List<FactionSpaceEnemy> enemies = new List<FactionSpaceEnemy>();
-		foreach (string line in File.ReadAllLines(RoleSide(UnionOf(session.Account[2]), "faction")))
+		foreach (string line in File.ReadAllLines(UnionFile(session)))
 			if (line.StartsWith("enemies " + space + " "))
 			{
 				enemies.Clear();
@@ -150,7 +156,7 @@ static class UnionAnswers
 		int damage = (int)request.Args[1];
 		FactionSpaceProperty slot = Slot(LobbyAnswers.Faction(session), space);
 		int score = 0;
-		foreach (string line in File.ReadAllLines(RoleSide(UnionOf(session.Account[2]), "faction")))
+		foreach (string line in File.ReadAllLines(UnionFile(session)))
 			if (line.StartsWith("score " + space + " " + session.Account[2] + " ")) score = int.Parse(line.Split(' ')[3]);
 		string name = session.Record.Property.RoleName.Value;
 		Keep(session, "hit " + space + " " + System.Math.Min(slot.NowComplete + damage, slot.TotalValue) + " " + name + "\nscore " + space + " " + session.Account[2] + " "
@@ -231,8 +237,7 @@ static class UnionAnswers
 			exp -= next.TechExpNodeList[tech].TechNeedExp;
 			++level;
 		}
-		string file = RoleSide(UnionOf(session.Account[2]), "faction");
-		File.AppendAllText(file, "tech " + tech + " " + level + " " + exp + "\ndonated " + (union.TodayDonateCount + cost.AddDonateCount) + "\n");
+		File.AppendAllText(UnionFile(session), "tech " + tech + " " + level + " " + exp + "\ndonated " + (union.TodayDonateCount + cost.AddDonateCount) + "\n");
 		PlayerReceiveProperty p = session.Record.Property;
 		session.Give(GameItemType.GAME_ITEM_TYPE_ITEM, cost.ItemID, -cost.ItemCount);
 		session.Set("FactionMoney " + (p.FactionMoney.Value + cost.AddFactionMoney));
