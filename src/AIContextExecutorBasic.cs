@@ -478,8 +478,8 @@ public class AIContextExecutorBasic : iManagedObjectInterface
     }
     
     /// <summary>
-    /// Maps the raw state number sent by the dispatcher FSM onto the enum. Any value not listed,
-    /// MOVESKILL included, becomes FsmState_STATE_UNKOWN.
+    /// Maps the raw state number sent by the dispatcher FSM onto the enum. Any value not listed
+    /// becomes FsmState_STATE_UNKOWN.
     /// </summary>
     public void SetMainState(int _stateIndicator)
     {
@@ -490,6 +490,10 @@ public class AIContextExecutorBasic : iManagedObjectInterface
                 break;
             case (int)AIMainDispatcherDefine.MainDispatcherMainState.FsmState_STATE_MOVE:
                 mActivedState = AIMainDispatcherDefine.MainDispatcherMainState.FsmState_STATE_MOVE;
+                break;
+
+            case (int)AIMainDispatcherDefine.MainDispatcherMainState.FsmState_STATE_MOVESKILL:
+                mActivedState = AIMainDispatcherDefine.MainDispatcherMainState.FsmState_STATE_MOVESKILL;
                 break;
 
             case (int)AIMainDispatcherDefine.MainDispatcherMainState.FsmState_STATE_READYMOVE:
