@@ -834,13 +834,13 @@ public class AIDecisionAlgorithmDesc
         {
             GlobalShareNode = true,
 
-            NextNode_SkipAlgorithmBlock = FriendBlock4,
+            NextNode_SkipAlgorithmBlock = FriendBlock3,
 
             NextNode_ExecAlgorithmBlock = new AIDecisionNodeConstructionParameter_SkillConfirmation_FriendBlock2()
             {
                 GlobalShareNode = true,
 
-                NextNode_SkipBlock = FriendBlock4,
+                NextNode_SkipBlock = FriendBlock3,
 
                 NextNode_DirectExecSelfSkill = PreDefineBlock_Command_SkillToCharacter,
 
@@ -862,7 +862,7 @@ public class AIDecisionAlgorithmDesc
 
                         NextNode_MoveCommand = PreDefineBlock_Command_Move,
 
-                        NextNode_SkillExecError = FriendBlock4,
+                        NextNode_SkillExecError = FriendBlock3,
 
                         NextNode_ExecAIDisposition = PreDefineBlock_Command_Empty,
                     },
@@ -871,7 +871,7 @@ public class AIDecisionAlgorithmDesc
                     {
                         GlobalShareNode = true,
 
-                        NextNode_SkillExecConditionIsFalse = FriendBlock4,
+                        NextNode_SkillExecConditionIsFalse = FriendBlock3,
                         NextNode_DirectExecSkillLocal = PreDefineBlock_Command_SkillLocal,
 
                         NextNode_SkillExecConditionIsTrue = new AIDecisionNodeConstructionParameter_SkillExecModule_FriendBlock2()
@@ -884,7 +884,7 @@ public class AIDecisionAlgorithmDesc
 
                             NextNode_MoveCommand = PreDefineBlock_Command_Move,
 
-                            NextNode_SkillExecError = FriendBlock4,
+                            NextNode_SkillExecError = FriendBlock3,
 
                             NextNode_ExecAIDisposition = PreDefineBlock_Command_Empty,
                         }
