@@ -56,7 +56,7 @@ public class AIDecisionNode_AISafeMoveProcess : AIDecisionNodeBaseInterface
         base.DecisionNodeProcess();
         //---------------安全移动处理---------------
 
-        Vector3 pos = Host.Master.RootPosition;
+        Vector3 pos = Host.Master != null ? Host.Master.RootPosition : Vector3.zero;
 
         // Safe move runs only when hit-and-run is on and no skill approach is pending (skill id
         // 0); otherwise the cached target is cleared.
