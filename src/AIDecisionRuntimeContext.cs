@@ -995,7 +995,8 @@ public class AIDecisionRuntimeContext : iSimpleManagedObjectInterface
             AICommand_Command == AICommand.Command.AICommand_FireSkill_ToPosition ||
             AICommand_Command == AICommand.Command.AICommand_Move ||
             AICommand_Command == AICommand.Command.AICommand_Sprint ||
-            AICommand_Command == AICommand.Command.AICommand_RotateTo)
+            AICommand_Command == AICommand.Command.AICommand_RotateTo ||
+            AICommand_Command == AICommand.Command.AICommand_DirectSyncPosition)
             ;
         }
     }
