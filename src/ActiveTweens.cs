@@ -9,6 +9,9 @@ public class ActiveTweens : MonoBehaviour
 	public GameObject[] tweens;
 	[HideInInspector]public float reverseTime = 0f;
     public int skipFps = 4;
+	private bool _reversed;
+	private float[] _durations;
+	private float[] _delays;
 	
 	/// <summary>
 	/// Plays all tweens forward from the start, or swaps each tween's from and to and replays them
@@ -20,11 +23,20 @@ public class ActiveTweens : MonoBehaviour
 			// Reverse length is the longest duration among tweens that are neither color nor
 			// alpha; it is 0 when there are none.
 			reverseTime = 0f;
+			bool saveTiming = _durations == null;
+			if(saveTiming){
+				_durations = new float[tweens.Length];
+				_delays = new float[tweens.Length];
+			}
 			for(int i = 0;i < tweens.Length;++i){
 
 				var temp = tweens[i].GetComponent<UITweener>();
 				if(temp != null)
 				{
+					if(saveTiming){
+						_durations[i] = temp.duration;
+						_delays[i] = temp.delay;
+					}
 					if(temp is TweenColor || temp is TweenAlpha)
 						continue;
 					float time = temp.duration;
@@ -43,6 +55,32 @@ public class ActiveTweens : MonoBehaviour
 				{
 				    // Forward playback uses the frame skip setting; reverse playback turns it off
 				    // and clears the delay so reversing starts at once.
+				    if(_reversed){
+						if(temp is TweenScale){
+							var v = ((TweenScale)temp).from;
+							((TweenScale)temp).from = ((TweenScale)temp).to;
+							((TweenScale)temp).to = v;
+						}
+						else if(temp is TweenPosition){
+							var v = ((TweenPosition)temp).from;
+							((TweenPosition)temp).from = ((TweenPosition)temp).to;
+							((TweenPosition)temp).to = v;
+						}
+						else if(temp is TweenAlpha){
+							var f = ((TweenAlpha)temp).from;
+							((TweenAlpha)temp).from = ((TweenAlpha)temp).to;
+							((TweenAlpha)temp).to = f;
+						}
+						if(temp is TweenColor){
+							var c = ((TweenColor)temp).from;
+							((TweenColor)temp).from = ((TweenColor)temp).to;
+							((TweenColor)temp).to = c;
+						}
+					}
+					if(_durations != null && i < _durations.Length){
+						temp.duration = _durations[i];
+						temp.delay = _delays[i];
+					}
 				    temp._skipFpsCount = skipFps;
 					temp.enabled =true;
 					temp.ResetToBeginning();
@@ -88,5 +126,12 @@ public class ActiveTweens : MonoBehaviour
 			}
 			
 		}
+		if(forward){
+			_reversed = false;
+			_durations = null;
+			_delays = null;
+		}
+		else
+			_reversed = !_reversed;
 	}
 }
