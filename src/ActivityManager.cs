@@ -276,11 +276,12 @@ public class ActivityManager
     }
 
     /// <summary>
-    /// This sets isDirty, not isTabDataDirty, so listTabData is not rebuilt by this call.
+    /// This sets isDirty and isTabDataDirty, so the next read of listTabData rebuilds it.
     /// </summary>
     public void MarkTabDataDirty()
     {
         isDirty = true;
+        isTabDataDirty = true;
     }
     /// <summary>
     /// Searches the merged listTabData, so reading it here can trigger a rebuild of the list. An
@@ -672,7 +673,7 @@ public class ActivityManager
 
     /// <summary>
     /// The third loop repeats the first one, limited to TargetID up to mAchievementMax. It also
-    /// reads Value without a null check.
+    /// skips entries whose Value is null.
     /// </summary>
     public bool CheckSevenDaysXiaohongdian()
     {
@@ -691,7 +692,7 @@ public class ActivityManager
 
         foreach (var supItem in Player.LocalPlayer.Property.SevenTargetPropertyList.Array)
         {
-            if (supItem.Value.Property.TargetID.Value <= ActivityManager.Instance.mAchievementMax)
+            if (supItem.Value != null && supItem.Value.Property.TargetID.Value <= ActivityManager.Instance.mAchievementMax)
             {
                 var p = supItem.Value.Property;
                 if (supItem.Value.Property.IsTargetCompleted > 0 && supItem.Value.Property.IsTargetReceived == 0)
