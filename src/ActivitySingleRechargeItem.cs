@@ -173,10 +173,10 @@ public class ActivitySingleRechargeItem : MonoBehaviour
 			}
 
 			showIdx += 1;
-			if (i < amount)
+			if (showIdx - 1 < amount)
 			{
-				uiHeadComp[i].gameObject.SetActive(true);
-				uiHeadComp[i].SetData((GameItemType)rewardItem.ItemType, (int)rewardItem.ItemID, true, -1, (int)rewardItem.ItemCount);
+				uiHeadComp[showIdx - 1].gameObject.SetActive(true);
+				uiHeadComp[showIdx - 1].SetData((GameItemType)rewardItem.ItemType, (int)rewardItem.ItemID, true, -1, (int)rewardItem.ItemCount);
 			}
 			else
 			{
