@@ -120,6 +120,7 @@ public class ActivityTabItem : MonoBehaviour
             visible = false;
             return;
         }
+        visible = true;
         if(labelName != null)
         {
             labelName.gameObject.SetActive(true);
