@@ -147,8 +147,8 @@ public class ActivityTotalRechargeItem : MonoBehaviour
     }
 
     /// <summary>
-    /// Both reward builders fill the same grid. The list-based pass runs last and first hides every
-    /// item head, so it wins whenever listRewardItem is non-empty.
+    /// Both reward builders fill the same grid. The list-based pass runs last and, when listRewardItem
+    /// is non-empty, first hides every item head, so it wins whenever listRewardItem is non-empty.
     /// </summary>
     void UpdateView()
     {
@@ -257,9 +257,9 @@ public class ActivityTotalRechargeItem : MonoBehaviour
 
             }
 
-            // Slots from itemCount up are hidden. Because skipped nodes still use their index,
-            // this uses the number of shown items, not slot positions.
-            for (int i = itemCount; i < size; ++i)
+            // Slots from rewardNodeListsize up are hidden. Because skipped nodes still use their index,
+            // this uses node positions, not the number of shown items.
+            for (int i = rewardNodeListsize; i < size; ++i)
             {
                 uiItemArray[i].gameObject.SetActive(false);
             }
@@ -273,12 +273,12 @@ public class ActivityTotalRechargeItem : MonoBehaviour
     {
         UICommonItemHeadComponent[] uiItemArray = i_gridRewardPreview.transform.GetComponentsInChildren<UICommonItemHeadComponent>(true);
         int size = uiItemArray.Length;
-        for (int i = 0; i < size; ++i)
+        for (int i = 0; i < size && data.listRewardItem.Count > 0; ++i)
         {
             uiItemArray[i].gameObject.SetActive(false);
         }
 
-        // With an empty list this pass leaves every head hidden, which also clears whatever
+        // With an empty list this pass changes no head, which keeps whatever
         // updateRewardView just drew.
         if (data.listRewardItem.Count > 0)
         {
@@ -317,7 +317,7 @@ public class ActivityTotalRechargeItem : MonoBehaviour
                 }
             }
 
-            for (int i = itemCount; i < size; ++i)
+            for (int i = rewardNodeListsize; i < size; ++i)
             {
                 uiItemArray[i].gameObject.SetActive(false);
             }
