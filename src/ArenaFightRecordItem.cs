@@ -18,6 +18,7 @@ public class ArenaFightRecordItem : MonoBehaviour
     private UITexture _iconSprite;
     private UISprite _resultSprite;
     private UISprite _arrowSprite;
+    private GameObject _headObject;
 
     private void _InitView()
     {
@@ -72,6 +73,8 @@ public class ArenaFightRecordItem : MonoBehaviour
     /// </summary>
     private void _SetResultInfo(int deltaRank)
     {
+        _rankLabel.gameObject.SetActive(true);
+        _arrowSprite.gameObject.SetActive(true);
         if (deltaRank < 0)
         {
             _rankLabel.text = string.Format("[00ff00]{0}[-]", Math.Abs(deltaRank));
@@ -84,8 +87,7 @@ public class ArenaFightRecordItem : MonoBehaviour
         }
         else
         {
-            // Nothing here turns the label and arrow back on, so a row that once showed 0 keeps
-            // them hidden on reuse.
+            // The label and arrow are turned back on above when a reused row gets a nonzero delta.
             _rankLabel.gameObject.SetActive(false);
             _arrowSprite.gameObject.SetActive(false);
         }
@@ -132,7 +134,10 @@ public class ArenaFightRecordItem : MonoBehaviour
     {
         HeroStruct hero = ViSealedDB<HeroStruct>.Data(servantTemplateId);
         UICommonItemHeadComponent itemHeadComponent = null;
+        if (_headObject != null)
+            Destroy(_headObject);
         GameObject headObject = UICommonItemHeadComponent.CreateItemGameObject(this.transform);
+        _headObject = headObject;
         headObject.transform.localScale = new Vector3(1f, 1f, 1f);
         headObject.transform.localPosition = new Vector3(-125f, 16f, 0f);
         itemHeadComponent = headObject.GetComponent<UICommonItemHeadComponent>();
