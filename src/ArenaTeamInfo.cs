@@ -243,7 +243,7 @@ public class ArenaTeamInfo : MonoBehaviour
         // Worship is offered only for rows that cannot be challenged; after worshipping, the tip
         // button replaces it.
         MoBaiButton.gameObject.SetActive(!info.self && info.canWorship && !info.hasWorshiped && !info.canChallenge);
-        ChallengeTipButton.gameObject.SetActive(!info.self && !info.canChallenge && info.canWorship && info.hasWorshiped);
+        ChallengeTipButton.gameObject.SetActive(!info.self && !info.canChallenge && (!info.canWorship || info.hasWorshiped));
         ChallengeButton.gameObject.SetActive(!info.self && info.canChallenge);
     }
 
