@@ -202,6 +202,10 @@ public class AssetComponent:MonoBehaviour
         _WudaoValueUpdateCallBack.End();
         _XianYuValueUpdateCallBack.End();
         _BattleValueUpdateCallBack.End();
+        _FactionMoneyValueUpdateCallBack.End();
+        _RoundFightMoneyValueUpdateCallBack.End();
+        _DesignationValueUpdateCallBack.End();
+        _HotAccumulateCountUpdateCallBack.End();
         _CornucopiaCoinUpdateCallBack.End();
     }
 
@@ -250,6 +254,10 @@ public class AssetComponent:MonoBehaviour
         else if (assetType == (int)VirtualItemID.PethVirtualItemID)
         {
             _OnWudaoValueUpdateCallBack(0, null, null);
+        }
+        else if (assetType == (int)VirtualItemID.XianYu)
+        {
+            _OnXianYuValueUpdateCallBack(0, null, null);
         }
         else if (assetType == (int)VirtualItemID.PVP_POINT)
         {
