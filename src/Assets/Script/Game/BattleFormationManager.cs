@@ -511,12 +511,12 @@ namespace Assets.Script.Game {
 					data.BufferType = _id;
 					data.BufferValue = buffer.BufferValue.Value;
 					data.ShowBufferID = buffer.ShowBufferID.Value;
-					dic.Add(buffer.BufferType.Value, data);
+					dic.Add(_id, data);
 				}
 				else
 				{
 					// Later entries add their BufferValue onto the record that already exists.
-					CraftHaveBuffer data = dic[buffer.BufferType.Value];
+					CraftHaveBuffer data = dic[_id];
 					data.BufferValue += buffer.BufferValue.Value;
 				}
 			}
