@@ -168,6 +168,11 @@ public class AsynGameObjectPool : GameObjectPoolInterface
             // DestroyImmediate removes the old holder at once instead of leaving it alive until
             // the end of the frame next to the new one.
             UnityEngine.Object.DestroyImmediate(mAutoGameObjectPoolFree);
+            // Idle instances were children of the old holder and are gone now; instances still in
+            // use stay listed and return to the stacks when discarded.
+            mAvailableObjectStack.Clear();
+            mAvailableObjectPoolFlagStack.Clear();
+            mObjectInstanceList.RemoveAll(o => o == null);
         }
         //业务逻辑....
         //构建池子自由分配父亲节点.

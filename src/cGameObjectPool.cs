@@ -156,6 +156,10 @@ public class cGameObjectPool : GameObjectPoolInterface
             // Destroyed immediately so the old helper's coroutine cannot run against the reset
             // pool in the same frame.
             Object.DestroyImmediate(mAutoGameObjectPoolFree);
+            // Idle instances were children of the old holder and are gone now.
+            mAvailableObjectStack.Clear();
+            mAvailableObjectPoolFlagStack.Clear();
+            mObjectInstanceList.RemoveAll(o => o == null);
         }
 
         mAutoGameObjectPoolFree = new GameObject();
