@@ -217,8 +217,8 @@ public class BaseWinCompBehavior : MonoBehaviour
     /// <param name="theDateTime"></param>
     public string LastTimeHandle(DateTime theDateTime)
     {
-        // Reads only the calendar parts of the DateTime. Day is never below 1, so the day branch
-        // is always taken; Hour, Minute and Second are never reached.
+        // Treats the DateTime as a duration counted from DateTime.MinValue: whole days come from
+        // Ticks, then Hour, Minute and Second are checked in turn.
         int num = 0;
         int num_index = 0;
 
@@ -227,9 +227,9 @@ public class BaseWinCompBehavior : MonoBehaviour
         /// 如果离差是 1分钟零1秒(61秒)----解释为1分钟----在分钟级别
         /// 如果离差是 0天0小时0分钟1秒----解释为1秒----在秒级别
 
-        if (theDateTime.Day > 0)
+        if (theDateTime.Ticks / TimeSpan.TicksPerDay > 0)
         {
-            num = theDateTime.Day;
+            num = (int)(theDateTime.Ticks / TimeSpan.TicksPerDay);
             num_index = 103800;
         }
         else if (theDateTime.Hour > 0)
