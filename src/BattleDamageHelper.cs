@@ -229,9 +229,9 @@ static class BattleDamageHelper
 
         if (iAtkType == 0)
         {
-            // The target's anti-hit value is read as a flat amount, truncated to int, and dealt
+            // The target's anti-hit scale is applied to the damage dealt, truncated to int, and dealt
             // back to the caster on every landed hit whose attack type matches.
-            int iPhysicAttSaveAdjValue = (int)BattlePropertyHelper.GetValue(PropertyIndex.PhysicAntiHitScale, kTarget.GetProprty(), kTarget.GetBaseProprty());
+            int iPhysicAttSaveAdjValue = (int)(iDamage * BattlePropertyHelper.GetValue(PropertyIndex.PhysicAntiHitScale, kTarget.GetProprty(), kTarget.GetBaseProprty()));
             if (iPhysicAttSaveAdjValue > 0)
             {
                 DamageDisplayType eTyp = DamageDisplayType.DAMAGE_DISPLAY_NORMAL;
@@ -241,7 +241,7 @@ static class BattleDamageHelper
         }
         else if (iAtkType == 1)
         {
-            int iAtkMagicAttSaveAdjValue = (int)BattlePropertyHelper.GetValue(PropertyIndex.MagicAntiHitScale, kTarget.GetProprty(), kTarget.GetBaseProprty());
+            int iAtkMagicAttSaveAdjValue = (int)(iDamage * BattlePropertyHelper.GetValue(PropertyIndex.MagicAntiHitScale, kTarget.GetProprty(), kTarget.GetBaseProprty()));
             if (iAtkMagicAttSaveAdjValue > 0)
             {
                 DamageDisplayType eTyp = DamageDisplayType.DAMAGE_DISPLAY_NORMAL;
@@ -476,11 +476,10 @@ static class BattleDamageHelper
             {
                 if (cCharacterManager.m_s_pPlayerSkillShip.SkillIsFired((uint)kSpellInfo.ID, false))
                 {
-                    // This branch checks SkillIsFired on the player ship but adds energy to the
-                    // manual ship, which may be null here since only the player ship was
-                    // null-checked.
-                    cCharacterManager.m_s_pManualSkillShip.AddAnger(HayCharacterShipSkillAnger.En_AddAngerType.en_AttackAdd, kSpellInfo.ID);
-                    cCharacterManager.m_s_pManualSkillShip.RemoveSkillPerson((uint)kSpellInfo.ID);
+                    // This branch checks SkillIsFired on the player ship and adds energy to the
+                    // player ship.
+                    cCharacterManager.m_s_pPlayerSkillShip.AddAnger(HayCharacterShipSkillAnger.En_AddAngerType.en_AttackAdd, kSpellInfo.ID);
+                    cCharacterManager.m_s_pPlayerSkillShip.RemoveSkillPerson((uint)kSpellInfo.ID);
                 }
             }
             else if (kCaster.GetFaction() == Faction.ENEMY)
@@ -557,8 +556,8 @@ static class BattleDamageHelper
     }
 
     /// <summary>
-    /// Returns true only for dec_all effects or cures; every other effect is blocked, and its break
-    /// roll result is discarded. Invincibility blocks only opposing-faction effects, so allies can
+    /// Returns true for dec_all effects or cures; every other effect must win a break roll.
+    /// Invincibility blocks only opposing-faction effects, so allies can
     /// still heal an invincible target.
     /// </summary>
     private static bool CanEffectDamage(GameBattleEntity kCaster, GameBattleEntity kTarget, SpellStruct3.DamageEffect kEffect, int iLevel)
@@ -577,7 +576,7 @@ static class BattleDamageHelper
         {
             return false;
         }
-        return false;
+        return true;
     }
 
     /// <summary>
