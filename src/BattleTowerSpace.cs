@@ -122,7 +122,7 @@ public class BattleTowerSpace : SpaceBattleProgress
         nPlace = nPlace +1;
         //距离上一层的距离点
         fDis = (int)((V3Pos.z - m_v2StartPos.x - m_v2StartPos.x / 2) % m_v2SlepDis.x);
-        fDis = fDis / m_v2StartPos.x;
+        fDis = fDis / m_v2SlepDis.x;
         fDis = Mathf.Abs(fDis);
         // This is false only when the raw quotient is below -1, that is, the position is well
         // before the first floor.
