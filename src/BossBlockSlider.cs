@@ -43,8 +43,8 @@ public class BossBlockSlider : BlockSlider {
 			}
 		}
 		
-		// Whatever branch ran above, the lay sprite finally shows the current style's colour.
-		_laySprite.spriteName = _GetForegroundSpriteName((int)_hpColorStyle);
+		// Whatever branch ran above, the lay sprite finally shows the colour of the layer below the current style.
+		_laySprite.spriteName = _GetForegroundSpriteName((int)_hpColorStyle - 1);
 	}
 	
 	
@@ -55,6 +55,7 @@ public class BossBlockSlider : BlockSlider {
 		_laySprite = NGUITools.AddChild(gameObject, foreground.gameObject).GetComponent<UISprite>();
 		
 		_laySprite.transform.localPosition = foreground.localPosition;
+		_isLayActive = _laySprite.gameObject.activeSelf;
 		
 		// One depth below the foreground, so the layer shows behind the current bar.
 		_laySprite.depth = foreground.GetComponent<UISprite>().depth - 1;
