@@ -24,7 +24,7 @@ public class BossBloodSlider : BloodSlider {
 		float _s = 0;
 		int _width = 0;
 		
-	    float realvalue = (value - (index - 1)*slicevalue)/slicevalue;
+	    float realvalue = index > 0 ? (value - (index - 1)*slicevalue)/slicevalue : 0;
 		
 		_IsInAreaSize(realvalue, out _width, out _s);
 			
