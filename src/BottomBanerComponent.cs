@@ -43,8 +43,8 @@ public class BottomBanerComponent : BaseSubPanelComp
     }
 
     /// <summary>
-    /// Show resets both labels to 0. The real amounts appear only after a property change callback
-    /// fires.
+    /// Show sets both labels to the current amounts. Later changes arrive through the property
+    /// change callbacks.
     /// </summary>
     public override void Show()
     {
@@ -54,8 +54,8 @@ public class BottomBanerComponent : BaseSubPanelComp
 
     private void _BindData()
     {
-        _SetCoin(0);
-        _SetDiamond(0);
+        _SetCoin(Player.LocalPlayer.Property.JinBi.Value);
+        _SetDiamond(Player.LocalPlayer.Property.YuanBao.Value);
     }
 
     public void _SetCoin(long coin)
