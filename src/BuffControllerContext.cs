@@ -2098,7 +2098,7 @@ public class BuffControllerContext : iManagedObjectInterface
 
         LineEffectInstanceController skillLineEffect = LineEffectManager.Instance.GetObject(_effectName, SkillEffectObjectType);
         skillLineEffect.SetStartPos(_effectStartPos);
-        skillLineEffect.SetStartPos(_effectEndPos);
+        skillLineEffect.SetEndPos(_effectEndPos);
         skillLineEffect.gameObject.SetActive(true);
         // Only a negative length falls back to 1 second. Zero is passed through as zero.
         _effectTimeLenght = (_effectTimeLenght >= 0.0f) ? _effectTimeLenght : 1.0f;
@@ -2312,7 +2312,7 @@ public class BuffControllerContext : iManagedObjectInterface
         }
 
         lineEffect.SetStartPos(_StartPosition);
-        lineEffect.SetStartPos(_EndPosition);
+        lineEffect.SetEndPos(_EndPosition);
     }
 
     #endregion
