@@ -64,7 +64,7 @@ public class CDManager : ViDoubleLink3<SKillCDItem>
         ViDoubleLinkNode3<SKillCDItem> node = GetHead();
         while (!IsEnd(node))
         {
-            if (node.Data.ID == id && node.Data.IsCDIng())
+            if (node.Data.ID == id && node.Data.SkillID == skillID && node.Data.IsCDIng())
             {
                 return true;
             }
