@@ -649,10 +649,12 @@ public class CameraControlParameterContainer : MonoBehaviour
         {
             BossCameraParameterData cameraParameter = mBossCameraParameters[_cameraName];
             
-            // Binding again while already active does nothing, so it neither resets the unbind
-            // timer nor changes the bound boss.
+            // Binding again while already active keeps the entry but resets the unbind timer and
+            // the bound boss.
             if (mActivedBossCameraParameters.Contains(cameraParameter))
             {
+                cameraParameter.UnbindTime = float.MaxValue;
+                cameraParameter.BindBossID = _bossID;
                 return;
             }
             
