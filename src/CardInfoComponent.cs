@@ -107,12 +107,11 @@ public class CardInfoComponent : BaseSubPanelComp
     private void _SetHeroStar()
     {
         HeroStruct heroData = ViSealedDB<HeroStruct>.GetData(_GetHeroID());
-        // Only stars below StarValue are switched on; stars left on from an earlier reveal are
-        // never switched off here, and values above 5 are capped by the loop.
+        // Only stars below StarValue are switched on; the rest are switched off, and values
+        // above 5 are capped by the loop.
         for (int i = 0; i < 5; i++)
         {
-            if (i < heroData.StarValue)
-                _stars.transform.Find("Star" + i).gameObject.SetActive(true);
+            _stars.transform.Find("Star" + i).gameObject.SetActive(i < heroData.StarValue);
         }
         // Reposition after toggling so the grid packs only the active stars.
         _stars.repositionNow = true;
@@ -246,6 +245,8 @@ public class CardInfoComponent : BaseSubPanelComp
 	/// </summary>
 	private void _ChoseModel( string name )
 	{
+		if (_player != null)
+			_player.SetActive(false);
 		if (!_models.ContainsKey (name)) {
 			// The loaded model is kept in the cache for the life of this panel.
 			_player = ResourceModule.LoadGameObject (name, ResType.T_NPC);
