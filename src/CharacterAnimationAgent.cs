@@ -343,7 +343,7 @@ public class CharacterAnimationAgent : iAgentBaseInterface
 		/// <summary>
 		/// Releases the skill or buff lock and trims the queue. A queue holding only an endless
 		/// action (not once mode, no play time) is stopped and returned to idle. With several
-		/// queued actions, everything from the last once-mode action with no play time onward is
+		/// queued actions, everything from the last endless action with no play time onward is
 		/// dropped. If that action is at the front, the whole sequence ends instead.
 		/// </summary>
 		private void UnlockActionSequence()
@@ -373,7 +373,7 @@ public class CharacterAnimationAgent : iAgentBaseInterface
 				int indicator = System.Int32.MinValue;
 				for (int i = 0; i < ActivedActionSequence.Count; ++i) 
 				{
-					if (ActivedActionSequence [i].OnceMode == true && ActivedActionSequence [i].AdditionParameter <= 0f) 
+					if (ActivedActionSequence [i].OnceMode == false && ActivedActionSequence [i].AdditionParameter <= 0f) 
 					{
 						indicator = i;
 					}
