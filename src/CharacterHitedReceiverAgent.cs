@@ -709,7 +709,7 @@ public class CharacterHitedReceiverAgent : iAgentBaseInterface
     {
         get
         {
-            return mRunningBuffControllerContextDict.Count == 0 && mDiscardBuffControllerContextList.Count == 0;
+            return mRunningBuffControllerContextDict.Count != 0 || mDiscardBuffControllerContextList.Count != 0;
         }
     }
 
