@@ -370,8 +370,8 @@ public class CharacterPositionSyncExecutor_Movable : iCharacterPositionSyncExecu
         // A lower bound of 20% of the frame's move distance keeps even a small overlap separating.
         distDelta = UnityEngine.Mathf.Clamp(distDelta, Master.Speed * UnityEngine.Time.smoothDeltaTime * 0.2f, float.MaxValue);
 
-        // The new distance from the neighbour's centre is capped at the neighbour's radius.
-        float useDistDelat = UnityEngine.Mathf.Min(distTarget + distDelta, radiusTo);
+        // The new distance from the neighbour's centre is capped at the neighbour's diameter.
+        float useDistDelat = UnityEngine.Mathf.Min(distTarget + distDelta, radiusTo * 2);
 
         //目标相对自己角度方向位置
         UnityEngine.Vector2 TargetDeltaOne = (ownPos - posTar).normalized;
