@@ -394,7 +394,7 @@ public class CornucopiaRankWndComponent : BaseWinPanel
                         string theRemainStr = string.Format(_GetTextName(60032), theDay) + theRemainHourStr;
                         theActivityCDtimeLb.text = string.Format(_GetTextName(60026), _GetTextName(60019), theRemainStr);
                     }
-                    else if (theRemainHour >= 0 && theRemainMinute > 0)
+                    else if (theRemainHour > 0 || theRemainMinute > 0)
                     {
                         string theRemainStr = theRemainHourStr + string.Format(_GetTextName(60030), theRemainMinute);
                         theActivityCDtimeLb.text = string.Format(_GetTextName(60026), _GetTextName(60019), theRemainStr);
@@ -454,7 +454,7 @@ public class CornucopiaRankWndComponent : BaseWinPanel
                         string showRemainStr = string.Format(_GetTextName(60032), showDay) + showRemainHourStr;
                         theActivityCDtimeLb.text = string.Format(_GetTextName(60026), _GetTextName(60028), showRemainStr);
                     }
-                    else if (showRemainHour >= 0 && showRemainMinute > 0)
+                    else if (showRemainHour > 0 || showRemainMinute > 0)
                     {
                         string showRemainStr = showRemainHourStr + string.Format(_GetTextName(60030), showRemainMinute);
                         theActivityCDtimeLb.text = string.Format(_GetTextName(60026), _GetTextName(60028), showRemainStr);
