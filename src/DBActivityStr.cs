@@ -104,7 +104,7 @@ public class DBActivityItem
             open_time = 0;
         }
 
-        return current_time >= open_time && current_time < open_time;
+        return current_time >= open_time && current_time < open_time + HoldTime;
     }
 }
 
