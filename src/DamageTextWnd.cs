@@ -201,6 +201,7 @@ public class DamageTextWnd : iWndInterface
 
         if (null == objPos)
         {
+            label.m_objSelf = null;
             label.WorldPosition = wordPos;
         }
         else
@@ -743,6 +744,8 @@ public class BuffTextController : DamageTextBaseController
                 SetColor(new Color(1, 0, 0));
                 break;
         }
+        showScale = true;
+        InitAnimation();
     }
 }
 
