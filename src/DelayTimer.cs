@@ -23,7 +23,7 @@ public class DelayTimer  : MonoBehaviour {
     string mID;
 
     /// <summary>
-    /// Always adds a new component, and the timer is always destroyed once it fires.
+    /// Always adds a new component, and the timer is destroyed once it fires, unless a callback set it again.
     /// </summary>
     public static void Add(GameObject go, float delayTime, OnOver overCallBack = null, System.Collections.Hashtable table = null, bool isGamePause = false, OnOver2 over2 = null, string id = "",bool mIsIgnoreTimeScale=false) {
         DelayTimer dt = go.AddComponent<DelayTimer>();
@@ -97,42 +97,55 @@ public class DelayTimer  : MonoBehaviour {
 
                 if (mDelayTimeCount >= mDelayTime)
                 {
-                    if (onOver != null)
-                    {
-                        onOver(mTable);
-                    }
-
-                    if (onOver2 != null)
-                    {
-                        onOver2(this, mTable);
-                    }
+                    OnOver over = onOver;
+                    OnOver2 over2 = onOver2;
+                    System.Collections.Hashtable table = mTable;
 
                     // Callbacks are cleared and the timer stopped so it cannot fire again if it is
                     // not destroyed.
                     onOver = null;
                     onOver2 = null;
                     mIsBegin = false;
-                    // Pause mode always destroys the timer, even when mIsDestory is false.
-                    Destroy(this);
+
+                    if (over != null)
+                    {
+                        over(table);
+                    }
+
+                    if (over2 != null)
+                    {
+                        over2(this, table);
+                    }
+
+                    // Pause mode always destroys the timer, even when mIsDestory is false,
+                    // unless a callback started it again.
+                    if (!mIsBegin)
+                    {
+                        Destroy(this);
+                    }
                 }
             }
             else
             {
                 if (Time.time - mBeginTime >= mDelayTime)
                 {
-                    if (onOver != null)
-                    {
-                        onOver(mTable);
-                    }
-
-                    if (onOver2 != null)
-                    {
-                        onOver2(this, mTable);
-                    }
+                    OnOver over = onOver;
+                    OnOver2 over2 = onOver2;
+                    System.Collections.Hashtable table = mTable;
                     onOver = null;
                     onOver2 = null;
                     mIsBegin = false;
-                    if (mIsDestory)
+
+                    if (over != null)
+                    {
+                        over(table);
+                    }
+
+                    if (over2 != null)
+                    {
+                        over2(this, table);
+                    }
+                    if (mIsDestory && !mIsBegin)
                     {
                         Destroy(this);
                     }
@@ -142,19 +155,23 @@ public class DelayTimer  : MonoBehaviour {
         else {
             if (Time.realtimeSinceStartup - mBeginTime >= mDelayTime)
             {
-                if (onOver != null)
-                {
-                    onOver(mTable);
-                }
-
-                if (onOver2 != null)
-                {
-                    onOver2(this, mTable);
-                }
+                OnOver over = onOver;
+                OnOver2 over2 = onOver2;
+                System.Collections.Hashtable table = mTable;
                 onOver = null;
                 onOver2 = null;
                 mIsBegin = false;
-                if (mIsDestory)
+
+                if (over != null)
+                {
+                    over(table);
+                }
+
+                if (over2 != null)
+                {
+                    over2(this, table);
+                }
+                if (mIsDestory && !mIsBegin)
                 {
                     Destroy(this);
                 }
