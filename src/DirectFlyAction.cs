@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Moves the object straight along its forward axis towards DirectPos by a fixed step each frame.
+/// Moves the object straight along its forward axis towards DirectPos, at a fixed speed per second, or by a fixed step each frame in skill mode.
 /// </summary>
 class DirectFlyAction : MonoBehaviour
 {
@@ -20,10 +20,9 @@ class DirectFlyAction : MonoBehaviour
         DirectPos = End.transform.position;
         this.Flytime = waitTime;
         float Dis = Vector3.Distance(StartPos, DirectPos);
-        // The speed is a per-frame step fixed from the frame time of this call. For example, a
-        // distance of 10 over 2 s at 0.02 s per frame gives 0.1 per frame.
+        // The speed is in units per second and is scaled by each frame's time in Update. For example, a
+        // distance of 10 over 2 s gives 5 per second.
         speed = Dis / Flytime;
-        speed = speed * Time.deltaTime;
 
         transform.LookAt(DirectPos);
 
@@ -36,7 +35,6 @@ class DirectFlyAction : MonoBehaviour
         this.Flytime = waitTime;
         float Dis = Vector3.Distance(StartPos, DirectPos);
         speed = Dis / Flytime;
-        speed = speed * Time.deltaTime;
 
         transform.LookAt(DirectPos);
     }
@@ -88,7 +86,7 @@ class DirectFlyAction : MonoBehaviour
 
         }
 
-        transform.position += transform.forward.normalized * speed;
+        transform.position += transform.forward.normalized * (IsInSkill ? speed : speed * Time.deltaTime);
         Flytime -= Time.deltaTime;
 
 
