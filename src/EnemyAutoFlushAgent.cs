@@ -189,7 +189,7 @@ public class EnemyAutoFlushAgent : MonoBehaviour
                 iCharacterControllerBaseInterface pal = pals[i];
                 // Virtual persons are skipped. An entry without a Root ends the scan, and the
                 // characters checked so far decide the result.
-                if (SeperatePersonMgr.instance.IsVirtualPerson(pal.ID))
+                if (pal != null && SeperatePersonMgr.instance.IsVirtualPerson(pal.ID))
                 {
                     continue;
                 }
