@@ -12,7 +12,8 @@ public class EventDispatcher : iMemoryEventInterface
 
 	/// <summary>
 	/// True only while DispatcherEvent is delivering events. While it is set, new listeners and
-	/// events are parked in the pending collections, and unregister calls are ignored.
+	/// events are parked in the pending collections, and unregistered listeners are cleared from
+	/// their slots and dropped once delivery ends.
 	/// </summary>
 	public static bool isEnuming = false;
 
@@ -101,9 +102,10 @@ public class EventDispatcher : iMemoryEventInterface
 				return;
 			}
 
-			// Removal during delivery is dropped, not deferred, so the callback stays registered.
+			// During delivery the slot is cleared instead, so the list being iterated keeps its length.
 			if (isEnuming == true)
 			{
+				RemoveCallbackDuringDelivery(sCurEventName, eventCallback);
 				return;
 			}
 
@@ -191,6 +193,7 @@ public class EventDispatcher : iMemoryEventInterface
 
 			if (isEnuming == true)
 			{
+				RemoveCallbackDuringDelivery(sEventName, eventCallback);
 				return;
 			}
 
@@ -245,6 +248,23 @@ public class EventDispatcher : iMemoryEventInterface
 		mPendingEventsList.Clear();
 	}
 
+	void RemoveCallbackDuringDelivery(string sEventName, EventCallback eventCallback)
+	{
+		List<EventCallback> callbacks = mRegistedEventCallbacks[sEventName];
+		int index = callbacks.IndexOf(eventCallback);
+		if (index >= 0)
+		{
+			callbacks[index] = null;
+			return;
+		}
+
+		List<EventCallback> pendingCallbacks;
+		if (mRegistedEventCallbacksPending.TryGetValue(sEventName, out pendingCallbacks))
+		{
+			pendingCallbacks.Remove(eventCallback);
+		}
+	}
+
 	static string mEventDispatcherHelperName = "EventDispatcher";
 
 	public void DispatcherEvent()
@@ -270,26 +290,40 @@ public class EventDispatcher : iMemoryEventInterface
 			else if (mEventsList.Count > 0)
 			{
 				isEnuming = true;
-				for (int i = 0; i < mEventsList.Count; i++)
+				try
 				{
-					// A listener registered with a null callback is skipped, not invoked.
-					if (mRegistedEventCallbacks[mEventsList[i].sEventName].Count > 0)
+					for (int i = 0; i < mEventsList.Count; i++)
 					{
-						for (int j = 0; j < mRegistedEventCallbacks[mEventsList[i].sEventName].Count; j++)
+						// A listener registered with a null callback is skipped, not invoked.
+						if (mRegistedEventCallbacks[mEventsList[i].sEventName].Count > 0)
 						{
-							EventCallback curEventCallback = mRegistedEventCallbacks[mEventsList[i].sEventName][j];
+							for (int j = 0; j < mRegistedEventCallbacks[mEventsList[i].sEventName].Count; j++)
+							{
+								EventCallback curEventCallback = mRegistedEventCallbacks[mEventsList[i].sEventName][j];
 
-							if (curEventCallback == null)
-								continue;
+								if (curEventCallback == null)
+									continue;
 
-							curEventCallback(mEventsList[i]);
+								curEventCallback(mEventsList[i]);
+							}
 						}
 					}
 				}
-
-				// Events raised by callbacks are not in this list. They sit in mPendingEventsList
-				// until the next dispatch or merge.
-				mEventsList.Clear();
+				finally
+				{
+					// Events raised by callbacks are not in this list. They move to the queue now,
+					// or at the merge when listeners are waiting.
+					mEventsList.Clear();
+					isEnuming = false;
+					foreach (List<EventCallback> callbacks in mRegistedEventCallbacks.Values)
+					{
+						callbacks.RemoveAll(c => c == null);
+					}
+					if (mRegistedEventCallbacksPending.Count == 0)
+					{
+						CheckPendingEvents();
+					}
+				}
 			}
 		}
 
