@@ -95,15 +95,17 @@ public class FateTipComponent : BaseSubPanelComp
         FateTipLabel.gameObject.SetActive(false);
 
         var equipStruct = ViSealedDB<EquipStruct>.Data(equipID);
-        // With no equip or suite data this returns before starting DelayedDestroy, so the tip
-        // stays open and PopWindow is never called.
+        // With no equip or suite data this starts DelayedDestroy and returns without showing
+        // the suite label.
         if (equipStruct == null)
         {
+            StartCoroutine(DelayedDestroy());
             return;
         }
         var suiteInfo = ViSealedDB<EquipSuitStruct>.Data(equipStruct.EquipSuitID);
         if (suiteInfo == null)
         {
+            StartCoroutine(DelayedDestroy());
             return;
         }
 
