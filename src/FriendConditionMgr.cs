@@ -124,6 +124,15 @@ class FriendConditionMgr{
 
 
 					}
+					else if(p2 > 0)
+					{
+						if(ShowMessage)
+						{
+                            cWndManager.Instance.OutCallActiveResidentWnd(WndModuleDefine.WNDMODULE.WND_TouchNotice);
+                            AllWndInstance.Instance.TouchNoticeWndInstance.ShowMessage(string.Empty, ViSealedDB<UITextStruct>.Data(50010).Name);
+						}
+						return false;
+					}
 
                     break;
                 }
