@@ -459,7 +459,7 @@ public class FriendDetailPanelComponent : MonoBehaviour
         else if(AllWndInstance.Instance.JiangHuLobbyMainWndInstance.IsOpen())
             AllWndInstance.Instance.JiangHuLobbyMainWndInstance.SwitchToChild(WndModuleDefine.WNDMODULE.WND_FORMATION);
         else if (AllWndInstance.Instance.UIUnionWndInstance.IsOpen())
-            AllWndInstance.Instance.JiangHuLobbyMainWndInstance.SwitchToChild(WndModuleDefine.WNDMODULE.WND_FORMATION);
+            AllWndInstance.Instance.UIUnionWndInstance.SwitchToChild(WndModuleDefine.WNDMODULE.WND_FORMATION);
     }
 
     public void _DeleteBtnOnClick(GameObject go)
