@@ -183,13 +183,17 @@ public class FundRewardItem : MonoBehaviour
     {
         int length = rewardStruct.RewardNodeList.Length;
         int tmp = 0;
+        for(int j=0;j<_listRewardHead.Count;j++)
+        {
+            _listRewardHead[j].gameObject.SetActive(false);
+        }
         for(int i=0;i<length;i++)
         {
             RewardStruct.RewardNode node = rewardStruct.RewardNodeList[i];
             if(node.ItemCount > 0 && node.ItemID > 0)
             {
                 // Existing heads are reused by position; extra heads left from a longer earlier
-                // list are neither hidden nor removed.
+                // list are hidden, not removed.
                 if(_listRewardHead.Count <= tmp)
                 {                    
                     GameObject go = UICommonItemHeadComponent.CreateItemGameObject(parentTransform,(GameItemType)node.ItemType.Value,node.ItemID,node.ItemCount, hasTips);
@@ -203,6 +207,7 @@ public class FundRewardItem : MonoBehaviour
                 }
                 else
                 {
+                    _listRewardHead[tmp].gameObject.SetActive(true);
                     _listRewardHead[tmp].SetData((GameItemType)node.ItemType.Value, node.ItemID, true, -1, node.ItemCount);
                 }
 
@@ -212,13 +217,17 @@ public class FundRewardItem : MonoBehaviour
     }
 
     /// <summary>
-    /// Destroys the clone by path; _scrollPanel still refers to it afterwards, so CreateReward does
-    /// not make a new one.
+    /// Destroys the clone by path and drops the references to it and its heads, so CreateReward
+    /// makes a new one.
     /// </summary>
     public void ClearReward()
     {
         if(transform.Find("Reward/ScrollPanel"))
+        {
             Destroy(transform.Find("Reward/ScrollPanel").gameObject);
+            _scrollPanel = null;
+            _listRewardHead.Clear();
+        }
     }
 	#endregion
 }
