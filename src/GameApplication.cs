@@ -796,7 +796,7 @@ public class GameApplication{
         }
 
         _connector.ReConnect();
-        AllWndInstance.Instance.UIServantWndInstance.SetLastReconnectData(Player.LocalPlayer.Property);
+        if (Player.LocalPlayer != null) AllWndInstance.Instance.UIServantWndInstance.SetLastReconnectData(Player.LocalPlayer.Property);
     }
 
     private void OnConfirmCallBack(int action, System.Collections.ArrayList callBackData = null)
