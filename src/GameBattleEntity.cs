@@ -1229,9 +1229,9 @@ public class GameBattleEntity
                     {
                         iRemove = itemValue;
                         LevelMainLogicModule.SendLevelFsmEvent(FSM_LevelMainLogic_Event_Name.LevelEvent_BossHpEvent);
-                        // Returning here means iRemove is never used below. The threshold stays in
-                        // the list, so the event fires again on every later ModHP call while HP
-                        // sits at or under it.
+                        // The threshold is taken out of the list before returning, so the event
+                        // fires once for it and later ModHP calls apply as usual.
+                        pCharacter.m_n_listHp.Remove(iRemove);
                         return;
                     }
                 }
