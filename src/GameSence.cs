@@ -429,11 +429,11 @@ internal class GameSence
     public ViVector3 GetTargetPos(ViVector3 kTargetPos, float fAttackRangeInf, float fAttackRangeSup)
     {
         // Tries up to 15 random points in the ring around the target, keeping the first one that
-        // is inside the map and not blocked on the ground layer. Note that it tests x and z here.
+        // is inside the map and not blocked on the ground layer. Note that it tests x and y here.
         for (int i = 0; i < 15; ++i)
         {
             ViVector3 kTry = ViRandom.Value(kTargetPos, fAttackRangeInf, fAttackRangeSup);
-            if (GameWorld.Instance.Scene.IsIn(kTry) && !NavigationCommon.IsBlockNavLayerGround(kTry.x, kTry.z))
+            if (GameWorld.Instance.Scene.IsIn(kTry) && !NavigationCommon.IsBlockNavLayerGround(kTry.x, kTry.y))
             {
                 return kTry;
             }
@@ -1095,8 +1095,8 @@ internal class GameSence
                     DelayLevelTriggerEventObject eventData = TimerEventCreater.Timer<DelayLevelTriggerEventObject>();
                     eventData.triggerID = triggerGroupFullID;
                     eventData.tos = kTOS;
-                    // The delayed form goes to DelayActiveJumpTriggerHandler. That handler sets
-                    // the enemy group, not the master check.
+                    // The delayed form goes to DelayActiveJumpTriggerHandler. That handler starts
+                    // the master check, as the immediate form does.
                     mUsedTimerIDList.Add(TimeDispatcher.Instance.Timer(new TimeDispatcher.TimerEvent(DelayActiveJumpTriggerHandler), eventData, kTOS.Delay / 100f));
                 }
                 break;
@@ -1146,7 +1146,7 @@ internal class GameSence
         if (npcBronEvent.tos != null)
         {
             EnemyAutoFlushAgent.SetBoxArea(new UnityEngine.Vector3((float)npcBronEvent.tos.Pos.X * 0.01f, (float)npcBronEvent.tos.Pos.Y * 0.01f, (float)npcBronEvent.tos.Pos.Z * 0.01f), new UnityEngine.Vector3((float)npcBronEvent.tos.Scale.X * 0.01f, (float)npcBronEvent.tos.Scale.Y * 0.01f, (float)npcBronEvent.tos.Scale.Z * 0.01f), npcBronEvent.triggerID, npcBronEvent.tos.ID);
-            ManualAutoPlayModuleManager.SetEnemyGroup(0, 0, new UnityEngine.Vector3((float)npcBronEvent.tos.Pos.X * 0.01f, (float)npcBronEvent.tos.Pos.Y * 0.01f, (float)npcBronEvent.tos.Pos.Z * 0.01f), 0f);
+            ManualAutoPlayModuleManager.StartMasterCheck(0, 0, new UnityEngine.Vector3((float)npcBronEvent.tos.Pos.X * 0.01f, (float)npcBronEvent.tos.Pos.Y * 0.01f, (float)npcBronEvent.tos.Pos.Z * 0.01f), 0f);
         }
 
         //释放计时器
