@@ -1171,6 +1171,7 @@ class GameSkillSelect
         // The old type map is copied before clearing, so end times can be carried over afterwards.
         Dictionary<int, List<GameSkillData>> nOldSkillData = new Dictionary<int, List<GameSkillData>>(_skillHandle.TypeSkills);
         _skillHandle.ClearTypeSkills();
+        _LinkIDs.Clear();
 
         int nEndSkill = 0;
         List<int> _kAllNameList = new List<int>();
