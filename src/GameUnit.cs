@@ -185,8 +185,8 @@ public class GameUnit : SpaceEntity, ViEntity, ViRPCEntity, ViGeographicInterfac
     /// </summary>
     public int HP
     {
-        // Reads the live server value; _hp only holds the value captured when the property was
-        // set.
+        // Reads the live server value; _hp is captured when the property is set and refreshed on
+        // each HP update.
         get { return _property.HP.Value; }
     }
 
@@ -241,7 +241,7 @@ public class GameUnit : SpaceEntity, ViEntity, ViRPCEntity, ViGeographicInterfac
 
         ((ViEventAsynList<ReceiveDataBuffProperty>)_property.BuffPropertyList.UpdateArrayCallbackList).Attach(_BuffCallback, _OnBuffUpdate);
 
-        // Snapshot used by IsLastHit; later HP updates do not refresh it in the shown handlers.
+        // Snapshot used by IsLastHit; later HP updates refresh it in _OnHpUpdated.
         _hp = _property.HP.Value;
     }
 
@@ -276,6 +276,7 @@ public class GameUnit : SpaceEntity, ViEntity, ViRPCEntity, ViGeographicInterfac
     /// <param name="oldValue"></param>
     public void _OnHpUpdated(uint eventID, ViReceiveDataNode node, object oldValue)
     {
+        _hp = _property.HP.Value;
     }
     /// <summary>
     /// SP UPDATED
@@ -445,7 +446,7 @@ public class GameUnit : SpaceEntity, ViEntity, ViRPCEntity, ViGeographicInterfac
 
     public bool IsLastHit()
     {
-        // Uses the snapshot taken in SetProperty, so it can disagree with the current HP.
+        // Uses the HP kept in _hp by SetProperty and _OnHpUpdated.
         return _hp <= 0;
     }
 
