@@ -1431,7 +1431,7 @@ internal class GameWorld
     }
 
     /// <summary>
-    /// Filters by uiRadius exactly like RadiusEnemys. The one difference is that self is read
+    /// Returns every valid enemy with a character controller, regardless of uiRadius. Self is read
     /// without a null guard, so uiTargetID must exist.
     /// </summary>
     public List<ulong> RadiusEnemysIngoreDistance(ulong uiTargetID, Vector3 uiPos, float uiRadius)
@@ -1450,11 +1450,7 @@ internal class GameWorld
             var cha = Instance.GetCharacter(target.ID);
             if (cha != null)
             {
-                float distance = ViVector3.DistanceH(MathConvert.Convert(cha.RootPosition), pos);
-                if (distance <= uiRadius)
-                {
-                    retList.Add(target.ID);
-                }
+                retList.Add(target.ID);
             }
         }
         return retList;
