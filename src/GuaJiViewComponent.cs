@@ -252,9 +252,9 @@ public class GuaJiViewComponent : BaseWinPanel
 	/// <param name="go"></param>
 	private void _FightBtnOnClick(GameObject go)
 	{
-        // -1 here marks the current next floor as the last one, so there is nothing more to
+        // -1 here marks the current floor as the last one, so there is nothing more to
         // challenge.
-        if (_nextHangStruct.NextHangID ==-1)
+        if (_hangStruct.NextHangID ==-1)
         {
 			cWndManager.Instance.OutCallActiveResidentWnd(WndModuleDefine.WNDMODULE.WND_TouchNotice);
 			AllWndInstance.Instance.TouchNoticeWndInstance.ShowMessage("", ViSealedDB<UITextStruct>.Data(810).Name);
