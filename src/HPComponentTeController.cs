@@ -223,12 +223,13 @@ public class HPComponentTeController<T> where T : BaseHPTemplete
     }
 
     /// <summary>
-    /// The bar stays active and keeps its last values until it is reused from _list.
+    /// The bar is hidden and keeps its last values until it is reused from _list.
     /// </summary>
     public void Destroy(ulong id)
     {
         if (_dic.ContainsKey(id))
         {
+            _dic[id].transform.parent.gameObject.SetActive(false);
             _list.Add(_dic[id]);
             _dic.Remove(id);
         }
@@ -241,7 +242,7 @@ public class HPComponentTeController<T> where T : BaseHPTemplete
     {
         foreach (ulong key in _dic.Keys)
         {
-            GameObjectPoolManager.Instance.Discard(_dic[key].gameObject);
+            GameObjectPoolManager.Instance.Discard(_dic[key].transform.parent.gameObject);
         }
 
         _dic.Clear();
