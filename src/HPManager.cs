@@ -128,7 +128,7 @@ public class HPManager : ViDoubleLink3<HPData>
         }
         else
         {
-            hpData.SetValue(maxValue);
+            hpData.SetMaxValue(maxValue);
             this.Add(hpData);
         }
     }
