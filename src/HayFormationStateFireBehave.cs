@@ -87,9 +87,9 @@ public class HayFormationStateFireBehave : HayFormationStateBase
         {
             m_bIsFirstEnter = false;
         }
-        // Each friend block ends by forcing isFinish to false, so the branch below the checks
-        // cannot run as the code stands.
-        bool isFinish = false;
+        // Each friend that is still locked on the back-run skill clears isFinish, so the branch
+        // below the checks runs only once both friends are done.
+        bool isFinish = true;
         iCharacterControllerBaseInterface temp = cCharacterManager.Instance.GetFriendCharacter(GetFormationInfo().m_uiFriendId1);
         if (temp != null)
         {
@@ -97,7 +97,10 @@ public class HayFormationStateFireBehave : HayFormationStateBase
             {
                 isFinish = true;
             }
-            isFinish = false;
+            else
+            {
+                isFinish = false;
+            }
         }
         temp = cCharacterManager.Instance.GetFriendCharacter(GetFormationInfo().m_uiFriendId2);
         if (temp != null)
@@ -106,7 +109,10 @@ public class HayFormationStateFireBehave : HayFormationStateBase
             {
                 isFinish = true;
             }
-            isFinish = false;
+            else
+            {
+                isFinish = false;
+            }
         }
         if (isFinish)
         {
