@@ -229,7 +229,7 @@ public class HitedColorEffect : MonoBehaviour, ResOptimizeInterface
 					
 					for(int i = 0; i < _mRimPowerMaterialList.Count; i++)
 					{
-						_mRimPowerMaterialList[i].SetFloat(mRimPowerPropertyName, 1f);
+						_mRimPowerMaterialList[i].SetFloat(mRimPowerPropertyName, mHitFadeValue);
 						
 						if(null != m_TransMove)
 						{
