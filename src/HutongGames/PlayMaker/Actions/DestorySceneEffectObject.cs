@@ -19,6 +19,8 @@ namespace HutongGames.PlayMaker.Actions
 
         public FsmBool useDelay = false;
 
+        private float timer;
+
         //-------------------------
         public override void OnEnter()
         {
@@ -34,7 +36,8 @@ namespace HutongGames.PlayMaker.Actions
                 return;
             }
             // Without useDelay, the delay is handed to LevelMainLogicModule. With it, OnUpdate
-            // counts DelayTime down itself, writing into the FSM variable.
+            // counts down a local copy of DelayTime itself.
+            timer = DelayTime.Value;
             if (!useDelay.Value)
             {
                 LevelMainLogicModule.DestroySceneEffectObject(EffectObject.Value, DelayTime.Value);
@@ -44,15 +47,14 @@ namespace HutongGames.PlayMaker.Actions
 
         public override void OnUpdate()
         {
-            // The countdown consumes the variable, so a later entry using the same variable has no
-            // delay left.
-            if (DelayTime.Value > 0)
+            // The countdown uses a local copy, so the FSM variable keeps its configured delay.
+            if (timer > 0)
             {
-                DelayTime.Value -= Time.deltaTime;
+                timer -= Time.deltaTime;
             }
             else
             {
-                LevelMainLogicModule.DestroySceneEffectObject(EffectObject.Value, DelayTime.Value);
+                LevelMainLogicModule.DestroySceneEffectObject(EffectObject.Value, timer);
                 this.Finish();
             }
         }

@@ -29,9 +29,11 @@ namespace HutongGames.PlayMaker.Actions
         [Tooltip("")]
         [RequiredField]
         public FsmFloat WaitTime = 0;
+        private float timer;
         //-------------------------
         public override void OnEnter()
         {
+            timer = WaitTime.Value;
             if (this.DummyCharacter.IsNone)
             {
                 this.Finish();
@@ -56,11 +58,10 @@ namespace HutongGames.PlayMaker.Actions
         public override void OnLateUpdate()
         {
             base.OnLateUpdate();
-            if (WaitTime.Value > 0)
+            if (timer > 0)
             {
-                // WaitTime is decremented in the FSM variable itself, so a later entry starts with
-                // no wait left.
-                WaitTime.Value -= Time.deltaTime;
+                // A copy of WaitTime taken on entry is counted down, so every entry waits.
+                timer -= Time.deltaTime;
             }
             else
             {
