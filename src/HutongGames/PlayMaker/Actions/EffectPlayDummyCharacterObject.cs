@@ -37,6 +37,7 @@ namespace HutongGames.PlayMaker.Actions
 
         public bool useUpdate = false;
         public float waitTime = 0;
+        private float timer;
         //-------------------------
         public override void OnEnter()
         {
@@ -48,6 +49,7 @@ namespace HutongGames.PlayMaker.Actions
 
             // With useUpdate, playback waits waitTime seconds in OnUpdate; otherwise it plays at
             // once on entry.
+            timer = waitTime;
             if (!useUpdate)
             {
                 playEffect();
@@ -59,11 +61,10 @@ namespace HutongGames.PlayMaker.Actions
         {
             if (useUpdate)
             {
-                if (waitTime > 0)
+                if (timer > 0)
                 {
-                    // waitTime is a plain field and is consumed by the countdown, so a later entry
-                    // does not wait again.
-                    waitTime -= Time.deltaTime;
+                    // The countdown runs on a copy of waitTime taken on entry, so every entry waits.
+                    timer -= Time.deltaTime;
                 }
                 else
                 {
@@ -79,8 +80,16 @@ namespace HutongGames.PlayMaker.Actions
             {
                 return;
             }
+            if (GameObjectRefence.Value.transform.Find("Move/Root/" + DummyString.Value) == null)
+            {
+                return;
+            }
             ResType type = ResType.T_SkillEffect;
             EffectInstanceController _effect = DynamicEffectManager.Instance.GetObject(EffectString.Value, type);
+            if (_effect == null)
+            {
+                return;
+            }
             // The dummy path must exist under the object, or the lookup returns null.
             _effect.gameObject.transform.position = GameObjectRefence.Value.transform.Find("Move/Root/" + DummyString.Value).position;
             _effect.transform.localScale = Vector3.one * _scale.Value;

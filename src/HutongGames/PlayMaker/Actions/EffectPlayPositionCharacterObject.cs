@@ -36,6 +36,7 @@ namespace HutongGames.PlayMaker.Actions
 
         public bool useUpdate = false;
         public float waitTime = 0;
+        private float timer;
 
         public FsmGameObject EffectOBject;
         //-------------------------
@@ -47,8 +48,8 @@ namespace HutongGames.PlayMaker.Actions
                 return;
             }
 
-            // With useUpdate, playback waits waitTime seconds, and that field is consumed just as
-            // in the dummy version.
+            // With useUpdate, playback waits waitTime seconds, counted on a copy taken on entry.
+            timer = waitTime;
             if (!useUpdate)
             {
                 playEffect();
@@ -60,9 +61,9 @@ namespace HutongGames.PlayMaker.Actions
         {
             if (useUpdate)
             {
-                if (waitTime > 0)
+                if (timer > 0)
                 {
-                    waitTime -= Time.deltaTime;
+                    timer -= Time.deltaTime;
                 }
                 else
                 {
@@ -76,6 +77,10 @@ namespace HutongGames.PlayMaker.Actions
         {
             ResType type = ResType.T_SkillEffect;
             EffectInstanceController _effect = DynamicEffectManager.Instance.GetObject(EffectString.Value, type);
+            if (_effect == null)
+            {
+                return;
+            }
             _effect.gameObject.transform.position = Pos.Value;
             _effect.transform.localScale = Vector3.one * _scale.Value;
             _effect.gameObject.SetActive(true);
