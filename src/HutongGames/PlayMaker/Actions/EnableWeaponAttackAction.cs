@@ -23,8 +23,11 @@ namespace HutongGames.PlayMaker.Actions
                 // A new component is added on every entry, so re-entering the state stacks another
                 // flyer on the same object.
                 ItemFlayAction ErrowFlay = go.AddComponent<ItemFlayAction>();
-                // ulong.Parse throws on a null, empty or non-numeric TargetID.
-                ErrowFlay.StartFly(ulong.Parse(TargetID.Value));
+                // A null, empty or non-numeric TargetID gives 0, which StartFly takes as the
+                // character the player controls.
+                ulong targetId;
+                ulong.TryParse(TargetID != null ? TargetID.Value : null, out targetId);
+                ErrowFlay.StartFly(targetId);
             }
             Finish();
         }
