@@ -31,7 +31,7 @@ namespace HutongGames.PlayMaker.Actions
             // HpID is a uint, so the division already truncates before FloorToInt is applied.
             TheTriggerID = Mathf.FloorToInt(HpID / 100);
             string TriggerIDStr = "Group_" + TheTriggerID.ToString();
-            TriggerID = TheTriggerID;
+            TriggerID.Value = TheTriggerID;
             LevelMainLogicModule.SendLevelFsmEvent(TriggerIDStr);
         }
     }
