@@ -16,10 +16,13 @@ namespace HutongGames.PlayMaker.Actions
 		public bool useUpdate ;
 
 		public float waitTime ;//等待的时间
+
+		private float timer ;
 		
 		public override void OnEnter()
 		{
-			// With useUpdate set, OnEnter does nothing and the update loop plays and finishes.
+			timer = waitTime;
+			// With useUpdate set, OnEnter only starts the countdown and the update loop plays and finishes.
 			if (!useUpdate)
 			{
 				cMainCameraManager.Instance.PlaySceneCameraMovie(MovieName.Value);
@@ -31,10 +34,10 @@ namespace HutongGames.PlayMaker.Actions
 		{ 
 			if (useUpdate)
 			{
-				if(waitTime > 0)
+				if(timer > 0)
 				{
-					// The countdown changes the public field itself.
-					waitTime -= Time.deltaTime;
+					// The countdown uses a private copy of waitTime.
+					timer -= Time.deltaTime;
 				}
 				else
 				{
