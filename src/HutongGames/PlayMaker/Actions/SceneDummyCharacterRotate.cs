@@ -98,7 +98,7 @@ namespace HutongGames.PlayMaker.Actions
             NewPos = NewPos.normalized;
             Object.Value.transform.position = TargetObject.Value.transform.position + NewPos * (newVectory);
 
-            Pos = Object.Value.transform.position;
+            Pos.Value = Object.Value.transform.position;
 
             m_fAllTime += Time.deltaTime;
             // When the whole rotation time has elapsed, all counters are reset so the next cycle
