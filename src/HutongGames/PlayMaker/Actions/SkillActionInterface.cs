@@ -186,7 +186,7 @@ namespace HutongGames.PlayMaker.Actions
         public FsmFloat HPPercent;
 
         /// <summary>
-        /// This action never calls Finish; it only sends a result event.
+        /// This action sends a result event, and calls Finish only when no result can be sent.
         /// </summary>
         public override void OnEnter()
         {
@@ -208,8 +208,10 @@ namespace HutongGames.PlayMaker.Actions
                     {
                         _pContext.SendResultEvent(FSM_Skill_Event_Name.SkillEvent_ResultNotEnough);
                     }
+                    return;
                 }
             }
+            Finish();
         }
     }
 
