@@ -26,6 +26,8 @@ namespace HutongGames.PlayMaker.Actions
 
         public FsmFloat DeleyTime;
 
+        private float delayTimer;
+
         public override void OnEnter()
 	    {
             if (!RenderQualityManager.IsHighLevel()) { Finish(); }
@@ -37,6 +39,7 @@ namespace HutongGames.PlayMaker.Actions
 
             // With no positive delay the fade starts at once. Otherwise the state stays active and
             // OnUpdate waits for the countdown.
+            delayTimer = 0;
             if (DeleyTime.Value <= 0)
             {
                 SingleEnterFade();
@@ -64,12 +67,12 @@ namespace HutongGames.PlayMaker.Actions
         {
              base.OnUpdate();
 
-             // Counts the delay down on the bound DeleyTime variable itself, so the variable holds
-             // the remaining delay. For example, 0.5 at about 60 frames per second fires after
+             // Counts the elapsed time on a private timer, so the bound DeleyTime variable keeps
+             // its value. For example, 0.5 at about 60 frames per second fires after
              // roughly 30 frames.
-             if (DeleyTime.Value > 0)
+             if (delayTimer < DeleyTime.Value)
              {
-                 DeleyTime.Value -= Time.deltaTime;
+                 delayTimer += Time.deltaTime;
              }
              else
              {
