@@ -22,8 +22,8 @@ namespace HutongGames.PlayMaker.Actions
         [Tooltip("Speed or time value depending on the selected TimeValue type.")]
         public float fdeltaTime = 0;
         /// <summary>
-        /// fCurTime and bIsStart are only cleared in Reset, not in OnEnter. After the first run the
-        /// delay has already elapsed, so a re-entered state starts at once.
+        /// fCurTime and bIsStart are cleared in Reset and on each entry, so every entry waits the
+        /// delay again.
         /// </summary>
         private float fCurTime = 0;
         private bool bIsStart = false;
@@ -83,6 +83,8 @@ namespace HutongGames.PlayMaker.Actions
         /// </summary>
         public override void OnEnter()
         {
+            fCurTime = 0;
+            bIsStart = false;
             if (fCurTime >= fdeltaTime)
             {
                 bIsStart = true;

@@ -67,13 +67,15 @@ namespace HutongGames.PlayMaker.Actions
         private bool StartIn = false;
 
         /// <summary>
-        /// Seconds to wait before starting. The field itself is counted down, so a value shared
-        /// with FSM variables is consumed and reaches zero or below.
+        /// Seconds to wait before starting. A copy is counted down on each entry, so the field
+        /// itself keeps its value.
         /// </summary>
         public FsmFloat WaitTime = (FsmFloat)0f;
+        private float waitRemaining = 0f;
         public override void OnEnter()
         {
             StartIn = false;
+            waitRemaining = WaitTime.Value;
         }
 
         /// <summary>
@@ -84,9 +86,9 @@ namespace HutongGames.PlayMaker.Actions
         {
             base.OnLateUpdate();
 
-            if (WaitTime.Value > 0f)
+            if (waitRemaining > 0f)
             {
-                WaitTime.Value -= Time.deltaTime;
+                waitRemaining -= Time.deltaTime;
                 return;
             }
 
