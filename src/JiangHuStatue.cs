@@ -79,6 +79,7 @@ public class JiangHuStatue : MonoBehaviour
 	{
 		if (this.heroStruct != null && this.heroStruct.ID == (long)((ulong)templateID) && this.avatarObj)
 		{
+			this.CheckRoleHead();
 			return;
 		}
 		this.heroStruct = ViSealedDB<HeroStruct>.Data(templateID);
