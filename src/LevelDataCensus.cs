@@ -316,10 +316,10 @@ class LevelDataCensus
                     {
                         int id = int.Parse(CensusList[i].Paramter1);
                         float plood = float.Parse(CensusList[i].Paramter2);
-                        // Needs a SpecialKindBlood event for id Paramter1 first, or the dictionary
-                        // indexer throws KeyNotFoundException. Passes when that hero's lowest
-                        // recorded health is at least Paramter2.
-                        if (SpecialKindIDDic[id] < plood)
+                        // Fails when no SpecialKindBlood event came for id Paramter1, as the live
+                        // check does. Passes when that hero's lowest recorded health is at least
+                        // Paramter2.
+                        if (!SpecialKindIDDic.ContainsKey(id) || SpecialKindIDDic[id] < plood)
                         {
                             FinishedType.Add(0);
                         }
@@ -445,7 +445,7 @@ class LevelDataCensus
                 {
                     int id = int.Parse(coStruct.Paramter1);
                     float plood = float.Parse(coStruct.Paramter2);
-                    return SpecialKindIDDic[id] >= plood;
+                    return SpecialKindIDDic.ContainsKey(id) && SpecialKindIDDic[id] >= plood;
                 }
             case (int)ConditionType.HasAndAlive:
                 {
