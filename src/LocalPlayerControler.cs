@@ -758,6 +758,7 @@ class LocalPlayerControler
         {
             return -1;
         }
+        iSpaceID = (int)pCharacter.m_SpaceList[iNode].m_kSpace.Value;
 
         for (int lMask = 0; lMask < StorySpaceStruct.MAX_COMMON_COUNT; lMask++)
         {
@@ -1066,6 +1067,10 @@ class LocalPlayerControler
             if ( property.SpellPropertyList[sloIdx] <= 0)
             {
                 ownSpells.Level = 0;// 未学习
+            }
+            else
+            {
+                ownSpells.Level = property.SpellPropertyList[sloIdx];
             }
             ownSpells.SpellId = (uint)heroTemp.ActiveSkillNodeList[sloIdx].SpellNode;
             skills.Add(ownSpells);
