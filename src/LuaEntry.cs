@@ -11,6 +11,7 @@ public class LuaEntry : MonoBehaviour {
 		// Runs the script at once if Lua is ready; otherwise starts Lua and waits.
 		if (LuaManager.Initialized()) {
 			LuaManager.RunScript(luaFile.name);
+			LuaManager.CallFunction(luaFile.name, "InitMyGameObject", gameObject);
 		} else {
 			LuaManager.Start();
 			StartCoroutine(CheckComplete());
