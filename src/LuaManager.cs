@@ -11,7 +11,7 @@ public class LuaManager {
 	
 	public static void Start() 
 	{
-		if (!bInitialized) {
+		if (!bInitialized && lState == null) {
 			lState = new LuaSvr();
 
 			// Complete sets the ready flag; until then RunScript and CallFunction return without
