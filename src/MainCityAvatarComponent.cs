@@ -26,6 +26,7 @@ public class MainCityAvatarComponent : MonoBehaviour {
 	private Animator animator;
 	
 	private uint asynLoadAvatarID;
+	private ViAsynCallback<ViReceiveDataNode, object> _followServantCallback = new ViAsynCallback<ViReceiveDataNode, object>();
 
     UnityEngine.Light[] lightList;
     RenderQualityManager.RenderLevel renderLevelLevel;
@@ -34,7 +35,7 @@ public class MainCityAvatarComponent : MonoBehaviour {
 		if (Player.LocalPlayer != null)
 		{
 			// Watches the follow servant and loads the avatar once right away.
-			Player.LocalPlayer.Property.FollowServantId.CallbackList.Attach(new ViAsynCallback<ViReceiveDataNode, object>(), _OnCallBack);
+			Player.LocalPlayer.Property.FollowServantId.CallbackList.Attach(_followServantCallback, _OnCallBack);
 	        _OnCallBack(0, null, null);
 		}
 		
@@ -51,6 +52,7 @@ public class MainCityAvatarComponent : MonoBehaviour {
 
     void OnDestroy()
     {
+        _followServantCallback.End();
         if (asynLoadAvatarID > 0)
         {
             ResourceModule.CancleAsynLoad(asynLoadAvatarID);
@@ -81,9 +83,9 @@ public class MainCityAvatarComponent : MonoBehaviour {
             }
             else
             {
-                // Leaving High for a higher-than-low level reloads the avatar; the level is
+                // Changing to a different higher-than-low level reloads the avatar; the level is
                 // updated first so the load uses the new level.
-                if (renderLevelLevel == RenderQualityManager.RenderLevel.High)
+                if (renderLevelLevel != RenderQualityManager.Level)
                 {
                     renderLevelLevel = RenderQualityManager.Level;
                     ChangeAvatar();
