@@ -193,7 +193,7 @@ public class MainMenuComponent : BaseWindow
     void _OnMainButtonClicked(GameObject go)
     {
         SoundManager.Instance.PlayButtonClickSound();
-        // Clicks during a slide are ignored; the flag is cleared only by _OnFlowEnd of the left
+        // Clicks during a slide are ignored; the flag is cleared by _OnFlowEnd of the left
         // row.
         if (_isFlowIng) return;
 
@@ -295,6 +295,8 @@ public class MainMenuComponent : BaseWindow
         // Rotation reads the row state, so it must run after the rows are switched off.
         _MainButtonRotation();
         _isExpended = false;
+        // A slide cut off here never ends, so the busy flag is cleared with it.
+        _isFlowIng = false;
     }
 
     void _SetButtonsActive(bool bActive)
@@ -337,8 +339,11 @@ public class MainMenuComponent : BaseWindow
         // buttons carry their own dots.
         _goMainTipPoint.SetActive((isMateUpLvTipShow || isPetInfoTipShow || canEquipStren)
             && !_IsButtonsActive());
-        // Also updates the per-button dots and clears the busy flag on every refresh.
-        _OnFlowEnd();
+        // Also updates the per-button dots when no slide is running.
+        if (!_isFlowIng)
+        {
+            _OnFlowEnd();
+        }
 
         // Re-arms a 2 unit timer calling back into this method, so tips refresh repeatedly while
         // the menu exists.
