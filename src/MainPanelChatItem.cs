@@ -87,6 +87,6 @@ public class MainPanelChatItem : MonoBehaviour
         {
             return;
         }
-        AllWndInstance.Instance.MailWndInstance.PopChild(WndModuleDefine.WNDMODULE.WND_CHAT);
+        AllWndInstance.Instance.MainWndInstance.PopChild(WndModuleDefine.WNDMODULE.WND_CHAT);
     }
 }
