@@ -153,6 +153,10 @@ public class ManualTileGhost : MonoBehaviour
     /// <param name="ghostColor">残影的颜色</param>
     public void ManualRenderOneTile(float period, Color ghostColor)
     {
+        if (_camera == null)
+        {
+            return;
+        }
         // Only a character with a BloodBar whose entity is still alive leaves a copy.
         var charMove = GetComponent<BloodBar>();
         if (!charMove)
