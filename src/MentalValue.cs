@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// The getter never stores the new object, so each access returns a fresh instance and state is
-/// never shared.
+/// The getter stores the new object on first access, so each access returns the same instance and state is
+/// shared.
 /// </summary>
 public class MentalValue
 {
@@ -12,7 +12,7 @@ public class MentalValue
     public  static MentalValue  instance{
         get{
             if(_instance ==null){
-                return new MentalValue();
+                _instance = new MentalValue();
             }
             return _instance;
         }
