@@ -461,13 +461,17 @@ public class MeridiansComponent : UIRoleBoardLeftBase
     }
 
     /// <summary>
-    /// Unlike _SetMeridiansName, this does not check for null. A HeroRank with no ColorStruct entry
-    /// throws here. The sprite name is "TaiJi" followed by the rank, for example "TaiJi3".
+    /// Like _SetMeridiansName, a HeroRank with no ColorStruct entry leaves the previous sprite in
+    /// place. The sprite name is "TaiJi" followed by the rank, for example "TaiJi3".
     /// </summary>
     private void _SetRankBg()
     {
         ServantInPlayerProperty sp = LocalPlayerControler.Instance.GetServantProperty(_id);
         ColorStruct cs = ViSealedDB<ColorStruct>.Data((int)sp.HeroRank);
+        if (cs == null)
+        {
+            return;
+        }
         _rankBg.spriteName = string.Format("TaiJi{0}", cs.Rank);
 
         // Resizes the sprite to the native size of the newly chosen atlas sprite.
