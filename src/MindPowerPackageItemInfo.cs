@@ -70,6 +70,11 @@ public class MindPowerPackageItemInfo : BaseWinPanel
         {
             _levelLabel.gameObject.SetActive(true);
             _levelLabel.text = mentalBookProperty.StrengthLevel.ToString();
+
+            for (int i = 0; i < 5; i++)
+            {
+                _star.transform.Find(("Star" + i)).gameObject.SetActive(true);
+            }
         }
         else
         {
