@@ -258,10 +258,10 @@ public class NewSystemGuideItem : MonoBehaviour
         }
         #region 当前已经开启了的显示领取状态  未开启的关闭领取状态显示
         // GetedStyleObj is written here without a null check and set again after the guarded block
-        // above, so this final state wins: shown when unlocked and unclaimed, hidden otherwise.
+        // above, so this final state wins: shown when unlocked and claimed, hidden otherwise.
         if (isCompleted)
         {
-            GetedStyleObj.SetActive(!isGeted);
+            GetedStyleObj.SetActive(isGeted);
             // The true argument includes inactive children, so hidden markers are tinted as well.
             // Labels are skipped so their text colors stay as authored.
             var theWidgetList = gameObject.transform.GetComponentsInChildren<UIWidget>(true);
