@@ -99,7 +99,7 @@ public class NodeLinkMaster : NodeLink
 			{
 				if( Slaves.Contains(_slave) )
 				{
-					Slaves.Remove( _slave );
+					Slaves.RemoveAll( s => s == _slave );
 				}
 			}
 			
