@@ -63,6 +63,10 @@ public class NodeLinkSlave : MonoBehaviour
 			{
 				findRoot = findRoot.parent;
 			}
+			if (findRoot.parent != null)
+			{
+				findRoot = findRoot.parent;
+			}
 
 			// findRoot starts at transform and is never null here.
 			if(findRoot != null)
