@@ -119,7 +119,7 @@ public class ObjectAutoTraceForwardToTarget : MonoBehaviour
                 _loop = false;
             }
         }
-        _mIsAction = false;
+        _isTrace = false;
     }
 
     private IEnumerator Action()
