@@ -113,7 +113,7 @@ public class OnlineRewardWnd : ViewController
 
     public void RefreshBtnGetState()
     {
-        var mdata = ViSealedDB<OnlineRewardStruct>.Data(Player.LocalPlayer.Property.NowOnlineID.Value);
+        var mdata = mItem;
         // Both times are divided by 100 to get seconds; with a 10-minute FreeNeedTime the reward
         // unlocks once more than 600 seconds have passed.
         int nowSceond = (int)(ViTimerInstance.ServerTime / 100UL);
@@ -157,7 +157,7 @@ public class OnlineRewardWnd : ViewController
             return;
         if (mIsRunningForOnline)
         {
-            var mdata = ViSealedDB<OnlineRewardStruct>.Data(Player.LocalPlayer.Property.NowOnlineID.Value);
+            var mdata = mItem;
             int nowSceond = (int)(ViTimerInstance.ServerTime / 100UL);
             int lastSceond = (int)(Player.LocalPlayer.Property.LastOnLineRewardTime.Value / 100 );
             int last = nowSceond - lastSceond;

@@ -105,7 +105,8 @@ public class UIMainOnLineRewardBtnComponent : MonoBehaviour {
             // An ID equal to the count gets no countdown, though Show still shows the button.
             if (Player.LocalPlayer.Property.NowOnlineID.Value < (ulong)ViSealedDB<OnlineRewardStruct>.Datas.Count)
             {
-                OnlineRewardStruct onlineRewardStruct = ViSealedDB<OnlineRewardStruct>.Data ((uint)Player.LocalPlayer.Property.NowOnlineID.Value);
+                // An ID of 0 counts toward the table's second row, the one the reward window shows.
+                OnlineRewardStruct onlineRewardStruct = Player.LocalPlayer.Property.NowOnlineID.Value != 0 ? ViSealedDB<OnlineRewardStruct>.Data ((uint)Player.LocalPlayer.Property.NowOnlineID.Value) : ViSealedDB<OnlineRewardStruct>.Datas[1];
                 while (true)
                 {
                     if (Player.LocalPlayer != null && Player.LocalPlayer.Property != null)
