@@ -2165,7 +2165,7 @@ public class Player : ViSimpleEntity<PlayerReceiveProperty>, ViEntity, ViRPCEnti
             }
 
 			//记录敌人数据
-			LevelConditionManager.mTotalEnemyCount += (uint)oppoServantList.Count;
+			LevelConditionManager.mTotalEnemyCount += (uint)oppoServantList.FindAll(e => e.ID != 0).Count;
 			
 
         }
