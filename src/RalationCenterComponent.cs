@@ -1149,7 +1149,7 @@ public class RalationCenterComponent : MonoBehaviour
 
 		// Only the next node to light sends a request. Pressing other nodes only previews their
 		// bonus.
-		if (mProperty.IntimateExp == ItemIndex)
+		if (!pressed && mProperty.IntimateExp == ItemIndex)
 		{
 			int mNeedXianyu = 0;
             //计算最大升级的值，并且检测里面的仙玉够不够，不够的话，就提示啦。
