@@ -176,16 +176,16 @@ class RalationMainComponent : MonoBehaviour
                 UIEventListener.Get(item).onClick = OnClick;
             }
             UILabel ItemName = trans.Find("Des/ItemRoot/label").GetComponent<UILabel>();
-            // node1 is read here even when the cost block above was skipped, so the next talent
-            // node is expected to carry a condition of type 105.
-            ItemName.text = getItemDes(node1.ConditonParamter1, node1.ConditonParamter2);
+            // node1 is null when the next talent node carries no condition of type 105; the cost
+            // label is then left empty.
+            ItemName.text = node1 != null ? getItemDes(node1.ConditonParamter1, node1.ConditonParamter2) : string.Empty;
             UILabel ActiveCondition = trans.Find("Des/ActiveCondition").GetComponent<UILabel>();
             GameObject activeItem = trans.Find("Des/Background").gameObject;
             UIEventListener.Get(activeItem).onClick = OnClick;
             ActiveCondition.text = FriendConditionMgr.GetConditionText(mStruct.FriendTalentSkillNodeList[index + 1].RestrainConditonNodeList[0].ConditionType, mStruct.FriendTalentSkillNodeList[index + 1].RestrainConditonNodeList[0].ConditonParamter1, mStruct.FriendTalentSkillNodeList[index + 1].RestrainConditonNodeList[0].ConditonParamter2, mStruct);
             // The unlock button turns yellow only when the first restraint condition holds and the
             // player holds at least the cost count of the item.
-            if (FriendConditionMgr.GetConditionValue(mStruct.FriendTalentSkillNodeList[index + 1].RestrainConditonNodeList[0], mStruct, false) && node1.ConditonParamter2 <= (int)LocalPlayerControler.Instance.GetItemCount((uint)node1.ConditonParamter1, GameItemType.GAME_ITEM_TYPE_ITEM))
+            if (FriendConditionMgr.GetConditionValue(mStruct.FriendTalentSkillNodeList[index + 1].RestrainConditonNodeList[0], mStruct, false) && (node1 == null || node1.ConditonParamter2 <= (int)LocalPlayerControler.Instance.GetItemCount((uint)node1.ConditonParamter1, GameItemType.GAME_ITEM_TYPE_ITEM)))
             {
                 trans.Find("Des/Background").GetComponent<UISprite>().spriteName = "HuangAnNiu96";
                 trans.Find("Des/LblBtnGet").gameObject.SetActive(false);
