@@ -500,8 +500,10 @@ class RalationSolderComponent : MonoBehaviour
                 }
 
                 StartCoroutine("EndEffect");
-                // Init returns early for an id it already holds, so it does not refresh mProperty
-                // here. freshView stays true, and the next frame runs the same comparison again.
+                // Init returns early for an id it already holds, so the cached copy is taken from
+                // the fresh data here and polling stops until the next level-up request.
+                mProperty = finProperty;
+                freshView = false;
                 Init((int)mProperty.IntimateID,null);
                 return;
             }
