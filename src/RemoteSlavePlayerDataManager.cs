@@ -291,11 +291,10 @@ public class RemoteSlavePlayerDataManager : MonoBehaviour
     {
         if (mAllLocalRemoteSlavesDataDic.ContainsKey(id))
         {
-            float groundHeight = NavigationCommon.GetGroundHeight(mAllLocalRemoteSlavesDataDic[id].SlavePosition.x, mAllLocalRemoteSlavesDataDic[id].SlavePosition.z);
-            // The ground height is sampled at the old x/z, not at the new pos. The -100 no-hit
-            // value is also written through unchanged here, unlike in
-            // AddSlavePlayerDataToAllDicAndSyncPos.
-            pos.y = groundHeight;
+            float groundHeight = NavigationCommon.GetGroundHeight(pos.x, pos.z);
+            // The ground height is sampled at the new x/z. A -100 no-hit value keeps the given y,
+            // as in AddSlavePlayerDataToAllDicAndSyncPos.
+            pos.y = groundHeight == -100 ? pos.y : groundHeight;
             mAllLocalRemoteSlavesDataDic[id].SlavePosition = pos;
         }
     }
@@ -739,8 +738,8 @@ public class RemoteSlavePlayerDataManager : MonoBehaviour
                 return result;
             }
 
-            // This branch sets no cap of its own. All three groups are merged, so dic holds every
-            // visible unit that the grouping kept.
+            // In this branch the three groups are merged in order until dic holds
+            // RemoteSlavePlayerManager.RemoteSlaveNum units.
             if (myVipLevel <= 3)
             {//1、（0，1，2，3）四个级别较选纯侍从
                 foreach (var unit in simpleDic.Values)
@@ -750,7 +749,10 @@ public class RemoteSlavePlayerDataManager : MonoBehaviour
                         continue;
                     }
 
-                    dic[unit.SlaveID] = unit;
+                    if (dic.Count < (int)RemoteSlavePlayerManager.RemoteSlaveNum)
+                    {
+                        dic[unit.SlaveID] = unit;
+                    }
                 }
 
                 foreach (var unit in bigerDic.Values)
@@ -759,7 +761,10 @@ public class RemoteSlavePlayerDataManager : MonoBehaviour
                     {
                         continue;
                     }
-                    dic[unit.SlaveID] = unit;
+                    if (dic.Count < (int)RemoteSlavePlayerManager.RemoteSlaveNum)
+                    {
+                        dic[unit.SlaveID] = unit;
+                    }
                 }
 
                 foreach (var unit in lowDic.Values)
@@ -768,14 +773,17 @@ public class RemoteSlavePlayerDataManager : MonoBehaviour
                     {
                         continue;
                     }
-                    dic[unit.SlaveID] = unit;
+                    if (dic.Count < (int)RemoteSlavePlayerManager.RemoteSlaveNum)
+                    {
+                        dic[unit.SlaveID] = unit;
+                    }
                 }
             }
             else
             {//2、（4，5，6...10）比较随机选择
-                // With RemoteSlaveNum 10: simple = (int)(10 * 0.6f) = 6 and bigerNum = 4. The
-                // checks use <=, so up to simple + 1 and bigerNum + 1 units are taken from each
-                // group. Every unit in lowDic is added with no cap.
+                // With RemoteSlaveNum 10: simple = (int)(10 * 0.6f) = 6 and bigerNum = 4. Up to
+                // simple and bigerNum units are taken from the first two groups, and lowDic fills
+                // any remaining room up to RemoteSlaveNum.
                 int simple = (int)((float)RemoteSlavePlayerManager.RemoteSlaveNum * 0.6f);//当前侍从模型比重 60%
                 int bigerNum = (int)RemoteSlavePlayerManager.RemoteSlaveNum - simple;
                 int checkedBigger = 0, checkedLower = 0;
@@ -787,7 +795,7 @@ public class RemoteSlavePlayerDataManager : MonoBehaviour
                         continue;
                     }
 
-                    if (checkedBigger <= simple)
+                    if (checkedBigger < simple)
                     {
                         checkedBigger++;
                         dic[unit.SlaveID] = unit;
@@ -800,7 +808,7 @@ public class RemoteSlavePlayerDataManager : MonoBehaviour
                     {
                         continue;
                     }
-                    if (checkedLower <= bigerNum)
+                    if (checkedLower < bigerNum)
                     {
                         checkedLower++;
                         dic[unit.SlaveID] = unit;
@@ -812,7 +820,10 @@ public class RemoteSlavePlayerDataManager : MonoBehaviour
                     {
                         continue;
                     }
-                    dic[unit.SlaveID] = unit;
+                    if (dic.Count < (int)RemoteSlavePlayerManager.RemoteSlaveNum)
+                    {
+                        dic[unit.SlaveID] = unit;
+                    }
                 }
             }
 
