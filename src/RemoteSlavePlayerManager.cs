@@ -212,10 +212,9 @@ public class RemoteSlavePlayerManager : MonoBehaviour
         remoteSlave.LastSyncPosTime = Time.realtimeSinceStartup;
         remoteSlave.SyncPosCount = 0;
       
-        // This self-assignment stores the current getter value into the backing field. For a
-        // pooled unit that still holds a transform, the cached position becomes that transform's
-        // position.
-        remoteSlave.ModelPosition = remoteSlave.ModelPosition;
+        // A caller-supplied unit stores its current getter value into the backing field; a unit
+        // taken from the pool starts at the server position.
+        remoteSlave.ModelPosition = referenceUnit != null ? remoteSlave.ModelPosition : remoteSlave.SlavePosition;
         remoteSlave.VipLevel = _property.VipLevel;
 
         mLocalActivedRemoteSlavesDict.Add(remoteSlave.SlaveID, remoteSlave);
