@@ -45,6 +45,9 @@ public class RoleMindPowerItem : MonoBehaviour {
         // Default name text is looked up by position, offset from a fixed text id, so each
         // position shows its own label.
         _nameLabel.text = ViSealedDB<UITextStruct>.Data(369 + (int)mentalBookType).Name;
+        _levelLabel.gameObject.SetActive(false);
+        _iconSprite.spriteName = string.Empty;
+        _rankSprite.spriteName = string.Empty;
         // States are checked in priority order: in use, locked, unlocked with a matching book
         // owned, unlocked with none owned.
         if (_IsUseThisMindPower(mentalBookType)) {
