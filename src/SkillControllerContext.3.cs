@@ -238,10 +238,10 @@ public partial class SkillControllerContext : iManagedObjectInterface{
                     Vector2 PlayerV2Pos;
                     PlayerV2Pos.x = cCharacterManager.Instance.Player.RootPosition.x;
                     PlayerV2Pos.y = cCharacterManager.Instance.Player.RootPosition.z;
-                    // The player is tested with a distance against the height, not with the
-                    // rectangle bounds used for the other targets, so the player's hit area here
-                    // is a circle of radius fHeight around the center.
-                    if (Vector2.Distance(PlayerV2Pos, v2Pos) < fHeight && cCharacterManager.Instance.Player.AvailableTarget
+                    // The player is tested with the same rectangle bounds used for the other
+                    // targets.
+                    if (PlayerV2Pos.x >= v2Pos.x - fHeight && PlayerV2Pos.x <= v2Pos.x + fHeight &&
+                        PlayerV2Pos.y >= v2Pos.y - fWidth && PlayerV2Pos.y <= v2Pos.y + fWidth && cCharacterManager.Instance.Player.AvailableTarget
                         && cCharacterManager.Instance.Player.mHitedAgentComponents.Count > 0)
                     {
                         if (RoundAttackTargetList == null)
@@ -535,10 +535,13 @@ public partial class SkillControllerContext : iManagedObjectInterface{
         else if (mAttackerRef.Camp == CharacterCamp.Camp_Enemy)
         {
             var PlayerControllr = cCharacterManager.Instance.Player;
+            if (NearestTargetList != null)
+            {
+                NearestTargetList.Clear();
+            }
             if (PlayerControllr != null && PlayerControllr.AvailableTarget && !HitedTargetDict.ContainsKey(PlayerControllr.ID))
             {
-                // NearestTargetList is created lazily and is only ever added to here, so entries
-                // from earlier calls stay in it and are searched again.
+                // NearestTargetList is created lazily and refilled on each call.
                 if (NearestTargetList == null)
                 {
                     NearestTargetList = new List<iCharacterController_Damaged_Interface>();
@@ -838,7 +841,7 @@ public partial class SkillControllerContext : iManagedObjectInterface{
             return;
         }
         lineInstanceCtrler.SetStartPos(_StartPosition);
-        lineInstanceCtrler.SetStartPos(_EndPosition);
+        lineInstanceCtrler.SetEndPos(_EndPosition);
 
     }
 
@@ -852,7 +855,7 @@ public partial class SkillControllerContext : iManagedObjectInterface{
 
         LineEffectInstanceController InstanceController = LineEffectManager.Instance.GetObject(_effectName, SkillEffectObjectType);
         InstanceController.SetStartPos(_effectStartPos);
-        InstanceController.SetStartPos(_effectEndPos);
+        InstanceController.SetEndPos(_effectEndPos);
         InstanceController.gameObject.SetActive(true);
         // A negative length is replaced by 1. Zero is kept.
         _effectTimeLenght = _effectTimeLenght >= 0.0f ? _effectTimeLenght : 1;
