@@ -99,7 +99,11 @@ public partial class SkillControllerContext : iManagedObjectInterface
 
         //进行调整
         EffectInstanceController obj = DynamicEffectManager.Instance.GetObject(_effectName, SkillEffectObjectType);
-        // The pooled effect is not null-checked here, unlike the other effect methods.
+        // The pooled effect is null-checked here, like the other effect methods.
+        if (null == obj)
+        {
+            return (null);
+        }
         obj.transform.localScale = Vector3.one * _scaleFactor;
         obj.gameObject.SetActive(true);
 
@@ -136,7 +140,7 @@ public partial class SkillControllerContext : iManagedObjectInterface
         }
 
         ulong targetFromParameter = cCharacterManager.Instance.GetCharacterUlongIDFromStringID(_targetIDStr);
-        if (targetFromParameter == cCharacterManager.ErrorUniqueCharacterID)
+        if (_useSpecifyID && targetFromParameter == cCharacterManager.ErrorUniqueCharacterID)
         {
             return;
         }
