@@ -650,7 +650,10 @@ public partial class SkillControllerContext : iManagedObjectInterface
                 {
                     targetID = uselfID;
                 }
-                targetID = 0;
+                else
+                {
+                    targetID = 0;
+                }
                 break;
 
             case 15:
@@ -682,7 +685,7 @@ public partial class SkillControllerContext : iManagedObjectInterface
         {
             // The target ID is written to the FSM only when a target was found. A zero result
             // leaves the FSM's previous target value unchanged.
-            SetSkillFsmParameter(FSM_Skill_Variable_Name.Skill_FsmVarName_SkillTarget_CharacterID_String, (int)targetID);
+            SetSkillFsmParameter(FSM_Skill_Variable_Name.Skill_FsmVarName_SkillTarget_CharacterID_String, cCharacterManager.Instance.GetCharacterStringIDFromUlongID(targetID));
         }
 
         return targetID;
