@@ -117,15 +117,15 @@ public class SkillTypeCell : iSimpleManagedObjectInterface
                                     totValue += _validSkillChains[i].ChainWeight;
                                 }
                                 // Range(0, total) returns an int from 0 to total-1. Because the
-                                // test is <= 0, a roll of 0 always picks the first chain. With
-                                // weights 3 and 5 the rolls 0..3 pick the first chain and 4..7
-                                // pick the second.
+                                // test is < 0, each chain gets exactly as many rolls as its weight.
+                                // With weights 3 and 5 the rolls 0..2 pick the first chain and
+                                // 3..7 pick the second.
                                 int tempRandomValue = UnityEngine.Random.Range(0, totValue);
                                 for (int i = 0; i < _validSkillChains.Count; i++)
                                 {
                                     tempRandomValue -= _validSkillChains[i].ChainWeight;
 
-                                    if (tempRandomValue <= 0)
+                                    if (tempRandomValue < 0)
                                     {
                                         // 假设满足条件生效
                                         bindCell = _validSkillChains[i];
