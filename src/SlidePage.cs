@@ -173,9 +173,9 @@ public class SlidePage : MonoBehaviour {
             mStateObjList.Add(info1);
             UIEventListener.Get(temp_obj).onClick = OnStateClick;
         }
-        // Page 0 starts selected. This line needs at least one indicator, so show_state with num 0
-        // throws here.
-        mStateObjList[0].SetSelect(true);
+        // The current page starts selected. This line needs an indicator at the current index, so
+        // show_state with num 0 throws here.
+        mStateObjList[mCurrentIndex].SetSelect(true);
         StateGrid.Reposition();
     }
     //状态指标
