@@ -362,6 +362,7 @@ public class SoundManager : iMemoryEventInterface
             {
                 if (false == _ReplaceMode)
                 {
+                    mAvailableSoundObjectStack.Push(controller);
                     return;
                 }
                 SoundController c = GlobalUniqueSceneSoundDict[_soundName];
@@ -465,6 +466,7 @@ public class SoundManager : iMemoryEventInterface
             {
                 if (false == _ReplaceMode)
                 {
+                    mAvailableSoundObjectStack.Push(controller);
                     return;
                 }
                 SoundController c = GlobalUniqueUISoundDict[_soundName];
@@ -546,6 +548,7 @@ public class SoundManager : iMemoryEventInterface
             {
                 if (false == _ReplaceMode)
                 {
+                    mAvailableSoundObjectStack.Push(controller);
                     return;
                 }
                 SoundController c = GlobalUniqueEffectSoundDict[_soundName];
