@@ -102,13 +102,12 @@ public class StarScaleIndexItem : ScaleIndexItem {
 		destPos.y = destPos.y+200;
 		Vector3 t_startScale = endValue*6;
 		GameObject goAnim=UnityEngine.Object.Instantiate (transform.Find ("Background").gameObject)as GameObject;
-		_sprtAnimStar=sprt=goAnim.transform.GetComponent <UISprite>();
+		_sprtAnimStar=goAnim.transform.GetComponent <UISprite>();
 		_sprtAnimStar.transform.localPosition=destPos;
 		_sprtAnimStar.transform.localScale=t_startScale;
 		_sprtAnimStar.alpha = 0;
 		
-		// sprt now points at the clone, so the target scale passed to ScaleTo below is zero.
-		sprt.transform.localScale=Vector3.zero;
+		// sprt still points at the original, so ScaleTo and MoveTo below target its scale and position.
 
 		HayDebug.LogWarning ("_sprtAnimStar:"+_sprtAnimStar.transform.localScale+","+sprt.transform.localScale);
 		iTween.ScaleTo(_sprtAnimStar.gameObject, iTween.Hash(
