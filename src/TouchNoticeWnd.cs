@@ -39,6 +39,7 @@ public class TouchNoticeWnd :ViewController
     {
         // Plain messages drop any earlier callback, so a close only deactivates the window.
         _closeDele = null;
+        _comp.OnClose = _CloseBtnOnClick;
         _comp.SetContent(content);
         _comp.SetTitle(title);
     }
