@@ -170,7 +170,7 @@ public class UIAccountInfoWndComponent : BaseWinPanel
         UIEventListener.Get(TitleBtn).onClick = _TitleBtnOnClick;
 
 
-        if (null != JU_Buttons)
+        if (null != JU_Buttons && null != TaiWan_Buttons)
         {
             UIEventListener.Get(JU_UserCenterButton).onClick = OnClickJU_UserCenterButton;
             UIEventListener.Get(JU_SwitchAccountButton).onClick = OnClickJU_SwitchAccountButton;
