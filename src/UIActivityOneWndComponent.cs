@@ -9,6 +9,7 @@ public class UIActivityOneWndComponent : BaseWinPanel
     private ActivityRewardStruct activityRewardStruct;
     private SpaceStruct spaceStruct;
     private ReceiveDataActivityProperty receiveDataActivityProperty;
+    private GameObject avatarModel;
 
     #region 脚本工具生成的代码
     private GameObject _fightBtn;
@@ -67,12 +68,15 @@ public class UIActivityOneWndComponent : BaseWinPanel
         this.activityRewardStruct = activityRewardStruct;
         spaceStruct = ViSealedDB<SpaceStruct>.Data(space.SpaceID.Value);
         ViStreamUInt32 key = new ViStreamUInt32((uint)space.ActivityType);
-        // Without a record for this activity type, the stored record from the last SetData stays
-        // in place.
+        // Without a record for this activity type, no record is kept.
         if(Player.LocalPlayer.Property.ActivityPropertyList.Contain(key))
         {
             receiveDataActivityProperty = new ReceiveDataActivityProperty();
             Player.LocalPlayer.Property.ActivityPropertyList.TryGetValue(key, out receiveDataActivityProperty);
+        }
+        else
+        {
+            receiveDataActivityProperty = null;
         }
         initView();
     }
@@ -80,6 +84,11 @@ public class UIActivityOneWndComponent : BaseWinPanel
     private void initView()
     {
         NameLabel.text = space.Name;
+        if (avatarModel != null)
+        {
+            GameObject.Destroy(avatarModel);
+            avatarModel = null;
+        }
         // A monster id of zero or less means no boss model is shown.
         int monsterId = spaceStruct.SpaceView.SpaceIcon.Data.ID;
         if (monsterId > 0)
@@ -91,6 +100,7 @@ public class UIActivityOneWndComponent : BaseWinPanel
             if (character)
             {
                 character.SetActive(true);
+                avatarModel = character;
                 character.transform.parent = AvatarContainer.transform;
                 character.transform.localPosition = new Vector3(-76f, 0, -500f);
                 character.transform.localRotation = Quaternion.Euler(0, 180, 0);

@@ -11,6 +11,7 @@ public class UIActivityTwoWndComponent : BaseWinPanel
 	private SpaceStruct spaceStruct;
 
 	private ReceiveDataActivityProperty receiveDataActivityProperty;
+	private GameObject avatarModel;
 
 	private GameObject _fightBtn;
 	private UILabel NameLabel;
@@ -82,6 +83,10 @@ public class UIActivityTwoWndComponent : BaseWinPanel
 			receiveDataActivityProperty = new ReceiveDataActivityProperty();
 			Player.LocalPlayer.Property.ActivityPropertyList.TryGetValue(key, out receiveDataActivityProperty);
 		}
+		else
+		{
+			receiveDataActivityProperty = null;
+		}
 		initView();
 	}
 
@@ -110,6 +115,11 @@ public class UIActivityTwoWndComponent : BaseWinPanel
 		// Throws if the space has no view or icon data. An ID of 0 or less skips loading the
 		// model.
 		int monsterId = spaceStruct.SpaceView.SpaceIcon.Data.ID;
+		if (avatarModel != null)
+		{
+			GameObject.Destroy(avatarModel);
+			avatarModel = null;
+		}
 		//加载怪物模型
 		if (monsterId > 0)
 		{
@@ -119,6 +129,7 @@ public class UIActivityTwoWndComponent : BaseWinPanel
 			if (go)
 			{
 				go.SetActive(true);
+				avatarModel = go;
 				go.transform.parent = AvatarContainer.transform;
 				go.transform.localPosition = new Vector3(-76, 0, -500);
 				go.transform.localRotation = Quaternion.Euler(0, 180, 0);
