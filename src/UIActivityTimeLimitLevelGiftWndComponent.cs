@@ -58,6 +58,10 @@ public class UIActivityTimeLimitLevelGiftWndComponent : BaseWinPanel
                 }
 
                 data.comp = createActivityComp(ascConfig);
+                if (data.comp == null)
+                {
+                    return;
+                }
             }
         }
 

@@ -52,6 +52,8 @@ public class UIActivityWelfareComponent : BaseSubPanelComp
                 if (config == null)
                     return;
                 d.comp = createActivityComp(config);
+                if (d.comp == null)
+                    return;
             }
         }
         d.comp.Init(d);
