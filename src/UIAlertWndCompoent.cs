@@ -177,6 +177,15 @@ public class UIAlertWndCompoent : BaseWinPanel
         {
             ContentForVipBuyCountTips();
         }
+        else
+        {
+            LabelContent.gameObject.SetActive(true);
+            LabelExplan.gameObject.SetActive(true);
+            if(vipBuyCountTipsObj != null)
+            {
+                vipBuyCountTipsObj.SetActive(false);
+            }
+        }
 	}
 
 	/// <summary>
