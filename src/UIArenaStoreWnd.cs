@@ -260,8 +260,9 @@ public class UIArenaStoreWnd : ViewController
                 curStat = AllWndInstance.Instance.TowerEntranceWndInstance.MaxSweepFloor();
                 isEnough = curStat >= data.MarketShopData.ConditionValue;
                 break;
-            // No tipID is set for strongholds, so a failed check shows text row 0.
+            // Strongholds use the same per-level text rows that SetDesc shows.
             case ShopConditionType.SHOP_CONDITION_STRONGHOLD:
+                tipID = 2069 + data.MarketShopData.ConditionValue;
                 isEnough = JudianManager.Instance.OwnsAdvanceJudian(data.MarketShopData.ConditionValue);
                 break;
             case ShopConditionType.SHOP_CONDITION_SERVANT:
