@@ -104,12 +104,12 @@ public class UIAttributePlusFlowComponent : UIAttributeTemplete<object> {
     }
 
     /// <summary>
-    /// Clears all list-spawned items when a single flow ends; singly shown items are not added to
-    /// that list.
+    /// Destroys the singly shown item when its flow ends; singly shown items are not added to the
+    /// list-spawned items.
     /// </summary>
     private void _EndFlow(GameObject go) {
 
-        _Destroy();
+        NGUITools.Destroy(go);
     }
 
     private void _Destroy() {
