@@ -145,6 +145,7 @@ public class UIAttributeUpComponent:BaseWinPanel
         GameUnitRankStruct RightgameUnitRankStruct = ViSealedDB<GameUnitRankStruct>.Data((int)(servantInPlayerProperty.TemplateID * 1000 + rank));
         #region 头像
         //Left
+        ClearHeadItems(LeftHeadContainer);
         UnityEngine.GameObject item = UICommonItemHeadComponent.CreateItemGameObject(null);
         item.transform.parent = LeftHeadContainer.transform;
         item.transform.localScale = new Vector3(1, 1, 1);
@@ -153,6 +154,7 @@ public class UIAttributeUpComponent:BaseWinPanel
         cityItemRedComponent.SetData(GameItemType.GAME_ITEM_TYPE_HERO, (int)servantInPlayerProperty.TemplateID, true, -1, 1, star, lv, false, false);
 
         //Right
+        ClearHeadItems(RightHeadContainer);
         UnityEngine.GameObject item2 = UICommonItemHeadComponent.CreateItemGameObject(null);
         item2.transform.parent = RightHeadContainer.transform;
         item2.transform.localScale = new Vector3(1, 1, 1);
@@ -243,6 +245,16 @@ public class UIAttributeUpComponent:BaseWinPanel
         }
     }
 
+
+    void ClearHeadItems(UnityEngine.GameObject container)
+    {
+        for (int i = container.transform.childCount - 1; i > -1; --i)
+        {
+            UnityEngine.GameObject child = container.transform.GetChild(i).gameObject;
+            if (child.GetComponent<UICommonItemHeadComponent>() != null)
+                NGUITools.Destroy(child);
+        }
+    }
 
     /// <summary>
     /// Shows the waiting overlay for the same duration and then reveals the tap prompt, which also
