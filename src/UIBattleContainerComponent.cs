@@ -77,13 +77,13 @@ public class UIBattleContainerComponent: UnityEngine.MonoBehaviour {
         if (spreadOut)
         {
             DownBtn.transform.localScale = new Vector3(1, -1, 1);
-            // Expanding re-shows the rows only when both extra descriptions exist. Otherwise only
+            // Expanding re-shows each row whose extra description exists. Otherwise only
             // the button flips.
-            if (LevelDataCensus.Instance.GetStarDes(1) != null && LevelDataCensus.Instance.GetStarDes(2) != null)
+            if (LevelDataCensus.Instance.GetStarDes(1) != null)
             {
                 Task0.transform.Find("bg").gameObject.SetActive(false);
                 Task1.SetActive(true);
-                Task2.SetActive(true);
+                Task2.SetActive(LevelDataCensus.Instance.GetStarDes(2) != null);
                 Task2.transform.localPosition = new Vector3(-265, -90, 0);
             }
             
