@@ -97,7 +97,7 @@ public class UIBattlePetComponent : MonoBehaviour
         SpellStruct3 data1 = ViSealedDB<SpellStruct3>.Data(skillTemplate);
         SkillTypeIcon.gameObject.SetActive(false);
         // The type icon stays hidden when the skill has no type name.
-        if (data1.SkillTypeName != string.Empty)
+        if (data1 != null && data1.SkillTypeName != string.Empty)
         {
             SkillTypeIcon.gameObject.SetActive(true);
             SkillTypeIcon.spriteName = data1.SkillTypeName;
@@ -519,6 +519,10 @@ public class UIBattlePetComponent : MonoBehaviour
     private bool CheckDistanceValid()
     {
         GameSkillData handle = AllWndInstance.Instance.BattleWndInstance.skillData(this.skillTemplate, _petID);
+        if (handle == null)
+        {
+            return false;
+        }
         SpellStruct3 data = ViSealedDB<SpellStruct3>.Data(handle.ID);
         if (data == null)
         {
@@ -555,7 +559,7 @@ public class UIBattlePetComponent : MonoBehaviour
             pPlayer.mLockEnemy = pTarget.ID;
             // While a skill other than a normal attack or 102213 is being cast, the lock is set
             // but the walk order is not sent.
-            if (pPlayer.AI.STATE == AIState.State.AISTATE_SKILL)
+            if (pPlayer.AI != null && pPlayer.AI.STATE == AIState.State.AISTATE_SKILL)
             {
                 if (pPlayer.AI.AISkill != 102213
                     && pPlayer.AI.AISkillType != SkillControllerContextConfigData.SkillType.SKILLTYPE_NORMAL)
