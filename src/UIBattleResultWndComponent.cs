@@ -61,6 +61,12 @@ public class UIBattleResultWndComponent : BaseWinPanel
     private GameObject JuDianBattle;
     private GameObject WuDaoHuiBattle;
     private GameObject StoreBattle;
+    private Vector3 teamExpBasePos;
+    private Vector3 servantExpBasePos;
+    private Vector3 assetRewardBasePos;
+    private Vector3 itemRewardBasePos;
+    private Vector3 expBottomBgBasePos;
+    private bool basePosSaved = false;
 
     public UIBattleResultWndComponent()
     {
@@ -174,6 +180,17 @@ public class UIBattleResultWndComponent : BaseWinPanel
             ItemRewardContainerComponent.init();
         }
         ItemRewardContainer.SetActive(false);
+        // AddReference runs on every Show, so the positions are taken once, before any showing
+        // has shifted them.
+        if (!basePosSaved)
+        {
+            basePosSaved = true;
+            teamExpBasePos = TeamExpContainer.transform.localPosition;
+            servantExpBasePos = ServantExpContainer.transform.localPosition;
+            assetRewardBasePos = AssetRewardContainer.transform.localPosition;
+            itemRewardBasePos = ItemRewardContainer.transform.localPosition;
+            expBottomBgBasePos = ExpBottomBg.transform.localPosition;
+        }
         
         this.DualResultContainer = transform.Find("AnchorCenter/DualResultContainer").gameObject;
         DualResultContentLabel = DualResultContainer.transform.Find("DualResultContent").GetComponent<UILabel>();
@@ -672,7 +689,8 @@ public class UIBattleResultWndComponent : BaseWinPanel
 	}
 
 	/// <summary>
-	/// This resets the state left by a previous showing. QiYuFailTitle is not hidden here.
+	/// This resets the state left by a previous showing, including the section positions.
+	/// QiYuFailTitle is not hidden here.
 	/// </summary>
 	private void clearView()
     {
@@ -681,6 +699,11 @@ public class UIBattleResultWndComponent : BaseWinPanel
         this.ChallengeBossTitle.SetActive(false);
         ActivityBattle.SetActive(false);
         BossBattle.SetActive(false);
+        TeamExpContainerComponent.transform.localPosition = teamExpBasePos;
+        ServantExpContainerComponent.transform.localPosition = servantExpBasePos;
+        AssetRewardContainerComponent.transform.localPosition = assetRewardBasePos;
+        ItemRewardContainerComponent.transform.localPosition = itemRewardBasePos;
+        ExpBottomBg.transform.localPosition = expBottomBgBasePos;
         victory_Effect.SetActive(false);
         settle_Effect.SetActive(false);
 
