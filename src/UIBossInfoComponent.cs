@@ -3,6 +3,7 @@ using UnityEngine;
 public class UIBossInfoComponent : BaseWinPanel
 {
     private bool BeginTime = false;
+    private bool _skipped = false;
     private float waitTime;
 
     private MonsterBasic _monster;
@@ -45,6 +46,7 @@ public class UIBossInfoComponent : BaseWinPanel
     private void ClickEvent(GameObject go)
     {
         BeginTime = false;
+        _skipped = true;
         // Skipping and the timer timeout both send the same FSM event. Clearing BeginTime stops
         // Update from sending it a second time.
         LevelMainLogicModule.SendLevelFsmEvent(FSM_LevelMainLogic_Event_Name.LevelEvent_MovieDialogIsFinished);
@@ -56,6 +58,7 @@ public class UIBossInfoComponent : BaseWinPanel
         _monster = monster;
         initLabel();
         BeginTime = false;
+        _skipped = false;
         // Starts the ink-wash animation; the text animation is chained off its first finish.
         PlayShuiMoAnimation();
     }
@@ -105,7 +108,7 @@ public class UIBossInfoComponent : BaseWinPanel
                 tweenDesBeginScale.onFinished.Add(new EventDelegate(delegate ()
                 {
                     tweenDesEndScale.enabled = true;
-                    BeginTime = true;
+                    BeginTime = !_skipped;
                     waitTime = 3f;
                 }));
             }));
