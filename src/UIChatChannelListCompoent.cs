@@ -98,8 +98,9 @@ public class UIChatChannelListCompoent : BaseSubPanelComp
 
     public int GetIndex(ChatChannelEnum channelID)
     {
-        // Returns the enum value as the index directly, without the mapping used by GetChannelID.
-        return (int)channelID;
+        // Returns the index that GetChannelID maps to this enum value.
+        int index = _GetList().IndexOf((int)channelID);
+        return index >= 0 ? index : (int)channelID;
     }
 	
     private List<int> _GetList()
