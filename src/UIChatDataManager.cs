@@ -118,8 +118,8 @@ public class UIChatDataManager : ViDoubleLink3<UIChatData>
 
     public string GetLastWord()
     {
-        // Because of PushFront, the tail is the oldest entry.
-        ViDoubleLinkNode3<UIChatData> node = GetTail();
+        // Because of PushFront, the head is the newest entry.
+        ViDoubleLinkNode3<UIChatData> node = GetHead();
 
         if (!IsEnd(node))
         {

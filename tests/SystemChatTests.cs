@@ -61,7 +61,8 @@ public class SystemChatTests : System.IDisposable
 		for (int i = 0; i <= cap; i++)
 			chat.AddChatData(2, "a", "w" + i, 1, 1, 0, 0, (ulong)i);
 		Assert.Equal(cap, chat.Count);
-		Assert.Equal("w1", chat.GetLastWord());
+		Assert.Equal("w" + cap, chat.GetLastWord());
+		Assert.Equal("w1", Channel(chat, 1)[cap - 1]);
 		Assert.Equal("w" + cap, Channel(chat, 1)[0]);
 	}
 
