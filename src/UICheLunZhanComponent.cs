@@ -632,6 +632,7 @@ public class UICheLunZhanComponent : BaseWinPanel
         // second effect.
         if (mListEnemyServantInPlayerProperty.Count == 0)
         {
+            mbSearch = false;
             BeginBtn.SetActive(true);
 
             LeftTimeLabel.gameObject.SetActive(true);
