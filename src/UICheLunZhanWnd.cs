@@ -185,8 +185,8 @@ public class UICheLunZhanWnd : ViewController {
                 Key = keyValuePropertyOfRoundWeekScoreReward.Value.Value;
             }
            
-            // t is null when no tier matches the score, and this line then throws.
-            if (t.ID >= t1)
+            // t is null when no tier matches the score, and no slot then counts.
+            if (t != null && t.ID >= t1)
             {
                 if (Key == 0)
                 {
