@@ -578,8 +578,14 @@ public class UIColorAttributeUpComponent : BaseWinPanel {
 
 		rightItemHeadCom.SetData(GameItemType.GAME_ITEM_TYPE_EQUIP, newEquipStruct.ID, true, -1, 0,equipProperty.StarLevel, equipProperty.StrengthLevel, false, false,equipProperty.UpgradeLevel);
 		
-		// This method does not clear the stat rows left from a previous use, unlike the other init
+		// This method clears the stat rows left from a previous use, like the other init
 		// methods.
+		for(int i=LevelUpContainer.transform.childCount-1;i>-1;i--){
+			GameObject child=LevelUpContainer.transform.GetChild(i).gameObject;
+			for(int j=child.transform.childCount-1;j>-1;j--){
+				NGUITools.Destroy(child.transform.GetChild(j).gameObject);
+			}
+		}
 		if (opType == 1) {
 			
 			ZhanliContainer.SetActive(true);
