@@ -668,8 +668,8 @@ public class UICornucopiaWndComponent : BaseWinPanel
 						theActivityCDtimeLb.text = string.Format(_GetTextName(60026),
 						  _GetTextName(60019), theRemainStr);
 					}
-					else if (theRemainHour >=
-					         0L &&
+					else if (theRemainHour >
+					         0L ||
 					         theRemainMinute > 0L)
 					{
 						string theRemainStr = theRemainHourStr +
