@@ -63,6 +63,7 @@ public class UIBaseDampTemplete : BaseSubPanelComp
         if (_currentValue > maxValue)
         {
             _currentValue = maxValue;
+            _currentFloatValue = maxValue;
         }
 
 		// The damp is restarted with the remaining distance so a changed limit takes effect at

@@ -65,6 +65,7 @@ public class UIDampTemplate : BaseSubPanelComp
         if (_currentValue > maxValue)
         {
             _currentValue = maxValue;
+            _currentFloatValue = maxValue;
         }
 
         _method.Init(_targetValue - _currentValue, _ProcessTime);
