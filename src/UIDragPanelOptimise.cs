@@ -954,8 +954,9 @@ public class UIDragPanelOptimise : IgnoreTimeScale
         {
             // A row object is passed only when the index falls inside the current pool. Otherwise
             // the callback gets nulls.
-            if(mCurPosIndex - mCurDataIndex >=0 && (mCurPosIndex - mCurDataIndex < gc.controlList.Count) && mCurPosIndex >=0 && mCurPosIndex < mDataList.Count)
-                onPosIndexChange(this, mCurPosIndex, gc.controlList[mCurPosIndex - mCurDataIndex], mDataList[mCurPosIndex]);
+            int posDataIndex = mCurPosIndex * gc.PerCount;
+            if(posDataIndex - mCurDataIndex >=0 && (posDataIndex - mCurDataIndex < gc.controlList.Count) && posDataIndex >=0 && posDataIndex < mDataList.Count)
+                onPosIndexChange(this, mCurPosIndex, gc.controlList[posDataIndex - mCurDataIndex], mDataList[posDataIndex]);
             else
                 onPosIndexChange(this, mCurPosIndex, null, null);
         }
@@ -993,7 +994,7 @@ public class UIDragPanelOptimise : IgnoreTimeScale
     {
         // The index is limited so the jump never scrolls past the point where the last lines fill
         // the view.
-        index = Mathf.Clamp(index, 0, mDataList.Count - mShowLines);
+        index = Mathf.Clamp(index, 0, (Mathf.CeilToInt(mDataList.Count * 1f / gc.PerCount) - mShowLines) * gc.PerCount);
         ForceScroll(index);
     }
 
@@ -1098,7 +1099,10 @@ public class UIDragPanelOptimise : IgnoreTimeScale
             // this table used for the move.
             iTween t = onReleaseRefresh(this, target.gameObject, newPos,mReleaseHashTable);
             if (t != null)
+            {
                 iTween.MoveTo(target.gameObject, mReleaseHashTable);
+                itween = target.GetComponent<iTween>();
+            }
         }
         else
         {
