@@ -113,9 +113,9 @@ public class UIDrawCardViewComponentNew : UIAttributeListTempleteBase<DrawCardIt
         
         float totlalScrollDelta = 0;
         // Scrolling continues until a different item is centred. It must first move at least 1 in
-        // total, which takes 50 frames at 0.02 per frame. If no item ever changes, the loop does
-        // not end.
-        while (!needShowBtn)
+        // total, which takes 50 frames at 0.02 per frame. If no item changes within a scroll as
+        // long as the whole list, the loop ends and the view is recentred.
+        while (!needShowBtn && totlalScrollDelta < item.Length + 1f)
         {
             ScrollView.Scroll(scrollDelta);
             yield return 1;
@@ -269,6 +269,7 @@ public class UIDrawCardViewComponentNew : UIAttributeListTempleteBase<DrawCardIt
     private void _InitStrangerList(List<DrawCardItemData> list)
     {
         List<GameObject> itemList = new List<GameObject>();
+        list = new List<DrawCardItemData>(list);
         _sortList(ref list);
         for (int i = 0; i < list.Count; i++)
         {
