@@ -64,7 +64,8 @@ public class UIEffectComponent : BaseSubPanelComp
 			// index must be within m_textures; only the first material is changed.
 			NumberMash.materials[0].mainTexture = m_textures[index];
 		}
-		_effectObj = transform.Find("Effect_guaiwulaixi").gameObject;
+		_effectName = "Effect_guaiwulaixi";
+		_effectObj = transform.Find(_effectName).gameObject;
 		_lastTime = lastTime;
 		_DelayTimeStart(delayTime, lastTime);
 	}
