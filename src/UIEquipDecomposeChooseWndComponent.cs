@@ -52,12 +52,16 @@ public class UIEquipDecomposeChooseWndComponent : BaseWinPanel
 	public void SetData(UITieJiangTiLianPanelComponent value)
 	{
 		TieJiangTiLianPanelComponent = value;
+		TieJiangFenJiePanelComponent = null;
+		TieJiangLianHunPanelComponent = null;
 		initView ();
 	}
 
 	public void SetData(UITieJiangLianHunPanelComponent value)
 	{
 		TieJiangLianHunPanelComponent = value;
+		TieJiangFenJiePanelComponent = null;
+		TieJiangTiLianPanelComponent = null;
 		initView ();
 	}
 
