@@ -70,10 +70,12 @@ public class UIExtendEquipWndComponent : BaseWinPanel
     }
 
     /// <summary>
-    /// Adds new head icons without clearing the containers, so each SetData call adds another pair.
+    /// Clears the containers and adds new head icons for the current pair.
     /// </summary>
     private void initView()
     {
+        clearContainer(LeftHeadContainer);
+        clearContainer(RightHeadContainer);
         GameObject obj = UICommonItemHeadComponent.CreateItemGameObject(LeftHeadContainer.transform);
         obj.SetActive(true);
         obj.transform.localScale = Vector3.one;
@@ -89,6 +91,14 @@ public class UIExtendEquipWndComponent : BaseWinPanel
         component = obj.transform.GetComponent<UICommonItemHeadComponent>();
         component.SetData(
                 GameItemType.GAME_ITEM_TYPE_EQUIP,(int)extendEquipProperty.TemplateID , true, -1, 0, extendEquipProperty.StarLevel, extendEquipProperty.StrengthLevel);
+    }
+
+    private void clearContainer(GameObject container)
+    {
+        for (int i = container.transform.childCount - 1; i >= 0; i--)
+        {
+            GameObject.Destroy(container.transform.GetChild(i).gameObject);
+        }
     }
 
 
