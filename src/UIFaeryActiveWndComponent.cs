@@ -153,8 +153,11 @@ public class UIFaeryActiveWndComponent : BaseWinPanel
 
         int showStar = AllWndInstance.Instance.UIServantWndInstance.ServantShowStar(heroStruct.StarValue);
         int rank = AllWndInstance.Instance.UIServantWndInstance.ServantShowRank(heroStruct.StarValue);
-        // Stars are added as new children on every call and old ones are not removed, so each run
-        // adds to the grid.
+        // Stars from an earlier run are removed before the new ones are added as children.
+        for (int c = starGrid.transform.childCount - 1; c >= 0; c--)
+        {
+            NGUITools.Destroy(starGrid.transform.GetChild(c).gameObject);
+        }
         for (int idx = 0; idx < showStar; idx++)
         {
             GameObject itemObj = NGUITools.AddChild(starGrid.gameObject, StarPrefab);
