@@ -412,9 +412,11 @@ public class UIFightForCompoent : BaseWinPanel
 
     private void _BackOnClick(GameObject go)
     {
-        // This assumes an item is selected: with _data null the cast and the ItemTemplate read
-        // throw. The selection is saved so Recover can restore it.
-        StatusVarsDAL.Instance.SetData(StatusType.FIGHTFORCOMPOENT_STATUS_SELECTETID, (object)((ItemDataBase)_data).ItemTemplate);
+        // When an item is selected, the selection is saved so Recover can restore it.
+        if (_data != null)
+        {
+            StatusVarsDAL.Instance.SetData(StatusType.FIGHTFORCOMPOENT_STATUS_SELECTETID, (object)((ItemDataBase)_data).ItemTemplate);
+        }
         _GetController().GetParent().Back();
 
         if (_backDele != null)
@@ -466,7 +468,10 @@ public class UIFightForCompoent : BaseWinPanel
         itemTemplete.Show();
         itemTemplete.SetData(chipData);
 
-        (itemTemplete as UIGrabTargetItem).SetSelectd((uint)_GetSelectedArtifactData().ItemTemplate);
+        if (_data != null)
+        {
+            (itemTemplete as UIGrabTargetItem).SetSelectd((uint)_GetSelectedArtifactData().ItemTemplate);
+        }
         (itemTemplete as UIGrabTargetItem)._showItemDele = _OnClickItem;
 
         if (FightForDAL.Instance.IsEnableCombine(chipData.ItemTemplate))
