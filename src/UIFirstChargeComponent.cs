@@ -59,6 +59,12 @@ public class UIFirstChargeComponent : BaseWinPanel
     void ShowReward()
     {
         RewardStruct firstReChargeRewardData = ViSealedDB<RewardStruct>.GetData((int)ConstValue.FirstRechargeRewardID);
+        for (int i = ItemRoot.transform.childCount - 1; i >= 0; i--)
+        {
+            GameObject oldItem = ItemRoot.transform.GetChild(i).gameObject;
+            oldItem.transform.parent = null;
+            UnityEngine.Object.Destroy(oldItem);
+        }
         List<GameObject> rewardItemList = CreateItemList(ItemRoot.transform, firstReChargeRewardData);
         for (int i = 0; i < rewardItemList.Count; i++)
         {
