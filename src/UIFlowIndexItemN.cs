@@ -23,8 +23,12 @@ public class UIFlowIndexItemN : UIFlowIndexItem
 
 
         base._FlowIn(value);
-        // Fires OnFlowEnd only once, the first time value passes 0.5; the flag is never reset, so
-        // a reused item does not fire again.
+        // Fires OnFlowEnd only once per flow, the first time value passes 0.5; the flag is reset
+        // while value is at or below 0.5, so a reused item fires again.
+        if (value <= 0.5f)
+        {
+            _isFlowNext = false;
+        }
         if (!_isFlowNext && value > 0.5f)
         {
             if (OnFlowEnd != null)
