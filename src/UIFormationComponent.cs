@@ -1188,7 +1188,7 @@ public class UIFormationComponent : BaseWinPanel
             // A trigger belongs to a space when its ID divided by 10000 equals the space id. For
             // example, trigger 1234501 belongs to space 123. The matching triggers take monster
             // ids in the order they are found, stopping once every id has been used.
-            if (ViSealedDB<TriggerObjectStruct>.Datas[i].ID / 10000 == spaceId)
+            if (times < npcIdList.Count && ViSealedDB<TriggerObjectStruct>.Datas[i].ID / 10000 == spaceId)
             {
                 SpaceNPCProperty enemyNpc;
                 enemyNpc = new SpaceNPCProperty();
