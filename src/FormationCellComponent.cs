@@ -95,12 +95,15 @@ public class FormationCellComponent : MonoBehaviour {
 	}
 	
 	/// <summary>
-	/// Counts the hero in slot 0 plus every other filled slot with the same HeroSpecialType; it
-	/// requires slot 0 to be present in FormationDic.
+	/// Counts the hero in slot 0 plus every other filled slot with the same HeroSpecialType; with
+	/// no slot 0 in FormationDic the count is 0.
 	/// </summary>
 	private int GetYuanFenCount(){
 		int count = 1;
 		var comp = AllWndInstance.Instance.FormationWndInstance.Comp;
+		if(!comp.FormationDic.ContainsKey(0)){
+			return 0;
+		}
 		int currentHerTemplateId = comp.FormationDic[0];
 		HeroStruct _currentHeroStruct = ViSealedDB<HeroStruct>.Data(currentHerTemplateId);
 		foreach(var kv in comp.FormationDic){

@@ -40,7 +40,7 @@ public class UIFormationInfoComponent : MonoBehaviour {
         this.formationDic = formationDic;
         // The panel shows only when key 0 is present and holds a positive value; an empty
         // dictionary hides it instead of throwing on the key lookup.
-        if (formationDic.Count > 0 && formationDic[0] > 0)
+        if (formationDic.Count > 0 && formationDic.ContainsKey(0) && formationDic[0] > 0)
         {
             gameObject.SetActive(true);
             YuanFenComponent.SetData(formationDic);
