@@ -106,10 +106,10 @@ public class UIFormationPopUpItemComponent : MonoBehaviour
         else
         {
             // A LimitLevel of 0 or below means no limit. Heroes under the limit get the tip and no
-            // enter button. Note that EnterBtn is not hidden on this path, so it keeps its earlier
-            // active state.
+            // enter button. EnterBtn is hidden on this path.
             if (spaceServantStruct.LimitLevel>0 && receiveDataServantInPlayerProperty.HeroLevel.Value < spaceServantStruct.LimitLevel)
             {
+                EnterBtn.SetActive(false);
                 TipLevelLabel.gameObject.SetActive(true);
                 TipLevelLabel.text = String.Format(ViSealedDB<UITextStruct>.Data(1452).Name, spaceServantStruct.LimitLevel);
             }
