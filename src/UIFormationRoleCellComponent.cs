@@ -83,7 +83,7 @@ public class UIFormationRoleCellComponent : MonoBehaviour
             }
             // This loop reads theHeadComponent before the null check below, so that check does not
             // guard it.
-            w.color = Color.green;
+            w.color = Color.gray;
         }
         if (theHeadComponent != null)
         {
