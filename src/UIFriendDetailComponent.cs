@@ -322,7 +322,7 @@ public class UIFriendDetailComponent : BaseSubPanelComp
         }
         else if (AllWndInstance.Instance.UIUnionWndInstance.IsOpen())
         {
-            AllWndInstance.Instance.JiangHuLobbyMainWndInstance.SwitchToChild(WndModuleDefine.WNDMODULE.WND_FORMATION);
+            AllWndInstance.Instance.UIUnionWndInstance.SwitchToChild(WndModuleDefine.WNDMODULE.WND_FORMATION);
         }
         else if (AllWndInstance.Instance.FriendDetailWndInstance.IsOpen())
         {
