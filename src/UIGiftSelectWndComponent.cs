@@ -100,15 +100,15 @@ public class UIGiftSelectWndComponent : BaseWinPanel
             }
         }
 
-        // Children are named ItemPrefab.name + i. UpdateItemPosition finds them by that same name,
-        // so both places must use the same naming.
-        for (int i = 0; i < count; i++)
+        // Children are named ItemPrefab.name plus their position in itemList. UpdateItemPosition
+        // finds them by that same name, so both places must use the same naming.
+        for (int i = 0; i < rewardStruct.RewardNodeList.Length; i++)
         {
             RewardStruct.RewardNode node = rewardStruct.RewardNodeList[i];
-            if (node.ItemID > 0)
+            if (node.ItemID > 0 && node.ItemCount > 0)
             {
                 GameObject go = NGUITools.AddChild(UIGridReward.gameObject, ItemPrefab);
-                go.name = ItemPrefab.name + i;
+                go.name = ItemPrefab.name + itemList.Count;
                 go.SetActive(true);
                 UIGiftSelectItemComponent comp = go.GetComponent<UIGiftSelectItemComponent>();
                 if (comp == null)
