@@ -261,6 +261,10 @@ public class UIGuideGroupData {
             int slot = int.Parse(condition.Parameter);
 
 			ReceiveDataServantInPlayerProperty value = LocalPlayerControler.Instance.GetServantInPlayerPropertyByTemplateId(1003);
+            if (value == null)
+            {
+                return false;
+            }
             var equip = value.HeroEquipList[slot - 1];
             if (equip == null || equip.EquipID == 0)
             {
@@ -273,6 +277,10 @@ public class UIGuideGroupData {
             int slot = int.Parse(condition.Parameter);
 
 			ReceiveDataServantInPlayerProperty value = LocalPlayerControler.Instance.GetServantInPlayerPropertyByTemplateId(1011);
+            if (value == null)
+            {
+                return false;
+            }
             var equip = value.HeroEquipList[slot - 1];
             if (equip == null || equip.EquipID == 0)
             {
