@@ -86,6 +86,7 @@ public class UIGuideLetterComponent : BaseSubPanelComp {
         base.AddEventListener();
        
         UIEventListener.Get(this.btnClose.gameObject).onClick = _NextStepBtnOnClick;
+        UIEventListener.Get(this.btnAction.gameObject).onClick = _NextStepBtnOnClick;
 		// The black backdrop advances the guide just like the close button, so a tap anywhere away
 		// from the letter still moves on.
 		UIEventListener.Get(this._bottomBGObj).onClick = _NextStepBtnOnClick;
