@@ -361,9 +361,11 @@ public class UIHeroChooseComponent : BaseWinPanel
             return;
 
         ChooseHeroIcon = 0;
+        _selectedObj = null;
         currentIndex = herohead.SortIndex;
         IndexCount = herohead.TabIndex;
         initScrollView();
+        InitDownSize(ChooseHeroIcon);
     }
 
     private void _SetHeroInfo(int heroID)
