@@ -444,9 +444,9 @@ public class ItemCombinDataManager : ViDoubleLink3<CombineItemData>
         ViDoubleLinkNode3<CombineItemData> itor = GetHead();
         while (!IsEnd(itor))
         {
-            // Compares references. A freshly built CombineItemData never equals a stored node, so
-            // AddItem always appends and DelItem never pops, unless the operator is overloaded.
-            if (itor.Data == data)
+            // Matches by item template, so a freshly built CombineItemData finds the stored entry
+            // for the same item.
+            if (itor.Data.ItemTemplate == data.ItemTemplate)
             {
                 resultData = itor.Data;
 
