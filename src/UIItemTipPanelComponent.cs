@@ -146,7 +146,7 @@ public class UIItemTipPanelComponent : MonoBehaviour {
 		Bounds bounds;
 		// The bounds must come from the sprite activated above, and are read after SetData so the
 		// size reflects the new content.
-		if(itemType == GameItemType.GAME_ITEM_TYPE_EQUIP)
+		if(itemType == GameItemType.GAME_ITEM_TYPE_EQUIP && EquipTipComp.gameObject.activeSelf)
 		{
 			bounds = EquipTipComp.GetComponent<UISprite>().CalculateBounds();
 		}
