@@ -217,9 +217,15 @@ public class UIItemTrackWndComponent : BaseWinPanel
     {
         ViewController parent = base._GetController().GetParent();
         this._CloseBtnOnClick(null);
-        // Unlike SwitchToVipTip this does not check parent, so it needs the window to have been
-        // opened as a child.
-        parent.PopChild(WndModuleDefine.WNDMODULE.WND_VIPTIP);
+        // Without a parent the tip opens on its own as a resident window, which its close destroys.
+        if (parent != null)
+        {
+            parent.PopChild(WndModuleDefine.WNDMODULE.WND_VIPTIP);
+        }
+        else
+        {
+            cWndManager.Instance.OutCallActiveResidentWnd(WndModuleDefine.WNDMODULE.WND_VIPTIP);
+        }
         AllWndInstance.Instance.UIVIPTipWndInstance.SetData(UIVIPTipWnd.TipType.TIP_TYPE_GOLD, targetVipLevel, gold);
     }
 
