@@ -224,6 +224,7 @@ public class UIJiangHuLobbyMainComp : BaseSubPanelComp
         _FollowServantIdCallBack.End();
         _QiYuIDUpdateCallBack.End();
         _QiYuPointUpdateCallBack.End();
+        _CurrentTitleIDUpdateCallBack.End();
     }
 
     /// <summary>
@@ -279,13 +280,15 @@ public class UIJiangHuLobbyMainComp : BaseSubPanelComp
 
     private void OnWuDaoHuiBtnClick(GameObject go)
     {
-        AllWndInstance.Instance.MainWndInstance.checkFunctionIsOpen(LevelLimitType.LIMIT_TYPE_WUDAO_FIGHT);
+        if (!AllWndInstance.Instance.MainWndInstance.checkFunctionIsOpen(LevelLimitType.LIMIT_TYPE_WUDAO_FIGHT))
+            return;
         MissionManager.MovePlayerToNPCType(NPCTypeStruct.NPCType.NPC_TYPE_WUDAOHUIFIGHT);
     }
 
     private void OnCheLunZhanBtnClick(GameObject go)
     {
-        AllWndInstance.Instance.MainWndInstance.checkFunctionIsOpen(LevelLimitType.LIMIT_TYPE_ROUND_FIGHT);
+        if (!AllWndInstance.Instance.MainWndInstance.checkFunctionIsOpen(LevelLimitType.LIMIT_TYPE_ROUND_FIGHT))
+            return;
         MissionManager.MovePlayerToNPCType(NPCTypeStruct.NPCType.NPC_TYPE_ROUNDFIGHT);
     }
 
@@ -374,15 +377,18 @@ public class UIJiangHuLobbyMainComp : BaseSubPanelComp
 
     private void _OnVIPLevelUpdateCallBack(uint eventID, ViReceiveDataNode node, object oldObject)
     {
-        // This path reads the current character without a null check, so a character must exist
-        // when the VIP level changes.
+        // The character is rebuilt only inside the open-world space and only when a current
+        // character exists.
         var manualCharacter = cCharacterManager.Instance.Manual;
-        Vector3 position = manualCharacter.mWorldPosition;
-        cCharacterManager.Instance.DeactivedMe(cCharacterManager.Instance.Manual);
-        LocalPlayerControler.Instance.CreateJiangHuMainCharacter();
-        // The character is rebuilt before the info panel updates, so the panel sees the new VIP
-        // level while the avatar is already replaced.
-        cCharacterManager.Instance.Manual.SetPosition(position);
+        if (manualCharacter != null && GameWorld.Instance.IsJiangHuSpace())
+        {
+            Vector3 position = manualCharacter.mWorldPosition;
+            cCharacterManager.Instance.DeactivedMe(cCharacterManager.Instance.Manual);
+            LocalPlayerControler.Instance.CreateJiangHuMainCharacter();
+            // The character is rebuilt before the info panel updates, so the panel sees the new VIP
+            // level while the avatar is already replaced.
+            cCharacterManager.Instance.Manual.SetPosition(position);
+        }
 
         PlayerInfoComponent.OnVIPLevelUpdateCallBack(eventID, node, oldObject);
     }
@@ -449,7 +455,8 @@ public class UIJiangHuLobbyMainComp : BaseSubPanelComp
         if (MissionManager.Instance != null)
         {
             MissionManager.Instance.UpdateMissionInfo();
-            if (MissionManager.Instance.CurrentMission.QiyuStruct.VentureType.Value == (int)QiYuDefine.QIYU_VentureType.QIYU_DUAL_MISSION)
+            if (MissionManager.Instance.CurrentMission != null && MissionManager.Instance.CurrentMission.QiyuStruct != null &&
+                MissionManager.Instance.CurrentMission.QiyuStruct.VentureType.Value == (int)QiYuDefine.QIYU_VentureType.QIYU_DUAL_MISSION)
             {
                 MissionManager.DualCountOnDualMission = 0;
             }

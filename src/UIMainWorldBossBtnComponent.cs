@@ -42,8 +42,9 @@ public class UIMainWorldBossBtnComponent : MonoBehaviour
 
     void OnBtnClick(GameObject go)
     {
-        // Only shows the lock tip; the result is ignored and the click goes on.
-        AllWndInstance.Instance.MainWndInstance.checkFunctionIsOpen(LevelLimitType.LIMIT_TYPE_WORLD_BOSS);
+        // A locked feature shows its tip and the click stops there.
+        if (!AllWndInstance.Instance.MainWndInstance.checkFunctionIsOpen(LevelLimitType.LIMIT_TYPE_WORLD_BOSS))
+            return;
         // ServerTime modulo 8640000 is the time of day; divided by 100 it is seconds, e.g.
         // 3,600,000 gives 36000, which is 10:00.
         int ts = (int)(ViTimerInstance.ServerTime % 8640000 / 100);
