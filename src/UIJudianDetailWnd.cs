@@ -31,7 +31,7 @@ public class UIJudianDetailWnd : ViewController
     {
         get
         {
-            return this.IsOpen() && !IsShowingRevenge && listShowingProperty.Count > 1;
+            return this.IsOpen() && !IsShowingRevenge && listShowingProperty != null && listShowingProperty.Count > 1;
         }
     }
 
