@@ -231,7 +231,7 @@ public class UIJudianMainWnd : ViewController
 		
 		if ( dwItemID > 0 && itemCount > 0)
 		{
-			kRewardItems.ItemID = (byte)dwItemID;
+			kRewardItems.ItemID = (uint)dwItemID;
 			kRewardItems.ItemCount = (uint)itemCount;
 			kRewardItemsList.Add(kRewardItems);
 		}
