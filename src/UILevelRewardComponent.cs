@@ -128,7 +128,10 @@ public class UILevelRewardComponent : BaseWinPanel
         P_UnionTechContributeRewardContainer.SetActive(false);
         P_NewSystemOpenRewardContainer.SetActive(false);
         P_FactionCopyLevelPassContainer.SetActive(false);
-        P_CornucopiaContainer.SetActive(false);
+        if (P_CornucopiaContainer != null)
+        {
+            P_CornucopiaContainer.SetActive(false);
+        }
         switch (_rewardWndType)
         {
             case UILevelRewardWnd.RewardWndType.REWARD_LEVEL:
