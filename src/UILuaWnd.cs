@@ -81,7 +81,8 @@ public class UILuaWnd : ViewController
 
 	public override void AddReference()
     {
-		if (WndRootGameobject.transform.Find("Anchors").GetComponent<UICheLunZhanComponent>() == null) {
+		_comp = WndRootGameobject.transform.Find("Anchors").GetComponent<UICheLunZhanComponent>();
+		if (_comp == null) {
 			_comp = WndRootGameobject.transform.Find("Anchors").gameObject.AddComponent<UICheLunZhanComponent>();
 		}
 		AddSubPanel(_comp);
