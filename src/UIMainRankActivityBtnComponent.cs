@@ -51,9 +51,9 @@ public class UIMainRankActivityBtnComponent : MonoBehaviour
                         }
                         break;
                     }
-                    // Each ended activity met before that hides the button, but a later unexpired
-                    // one shows it again on the next tick.
-                    if (gameObject.activeInHierarchy)
+                    // The button is hidden only once the scan reaches the last activity with every
+                    // activity ended.
+                    if (i == RAMgr.ActicityRankPropertyList.Count - 1 && gameObject.activeInHierarchy)
                     {
                         AllWndInstance.Instance.MainWndInstance.Comp.MainTopRightBtnComp.RefreshRankActivityItem(false);
                     }
