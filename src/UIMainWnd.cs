@@ -346,7 +346,7 @@ public override void AddEventListener() {
                 break;
             }
         }
-        if(levelLimit.iNeedLevel > (int)Player.LocalPlayer.Property.Level)
+        if(levelLimit != null && levelLimit.iNeedLevel > (int)Player.LocalPlayer.Property.Level)
         {
             return false;
         }
