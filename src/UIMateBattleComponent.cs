@@ -392,6 +392,10 @@ public class UIMateBattleComponent : BaseSubPanelComp
             }
         }
 
+        if (_battleMateInfo.Count >= _battleMates.Count)
+        {
+            return;
+        }
         if (!_battleMateInfo.Contains(info))
         {
             _battleMateInfo.Add(info);
