@@ -110,9 +110,9 @@ public class UIMateComponent : BaseWinPanel
     public override void RemoveEventListener()
     {
         base.RemoveEventListener();
-        // Only the servant callback is ended here; the follow-id callback stays attached and can
-        // still call InitMate after the panel is torn down.
+        // Both callbacks are ended here; AddEventListener attaches them again.
         _ServantCallback.End();
+        _FollowServantIdCallback.End();
     }
 
     void _FollowServantIdUpdated(uint eventID, ViReceiveDataNode node, object oldValue)
@@ -240,39 +240,7 @@ public class UIMateComponent : BaseWinPanel
         {
             for (j = 0; j < _infoList.Count - i - 1; j++)
             {
-                if (_infoList[j].Locked == false)
-                {
-                    tempInfo = _infoList[j];
-                    _infoList[j] = _infoList[j + 1];
-                    _infoList[j + 1] = tempInfo;
-                }
-                if (_infoList[j].Power < _infoList[j + 1].Power)
-                {
-                    tempInfo = _infoList[j];
-                    _infoList[j] = _infoList[j + 1];
-                    _infoList[j + 1] = tempInfo;
-                }
-                if (_infoList[j].Quality < _infoList[j + 1].Quality)
-                {
-                    tempInfo = _infoList[j];
-                    _infoList[j] = _infoList[j + 1];
-                    _infoList[j + 1] = tempInfo;
-                }
-                if (_infoList[j].Star < _infoList[j + 1].Star)
-                {
-                    tempInfo = _infoList[j];
-                    _infoList[j] = _infoList[j + 1];
-                    _infoList[j + 1] = tempInfo;
-                }
-                if (_infoList[j].Level < _infoList[j + 1].Level)
-                {
-                    tempInfo = _infoList[j];
-                    _infoList[j] = _infoList[j + 1];
-                    _infoList[j + 1] = tempInfo;
-                }
-                // A locked companion with enough fragments to synthesise is moved ahead of its
-                // neighbour.
-                if (_infoList[j + 1].Locked == true && _infoList[j + 1].Frag >= _infoList[j + 1].Needfrag)
+                if (_ShouldSwap(_infoList[j], _infoList[j + 1]))
                 {
                     tempInfo = _infoList[j];
                     _infoList[j] = _infoList[j + 1];
@@ -280,6 +248,20 @@ public class UIMateComponent : BaseWinPanel
                 }
             }
         }
+    }
+
+    // True when b belongs before a. A locked companion with enough fragments to synthesise is
+    // moved ahead; then locked, power, quality, star and level decide in turn.
+    private bool _ShouldSwap(MateCommonInfo a, MateCommonInfo b)
+    {
+        bool aReady = a.Locked && a.Frag >= a.Needfrag;
+        bool bReady = b.Locked && b.Frag >= b.Needfrag;
+        if (aReady != bReady) return bReady;
+        if (a.Locked != b.Locked) return b.Locked;
+        if (a.Power != b.Power) return a.Power < b.Power;
+        if (a.Quality != b.Quality) return a.Quality < b.Quality;
+        if (a.Star != b.Star) return a.Star < b.Star;
+        return a.Level < b.Level;
     }
 
     /// <summary>
