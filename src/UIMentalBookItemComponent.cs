@@ -104,7 +104,7 @@ public class UIMentalBookItemComponent : MonoBehaviour
 		else
 		{
 			//看看身上是否有未装备的部曲符
-			List<MentalBookProperty> bagList = AllWndInstance.Instance.MentalWndInstance.GetMentalListByPropertyId(node.PropertyID.Value,true);
+			List<MentalBookProperty> bagList = AllWndInstance.Instance.MentalWndInstance.GetMentalListByPropertyId(node.PropertyID.Value,false);
 			// With books in the bag, the first entry is used; the list is treated as already
 			// sorted best first.
 			if(bagList.Count>0)
