@@ -72,7 +72,8 @@ public class ServantWindowsTests
 
 	// The rank-up comes back as the record's next rank: the attribute-up window shows the rank before and after, and
 	// no new-servant window opens over it. The archer's rank-up shows its window too, with the gains of its rank rows;
-	// each took its two herbs, so one of the next rank's four is left.
+	// each took its two herbs, so one of the next rank's four is left. The window, kept open, shows only the archer's
+	// heads on his rank-up.
 	[Fact]
 	public void RankUpShowsTheAttributeUpWindow()
 	{
@@ -85,6 +86,9 @@ public class ServantWindowsTests
 		Assert.Contains("LevelUpLabel \"660\"", printed);
 		Assert.Contains("Label \"[ff0000]1/4[-]\"", printed);
 		Assert.DoesNotContain("P_UIFaeryActiveWnd", printed);
+		string heads = printed.Substring(printed.LastIndexOf("P_AttributeUpWnd", System.StringComparison.Ordinal));
+		heads = heads.Substring(0, heads.IndexOf("ZhanliContainer", System.StringComparison.Ordinal));
+		Assert.Equal(2, System.Text.RegularExpressions.Regex.Matches(heads, "P_UICommonItemHead").Count);
 	}
 
 	// The swordsman holds the 20 shards his next star needs: the star button reaches the server, whose answer takes them
