@@ -231,6 +231,19 @@ public class LobbyTests : IDisposable
 		Assert.Contains("Label2 \"Gains wait at the camp until you claim them; an event's reward can be claimed once.\"", UnityPlayer.Show());
 	}
 
+	// Hang-up at the camp before the last (HangStruct 2, whose next camp 3 is the last one) at the last camp's level: Fight
+	// opens the formation for the last camp's fight, with no last-camp notice.
+	[Fact]
+	public void HangUpFightsTheLastCampFromTheCampBeforeIt()
+	{
+		GameData.PlayFromMainCity();
+		File.AppendAllText(Path.Combine(GameData.LastRun, "server", "role-T1.txt"), "CurrentHangID 2\nLevel 30\n");
+		string fight = GameData.PlayAgain("tap GuaJi", "waitfor P_GuaJiView/Anchors/TopRight/NextFloor/FightBtn", "wait 10",
+			"tap P_GuaJiView/Anchors/TopRight/NextFloor/FightBtn", "wait 10", "show");
+		Assert.DoesNotContain("This is the last camp.", fight);
+		Assert.Contains("P_UIFormationWnd", fight);
+	}
+
 	// The union list: a union founded by one role is listed for a role of another account on the same run folder
 	// (GameData.PlayAsSecondRole: the first role's guest bound to an account, then a new guest), who finds it by a
 	// search, applies to it (the row turns to applied) and joins it by one key: the union's lobby. The union's hall at
