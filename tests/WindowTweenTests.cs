@@ -31,5 +31,11 @@ public class WindowTweenTests
 		EngineLoop.Run(12);
 		Assert.Equal(Vector3.zero, body.transform.localScale);
 		Assert.Equal(0f, fadeWidget.alpha, 3);
+		// The same window shown again (a reused panel) plays in as the first time, at the fade's own length.
+		tweens.PlayTween(true);
+		Assert.Equal(0.6f, alpha.duration, 3);
+		EngineLoop.Run(30);
+		Assert.Equal(Vector3.one, body.transform.localScale);
+		Assert.Equal(1f, fadeWidget.alpha, 3);
 	}
 }
