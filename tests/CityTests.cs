@@ -270,16 +270,20 @@ public class CityTests
 		Assert.Contains("Label \"290\"", Last(printed));
 	}
 
-	// The new-system guide: a feature whose level is reached is claimed through the stand-in and shows as claimed, its
-	// reward row's shards and gold paid; a feature not reached shows its rewards in the reward window.
+	// The new-system guide: a feature whose level is reached is claimed through the stand-in and shows as claimed (the
+	// claimed marker only once claimed), its reward row's shards and gold paid; a feature not reached shows its rewards
+	// in the reward window.
 	[Fact]
 	public void NewSystemRewardIsClaimed()
 	{
-		string printed = Run("tap " + Main + "AnchorTopLeft/TweenRoot/BtnGrid/NewSystemGuideBtn", "wait 15",
+		string printed = Run("tap " + Main + "AnchorTopLeft/TweenRoot/BtnGrid/NewSystemGuideBtn", "wait 15", "show",
 			"tap P_UINewSytstemGuidanceWnd/Anchors/dragPanel/gc/Template_0", "waitfor P_UINewSytstemGuidanceWnd/Anchors/dragPanel/gc/Template_0/GetedLb 300000", "wait 5", "show",
 			"tap P_UINewSytstemGuidanceWnd/Anchors/dragPanel/gc/Template_1", "wait 5", "show");
 		Assert.Contains("PlayerequestFeatureOpenReward(337)", printed);
 		Assert.Contains("GetedLb \"Claimed\"", printed);
+		string[] screens = printed.Split("UI Root");
+		Assert.DoesNotContain("GetedStyleObj", screens[1]);
+		Assert.Contains("GetedStyleObj", screens[2]);
 		Assert.Contains("ItemTitleLb \"Archer shard: 5/20\"", printed);
 		Assert.Contains("Label \"6000\"", printed);
 		Assert.Contains("_reqNewSystemOpenLabel \"Arena\"", printed);
