@@ -172,6 +172,19 @@ public class ShopsTests
 		Assert.DoesNotContain("PlayerRequestReceiveOnlineReward", printed);
 	}
 
+	// A record with no online gift in progress (NowOnlineID 0): the main button counts toward the gift the window shows
+	// (the table's second row, 5 minutes), and the window opens with that countdown on its claim button.
+	[Fact]
+	public void OnlineGiftWithNoneInProgressCountsTowardTheShownGift()
+	{
+		GameData.PlayFromMainCity("wait 1");
+		File.AppendAllText(Path.Combine(GameData.LastRun, "server", "role-T1.txt"), "NowOnlineID 0\n");
+		string printed = GameData.PlayAgain("show", "tap " + Main + "OnLineRewardBtn", "wait 10", "show").Replace("\r", "");
+		Assert.Contains("Label \"Online gift in\n0", printed);
+		Assert.Contains("P_OnlineRewardWnd", printed);
+		Assert.Contains("LblBtnGet \"0", printed);
+	}
+
 	// The lucky wheel opens at level 15 (LevelLimit row 36), above the player file's 12: the role's own file in the run
 	// folder (applied after the player file) raises it, and the stored guest logs in again past the bind tip. The
 	// wheel's button shows with the stand-in's config; its window shows the config's prices and spend tiers, the
