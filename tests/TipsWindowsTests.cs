@@ -115,6 +115,19 @@ public class TipsWindowsTests
 		Assert.Contains("Content \"[FFFFFF]Rob opens at team level 15.[-]\"", screens[4]);
 	}
 
+	// The record's book worn by the archer: the swordsman's empty first slot tells to combine one, and its tap opens the
+	// book's gather ways, not the wear window with the archer's book.
+	[Fact]
+	public void MentalSlotWithTheBookWornElsewhereOpensItsGatherWays()
+	{
+		string printed = GameData.PlayFromFightPowerTipsWith("MentalBookPropertyList[3001] EquipHero=1002\nServantInPlayerPropertyList[1] HeroMentalBookList.Element0.MentalID=3001\n",
+			Tips + "4/Root/Icon", "wait 30", "tap " + Mental + "MentalEquipPanel/LeftEquipContainer/Mental0", "wait 10", "show");
+		string screen = Last(printed);
+		Assert.Contains("TipLabel \"Combine one\"", screen);
+		Assert.Contains("P_UIItemTrackWnd", screen);
+		Assert.DoesNotContain("p_uimentalSwitch", screen);
+	}
+
 	// Six green books (five more in the role's own file, and a seventh) combine into a blue one for the rank's 2000 gold;
 	// the transition tab changes the green book left for 50 ingots, and its next change costs 100.
 	[Fact]
