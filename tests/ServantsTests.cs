@@ -90,6 +90,22 @@ public class ServantsTests
 		Assert.Contains("GameServer: PlayerCellInvoker.ModSpaceServantList(55) spaceId=1 heroIds=[1001, 1002, 0, 0, 0]", printed);
 	}
 
+	// A saved line-up whose first place is empty (the archer alone, in the second) opens the first level's formation
+	// over the level info, with him in his place and the team's power, and no bond panel.
+	[Fact]
+	public void FormationOpensOnALineUpWithTheFirstPlaceEmpty()
+	{
+		GameData.PlayFromMainCity("wait 1");
+		File.AppendAllText(Path.Combine(GameData.LastRun, "server", "role-T1.txt"), "SpaceServantPropertyList[1] Servants.Element0=0\n");
+		string printed = GameData.PlayAgain("tap P_UIMain/Anchors/AnchorBottomRight/TweenRoot/JiangHuBtn", "wait 10",
+			"tap P_UILevelChapter/Anchors/AnchorCenter/ChapterPanel/ChapterListContainer/1/SectionRoot/0/Icon", "wait 10",
+			"tap P_UILevelInfo/Anchors/AnchorCenter/FightBtn", "wait 30", "show");
+		Assert.Contains("NameLabel \"[00ff00]Archer[-]\"", printed);
+		Assert.Contains("CombatLabel \"500\"", printed);
+		Assert.DoesNotContain("YuanFenContainer", printed);
+		Assert.DoesNotContain("NameLabel \"Forest Road\"", printed);
+	}
+
 	// The iron sword's slot opens the equipment window on it, whose strengthen (twice) reaches the server and comes back
 	// as the record's next strength level; the suit tab shows the hero's set and its bonuses; the fate tab the hero's fate rows;
 	// the develop button without develop pills shows the code's notice; the sword taken off reaches the server.
