@@ -59,6 +59,23 @@ public class TimerTests
 		Assert.Null(go.GetComponent<DelayTimer>());
 	}
 
+	// A callback that sets its own timer again (AddOnce with the same id) gets its second call.
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void TimerSetAgainFromItsCallbackFiresAgain(bool isGamePause)
+	{
+		EngineLoop.Reset();
+		var go = new GameObject("t");
+		int fired = 0;
+		DelayTimer.OnOver again = null;
+		again = t => { if (++fired == 1) DelayTimer.AddOnce(go, 0.1f, again, isGamePause: isGamePause, id: "x"); };
+		DelayTimer.AddOnce(go, 0.1f, again, isGamePause: isGamePause, id: "x");
+		EngineLoop.Run(30);
+		Assert.Equal(2, fired);
+		Assert.Null(go.GetComponent<DelayTimer>());
+	}
+
 	[Theory]
 	[InlineData(false)]
 	[InlineData(true)]
