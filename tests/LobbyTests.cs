@@ -362,6 +362,20 @@ public class LobbyTests : IDisposable
 		Assert.Contains("RoundFightRank 2", File.ReadAllText(Path.Combine(GameData.LastRun, "server", "role-T1.txt")));
 	}
 
+	// A round-fight score past the last tier's top (a row of the role's own file) is in no tier: the round-fight red dot
+	// counts no reward, and the lobby opens with its power and money bar.
+	[Fact]
+	public void TheLobbyOpensWithARoundFightScorePastTheLastTier()
+	{
+		GameData.PlayFromMainCity();
+		File.AppendAllText(Path.Combine(GameData.LastRun, "server", "role-T1.txt"), "RoundFightScore 10000\n");
+		string printed = GameData.PlayAgain("tap " + Main + "AnchorBottomRight/TweenRoot/JiangHuLobbyBtn", "waitfor " + RoleName.Replace("P_UIMain/", "P_UIJiangHuLobbyMainWnd/"),
+			"wait 30", "show");
+		Assert.DoesNotContain("P_ResourceLoadWnd", printed);
+		Assert.Contains("CombatLabel \"1100\"", printed);
+		Assert.Contains("P_UIMainBottom", printed);
+	}
+
 	// Round fight with a team of five (rows of the role's own file): the window shows the record's score and wins with the
 	// stand-in's rank reply, and its rule rows; Start with no fights left buys one for the shown ingots; the bought
 	// fight's search finds the server's other player (Back while searching asks first), the picks reveal both sides'
