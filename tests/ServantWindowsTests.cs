@@ -211,6 +211,23 @@ public class ServantWindowsTests
 		Assert.Matches("ZhenQiWidget\\s+Icon\\s+Label \"100\"", printed);
 	}
 
+	// With no Zhenqi and no ingots (rows of the role's own file) a skill level-up opens the Zhenqi buy on its own, and
+	// its buy opens the gold tip with the shortfall, which its close shuts.
+	[Fact]
+	public void ZhenqiBuyPastTheIngotsOpensTheGoldTip()
+	{
+		const string Skills = Servant + "SkillPanel/";
+		GameData.PlayFromMainCity("wait 1");
+		System.IO.File.AppendAllText(System.IO.Path.Combine(GameData.LastRun, "server", "role-T1.txt"), "YuanBao 0\nZhenQi 0\n");
+		string printed = GameData.PlayAgain("tap P_UIMain/Anchors/AnchorBottomRight/TweenRoot/JiangHuBtn", "wait 10", "tap P_UILevelChapter/Anchors/AnchorBottomRight/Grid/HeroBtn",
+			"wait 60", "tap " + Servant + "TabContainer/TabGrid/Tab1", "wait 10", "tap " + Skills + "Panel/Grid/ItemPrefab(Clone)#0/LevelUpBtn", "wait 20",
+			"tap P_UIItemTrackWnd/Anchors/AnchorCenter/ScrollView/Grid/BuyItemPrefab(Clone)/BuyBtn", "wait 10", "show",
+			"tap P_UIVIPTipWnd/Anchors/AnchorCenter/Center/CloseBtn", "wait 10", "show");
+		Assert.DoesNotContain("BuyZhenqi", printed);
+		Assert.Contains("GoldLabelDes \"Top up 20 ingots\"", printed);
+		Assert.DoesNotContain("P_UIVIPTipWnd", printed.Substring(printed.LastIndexOf("UI Root", System.StringComparison.Ordinal)));
+	}
+
 	// With twelve develop pills (a row of the role's own file) the develop tab's counter shows them; a develop reaches
 	// the server, which takes the ten the normal develop costs and raises the swordsman's HP (20 of 200) by its row's pick.
 	[Fact]
