@@ -97,85 +97,53 @@ public class DelayTimer  : MonoBehaviour {
 
                 if (mDelayTimeCount >= mDelayTime)
                 {
-                    OnOver over = onOver;
-                    OnOver2 over2 = onOver2;
-                    System.Collections.Hashtable table = mTable;
-
-                    // Callbacks are cleared and the timer stopped so it cannot fire again if it is
-                    // not destroyed.
-                    onOver = null;
-                    onOver2 = null;
-                    mIsBegin = false;
-
-                    if (over != null)
-                    {
-                        over(table);
-                    }
-
-                    if (over2 != null)
-                    {
-                        over2(this, table);
-                    }
-
                     // Pause mode always destroys the timer, even when mIsDestory is false,
                     // unless a callback started it again.
-                    if (!mIsBegin)
-                    {
-                        Destroy(this);
-                    }
+                    Fire(true);
                 }
             }
             else
             {
                 if (Time.time - mBeginTime >= mDelayTime)
                 {
-                    OnOver over = onOver;
-                    OnOver2 over2 = onOver2;
-                    System.Collections.Hashtable table = mTable;
-                    onOver = null;
-                    onOver2 = null;
-                    mIsBegin = false;
-
-                    if (over != null)
-                    {
-                        over(table);
-                    }
-
-                    if (over2 != null)
-                    {
-                        over2(this, table);
-                    }
-                    if (mIsDestory && !mIsBegin)
-                    {
-                        Destroy(this);
-                    }
+                    Fire(mIsDestory);
                 }
             }
         }
         else {
             if (Time.realtimeSinceStartup - mBeginTime >= mDelayTime)
             {
-                OnOver over = onOver;
-                OnOver2 over2 = onOver2;
-                System.Collections.Hashtable table = mTable;
-                onOver = null;
-                onOver2 = null;
-                mIsBegin = false;
-
-                if (over != null)
-                {
-                    over(table);
-                }
-
-                if (over2 != null)
-                {
-                    over2(this, table);
-                }
-                if (mIsDestory && !mIsBegin)
-                {
-                    Destroy(this);
-                }
+                Fire(mIsDestory);
             }
+        }
+    }
+
+    /// <summary>
+    /// Callbacks are cleared and the timer stopped before they run, so it cannot fire again if it
+    /// is not destroyed, and a callback may start it again; it is destroyed when destroy is set
+    /// and no callback did.
+    /// </summary>
+    void Fire(bool destroy)
+    {
+        OnOver over = onOver;
+        OnOver2 over2 = onOver2;
+        System.Collections.Hashtable table = mTable;
+        onOver = null;
+        onOver2 = null;
+        mIsBegin = false;
+
+        if (over != null)
+        {
+            over(table);
+        }
+
+        if (over2 != null)
+        {
+            over2(this, table);
+        }
+        if (destroy && !mIsBegin)
+        {
+            Destroy(this);
         }
     }
 
