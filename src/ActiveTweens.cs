@@ -55,28 +55,8 @@ public class ActiveTweens : MonoBehaviour
 				{
 				    // Forward playback uses the frame skip setting; reverse playback turns it off
 				    // and clears the delay so reversing starts at once.
-				    if(_reversed){
-						if(temp is TweenScale){
-							var v = ((TweenScale)temp).from;
-							((TweenScale)temp).from = ((TweenScale)temp).to;
-							((TweenScale)temp).to = v;
-						}
-						else if(temp is TweenPosition){
-							var v = ((TweenPosition)temp).from;
-							((TweenPosition)temp).from = ((TweenPosition)temp).to;
-							((TweenPosition)temp).to = v;
-						}
-						else if(temp is TweenAlpha){
-							var f = ((TweenAlpha)temp).from;
-							((TweenAlpha)temp).from = ((TweenAlpha)temp).to;
-							((TweenAlpha)temp).to = f;
-						}
-						if(temp is TweenColor){
-							var c = ((TweenColor)temp).from;
-							((TweenColor)temp).from = ((TweenColor)temp).to;
-							((TweenColor)temp).to = c;
-						}
-					}
+				    if(_reversed)
+						SwapFromTo(temp);
 					if(_durations != null && i < _durations.Length){
 						temp.duration = _durations[i];
 						temp.delay = _delays[i];
@@ -90,22 +70,9 @@ public class ActiveTweens : MonoBehaviour
 				    temp._skipFpsCount = 0;
 					temp.enabled = true;
 					temp.delay = 0f;
-					if(temp is TweenScale){
-						var vec3 = ((TweenScale)temp).from;
-						((TweenScale)temp).from = ((TweenScale)temp).to;
-						((TweenScale)temp).to = vec3;
-					}
-					else if(temp is TweenPosition)
+					SwapFromTo(temp);
+					if(temp is TweenAlpha)
 					{
-						var vec3 = ((TweenPosition)temp).from;
-						((TweenPosition)temp).from = ((TweenPosition)temp).to;
-						((TweenPosition)temp).to = vec3;
-					}
-					else if(temp is TweenAlpha)
-					{
-						var value = ((TweenAlpha)temp).from;
-						((TweenAlpha)temp).from = ((TweenAlpha)temp).to;
-						((TweenAlpha)temp).to = value;
 						// Alpha tweens are capped at the reverse length, e.g. 0.5 s becomes 0.3 s
 						// when the longest scale or position tween is 0.3 s.
 						if(temp.duration > reverseTime )
@@ -113,9 +80,6 @@ public class ActiveTweens : MonoBehaviour
 					}
 					if(temp is TweenColor)
 					{
-						var col = ((TweenColor)temp).from;
-						((TweenColor)temp).from = ((TweenColor)temp).to;
-						((TweenColor)temp).to = col;
 						// Color tweens are always set to exactly the reverse length.
 						temp.duration = reverseTime;
 						if(temp.duration > reverseTime )
@@ -133,5 +97,34 @@ public class ActiveTweens : MonoBehaviour
 		}
 		else
 			_reversed = !_reversed;
+	}
+
+	/// <summary>
+	/// Swaps the from and to of a scale, position, alpha or color tween.
+	/// </summary>
+	static void SwapFromTo(UITweener temp){
+		if(temp is TweenScale){
+			var vec3 = ((TweenScale)temp).from;
+			((TweenScale)temp).from = ((TweenScale)temp).to;
+			((TweenScale)temp).to = vec3;
+		}
+		else if(temp is TweenPosition)
+		{
+			var vec3 = ((TweenPosition)temp).from;
+			((TweenPosition)temp).from = ((TweenPosition)temp).to;
+			((TweenPosition)temp).to = vec3;
+		}
+		else if(temp is TweenAlpha)
+		{
+			var value = ((TweenAlpha)temp).from;
+			((TweenAlpha)temp).from = ((TweenAlpha)temp).to;
+			((TweenAlpha)temp).to = value;
+		}
+		if(temp is TweenColor)
+		{
+			var col = ((TweenColor)temp).from;
+			((TweenColor)temp).from = ((TweenColor)temp).to;
+			((TweenColor)temp).to = col;
+		}
 	}
 }
