@@ -99,6 +99,11 @@ public class UIMentalRobChestItem : MonoBehaviour
         _mentalScoreRewardUpdateCallback.End();
     }
 
+    void OnDestroy()
+    {
+        removeEventListener();
+    }
+
     void collectReward()
     {
         // Checked again because the state may change between the click and this call.
