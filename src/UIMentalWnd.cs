@@ -167,8 +167,8 @@ public class UIMentalWnd : ViewController
     }
 
     /// <summary>
-    /// Shares the dirty flag with sortedMbp. Reading this first clears the flag without rebuilding
-    /// _listMbp, so a later sortedMbp read can return a stale list.
+    /// Shares the dirty flag with sortedMbp. Reading this first also rebuilds _listMbp before
+    /// clearing the flag.
     /// </summary>
     public Dictionary<int, List<MentalBookProperty>> dictRank
     {
@@ -176,7 +176,7 @@ public class UIMentalWnd : ViewController
         {
             if (_isDirty)
             {
-                updateAndSort();
+                _listMbp = updateAndSort();
                 _isDirty = false;
                 return _dictRank;
             }
@@ -546,11 +546,11 @@ public class UIMentalWnd : ViewController
     /// <summary>
     /// Highest level reachable now. This is the ID of the first level-up row, scanning from index
     /// 1, that needs more team level than the player has, capped by the book's max. If every row is
-    /// reachable the result stays 1.
+    /// reachable the result is the book's max level, or 1 without a book.
     /// </summary>
     public int GetMentalUpgradeLevelLimit(MentalBookStruct mbs)
     {
-        int levelByTeamLevel = 1;
+        int levelByTeamLevel = mbs != null ? mbs.MentalMaxLevel : 1;
         var allMbls = ViSealedDB<MentalBookLevelUpStruct>.Datas;
         for (int i = 1, icnt = allMbls.Count; i < icnt; ++i)
         {
