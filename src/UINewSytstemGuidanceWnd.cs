@@ -199,8 +199,7 @@ public class UINewSytstemGuidanceWnd : ViewController
                     continue;
                 }
 
-                // The Datas position is returned here, and the caller passes it to GetData as a
-                // key.
+                // The Datas position is returned here, and the caller indexes Datas with it.
                 theTagetIndex = index;
                 break;
             }
@@ -246,7 +245,7 @@ public class UINewSytstemGuidanceWnd : ViewController
         int theOpenTargetIndex = NotOpenFeatureOnlyByLvRewardMinIndex();
         if (theOpenTargetIndex > 0)
         {
-            FeatureOpenReward theReward = ViSealedDB<FeatureOpenReward>.GetData(theOpenTargetIndex);
+            FeatureOpenReward theReward = ViSealedDB<FeatureOpenReward>.Datas[theOpenTargetIndex];
             //是功能性的，显示功能
             if (theReward.IsFeature == 1)
             {
