@@ -134,6 +134,7 @@ public class UINotificationItem : MonoBehaviour
 		// starts at x = -250.
 		int labelWidth = label.width + 50;
 		tp.from = new Vector3(-labelWidth, vo.y, vo.z);
+		tp.to = vo;
 
 		tp.PlayForward();
 
