@@ -565,7 +565,7 @@ public class UIObbCheck : MonoBehaviour
                         Interlocked.Exchange(ref calcDownSpeed_TimeIdx, -1);
 
                         needDownloadByteCount = (int)GetContentLength(obbURL);
-                        if (needDownloadByteCount > 0 && downloadedByteCount < needDownloadByteCount)
+                        if (needDownloadByteCount <= 0 || downloadedByteCount < needDownloadByteCount)
                         {
                             #region 支持断点续传
                             HttpWebRequest httpWebRequest = (HttpWebRequest)System.Net.WebRequest.Create(obbURL);
@@ -586,7 +586,15 @@ public class UIObbCheck : MonoBehaviour
                                     readLen = responseStream.Read(bytes, 0, bytes.Length);
                                 }
                             }
+                            if (needDownloadByteCount <= 0)
+                            {
+                                progress = 1;
+                            }
                             #endregion
+                        }
+                        else
+                        {
+                            progress = 1;
                         }
 
                         #endregion
