@@ -25,6 +25,8 @@ public class UIPvpRewardComponent : BaseWinPanel {
 
     List<ArenaTopRewardStruct> topRewardList;
 
+    List<GameObject> gridBGList = new List<GameObject>();
+
 
 
     float IconRatio = 0.7f;
@@ -157,6 +159,12 @@ public class UIPvpRewardComponent : BaseWinPanel {
     /// 设置道具背景数量
     /// </summary>
     private void SetGridesItemBG() {
+        foreach(GameObject bg in gridBGList) {
+            if(bg != null) {
+                GameObject.Destroy(bg);
+            }
+        }
+        gridBGList.Clear();
         // Puts one copy of the bar template beside each icon, at the icon's height, with its
         // count; the template is hidden after the last copy.
         if(GridBlackBGTemp != null && ItemGrid.transform.childCount > 0) {
@@ -167,6 +175,7 @@ public class UIPvpRewardComponent : BaseWinPanel {
                 // in their place.
                 StartCoroutine(SampleCoroutine(item));
                 GameObject newGameObj = Instantiate(GridBlackBGTemp) as GameObject;
+                gridBGList.Add(newGameObj);
                 Transform newTrans = newGameObj.transform;
                 newTrans.parent = ItemTip.transform;
                 newTrans.localScale = GridBlackBGTemp.transform.localScale;
