@@ -22,6 +22,7 @@ public class UIRalationChalenge : BaseWinPanel
     ViAsynCallback<ViReceiveDataNode, object> _StoreStateChange = new ViAsynCallback<ViReceiveDataNode, object>();
 
     int OldStoreLevel,OldTelentLevel,CurrentStoreLevel;
+    bool _TalentBaselineSet;
     /// <summary>
     /// Rebuilds the panel at the stored level, then, if the talent level moved since AddBtn was
     /// pressed, shows the unlock notice and closes this window.
@@ -34,7 +35,7 @@ public class UIRalationChalenge : BaseWinPanel
         _SetData(_CurrentRalation, CurrentStoreLevel);
 
        
-        if (OldTelentLevel != Index)
+        if (_TalentBaselineSet && OldTelentLevel != Index)
         {
             cWndManager.Instance.OutCallActiveResidentWnd(WndModuleDefine.WNDMODULE.WND_FUNCTION_NOTIFY);
             // TalentLevel is used directly as the list index here, while _SetData reads index + 1.
@@ -106,6 +107,7 @@ public class UIRalationChalenge : BaseWinPanel
                 // Captured so the change callback can tell whether this action raised the talent
                 // level.
                 OldTelentLevel = LocalPlayerControler.Instance.GetFriendByid(_CurrentRalation.ID).TalentLevel;
+                _TalentBaselineSet = true;
                 break;
             case "BtnSure":
                 break;
