@@ -1029,6 +1029,11 @@ public class UIRalationComponent : BaseWinPanel
         if (CenterComponent.levelUpFinished)
         {
             CenterComponent.levelUpFinished = false;
+            int levelIndex = _allFriendList.FindIndex(f => f.ID == CurrentRalation.ID);
+            if (levelIndex >= 0)
+            {
+                ActiveIndex = levelIndex;
+            }
         }
         // ActiveIndex must still point at the bond that was requested, because the list is rebuilt
         // on every refresh and this lookup uses list position, not bond ID.
