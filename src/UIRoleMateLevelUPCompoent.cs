@@ -105,8 +105,8 @@ public class UIRoleMateLevelUPCompoent : UIRoleBoardLeftBase
 		_expBar = transform.Find("Liquids/ExpRoot").GetComponent<UIDampTemplate>();
 		_expBar.AddReference();
 		_primaryLiquid.AddReference();
-		// The potions are bound to _id during AddReference, so they get whatever id was set before
-		// references were added. The numbers 60, 200 and 500 are passed to each potion as given.
+		// The potions are bound to _id here and rebound whenever SetData(ulong) changes the id.
+		// The numbers 60, 200 and 500 are passed to each potion as given.
 		_primaryLiquid.SetData(_id,60);
 		_middleLiquid.AddReference();
 		_middleLiquid.SetData(_id,200);
@@ -126,6 +126,9 @@ public class UIRoleMateLevelUPCompoent : UIRoleBoardLeftBase
 		
 		MateCommonInfo info = _GetMateCommonInfo(id);
 		
+		_primaryLiquid.SetData(_id,60);
+		_middleLiquid.SetData(_id,200);
+		_advancedLiquid.SetData(_id,500);
 		SetData(info);
 		_SetEnableTags();
 		_SetExp();
