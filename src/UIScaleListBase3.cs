@@ -109,15 +109,17 @@ public class UIScaleListBase3 : MonoBehaviour
          int index = (int)(value * count);
 
          // Only moves forward, so each item starts at most once per run.
-         if (_currIndex < index)
+         while (_currIndex < index)
          {
              // At progress 1 the index equals the count, and this guard keeps it in range.
-             if (index < count)
+             if (_currIndex + 1 < count)
              {
 
-                 _currIndex = index;
+                 _currIndex++;
                  _StartID(_currIndex);
              }
+             else
+                 break;
          }
      }
 
@@ -126,10 +128,11 @@ public class UIScaleListBase3 : MonoBehaviour
      }
 
      /// <summary>
-     /// Not stopped first, so a second StartScale while running adds a parallel tween.
+     /// Stops any running value tween first, so a second StartScale replaces it.
      /// </summary>
      protected virtual void _Start()
      {
+         iTween.Stop(gameObject, "value");
          iTween.ValueTo(gameObject, iTween.Hash(
             "from", 0f,
             "to", 1f,

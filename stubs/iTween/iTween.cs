@@ -49,6 +49,14 @@ public class iTween : MonoBehaviour
 		foreach (iTween tween in target.GetComponents<iTween>()) Destroy(tween);
 	}
 
+	/// <summary>Stops and removes the tweens of one type ("value", "move", ...) on one object.</summary>
+	public static void Stop(GameObject target, string type)
+	{
+		if (target == null) return;
+		foreach (iTween tween in target.GetComponents<iTween>())
+			if (string.Equals(tween.kind.ToString(), type, System.StringComparison.OrdinalIgnoreCase)) Destroy(tween);
+	}
+
 	static void Launch(GameObject target, Kind kind, Hashtable args)
 	{
 		if (target == null) return;
