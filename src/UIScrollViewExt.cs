@@ -13,8 +13,8 @@ class UIScrollViewExt
     Vector2 ViewSize = Vector2.zero;
     int width = 1;
     /// <summary>
-    /// cout is the number of columns and dela is the cell size. Setup stops early only when the
-    /// node has neither a UIPanel nor a Rigidbody; both are read later.
+    /// cout is the number of columns and dela is the cell size. Setup stops early when the
+    /// node lacks a UIPanel, which is read later; a Rigidbody is used only when present.
     /// </summary>
     public void CreateScrollView(GameObject TopNode, Vector2 dela, string ItemName, UIScrollView.Movement movement, int cout = 1)
     {
@@ -23,7 +23,7 @@ class UIScrollViewExt
         Item = ItemName;
         this.movement = movement;
         width = cout;
-        if (TopNode.GetComponent<UIPanel>() == null && TopNode.GetComponent<Rigidbody>() == null)
+        if (TopNode.GetComponent<UIPanel>() == null)
         {
             return;
         }
@@ -31,7 +31,10 @@ class UIScrollViewExt
         {
             TopNode.AddComponent<UIScrollView>();
         }
-        TopNode.GetComponent<Rigidbody>().useGravity = false;
+        if (TopNode.GetComponent<Rigidbody>() != null)
+        {
+            TopNode.GetComponent<Rigidbody>().useGravity = false;
+        }
         TopNode.GetComponent<UIScrollView>().movement = movement;
 
         // Replaces any DragView from an earlier call, so items parented to the old one are
@@ -39,6 +42,14 @@ class UIScrollViewExt
         if (TopNode.transform.Find("DragView") != null)
         {
             Object.Destroy(TopNode.transform.Find("DragView").gameObject);
+            for (int i = 0; i < _objList.Count; i++)
+            {
+                if (_objList[i] != null)
+                {
+                    Object.Destroy(_objList[i]);
+                }
+            }
+            _objList.Clear();
         }
         DragView = new GameObject();
         DragView.transform.parent = TopNode.transform;
