@@ -168,6 +168,7 @@ public class UISelectRivalComponent : BaseWinPanel
         LocalPlayerControler.Instance.LocalPlayer.Property.MentalRefreshCount.CallbackList.Attach(_RefreshCountUpdate, _OnRefreshCountUpdate);
 		
         LocalPlayerControler.Instance.LocalPlayer.Property.MentalScore.CallbackList.Attach(_PointUpdate, _onPointUpdate);
+        LocalPlayerControler.Instance.LocalPlayer.Property.MentalCollectCount.CallbackList.Attach(_mentalBuyCountUpdateCallback, _onBuyCountUpdate);
 	}
 
 	private void removePropertyListener(){
@@ -216,6 +217,7 @@ public class UISelectRivalComponent : BaseWinPanel
     void _onBuyCountUpdate(uint eventID, ViReceiveDataNode node, object oldObject)
     {
         updateRobCountInfo();
+        updateRefreshInfo();
         updateRivalListView();
     }
 
