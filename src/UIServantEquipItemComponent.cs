@@ -237,7 +237,7 @@ public class UIServantEquipItemComponent : MonoBehaviour
                     }
                     // Each line ends with a marker that is later turned into a newline, so the
                     // marker can be stripped at the end first.
-                    desc = string.Format(ViSealedDB<UITextStruct>.Data(1200).Name, suitIndex + 1, AllWndInstance.Instance.UIServantWndInstance.GetAttributeNameByType(equipSuitStruct.EquipSuitList[suitIndex].PropertyID.Value), AllWndInstance.Instance.UIServantWndInstance.FormatAttrValueString(equipSuitStruct.EquipSuitList[suitIndex].PropertyID.Value, equipSuitStruct.EquipSuitList[suitIndex].EquipRankList[enableRank - 1]), ViSealedDB<UITextStruct>.Data(594 + enableRank).Name) + "∑⁄«¯";
+                    desc += string.Format(ViSealedDB<UITextStruct>.Data(1200).Name, suitIndex + 1, AllWndInstance.Instance.UIServantWndInstance.GetAttributeNameByType(equipSuitStruct.EquipSuitList[suitIndex].PropertyID.Value), AllWndInstance.Instance.UIServantWndInstance.FormatAttrValueString(equipSuitStruct.EquipSuitList[suitIndex].PropertyID.Value, equipSuitStruct.EquipSuitList[suitIndex].EquipRankList[enableRank - 1]), ViSealedDB<UITextStruct>.Data(594 + enableRank).Name) + "∑⁄«¯";
                 }
             }
         }
