@@ -143,10 +143,9 @@ public class UIServantEquipMainWnd : ViewController
             }
         }
 
-        // Equipment must be unworn, and must have GoldCost, strength, star, upgrade level and
-        // upgrade exp all at most 1. It must also have a rank below 4. These thresholds are "> 1",
-        // while GetStarUpEquipList uses "> 0" for most of the same fields, so the two lists do not
-        // accept the same gear.
+        // Equipment must be unworn, must have GoldCost and strength at most 1, and must have no
+        // star, upgrade level or upgrade exp. It must also have a rank below 4. GoldCost uses "> 1"
+        // here, while GetStarUpEquipList uses "> 0", so the two lists do not accept the same gear.
         if (onlyItem == false)
         {
             foreach (KeyValuePair<ViStreamUInt64, ViReceiveDataDictionaryNode<ViStreamUInt64, ReceiveDataEquipProperty>>
@@ -172,17 +171,17 @@ public class UIServantEquipMainWnd : ViewController
                     continue;
                 }
 
-                if (equipProperty.StarLevel.Value > 1) //已升星
+                if (equipProperty.StarLevel.Value > 0) //已升星
                 {
                     continue;
                 }
 
-                if (equipProperty.UpgradeLevel.Value > 1) //已进阶
+                if (equipProperty.UpgradeLevel.Value > 0) //已进阶
                 {
                     continue;
                 }
 
-                if (equipProperty.UpgradeExp.Value > 1) //已进阶
+                if (equipProperty.UpgradeExp.Value > 0) //已进阶
                 {
                     continue;
                 }
