@@ -607,9 +607,9 @@ public class UIServantEquipMainWndComponent : BaseWinPanel
 	//卸装按钮点击
 	public void _TakeOffBtnOnClick(GameObject go = null)
 	{
-		// receiveDataEquipProperty is null until some slot with an item was selected, and then
-		// this dereference throws.
-		if (receiveDataEquipProperty.EquipID.Value > 0)
+		// receiveDataEquipProperty is null until some slot with an item was selected; while it is
+		// null the no-item notice is shown.
+		if (receiveDataEquipProperty != null && receiveDataEquipProperty.EquipID.Value > 0)
 		{
 			// Stores the hero before the request, so the reply handler can tell whose equipment
 			// changed.
