@@ -690,12 +690,17 @@ public class UIServantEquipRankUpPanelComponent : MonoBehaviour
 				if (list != null && list.Count > 0 &&
 				AllWndInstance.Instance.UIServantEquipMainInstance.ItemTemplateID(list[0]) == itemTemplateID) {
 					tempList = list;
+					bool found = false;
 					for (int j = 0; j < tempList.Count; j++) {
 						if (AllWndInstance.Instance.UIServantEquipMainInstance.ItemID(tempList[j])
 							== AllWndInstance.Instance.UIServantEquipMainInstance.ItemID(value)) {
 							tempList.RemoveAt(j);
+							found = true;
 							break;
 						}
+					}
+					if (!found) {
+						continue;
 					}
 					if (tempList.Count == 0) {
 						rankUpEquips.Remove(i);
