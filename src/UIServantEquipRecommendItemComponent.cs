@@ -201,6 +201,8 @@ public class UIServantEquipRecommendItemComponent : MonoBehaviour
         EquipStruct equipStruct = ViSealedDB<EquipStruct>.Data(itemStruct.m_ComposeID);
         int needCount = equipStruct.ComposeNeedList[0].NeedCount;
         this.DescLabel.text = string.Format(ViSealedDB<UITextStruct>.Data(105490).Name, receiveDataItemProperty.StackCount.Value, needCount);
+        this.DescLabel.gameObject.SetActive(true);
+        RecommendTagContainer.SetActive(isRecommond);
         OpBtnLable.text = ViSealedDB<UITextStruct>.Data(105500).Name;
     }
 
