@@ -247,6 +247,7 @@ public class UIServantEquipRecommendWndComponent : BaseWinPanel {
         // sides present but nothing to list, the right side is hidden and the left side shifts 200
         // right and gets its own close button.
         if (LeftContainer.activeSelf == false) {
+            RightContainer.SetActive(true);
             RightContainer.transform.localPosition = Vector3.zero - new Vector3(200f,0f,0f);
         } else {
             if (EquipPropertyList.Count == 0) {
@@ -336,7 +337,7 @@ public class UIServantEquipRecommendWndComponent : BaseWinPanel {
             }
         } else if (property as ReceiveDataItemProperty != null) {
             value += 21474836;
-            if (recommondComposeEquipProperty != null && (property as ReceiveDataItemProperty).TemplateID.Value == (ulong)(recommondComposeEquipProperty.ID)) {
+            if (recommondComposeEquipProperty != null && (property as ReceiveDataItemProperty).ID.Value == recommondComposeEquipProperty.ID.Value) {
                 value += 1;
             }
         }
