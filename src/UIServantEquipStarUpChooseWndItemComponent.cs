@@ -16,8 +16,8 @@ public class UIServantEquipStarUpChooseWndItemComponent : MonoBehaviour
     UIServantEquipRankUpPanelComponent EquipRankUpPanelComponent;
     /// <summary>
     /// Only one of the three owner references is expected to be set; initView and the click handler
-    /// check them in a fixed order, rank-up panel first, so a reused row whose earlier owner was
-    /// never cleared keeps following that first owner.
+    /// check them in a fixed order, rank-up panel first; each SetData clears the other two, so a
+    /// reused row follows its latest owner.
     /// </summary>
     UIServantEquipStarUpCostItemComponent costItemComponent;
 
@@ -68,6 +68,8 @@ public class UIServantEquipStarUpChooseWndItemComponent : MonoBehaviour
     public void SetData(ViReceiveDataNode data, UIServantEquipRankUpPanelComponent EquipRankUpPanelComponent)
     {
         this.EquipRankUpPanelComponent = EquipRankUpPanelComponent;
+        this.costItemComponent = null;
+        this.MentalStrongUpCostItemComponent = null;
         equipProperty = data;
 
         initView();
@@ -76,6 +78,8 @@ public class UIServantEquipStarUpChooseWndItemComponent : MonoBehaviour
     public void SetData(ViReceiveDataNode data, UIServantEquipStarUpCostItemComponent costItemComponent)
     {
         this.costItemComponent = costItemComponent;
+        this.EquipRankUpPanelComponent = null;
+        this.MentalStrongUpCostItemComponent = null;
         equipProperty = data;
         initView();
     }
@@ -83,6 +87,8 @@ public class UIServantEquipStarUpChooseWndItemComponent : MonoBehaviour
     public void SetData(ViReceiveDataNode data, UIMentalStrongUpCostItemComponent MentalStrongUpCostItemComponent)
     {
         this.MentalStrongUpCostItemComponent = MentalStrongUpCostItemComponent;
+        this.EquipRankUpPanelComponent = null;
+        this.costItemComponent = null;
         equipProperty = data;
         initView();
     }
