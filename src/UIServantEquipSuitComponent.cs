@@ -55,6 +55,13 @@ public class UIServantEquipSuitComponent : MonoBehaviour
 		
 		NameLabel.text = equipSuitStruct.Name;
 
+		for (int c = Grid.transform.childCount - 1; c >= 0; c--)
+		{
+			Transform child = Grid.transform.GetChild(c);
+			child.parent = null;
+			Destroy(child.gameObject);
+		}
+
 
 		int pos = 0;
 
