@@ -37,7 +37,9 @@ public class UIServantHeadListViewComponent : MonoBehaviour
 
         var originalPosition = Grid.transform.localPosition;
         // The list stops at the first entry with template 0, so later entries are never shown.
-        // Items are appended and old ones are not cleared here.
+        // Old items are cleared before the new ones are appended.
+        _ClearItems();
+        SelectIndex = -1;
         for (var i = 0; i < servantpropertyList.Count; i++)
         {
             if (servantpropertyList[i].TemplateID == 0)
