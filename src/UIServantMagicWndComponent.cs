@@ -295,6 +295,7 @@ public class UIServantMagicWndComponent: BaseWinPanel
     public void SetData(ReceiveDataServantInPlayerProperty servantInPlayerProperty)
     {
         this.receiveDataServantInPlayerProperty = servantInPlayerProperty;
+        this.oldServantProperty = (ServantInPlayerProperty)servantInPlayerProperty;
         this.addPropertyListener();
         this.magicStruct = ViSealedDB<MagicStruct>.Data((int)servantInPlayerProperty.TemplateID);
         this.heroStruct = ViSealedDB<HeroStruct>.Data((int)servantInPlayerProperty.TemplateID);
