@@ -121,13 +121,13 @@ public class UIServantSkillPanelComponent : MonoBehaviour {
                 // Cost is the ZhenQi needed to go up from the current target level in this skill's
                 // slot.
                 need = ViSealedDB<LevelStruct>.Data(levelData.DestLevel).SkillCostNodeList[levelData.SlotID].NeedZhenqi;
-                // A skill may not pass the hero level minus its slot offset; reaching that cap
-                // ends the whole loop, since any skill later in the list has an equal or higher
-                // level.
+                // A skill may not pass the hero level minus its slot offset; a skill at that cap
+                // is skipped, and the loop ends only when the last skill can rise no further.
                 if (servantInPlayerProperty.HeroLevel <= (int)(levelData.DestLevel + ConstValue.SpellLevelLimitList.Value[levelData.SlotID]))
                 {
-                    finish = false;
-                    break;
+                    if (i == up_list.Values.Count - 1)
+                        finish = false;
+                    continue;
                 }
                 if (consume + need > Player.LocalPlayer.Property.ZhenQi.Value)
                 {
