@@ -324,7 +324,7 @@ public class UIServantWnd : ViewController
         // attackValue stays 0 when the hero has no template id, so the scaling terms drop out and
         // only the flat values remain in the description.
         int attackValue = 0;
-        if (servantInPlayerProperty.TemplateID > 0)
+        if (servantInPlayerProperty != null && servantInPlayerProperty.TemplateID > 0)
         {
             HeroStruct heroStruct = ViSealedDB<HeroStruct>.Data(servantInPlayerProperty.TemplateID);
             if (heroStruct.ATKType == 0)
@@ -410,7 +410,7 @@ public class UIServantWnd : ViewController
 
             // Effect kind 3 is a heal, so the hero's cure scale multiplies the value first and its
             // flat cure bonus is added after; swapping the two steps changes the result.
-            if (damageEffect.DmgEffect == 3)
+            if (damageEffect.DmgEffect == 3 && servantInPlayerProperty != null)
             {
                 value = (float)(value * (1.0 + BattlePropertyHelper.GetValue(PropertyIndex.CureHPAddScale, servantInPlayerProperty.BattleProperty, servantInPlayerProperty.BaseBattleProperty)));
                 value += BattlePropertyHelper.GetValue(PropertyIndex.CureHPAddValue, servantInPlayerProperty.BattleProperty, servantInPlayerProperty.BaseBattleProperty);
@@ -423,7 +423,7 @@ public class UIServantWnd : ViewController
             int defenseData = 1;
             if (buff.EffectType == 15 || buff.EffectType == 17 || buff.EffectType == 18 || buff.EffectType == 19 || buff.EffectType == 20 || buff.EffectType == 21 || buff.EffectType == 22 || buff.EffectType == 9)
             {
-                if (servantInPlayerProperty.TemplateID > 0)
+                if (servantInPlayerProperty != null && servantInPlayerProperty.TemplateID > 0)
                 {
                     HeroStruct heroStruct = ViSealedDB<HeroStruct>.Data(servantInPlayerProperty.TemplateID);
 
