@@ -550,17 +550,18 @@ public class UIServantWndComponent : BaseWinPanel
 
 
     /// <summary>
-    /// Adding, updating and removing a hero all play the reward effect for that hero; clear events
-    /// are ignored.
+    /// Adding a hero plays the reward effect for that hero; update, remove and clear events are
+    /// ignored.
     /// </summary>
     public void _OnServantListUpdateCallback(uint eventID, ReceiveDataServantInPlayerProperty node)
     {
         switch (eventID)
         {
 			case (uint)ViDataArrayOperator.ADD:
+			PlayRewardServantEffect(node);
+                break;
 			case (uint)ViDataArrayOperator.UPDATE:
             case (uint)ViDataArrayOperator.REMOVE:
-			PlayRewardServantEffect(node);
                 break;
             case (uint)ViDataArrayOperator.BEFORE_CLEAR:
                 break;

@@ -4,9 +4,8 @@
 /// element came), Remove, Update (an element changed), Clear and Reset (all replaced). The game's
 /// windows name them in several ways; each name below that means one of those five has its
 /// number, the others have numbers of their own (of them, a dictionary raises DATA_ARRAY_OPERATOR_SET
-/// for an entry set whole; the rest are never raised). UPDATE, which the servant window reads
-/// beside ADD for its new-servant effect, is not an element's change: a servant's rank, level or
-/// worn equipment would open that window over the one that asked for the change.
+/// for an entry set whole; the rest are never raised). UPDATE, which the servant window names
+/// beside ADD, is not an element's change.
 /// </summary>
 public enum ViDataArrayOperator
 {
