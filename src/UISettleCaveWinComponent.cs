@@ -316,6 +316,10 @@ public class UISettleCaveWinComponent : BaseSubPanelComp
     /// </summary>
     public void QuickFinishAnim()
     {
+        _titleBG.SetActive(true);
+        _titleBG.transform.localScale = Vector3.one;
+        _ShowStarBGS();
+        _ShowTitleEffect();
         _titleBGL.transform.localScale = Vector3.one;
         _titleBGR.transform.localScale = Vector3.one;
         _titleFont.gameObject.SetActive(true);

@@ -393,6 +393,10 @@ public class UISettleWinComponent : BaseSubPanelComp
     /// </summary>
     public void QuickFinishAnim()
     {
+        _titleBG.SetActive(true);
+        _titleBG.transform.localScale = Vector3.one;
+        ShowStarBGS();
+        _ShowTitleEffect();
         _titleBGL.transform.localScale = Vector3.one;
         _titleBGR.transform.localScale = Vector3.one;
 
