@@ -54,6 +54,7 @@ public class UISettleCaveWnd : ViewController
     }
 
     private bool _isSuccess = true;
+    private bool _useItemRewards = false;
 
     public override void SwitchSubPanel()
     {
@@ -70,7 +71,14 @@ public class UISettleCaveWnd : ViewController
         {
             if (_hudComp != null)
             {
-                _hudComp.ShowSuccess(_rewardsData);
+                if (_useItemRewards)
+                {
+                    _hudComp.ShowSuccess(_jinBi, _exp, _rewards);
+                }
+                else
+                {
+                    _hudComp.ShowSuccess(_rewardsData);
+                }
             }
         }
         else
@@ -85,6 +93,10 @@ public class UISettleCaveWnd : ViewController
     {
         _isSuccess = true;
         _rewards = rewardItems;
+        _spaceID = spaceID;
+        _jinBi = jinBi;
+        _exp = exp;
+        _useItemRewards = true;
         if (_hudComp != null)
         {
             _hudComp.ShowSuccess(jinBi, exp, rewardItems);
@@ -97,6 +109,7 @@ public class UISettleCaveWnd : ViewController
         // Replaces the cached result only. The HUD is not told here, so the new data appears on
         // the next _ShowPanel.
         _rewardsData = rewardItems;
+        _useItemRewards = false;
         HayDebug.LogWarning("_ShowPanel:"+rewardItems.PlayerExp);
         if (_hudComp != null)
         {
