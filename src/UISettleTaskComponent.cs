@@ -659,11 +659,23 @@ public class UISettleTaskComponent : BaseSubPanelComp
     }
     public void SetData(int jinBi, int exp, List<BattleDropProperty> rewards)
     {
+        _jinBi = jinBi;
+        _exp = exp;
+        if (_rewardCrystal != null)
+        {
+            _SetExpValue();
+        }
         _rewards = rewards;
     }
     public void ShowSuccess(int jinBi, int exp, List<BattleDropProperty> rewards)
     {
         _isSuccess = true;
+        _jinBi = jinBi;
+        _exp = exp;
+        if (_rewardCrystal != null)
+        {
+            _SetExpValue();
+        }
         _rewards = rewards;
         _InitStart();
         _OpenSuccessPanel();
