@@ -594,6 +594,7 @@ public class UISettleTaskRewardComponent : BaseSubPanelComp
     }
     void _OnToRole2End()
     {
+        _aminStatus = AnimPlayStatus.End;
         if (OnCloseEvent != null)
         {
             OnCloseEvent();
