@@ -65,6 +65,7 @@ public class UISettleTaskWnd : ViewController
     public void ShowSuccess(ClearSpaceResultProperty rewardItems)
     {
         _isSuccess = true;
+        _rewardsData = new ClearSpaceResultProperty();
         _SetTestData();
         _rewardsData = rewardItems;
         HayDebug.LogWarning("_ShowPanel:" + rewardItems.PlayerExp); if (_hudComp != null)
