@@ -71,17 +71,21 @@ public class SkillItemLevelUpdateData
 	}
 	
 	/// <summary>
-	/// These operators dereference both sides, so comparing with null throws
-	/// NullReferenceException.
+	/// These operators compare the servant ids; a null side equals only another
+	/// null.
 	/// </summary>
 	public static bool operator==(SkillItemLevelUpdateData lhs, SkillItemLevelUpdateData rhs)
 	{
+		if (object.ReferenceEquals(lhs, null) || object.ReferenceEquals(rhs, null))
+		{
+			return object.ReferenceEquals(lhs, rhs);
+		}
 		return lhs.ID == rhs.ID;
 	}
 	
 	public static bool operator!=(SkillItemLevelUpdateData lhs, SkillItemLevelUpdateData rhs)
 	{
-		return lhs.ID != rhs.ID;
+		return !(lhs == rhs);
 	}
 }
 
