@@ -70,8 +70,12 @@ public class UISKillTextComponent : BaseWinPanel
 
     public void ShowRalationEffect(Vector3 WorldPos,int Index)
     {
-        // Only the latest index is saved, so if a second effect starts within 5 seconds, the first
-        // EndEffect hides the newer one and may leave the older one active.
+        // Only the latest index is saved, so a new effect hides the previous one and restarts the
+        // 5-second timer.
+        if (skillindex != Index)
+        {
+            transform.Find(EffectString[skillindex]).gameObject.SetActive(false);
+        }
         skillindex = Index;
         GameObject EffectObj = transform.Find(EffectString[Index]).gameObject;
         // A zero position means no position was given; the effect then goes 100 units above the
@@ -88,6 +92,7 @@ public class UISKillTextComponent : BaseWinPanel
         // Turning the object off and then on restarts effects that are already playing.
         EffectObj.SetActive(false);
         EffectObj.SetActive(true);
+        StopCoroutine("EndEffect");
         StartCoroutine("EndEffect");
     }
 
