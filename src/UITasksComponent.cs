@@ -153,7 +153,7 @@ public class UITasksComponent : BaseWindow
     #endregion
 
     /// <summary>
-    /// Called on every Show. Reward icons are added again each time and are not cleared first.
+    /// Called on every Show. Reward icons from earlier openings are cleared before new ones are added.
     /// </summary>
     void initView()
     {
@@ -520,6 +520,10 @@ public class UITasksComponent : BaseWindow
         RewardStruct reward = new RewardStruct();
         this._CreateAchieveTaskRewards(ref reward);
         Transform _panelTransform = this._achievementProgreePanel.transform.Find("RewardsRoot");
+        for (int c = _panelTransform.childCount - 1; c >= 0; c--)
+        {
+            NGUITools.Destroy(_panelTransform.GetChild(c).gameObject);
+        }
         var prefab = this._achievementProgreePanel.transform.Find("RewardParent").gameObject;
         for (int i = 0; i < reward.RewardNodeList.Length; i++) {
 			RewardStruct.RewardNode rewardNode = reward.RewardNodeList [i];
@@ -540,8 +544,7 @@ public class UITasksComponent : BaseWindow
                 }
             }
 		}
-        // The prefab is hidden after copying so it stays only as a template. Copies made earlier
-        // stay active.
+        // The prefab is hidden after copying so it stays only as a template.
         prefab.SetActive(false);
     }
 
@@ -554,7 +557,7 @@ public class UITasksComponent : BaseWindow
         int progress = Player.LocalPlayer.Property.AchieveCount.Value;
         int totalNum = Player.LocalPlayer.Property.AchieveMaxCount.Value;
         int rightPartNum = ConstValue.AchieveTaskNumber.Value.IndexOf(totalNum);
-        if (progress < totalNum) 
+        if (progress < totalNum && rightPartNum >= 0) 
         {
             int rightRewardNum = ConstValue.AchieveTaskReward.Value[rightPartNum];
             reward = this._CreateRewardsItems(rightRewardNum);
