@@ -263,8 +263,7 @@ public class UITieJiangFenJiePanelComponent : MonoBehaviour
     }
 
     /// <summary>
-    /// Selecting by rank ignores MAX_COUNT, so the selection can grow past the limit that single
-    /// clicks enforce.
+    /// Selecting by rank stops adding at MAX_COUNT, the same limit that single clicks enforce.
     /// </summary>
     public void OnChooseCallBack(bool selected, int rank)
     {
@@ -277,7 +276,7 @@ public class UITieJiangFenJiePanelComponent : MonoBehaviour
             {
                 if (selected == true)
                 {
-                    if (!CurrentFenJieEquipList.ContainsKey(receiveDataEquipProperty.EquipID.Value))
+                    if (!CurrentFenJieEquipList.ContainsKey(receiveDataEquipProperty.EquipID.Value) && CurrentFenJieEquipList.Count < MAX_COUNT)
                     {
                         CurrentFenJieEquipList[receiveDataEquipProperty.EquipID.Value] = receiveDataEquipProperty;
                     }
@@ -471,9 +470,13 @@ public class UITieJiangFenJiePanelComponent : MonoBehaviour
                             rewardItemMelt.ItemCount = (uint)count;
                             int itemKey = (int)rewardItemMelt.ItemType * 10000000 + (int)rewardItemMelt.ItemID;
 
-                            // Unlike the other rewards this overwrites rather than adds, so with
-                            // several pieces selected only the last piece's count survives for
-                            // each exp item.
+                            // Like the other rewards, counts from several pieces add up under one
+                            // key for each exp item.
+                            if (itemList.ContainsKey(itemKey))
+                            {
+                                rewardItemMelt.ItemCount += (itemList[itemKey]).ItemCount;
+                            }
+
                             itemList[itemKey] = rewardItemMelt;
                         }
                         exp = exp % itemStruct.m_EffectValue;

@@ -317,8 +317,7 @@ public class UITieJiangTiLianPanelComponent : MonoBehaviour
     }
 
     /// <summary>
-    /// Selects or clears every book of the given rank. This path does not check MAX_COUNT, so the
-    /// selection can go over the limit.
+    /// Selects or clears every book of the given rank; selecting stops adding at MAX_COUNT.
     /// </summary>
     public void OnChooseCallBack(bool selected, int rank)
     {
@@ -330,7 +329,7 @@ public class UITieJiangTiLianPanelComponent : MonoBehaviour
             {
                 if (selected)
                 {
-                    if (!dictSelectedMental.ContainsKey(mbp.MentalID))
+                    if (!dictSelectedMental.ContainsKey(mbp.MentalID) && dictSelectedMental.Count < MAX_COUNT)
                     {
                         dictSelectedMental[mbp.MentalID] = mbp;
                     }
