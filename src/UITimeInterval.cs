@@ -118,6 +118,7 @@ public class UITimeInterval : MonoBehaviour
 						onIntervalFinish = null;
 					}
 					DestroyImmediate(this);
+					return;
 				}
 			}
 		}
