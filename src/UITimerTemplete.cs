@@ -124,10 +124,10 @@ public class UITimerTemplete : BaseSubPanelComp
         float curHppx = 0f;
         _method.ProcessTime(Time.deltaTime, ref curDelta, ref curHppx);
         _currentFloatValue = _currentFloatValue + curDelta;
-        // When the damper reports no motion, the float value goes to the maximum.
+        // When the damper reports no motion, the float value goes to the target.
         if (curDelta == 0)
         {
-            _currentFloatValue = _maxValue;
+            _currentFloatValue = _targetValue;
         }
         // The integer value takes the target at once, so no easing reaches it.
         _currentValue = _targetValue;
