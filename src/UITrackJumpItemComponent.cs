@@ -23,6 +23,7 @@ public class UITrackJumpItemComponent : MonoBehaviour
     private GameObject StarContainer;
     private LootNode trackNode;
     private ViewController controler;
+    private string trackBtnSpriteName;
     private ViAsynCallback<ViReceiveDataNode, object> _TodayEnterCountCallback = new ViAsynCallback<ViReceiveDataNode, object>();
 
     public void addPropertyListener()
@@ -52,6 +53,12 @@ public class UITrackJumpItemComponent : MonoBehaviour
 
     private void initView()
     {
+        UISprite trackBtnBackground = this.TrackBtn.transform.Find("Background").GetComponent<UISprite>();
+        if (this.trackBtnSpriteName == null)
+        {
+            this.trackBtnSpriteName = trackBtnBackground.spriteName;
+        }
+        trackBtnBackground.spriteName = this.trackBtnSpriteName;
         if (this.SweepBtn != null)
         {
             this.SweepBtn.SetActive(false);
@@ -167,10 +174,7 @@ public class UITrackJumpItemComponent : MonoBehaviour
             }
         }
         // A node may show its info while hiding the jump button entirely.
-        if (this.trackNode.HideTrackBtn > 0L)
-        {
-            this.TrackBtn.SetActive(false);
-        }
+        this.TrackBtn.SetActive(this.trackNode.HideTrackBtn <= 0L);
     }
 
     private void OnSweepBtnClick(GameObject go)
