@@ -70,7 +70,7 @@ public class UIUnionCasinoItemCard : MonoBehaviour {
         int resetCount = (int)Player.LocalPlayer.Property.CasinoResetCount + 1;
         FactionCasinoStruct tmpCasinoStruct = null;
         if (resetCount > ViSealedDB<FactionCasinoStruct>.Datas.Count) {
-            tmpCasinoStruct = ViSealedDB<FactionCasinoStruct>.GetData(ViSealedDB<FactionCasinoStruct>.Datas.Count - 1);
+            tmpCasinoStruct = ViSealedDB<FactionCasinoStruct>.GetData(ViSealedDB<FactionCasinoStruct>.Datas.Count);
         } else {
             tmpCasinoStruct = ViSealedDB<FactionCasinoStruct>.GetData(resetCount);
         }

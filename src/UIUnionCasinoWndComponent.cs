@@ -301,13 +301,12 @@ public class UIUnionCasinoWndComponent : BaseWinPanel
     /// </summary>
     private bool IsTheBestCard(ReceiveDataCasinoItemProperty property)
     {
-        // Reset count 0 maps to table row 1; past the last row the code uses the row at
-        // Datas.Count - 1.
+        // Reset count 0 maps to table row 1; past the last row the last row is used.
         int count = ((int)Player.LocalPlayer.Property.CasinoResetCount + 1);
         FactionCasinoStruct theFactionCasinoItemDataStruct = null;
         if (count > ViSealedDB<FactionCasinoStruct>.Datas.Count)
         {
-            theFactionCasinoItemDataStruct = ViSealedDB<FactionCasinoStruct>.GetData(ViSealedDB<FactionCasinoStruct>.Datas.Count - 1);
+            theFactionCasinoItemDataStruct = ViSealedDB<FactionCasinoStruct>.GetData(ViSealedDB<FactionCasinoStruct>.Datas.Count);
         }
         else
         {
