@@ -138,9 +138,10 @@ public class UIUnionCopyFightWndComponent : BaseWinPanel
                 STTT = string.Format(_GetTextName(51518), playerScore);
                 break;
             default:
+                STTT = playerScore.ToString();
                 break;
         }
-        achieveProgressLb.text = STTT + playerScore.ToString();
+        achieveProgressLb.text = STTT;
     }
     private void LateUpdate()
     {
