@@ -70,7 +70,11 @@ public class UIUnionUnionDetailWndComponent : MonoBehaviour
 
         UIEventListener.Get(btnClose).onClick = OnClick_CloseDialog;
 
-        // Creates a new head item under the container every time this is called.
+        // Replaces any earlier head item under the container with a new one.
+        for (int i = headContainer.childCount - 1; i >= 0; i--)
+        {
+            Destroy(headContainer.GetChild(i).gameObject);
+        }
         UICommonItemHeadComponent headComponent = UICommonItemHeadComponent.CreateItemGameObject(
             headContainer).GetComponent<UICommonItemHeadComponent>();
         headComponent.SetData(GameItemType.GAME_ITEM_TYPE_HERO,(int)property.MasterShowHeroID);
