@@ -1031,7 +1031,7 @@ public class UIUnionWnd : ViewController
                         PlayerCellInvoker.PlayerRequestSetFactionAutoAgree(Player.LocalPlayer, localProperty.FactionID, 1);
                     }
                 }
-                else if (localMemberProperty.FactionID.Equals(0UL))
+                else if (localMemberProperty == null || localMemberProperty.FactionID.Equals(0UL))
                 {
                     position = 1;
                 }
