@@ -458,7 +458,7 @@ public class UIUnionWndComponent : BaseSubPanelComp
     /// </summary>
     public void SetTabBtnTip(TabBtnType tabType, bool showTip)
     {
-        if (tabBtnDic.ContainsKey(tabType))
+        if (tabBtnDic.ContainsKey(tabType) && tabBtnDic[tabType] != null)
         {
             tabBtnDic[tabType].transform.Find("Tip").gameObject.SetActive(showTip);
         }
