@@ -121,7 +121,10 @@ public class UIVIPTipComponent : BaseWinPanel
     {
         ViewController _parent = _GetController().GetParent();
         onCloseWnd();
-        _parent.SwitchToChild(WndModuleDefine.WNDMODULE.WND_VIP_WND);
+        if (_parent != null)
+            _parent.SwitchToChild(WndModuleDefine.WNDMODULE.WND_VIP_WND);
+        else
+            cWndManager.Instance.OutCallActiveResidentWnd(WndModuleDefine.WNDMODULE.WND_VIP_WND);
 
     }
     public override void RemoveEventListener()
