@@ -59,7 +59,7 @@ public class UIWayPointComponent : BaseWinPanel
         // The target takes the character's height, so the direction stays mostly horizontal.
         localPosition = new Vector3(localPosition.x, cCharacterManager.Instance.Manual.mWorldPosition.y, localPosition.z);
                 Vector3 vector3 = localPosition - cCharacterManager.Instance.Manual.Root.transform.position;
-        vector3 = new Vector3(vector3.x, cCharacterManager.Instance.Manual.Root.transform.position.y, vector3.z);
+        vector3 = new Vector3(vector3.x, 0f, vector3.z);
         // The target marker is set at a fixed 5 units along that direction, whatever the distance
         // to the enemy.
         localPosition = cCharacterManager.Instance.Manual.Root.transform.position + vector3.normalized * 5.0f;
