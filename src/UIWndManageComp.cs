@@ -78,7 +78,10 @@ public class UIWndManageComp : MonoBehaviour
         if (srcSprite.atlas != null && !HasAtlas(srcSprite.atlas.name))
         {
             mAtalsSpts.Add(srcSprite);
-            mAtlasReleaseMarks.Add(false);
+            if (mAtlasReleaseMarks.Count < mAtalsSpts.Count)
+            {
+                mAtlasReleaseMarks.Add(false);
+            }
         }
     }
 
@@ -99,11 +102,14 @@ public class UIWndManageComp : MonoBehaviour
 
     public void ReleaseMarkedAtlas()
     {
-        // Every texture not in a public atlas is unloaded in this first pass whatever its mark;
-        // the mark only decides which entries are dropped from the lists.
+        // Only marked textures not in a public atlas are unloaded in this first pass;
+        // the mark also decides which entries are dropped from the lists.
         for( int i = 0; i < mAtlasReleaseMarks.Count; ++i )
         {
-            ReleaseAtlas( i );
+            if( mAtlasReleaseMarks[i] )
+            {
+                ReleaseAtlas( i );
+            }
         }
         for( int i = 0; i < mAtlasReleaseMarks.Count; ++i )
         {
@@ -309,10 +315,14 @@ public class UIWndManageComp : MonoBehaviour
 
     public void CollectAndSave(bool bMarkReset = true)
     {
-        // Rebuilds from scratch; passing false keeps release marks, which can then fall out of
-        // step with the fresh sprite list.
+        // Rebuilds from scratch; passing false keeps release marks by index for the fresh
+        // sprite list.
         Reset(bMarkReset);
         TraverseNode(this.gameObject.transform);
+        if (mAtlasReleaseMarks.Count > mAtalsSpts.Count)
+        {
+            mAtlasReleaseMarks.RemoveRange(mAtalsSpts.Count, mAtlasReleaseMarks.Count - mAtalsSpts.Count);
+        }
         if (mSubPanels.Count > 0)
         {
             mMinDepth = short.MaxValue;
