@@ -130,6 +130,7 @@ public class UIWorldBossComponent : BaseWinPanel {
     {
         RestoreCamera();
         CancelInvoke("FiveSecCall");
+        CancelInvoke("SecondCall");
         DestoryAvatarObj(avatarObj);
         _RootWnd.mDamegeList.Clear();
         _GetController().GetParent().Back();
@@ -319,6 +320,7 @@ public class UIWorldBossComponent : BaseWinPanel {
             item.transform.Find("Label").GetComponent<UILabel>().text = "-" + ele.mValue;
             item.transform.Find("SpriteBg/LabelName").GetComponent<UILabel>().text = ele.mName;
             CurBossHp -= ele.mValue;
+            showBossinfo();
             BossContentComponent bossContent = item.AddComponent<BossContentComponent>();
             int t = UnityEngine.Random.Range(-458, -112);
             int n = UnityEngine.Random.Range(-215, 140);
@@ -347,6 +349,7 @@ public class UIWorldBossComponent : BaseWinPanel {
         if (_RootWnd.mDamegeList.Count == 0)
         {
             CurBossHp = _RootWnd.BossHp;
+            showBossinfo();
             CancelInvoke("GetObjectBossContent");
             PlayerCellInvoker.ReqWorldBossPlayerHarm(Player.LocalPlayer, _RootWnd.DamegeIdex);
             DamegeTime = 0;
