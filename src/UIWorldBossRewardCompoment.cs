@@ -123,8 +123,8 @@ public class UIWorldBossRewardCompoment : BaseWinPanel
         foreach (GameObject item in BtnList)
         {
             // A row that returned early in the refresh callback never got a uint parameter, so
-            // this cast expects every row in BtnList to have passed the null-property check.
-            if ((uint)UIEventListener.Get(item).parameter == taskId)
+            // such rows are skipped before the cast.
+            if (UIEventListener.Get(item).parameter is uint && (uint)UIEventListener.Get(item).parameter == taskId)
             {
                 GameObject sprGet = item.transform.Find("SpriteBg/SpriteGet").gameObject;
                 GameObject btnGet = item.transform.Find("SpriteBg/GetBtn").gameObject;
