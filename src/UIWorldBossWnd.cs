@@ -46,14 +46,13 @@ public class UIWorldBossWnd : ViewController
     public List<DamageCaculate> mDamegeList = new List<DamageCaculate>();
 
     /// <summary>
-    /// Once the list holds entries, later notices are ignored, so the first ranking stays until
-    /// something clears the list.
+    /// Each notice replaces the ranking held in the list with the one it carries.
     /// </summary>
     public void UpdateDamege(uint uiNotifyIndex, float bossHp, List<string> kPlayerNameList, List<ulong> kHarmHPList)
     {
         if (mDamegeList.Count > 0)
         {
-            return;
+            mDamegeList.Clear();
         }
 
         DamegeIdex = uiNotifyIndex;
