@@ -156,6 +156,8 @@ public class UIWuDaoHuiComponent : BaseWinPanel
         // count a tier needs. current ends as the last tier whose ID is at or below the win count.
         // The first entry is always taken, so current is never null after the loop if the table
         // has rows. next is the first tier above the win count.
+        current = null;
+        next = null;
         foreach (WuDaoFightStruct item in ViSealedDB<WuDaoFightStruct>.Datas.ToArray())
         {
             if (current == null || Player.LocalPlayer.Property.WudaoWeekWinCount.Value >= item.ID)
