@@ -58,9 +58,9 @@ public class UnionTechItem : MonoBehaviour
 
         if (mType != FactionTechType.TECH_TYPE_NOTOPEN)
         {
-            // Datas is indexed by level; when no current row exists the name comes from the
-            // next-level row and the level shows as 0.
-            currTechData = ViSealedDB<FactionTechnologyStruct>.Datas[mData.TechLevel];
+            // The rows are looked up by ID, the level; when no current row exists the name comes
+            // from the next-level row and the level shows as 0.
+            currTechData = ViSealedDB<FactionTechnologyStruct>.GetData(mData.TechLevel);
             nextTechData = ViSealedDB<FactionTechnologyStruct>.GetData(nexLvKey);
             if (currTechData != null)
             {

@@ -152,7 +152,7 @@ public class UnionTechRightDetail : MonoBehaviour
         LastProperty = mData;
 		TechLevelLb.text = string.Format("{0}.{1}", ViSealedDB<UITextStruct>.Data(106890).Name, mData.TechLevel);
         TechID = (int)mType;
-        var currTechData = ViSealedDB<FactionTechnologyStruct>.Datas[mData.TechLevel];
+        var currTechData = ViSealedDB<FactionTechnologyStruct>.GetData(mData.TechLevel);
         int nexLvKey = mData.TechLevel + 1;
 
         var nextTechData = ViSealedDB<FactionTechnologyStruct>.GetData(nexLvKey);
