@@ -158,6 +158,7 @@ public class UnionTechRightDetail : MonoBehaviour
         var nextTechData = ViSealedDB<FactionTechnologyStruct>.GetData(nexLvKey);
 
         string[] changeSplit = new string[2] { string.Empty, string.Empty };
+        NextChangeLb.text = string.Empty;
         if (currTechData != null)
         {
             TechNameLb.text = currTechData.TechExpNodeList[(int)mType].TechName;
