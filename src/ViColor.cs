@@ -92,7 +92,7 @@ public class ViColor
 
     private int _getCode(char a)
     {
-        int value = _PATTERN.IndexOf(a);
+        int value = _PATTERN.IndexOf(char.ToUpperInvariant(a));
         if (value >= 0)
             return value;
         return 0;
