@@ -35,6 +35,7 @@ class WayPointSearch : MonoBehaviour
         // ShowPoint is static, so it turns rotation updates on or off for every WayPointSearch
         // instance.
         ShowPoint = true;
+        nextPoint = Point;
         
         cWndManager.Instance.OutCallActiveResidentWnd(WndModuleDefine.WNDMODULE.WND_WAYPOINT_WND);
 
@@ -46,6 +47,14 @@ class WayPointSearch : MonoBehaviour
             arrowobj.name = "WayPointSearch";
             WayPointSearch frw = arrowobj.AddComponent<WayPointSearch>();
             frw.gameObject.SetActive(true);
+        }
+        else
+        {
+            WayPointSearch existing = GameObject.Find("WayPointSearch").GetComponent<WayPointSearch>();
+            if(existing!=null && existing.PointObj!=null)
+            {
+                existing.PointObj.SetActive(true);
+            }
         }
     }
 	
