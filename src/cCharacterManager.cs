@@ -1591,7 +1591,7 @@ public class cCharacterManager : iMemoryEventInterface
         {
             return false;
         }
-        if (_id.Length != CharacterIDStrLenght)
+        if (_id.Length > CharacterIDStrLenght)
         {
             return false;
         }
@@ -1632,7 +1632,7 @@ public class cCharacterManager : iMemoryEventInterface
         {
             return false;
         }
-        if (_id.Length != CharacterIDStrLenght)
+        if (_id.Length > CharacterIDStrLenght)
         {
             return false;
         }
@@ -2207,8 +2207,8 @@ public class cCharacterManager : iMemoryEventInterface
     public const uint ErrorCharacterTemplateID = 0;
 
     /// <summary>
-    /// This is the digit count of ulong.MaxValue (20). String IDs of any other length are rejected
-    /// before the dictionary lookup, so shorter numeric strings never match.
+    /// This is the digit count of ulong.MaxValue (20). String IDs are checked against this length
+    /// before the dictionary lookup.
     /// </summary>
     public static readonly int CharacterIDStrLenght = ulong.MaxValue.ToString().Length;
 
@@ -2483,7 +2483,7 @@ public class cCharacterManager : iMemoryEventInterface
         InitMonsterActionDict();
         InitCharacterDict();
         InitDependDict();
-        _linkSkillFilters = null;
+        _linkSkillFilters.Clear();
     }
 
     private static void InitFsmGlobal()
@@ -2547,8 +2547,8 @@ public class cCharacterManager : iMemoryEventInterface
     /// </summary>
     public static List<int> GetLinkSkills(int _startSkillTemplate, uint _characterTemplateID)
     {
-        // _linkSkillFilters is shared static scratch state. Init sets it to null before
-        // InitCharacterDict runs, so this Clear is reached on a null field.
+        // _linkSkillFilters is shared static scratch state. Init clears it after
+        // InitCharacterDict runs.
         if (_linkSkillFilters.Count > 0)
         {
             _linkSkillFilters.Clear();
