@@ -75,8 +75,8 @@ public class cObjectPool<T> : iObjectPoolInterface where T : iManagedObjectInter
                 T tNewInst = new T();
                 tNewInst.miObjectPoolInterfaceRef = this;
 
-                // New objects are built after the first, so the list must not be empty here.
-                tNewInst.InitObject(mUserDefineParameter, mObjectInstanceRefList[0]);
+                // When the list is empty the new object becomes the first and gets null as its template.
+                tNewInst.InitObject(mUserDefineParameter, mObjectInstanceRefList.Count > 0 ? mObjectInstanceRefList[0] : default(T));
 
                 mObjectInstanceRefList.Add(tNewInst);
                 mAvailableObjectRefList[mAvailableIndex++] = tNewInst;
@@ -155,7 +155,7 @@ public class cObjectPool<T> : iObjectPoolInterface where T : iManagedObjectInter
 
         _mManagedObjectUseCount = 0;
         mAvailableIndex = 0;
-        mMaxLimit = 0;
+        mMaxLimit = PoolMaxLimit;
 
         mObjectInstanceRefList = new List<T>();
         mAvailableObjectRefList = new T[mPoolInitNum + mPoolIncreaseNum * DEAFULE_POOL_INC_RETAIN_FACTOR];
