@@ -161,7 +161,7 @@ public class cSimpleObjectPool < T > : iSimpleObjectPoolInterface where T:iSimpl
 
         _mManagedObjectUseCount=0;
         mAvailableIndex =0;
-        mMaxLimit       =0;
+        mMaxLimit       =PoolMaxLimit;
 
         mObjectInstanceRefList    =new List<T>();
         // The initial capacity is the init count plus four growth steps. With the defaults, 16 +
