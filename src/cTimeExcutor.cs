@@ -103,9 +103,12 @@ public class cTimeExcutor : MonoBehaviour
 		mIsInRunning = true;
 		do
 		{
-			// Unity resumes a coroutine that yields a plain number on the next frame, whatever the
-			// number's value.
-			yield return this.mFrameDeltaTicker;
+			// Waits mFrameDeltaTicker frames, at least one, before each call.
+			uint frameWaited = 0;
+			do
+			{
+				yield return null;
+			} while (++frameWaited < this.mFrameDeltaTicker);
 			eventHandle(Time.timeSinceLevelLoad, _Timerevent);
 		} while (this.mLoopMode == true);
 		mIsInRunning = false;
