@@ -1158,8 +1158,8 @@ public class cWndManager : iMemoryEventInterface
         }
         if (cWndManager.mNormalWndGroupStack.Count > 0)
         {
-            // Each group's windows are deactivated directly. The groups' own activation counters
-            // are not changed here.
+            // Each group's windows are deactivated directly. Each group is then deactivated and
+            // taken off the stack as well.
             for (int j = cWndManager.mNormalWndGroupStack.Count - 1; j >= 0; j--)
             {
                 WndGroupUnit wndGroup = GetWndGroup(cWndManager.mNormalWndGroupStack[j]);
@@ -1178,6 +1178,11 @@ public class cWndManager : iMemoryEventInterface
                             }
                         }
                     }
+                    if (wndGroup.IsActived)
+                    {
+                        wndGroup.Deactive(cWndManager.WNDACTIONMESSAGE.SWITCH_PRIMARY_STATE);
+                    }
+                    wndGroup.DelFromStack(j);
                 }
             }
             cWndManager.mNormalWndGroupStack.Clear();
@@ -1434,6 +1439,10 @@ public class cWndManager : iMemoryEventInterface
         }
         iWndInterface wndModule2 = GetWndModule(wndModule);
         if (wndModule2 == null)
+        {
+            return;
+        }
+        if (cWndManager.mNormalWndStack.Count < 2)
         {
             return;
         }
