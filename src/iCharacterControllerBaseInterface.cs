@@ -1226,9 +1226,9 @@ public class iCharacterControllerBaseInterface : iManagedObjectInterface {
 
                 if (SpellConfig.SkillType != 1 && Players)
                 {
-                    cCharacterManager.m_s_pManualSkillShip.AddSkillPerson((uint)SpellConfig.ID);
                     if (cCharacterManager.m_s_pPlayerSkillShip != null)
                     {
+                        cCharacterManager.m_s_pPlayerSkillShip.AddSkillPerson((uint)SpellConfig.ID);
                         cCharacterManager.m_s_pPlayerSkillShip.AddAnger(HayCharacterShipSkillAnger.En_AddAngerType.en_AttackAdd, (int)SpellConfig.ID);
                     }
 
@@ -3362,6 +3362,7 @@ public class iCharacterControllerBaseInterface : iManagedObjectInterface {
             // Speed.
             if (mBuffSpeedDict[BuffUniqueID] == _speedFactor)
                 return;
+            mBuffSpeedDict[BuffUniqueID] = _speedFactor;
         }
         else
         {
@@ -3384,6 +3385,7 @@ public class iCharacterControllerBaseInterface : iManagedObjectInterface {
         {
             if (mSkillSpeedDict[SkillUniqueID] == _speedFactor)
                 return;
+            mSkillSpeedDict[SkillUniqueID] = _speedFactor;
         }
         else
         {
@@ -4505,6 +4507,7 @@ public class iCharacterControllerBaseInterface : iManagedObjectInterface {
         // AcitvedFsmController.
         AcitvedCharacterController();
         mCharacterID = _characterID;
+        mCharacterIDStr = string.Empty;
         mCharaceterConfig = config;
         Scale = scale;
         Speed = config.mCharacterBaseMoveSpeed;
@@ -5222,18 +5225,17 @@ public class iCharacterControllerBaseInterface : iManagedObjectInterface {
         mIsDeadState = true;
         mIsDeactivedState = true;
         mIsSwitchState = false;
-        // The ID is cleared before the IsLocked check below, so UnLocked receives the error ID.
-        mCharacterID = cCharacterManager.ErrorUniqueCharacterID;
-        mWorldPosition = Vector3.zero;
-        mWorldDirect = Vector3.forward;
-        Scale = 1.0f;
-        mCharaceterConfig = null;
-
         if (IsLocked)
         {
             cCharacterManager.Instance.UnLocked(ID);
             IsLocked = false;
         }
+        // The ID is cleared after the lock is released, so UnLocked receives the real ID.
+        mCharacterID = cCharacterManager.ErrorUniqueCharacterID;
+        mWorldPosition = Vector3.zero;
+        mWorldDirect = Vector3.forward;
+        Scale = 1.0f;
+        mCharaceterConfig = null;
 
         if (null != EvniDataSupportSyncModule)
         {
