@@ -776,10 +776,12 @@ public class iCharacterController_Player_Basic : iCharacterController_Mecanim_Mo
         if (mRightHandWeaponHidden)
         {
             ActivedRightHandWeapon();
+            mRightHandWeaponHidden = false;
         }
         if (mLeftHandWeaponHidden)
         {
             ActivedLeftHandWeapon();
+            mLeftHandWeaponHidden = false;
         }
     }
 
