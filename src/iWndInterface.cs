@@ -98,7 +98,7 @@ public class iWndInterface:iMemoryEventInterface
     public bool Actived {
         get
         {
-            return mUIActivedCount == 0;
+            return mUIActivedCount > 0;
         }
     }
     //******************CallbackFromManager****************
