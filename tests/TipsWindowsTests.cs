@@ -115,6 +115,16 @@ public class TipsWindowsTests
 		Assert.Contains("Content \"[FFFFFF]Rob opens at team level 15.[-]\"", screens[4]);
 	}
 
+	// At team level 20 every level-up row is reached, so the worn book's level limit is its own maximum, 10.
+	[Fact]
+	public void MentalBookAtTheTopTeamLevelShowsItsMaxLevelAsTheLimit()
+	{
+		const string Slot = "tap " + Mental + "MentalEquipPanel/LeftEquipContainer/Mental0";
+		string printed = GameData.PlayFromFightPowerTipsWith("Level 20\n", Tips + "4/Root/Icon", "wait 30", Slot, "wait 10",
+			"tap p_uimentalSwitch/Anchors/AnchorCenter/MentalList/ScrollView/gc/Template_0/BtnZhuangbei", "wait 20", Slot, "wait 20", "show");
+		Assert.Contains("Level \"Lv1/10\"", Last(printed));
+	}
+
 	// The record's book worn by the archer: the swordsman's empty first slot tells to combine one, and its tap opens the
 	// book's gather ways, not the wear window with the archer's book.
 	[Fact]
