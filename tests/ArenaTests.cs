@@ -46,9 +46,9 @@ public class ArenaTests : IDisposable
 	}
 
 	// Arena: the rank-reward window lists the reward rows past the first with the record's best and current rank; the
-	// row the best rank reaches is claimed and the stand-in's record update marks it taken. The player's own row's
-	// fight-record button lists the record's past fights, newest first. A bought fight raises the fights left; a
-	// second buy is past VIP 0's cap and points to the next VIP level.
+	// row the best rank reaches is claimed and the stand-in's record update marks it taken, the current rank's reward
+	// still with one count bar. The player's own row's fight-record button lists the record's past fights, newest first.
+	// A bought fight raises the fights left; a second buy is past VIP 0's cap and points to the next VIP level.
 	[Fact]
 	public void ArenaRewardsRecordsAndBoughtFights()
 	{
@@ -62,6 +62,7 @@ public class ArenaTests : IDisposable
 		Play("tap P_PvpReward/Anchors/dragPanel/gc/Template_2/RewardButton", "wait 10");
 		string claimed = UnityPlayer.Show();
 		Assert.Contains("RewardedLabel", claimed);
+		Assert.Single(System.Text.RegularExpressions.Regex.Matches(claimed, "GridBlackBGTemp\\(Clone\\)"));
 		Assert.DoesNotContain(" RewardButton\n", claimed);
 		Play("tap " + Back, "wait 5");
 
