@@ -250,4 +250,23 @@ public class ServantsTests
 		Assert.Contains("LabelTitle \"Combine\"", printed);
 		Assert.Contains("DescLabel \"Shards: 6/5\"", printed);
 	}
+
+	// Two spare iron swords take two rank-up slots of the swordsman's sword; the chooser's second row, tapped twice, is
+	// chosen and let go again, so the chosen exp goes back to the first sword's 100.
+	[Fact]
+	public void RankUpChooserLetsTheSecondOfTwoSwordsGo()
+	{
+		const string Row = "tap P_UIServantEquipStarUpChooseWnd/Anchors/AnchorCenter/ScrollView/gc/Template_";
+		GameData.PlayFromMainCity("wait 1");
+		File.AppendAllText(Path.Combine(GameData.LastRun, "server", "role-T1.txt"),
+			"EquipPropertyList[1004] EquipID=1004 TemplateID=20006 StrengthLevel=1 StarLevel=0 EquipHero=0\n" +
+			"EquipPropertyList[1005] EquipID=1005 TemplateID=20006 StrengthLevel=1 StarLevel=0 EquipHero=0\n");
+		string printed = GameData.PlayAgain("tap P_UIMain/Anchors/AnchorBottomRight/TweenRoot/JiangHuBtn", "wait 10", "tap P_UILevelChapter/Anchors/AnchorBottomRight/Grid/HeroBtn", "wait 60",
+			"tap " + Servant + "EquipPanel/EquipContainer/RightEquipContainer/Equip6", "wait 30", "tap P_UIServantEquipMainWnd/Anchors/AnchorCenter/TabContainer/TabGrid/Tab2", "wait 10",
+			"tap P_UIServantEquipMainWnd/Anchors/AnchorCenter/EquipRankUpPanel/ItemContainer/Item0", "wait 10", Row + "0/SelectBtn", "wait 5", Row + "1/SelectBtn", "wait 5",
+			Row + "1/SelectBtn", "wait 5", "show");
+		Assert.Contains("TotalExpLabel \"Chosen exp: 100\"", printed);
+		Assert.DoesNotContain("Exception", printed);
+	}
+
 }
