@@ -269,4 +269,19 @@ public class ServantsTests
 		Assert.DoesNotContain("Exception", printed);
 	}
 
+	// A spare iron sword that has a star is no rank-up material: the sword's add button finds none and opens the
+	// refining stone's gather ways.
+	[Fact]
+	public void RankUpLeavesAStarredSpareSword()
+	{
+		GameData.PlayFromMainCity("wait 1");
+		File.AppendAllText(Path.Combine(GameData.LastRun, "server", "role-T1.txt"),
+			"EquipPropertyList[1004] EquipID=1004 TemplateID=20006 StrengthLevel=1 StarLevel=1 EquipHero=0\n");
+		string printed = GameData.PlayAgain("tap P_UIMain/Anchors/AnchorBottomRight/TweenRoot/JiangHuBtn", "wait 10", "tap P_UILevelChapter/Anchors/AnchorBottomRight/Grid/HeroBtn", "wait 60",
+			"tap " + Servant + "EquipPanel/EquipContainer/RightEquipContainer/Equip6", "wait 30", "tap P_UIServantEquipMainWnd/Anchors/AnchorCenter/TabContainer/TabGrid/Tab2", "wait 10",
+			"tap P_UIServantEquipMainWnd/Anchors/AnchorCenter/EquipRankUpPanel/AddItemBtn", "wait 10", "show");
+		Assert.Contains("Content \"[FFFFFF]No rank-up material in the bag: refining stones drop in levels.[-]\"", printed);
+		Assert.Contains("NameLabel \"[00ff00]Refining stone[-]\"", printed);
+		Assert.DoesNotContain("Exception", printed);
+	}
 }
