@@ -178,6 +178,17 @@ public class ServantWindowsTests
 		Assert.Contains("Content \"Swordsman: Road robe\"", printed);
 	}
 
+	// The robe worn from the recommend window beside the swordsman's sword makes two Wanderer pieces: the suit tip after
+	// the bond tip names both of the set's bonuses.
+	[Fact]
+	public void WornRobeShowsBothSuitBonuses()
+	{
+		string printed = Play("tap " + Servant + "EquipPanel/EquipContainer/LeftEquipContainer/Equip2", "wait 30",
+			"tap P_UIServantEquipRecommendWnd/Anchors/AnchorCenter/RightContainer/ScrollView/gc/Template_0/OpBtn", "wait 100", "show");
+		Assert.Contains("Content \"Set 1: ", printed);
+		Assert.Contains("Set 2: Attack +5 (rank 1)", printed);
+	}
+
 	// A team of three well under Bandit Fort's recommended power (GameData.PlayFromFightPowerTips): the formation's
 	// Fight shows the fight-power tips, whose mental entry opens the mental window on the strongest servant; its refine
 	// button opens the smithy on its refine panel.
