@@ -74,6 +74,22 @@ public class TipsWindowsTests
 		Assert.Contains("Content \"[FFFFFF]No more equipment to add.[-]\"", screen);
 	}
 
+	// Two robes with 130 upgrade exp each (the role's own file): the smithy's decompose preview sums their exp items,
+	// 2 of 100 exp and 6 of 10 (each robe alone gives 1 and 3).
+	[Fact]
+	public void SmithyDecomposePreviewSumsTheExpItemsOfTwoPieces()
+	{
+		GameData.PlayFromMainCity("wait 1");
+		System.IO.File.AppendAllText(System.IO.Path.Combine(GameData.LastRun, "server", "role-T1.txt"), "EquipPropertyList[1002] UpgradeExp=130\n" +
+			"EquipPropertyList[1003] EquipID=1003 TemplateID=20002 StrengthLevel=1 StarLevel=0 EquipHero=0 UpgradeExp=130\n");
+		string screen = Last(GameData.PlayAgain("tap P_UIMain/Anchors/AnchorBottomRight/TweenRoot/JiangHuBtn", "wait 10",
+			"tap P_UILevelChapter/Anchors/AnchorBottomRight/Grid/BeiBaoBtn", "wait 10", "tap " + Package + "AnchorLeft/Tabs/Tab1",
+			"tap " + Package + "AnchorLeft/ItemList/Grid/Item1", "tap " + Package + "AnchorCenter/ItemInfo/BtnContainer/ButtonPrefab(Clone)", "wait 20",
+			"tap " + FenJie + "AddBtn", "wait 3", "show"));
+		Assert.Contains("ItemCountLabel \"6\"", screen);
+		Assert.DoesNotContain("ItemCountLabel \"3\"", screen);
+	}
+
 	// The smithy's refine (a Lv2 book in the role's own file): refine with nothing chosen and a second add give their
 	// notices; the refine takes the book and gives its returns, the book afresh and its level-up's 200 gold.
 	[Fact]
