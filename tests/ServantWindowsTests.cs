@@ -1,3 +1,4 @@
+using System.Linq;
 using Xunit;
 
 // The servant window's side windows from the start: a guest enters the main city, opens the level chapter window and
@@ -227,16 +228,32 @@ public class ServantWindowsTests
 	[Fact]
 	public void ZhenqiBuyPastTheIngotsOpensTheGoldTip()
 	{
-		const string Skills = Servant + "SkillPanel/";
-		GameData.PlayFromMainCity("wait 1");
-		System.IO.File.AppendAllText(System.IO.Path.Combine(GameData.LastRun, "server", "role-T1.txt"), "YuanBao 0\nZhenQi 0\n");
-		string printed = GameData.PlayAgain("tap P_UIMain/Anchors/AnchorBottomRight/TweenRoot/JiangHuBtn", "wait 10", "tap P_UILevelChapter/Anchors/AnchorBottomRight/Grid/HeroBtn",
-			"wait 60", "tap " + Servant + "TabContainer/TabGrid/Tab1", "wait 10", "tap " + Skills + "Panel/Grid/ItemPrefab(Clone)#0/LevelUpBtn", "wait 20",
-			"tap P_UIItemTrackWnd/Anchors/AnchorCenter/ScrollView/Grid/BuyItemPrefab(Clone)/BuyBtn", "wait 10", "show",
-			"tap P_UIVIPTipWnd/Anchors/AnchorCenter/Center/CloseBtn", "wait 10", "show");
+		string printed = PlayToTheZhenqiGoldTip("show", "tap P_UIVIPTipWnd/Anchors/AnchorCenter/Center/CloseBtn", "wait 10", "show");
 		Assert.DoesNotContain("BuyZhenqi", printed);
 		Assert.Contains("GoldLabelDes \"Top up 20 ingots\"", printed);
 		Assert.DoesNotContain("P_UIVIPTipWnd", printed.Substring(printed.LastIndexOf("UI Root", System.StringComparison.Ordinal)));
+	}
+
+	// The gold tip the Zhenqi buy opens on its own has no parent: its Buy opens VIP on its own, whose Back returns.
+	[Fact]
+	public void TheZhenqiGoldTipsBuyOpensVip()
+	{
+		string printed = PlayToTheZhenqiGoldTip("tap P_UIVIPTipWnd/Anchors/AnchorCenter/Center/Btn_Buy", "wait 10", "show",
+			"tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "wait 10", "show");
+		int back = printed.LastIndexOf("UI Root", System.StringComparison.Ordinal);
+		Assert.Contains("Label_ShowingVIPLevel \"VIP 0 privileges\"", printed.Substring(0, back));
+		Assert.DoesNotContain("P_UIVIPWnd", printed.Substring(back));
+	}
+
+	// With no Zhenqi and no ingots (rows of the role's own file), a skill level-up's Zhenqi buy and its buy, then THEN.
+	static string PlayToTheZhenqiGoldTip(params string[] then)
+	{
+		const string Skills = Servant + "SkillPanel/";
+		GameData.PlayFromMainCity("wait 1");
+		System.IO.File.AppendAllText(System.IO.Path.Combine(GameData.LastRun, "server", "role-T1.txt"), "YuanBao 0\nZhenQi 0\n");
+		return GameData.PlayAgain(new[] { "tap P_UIMain/Anchors/AnchorBottomRight/TweenRoot/JiangHuBtn", "wait 10", "tap P_UILevelChapter/Anchors/AnchorBottomRight/Grid/HeroBtn",
+			"wait 60", "tap " + Servant + "TabContainer/TabGrid/Tab1", "wait 10", "tap " + Skills + "Panel/Grid/ItemPrefab(Clone)#0/LevelUpBtn", "wait 20",
+			"tap P_UIItemTrackWnd/Anchors/AnchorCenter/ScrollView/Grid/BuyItemPrefab(Clone)/BuyBtn", "wait 10" }.Concat(then).ToArray());
 	}
 
 	// With twelve develop pills (a row of the role's own file) the develop tab's counter shows them; a develop reaches
