@@ -124,6 +124,29 @@ public class BattleKindsTests : IDisposable
 		Assert.Contains("LabelMyDmNum \"" + damage + "\"", UnityPlayer.Show());
 	}
 
+	// Twenty kept fights of another role (server/world-boss.txt) come as the boss window's damage notice, whose hits pop up
+	// one a second; a fight started before they all showed leaves the rest behind, and back at the window the next notice,
+	// the player's own fight, still pops up with its damage.
+	[Fact]
+	public void WorldBossDamageNoticesPopUpAgainAfterAFight()
+	{
+		StartGame();
+		File.WriteAllText(Path.Combine(Application.persistentDataPath, "server", "world-boss.txt"), string.Concat(System.Linq.Enumerable.Repeat("1000009\tRival\t50\t12\t1001\t500\n", 20)));
+		const string Boss = "P_UIWorldBossWnd/Anchors/PanelContent/";
+		Play("tap " + Main + "AnchorBottomRight/TweenRoot/JiangHuLobbyBtn", "waitfor P_UIJiangHuLobbyMainWnd/Anchors/AnchorBottomRight/TweenRoot/MainBtnGrid/WorldBossBtn",
+			"tap P_UIJiangHuLobbyMainWnd/Anchors/AnchorBottomRight/TweenRoot/MainBtnGrid/WorldBossBtn", "waitfor " + Boss + "AnchorRight/TweenPos/BeginBtn", "wait 60");
+		Assert.Contains("Label \"-50\"", UnityPlayer.Show());
+		Play("tap " + Boss + "AnchorRight/TweenPos/BeginBtn", "waitfor P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn", "tap P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn");
+		Until(cGameChiefDispatcher.MainState.CHALLENGEMODESTATE, 300);
+		Play("wait 400", "tap P_BattleWnd/Anchors/AnchorTopLeft/TopLeftContainer/ExitBtn", "wait 10", "tap P_UIAlertWnd/Anchors/AnchorCenter/Buttons/BtnConfirm");
+		Until(cGameChiefDispatcher.MainState.CHALLENGESETTLESTATE, 1800);
+		string damage = System.Text.RegularExpressions.Regex.Match(Play("wait 30", "show"), "HurtNumLabel \"([1-9][0-9]*)\"").Groups[1].Value;
+		Assert.NotEmpty(damage);
+		string back = Play("tap P_UIBattleResultWnd/Anchors/AnchorCenter/ButtonContinue", "waitfor " + Boss + "AnchorRight/TweenPos/BeginBtn 300",
+			"wait 15", "show", "wait 15", "show", "wait 15", "show", "wait 15", "show");
+		Assert.Contains("Label \"-" + damage + "\"", back);
+	}
+
 	// The world boss window before a fight: its rule's rows, the grey Sweep's notice, and the reward window's merit goals
 	// (TaskStruct 7201-7205, the record's daily goals) with their reward items.
 	[Fact]
