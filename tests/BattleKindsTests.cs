@@ -124,6 +124,20 @@ public class BattleKindsTests : IDisposable
 		Assert.Contains("LabelMyDmNum \"" + damage + "\"", UnityPlayer.Show());
 	}
 
+	// Another role's fight kept while the boss window is open (a line of server/world-boss.txt) comes as the window's next
+	// damage notice, and the HP bar falls to the boss's HP left, 2000 of 4000.
+	[Fact]
+	public void WorldBossHpBarFallsWithAFightWhileTheWindowIsOpen()
+	{
+		StartGame();
+		const string Boss = "P_UIWorldBossWnd/Anchors/PanelContent/";
+		Play("tap " + Main + "AnchorBottomRight/TweenRoot/JiangHuLobbyBtn", "waitfor P_UIJiangHuLobbyMainWnd/Anchors/AnchorBottomRight/TweenRoot/MainBtnGrid/WorldBossBtn",
+			"tap P_UIJiangHuLobbyMainWnd/Anchors/AnchorBottomRight/TweenRoot/MainBtnGrid/WorldBossBtn", "waitfor " + Boss + "AnchorRight/TweenPos/BeginBtn", "wait 30");
+		Assert.Contains("Labelblood \"100%\"", UnityPlayer.Show());
+		File.AppendAllText(Path.Combine(Application.persistentDataPath, "server", "world-boss.txt"), "1000009\tRival\t2000\t12\t1001\t500\n");
+		Assert.Contains("Labelblood \"50%\"", Play("wait 180", "show"));
+	}
+
 	// Twenty kept fights of another role (server/world-boss.txt) come as the boss window's damage notice, whose hits pop up
 	// one a second; a fight started before they all showed leaves the rest behind, and back at the window the next notice,
 	// the player's own fight, still pops up with its damage.
