@@ -22,8 +22,7 @@ static class GameData
 		("NPCTaskStruct", "{\"ID\":1,\"NPCTaskID\":5,\"NPC\":20},{\"ID\":2,\"NPCTaskID\":6,\"NPC\":20},{\"ID\":3,\"NPCTaskID\":7,\"NPC\":21}"),
 		("MonsterBasic", "{\"ID\":20},{\"ID\":21}"),
 		("CraftSpaceBuffer", "{\"ID\":4,\"Note\":\"Attack +{0}%\",\"BufferIconName\":\"buff_atk\"}"),
-		("ItemStruct", "{\"ID\":6,\"Name\":\"Gold\",\"m_ItemIcon\":\"gold\"},{\"ID\":9,\"Name\":\"Gem\",\"m_ItemIcon\":\"gem\"}"
-			+ ",{\"ID\":601,\"Name\":\"Exp stone\",\"m_EffectValue\":10},{\"ID\":602,\"Name\":\"Exp jade\",\"m_EffectValue\":100},{\"ID\":603,\"m_EffectValue\":1000},{\"ID\":604,\"m_EffectValue\":10000},{\"ID\":605,\"m_EffectValue\":100000}"),
+		("ItemStruct", "{\"ID\":6,\"Name\":\"Gold\",\"m_ItemIcon\":\"gold\"},{\"ID\":9,\"Name\":\"Gem\",\"m_ItemIcon\":\"gem\"}"),
 		("EquipEffectStruct", "{\"ID\":1,\"Name\":\"Set2\",\"Note\":\"needs 2\",\"NeedSuitRank\":2,\"IconName\":\"set_icon\"}"),
 	};
 
