@@ -670,13 +670,7 @@ public class UISettleTaskComponent : BaseSubPanelComp
     public void ShowSuccess(int jinBi, int exp, List<BattleDropProperty> rewards)
     {
         _isSuccess = true;
-        _jinBi = jinBi;
-        _exp = exp;
-        if (_rewardCrystal != null)
-        {
-            _SetExpValue();
-        }
-        _rewards = rewards;
+        SetData(jinBi, exp, rewards);
         _InitStart();
         _OpenSuccessPanel();
     }
