@@ -11,6 +11,7 @@ public class BattleKindsTests : IDisposable
 	const string Main = "P_UIMain/Anchors/";
 	const string CreateBtn = "P_CreateRoleName/Anchors/Board/Buttons/CreateBtn";
 	const string RoleName = Main + "AnchorTopLeft/TweenRoot/RoleInfoContainer/RoleNameLabel";
+	const string Boss = "P_UIWorldBossWnd/Anchors/PanelContent/";
 
 	public BattleKindsTests() { GameData.Restart(); }
 	public void Dispose() { GameData.Restart(); Environment.SetEnvironmentVariable("GAME_RUN", null); }
@@ -24,6 +25,13 @@ public class BattleKindsTests : IDisposable
 		for (int frame = 0; frame < 900 && GameObject.Find(CreateBtn) == null && GameObject.Find(RoleName) == null; frame++) EngineLoop.Step();
 		if (GameObject.Find(CreateBtn) != null) Play("wait 10", "type P_CreateRoleName/Anchors/Board/Text/Input Hero01", "tap " + CreateBtn);
 		Play("waitfor " + RoleName, "wait 30");
+	}
+
+	/// <summary>From the main window through the lobby's boss button to the world boss window.</summary>
+	static void OpenTheBossWindow()
+	{
+		Play("tap " + Main + "AnchorBottomRight/TweenRoot/JiangHuLobbyBtn", "waitfor P_UIJiangHuLobbyMainWnd/Anchors/AnchorBottomRight/TweenRoot/MainBtnGrid/WorldBossBtn",
+			"tap P_UIJiangHuLobbyMainWnd/Anchors/AnchorBottomRight/TweenRoot/MainBtnGrid/WorldBossBtn", "waitfor " + Boss + "AnchorRight/TweenPos/BeginBtn");
 	}
 
 	static string Play(params string[] steps)
@@ -75,9 +83,8 @@ public class BattleKindsTests : IDisposable
 	public void WorldBossFromTheLobbyButtonToItsResult()
 	{
 		StartGame();
-		const string Boss = "P_UIWorldBossWnd/Anchors/PanelContent/";
-		Play("tap " + Main + "AnchorBottomRight/TweenRoot/JiangHuLobbyBtn", "waitfor P_UIJiangHuLobbyMainWnd/Anchors/AnchorBottomRight/TweenRoot/MainBtnGrid/WorldBossBtn",
-			"tap P_UIJiangHuLobbyMainWnd/Anchors/AnchorBottomRight/TweenRoot/MainBtnGrid/WorldBossBtn", "waitfor " + Boss + "AnchorRight/TweenPos/BeginBtn", "wait 30");
+		OpenTheBossWindow();
+		Play("wait 30");
 		Assert.Contains("bossNameLabel \"Mountain King\"", UnityPlayer.Show());
 		Play("tap " + Boss + "AnchorRight/TweenPos/BeginBtn", "waitfor P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn",
 			"tap P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn");
@@ -112,9 +119,9 @@ public class BattleKindsTests : IDisposable
 	public void WorldBossLostByTheArcherAloneShowsTheDamageDealt()
 	{
 		StartGame();
-		const string Boss = "P_UIWorldBossWnd/Anchors/PanelContent/", Head = "tap P_UIFormationWnd/Anchors/AnchorBottom/HeadPanel/Grid/";
-		Play("tap " + Main + "AnchorBottomRight/TweenRoot/JiangHuLobbyBtn", "waitfor P_UIJiangHuLobbyMainWnd/Anchors/AnchorBottomRight/TweenRoot/MainBtnGrid/WorldBossBtn",
-			"tap P_UIJiangHuLobbyMainWnd/Anchors/AnchorBottomRight/TweenRoot/MainBtnGrid/WorldBossBtn", "waitfor " + Boss + "AnchorRight/TweenPos/BeginBtn", "wait 30",
+		const string Head = "tap P_UIFormationWnd/Anchors/AnchorBottom/HeadPanel/Grid/";
+		OpenTheBossWindow();
+		Play("wait 30",
 			"tap " + Boss + "AnchorRight/TweenPos/BeginBtn", "waitfor P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn", "wait 30", Head + "1001", "wait 5",
 			Head + "1002", "wait 5", Head + "1002", "wait 5", "tap P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn",
 			"waitfor P_UIBattleResultWnd/Anchors/AnchorCenter/ButtonContinue 3600", "wait 30");
@@ -130,9 +137,8 @@ public class BattleKindsTests : IDisposable
 	public void WorldBossHpBarFallsWithAFightWhileTheWindowIsOpen()
 	{
 		StartGame();
-		const string Boss = "P_UIWorldBossWnd/Anchors/PanelContent/";
-		Play("tap " + Main + "AnchorBottomRight/TweenRoot/JiangHuLobbyBtn", "waitfor P_UIJiangHuLobbyMainWnd/Anchors/AnchorBottomRight/TweenRoot/MainBtnGrid/WorldBossBtn",
-			"tap P_UIJiangHuLobbyMainWnd/Anchors/AnchorBottomRight/TweenRoot/MainBtnGrid/WorldBossBtn", "waitfor " + Boss + "AnchorRight/TweenPos/BeginBtn", "wait 30");
+		OpenTheBossWindow();
+		Play("wait 30");
 		Assert.Contains("Labelblood \"100%\"", UnityPlayer.Show());
 		File.AppendAllText(Path.Combine(Application.persistentDataPath, "server", "world-boss.txt"), "1000009\tRival\t2000\t12\t1001\t500\n");
 		Assert.Contains("Labelblood \"50%\"", Play("wait 180", "show"));
@@ -146,9 +152,8 @@ public class BattleKindsTests : IDisposable
 	{
 		StartGame();
 		File.WriteAllText(Path.Combine(Application.persistentDataPath, "server", "world-boss.txt"), string.Concat(System.Linq.Enumerable.Repeat("1000009\tRival\t50\t12\t1001\t500\n", 20)));
-		const string Boss = "P_UIWorldBossWnd/Anchors/PanelContent/";
-		Play("tap " + Main + "AnchorBottomRight/TweenRoot/JiangHuLobbyBtn", "waitfor P_UIJiangHuLobbyMainWnd/Anchors/AnchorBottomRight/TweenRoot/MainBtnGrid/WorldBossBtn",
-			"tap P_UIJiangHuLobbyMainWnd/Anchors/AnchorBottomRight/TweenRoot/MainBtnGrid/WorldBossBtn", "waitfor " + Boss + "AnchorRight/TweenPos/BeginBtn", "wait 60");
+		OpenTheBossWindow();
+		Play("wait 60");
 		Assert.Contains("Label \"-50\"", UnityPlayer.Show());
 		Play("tap " + Boss + "AnchorRight/TweenPos/BeginBtn", "waitfor P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn", "tap P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn");
 		Until(cGameChiefDispatcher.MainState.CHALLENGEMODESTATE, 300);
@@ -167,9 +172,8 @@ public class BattleKindsTests : IDisposable
 	public void WorldBossRuleSweepNoticeAndRewardGoals()
 	{
 		StartGame();
-		const string Boss = "P_UIWorldBossWnd/Anchors/PanelContent/";
-		Play("tap " + Main + "AnchorBottomRight/TweenRoot/JiangHuLobbyBtn", "waitfor P_UIJiangHuLobbyMainWnd/Anchors/AnchorBottomRight/TweenRoot/MainBtnGrid/WorldBossBtn",
-			"tap P_UIJiangHuLobbyMainWnd/Anchors/AnchorBottomRight/TweenRoot/MainBtnGrid/WorldBossBtn", "waitfor " + Boss + "AnchorRight/TweenPos/BeginBtn", "wait 30",
+		OpenTheBossWindow();
+		Play("wait 30",
 			"tap " + Boss + "AnchorLeft/TweenPos/Panel/RuleBtn", "wait 10");
 		Assert.Contains("Label \"World boss rules\"", UnityPlayer.Show());
 		Play("tap P_RuleViewWnd/Anchors/Rule/Close", "wait 5", "tap " + Boss + "AnchorRight/TweenPos/SweepBtnForGray", "wait 3");
