@@ -472,7 +472,7 @@ public class ActivityFundComp : ActivityScriptManager
 		int nPlayerNowCount = Player.LocalPlayer.Property.GrowthPlanPropertyList.Array.Count;
 		for (int i = 0; i < nCount; ++i)
 		{
-			data = (ServerStartRewardStruct)dataListGrowthPlan[i];
+			data = dataListGrowthPlan[i];
 			for (int j = 0; j < nPlayerNowCount; ++j)
 			{
                 if (ActivityManager.Instance.GetState(data) == ActivityManager.GrowthPlanRewardState.Qulified)
@@ -496,7 +496,7 @@ public class ActivityFundComp : ActivityScriptManager
         int nPlayerNowCount = Player.LocalPlayer.Property.GrowthPlanCountPropertyList.Array.Count;
         for (int i = 0; i < nCount; ++i)
         {
-            data = (GrowPlanCountStruct)dataListPopuReward[i];
+            data = dataListPopuReward[i];
             for (int j = 0; j < nPlayerNowCount; ++j)
             {
                 if (ActivityManager.Instance.GetState(data) == ActivityManager.GrowthPlanRewardState.Qulified)
