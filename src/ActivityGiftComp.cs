@@ -45,7 +45,7 @@ public class ActivityGiftComp : ActivityScriptManager
     /// </summary>
     private void RefreshCountState()
     {
-        int count = (int)Player.LocalPlayer.Property.GodLargessGlodCount.Value;
+        int count = Player.LocalPlayer.Property.GodLargessGlodCount.Value;
         int applanetId = ActivityHelper.GetApplanetMaxID();
         int configId = count + 1;
         configId = Math.Min(configId, applanetId);
