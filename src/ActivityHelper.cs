@@ -12,7 +12,7 @@ public class ActivityHelper
         // Adds ConstValue.VALUE_TimeZone hours to the epoch seconds, so the result is wall-clock
         // time in that fixed zone rather than UTC; e.g. with a zone value of 8, 0 seconds gives
         // 1970-01-01 08:00:00.
-        return DateTime1970.AddSeconds((long)seconds + ((int)ConstValue.VALUE_TimeZone * 3600));
+        return DateTime1970.AddSeconds(seconds + ((int)ConstValue.VALUE_TimeZone * 3600));
     }
     // 通过传入from1970年1月1日开始的秒数，得到一个日期对象，这个时间是不会加时区偏差的 - 为了客户端统一 和 服务器一致
     public static DateTime GetDateTimeBySecondsII(uint seconds)
