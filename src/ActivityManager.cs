@@ -106,7 +106,7 @@ public class ActivityManager
         {
             // With no UI config row, the tab sorts after configured tabs by ID offset. For
             // example, ID 7 gives showIndex 107.
-            tabData.showIndex = ((uint)100 + (uint)o.ID);
+            tabData.showIndex = (100 + (uint)o.ID);
             tabData.iconName = o.PictureIcon;
         }
 
@@ -118,7 +118,7 @@ public class ActivityManager
         tabData.isLocal = false;
         tabData.ahp = a;
         tabData.oas = null;
-        tabData.showIndex = (uint)a.Index;
+        tabData.showIndex = a.Index;
         tabData.iconName = string.Empty;
         tabData.tipOnce = false;
 
@@ -262,7 +262,7 @@ public class ActivityManager
         oas.Name = ahp.Name;
         oas.Note = ahp.Note;
         oas.ShowPostionType = 1;
-        ViEnum32<ViSealDataState> state = new ViEnum32<ViSealDataState>((int)ahp.State);
+        ViEnum32<ViSealDataState> state = new ViEnum32<ViSealDataState>(ahp.State);
         oas.State = state;
         oas.StartTime = ahp.StartTime;
         oas.EndTime = ahp.EndTime;
@@ -460,7 +460,7 @@ public class ActivityManager
     /// </summary>
     private bool CheckGiveMoneyState()
     {
-        int id = (int)Player.LocalPlayer.Property.GodLargessGlodCount.Value;
+        int id = Player.LocalPlayer.Property.GodLargessGlodCount.Value;
         int maxId = ActivityHelper.GetApplanetMaxID();
 
         if (id >= maxId)
@@ -520,7 +520,7 @@ public class ActivityManager
 
         DateTime EndTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
 
-        EndTime = EndTime.AddSeconds((System.Double)(ServerTime / 100 - 28800));
+        EndTime = EndTime.AddSeconds(ServerTime / 100 - 28800);
         DateTime NowTime = ViTimerInstance.ServerDateTime();
 
         return (EndTime.Subtract(NowTime)).Days;
@@ -535,7 +535,7 @@ public class ActivityManager
             return true;
 
         DateTime EndTime = TimeZone.CurrentTimeZone.ToLocalTime(new System.DateTime(1970, 1, 1));
-        EndTime = EndTime.AddSeconds((System.Double)(ServerTime / 100 - 28800));
+        EndTime = EndTime.AddSeconds(ServerTime / 100 - 28800);
         DateTime NowTime = ViTimerInstance.ServerDateTime();
 
         if (EndTime.Day == NowTime.Day && EndTime.Month == NowTime.Month && EndTime.Year == NowTime.Year)
@@ -548,7 +548,7 @@ public class ActivityManager
     {
         if (Player.LocalPlayer != null && Player.LocalPlayer.Property != null)
         {
-            int id = (int)Player.LocalPlayer.Property.GodLargessGlodCount.Value;
+            int id = Player.LocalPlayer.Property.GodLargessGlodCount.Value;
             int maxId = ActivityHelper.GetApplanetMaxID();
             return maxId <= id;
         }
@@ -599,7 +599,7 @@ public class ActivityManager
         {
             // Reward IDs are actionId * 100 plus the node index. For example, action 12, node 3
             // gives 1203. A stored state of 0 counts as claimable.
-            ViStreamUInt32 rewardId = new ViStreamUInt32((uint)(actionId * 100 + i));
+            ViStreamUInt32 rewardId = new ViStreamUInt32(actionId * 100 + i);
             ReceiveDataUInt8Property state = null;
             Player.LocalPlayer.Property.AccumulateRewardList.TryGetValue(rewardId, out state);
             if(state != null && state.Value == 0)
