@@ -226,7 +226,7 @@ public class ApplanetBuyWnd : ViewController
 
 			GameObject item = UICommonItemHeadComponent.CreateItemGameObject(
 				mView.ItemInstanceContainer.transform, 
-				(GameItemType)(int)mShopItem.ItemType.Value, 
+				(GameItemType)mShopItem.ItemType.Value, 
 				(int)mShopItem.ItemID.Value,
 				mShopItem.ItemCount.Value
 			, false, true);
