@@ -132,7 +132,7 @@ public class ApplanetWnd : ViewController
         {
             // This is re-read every tick, so a new refresh time from the server takes effect
             // without a restart.
-            long end_time = (long)(Player.LocalPlayer.Property.LastBlackRefreshTime.Value / 100);
+            long end_time = Player.LocalPlayer.Property.LastBlackRefreshTime.Value / 100;
             long curr_time = (long)(ViTimerInstance.ServerTime / 100);
             long remain_time = end_time - curr_time;
             remain_time = Math.Max(remain_time, 0);
@@ -338,7 +338,7 @@ public class ApplanetWnd : ViewController
 
 		GameObject item = UICommonItemHeadComponent.CreateItemGameObject(
 			view.ItemInstanceContainer.transform, 
-			(GameItemType)(int)item_from_server.ItemType.Value, 
+			(GameItemType)item_from_server.ItemType.Value, 
 			(int)item_from_server.ItemID.Value,
 			item_from_server.ItemCount.Value
 		, true,true);
@@ -360,7 +360,7 @@ public class ApplanetWnd : ViewController
             view.DiscountContainer.SetActive(true);
             // The discount is on a tenths scale, truncated and at least 1; for example a price of
             // 35 against 50 gives 7.
-            int zhe_kou = (int)((float)item_from_server.ItemNowPrice.Value / (float)item_from_server.ItemOldPrice.Value * 10);
+            int zhe_kou = (int)(item_from_server.ItemNowPrice.Value / (float)item_from_server.ItemOldPrice.Value * 10);
             zhe_kou = Math.Max(zhe_kou, 1);
             view.LblDiscount.text = XLUtils.ArabicNumToChn(zhe_kou) + ActivityHelper.GetStrFromUITextStruct(479);
         }
