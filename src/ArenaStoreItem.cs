@@ -478,7 +478,7 @@ public class ArenaStoreItem : MonoBehaviour
         {
             coinBg.gameObject.SetActive(false);
             ItemParent.SetActive(true);
-            UIJudianMainWnd.CreateAwardItem(ItemParent, (uint)costNode.ItemID, (uint)1, 0.35f,0.35f,0.35f);
+            UIJudianMainWnd.CreateAwardItem(ItemParent, (uint)costNode.ItemID, 1, 0.35f,0.35f,0.35f);
         }
 
         BtnBuy.SetActive(false);
@@ -525,11 +525,11 @@ public class ArenaStoreItem : MonoBehaviour
         ItemStruct itemData = ViSealedDB<ItemStruct>.GetData(costNode.ItemID);
         // Enough owned shows off-white (F7F4F0), otherwise pure red.
         if (itemCountFromPlayer >= costNode.ItemCount)
-            Price.color = new Color((float)0xF7 / (float)0xFF,
-                (float)0xF4 / (float)0xFF, (float)0xF0 / (float)0xFF);
+            Price.color = new Color(0xF7 / (float)0xFF,
+                0xF4 / (float)0xFF, 0xF0 / (float)0xFF);
         else
-            Price.color = new Color((float)0xFF / (float)0xFF,
-                (float)0 / (float)0xFF, (float)0 / (float)0xFF);
+            Price.color = new Color(0xFF / (float)0xFF,
+                0 / (float)0xFF, 0 / (float)0xFF);
     }
 
     void _OnClickForGray(GameObject go)
