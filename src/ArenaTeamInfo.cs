@@ -205,9 +205,9 @@ public class ArenaTeamInfo : MonoBehaviour
                     RoleHeads[i] =UICommonItemHeadComponent.CreateItemGameObject(IconTrans[i] ,
                         GameItemType.GAME_ITEM_TYPE_HERO,
                         (int) _info.property.DefenceList[i].TemplateID, 1,
-                        false, true, (int) _info.property.DefenceList[i].Star,
-                        (int) _info.property.DefenceList[i].Level, 
-                        (int) _info.property.DefenceList[i].Rank,
+                        false, true, _info.property.DefenceList[i].Star,
+                        _info.property.DefenceList[i].Level,
+                        _info.property.DefenceList[i].Rank,
                         false).GetComponent<UICommonItemHeadComponent>();
 
                     RoleHeads[i].DelegateOnClick(OnClickRoleHead);
@@ -527,7 +527,7 @@ public class ArenaTeamInfo : MonoBehaviour
         UICommonItemHeadComponent headInfo =
             roleHead.GetComponent<UICommonItemHeadComponent>();
 
-        OpenServantView((int)headInfo.TemplateID);
+        OpenServantView(headInfo.TemplateID);
     }
 
     private void OpenServantView(int expectedTemplateID = 0)
