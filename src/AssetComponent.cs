@@ -322,7 +322,7 @@ public class AssetComponent:MonoBehaviour
 
     void _OnCoinUpdateCallBack(uint eventID, ViReceiveDataNode node, object oldObject)
     {
-        assetValue = (int)Player.LocalPlayer.Property.JinBi.Value;
+        assetValue = Player.LocalPlayer.Property.JinBi.Value;
         Label.text = _GetValueStr((uint)assetValue);
         // The purchase flag is checked on the next coin change after a buy and is always cleared
         // afterwards. This way the purchase notice shows once, and unrelated coin changes never
@@ -372,7 +372,7 @@ public class AssetComponent:MonoBehaviour
     {
         // Stamina is shown as current/max, where max comes from the level table row for the
         // player's current level.
-        LevelStruct st = ViSealedDB<LevelStruct>.Data((int)Player.LocalPlayer.Property.Level.Value);
+        LevelStruct st = ViSealedDB<LevelStruct>.Data(Player.LocalPlayer.Property.Level.Value);
         
         // When stamina is over the level cap, the current value is tinted using NGUI colour
         // markup, and "[-]" restores the previous colour before the "/max" part.
@@ -395,13 +395,13 @@ public class AssetComponent:MonoBehaviour
 
     void _OnFriendPointUpdateCallBack(uint eventID, ViReceiveDataNode node, object oldObject)
     {
-        assetValue = (int)Player.LocalPlayer.Property.FriendPoint.Value;
+        assetValue = Player.LocalPlayer.Property.FriendPoint.Value;
         Label.text = assetValue.ToString();
     }
 
     void _OnJingLiPointUpdateCallBack(uint eventID, ViReceiveDataNode node, object oldObject)
     {
-        LevelStruct st = ViSealedDB<LevelStruct>.Data((int)Player.LocalPlayer.Property.Level.Value);
+        LevelStruct st = ViSealedDB<LevelStruct>.Data(Player.LocalPlayer.Property.Level.Value);
         // Energy uses the same over-cap tint and current/max layout as stamina, with the energy
         // cap from the level table.
         if (Player.LocalPlayer.Property.JingLi.Value > st.JinliMax)
@@ -447,7 +447,7 @@ public class AssetComponent:MonoBehaviour
 
     void _OnXianYuValueUpdateCallBack(uint eventID, ViReceiveDataNode node, object oldObject)
     {
-        assetValue = (int)Player.LocalPlayer.Property.XianYu.Value;
+        assetValue = Player.LocalPlayer.Property.XianYu.Value;
         Label.text = assetValue.ToString();
     }
 
