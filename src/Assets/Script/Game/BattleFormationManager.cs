@@ -196,7 +196,7 @@ namespace Assets.Script.Game {
 		{
 			int fromPos = -1;
 			for(int i=0; i < currentBattleFormationServants.Count; i++) {
-				if((uint)currentBattleFormationServants[i].ID.Value == entityInfo._ID) {
+				if(currentBattleFormationServants[i].ID.Value == entityInfo._ID) {
 					fromPos = i;
 					break;
 				}
@@ -394,9 +394,9 @@ namespace Assets.Script.Game {
 		/// </summary>
 		public ulong GetHeroIDByPos(uint pos)
 		{
-			if((long)pos < currentBattleFormationServants.Count)
+			if(pos < currentBattleFormationServants.Count)
 			{
-				return (ulong)currentBattleFormationServants[(int)pos].ID.Value;
+				return currentBattleFormationServants[(int)pos].ID.Value;
 			}
 			return 0;	
 		}
@@ -405,7 +405,7 @@ namespace Assets.Script.Game {
 		{
 			if(currentBattleFormationServants.Count > 0)
 			{
-				return (ulong)(currentBattleFormationServants[0].ID.Value);
+				return currentBattleFormationServants[0].ID.Value;
 			}
 			return 0;
 		}
@@ -458,7 +458,7 @@ namespace Assets.Script.Game {
 			{
 				if(currentBattleFormationServants[i]!=null)
 				{
-					ulong _nGUID = (ulong)currentBattleFormationServants[i].ID.Value;
+					ulong _nGUID = currentBattleFormationServants[i].ID.Value;
 					GameBattleEntity kEntity = GameEntityManager.Get(_nGUID);
 					if(kEntity!=null)
 					{					
@@ -582,7 +582,7 @@ namespace Assets.Script.Game {
 			}
 			// With no enemies defendFightPower is 0, and the float division gives Infinity, or NaN
 			// when attack is also 0, instead of throwing. Example: 800 / 2000 gives 0.4.
-			float percent = (((float)attackFightPower / (float)defendFightPower));
+			float percent = ((attackFightPower / (float)defendFightPower));
 			
 			// Between the two thresholds HoldDownPercent is not reassigned and keeps its previous
 			// value.
@@ -611,7 +611,7 @@ namespace Assets.Script.Game {
 					attackFightPower += _kFriendData[i].FightPower;
 				}
 				// Only the weaker-team branch exists here. A stronger team stays at 1.
-				float percent = (((float)attackFightPower / (float)defendFightPower));
+				float percent = ((attackFightPower / (float)defendFightPower));
 				
 				if(percent < ConstValue.HoldDownValue.Value)
 				{
@@ -636,7 +636,7 @@ namespace Assets.Script.Game {
 					}				
 				}
 				
-				float percent = (((float)selfCurFightPower / (float)craftSpaceRecommandFightPower));
+				float percent = ((selfCurFightPower / (float)craftSpaceRecommandFightPower));
 				if(percent < ConstValue.HoldDownValue.Value) {
 					HoldDownPercent = percent * ConstValue.HoldDownPercent.Value;
 				}
@@ -645,7 +645,7 @@ namespace Assets.Script.Game {
 			if(craftSpaceRecommandLevel > 0)
 			{
 				//默认假设敌人都一样高
-				HoldDownPercent *= ((float)Player.LocalPlayer.Property.Level.Value / (float)craftSpaceRecommandLevel);
+				HoldDownPercent *= (Player.LocalPlayer.Property.Level.Value / (float)craftSpaceRecommandLevel);
 			}
 		}
 		
