@@ -10,7 +10,7 @@ public class AutomaticToggleMaterialManager : MonoBehaviour
 		T tObj = obj.GetComponent<T>();
 		if( tObj == null )
 		{
-			tObj = obj.AddComponent<T>() as T;
+			tObj = obj.AddComponent<T>();
 		}
 		if( tObj == null )
 		{
