@@ -187,17 +187,17 @@ public class BaseWinCompBehavior : MonoBehaviour
         }
         else if (second >= 60 && second < 3600)
         {
-            num = Mathf.CeilToInt((float)second / 60f);
+            num = Mathf.CeilToInt(second / 60f);
             num_index = 103820;
         }
         else if (second >= 3600 && second < 24 * 3600)
         {
-            num = Mathf.CeilToInt((float)second / 3600f);
+            num = Mathf.CeilToInt(second / 3600f);
             num_index = 103810;
         }
         else if (second >= 24 * 3600)
         {
-            num = Mathf.CeilToInt((float)second / (24 * 3600f));
+            num = Mathf.CeilToInt(second / (24 * 3600f));
             num_index = 103800;
         }
 
