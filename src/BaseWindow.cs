@@ -249,7 +249,7 @@ public class BaseWindow : BaseSubPanelComp
     {
         // Uses the display resolution, not the window size, so a windowed game can get a different
         // width.
-        float camratio = (float)Screen.currentResolution.width / (float)Screen.currentResolution.height;
+        float camratio = Screen.currentResolution.width / (float)Screen.currentResolution.height;
         return (_GetHeight() * camratio);
     }
 
