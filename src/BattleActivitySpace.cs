@@ -86,7 +86,7 @@ public class BattleActivitySpace : SpaceBattleProgress
     {
         // The config stores centimetres, so each axis is divided by 100. Y is also lowered by 2,
         // so an entry of (500, 300, 800) gives (5, 1, 8).
-        return new ViVector3((float)(GameWorld.Instance.Info.EnterPosition.X / 100), (float)(GameWorld.Instance.Info.EnterPosition.Y / 100-2), (float)(GameWorld.Instance.Info.EnterPosition.Z / 100));
+        return new ViVector3(GameWorld.Instance.Info.EnterPosition.X / 100, GameWorld.Instance.Info.EnterPosition.Y / 100 - 2, GameWorld.Instance.Info.EnterPosition.Z / 100);
     }
 
     public ServantInPlayerProperty GetEnemy()
