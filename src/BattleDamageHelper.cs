@@ -760,7 +760,7 @@ static class BattleDamageHelper
         }
         
         float fAttack = AttackValue(kCaster, kTarget);
-        double fHurt = fAttack * ((float)(kBuffInfo.DmgAddValue + kBuffInfo.DmgAddVA * iLevel) / 10000.0) + kBuffInfo.DmgValue + iLevel * kBuffInfo.DmgVA;
+        double fHurt = fAttack * ((kBuffInfo.DmgAddValue + kBuffInfo.DmgAddVA * iLevel) / 10000.0) + kBuffInfo.DmgValue + iLevel * kBuffInfo.DmgVA;
         bool bCriticalAttack = IsCriticalAttack(kCaster, kTarget);
         double finalres = fHurt;
         if (bCriticalAttack)
@@ -787,7 +787,7 @@ static class BattleDamageHelper
     {
         HitRet eHitRet = HitRet.HIT_RET_NULL;
         int fAttack = AttackValue(kCaster, null);
-        double fCure = (int)(fAttack * ((float)(kEffect.DmgAddValue) / 10000.0f + kEffect.DmgAddVA / 10000.0f * iLevel) + kEffect.DmgValue + kEffect.DmgVA * iLevel);
+        double fCure = (int)(fAttack * (kEffect.DmgAddValue / 10000.0f + kEffect.DmgAddVA / 10000.0f * iLevel) + kEffect.DmgValue + kEffect.DmgVA * iLevel);
 
         double rate = 1;
         rate += BattlePropertyHelper.GetValue(PropertyIndex.CureHPAddScale, kCaster.GetProprty(), kCaster.GetBaseProprty()) + BattlePropertyHelper.GetValue(PropertyIndex.BeCureHPAddScale, kTarget.GetProprty(), kTarget.GetBaseProprty());
@@ -912,7 +912,7 @@ static class BattleDamageHelper
         int finalres = (int)value;
 
 
-        CureEntity(kCaster, kTarget, (int)finalres, eHitRet);
+        CureEntity(kCaster, kTarget, finalres, eHitRet);
     }
 
     /// <summary>
@@ -975,7 +975,7 @@ static class BattleDamageHelper
         fDefenceX = Math.Max(fDefenceX, 0.1f);
         // E.g. net attack 1000, DmgAddValue 15000, DmgAddVA 500 at level 2, flat 50 and DmgVA 10:
         // (1000 * 1.6 + 70) * fDefenceX.
-        AtkOrig = (int)(((AtkOrig) * ((float)kEffect.DmgAddValue / 10000.0f + (float)kEffect.DmgAddVA / 10000.0f * _Level) + kEffect.DmgValue + kEffect.DmgVA * _Level) * fDefenceX);
+        AtkOrig = (int)(((AtkOrig) * (kEffect.DmgAddValue / 10000.0f + kEffect.DmgAddVA / 10000.0f * _Level) + kEffect.DmgValue + kEffect.DmgVA * _Level) * fDefenceX);
 
 
 
@@ -1006,7 +1006,7 @@ static class BattleDamageHelper
         AtkOrig = Math.Max(AtkOrig, 0);
         float fDefenceX = 1 + AtkPercent - iDamageReduceScale;
         fDefenceX = Math.Max(fDefenceX, 0.1f);
-        AtkOrig = (int)(((AtkOrig) * ((float)kEffect.DmgAddValue / 10000.0f + (float)kEffect.DmgAddVA / 10000.0f * _Level) + kEffect.DmgValue + kEffect.DmgVA * _Level) * fDefenceX);
+        AtkOrig = (int)(((AtkOrig) * (kEffect.DmgAddValue / 10000.0f + kEffect.DmgAddVA / 10000.0f * _Level) + kEffect.DmgValue + kEffect.DmgVA * _Level) * fDefenceX);
 
         return AtkOrig;
     }
@@ -1046,7 +1046,7 @@ static class BattleDamageHelper
     private static double DamageFloatAdj(double value)
     {
         //[-ConstValue.DamageAdj, ConstValue.DamageAdj]
-        float fFloatValue = ((float)ViRandom.Value(-(int)ConstValue.DamageAdj, (int)ConstValue.DamageAdj)) * 0.0001f;
+        float fFloatValue = ViRandom.Value(-(int)ConstValue.DamageAdj, (int)ConstValue.DamageAdj) * 0.0001f;
         double finalres = value * (1.0f + fFloatValue);
 
         return finalres;
