@@ -217,7 +217,7 @@ public class BattleTowerSpace : SpaceBattleProgress
         // nReverseIndex is the 1-based group of three that the floor falls in, for example floors
         // 4 to 6 give group 2. Odd groups use set 1 and even groups use set 2, matching
         // ShowNextPlace.
-        nReverseIndex = (int)(nPlaceIndex / 3);
+        nReverseIndex = nPlaceIndex / 3;
         if (0 < nPlaceIndex % 3)
         {
             nReverseIndex++;
@@ -239,7 +239,7 @@ public class BattleTowerSpace : SpaceBattleProgress
         }
         else
         {
-            int nNum = (int)(nReverseIndex / 3) + 1;
+            int nNum = nReverseIndex / 3 + 1;
             if (0 < nNum % 3)
             {
                 nNum++;
