@@ -44,7 +44,7 @@ public class BossBlockSlider : BlockSlider {
 		}
 		
 		// Whatever branch ran above, the lay sprite finally shows the colour of the layer below the current style.
-		_laySprite.spriteName = _GetForegroundSpriteName((int)_hpColorStyle - 1);
+		_laySprite.spriteName = _GetForegroundSpriteName(_hpColorStyle - 1);
 	}
 	
 	
