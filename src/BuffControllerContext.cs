@@ -1948,7 +1948,7 @@ public class BuffControllerContext : iManagedObjectInterface
 
         // 生成对象后加入到managerSkillController缓存中
         // 将特效实例记录到内存中（用于Skill退出的时候，立即清除）
-        mDynamicEffectObjectDict.Add(_LineEffect.UniqueID, (EffectInstanceController)_LineEffect);
+        mDynamicEffectObjectDict.Add(_LineEffect.UniqueID, _LineEffect);
 
         // 将特效显示出来
         if (_LineEffect.gameObject.activeSelf != true)
@@ -2678,27 +2678,27 @@ public class BuffControllerContext : iManagedObjectInterface
             // different array type would fail here.
             if (backup.BuffController_BoolVariables[0] != null) 
             {
-                ParseDataHelper.ResetFsmValue(tempController, (HutongGames.PlayMaker.FsmBool[])backup.BuffController_BoolVariables[0]);
+                ParseDataHelper.ResetFsmValue(tempController, backup.BuffController_BoolVariables[0]);
             }
             if (backup.BuffController_IntVariables[0] != null) 
             {
-                ParseDataHelper.ResetFsmValue(tempController, (HutongGames.PlayMaker.FsmInt[])backup.BuffController_IntVariables[0]);
+                ParseDataHelper.ResetFsmValue(tempController, backup.BuffController_IntVariables[0]);
             }
             if (null != backup.BuffController_FloatVariables[0]) 
             {
-                ParseDataHelper.ResetFsmValue(tempController, (HutongGames.PlayMaker.FsmFloat[])backup.BuffController_FloatVariables[0]);
+                ParseDataHelper.ResetFsmValue(tempController, backup.BuffController_FloatVariables[0]);
             }
             if (null != backup.BuffController_ColorVariables[0]) 
             {
-                ParseDataHelper.ResetFsmValue(tempController, (HutongGames.PlayMaker.FsmColor[])backup.BuffController_ColorVariables[0]);
+                ParseDataHelper.ResetFsmValue(tempController, backup.BuffController_ColorVariables[0]);
             }
             if (null != backup.BuffController_Vector2Variables[0]) 
             {
-                ParseDataHelper.ResetFsmValue(tempController, (HutongGames.PlayMaker.FsmVector2[])backup.BuffController_Vector2Variables[0]);
+                ParseDataHelper.ResetFsmValue(tempController, backup.BuffController_Vector2Variables[0]);
             }
             if (null != backup.BuffController_Vector3Variables[0]) 
             {
-                ParseDataHelper.ResetFsmValue(tempController, (HutongGames.PlayMaker.FsmVector3[])backup.BuffController_Vector3Variables[0]);
+                ParseDataHelper.ResetFsmValue(tempController, backup.BuffController_Vector3Variables[0]);
             }
         }
 
@@ -2707,27 +2707,27 @@ public class BuffControllerContext : iManagedObjectInterface
         {
             if (null != backup.BuffController_BoolVariables[1]) 
             {
-                ParseDataHelper.ResetFsmValue(tempController, (HutongGames.PlayMaker.FsmBool[])backup.BuffController_BoolVariables[1]);
+                ParseDataHelper.ResetFsmValue(tempController, backup.BuffController_BoolVariables[1]);
             }
             if (null != backup.BuffController_IntVariables[1]) 
             {
-                ParseDataHelper.ResetFsmValue(tempController, (HutongGames.PlayMaker.FsmInt[])backup.BuffController_IntVariables[1]);
+                ParseDataHelper.ResetFsmValue(tempController, backup.BuffController_IntVariables[1]);
             }
             if (null != backup.BuffController_FloatVariables[1]) 
             {
-                ParseDataHelper.ResetFsmValue(tempController, (HutongGames.PlayMaker.FsmFloat[])backup.BuffController_FloatVariables[1]);
+                ParseDataHelper.ResetFsmValue(tempController, backup.BuffController_FloatVariables[1]);
             }
             if (null != backup.BuffController_ColorVariables[1]) 
             {
-                ParseDataHelper.ResetFsmValue(tempController, (HutongGames.PlayMaker.FsmColor[])backup.BuffController_ColorVariables[1]);
+                ParseDataHelper.ResetFsmValue(tempController, backup.BuffController_ColorVariables[1]);
             }
             if (null != backup.BuffController_Vector2Variables[1]) 
             {
-                ParseDataHelper.ResetFsmValue(tempController, (HutongGames.PlayMaker.FsmVector2[])backup.BuffController_Vector2Variables[1]);
+                ParseDataHelper.ResetFsmValue(tempController, backup.BuffController_Vector2Variables[1]);
             }
             if (null != backup.BuffController_Vector3Variables[1]) 
             {
-                ParseDataHelper.ResetFsmValue(tempController, (HutongGames.PlayMaker.FsmVector3[])backup.BuffController_Vector3Variables[1]);
+                ParseDataHelper.ResetFsmValue(tempController, backup.BuffController_Vector3Variables[1]);
             }
         }
 
@@ -2736,27 +2736,27 @@ public class BuffControllerContext : iManagedObjectInterface
         {
             if (null != backup.BuffController_BoolVariables[2]) 
             {
-                ParseDataHelper.ResetFsmValue(tempController, (HutongGames.PlayMaker.FsmBool[])backup.BuffController_BoolVariables[2]);
+                ParseDataHelper.ResetFsmValue(tempController, backup.BuffController_BoolVariables[2]);
             }
             if (null != backup.BuffController_IntVariables[2]) 
             {
-                ParseDataHelper.ResetFsmValue(tempController, (HutongGames.PlayMaker.FsmInt[])backup.BuffController_IntVariables[2]);
+                ParseDataHelper.ResetFsmValue(tempController, backup.BuffController_IntVariables[2]);
             }
             if (null != backup.BuffController_FloatVariables[2]) 
             {
-                ParseDataHelper.ResetFsmValue(tempController, (HutongGames.PlayMaker.FsmFloat[])backup.BuffController_FloatVariables[2]);
+                ParseDataHelper.ResetFsmValue(tempController, backup.BuffController_FloatVariables[2]);
             }
             if (null != backup.BuffController_ColorVariables[2]) 
             {
-                ParseDataHelper.ResetFsmValue(tempController, (HutongGames.PlayMaker.FsmColor[])backup.BuffController_ColorVariables[2]);
+                ParseDataHelper.ResetFsmValue(tempController, backup.BuffController_ColorVariables[2]);
             }
             if (null != backup.BuffController_Vector2Variables[2]) 
             {
-                ParseDataHelper.ResetFsmValue(tempController, (HutongGames.PlayMaker.FsmVector2[])backup.BuffController_Vector2Variables[2]);
+                ParseDataHelper.ResetFsmValue(tempController, backup.BuffController_Vector2Variables[2]);
             }
             if (null != backup.BuffController_Vector3Variables[2]) 
             {
-                ParseDataHelper.ResetFsmValue(tempController, (HutongGames.PlayMaker.FsmVector3[])backup.BuffController_Vector3Variables[2]);
+                ParseDataHelper.ResetFsmValue(tempController, backup.BuffController_Vector3Variables[2]);
             }
         }
 
@@ -2765,27 +2765,27 @@ public class BuffControllerContext : iManagedObjectInterface
         {
             if (null != backup.BuffController_BoolVariables[3]) 
             {
-                ParseDataHelper.ResetFsmValue(tempController, (HutongGames.PlayMaker.FsmBool[])backup.BuffController_BoolVariables[3]);
+                ParseDataHelper.ResetFsmValue(tempController, backup.BuffController_BoolVariables[3]);
             }
             if (null != backup.BuffController_IntVariables[3]) 
             {
-                ParseDataHelper.ResetFsmValue(tempController, (HutongGames.PlayMaker.FsmInt[])backup.BuffController_IntVariables[3]);
+                ParseDataHelper.ResetFsmValue(tempController, backup.BuffController_IntVariables[3]);
             }
             if (null != backup.BuffController_FloatVariables[3]) 
             {
-                ParseDataHelper.ResetFsmValue(tempController, (HutongGames.PlayMaker.FsmFloat[])backup.BuffController_FloatVariables[3]);
+                ParseDataHelper.ResetFsmValue(tempController, backup.BuffController_FloatVariables[3]);
             }
             if (null != backup.BuffController_ColorVariables[3]) 
             {
-                ParseDataHelper.ResetFsmValue(tempController, (HutongGames.PlayMaker.FsmColor[])backup.BuffController_ColorVariables[3]);
+                ParseDataHelper.ResetFsmValue(tempController, backup.BuffController_ColorVariables[3]);
             }
             if (null != backup.BuffController_Vector2Variables[3]) 
             {
-                ParseDataHelper.ResetFsmValue(tempController, (HutongGames.PlayMaker.FsmVector2[])backup.BuffController_Vector2Variables[3]);
+                ParseDataHelper.ResetFsmValue(tempController, backup.BuffController_Vector2Variables[3]);
             }
             if (null != backup.BuffController_Vector3Variables[3]) 
             {
-                ParseDataHelper.ResetFsmValue(tempController, (HutongGames.PlayMaker.FsmVector3[])backup.BuffController_Vector3Variables[3]);
+                ParseDataHelper.ResetFsmValue(tempController, backup.BuffController_Vector3Variables[3]);
             }
         }
     }
