@@ -246,7 +246,7 @@ public class ChallengeXiaKeManager : MonoBehaviour
 					tos.MonsterID = 9010000 + (int)this.CurrentHeroID;
 					// Trigger positions are stored in hundredths of a unit. For example, X = 1250
 					// places the NPC at 12.5.
-					cCharacterManager.Instance.CreateNeutralCharacter((ulong)((long)tos.ID), (uint)tos.MonsterID, new Vector3((float)tos.Pos.X * 0.01f, (float)tos.Pos.Y * 0.01f, (float)tos.Pos.Z * 0.01f), 1f, tos.Rot.Y, 0, false, 0, false);
+					cCharacterManager.Instance.CreateNeutralCharacter((ulong)((long)tos.ID), (uint)tos.MonsterID, new Vector3(tos.Pos.X * 0.01f, tos.Pos.Y * 0.01f, tos.Pos.Z * 0.01f), 1f, tos.Rot.Y, 0, false, 0, false);
 					cCharacterManager.Instance.ShowNpc((uint)tos.ID);
 					iCharacterControllerBaseInterface npc = cCharacterManager.Instance.GetNpc((uint)tos.ID);
 					if (npc != null)
@@ -443,10 +443,10 @@ public class ChallengeXiaKeManager : MonoBehaviour
 		{
 			DateTime d = ViTimerInstance.ServerDateTime();
 			DateTime t = new DateTime(d.Year, d.Month, d.Day);
-			t = t.AddSeconds((double)(data.DayStartTime / 100));
+			t = t.AddSeconds(data.DayStartTime / 100);
 			// LastSwordHeroWinTime is in hundredths of a second since the Unix epoch, so
 			// multiplying by 10 gives milliseconds.
-			DateTime dateTime = new DateTime(1970, 1, 1).AddMilliseconds((double)(Player.LocalPlayer.Property.LastSwordHeroWinTime.Value * 10L));
+			DateTime dateTime = new DateTime(1970, 1, 1).AddMilliseconds(Player.LocalPlayer.Property.LastSwordHeroWinTime.Value * 10L);
 			if ((dateTime - t).TotalSeconds > 0.0)
 			{
 				result = true;
