@@ -17,7 +17,7 @@ public class ConditionEquipPageCurrentEquipQualityMoreThan : ConditionCheckerBas
         {
             return false;
         }
-        uint typeID = (uint)AllWndInstance.Instance.UIServantEquipMainInstance.Comp.servantInPlayerProperty.HeroEquipList[AllWndInstance.Instance.UIServantEquipMainInstance.Comp.EquipSlot - 1].TemplateID.Value;
+        uint typeID = AllWndInstance.Instance.UIServantEquipMainInstance.Comp.servantInPlayerProperty.HeroEquipList[AllWndInstance.Instance.UIServantEquipMainInstance.Comp.EquipSlot - 1].TemplateID.Value;
 
         EquipStruct equipStruct = ViSealedDB<EquipStruct>.Data(typeID);
         return equipStruct.EquipRankValue > equipqualityrequired;
