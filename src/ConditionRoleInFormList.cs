@@ -15,7 +15,7 @@ public class ConditionRoleInFormList : ConditionCheckerBase
     {
         foreach (var item in LocalPlayerControler.Instance.LocalPlayer.Property.ServantInPlayerPropertyList.Array)
         {
-            if ((long)item.Property.TemplateID.Value == roleid)
+            if (item.Property.TemplateID.Value == roleid)
             {
                 return true;
             }
