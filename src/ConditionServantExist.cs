@@ -14,7 +14,7 @@ public class ConditionServantExist : ConditionCheckerBase
     {
         for (int i = 0; i < Player.LocalPlayer.Property.ServantInPlayerPropertyList.Array.Count; i++)
         {
-            if (servantId == (long)Player.LocalPlayer.Property.ServantInPlayerPropertyList[i].Property.TemplateID.Value)
+            if (servantId == Player.LocalPlayer.Property.ServantInPlayerPropertyList[i].Property.TemplateID.Value)
             {
                 return true;
             }
