@@ -17,7 +17,7 @@ public class CopyActiveTab : BaseTab {
         }
         else {
             _BG.spriteName = "button_box_04";
-            _BG.color = new Color(240f / (float)255, 180f / (float)255, 160f / (float)255);
+            _BG.color = new Color(240f / 255, 180f / 255, 160f / 255);
         }
         _SetFontColor(bActive);
     }
@@ -41,10 +41,10 @@ public class CopyActiveTab : BaseTab {
     /// </summary>
     protected void _SetFontColor(bool bActive) {
         if (bActive) {
-            _label.color = new Color(253f / (float)255, 233f / (float)255, 143f / (float)255);
+            _label.color = new Color(253f / 255, 233f / 255, 143f / 255);
         }
         else {
-            _label.color = new Color(219f / (float)255, 205f / (float)255, 143f / (float)255);
+            _label.color = new Color(219f / 255, 205f / 255, 143f / 255);
         }
     }
 }
