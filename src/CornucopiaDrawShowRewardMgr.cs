@@ -398,7 +398,7 @@ public class CornucopiaDrawShowRewardMgr : BaseWinCompBehavior
         newMessage.Parameter3 = string.Empty;
         string theMessage = AllWndInstance.Instance.UIPublicNoticeWndInstance._GetNoticeText(newMessage);
         //绘制聊天画面
-        UIChatDataManager.Instance.AddChatData(1, _GetTextName(102050), theMessage, (int)ChatChannelTypeEnum.CHAT_CHANNEL_GANG, Player.LocalPlayer.Level, (int)Player.LocalPlayer.Property.VIPLevel.Value, 9999, (ulong)ViTimerInstance.Time1970, 0, string.Empty);
+        UIChatDataManager.Instance.AddChatData(1, _GetTextName(102050), theMessage, (int)ChatChannelTypeEnum.CHAT_CHANNEL_GANG, Player.LocalPlayer.Level, Player.LocalPlayer.Property.VIPLevel.Value, 9999, (ulong)ViTimerInstance.Time1970, 0, string.Empty);
         cWndManager.Instance.OutCallActiveResidentWnd(WndModuleDefine.WNDMODULE.WND_PublicNotice);
         AllWndInstance.Instance.UIPublicNoticeWndInstance.ShowMessage(newMessage);
     }
