@@ -82,7 +82,7 @@ public class CornucopiaRankWndComponent : BaseWinPanel
             for (int i = 0; i < ViSealedDB<RankRewardStruct>.Datas.Count; i++)
             {
                 RankRewardStruct dataStruct = ViSealedDB<RankRewardStruct>.Datas[i];
-                if ((int)dataStruct.RewardType.Value == 1001)
+                if (dataStruct.RewardType.Value == 1001)
                 {
                     NormalRankRewardList.Add(dataStruct);
                 }
@@ -94,7 +94,7 @@ public class CornucopiaRankWndComponent : BaseWinPanel
             for (int i = 0; i < ViSealedDB<RankRewardStruct>.Datas.Count; i++)
             {
                 RankRewardStruct dataStruct = ViSealedDB<RankRewardStruct>.Datas[i];
-                if ((int)dataStruct.RewardType.Value == 1002)
+                if (dataStruct.RewardType.Value == 1002)
                 {
                     EliteRankRewardList.Add(dataStruct);
                 }
