@@ -39,7 +39,7 @@ public class CornucopiaStageBox : BaseWinCompBehavior
                 CanOpenEffectObj.SetActive(true);
             }
         }
-        else if (theTa.Value == (sbyte)0)
+        else if (theTa.Value == 0)
         {
             theOpenStyle = BoxOpenStyle.full;
             CanOpenEffectObj.SetActive(true);
@@ -91,6 +91,6 @@ public class CornucopiaStageBox : BaseWinCompBehavior
         {
             return false;
         }
-        return theTa.Value == (sbyte)1 ? true : false;
+        return theTa.Value == 1 ? true : false;
     }
 }
