@@ -47,11 +47,11 @@ public class DoubleActivityManger
 		for (int i = 0; i < list.Count; i++)
 		{
 			DoubleRewardProperty item = list[i];
-			if (now < (long)item.StartTime)
+			if (now < item.StartTime)
 			{
 				AdvanceNoticeDoubleInfoList.Add(item);
 			}
-			else if (now <= (long)item.EndTime)
+			else if (now <= item.EndTime)
 			{
 				DoubleInfoList.Add(item);
 			}
