@@ -47,7 +47,7 @@ public class DrawCardDAL
             return 0;
         }
 
-        return (int)drop.LeftFreeCount.Value;
+        return drop.LeftFreeCount.Value;
     }
 
 
@@ -87,7 +87,7 @@ public class DrawCardDAL
             return 0;
         }
 
-        return (int)drop.LeftCount.Value;
+        return drop.LeftCount.Value;
     }
 
     /// <summary>
