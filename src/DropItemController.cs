@@ -3,7 +3,7 @@ using System.Collections.Generic;
 
 public class DropItemController : iManagedObjectInterface
 {
-	private static readonly ulong ErrorItemID = (ulong)0;
+	private static readonly ulong ErrorItemID = 0;
 	
 	private GameObject      mDropObjectRef;
 	private DropItemExecer  mDropItemExecerRef;
