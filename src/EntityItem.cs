@@ -80,7 +80,7 @@ public class EntityItem : UIRoleBoardLeftBase
         if (OnSelected != null)
         {
             // No-op when nothing has subscribed to OnSelected.
-            OnSelected((ulong)_id);
+            OnSelected(_id);
         }
     }
 
