@@ -322,16 +322,16 @@ public enum SpellViewEffectType
 /// </summary>
 public enum SpellViewEffectMask
 {
-    TYPE_PUSH = 1<<(int)SpellViewEffectType.TYPE_PUSH,				// 推开
+    TYPE_PUSH = 1<< SpellViewEffectType.TYPE_PUSH,				// 推开
     /// <summary>
     /// This member is spelled TYP_DIS_PUSH, unlike the TYPE_DIS_PUSH it is built from, so code must
     /// use that exact name.
     /// </summary>
-    TYP_DIS_PUSH = 1<<(int)SpellViewEffectType.TYPE_DIS_PUSH,		        // 物体拉近
-    TYPE_PLAYER_AUTO_FOCUS = 1<<(int)SpellViewEffectType.TYPE_PLAYER_AUTO_FOCUS,	// 主角自动寻敌
-    TYPE_NPC_AUTO_FOCUS = 1<<(int)SpellViewEffectType.TYPE_NPC_AUTO_FOCUS,		// NPC 自动寻敌
-    TYPE_REMOTE = 1<<(int)SpellViewEffectType.TYPE_REMOTE,				// 远程攻击
-    TYPE_COMMON_SPELL = 1 << (int)SpellViewEffectType.TYPE_COMMON_SPELL,		// 通用自由技能
+    TYP_DIS_PUSH = 1<< SpellViewEffectType.TYPE_DIS_PUSH,		        // 物体拉近
+    TYPE_PLAYER_AUTO_FOCUS = 1<< SpellViewEffectType.TYPE_PLAYER_AUTO_FOCUS,	// 主角自动寻敌
+    TYPE_NPC_AUTO_FOCUS = 1<< SpellViewEffectType.TYPE_NPC_AUTO_FOCUS,		// NPC 自动寻敌
+    TYPE_REMOTE = 1<< SpellViewEffectType.TYPE_REMOTE,				// 远程攻击
+    TYPE_COMMON_SPELL = 1 << SpellViewEffectType.TYPE_COMMON_SPELL,		// 通用自由技能
 }
 
 /// <summary>
@@ -354,11 +354,11 @@ public enum SpellType
 [Flags]
 public enum SpellTypeMask
 {
-    PASSIVE = 1 << (int)SpellType.PASSIVE,          // 被动
-    ACTIVE = 1 << (int)SpellType.ACTIVE,           // 普通可点击
-    PROBABILITY = 1 << (int)SpellType.PROBABILITY,      // 概率
-    COMMON = 1 << (int)SpellType.COMMON,           // 普通技能（释放时不顿帧）
-    BORN = 1 << (int)SpellType.BORN              // 出生技能
+    PASSIVE = 1 << SpellType.PASSIVE,          // 被动
+    ACTIVE = 1 << SpellType.ACTIVE,           // 普通可点击
+    PROBABILITY = 1 << SpellType.PROBABILITY,      // 概率
+    COMMON = 1 << SpellType.COMMON,           // 普通技能（释放时不顿帧）
+    BORN = 1 << SpellType.BORN              // 出生技能
 }
 
 public enum SpellAction
