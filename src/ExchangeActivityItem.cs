@@ -215,7 +215,7 @@ public class ExchangeActivityItem : MonoBehaviour
         {
             if(_enp.ID != 0)
             {
-                return (int)_enp.Times;
+                return _enp.Times;
             }
             return 0;
         }
