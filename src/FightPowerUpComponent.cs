@@ -67,7 +67,7 @@ public class FightPowerUpComponent : BaseSubPanelComp
             timer += Time.deltaTime;
 
             float ratio = Mathf.Clamp01(timer / AnimPeriod);
-            int current_value = (int)Mathf.Lerp((float)StartNum, (float)EndNum, ratio);
+            int current_value = (int)Mathf.Lerp(StartNum, EndNum, ratio);
             ValueLabel.text = current_value.ToString();
 
             if (ratio > 0.5f)
