@@ -56,7 +56,7 @@ public class FormationCellComponent : MonoBehaviour {
 		ReceiveDataServantInPlayerProperty _servantProp = LocalPlayerControler.Instance.GetServantInPlayerPropertyByTemplateId((int)this.servantTemplateId);
 		// The rank label is tinted by HeroRank, and the name is tinted by the star level converted
 		// to a color rank.
-		ColorStruct colorStruct = ViSealedDB<ColorStruct>.Data((int)_servantProp.HeroRank.Value);
+		ColorStruct colorStruct = ViSealedDB<ColorStruct>.Data(_servantProp.HeroRank.Value);
 		ColorStruct starcolorStruct= ViSealedDB<ColorStruct>.Data(UICommonItemHeadComponent.ConvertRankToColorRank( AllWndInstance.Instance.UIServantWndInstance.ServantShowRank((int)_servantProp.HeroStar)));
 		this.NameLabel.text = string.Format("[{0}]{1}[-]",starcolorStruct.ColorFormatStr,this.heroStruct.Name);
 		this.TypeIcon.spriteName = string.Format("DefinitionType_{0}_{1}",this.heroStruct.DefinitionType,this.heroStruct.ATKType);
