@@ -151,7 +151,7 @@ public class FriendDetailPanelComponent : MonoBehaviour
           
 
         // A template ID of 0 falls back to hero 1001, as on the invite card.
-        uint heroId = data.ServantTemplateID == 0 ? (uint)1001 : data.ServantTemplateID;
+        uint heroId = data.ServantTemplateID == 0 ? 1001 : data.ServantTemplateID;
         HeroStruct struc = ViSealedDB<HeroStruct>.Data(heroId);
 
         //设置头像
