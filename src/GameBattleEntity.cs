@@ -1343,18 +1343,18 @@ public class GameBattleEntity
 
 				HeroStruct kHeroStruct = ViSealedDB<HeroStruct>.GetData(pServantInPlayerProperty.TemplateID.Value);
 
-				GameBattleEntity pNewInfo = GameEntityManager.Get((ulong)pServantInPlayerProperty.ID.Value);
+				GameBattleEntity pNewInfo = GameEntityManager.Get(pServantInPlayerProperty.ID.Value);
 
 				// The value fetched from GameEntityManager.Get is overwritten here. The created
 				// friend servant is the one whose HP and buffs are used below.
-				pNewInfo = LocalPlayerControler.Instance.CreateFriendServant((ulong)pServantInPlayerProperty.ID.Value);
+				pNewInfo = LocalPlayerControler.Instance.CreateFriendServant(pServantInPlayerProperty.ID.Value);
 
 				// Scale is taken from HeroStruct and multiplied by 0.01. A stored 100 gives scale
 				// 1.0.
-				cCharacterManager.Instance.CreateCharacter((ulong)pServantInPlayerProperty.ID.Value, pServantInPlayerProperty.TemplateID.Value, RootPos,((float)kHeroStruct.Scale) * 0.01f, 0.0f, 0, CharacterCamp.Camp_Friend, 0, true);
+				cCharacterManager.Instance.CreateCharacter(pServantInPlayerProperty.ID.Value, pServantInPlayerProperty.TemplateID.Value, RootPos, kHeroStruct.Scale * 0.01f, 0.0f, 0, CharacterCamp.Camp_Friend, 0, true);
 
 
-				iCharacterControllerBaseInterface NewCharacter = GameWorld.Instance.GetCharacter((ulong)pServantInPlayerProperty.ID.Value);
+				iCharacterControllerBaseInterface NewCharacter = GameWorld.Instance.GetCharacter(pServantInPlayerProperty.ID.Value);
 
 				// Everything below depends on the character having been created. If it was not,
 				// the entity exists with no HP sync, buffs or HUD update.
@@ -1367,7 +1367,7 @@ public class GameBattleEntity
 
 					NewCharacter.Root.transform.position = RootPos;
 
-					cCharacterManager.Instance.EnterBattlefield((ulong)pServantInPlayerProperty.ID.Value, RootPos, 0.0f, 0, false);
+					cCharacterManager.Instance.EnterBattlefield(pServantInPlayerProperty.ID.Value, RootPos, 0.0f, 0, false);
 
 
 					SpaceBattleProgress battleProgress = GameWorld.Instance.Scene.GetBattleProgress();
@@ -1972,7 +1972,7 @@ public class GameBattleEntity
 			return;
 
 		List<OwnSpells> SpellArray = new List<OwnSpells>();
-		LocalPlayerControler.Instance.GetOwnOpenSpells((ulong)pServantInPlayerProperty.ID.Value, ref SpellArray);
+		LocalPlayerControler.Instance.GetOwnOpenSpells(pServantInPlayerProperty.ID.Value, ref SpellArray);
 		foreach (var item in SpellArray)
 		{
 			AddSpell(item.SpellId, item.Level);
