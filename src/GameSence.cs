@@ -908,8 +908,8 @@ internal class GameSence
                 Debuginfo.Log("触发精英寻路");
                 // Stored positions and sizes are in hundredths of a unit, hence the 0.01 factor.
                 // The auto-path box keeps the order X, Y, Z.
-                EnemyAutoFlushAgent.SetBoxArea(new UnityEngine.Vector3((float)data.Pos.X * 0.01f, (float)data.Pos.Y * 0.01f, (float)data.Pos.Z * 0.01f), new UnityEngine.Vector3((float)data.Scale.X * 0.01f, (float)data.Scale.Y * 0.01f, (float)data.Scale.Z * 0.01f));
-                ManualAutoPlayModuleManager.SetEnemyGroup(0, 0, new UnityEngine.Vector3((float)data.Pos.X * 0.01f, (float)data.Pos.Y * 0.01f, (float)data.Pos.Z * 0.01f), 0f);
+                EnemyAutoFlushAgent.SetBoxArea(new UnityEngine.Vector3(data.Pos.X * 0.01f, data.Pos.Y * 0.01f, data.Pos.Z * 0.01f), new UnityEngine.Vector3(data.Scale.X * 0.01f, data.Scale.Y * 0.01f, data.Scale.Z * 0.01f));
+                ManualAutoPlayModuleManager.SetEnemyGroup(0, 0, new UnityEngine.Vector3(data.Pos.X * 0.01f, data.Pos.Y * 0.01f, data.Pos.Z * 0.01f), 0f);
                 // Only the first path object in the list is used, and the loop ends here.
                 break;
             }
@@ -921,7 +921,7 @@ internal class GameSence
                 {
                     // NPC positions swap the stored Y and Z. The second component of the 2D map
                     // position is taken from the stored Z.
-                    kNpcProperty.Pos = new ViVector3((float)data.Pos.X * 0.01f, (float)data.Pos.Z * 0.01f, (float)data.Pos.Y * 0.01f);
+                    kNpcProperty.Pos = new ViVector3(data.Pos.X * 0.01f, data.Pos.Z * 0.01f, data.Pos.Y * 0.01f);
                     LocalPlayerControler.Instance.CreateNPC(kNpcProperty);
                     _kProgress.AddCreateNpc(kNpcProperty);
                 }
@@ -937,7 +937,7 @@ internal class GameSence
     {
         // Returns 0 until a map has been loaded.
         if (_Info != null)
-            return (int)_Info.FightSpaceType.Value;
+            return _Info.FightSpaceType.Value;
         return 0;
     }
 
@@ -1024,7 +1024,7 @@ internal class GameSence
 
         for (int i = 0; i < kTriggerObjectList.Count; i++)
         {
-            TriggerObjectStruct kTOS = kTriggerObjectList[i] as TriggerObjectStruct;
+            TriggerObjectStruct kTOS = kTriggerObjectList[i];
             if (kTOS == null)
             {
                 continue;
@@ -1036,9 +1036,9 @@ internal class GameSence
                 //执行所有寻路触发器对象
                 if (kTOS.Delay <= 0)
                 {
-                    EnemyAutoFlushAgent.SetBoxArea(new UnityEngine.Vector3((float)kTOS.Pos.X * 0.01f, (float)kTOS.Pos.Y * 0.01f, (float)kTOS.Pos.Z * 0.01f), new UnityEngine.Vector3((float)kTOS.Scale.X * 0.01f, (float)kTOS.Scale.Y * 0.01f, (float)kTOS.Scale.Z * 0.01f), triggerGroupFullID, kTOS.ID);
-                    ManualAutoPlayModuleManager.SetEnemyGroup(0, 0, new UnityEngine.Vector3((float)kTOS.Pos.X * 0.01f, (float)kTOS.Pos.Y * 0.01f, (float)kTOS.Pos.Z * 0.01f), 0f);
-                    UnityEngine.Vector3 p = new UnityEngine.Vector3((float)kTOS.Pos.X * 0.01f, (float)kTOS.Pos.Y * 0.01f, (float)kTOS.Pos.Z * 0.01f);
+                    EnemyAutoFlushAgent.SetBoxArea(new UnityEngine.Vector3(kTOS.Pos.X * 0.01f, kTOS.Pos.Y * 0.01f, kTOS.Pos.Z * 0.01f), new UnityEngine.Vector3(kTOS.Scale.X * 0.01f, kTOS.Scale.Y * 0.01f, kTOS.Scale.Z * 0.01f), triggerGroupFullID, kTOS.ID);
+                    ManualAutoPlayModuleManager.SetEnemyGroup(0, 0, new UnityEngine.Vector3(kTOS.Pos.X * 0.01f, kTOS.Pos.Y * 0.01f, kTOS.Pos.Z * 0.01f), 0f);
+                    UnityEngine.Vector3 p = new UnityEngine.Vector3(kTOS.Pos.X * 0.01f, kTOS.Pos.Y * 0.01f, kTOS.Pos.Z * 0.01f);
                     Debuginfo.Log("TriggerManager|CreateBox" + triggerGroupFullID.ToString() + "|(" + p.ToString() + ")-(");
                 }
                 else
@@ -1072,7 +1072,7 @@ internal class GameSence
         Debuginfo.Log("激活传送触发器");
         for (int i = 0; i < kTriggerObjectList.Count; i++)
         {
-            TriggerObjectStruct kTOS = kTriggerObjectList[i] as TriggerObjectStruct;
+            TriggerObjectStruct kTOS = kTriggerObjectList[i];
             if (kTOS == null)
             {
                 continue;
@@ -1085,9 +1085,9 @@ internal class GameSence
                 //执行所有传送触发器对象
                 if (kTOS.Delay <= 0)
                 {
-                    EnemyAutoFlushAgent.SetBoxArea(new UnityEngine.Vector3((float)kTOS.Pos.X * 0.01f, (float)kTOS.Pos.Y * 0.01f, (float)kTOS.Pos.Z * 0.01f), new UnityEngine.Vector3((float)kTOS.Scale.X * 0.01f, (float)kTOS.Scale.Y * 0.01f, (float)kTOS.Scale.Z * 0.01f), triggerGroupFullID, kTOS.ID);
-                    ManualAutoPlayModuleManager.StartMasterCheck(0, 0, new UnityEngine.Vector3((float)kTOS.Pos.X * 0.01f, (float)kTOS.Pos.Y * 0.01f, (float)kTOS.Pos.Z * 0.01f), 0f);
-                    UnityEngine.Vector3 p = new UnityEngine.Vector3((float)kTOS.Pos.X * 0.01f, (float)kTOS.Pos.Y * 0.01f, (float)kTOS.Pos.Z * 0.01f);
+                    EnemyAutoFlushAgent.SetBoxArea(new UnityEngine.Vector3(kTOS.Pos.X * 0.01f, kTOS.Pos.Y * 0.01f, kTOS.Pos.Z * 0.01f), new UnityEngine.Vector3(kTOS.Scale.X * 0.01f, kTOS.Scale.Y * 0.01f, kTOS.Scale.Z * 0.01f), triggerGroupFullID, kTOS.ID);
+                    ManualAutoPlayModuleManager.StartMasterCheck(0, 0, new UnityEngine.Vector3(kTOS.Pos.X * 0.01f, kTOS.Pos.Y * 0.01f, kTOS.Pos.Z * 0.01f), 0f);
+                    UnityEngine.Vector3 p = new UnityEngine.Vector3(kTOS.Pos.X * 0.01f, kTOS.Pos.Y * 0.01f, kTOS.Pos.Z * 0.01f);
                     Debuginfo.Log("TriggerManager|CreateBox" + triggerGroupFullID.ToString() + "|(" + p.ToString() + ")-(");
                 }
                 else
@@ -1124,8 +1124,8 @@ internal class GameSence
         //执行所有寻路触发器对象
         if (npcBronEvent.tos != null)
         {
-            EnemyAutoFlushAgent.SetBoxArea(new UnityEngine.Vector3((float)npcBronEvent.tos.Pos.X * 0.01f, (float)npcBronEvent.tos.Pos.Y * 0.01f, (float)npcBronEvent.tos.Pos.Z * 0.01f), new UnityEngine.Vector3((float)npcBronEvent.tos.Scale.X * 0.01f, (float)npcBronEvent.tos.Scale.Y * 0.01f, (float)npcBronEvent.tos.Scale.Z * 0.01f), npcBronEvent.triggerID, npcBronEvent.tos.ID);
-            ManualAutoPlayModuleManager.SetEnemyGroup(0, 0, new UnityEngine.Vector3((float)npcBronEvent.tos.Pos.X * 0.01f, (float)npcBronEvent.tos.Pos.Y * 0.01f, (float)npcBronEvent.tos.Pos.Z * 0.01f), 0f);
+            EnemyAutoFlushAgent.SetBoxArea(new UnityEngine.Vector3(npcBronEvent.tos.Pos.X * 0.01f, npcBronEvent.tos.Pos.Y * 0.01f, npcBronEvent.tos.Pos.Z * 0.01f), new UnityEngine.Vector3(npcBronEvent.tos.Scale.X * 0.01f, npcBronEvent.tos.Scale.Y * 0.01f, npcBronEvent.tos.Scale.Z * 0.01f), npcBronEvent.triggerID, npcBronEvent.tos.ID);
+            ManualAutoPlayModuleManager.SetEnemyGroup(0, 0, new UnityEngine.Vector3(npcBronEvent.tos.Pos.X * 0.01f, npcBronEvent.tos.Pos.Y * 0.01f, npcBronEvent.tos.Pos.Z * 0.01f), 0f);
         }
 
         //释放计时器
@@ -1145,8 +1145,8 @@ internal class GameSence
         //执行所有寻路触发器对象
         if (npcBronEvent.tos != null)
         {
-            EnemyAutoFlushAgent.SetBoxArea(new UnityEngine.Vector3((float)npcBronEvent.tos.Pos.X * 0.01f, (float)npcBronEvent.tos.Pos.Y * 0.01f, (float)npcBronEvent.tos.Pos.Z * 0.01f), new UnityEngine.Vector3((float)npcBronEvent.tos.Scale.X * 0.01f, (float)npcBronEvent.tos.Scale.Y * 0.01f, (float)npcBronEvent.tos.Scale.Z * 0.01f), npcBronEvent.triggerID, npcBronEvent.tos.ID);
-            ManualAutoPlayModuleManager.StartMasterCheck(0, 0, new UnityEngine.Vector3((float)npcBronEvent.tos.Pos.X * 0.01f, (float)npcBronEvent.tos.Pos.Y * 0.01f, (float)npcBronEvent.tos.Pos.Z * 0.01f), 0f);
+            EnemyAutoFlushAgent.SetBoxArea(new UnityEngine.Vector3(npcBronEvent.tos.Pos.X * 0.01f, npcBronEvent.tos.Pos.Y * 0.01f, npcBronEvent.tos.Pos.Z * 0.01f), new UnityEngine.Vector3(npcBronEvent.tos.Scale.X * 0.01f, npcBronEvent.tos.Scale.Y * 0.01f, npcBronEvent.tos.Scale.Z * 0.01f), npcBronEvent.triggerID, npcBronEvent.tos.ID);
+            ManualAutoPlayModuleManager.StartMasterCheck(0, 0, new UnityEngine.Vector3(npcBronEvent.tos.Pos.X * 0.01f, npcBronEvent.tos.Pos.Y * 0.01f, npcBronEvent.tos.Pos.Z * 0.01f), 0f);
         }
 
         //释放计时器
@@ -1171,7 +1171,7 @@ internal class GameSence
             SpaceNPCProperty kNpcProperty = _kProgress.GetNpsByID((ulong)npcBronEvent.tos.ID);
             if (kNpcProperty.ID > 0uL)
             {
-                kNpcProperty.Pos = new ViVector3((float)npcBronEvent.tos.Pos.X * 0.01f, (float)npcBronEvent.tos.Pos.Z * 0.01f, (float)npcBronEvent.tos.Pos.Y * 0.01f);
+                kNpcProperty.Pos = new ViVector3(npcBronEvent.tos.Pos.X * 0.01f, npcBronEvent.tos.Pos.Z * 0.01f, npcBronEvent.tos.Pos.Y * 0.01f);
                 LocalPlayerControler.Instance.CreateNPC(kNpcProperty);
                 _kProgress.AddCreateNpc(kNpcProperty);
             }
@@ -1209,7 +1209,7 @@ internal class GameSence
 
         for (int i = 0; i < kTriggerObjectList.Count; i++)
         {
-            TriggerObjectStruct kTOS = kTriggerObjectList[i] as TriggerObjectStruct;
+            TriggerObjectStruct kTOS = kTriggerObjectList[i];
             if (kTOS == null)
             {
                 continue;
@@ -1225,7 +1225,7 @@ internal class GameSence
                     // skipped.
                     if (kNpcProperty.ID > 0uL)
                     {
-                        kNpcProperty.Pos = new ViVector3((float)kTOS.Pos.X * 0.01f, (float)kTOS.Pos.Z * 0.01f, (float)kTOS.Pos.Y * 0.01f);
+                        kNpcProperty.Pos = new ViVector3(kTOS.Pos.X * 0.01f, kTOS.Pos.Z * 0.01f, kTOS.Pos.Y * 0.01f);
                         LocalPlayerControler.Instance.AddCreateNpcList(kNpcProperty);
                         _kProgress.AddCreateNpc(kNpcProperty);
                     }
