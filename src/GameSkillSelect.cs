@@ -298,7 +298,7 @@ class GameSkillSelect
             if (LocalPlayerControler.Instance.IsHero(_uniqueID))
             {
                 ReceiveDataServantInPlayerProperty property = LocalPlayerControler.Instance.GetServantInPlayerProperty(_templateID);
-                LocalPlayerControler.Instance.GetOwnOpenSpells((ulong)property.ID.Value, ref ownSpells);
+                LocalPlayerControler.Instance.GetOwnOpenSpells(property.ID.Value, ref ownSpells);
             }
             else if ((long)_uniqueID == GameWorld.Instance.Scene.GetFriend().ID)
             {
@@ -391,7 +391,7 @@ class GameSkillSelect
             // is on.
             ReceiveDataServantInPlayerProperty property = LocalPlayerControler.Instance.GetServantInPlayerProperty(_skillHandle.RoleTemplate);
             List<OwnSpells> ownSpells = new List<OwnSpells>();
-            LocalPlayerControler.Instance.GetOwnOpenSpells((ulong)property.ID.Value, ref ownSpells);
+            LocalPlayerControler.Instance.GetOwnOpenSpells(property.ID.Value, ref ownSpells);
             HeroStruct hero = ViSealedDB<HeroStruct>.Data(_skillHandle.RoleTemplate);
             List<SpellStruct3> tableSpells = new List<SpellStruct3>();
             foreach (OwnSpells v in ownSpells)
