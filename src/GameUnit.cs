@@ -231,15 +231,15 @@ public class GameUnit : SpaceEntity, ViEntity, ViRPCEntity, ViGeographicInterfac
     {
         _property = property;
 
-        ((ViEventAsynList<ViReceiveDataNode, object>)_property.MoveSpeedTotalForClient.CallbackList).Attach(_MoveSpeedTotalForClientUpdateCallback, _OnMoveSpeedTotalForClientUpdated);
-        ((ViEventAsynList<ViReceiveDataNode, object>)_property.HPMaxTotalForClient.CallbackList).Attach(_MaxHPUpdateCallback, _OnMaxHpUpdated);
-        ((ViEventAsynList<ViReceiveDataNode, object>)_property.HP.CallbackList).Attach(_HPUpdateCallback, _OnHpUpdated);
-        ((ViEventAsynList<ViReceiveDataNode, object>)_property.SP.CallbackList).Attach(_SPUpdateCallback, _OnSPUpdated);
+        _property.MoveSpeedTotalForClient.CallbackList.Attach(_MoveSpeedTotalForClientUpdateCallback, _OnMoveSpeedTotalForClientUpdated);
+        _property.HPMaxTotalForClient.CallbackList.Attach(_MaxHPUpdateCallback, _OnMaxHpUpdated);
+        _property.HP.CallbackList.Attach(_HPUpdateCallback, _OnHpUpdated);
+        _property.SP.CallbackList.Attach(_SPUpdateCallback, _OnSPUpdated);
 
-        ((ViEventAsynList<ViReceiveDataNode, object>)_property.AttackTotalForClient.CallbackList).Attach(_AttackUpdateCallback, _OnAttackUpdated);
-        ((ViEventAsynList<ViReceiveDataNode, object>)_property.DefenceTotalForClient.CallbackList).Attach(_DefenceUpdateCallback, _OnDefenceUpdated);
+        _property.AttackTotalForClient.CallbackList.Attach(_AttackUpdateCallback, _OnAttackUpdated);
+        _property.DefenceTotalForClient.CallbackList.Attach(_DefenceUpdateCallback, _OnDefenceUpdated);
 
-        ((ViEventAsynList<ReceiveDataBuffProperty>)_property.BuffPropertyList.UpdateArrayCallbackList).Attach(_BuffCallback, _OnBuffUpdate);
+        _property.BuffPropertyList.UpdateArrayCallbackList.Attach(_BuffCallback, _OnBuffUpdate);
 
         // Snapshot used by IsLastHit; later HP updates refresh it in _OnHpUpdated.
         _hp = _property.HP.Value;
