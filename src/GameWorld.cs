@@ -674,7 +674,7 @@ internal class GameWorld
         GameBattleEntity kTarget = GetGameBattleUnit(id);
         if (kTarget != null)
         {
-            GameBattleEntity target = kTarget as GameBattleEntity;
+            GameBattleEntity target = kTarget;
             if (target != null)
             {
                 return target.GetFaction() == Faction.ENEMY;
@@ -738,7 +738,7 @@ internal class GameWorld
         List<ulong> retList = new List<ulong>();
         for (int i = 0; i < GameEntityManager.EntitieList.Count; i++)
         {
-            GameBattleEntity target = GameEntityManager.EntitieList[i] as GameBattleEntity;
+            GameBattleEntity target = GameEntityManager.EntitieList[i];
             if (!CheckValidGameUnit(target, uiFaction)) continue;
             foreach (var tempBuff in target.Buffs.Keys)
             {
@@ -754,7 +754,7 @@ internal class GameWorld
     {
         for (int i = 0; i < GameEntityManager.EntitieList.Count; i++)
         {
-            GameBattleEntity target = GameEntityManager.EntitieList[i] as GameBattleEntity;
+            GameBattleEntity target = GameEntityManager.EntitieList[i];
             if (withOutMe)
             {
                 if (target.ID == uiTarget.ID) continue;
