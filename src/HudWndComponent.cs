@@ -459,7 +459,7 @@ public class HudWndComponent : BaseWindow
         float value = 0.0f;
         if (st.TeamExp > 0)
         {
-            value = (float)((decimal)exp / (decimal)st.TeamExp);
+            value = (float)(exp / (decimal)st.TeamExp);
             _expDamp.SetMaxValue(st.TeamExp);
         }
         _expSlider.value = value;
@@ -482,7 +482,7 @@ public class HudWndComponent : BaseWindow
     private void _SetExpText(long exp)
     {
         string expString = string.Format("{0}/{1}", exp, _getRequireExp());
-        ((UILabel)_exp2.transform.Find("Label").GetComponent<UILabel>()).text = expString;
+        _exp2.transform.Find("Label").GetComponent<UILabel>().text = expString;
     }
 
     /// <summary>
