@@ -1029,7 +1029,7 @@ namespace HutongGames.PlayMaker.Actions
                 MonsterTemplate.Value = ts.MonsterID;
                 PrefabName.Value = ts.PrefabName;
                 // Delay is converted to float for the FSM variable.
-                DelayTime.Value = (float)ts.Delay;
+                DelayTime.Value = ts.Delay;
             }
             else
             {
