@@ -47,10 +47,10 @@ namespace HutongGames.PlayMaker.Actions
                 ulong nCharacterID = HeroPosDAL.Instance.GetHeroIDByPos(HeroPosEnum.POS1);
                 if (nCharacterID != 0)
                 {
-                    iCharacterControllerBaseInterface CharacterController = cCharacterManager.Instance.GetCharacterInAllGroup((ulong)nCharacterID);
+                    iCharacterControllerBaseInterface CharacterController = cCharacterManager.Instance.GetCharacterInAllGroup(nCharacterID);
                     if (CharacterController != null)
                     {
-                        if ((long)CharacterController.Config.mCharacterTemplateID == nTampletCharacterId.Value)
+                        if (CharacterController.Config.mCharacterTemplateID == nTampletCharacterId.Value)
                         {
                             nPosIndex.Value = 0;
                         }
@@ -60,10 +60,10 @@ namespace HutongGames.PlayMaker.Actions
                 nCharacterID = HeroPosDAL.Instance.GetHeroIDByPos(HeroPosEnum.POS2);
                 if (nCharacterID != 0)
                 {
-                    iCharacterControllerBaseInterface CharacterController = cCharacterManager.Instance.GetCharacterInAllGroup((ulong)nCharacterID);
+                    iCharacterControllerBaseInterface CharacterController = cCharacterManager.Instance.GetCharacterInAllGroup(nCharacterID);
                     if (CharacterController != null)
                     {
-                        if ((long)CharacterController.Config.mCharacterTemplateID == nTampletCharacterId.Value)
+                        if (CharacterController.Config.mCharacterTemplateID == nTampletCharacterId.Value)
                         {
                             nPosIndex.Value = 1;
                         }
@@ -73,10 +73,10 @@ namespace HutongGames.PlayMaker.Actions
                 nCharacterID = HeroPosDAL.Instance.GetHeroIDByPos(HeroPosEnum.POS3);
                 if (nCharacterID != 0)
                 {
-                    iCharacterControllerBaseInterface CharacterController = cCharacterManager.Instance.GetCharacterInAllGroup((ulong)nCharacterID);
+                    iCharacterControllerBaseInterface CharacterController = cCharacterManager.Instance.GetCharacterInAllGroup(nCharacterID);
                     if (CharacterController != null)
                     {
-                        if ((long)CharacterController.Config.mCharacterTemplateID == nTampletCharacterId.Value)
+                        if (CharacterController.Config.mCharacterTemplateID == nTampletCharacterId.Value)
                         {
                             nPosIndex.Value = 2;
                         }
@@ -86,10 +86,10 @@ namespace HutongGames.PlayMaker.Actions
                 nCharacterID = HeroPosDAL.Instance.GetHeroIDByPos(HeroPosEnum.POS4);
                 if (nCharacterID != 0)
                 {
-                    iCharacterControllerBaseInterface CharacterController = cCharacterManager.Instance.GetCharacterInAllGroup((ulong)nCharacterID);
+                    iCharacterControllerBaseInterface CharacterController = cCharacterManager.Instance.GetCharacterInAllGroup(nCharacterID);
                     if (CharacterController != null)
                     {
-                        if ((long)CharacterController.Config.mCharacterTemplateID == nTampletCharacterId.Value)
+                        if (CharacterController.Config.mCharacterTemplateID == nTampletCharacterId.Value)
                         {
                             nPosIndex.Value = 3;
                         }
