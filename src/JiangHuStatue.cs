@@ -63,7 +63,7 @@ public class JiangHuStatue : MonoBehaviour
 		{
 			// StatueSize is a percentage scaled by the hero's Scale. For example, 50 with Scale 2
 			// gives 1.0.
-			this.avatarObj.transform.localScale = Vector3.one * this.statueEffect.StatueSize * 0.01f * (float)this.heroStruct.Scale;
+			this.avatarObj.transform.localScale = Vector3.one * this.statueEffect.StatueSize * 0.01f * heroStruct.Scale;
 		}
 		if (this.mRoleHeadbar && this.statueEffect)
 		{
@@ -114,7 +114,7 @@ public class JiangHuStatue : MonoBehaviour
 			this.avatarObj.transform.localRotation = Quaternion.identity;
 			if (this.statueEffect)
 			{
-				this.avatarObj.transform.localScale = Vector3.one * this.statueEffect.StatueSize * 0.01f * (float)this.heroStruct.Scale;
+				this.avatarObj.transform.localScale = Vector3.one * this.statueEffect.StatueSize * 0.01f * heroStruct.Scale;
 			}
 			foreach (SkinnedMeshRenderer skinnedMeshRenderer in this.avatarObj.GetComponentsInChildren<SkinnedMeshRenderer>())
 			{
