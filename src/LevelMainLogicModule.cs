@@ -892,7 +892,7 @@ public class LevelMainLogicModule : iMemoryEventInterface
 	{
 		// IDs of int.MaxValue or more would not fit the FSM's int variable, so they are sent as
 		// the character's string ID instead.
-		if(_id >= (ulong)System.Int32.MaxValue)
+		if(_id >= int.MaxValue)
 		{
 			string strID = cCharacterManager.Instance.GetCharacterStringIDFromUlongID(_id);
 			SetLevelFsmParameter(FSM_LevelMainLogic_Variable_Name.LevelParameter_CharacterInvalidIDStr_string, strID);
