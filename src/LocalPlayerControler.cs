@@ -758,7 +758,7 @@ class LocalPlayerControler
         {
             return -1;
         }
-        iSpaceID = (int)pCharacter.m_SpaceList[iNode].m_kSpace.Value;
+        iSpaceID = pCharacter.m_SpaceList[iNode].m_kSpace.Value;
 
         for (int lMask = 0; lMask < StorySpaceStruct.MAX_COMMON_COUNT; lMask++)
         {
@@ -803,7 +803,7 @@ class LocalPlayerControler
                 {
                     case VirtualItemID.GAME_ITEM_ID_GOLD:
                         {
-                            count = (int)LocalPlayer.Property.JinBi.Value;
+                            count = LocalPlayer.Property.JinBi.Value;
                         }
                         break;
                     case VirtualItemID.GAME_ITEM_ID_MONEY:
@@ -813,72 +813,72 @@ class LocalPlayerControler
                         break;
                     case VirtualItemID.GAME_ITEM_ID_XIANYU:
                         {
-                            count = (int)LocalPlayer.Property.XianYu.Value;
+                            count = LocalPlayer.Property.XianYu.Value;
                         }
                         break;
                     case VirtualItemID.GAME_ITEM_ID_TILI:
                         {
-                            count = (int)LocalPlayer.Property.Tili.Value;
+                            count = LocalPlayer.Property.Tili.Value;
                         }
                         break;
                     case VirtualItemID.GAME_ITEM_ID_HONOUR:
                         {
-                            count = (int)LocalPlayer.Property.Honour.Value;
+                            count = LocalPlayer.Property.Honour.Value;
                         }
                         break;
                     case VirtualItemID.GAME_ITEM_ID_EXP:
                         {
-                            count = (int)LocalPlayer.Property.Exp.Value;
+                            count = LocalPlayer.Property.Exp.Value;
                         }
                         break;
                     case VirtualItemID.GAME_ITEM_ID_CRAFT_SCORE:
                         {
-                            count = (int)LocalPlayer.Property.CraftScore.Value;
+                            count = LocalPlayer.Property.CraftScore.Value;
                         }
                         break;
                     case VirtualItemID.GAME_ITEM_ID_ZHENQI:
                         {
-                            count = (int)LocalPlayer.Property.ZhenQi.Value;
+                            count = LocalPlayer.Property.ZhenQi.Value;
                         }
                         break;
                     case VirtualItemID.GAME_ITEM_ID_POLULAR:
                         {
-                            count = (int)LocalPlayer.Property.PopularPoint.Value;
+                            count = LocalPlayer.Property.PopularPoint.Value;
                         }
                         break;
                     case VirtualItemID.GAME_ITEM_ID_JINLI:
                         {
-                            count = (int)LocalPlayer.Property.JingLi.Value;
+                            count = LocalPlayer.Property.JingLi.Value;
                         }
                         break;
                     case VirtualItemID.GAME_ITEM_ID_FRIEND:
                         {
-                            count = (int)LocalPlayer.Property.FriendPoint.Value;
+                            count = LocalPlayer.Property.FriendPoint.Value;
                         }
                         break;
                     case VirtualItemID.GAME_ITEM_ID_WUDAO_VALUE:
                         {
-                            count = (int)LocalPlayer.Property.WudaoValue.Value;
+                            count = LocalPlayer.Property.WudaoValue.Value;
                         }
                         break;
                     case VirtualItemID.GAME_ITEM_ID_REPUTATION:
                         {
-                            count = (int)LocalPlayer.Property.Reputation.Value;
+                            count = LocalPlayer.Property.Reputation.Value;
                         }
                         break;
                     case VirtualItemID.GAME_ITEM_ID_WORLD_BOSS_SCORE:
                         {
-                            count = (int)LocalPlayer.Property.BattleValue.Value;
+                            count = LocalPlayer.Property.BattleValue.Value;
                         }
                         break;
                     case VirtualItemID.GAME_ITEM_ID_FACTION_MONEY:
                         {
-                            count = (int)LocalPlayer.Property.FactionMoney.Value;
+                            count = LocalPlayer.Property.FactionMoney.Value;
                         }
                         break;
                     case VirtualItemID.GAME_ITEM_ID_ROUND_FIGHT_MONEY:
                         {
-                            count = (int)LocalPlayer.Property.RoundFightMoney.Value;
+                            count = LocalPlayer.Property.RoundFightMoney.Value;
                         }
                         break;
 				    case VirtualItemID.GAME_ITEM_ID_HOT_HERO:
@@ -1090,7 +1090,7 @@ class LocalPlayerControler
             FriendshipStruct ft = ViSealedDB<FriendshipStruct>.Data((int)fp.IntimateID);
 			// The skill depends on the current talent level, which indexes the talent tier list
 			// directly.
-			int skill = ft.FriendTalentSkillNodeList[(int)fp.TalentLevel].FriendSkill.Data.ID;
+			int skill = ft.FriendTalentSkillNodeList[fp.TalentLevel].FriendSkill.Data.ID;
 			SpellList.Add(ViSealedDB<SpellStruct3>.Data(skill));
         }
         return SpellList;
@@ -1172,7 +1172,7 @@ class LocalPlayerControler
             FriendshipStruct ft = ViSealedDB<FriendshipStruct>.Data((int)fp.IntimateID);
             // The friendship whose current tier skill matches supplies its intimacy level. No
             // match returns 0.
-            int needSkillId = ft.FriendTalentSkillNodeList[(int)fp.TalentLevel].FriendSkill.Data.ID;
+            int needSkillId = ft.FriendTalentSkillNodeList[fp.TalentLevel].FriendSkill.Data.ID;
             if ( skillId == needSkillId )
             {
                 return (int)fp.IntimateLevel;
@@ -1193,7 +1193,7 @@ class LocalPlayerControler
         {
             FriendshipProperty fp = (FriendshipProperty)dictionaryNode.Value.Property;
             FriendshipStruct ft = ViSealedDB<FriendshipStruct>.Data((int)fp.IntimateID);
-            int needSkillId = ft.FriendTalentSkillNodeList[(int)fp.TalentLevel].FriendSkill.Data.ID;
+            int needSkillId = ft.FriendTalentSkillNodeList[fp.TalentLevel].FriendSkill.Data.ID;
             if (SkillID == needSkillId)
             {
                 return ft;
@@ -1442,7 +1442,7 @@ class LocalPlayerControler
     public static bool GetServantIsLearn(ulong id, byte solt)
     {
       ServantInPlayerProperty property = Instance.GetServantProperty(id);
-           if (property.SpellPropertyList[(int)solt] > 0)
+           if (property.SpellPropertyList[solt] > 0)
             {
                 return true;
             }         
@@ -1744,8 +1744,8 @@ class LocalPlayerControler
             // the next friendship.
             if (ft.FriendTalentSkillNodeList.Length > 0)
             {
-                nSkillId = ft.FriendTalentSkillNodeList[(int)fp.TalentLevel].FriendSkill.Data.ID;
-                strSkillName = ft.FriendTalentSkillNodeList[(int)fp.TalentLevel].FriendSkill.Data.Name;
+                nSkillId = ft.FriendTalentSkillNodeList[fp.TalentLevel].FriendSkill.Data.ID;
+                strSkillName = ft.FriendTalentSkillNodeList[fp.TalentLevel].FriendSkill.Data.Name;
 
                 // Fury values are copied only when the caller passes an info object. Passing null
                 // skips them.
@@ -2096,7 +2096,7 @@ class LocalPlayerControler
             ViReceiveDataArrayNode<ReceiveDataServantInPlayerProperty> servant = LocalPlayer.Property.ServantInPlayerPropertyList[i];
             if (servant.Property.TemplateID == uiServantTemplate)
             {
-                uiServantID = (uint)servant.Property.ID.Value;
+                uiServantID = servant.Property.ID.Value;
                 index = i;
                 return true;
             }
@@ -2383,7 +2383,7 @@ class LocalPlayerControler
             return 1f;
         }
         // A zero denominator reports 1, meaning full. Otherwise 30 out of 120 gives 0.25.
-        flt = ((float)numerator) / ((float)denominator);
+        flt = numerator / ((float)denominator);
         return flt;
     }
     /// <summary>
@@ -2409,7 +2409,7 @@ class LocalPlayerControler
         // 0.
         if ( levelTemp.TeamExp > 0 )
         {
-            flt = ( float )( ( decimal )localExp / ( decimal )levelTemp.TeamExp );
+            flt = ( float )(localExp / ( decimal )levelTemp.TeamExp );
         }
 
         return flt;
@@ -2580,7 +2580,7 @@ class LocalPlayerControler
         {
             // Index 3 uses the space entry position scaled down by 100, with y lowered by 2. For
             // example, an entry of (500, 800, 300) becomes (5, 6, 3).
-            vRDS = new ViVector3( ( float )( GameWorld.Instance.Info.EnterPosition.X / 100 ), ( float )( GameWorld.Instance.Info.EnterPosition.Y / 100 - 2 ), ( float )( GameWorld.Instance.Info.EnterPosition.Z / 100 ) );
+            vRDS = new ViVector3(GameWorld.Instance.Info.EnterPosition.X / 100, GameWorld.Instance.Info.EnterPosition.Y / 100 - 2, GameWorld.Instance.Info.EnterPosition.Z / 100);
         }
 
         if (mSetManualEnterPosSpace == GameWorld.Instance.SpaceID)
@@ -2635,7 +2635,7 @@ class LocalPlayerControler
                 continue;
             }
 
-            ulong id = (ulong)servant.Property.ID.Value;
+            ulong id = servant.Property.ID.Value;
             uint templete = servant.Property.TemplateID.Value;
             dic[id] = templete;
         }
@@ -2797,7 +2797,7 @@ class LocalPlayerControler
             bool bIsAllowRelation = false;
             for (int i = 0; i < lstServantInMap.Count; i++)
             {
-                if ((int)lstServantInMap[i].HeroLevel >= nNeedLevel)
+                if (lstServantInMap[i].HeroLevel >= nNeedLevel)
                 {
                     bIsAllowRelation = true;
                     break;
@@ -3063,9 +3063,9 @@ class LocalPlayerControler
             if (pkHeroTemp != null)
             {
                 ViVector3 vRDS = (ViVector3)GameWorld.Instance.Info.EnterPosition;
-                GameBattleEntity pkServantEntity = GameEntityManager.Get((ulong)uiID);
+                GameBattleEntity pkServantEntity = GameEntityManager.Get(uiID);
 
-                iCharacterControllerBaseInterface pControll = GameWorld.Instance.GetCharacter((ulong)uiID);
+                iCharacterControllerBaseInterface pControll = GameWorld.Instance.GetCharacter(uiID);
                 if (pControll != null)
                 {
                    pControll.SetPosition(MathConvert.Convert(vRDS));
@@ -3261,7 +3261,7 @@ class LocalPlayerControler
                 {
                     // When hidden, every child without a PlayMaker FSM is disabled, so the trap's
                     // FSM logic keeps running.
-                    if ((UnityEngine.Object)null == child.GetComponent<PlayMakerFSM>())
+                    if (null == child.GetComponent<PlayMakerFSM>())
                     {
                         child.gameObject.SetActive(false);
                     }
@@ -3302,7 +3302,7 @@ class LocalPlayerControler
             {
                 foreach (UnityEngine.Transform child in pControll.Root.transform)
                 {
-                    if ((UnityEngine.Object)null == child.GetComponent<PlayMakerFSM>())
+                    if (null == child.GetComponent<PlayMakerFSM>())
                     {
                         child.gameObject.SetActive(false);
                     }
@@ -3557,7 +3557,7 @@ class LocalPlayerControler
 		ReceiveDataServantInPlayerProperty pkServantProperty = GetServantInPlayerProperty(uiServantTemplateID);
         if (pkServantProperty != null)
         {
-			return (ulong)pkServantProperty.ID.Value;
+			return pkServantProperty.ID.Value;
         }
         return 0;
     }
@@ -3901,7 +3901,7 @@ class LocalPlayerControler
             {
                 // A reward is claimed when its row ID is present as a key in the claimed-reward
                 // list.
-                if ((long)dictionaryNode.Key.Value == ar.ID)
+                if (dictionaryNode.Key.Value == ar.ID)
                 {
                     isGet = true;
                     break;
