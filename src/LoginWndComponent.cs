@@ -87,7 +87,7 @@ public class LoginWndComponent : BaseSubPanelComp
         requestServerList();
 
         // Memory tier 0 gets a delayed prompt whose confirm ends the game.
-        if ((int)RenderQualityManager.Memory == 0)
+        if (RenderQualityManager.Memory == 0)
         {
             StartCoroutine(DelayToPromptAndroidLowendDeviceAsync());
         }
