@@ -10,7 +10,7 @@ public static class LotteryStruct_Extend
 		{
 			return string.Empty;
 		}
-		return XLUtils.GetItemName((int)node.ItemID, (GameItemType)node.ItemType.Value);
+		return XLUtils.GetItemName(node.ItemID, (GameItemType)node.ItemType.Value);
 	}
 
 	// What a draw of this lottery is paid with: the friend draw with friend points, every other
