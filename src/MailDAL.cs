@@ -54,7 +54,7 @@ public static class MailDAL
 			return;
 		}
 		num = (int)attachList[0].ItemCount.Value;
-		itemTemplateID = (uint)attachList[0].ItemID.Value;
+		itemTemplateID = attachList[0].ItemID.Value;
 	}
 
 	// The item type of the mail's first attachment; 0 when the mail or the attachment is missing.
