@@ -220,7 +220,7 @@ public class MeridiansComponent : UIRoleBoardLeftBase
     {
         // HeroRank is used directly as the ColorStruct key. An unknown rank returns null and
         // leaves the previous name text in place.
-        ColorStruct cs = ViSealedDB<ColorStruct>.Data((int) LocalPlayerControler.Instance.GetServantProperty(_id).HeroRank);
+        ColorStruct cs = ViSealedDB<ColorStruct>.Data(LocalPlayerControler.Instance.GetServantProperty(_id).HeroRank);
         if (cs == null)
         {
             return;
@@ -467,7 +467,7 @@ public class MeridiansComponent : UIRoleBoardLeftBase
     private void _SetRankBg()
     {
         ServantInPlayerProperty sp = LocalPlayerControler.Instance.GetServantProperty(_id);
-        ColorStruct cs = ViSealedDB<ColorStruct>.Data((int)sp.HeroRank);
+        ColorStruct cs = ViSealedDB<ColorStruct>.Data(sp.HeroRank);
         if (cs == null)
         {
             return;
@@ -642,7 +642,7 @@ public class MeridiansComponent : UIRoleBoardLeftBase
 
     private void _SetSelectedFalse()
     {
-        if ((int)_selectedSlotType != 0)
+        if (_selectedSlotType != 0)
         {
             int index = (int)_selectedSlotType - 1;
         }
