@@ -220,7 +220,7 @@ public class Player : ViSimpleEntity<PlayerReceiveProperty>, ViEntity, ViRPCEnti
                 // 1050003 / 1000000 = 1, so only triggers whose ID divides down to SpaceID are
                 // turned into NPCs. The server list is cleared and rebuilt from this table for the
                 // tower space.
-                int spaceId = (int)(datas[i].ID/1000000);
+                int spaceId = datas[i].ID / 1000000;
                 if (spaceId == SpaceID)
                 {
                     SpaceNPCProperty property = new SpaceNPCProperty();
@@ -731,7 +731,7 @@ public class Player : ViSimpleEntity<PlayerReceiveProperty>, ViEntity, ViRPCEnti
         {
             List<ClearSpaceResultProperty> ClearSpaceResultList = new List<ClearSpaceResultProperty>();
             ClearSpaceResultProperty property = new ClearSpaceResultProperty();
-            property.PlayerExp = (int)Ret.AddTeamExp;
+            property.PlayerExp = Ret.AddTeamExp;
             property.SpaceID = 103;
             property.Star = 0;
             property.BattleDropPropertyList = Ret.BattleDropItemList;
@@ -1686,7 +1686,7 @@ public class Player : ViSimpleEntity<PlayerReceiveProperty>, ViEntity, ViRPCEnti
             //获取解析过的文本
             string contentTxt = AllWndInstance.Instance.UIPublicNoticeWndInstance._GetNoticeText(NoticeMessage);
             UIChatDataManager.Instance.AddChatData(1, "告示消息", contentTxt, (int)CHAT_CHANNEL.CHAT_CHANNEL_SYSTEM,
-                (int)LocalPlayer.Level, LocalPlayer.Property.VIPLevel.Value, 9999,
+                LocalPlayer.Level, LocalPlayer.Property.VIPLevel.Value, 9999,
                 (UInt64)ViTimerInstance.Time1970, 0, string.Empty);
         }
 	}
@@ -1698,7 +1698,7 @@ public class Player : ViSimpleEntity<PlayerReceiveProperty>, ViEntity, ViRPCEnti
         //获取解析过的文本
         string contentTxt = AllWndInstance.Instance.UIPublicNoticeWndInstance._GetNoticeText(NoticeMessage);
         UIChatDataManager.Instance.AddChatData(1, "通知消息", contentTxt, (int)CHAT_CHANNEL.CHAT_CHANNEL_SYSTEM,
-            (int)LocalPlayer.Level, LocalPlayer.Property.VIPLevel.Value, 9999,
+            LocalPlayer.Level, LocalPlayer.Property.VIPLevel.Value, 9999,
             (UInt64)ViTimerInstance.Time1970, 0, string.Empty);
 	}
 
@@ -2311,13 +2311,13 @@ public class Player : ViSimpleEntity<PlayerReceiveProperty>, ViEntity, ViRPCEnti
         AllWndInstance.Instance.MonthSignInWndInstance.FirstServerTime = FirstTime;
         AllWndInstance.Instance.MainWndInstance.StartServerTime = FirstTime;
         // The day offset is only sent while the compensation reward has not been received.
-        if (LocalPlayer.Property.IsCompensateReceived == (SByte)(0))
+        if (LocalPlayer.Property.IsCompensateReceived == 0)
         {
             // Both times are divided by 100 and then by 86400, which treats them as hundredths of
             // a second and counts whole days since the server opened. For example, 17280000 and
             // 8640000 give day 2 minus day 1, which is 1. Integer division floors each side before
             // subtracting.
-            long iDays = (long)(ViTimerInstance.ServerTime / 100 / 86400) - (long)(iServerTime / 100 / 86400);
+            long iDays = (long)(ViTimerInstance.ServerTime / 100 / 86400) - iServerTime / 100 / 86400;
 
             AllWndInstance.Instance.EncourageRewardWndInstance.SetTheKeyDay((int)iDays);
         }
@@ -3032,7 +3032,7 @@ public class Player : ViSimpleEntity<PlayerReceiveProperty>, ViEntity, ViRPCEnti
         // flag is set. Outside it, the normal settlement flow runs.
         if (GameWorld.Instance.IsJiangHuSpace())
         {
-            AllWndInstance.Instance.WorldBossWnd.DamageHp = (float)iHitHP;
+            AllWndInstance.Instance.WorldBossWnd.DamageHp = iHitHP;
 			AllWndInstance.Instance.BattleResultWndWndInstance.isWorldBossSweep = true;
 
 			//返回世界boss界面
