@@ -48,7 +48,7 @@ using UnityEngine;
 						// The cell index must stay unique across the class and equal to the number
 						// in the method name and region, because it is the only thing in the
 						// message that tells the requests apart.
-						ushort _cellIndex = (ushort)124;
+						ushort _cellIndex = 124;
 						entity.RPC.OS.Append(_cellIndex);
 						entity.RPC.OS.Append(entity.ID);
 						// Fields are appended in the same order they were read, and the receiver
@@ -87,7 +87,7 @@ using UnityEngine;
 						}
 						entity.RPC.ResetSendStream();
 						entity.RPC.OS.Append((ushort)60035);
-						ushort _cellIndex = (ushort)125;
+						ushort _cellIndex = 125;
 						entity.RPC.OS.Append(_cellIndex);
 						entity.RPC.OS.Append(entity.ID);
 						UInt32Serializer.Append(entity.RPC.OS, itemModelID);
@@ -120,7 +120,7 @@ using UnityEngine;
 						}
 						entity.RPC.ResetSendStream();
 						entity.RPC.OS.Append((ushort)60035);
-						ushort _cellIndex = (ushort)126;
+						ushort _cellIndex = 126;
 						entity.RPC.OS.Append(_cellIndex);
 						entity.RPC.OS.Append(entity.ID);
 						UInt32Serializer.Append(entity.RPC.OS, itemModelID);
@@ -153,7 +153,7 @@ using UnityEngine;
 						}
 						entity.RPC.ResetSendStream();
 						entity.RPC.OS.Append((ushort)60035);
-						ushort _cellIndex = (ushort)127;
+						ushort _cellIndex = 127;
 						entity.RPC.OS.Append(_cellIndex);
 						entity.RPC.OS.Append(entity.ID);
 						UInt32Serializer.Append(entity.RPC.OS, itemModelID);
@@ -186,7 +186,7 @@ using UnityEngine;
 						}
 						entity.RPC.ResetSendStream();
 						entity.RPC.OS.Append((ushort)60035);
-						ushort _cellIndex = (ushort)128;
+						ushort _cellIndex = 128;
 						entity.RPC.OS.Append(_cellIndex);
 						entity.RPC.OS.Append(entity.ID);
 						UInt32Serializer.Append(entity.RPC.OS, itemModelID);
@@ -219,7 +219,7 @@ using UnityEngine;
 						}
 						entity.RPC.ResetSendStream();
 						entity.RPC.OS.Append((ushort)60035);
-						ushort _cellIndex = (ushort)129;
+						ushort _cellIndex = 129;
 						entity.RPC.OS.Append(_cellIndex);
 						entity.RPC.OS.Append(entity.ID);
 						UInt32Serializer.Append(entity.RPC.OS, itemModelID);
@@ -252,7 +252,7 @@ using UnityEngine;
 						}
 						entity.RPC.ResetSendStream();
 						entity.RPC.OS.Append((ushort)60035);
-						ushort _cellIndex = (ushort)130;
+						ushort _cellIndex = 130;
 						entity.RPC.OS.Append(_cellIndex);
 						entity.RPC.OS.Append(entity.ID);
 						UInt32Serializer.Append(entity.RPC.OS, itemModelID);
@@ -285,7 +285,7 @@ using UnityEngine;
 						}
 						entity.RPC.ResetSendStream();
 						entity.RPC.OS.Append((ushort)60035);
-						ushort _cellIndex = (ushort)131;
+						ushort _cellIndex = 131;
 						entity.RPC.OS.Append(_cellIndex);
 						entity.RPC.OS.Append(entity.ID);
 						UInt32Serializer.Append(entity.RPC.OS, itemModelID);
@@ -318,7 +318,7 @@ using UnityEngine;
 						}
 						entity.RPC.ResetSendStream();
 						entity.RPC.OS.Append((ushort)60035);
-						ushort _cellIndex = (ushort)132;
+						ushort _cellIndex = 132;
 						entity.RPC.OS.Append(_cellIndex);
 						entity.RPC.OS.Append(entity.ID);
 						UInt32Serializer.Append(entity.RPC.OS, itemModelID);
@@ -360,7 +360,7 @@ using UnityEngine;
 						}
 						entity.RPC.ResetSendStream();
 						entity.RPC.OS.Append((ushort)60035);
-						ushort _cellIndex = (ushort)133;
+						ushort _cellIndex = 133;
 						entity.RPC.OS.Append(_cellIndex);
 						entity.RPC.OS.Append(entity.ID);
 						// Append order matches read order: itemModelID first, opNum second.
@@ -395,7 +395,7 @@ using UnityEngine;
 						}
 						entity.RPC.ResetSendStream();
 						entity.RPC.OS.Append((ushort)60035);
-						ushort _cellIndex = (ushort)134;
+						ushort _cellIndex = 134;
 						entity.RPC.OS.Append(_cellIndex);
 						entity.RPC.OS.Append(entity.ID);
 						UInt32Serializer.Append(entity.RPC.OS, mentalModelID);
@@ -443,7 +443,7 @@ using UnityEngine;
 						}
 						entity.RPC.ResetSendStream();
 						entity.RPC.OS.Append((ushort)60035);
-						ushort _cellIndex = (ushort)135;
+						ushort _cellIndex = 135;
 						entity.RPC.OS.Append(_cellIndex);
 						entity.RPC.OS.Append(entity.ID);
 						// The three fields go out in the order they were read: type, pet ID, item
@@ -497,7 +497,7 @@ using UnityEngine;
 						}
 						entity.RPC.ResetSendStream();
 						entity.RPC.OS.Append((ushort)60035);
-						ushort _cellIndex = (ushort)136;
+						ushort _cellIndex = 136;
 						entity.RPC.OS.Append(_cellIndex);
 						entity.RPC.OS.Append(entity.ID);
 						UInt8Serializer.Append(entity.RPC.OS, mentalType);
@@ -540,7 +540,7 @@ using UnityEngine;
 						}
 						entity.RPC.ResetSendStream();
 						entity.RPC.OS.Append((ushort)60035);
-						ushort _cellIndex = (ushort)137;
+						ushort _cellIndex = 137;
 						entity.RPC.OS.Append(_cellIndex);
 						entity.RPC.OS.Append(entity.ID);
 						UInt32Serializer.Append(entity.RPC.OS, petID);
@@ -574,7 +574,7 @@ using UnityEngine;
 						}
 						entity.RPC.ResetSendStream();
 						entity.RPC.OS.Append((ushort)60035);
-						ushort _cellIndex = (ushort)138;
+						ushort _cellIndex = 138;
 						entity.RPC.OS.Append(_cellIndex);
 						entity.RPC.OS.Append(entity.ID);
 						UInt64Serializer.Append(entity.RPC.OS, mentalID);
@@ -611,7 +611,7 @@ using UnityEngine;
 						}
 						entity.RPC.ResetSendStream();
 						entity.RPC.OS.Append((ushort)60035);
-						ushort _cellIndex = (ushort)139;
+						ushort _cellIndex = 139;
 						entity.RPC.OS.Append(_cellIndex);
 						entity.RPC.OS.Append(entity.ID);
 						UInt64PropertySerializer.Append(entity.RPC.OS, mentalIDs);
@@ -642,7 +642,7 @@ using UnityEngine;
 						}
 						entity.RPC.ResetSendStream();
 						entity.RPC.OS.Append((ushort)60035);
-						ushort _cellIndex = (ushort)140;
+						ushort _cellIndex = 140;
 						entity.RPC.OS.Append(_cellIndex);
 						// The message carries just the header, cell index and entity ID.
 						entity.RPC.OS.Append(entity.ID);
@@ -671,7 +671,7 @@ using UnityEngine;
 						}
 						entity.RPC.ResetSendStream();
 						entity.RPC.OS.Append((ushort)60035);
-						ushort _cellIndex = (ushort)141;
+						ushort _cellIndex = 141;
 						entity.RPC.OS.Append(_cellIndex);
 						entity.RPC.OS.Append(entity.ID);
 						entity.RPC.SendMessage(0);
@@ -705,7 +705,7 @@ using UnityEngine;
 						}
 						entity.RPC.ResetSendStream();
 						entity.RPC.OS.Append((ushort)60035);
-						ushort _cellIndex = (ushort)142;
+						ushort _cellIndex = 142;
 						entity.RPC.OS.Append(_cellIndex);
 						entity.RPC.OS.Append(entity.ID);
 						// The list is written with the same serializer that read it, so its
@@ -747,7 +747,7 @@ using UnityEngine;
 						}
 						entity.RPC.ResetSendStream();
 						entity.RPC.OS.Append((ushort)60035);
-						ushort _cellIndex = (ushort)143;
+						ushort _cellIndex = 143;
 						entity.RPC.OS.Append(_cellIndex);
 						entity.RPC.OS.Append(entity.ID);
 						UInt32Serializer.Append(entity.RPC.OS, petID);
@@ -782,7 +782,7 @@ using UnityEngine;
 						}
 						entity.RPC.ResetSendStream();
 						entity.RPC.OS.Append((ushort)60035);
-						ushort _cellIndex = (ushort)144;
+						ushort _cellIndex = 144;
 						entity.RPC.OS.Append(_cellIndex);
 						entity.RPC.OS.Append(entity.ID);
 						UInt32Serializer.Append(entity.RPC.OS, rewardNum);
@@ -815,7 +815,7 @@ using UnityEngine;
 						}
 						entity.RPC.ResetSendStream();
 						entity.RPC.OS.Append((ushort)60035);
-						ushort _cellIndex = (ushort)145;
+						ushort _cellIndex = 145;
 						entity.RPC.OS.Append(_cellIndex);
 						entity.RPC.OS.Append(entity.ID);
 						UInt64Serializer.Append(entity.RPC.OS, mentalID);
@@ -844,7 +844,7 @@ using UnityEngine;
 						}
 						entity.RPC.ResetSendStream();
 						entity.RPC.OS.Append((ushort)60035);
-						ushort _cellIndex = (ushort)146;
+						ushort _cellIndex = 146;
 						entity.RPC.OS.Append(_cellIndex);
 						entity.RPC.OS.Append(entity.ID);
 						entity.RPC.SendMessage(0);
@@ -876,7 +876,7 @@ using UnityEngine;
 						}
 						entity.RPC.ResetSendStream();
 						entity.RPC.OS.Append((ushort)60035);
-						ushort _cellIndex = (ushort)147;
+						ushort _cellIndex = 147;
 						entity.RPC.OS.Append(_cellIndex);
 						entity.RPC.OS.Append(entity.ID);
 						UInt32Serializer.Append(entity.RPC.OS, skillModelID);
@@ -916,7 +916,7 @@ using UnityEngine;
 						}
 						entity.RPC.ResetSendStream();
 						entity.RPC.OS.Append((ushort)60035);
-						ushort _cellIndex = (ushort)148;
+						ushort _cellIndex = 148;
 						entity.RPC.OS.Append(_cellIndex);
 						entity.RPC.OS.Append(entity.ID);
 						UInt32Serializer.Append(entity.RPC.OS, petID);
@@ -950,7 +950,7 @@ using UnityEngine;
 						}
 						entity.RPC.ResetSendStream();
 						entity.RPC.OS.Append((ushort)60035);
-						ushort _cellIndex = (ushort)149;
+						ushort _cellIndex = 149;
 						entity.RPC.OS.Append(_cellIndex);
 						entity.RPC.OS.Append(entity.ID);
 						UInt32Serializer.Append(entity.RPC.OS, petID);
@@ -983,7 +983,7 @@ using UnityEngine;
 						}
 						entity.RPC.ResetSendStream();
 						entity.RPC.OS.Append((ushort)60035);
-						ushort _cellIndex = (ushort)150;
+						ushort _cellIndex = 150;
 						entity.RPC.OS.Append(_cellIndex);
 						entity.RPC.OS.Append(entity.ID);
 						UInt32Serializer.Append(entity.RPC.OS, petID);
@@ -1022,7 +1022,7 @@ using UnityEngine;
 						}
 						entity.RPC.ResetSendStream();
 						entity.RPC.OS.Append((ushort)60035);
-						ushort _cellIndex = (ushort)151;
+						ushort _cellIndex = 151;
 						entity.RPC.OS.Append(_cellIndex);
 						entity.RPC.OS.Append(entity.ID);
 						UInt32Serializer.Append(entity.RPC.OS, petID);
@@ -1061,7 +1061,7 @@ using UnityEngine;
 						}
 						entity.RPC.ResetSendStream();
 						entity.RPC.OS.Append((ushort)60035);
-						ushort _cellIndex = (ushort)152;
+						ushort _cellIndex = 152;
 						entity.RPC.OS.Append(_cellIndex);
 						entity.RPC.OS.Append(entity.ID);
 						UInt32Serializer.Append(entity.RPC.OS, mapModelID);
@@ -1102,7 +1102,7 @@ using UnityEngine;
 						}
 						entity.RPC.ResetSendStream();
 						entity.RPC.OS.Append((ushort)60035);
-						ushort _cellIndex = (ushort)153;
+						ushort _cellIndex = 153;
 						entity.RPC.OS.Append(_cellIndex);
 						entity.RPC.OS.Append(entity.ID);
 						UInt32Serializer.Append(entity.RPC.OS, mapModelID);
@@ -1136,7 +1136,7 @@ using UnityEngine;
 						}
 						entity.RPC.ResetSendStream();
 						entity.RPC.OS.Append((ushort)60035);
-						ushort _cellIndex = (ushort)154;
+						ushort _cellIndex = 154;
 						entity.RPC.OS.Append(_cellIndex);
 						entity.RPC.OS.Append(entity.ID);
 						UInt32Serializer.Append(entity.RPC.OS, opMultiple);
@@ -1169,7 +1169,7 @@ using UnityEngine;
 						}
 						entity.RPC.ResetSendStream();
 						entity.RPC.OS.Append((ushort)60035);
-						ushort _cellIndex = (ushort)155;
+						ushort _cellIndex = 155;
 						entity.RPC.OS.Append(_cellIndex);
 						entity.RPC.OS.Append(entity.ID);
 						UInt32Serializer.Append(entity.RPC.OS, opMultiple);
@@ -1202,7 +1202,7 @@ using UnityEngine;
 						}
 						entity.RPC.ResetSendStream();
 						entity.RPC.OS.Append((ushort)60035);
-						ushort _cellIndex = (ushort)156;
+						ushort _cellIndex = 156;
 						entity.RPC.OS.Append(_cellIndex);
 						entity.RPC.OS.Append(entity.ID);
 						UInt8Serializer.Append(entity.RPC.OS, rewardDay);
@@ -1231,7 +1231,7 @@ using UnityEngine;
 						}
 						entity.RPC.ResetSendStream();
 						entity.RPC.OS.Append((ushort)60035);
-						ushort _cellIndex = (ushort)157;
+						ushort _cellIndex = 157;
 						entity.RPC.OS.Append(_cellIndex);
 						entity.RPC.OS.Append(entity.ID);
 						entity.RPC.SendMessage(0);
@@ -1268,7 +1268,7 @@ using UnityEngine;
 						}
 						entity.RPC.ResetSendStream();
 						entity.RPC.OS.Append((ushort)60035);
-						ushort _cellIndex = (ushort)158;
+						ushort _cellIndex = 158;
 						entity.RPC.OS.Append(_cellIndex);
 						entity.RPC.OS.Append(entity.ID);
 						UInt32Serializer.Append(entity.RPC.OS, petID);
@@ -1314,7 +1314,7 @@ using UnityEngine;
 						}
 						entity.RPC.ResetSendStream();
 						entity.RPC.OS.Append((ushort)60035);
-						ushort _cellIndex = (ushort)159;
+						ushort _cellIndex = 159;
 						entity.RPC.OS.Append(_cellIndex);
 						entity.RPC.OS.Append(entity.ID);
 						UInt32Serializer.Append(entity.RPC.OS, petID);
@@ -1359,7 +1359,7 @@ using UnityEngine;
 						}
 						entity.RPC.ResetSendStream();
 						entity.RPC.OS.Append((ushort)60035);
-						ushort _cellIndex = (ushort)160;
+						ushort _cellIndex = 160;
 						entity.RPC.OS.Append(_cellIndex);
 						entity.RPC.OS.Append(entity.ID);
 						UInt32Serializer.Append(entity.RPC.OS, petID);
@@ -1399,7 +1399,7 @@ using UnityEngine;
 						}
 						entity.RPC.ResetSendStream();
 						entity.RPC.OS.Append((ushort)60035);
-						ushort _cellIndex = (ushort)161;
+						ushort _cellIndex = 161;
 						entity.RPC.OS.Append(_cellIndex);
 						entity.RPC.OS.Append(entity.ID);
 						UInt32Serializer.Append(entity.RPC.OS, petID);
