@@ -6,12 +6,12 @@ public static class PlayerJudianInfo_Extend
 {
 	public static uint GetJudianMajorID(StrongholdProperty property)
 	{
-		return (uint)(property.ID / 1000);
+		return property.ID / 1000;
 	}
 
 	public static uint GetJudianMajorID(OfflineStrongHoldProperty property)
 	{
-		return property == null ? 0u : (uint)(property.ID / 1000);
+		return property == null ? 0u : property.ID / 1000;
 	}
 
 	public static StrongholdStruct GetStrongholdStruct(StrongholdProperty property)
