@@ -67,7 +67,7 @@ public class PoolManager : iMemoryEventInterface
             return;
         }
 
-        cObjectPool<TYPE_ManagedObject> tDistinctInstance = GetPoolFromBaseInterfaceRef<TYPE_ManagedObject>(_object.miObjectPoolInterfaceRef) as cObjectPool<TYPE_ManagedObject>;
+        cObjectPool<TYPE_ManagedObject> tDistinctInstance = GetPoolFromBaseInterfaceRef<TYPE_ManagedObject>(_object.miObjectPoolInterfaceRef);
         if (tDistinctInstance == null)
         {
             _object.Reset();
