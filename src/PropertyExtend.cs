@@ -12,7 +12,7 @@ public static class PropertyExtend
 			return 0;
 		}
 		int rank = int.MaxValue;
-		for (int i = 0; i < (int)ReceiveDataServantEquipList.Count; i++)
+		for (int i = 0; i < ReceiveDataServantEquipList.Count; i++)
 		{
 			ServantEquip equip = property.HeroEquipList[i];
 			if (equip == null || equip.EquipID == 0)
@@ -35,7 +35,7 @@ public static class PropertyExtend
 			return 0;
 		}
 		int rank = int.MaxValue;
-		for (int i = 0; i < (int)ReceiveDataServantEquipList.Count; i++)
+		for (int i = 0; i < ReceiveDataServantEquipList.Count; i++)
 		{
 			ServantEquip equip = property.HeroEquipList[i];
 			if (equip == null || equip.EquipID == 0)
