@@ -419,18 +419,18 @@ public class RalationCenterComponent : MonoBehaviour
                 PopSkill.transform.Find("Background").GetComponent<UISprite>().spriteName = "HuangSeAnNiu166";
 
                 UILabel lbl = PopSkill.transform.Find("Label").GetComponent<UILabel>();
-                lbl.gradientTop = new Color32((byte)89, (byte)12, (byte)7, (byte)255);
-                lbl.gradientBottom = new Color32((byte)133, (byte)20, (byte)8, (byte)255);
-                lbl.effectColor = new Color32((byte)249, (byte)214, (byte)85, (byte)255);
+                lbl.gradientTop = new Color32(89, 12, 7, 255);
+                lbl.gradientBottom = new Color32(133, 20, 8, 255);
+                lbl.effectColor = new Color32(249, 214, 85, 255);
             }
             else
             {
                 PopSkill.transform.Find("Background").GetComponent<UISprite>().spriteName = "HuiSeAnNiu166";
 
                 UILabel lbl = PopSkill.transform.Find("Label").GetComponent<UILabel>();
-                lbl.gradientTop = new Color32((byte)255, (byte)255, (byte)255, (byte)255);
-                lbl.gradientBottom = new Color32((byte)223, (byte)207, (byte)134, (byte)255);
-                lbl.effectColor = new Color32((byte)32, (byte)49, (byte)66, (byte)255);
+                lbl.gradientTop = new Color32(255, 255, 255, 255);
+                lbl.gradientBottom = new Color32(223, 207, 134, 255);
+                lbl.effectColor = new Color32(32, 49, 66, 255);
             }
 
 
@@ -471,7 +471,7 @@ public class RalationCenterComponent : MonoBehaviour
                 UIEventListener.Get(itemragetIcon).onClick = ItemClick;
             }
 
-            itemragetIcon.GetComponent<UICommonItemHeadComponent>().SetData(GameItemType.GAME_ITEM_TYPE_ITEM, (int)mSkillLevel.BreakItemID, true);
+            itemragetIcon.GetComponent<UICommonItemHeadComponent>().SetData(GameItemType.GAME_ITEM_TYPE_ITEM, mSkillLevel.BreakItemID, true);
 
             //按钮文字
             UILabel LblBtnGet = PopSkill.transform.Find("item/Label").gameObject.GetComponent<UILabel>();
@@ -489,18 +489,18 @@ public class RalationCenterComponent : MonoBehaviour
                 Background.GetComponent<UISprite>().spriteName = "HuiSeAnNiu166";
 
                 UILabel lbl = PopSkill.transform.Find("Label").GetComponent<UILabel>();
-                lbl.gradientTop = new Color32((byte)89, (byte)12, (byte)7, (byte)255);
-                lbl.gradientBottom = new Color32((byte)133, (byte)20, (byte)8, (byte)255);
-                lbl.effectColor = new Color32((byte)249, (byte)214, (byte)85, (byte)255);
+                lbl.gradientTop = new Color32(89, 12, 7, 255);
+                lbl.gradientBottom = new Color32(133, 20, 8, 255);
+                lbl.effectColor = new Color32(249, 214, 85, 255);
             }
             else
             {
                 Background.GetComponent<UISprite>().spriteName = "HuangSeAnNiu166";
 
                 UILabel lbl = PopSkill.transform.Find("Label").GetComponent<UILabel>();
-                lbl.gradientTop = new Color32((byte)255, (byte)255, (byte)255, (byte)255);
-                lbl.gradientBottom = new Color32((byte)223, (byte)207, (byte)134, (byte)255);
-                lbl.effectColor = new Color32((byte)32, (byte)49, (byte)66, (byte)255);
+                lbl.gradientTop = new Color32(255, 255, 255, 255);
+                lbl.gradientBottom = new Color32(223, 207, 134, 255);
+                lbl.effectColor = new Color32(32, 49, 66, 255);
             }
 
         }
@@ -675,7 +675,7 @@ public class RalationCenterComponent : MonoBehaviour
     {
         FriendSkillLevelStruct mSkillLevel = GetCurrentLevelItem((uint)intimateID);
         return LocalPlayerControler.Instance.GetItemCount((uint)mSkillLevel.BreakItemID, GameItemType.GAME_ITEM_TYPE_ITEM) >= mSkillLevel.BreakItemCount
-                        && mSkillLevel.TeamLevelLimit <= Player.LocalPlayer.Property.Level.Value && GetNextLevelItem((int)intimateID) != null;
+                        && mSkillLevel.TeamLevelLimit <= Player.LocalPlayer.Property.Level.Value && GetNextLevelItem(intimateID) != null;
     }
 
     /// <summary>
@@ -701,7 +701,7 @@ public class RalationCenterComponent : MonoBehaviour
 			if (mNewProperty.TalentLevel != mProperty.TalentLevel)
 			{				
 				//天赋技能提示
-				DelayShowWindow.Instance.AddCallBackWindow(typeof(FateTipWnd), onCloseSkillTipsCallback, mStruct.FriendTalentSkillNodeList[(int)mNewProperty.TalentLevel].FriendSkill.Data);
+				DelayShowWindow.Instance.AddCallBackWindow(typeof(FateTipWnd), onCloseSkillTipsCallback, mStruct.FriendTalentSkillNodeList[mNewProperty.TalentLevel].FriendSkill.Data);
 			}
 
             //仙子技能进阶
@@ -808,9 +808,9 @@ public class RalationCenterComponent : MonoBehaviour
 		{
 			TelentStruct mTest = new TelentStruct();
 
-			mTest.TelentName = mStruct.FriendTalentSkillNodeList[(int)mProperty.TalentLevel].TalentName;
+			mTest.TelentName = mStruct.FriendTalentSkillNodeList[mProperty.TalentLevel].TalentName;
 
-			mTest.TelentIcon = mStruct.FriendTalentSkillNodeList[(int)mProperty.TalentLevel].TalentIconName;
+			mTest.TelentIcon = mStruct.FriendTalentSkillNodeList[mProperty.TalentLevel].TalentIconName;
 
 			AllWndInstance.Instance.FateTipWnd.ShowTelentLevelUp(mTest);
 		}
@@ -1004,7 +1004,7 @@ public class RalationCenterComponent : MonoBehaviour
 		for (int i = 0; i < mSkillList.Count; ++i)
 		{
 			FriendSkillLevelStruct mTmp = ViSealedDB<FriendSkillLevelStruct>.Datas[i];
-			if (mTmp.FriendLevel == (long)mProperty.IntimateLevel && mTmp.FriendshipID.Value == mStruct.ID)
+			if (mTmp.FriendLevel == mProperty.IntimateLevel && mTmp.FriendshipID.Value == mStruct.ID)
 			{					
 				return mTmp;
 			}
@@ -1024,7 +1024,7 @@ public class RalationCenterComponent : MonoBehaviour
 		for (int i = 0; i < mSkillList.Count; ++i)
 		{
 			FriendSkillLevelStruct mTmp = ViSealedDB<FriendSkillLevelStruct>.Datas[i];
-			if (mTmp.FriendLevel == (long)(mProperty.IntimateLevel + 1) && mTmp.FriendshipID.Value == mStruct.ID)
+			if (mTmp.FriendLevel == mProperty.IntimateLevel + 1 && mTmp.FriendshipID.Value == mStruct.ID)
 			{					
 				return mTmp;
 			}
@@ -1071,7 +1071,7 @@ public class RalationCenterComponent : MonoBehaviour
             //已点亮状态
 
             rootItem.GetComponent<UISprite>().spriteName = "QuanDianLiang";
-            rootItem.transform.Find("Box").GetComponent<UITexture>().mainTexture = (Texture)ResourceModule.LoadAsset<Texture2D>(SysInfosVars.GetPNGFileName(icoiColor), ResType.T_UIDynamicTexture);
+            rootItem.transform.Find("Box").GetComponent<UITexture>().mainTexture = ResourceModule.LoadAsset<Texture2D>(SysInfosVars.GetPNGFileName(icoiColor), ResType.T_UIDynamicTexture);
             rootItem.transform.Find("Box").GetComponent<UITexture>().color = new Color(1, 1, 1, 1);
             rootItem.transform.Find("Effect_qingyuan_smoke").gameObject.SetActive(true);
             
@@ -1086,7 +1086,7 @@ public class RalationCenterComponent : MonoBehaviour
             }
             //基本完成状态
             rootItem.GetComponent<UISprite>().spriteName = "QuanHuiSe";
-            rootItem.transform.Find("Box").GetComponent<UITexture>().mainTexture = (Texture)ResourceModule.LoadAsset<Texture2D>(SysInfosVars.GetPNGFileName("UIITEMTEXTURE_01"), ResType.T_UIDynamicTexture);
+            rootItem.transform.Find("Box").GetComponent<UITexture>().mainTexture = ResourceModule.LoadAsset<Texture2D>(SysInfosVars.GetPNGFileName("UIITEMTEXTURE_01"), ResType.T_UIDynamicTexture);
             // Unlit nodes are tinted grey at 150/255.
             rootItem.transform.Find("Box").GetComponent<UITexture>().color = new Color(150.0f / 255.0f, 150.0f / 255.0f, 150.0f / 255.0f, 1);
         }
@@ -1105,7 +1105,7 @@ public class RalationCenterComponent : MonoBehaviour
         //针对设备进行优化。
         if (index == 4)
         {
-            if ((float)Screen.width / (float)Screen.height < 1.66)
+            if (Screen.width / (float)Screen.height < 1.66)
             {
                 rootItem.transform.Find("selectView").localPosition = new Vector3(0, -6, 0);
                 rootItem.transform.Find("selectView/line").localScale = new Vector3(-1, 1, 1);
