@@ -191,7 +191,7 @@ public class RalationLevelUpTipsComponent : BaseWinPanel
         // The skill entry is picked by TalentLevel, not by intimacy level, so TalentLevel must be
         // a valid index into FriendTalentSkillNodeList. Both sides describe the same skill,
         // evaluated at the old and new levels.
-        var E = mStructs.FriendTalentSkillNodeList[(int)mProperty.TalentLevel].FriendSkill.Data;
+        var E = mStructs.FriendTalentSkillNodeList[mProperty.TalentLevel].FriendSkill.Data;
         // The trailing "[-]" closes the NGUI colour tag that the skill description may open, so
         // the colour does not run on into later text.
         DesL.text = AllWndInstance.Instance.UIServantWndInstance.GetSkillDamgDesc(E, (int)mProperty.IntimateLevel - 1, default(ServantInPlayerProperty)) + "[-]\n";
