@@ -153,7 +153,7 @@ class RalationMainComponent : MonoBehaviour
                     GameObject.Destroy(itemHead.gameObject);
                 }
             }
-            GameObject ItemHead = UICommonItemHeadComponent.CreateItemGameObject(ItemRoom.transform) as GameObject;
+            GameObject ItemHead = UICommonItemHeadComponent.CreateItemGameObject(ItemRoom.transform);
             if (node1 != null && node1.ConditonParamter1 != 0)
             {
                 int count = LocalPlayerControler.Instance.GetItemCount((uint)node1.ConditonParamter1, GameItemType.GAME_ITEM_TYPE_ITEM);
@@ -185,7 +185,7 @@ class RalationMainComponent : MonoBehaviour
             ActiveCondition.text = FriendConditionMgr.GetConditionText(mStruct.FriendTalentSkillNodeList[index + 1].RestrainConditonNodeList[0].ConditionType, mStruct.FriendTalentSkillNodeList[index + 1].RestrainConditonNodeList[0].ConditonParamter1, mStruct.FriendTalentSkillNodeList[index + 1].RestrainConditonNodeList[0].ConditonParamter2, mStruct);
             // The unlock button turns yellow only when the first restraint condition holds and the
             // player holds at least the cost count of the item.
-            if (FriendConditionMgr.GetConditionValue(mStruct.FriendTalentSkillNodeList[index + 1].RestrainConditonNodeList[0], mStruct, false) && (node1 == null || node1.ConditonParamter2 <= (int)LocalPlayerControler.Instance.GetItemCount((uint)node1.ConditonParamter1, GameItemType.GAME_ITEM_TYPE_ITEM)))
+            if (FriendConditionMgr.GetConditionValue(mStruct.FriendTalentSkillNodeList[index + 1].RestrainConditonNodeList[0], mStruct, false) && (node1 == null || node1.ConditonParamter2 <= LocalPlayerControler.Instance.GetItemCount((uint)node1.ConditonParamter1, GameItemType.GAME_ITEM_TYPE_ITEM)))
             {
                 trans.Find("Des/Background").GetComponent<UISprite>().spriteName = "HuangAnNiu96";
                 trans.Find("Des/LblBtnGet").gameObject.SetActive(false);
