@@ -404,7 +404,7 @@ class RalationSolderComponent : MonoBehaviour
         switch(TempName1)
         {
             case "LevelUp":
-                if (mProperty.RestainLevelList[number] == (int)0)
+                if (mProperty.RestainLevelList[number] == 0)
                 {
                     ConditonExNode conditionEx1 = mResTrain.FriendRestrainNodeList[number].RestrainConditonNodeList[0];
 
