@@ -65,7 +65,7 @@ internal class RalationTipComponent : MonoBehaviour {
             int curStar = (int)LocalPlayerControler.Instance.GetServantInPlayerPropertyByTemplateId(NeedHeros[i].ID).HeroStar;
             // Example: 3 stars against a need of 5 gives a bar at 0.6. A need of 0 makes the float
             // division yield infinity or NaN rather than throwing.
-            slider.value =(float) curStar/ (float) needParem;
+            slider.value = curStar / (float) needParem;
             slideText.text = (curStar + "/" + needParem);
             Icon.mainTexture =UICommonItemHeadComponent. GetHeroPortraitTexture(NeedHeros[i].ID, "UINPCFANG_");
             Needs.text = NeedHeros[i].Name + ViSealedDB<UITextStruct>.GetData(104280).Name + needParem + ViSealedDB<UITextStruct>.GetData(104281).Name;
@@ -117,7 +117,7 @@ internal class RalationTipComponent : MonoBehaviour {
             var slideText = ItemRoot[i].transform.Find("Slider/SliderLabel").GetComponent<UILabel>();
             // Same layout as the star view, but compares HeroRank and uses the rank text entries.
             int curRank = (int)LocalPlayerControler.Instance.GetServantInPlayerPropertyByTemplateId(NeedHeros[i].ID).HeroRank;
-            slider.value = (float)curRank / (float)needParem;
+            slider.value = curRank / (float)needParem;
             slideText.text = (curRank + "/" + needParem);
             Icon.mainTexture = UICommonItemHeadComponent.GetHeroPortraitTexture(NeedHeros[i].ID, "UINPCFANG_");
             Needs.text = NeedHeros[i].Name + ViSealedDB<UITextStruct>.GetData(104290).Name + needParem + ViSealedDB<UITextStruct>.GetData(104291).Name;
