@@ -15,10 +15,10 @@ public class ReceiveDataArtifactProperty : ViReceiveDataNode
     {
         ArtifactProperty value = new ArtifactProperty();
         value.MagicExp = (UInt32)node.MagicExp.Value;
-        value.ID = (UInt32)node.ID.Value;
-        value.Level = (Int32)node.Level.Value;
+        value.ID = node.ID.Value;
+        value.Level = node.Level.Value;
         value.Magic = (UInt16)node.Magic.Value;
-        value.Star = (Int32)node.Star.Value;
+        value.Star = node.Star.Value;
         return value;
     }
 }
