@@ -15,12 +15,12 @@ public class ReceiveDataBaseBattleProperty : ViReceiveDataNode
     public static implicit operator BaseBattleProperty(ReceiveDataBaseBattleProperty node)
     {
         BaseBattleProperty value = new BaseBattleProperty();
-        value.AttackAddValue = (Int32)node.AttackAddValue.Value;
-        value.DefsenseAddValue = (Int32)node.DefsenseAddValue.Value;
-        value.HPMax = (Int32)node.HPMax.Value;
-        value.MagicAttack = (Int32)node.MagicAttack.Value;
-        value.PhyAttack = (Int32)node.PhyAttack.Value;
-        value.PhyDefence = (Int32)node.PhyDefence.Value;
+        value.AttackAddValue = node.AttackAddValue.Value;
+        value.DefsenseAddValue = node.DefsenseAddValue.Value;
+        value.HPMax = node.HPMax.Value;
+        value.MagicAttack = node.MagicAttack.Value;
+        value.PhyAttack = node.PhyAttack.Value;
+        value.PhyDefence = node.PhyDefence.Value;
         return value;
     }
 }
