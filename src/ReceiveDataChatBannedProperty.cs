@@ -17,11 +17,11 @@ public class ReceiveDataChatBannedProperty : ViReceiveDataNode
     {
         ChatBannedProperty value = new ChatBannedProperty();
         value.FightPower = (UInt32)node.FightPower.Value;
-        value.LastLoginTime = (Int64)node.LastLoginTime.Value;
-        value.PlayerID = (UInt64)node.PlayerID.Value;
+        value.LastLoginTime = node.LastLoginTime.Value;
+        value.PlayerID = node.PlayerID.Value;
         value.PlayerLevel = (UInt32)node.PlayerLevel.Value;
-        value.PlayerName = (string)node.PlayerName.Value;
-        value.ShowHeroID = (UInt32)node.ShowHeroID.Value;
+        value.PlayerName = node.PlayerName.Value;
+        value.ShowHeroID = node.ShowHeroID.Value;
         value.VipLevel = (UInt32)node.VipLevel.Value;
         return value;
     }
