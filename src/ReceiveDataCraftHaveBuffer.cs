@@ -10,9 +10,9 @@ public class ReceiveDataCraftHaveBuffer : ViReceiveDataNode
     public static implicit operator CraftHaveBuffer(ReceiveDataCraftHaveBuffer node)
     {
         CraftHaveBuffer value = new CraftHaveBuffer();
-        value.BufferType = (uint)node.BufferType.Value;
-        value.BufferValue = (uint)node.BufferValue.Value;
-        value.ShowBufferID = (uint)node.ShowBufferID.Value;
+        value.BufferType = node.BufferType.Value;
+        value.BufferValue = node.BufferValue.Value;
+        value.ShowBufferID = node.ShowBufferID.Value;
         return value;
     }
 }
