@@ -14,8 +14,8 @@ public class ReceiveDataDropItemProperty : ViReceiveDataNode
     public static implicit operator DropItemProperty(ReceiveDataDropItemProperty node)
     {
         DropItemProperty value = new DropItemProperty();
-        value.DropTypeID = (UInt32)node.DropTypeID.Value;
-        value.HotAccumulateCount = (Int32)node.HotAccumulateCount.Value;
+        value.DropTypeID = node.DropTypeID.Value;
+        value.HotAccumulateCount = node.HotAccumulateCount.Value;
         return value;
     }
 }
