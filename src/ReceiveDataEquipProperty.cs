@@ -18,15 +18,15 @@ public class ReceiveDataEquipProperty : ViReceiveDataNode
     public static implicit operator EquipProperty(ReceiveDataEquipProperty node)
     {
         EquipProperty value = new EquipProperty();
-        value.EquipHero = (UInt64)node.EquipHero.Value;
-        value.EquipID = (UInt64)node.EquipID.Value;
+        value.EquipHero = node.EquipHero.Value;
+        value.EquipID = node.EquipID.Value;
         value.FightPower = (Int32)node.FightPower.Value;
         value.GoldCost = (UInt32)node.GoldCost.Value;
-        value.StarLevel = (Int32)node.StarLevel.Value;
-        value.StrengthLevel = (Int32)node.StrengthLevel.Value;
-        value.TemplateID = (UInt32)node.TemplateID.Value;
-        value.UpgradeExp = (Int32)node.UpgradeExp.Value;
-        value.UpgradeLevel = (Int32)node.UpgradeLevel.Value;
+        value.StarLevel = node.StarLevel.Value;
+        value.StrengthLevel = node.StrengthLevel.Value;
+        value.TemplateID = node.TemplateID.Value;
+        value.UpgradeExp = node.UpgradeExp.Value;
+        value.UpgradeLevel = node.UpgradeLevel.Value;
         return value;
     }
 }
