@@ -18,11 +18,11 @@ public class ReceiveDataFriendApplyProperty : ViReceiveDataNode
         FriendApplyProperty value = new FriendApplyProperty();
         value.FightPower = (UInt32)node.FightPower.Value;
         value.PlayerLevel = (UInt32)node.PlayerLevel.Value;
-        value.PlayerName = (string)node.PlayerName.Value;
-        value.RenQi = (Int32)node.RenQi.Value;
-        value.SendPlayerID = (UInt64)node.SendPlayerID.Value;
-        value.ServantTemplateID = (UInt32)node.ServantTemplateID.Value;
-        value.VipLevel = (Int32)node.VipLevel.Value;
+        value.PlayerName = node.PlayerName.Value;
+        value.RenQi = node.RenQi.Value;
+        value.SendPlayerID = node.SendPlayerID.Value;
+        value.ServantTemplateID = node.ServantTemplateID.Value;
+        value.VipLevel = node.VipLevel.Value;
         return value;
     }
 }
