@@ -20,14 +20,14 @@ public class ReceiveDataFriendRelationProperty : ViReceiveDataNode
     {
         FriendRelationProperty value = new FriendRelationProperty();
         value.FightPower = (UInt32)node.FightPower.Value;
-        value.LastLoginTime = (Int64)node.LastLoginTime.Value;
-        value.PlayerID = (UInt64)node.PlayerID.Value;
+        value.LastLoginTime = node.LastLoginTime.Value;
+        value.PlayerID = node.PlayerID.Value;
         value.PlayerLevel = (UInt32)node.PlayerLevel.Value;
-        value.PlayerName = (string)node.PlayerName.Value;
-        value.RenQi = (Int32)node.RenQi.Value;
-        value.ServantTemplateID = (UInt32)node.ServantTemplateID.Value;
-        value.TiliReceiveState = (Int32)node.TiliReceiveState.Value;
-        value.TiliSendState = (Int32)node.TiliSendState.Value;
+        value.PlayerName = node.PlayerName.Value;
+        value.RenQi = node.RenQi.Value;
+        value.ServantTemplateID = node.ServantTemplateID.Value;
+        value.TiliReceiveState = node.TiliReceiveState.Value;
+        value.TiliSendState = node.TiliSendState.Value;
         value.VipLevel = (UInt32)node.VipLevel.Value;
         return value;
     }
