@@ -12,9 +12,9 @@ public class ReceiveDataItemProperty : ViReceiveDataNode
     public static implicit operator ItemProperty(ReceiveDataItemProperty node)
     {
         ItemProperty value = new ItemProperty();
-        value.ID = (UInt32)node.ID.Value;
-        value.StackCount = (Int32)node.StackCount.Value;
-        value.TemplateID = (UInt32)node.TemplateID.Value;
+        value.ID = node.ID.Value;
+        value.StackCount = node.StackCount.Value;
+        value.TemplateID = node.TemplateID.Value;
         return value;
     }
 }
