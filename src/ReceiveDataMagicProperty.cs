@@ -12,9 +12,9 @@ public class ReceiveDataMagicProperty : ViReceiveDataNode
     public static implicit operator MagicProperty(ReceiveDataMagicProperty node)
     {
         MagicProperty value = new MagicProperty();
-        value.MagicID = (UInt32)node.MagicID.Value;
-        value.MagicStar = (Int32)node.MagicStar.Value;
-        value.MagicUpgrade = (Int32)node.MagicUpgrade.Value;
+        value.MagicID = node.MagicID.Value;
+        value.MagicStar = node.MagicStar.Value;
+        value.MagicUpgrade = node.MagicUpgrade.Value;
         return value;
     }
 }
