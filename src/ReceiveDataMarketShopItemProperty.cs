@@ -12,9 +12,9 @@ public class ReceiveDataMarketShopItemProperty : ViReceiveDataNode
     public static implicit operator MarketShopItemProperty(ReceiveDataMarketShopItemProperty node)
     {
         MarketShopItemProperty value = new MarketShopItemProperty();
-        value.AlreadyBuy = (Int32)node.AlreadyBuy.Value;
-        value.RandomIndex = (Int32)node.RandomIndex.Value;
-        value.TemplateID = (UInt32)node.TemplateID.Value;
+        value.AlreadyBuy = node.AlreadyBuy.Value;
+        value.RandomIndex = node.RandomIndex.Value;
+        value.TemplateID = node.TemplateID.Value;
         return value;
     }
 }
