@@ -15,9 +15,9 @@ public class ReceiveDataMentalBookProperty : ViReceiveDataNode
     {
         MentalBookProperty value = new MentalBookProperty();
         value.EquipHero = (UInt64)node.EquipHero.Value;
-        value.MentalID = (UInt64)node.MentalID.Value;
-        value.StrengthLevel = (Int32)node.StrengthLevel.Value;
-        value.TemplateID = (UInt32)node.TemplateID.Value;
+        value.MentalID = node.MentalID.Value;
+        value.StrengthLevel = node.StrengthLevel.Value;
+        value.TemplateID = node.TemplateID.Value;
         return value;
     }
 }
