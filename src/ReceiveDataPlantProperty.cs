@@ -10,7 +10,7 @@ public class ReceiveDataPlantProperty : ViReceiveDataNode
     public static implicit operator PlantProperty(ReceiveDataPlantProperty node)
     {
         PlantProperty value = new PlantProperty();
-        value.PropertyValue = (Int32)node.PropertyValue.Value;
+        value.PropertyValue = node.PropertyValue.Value;
         return value;
     }
 }
