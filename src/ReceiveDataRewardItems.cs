@@ -12,9 +12,9 @@ public class ReceiveDataRewardItems : ViReceiveDataNode
     public static implicit operator RewardItems(ReceiveDataRewardItems node)
     {
         RewardItems value = new RewardItems();
-        value.ItemCount = (UInt32)node.ItemCount.Value;
-        value.ItemID = (UInt32)node.ItemID.Value;
-        value.ItemType = (Int32)node.ItemType.Value;
+        value.ItemCount = node.ItemCount.Value;
+        value.ItemID = node.ItemID.Value;
+        value.ItemType = node.ItemType.Value;
         return value;
     }
 }
