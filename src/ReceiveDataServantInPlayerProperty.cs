@@ -36,23 +36,23 @@ public class ReceiveDataServantInPlayerProperty : ViReceiveDataNode
         {
             value.EquipFateList.Add((UInt32Property)element.Property);
         }
-        value.FightPower = (Int32)node.FightPower.Value;
+        value.FightPower = node.FightPower.Value;
         value.HeroEquipList = node.HeroEquipList;
-        value.HeroExp = (Int32)node.HeroExp.Value;
+        value.HeroExp = node.HeroExp.Value;
         foreach (ViReceiveDataArrayNode<ReceiveDataUInt32Property> element in node.HeroFateList.Array)
         {
             value.HeroFateList.Add((UInt32Property)element.Property);
         }
-        value.HeroLevel = (Int32)node.HeroLevel.Value;
-        value.HeroRank = (Int32)node.HeroRank.Value;
+        value.HeroLevel = node.HeroLevel.Value;
+        value.HeroRank = node.HeroRank.Value;
         for (int i = 0; i < ReceiveDataMentalBookList.Count; ++i)
         {
             ServantMental slot = new ServantMental();
             slot.MentalID = node.HeroMentalBookList[i].MentalID.Value;
             value.HeroMentalBookList.Add(slot);
         }
-        value.HeroStar = (Int32)node.HeroStar.Value;
-        value.ID = (Int64)node.ID.Value;
+        value.HeroStar = node.HeroStar.Value;
+        value.ID = node.ID.Value;
         value.MagicProperty = (MagicProperty)node.MagicProperty;
         foreach (ViReceiveDataArrayNode<ReceiveDataPlantProperty> element in node.PlantPropertyList.Array)
         {
@@ -67,7 +67,7 @@ public class ReceiveDataServantInPlayerProperty : ViReceiveDataNode
             }
             value.SpellPropertyList[spellSlot++] = (Int32)element.Property.Value.Value;
         }
-        value.TemplateID = (UInt32)node.TemplateID.Value;
+        value.TemplateID = node.TemplateID.Value;
         return value;
     }
 }
