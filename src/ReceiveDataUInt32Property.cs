@@ -10,7 +10,7 @@ public class ReceiveDataUInt32Property : ViReceiveDataNode
     public static explicit operator UInt32Property(ReceiveDataUInt32Property node)
     {
         UInt32Property value = new UInt32Property();
-        value.Value = (UInt32)node.Value.Value;
+        value.Value = node.Value.Value;
         return value;
     }
 }
