@@ -15,12 +15,12 @@ public class ReceiveDataWuDaoEnemyProperty : ViReceiveDataNode
     public static implicit operator WuDaoEnemyProperty(ReceiveDataWuDaoEnemyProperty node)
     {
         WuDaoEnemyProperty value = new WuDaoEnemyProperty();
-        value.CurrentScreen = (UInt32)node.CurrentScreen.Value;
-        value.FightPower = (Int32)node.FightPower.Value;
-        value.PlayerID = (UInt64)node.PlayerID.Value;
-        value.PlayerLevel = (Int32)node.PlayerLevel.Value;
+        value.CurrentScreen = node.CurrentScreen.Value;
+        value.FightPower = node.FightPower.Value;
+        value.PlayerID = node.PlayerID.Value;
+        value.PlayerLevel = node.PlayerLevel.Value;
         value.PlayerName = node.PlayerName.Value;
-        value.ShowHeroID = (UInt32)node.ShowHeroID.Value;
+        value.ShowHeroID = node.ShowHeroID.Value;
         return value;
     }
 }
