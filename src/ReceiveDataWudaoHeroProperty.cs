@@ -12,8 +12,8 @@ public class ReceiveDataWudaoHeroProperty : ViReceiveDataNode
     public static implicit operator WudaoHeroProperty(ReceiveDataWudaoHeroProperty node)
     {
         WudaoHeroProperty value = new WudaoHeroProperty();
-        value.HeroID = (UInt32)node.HeroID.Value;
-        value.LeftHP = (Int32)node.LeftHP.Value;
+        value.HeroID = node.HeroID.Value;
+        value.LeftHP = node.LeftHP.Value;
         value.WudaoHeroSkillCDList = node.WudaoHeroSkillCDList;
         return value;
     }
