@@ -637,7 +637,7 @@ public class RemoteSlavePlayerDataManager : MonoBehaviour
                 info.SuitRank = node.Property.GetSuiteRank();
 
                 info.SwordsmanList.Element0 = new MSpaceSwordsmanProperty();
-                info.SwordsmanList.Element0.ID = (ulong)node.Property.ID.Value;
+                info.SwordsmanList.Element0.ID = node.Property.ID.Value;
                 info.SwordsmanList.Element0.Level = (ushort)node.Property.HeroLevel;
                 info.SwordsmanList.Element0.Pos = new ViVector3(0, 0, 0);
                 info.SwordsmanList.Element0.TemplateID = (uint)node.Property.TemplateID;
