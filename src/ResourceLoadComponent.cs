@@ -251,7 +251,7 @@ public class ResourceLoadComponent : BaseSubPanelComp
         {
             _time = _totalTime;
         }
-        float percent = (float)_time / (float)_totalTime;
+        float percent = _time / _totalTime;
         _SetProcess(percent);
     }
 
