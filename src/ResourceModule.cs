@@ -399,7 +399,7 @@ public class ResourceModule : MonoBehaviour
                 }
                 else
                 {
-                    loadedObj = (UnityEngine.Object)Resources.Load<T>(localPath);
+                    loadedObj = Resources.Load<T>(localPath);
                 }
             }
         }
@@ -1131,7 +1131,7 @@ public class ResourceModule : MonoBehaviour
         {
             mAsynLoadObjectIDPool++;
             //容错处理
-            mAsynLoadObjectIDPool = mAsynLoadObjectIDPool == uint.MaxValue ? (uint)1000 : mAsynLoadObjectIDPool;
+            mAsynLoadObjectIDPool = mAsynLoadObjectIDPool == uint.MaxValue ? 1000 : mAsynLoadObjectIDPool;
 
             return mAsynLoadObjectIDPool;
         }
