@@ -80,7 +80,7 @@ public class RivalItemInfo : UnityEngine.MonoBehaviour
 			component.transform.localScale = Vector3.one * 0.8f;
 			// Defenders sit 80 units apart along x, e.g. slot 2 is 160 to the right of the
 			// template.
-			component.transform.localPosition = localPosition + new Vector3(80f, 0f, 0f) * (float)i;
+			component.transform.localPosition = localPosition + new Vector3(80f, 0f, 0f) * i;
 			component.SetData(property.DefenceList[i]);
 			this._items.Add(component.gameObject);
 		}
