@@ -155,7 +155,7 @@ public class RoleMindPowerComponent : UIRoleBoardLeftBase {
         //设置幻灵信息
         _leftInfoIcon.atlas = AtlasResourceManager.Instance.GetAtlas(AtlasEnum.Item);
         _leftInfoIcon.spriteName = mentalBookStruct.IconName;
-        _leftInfoLevel.text = AttributeDicManager.Instance().GetAttValue(mentalBookStruct.PropertyID.Data.AttributeType, (int)mentalBookProperty.StrengthLevel);
+        _leftInfoLevel.text = AttributeDicManager.Instance().GetAttValue(mentalBookStruct.PropertyID.Data.AttributeType, mentalBookProperty.StrengthLevel);
         _leftInfoName.text = mentalBookStruct.Name;
         _leftInfoPower.text = mentalBookProperty.FightPower.ToString();
         _leftInfoRank.spriteName = LocalPlayerControler.Instance.GetItemRankSpriteName(mentalBookStruct.MentalRankValue);
