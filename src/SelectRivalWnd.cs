@@ -94,7 +94,7 @@ public class SelectRivalWnd : ViewController {
 
     private bool hasRobCount()
     {
-        VipRewardStruct vipStruct = (VipRewardStruct)ViSealedDB<VipRewardStruct>.Data((int)Player.LocalPlayer.Property.VIPLevel.Value);
+        VipRewardStruct vipStruct = ViSealedDB<VipRewardStruct>.Data(Player.LocalPlayer.Property.VIPLevel.Value);
         int maxRobCount = vipStruct.MentalCollectMax;
         return Player.LocalPlayer.Property.MentalCollectCount.Value < maxRobCount;
     }
