@@ -7,7 +7,7 @@ public class ServantEquipList
 
 	public ServantEquipList()
 	{
-		_slots = new ServantEquip[(int)ReceiveDataServantEquipList.Count];
+		_slots = new ServantEquip[ReceiveDataServantEquipList.Count];
 		for (int i = 0; i < _slots.Length; i++)
 		{
 			_slots[i] = new ServantEquip();
