@@ -133,7 +133,7 @@ public class SevenDaysDailyRewardComp : MonoBehaviour
                         int count = PanelOptimise.Gc.controlList.Count;
                         for (int i = 0; i < count; ++i)
                         {
-                            GameObject itemGo = (GameObject)PanelOptimise.Gc.controlList[i];
+                            GameObject itemGo = PanelOptimise.Gc.controlList[i];
                             if (itemGo != null)
                             {
                                 // This relies on control names of the form prefix_index. A name
@@ -380,7 +380,7 @@ public class SevenDaysDailyRewardComp : MonoBehaviour
         // Any earlier reply handler is ended first, so at most one claim reply is listened for at
         // a time.
         _getCallBack.End();
-        ((ViEventAsynList<ViReceiveDataNode, object>)receive_data.ReceiveState.CallbackList).Attach(_getCallBack, OnGetCallBack);
+        receive_data.ReceiveState.CallbackList.Attach(_getCallBack, OnGetCallBack);
         // The selection index is sent as a byte, so it has to fit in 0 to 255.
         PlayerCellInvoker.PlayerRequestReceiveDailyReward(Player.LocalPlayer, (uint)id, (byte)select_index);
     }
