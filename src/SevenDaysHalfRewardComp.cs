@@ -125,7 +125,7 @@ public class SevenDaysHalfRewardComp : MonoBehaviour
         Refresh();
 
         _changeCallback.End();
-        ((ViEventAsynList<ViStreamUInt32, ReceiveDataHalfRewardProperty>)Player.LocalPlayer.Property.HalfRewardPropertyList.UpdateArrayCallbackList).Attach(_changeCallback, OnChangeCallback);
+        Player.LocalPlayer.Property.HalfRewardPropertyList.UpdateArrayCallbackList.Attach(_changeCallback, OnChangeCallback);
 
         LblRemainNum.text = ViSealedDB<UITextStruct>.Data(100440).Name;
 
@@ -317,7 +317,7 @@ public class SevenDaysHalfRewardComp : MonoBehaviour
         if (is_ok && ddr_item != null)
         {
                  //无可购买的剩余次数,或数量为0，显示售罄
-                if (ddr_item.HalfBuyState == (byte)1 || leftCount == 0)
+                if (ddr_item.HalfBuyState == 1 || leftCount == 0)
                 {
                     LblBtnBuy.text = ViSealedDB<UITextStruct>.Data(100480).Name;
                     BtnBuy.normalSprite = "HuiSeAnNiu146";
@@ -394,7 +394,7 @@ public class SevenDaysHalfRewardComp : MonoBehaviour
                 // the bought row's key.
                 mReceiveData = mGroup;
 				_getCallBack.End();
-                ((ViEventAsynList<ViReceiveDataNode, object>)mGroup.HalfBuyState.CallbackList).Attach(_getCallBack, OnGetCallBack);
+                mGroup.HalfBuyState.CallbackList.Attach(_getCallBack, OnGetCallBack);
 				
                 PlayerCellInvoker.PlayerRequestBuyHalfReward(Player.LocalPlayer, (uint)item.ID);
             }
