@@ -598,7 +598,7 @@ public partial class SkillControllerContext : iManagedObjectInterface
             // The delay is passed as float FrameCount and the timer event is never discarded here,
             // whereas the character pause path passes a uint and discards its event in its
             // handler.
-            this.mUsedTimerIDList.Add(TimeDispatcher.Instance.Timer(this.AutoResumeEffectHandler, tEvt, (float)FrameCount, false));
+            this.mUsedTimerIDList.Add(TimeDispatcher.Instance.Timer(this.AutoResumeEffectHandler, tEvt, FrameCount, false));
         }
     }
 
