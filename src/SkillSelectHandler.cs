@@ -390,7 +390,7 @@ public class SkillSelectHandler : iSimpleManagedObjectInterface
             {
                 ReceiveDataServantInPlayerProperty serProperty = LocalPlayerControler.Instance.GetServantInPlayerProperty(Master.TemplateID);
             
-                LocalPlayerControler.Instance.GetOwnOpenSpells((ulong)serProperty.ID.Value,ref ls_Spells);
+                LocalPlayerControler.Instance.GetOwnOpenSpells(serProperty.ID.Value, ref ls_Spells);
             }
             else
             {
