@@ -92,7 +92,7 @@ public class SkillShowController : MonoBehaviour
             _scaleFactor = 1.0f;
         }
 
-        EffectInstanceController tempController = DynamicEffectManager.Instance.GetObject(_effectName, (ResType)SkillShowModuleManager.SkillEffectObjectType);
+        EffectInstanceController tempController = DynamicEffectManager.Instance.GetObject(_effectName, SkillShowModuleManager.SkillEffectObjectType);
         if (tempController == null)
         {
             return;
