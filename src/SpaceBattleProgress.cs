@@ -114,7 +114,7 @@ public class SpaceBattleProgress
     {
         if (_property != null)
         {
-            _ListSpaceNPC[(ulong)_property.ID] = _property;
+            _ListSpaceNPC[_property.ID] = _property;
         }
     }
 
@@ -129,7 +129,7 @@ public class SpaceBattleProgress
     {
         if (_property != null)
         {
-            _CreateSpaceNPC[(ulong)_property.ID] = _property;
+            _CreateSpaceNPC[_property.ID] = _property;
         }
     }
 
