@@ -582,7 +582,7 @@ public class StoryOperaComponent : BaseSubPanelComp
 
         BaseCommonItemData data = new BaseCommonItemData();
 
-        data.ItemType = (byte)(int)BaseCommonItemEnum.Item;
+        data.ItemType = (int)BaseCommonItemEnum.Item;
 
         data.Data = itemData;
 
