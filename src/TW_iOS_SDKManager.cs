@@ -258,7 +258,7 @@ public class TW_iOS_SDKManager : SdkMgrBase
     /// </summary>
     public void onAccountLogin(string data)
     {
-        Debug.LogError((object)"账号登录");
+        Debug.LogError("账号登录");
         string[] array = data.Split('|');
         if (array.Length >= 2)
         {
@@ -273,7 +273,7 @@ public class TW_iOS_SDKManager : SdkMgrBase
 
     public void onAccountLoginCancled()
     {
-        Debug.LogError((object)"登录取消");
+        Debug.LogError("登录取消");
         mIsLogined = false;
         mIsLogin = false;
         mIsLogout = false;
@@ -298,7 +298,7 @@ public class TW_iOS_SDKManager : SdkMgrBase
         base.gameObject.name = "TW_iOS_SDKManager";
         mIsInitialized = true;
         InitSDK();
-        Debug.LogError((object)"Unity初始化SDK");
+        Debug.LogError("Unity初始化SDK");
     }
 
     public override void Login()
@@ -314,7 +314,7 @@ public class TW_iOS_SDKManager : SdkMgrBase
     {
         if (IsLogined)
         {
-            Debug.LogError((object)("设置角色信息->" + roleId + "|" + roleLevel + "|" + serviceAreaID + "|" + roleName + "|" + serviceAreaName));
+            Debug.LogError("设置角色信息->" + roleId + "|" + roleLevel + "|" + serviceAreaID + "|" + roleName + "|" + serviceAreaName);
             SetRoleInfo(roleId, roleName);
             // A role-created event is sent only while the game flags a role creation. Otherwise
             // only the role info goes to the SDK.
@@ -327,7 +327,7 @@ public class TW_iOS_SDKManager : SdkMgrBase
 
     public override void Pay(uint moneyAmount, string productName, string productID, string callbackURI, string appOrderID)
     {
-        Debug.LogError((object)("收到支付SDK" + moneyAmount));
+        Debug.LogError("收到支付SDK" + moneyAmount);
         // Calls made while not logged in are dropped with no log or callback.
         if (IsLogined)
         {
@@ -339,13 +339,13 @@ public class TW_iOS_SDKManager : SdkMgrBase
             }
             else
             {
-                Debug.LogError((object)"点击支付过于频繁，2秒一次");
+                Debug.LogError("点击支付过于频繁，2秒一次");
                 return;
             }
             // Colon-separated order context: server IP, port, player ID, shop item ID, order ID,
             // SDK name. For example "host:9000:1234:37:A1:name".
             string userInfo = string.Concat(GameApplication.Instance.ServerIP, ":", GameApplication.Instance.ServerPort, ":", Player.LocalPlayerID, ":", productID, ":", appOrderID, ":", SDKManager.GetSDKName(false));
-            Debug.Log((object)("购买了" + productID + "<=====>" + productID_Dic[productID]));
+            Debug.Log("购买了" + productID + "<=====>" + productID_Dic[productID]);
             // Stored before BuyItem so the success callback can report this purchase.
             this.moneyAmount = moneyAmount;
             this.productID = productID;
@@ -355,19 +355,19 @@ public class TW_iOS_SDKManager : SdkMgrBase
 
     public void ShowMsg(string msg)
     {
-        Debug.LogError((object)msg);
+        Debug.LogError(msg);
     }
 
     public void LogoutSuccess()
     {
-        Debug.LogError((object)"Logout Success---Unity");
+        Debug.LogError("Logout Success---Unity");
         mIsLogined = false;
         mIsLogin = false;
         mIsLogout = false;
         mUserName = string.Empty;
         m_OpenId = string.Empty;
         m_Authtoken = string.Empty;
-        Debug.Log((object)"TW_iOS_SDKManager TRUE");
+        Debug.Log("TW_iOS_SDKManager TRUE");
     }
 
     public void OnPaySuccess(string data)
