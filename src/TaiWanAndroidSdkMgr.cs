@@ -61,7 +61,7 @@ public class TaiWanAndroidSdkMgr : TaiWanSdkManager
             mSession = array[0];
             mUserName = array[1];
             mIsLogined = true;
-            Debug.Log((object)("Baidu LoginDone,UserName == " + mUserName));
+            Debug.Log("Baidu LoginDone,UserName == " + mUserName);
             SDKManager.Instance.LoginGameServer();
         }
         else
@@ -70,7 +70,7 @@ public class TaiWanAndroidSdkMgr : TaiWanSdkManager
             mSession = array2[0];
             mUserName = array2[1];
             mIsLogined = true;
-            Debug.Log((object)("TaiWan SwitchLoginDone,UserName == " + mUserName));
+            Debug.Log("TaiWan SwitchLoginDone,UserName == " + mUserName);
             cCharacterManager.Instance.ReleaseAllNeutralCharacter();
             BattleShipSkillMgr.Instance.OnFightFriendShip.Clear();
             BattleShipSkillMgr.Instance.GetEnemyShipSkill().Clear();
@@ -92,7 +92,7 @@ public class TaiWanAndroidSdkMgr : TaiWanSdkManager
     public void LoginCancel(string resultCode)
     {
         base.Logout();
-        Debug.Log((object)"LoginCancel");
+        Debug.Log("LoginCancel");
         mIsLogined = false;
         SDKManager.Instance.LoginCancel();
         Login();
@@ -100,7 +100,7 @@ public class TaiWanAndroidSdkMgr : TaiWanSdkManager
 
     public void LoginFailed(string resultCode)
     {
-        Debug.Log((object)"LoginFailed");
+        Debug.Log("LoginFailed");
         base.Logout();
         mIsLogined = false;
         SDKManager.Instance.LoginCancel();
