@@ -51,7 +51,7 @@ public class TaiWanGameSdk : MonoBehaviour
 
     private void OnGUI()
     {
-        GUI.Label(new Rect(50f, 50f, (float)(Screen.width - 100), (float)(Screen.height - 100)), _debugInfo);
+        GUI.Label(new Rect(50f, 50f, Screen.width - 100, Screen.height - 100), _debugInfo);
     }
 
     public static void pay(uint moneyAmount, string productName, string productID, string callbackURI, string appOrderID)
@@ -95,8 +95,8 @@ public class TaiWanGameSdk : MonoBehaviour
         {
             array[3] = string.Concat(ChanllenName, "_", moneyAmount, "pack");
         }
-        Debug.Log((object)("ProductID == " + array[3]));
-        Debug.Log((object)("ProductName == " + array[2]));
+        Debug.Log("ProductID == " + array[3]);
+        Debug.Log("ProductName == " + array[2]);
         array[4] = $"{callbackURI}";
         array[5] = "\u98de\u5200\u95ee\u60c5";
         array[6] = Player.LocalPlayer.Property.RoleName.Value;
@@ -106,7 +106,7 @@ public class TaiWanGameSdk : MonoBehaviour
         array[9] = $"{AllWndInstance.Instance.LoginWndInstance.selectedServer.serverIP}:{AllWndInstance.Instance.LoginWndInstance.selectedServer.serverPort}:{Player.LocalPlayerID}:{productID}:{appOrderID}:{SDKManager.GetSDKName(false)}";
         for (int index = 0; index < 10; index++)
         {
-            Debug.Log((object)string.Format("param{0}=={1}", index, array[index]));
+            Debug.Log(string.Format("param{0}=={1}", index, array[index]));
         }
         // Stored on SDKManager before the Java call, so they are set even if the purchase never
         // completes.
