@@ -260,7 +260,7 @@ public class TimerEventCreater
 {
 	public static T Timer<T>() where T : TimerEventObject, new()
 	{
-		return (T)SimpleObjectPoolManager.Instance.GetObject<T>(16, 16, 0);
+		return SimpleObjectPoolManager.Instance.GetObject<T>(16, 16, 0);
 	}
 
 	public static void Discard<T>(T _obj) where T : TimerEventObject, new()
