@@ -360,7 +360,7 @@ public class TimeLimitRechargeManger
     public  void ForText()
     {
         ActionHeaderProperty kActionHeaderProperty = new ActionHeaderProperty();
-        kActionHeaderProperty.ActionType = (uint)37;
+        kActionHeaderProperty.ActionType = 37;
         kActionHeaderProperty.StartTime = string.Empty;
         kActionHeaderProperty.EndTime = string.Empty;
         kActionHeaderProperty.Name = ActivityTimeLimitRechargeTabName( OperatorActionType.ACTION_TIMELIMIT_RECHARGE);
