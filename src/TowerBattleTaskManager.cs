@@ -12,7 +12,7 @@ class TowerBattleTaskManager
     private int comboCount = 0;
     private int battleTime = 0;
     private int servantDeadCount = 0;
-    private int servantMinHpPercent = (int)100;
+    private int servantMinHpPercent = 100;
     public bool taskCmp = false;
     private int nodeIndex = 0;
     public int rewardStarCount = 0;
@@ -74,7 +74,7 @@ class TowerBattleTaskManager
         skillCount = 0;
         battleTime = 0;
         servantDeadCount = 0;
-        servantMinHpPercent = (int)100;
+        servantMinHpPercent = 100;
         nodeIndex = 0;
         conditionStruct = null;
         taskCmp = false;
