@@ -237,7 +237,7 @@ public class UIAccountInfoWndComponent : BaseWinPanel
         // not appear on open.
         UpdatePlayerName(0u, null, null);
         LevelLabel.text = string.Format("Lv.{0}", Player.LocalPlayer.Property.Level.Value);
-        LevelStruct LevelData = ViSealedDB<LevelStruct>.Data((int)Player.LocalPlayer.Property.Level.Value);
+        LevelStruct LevelData = ViSealedDB<LevelStruct>.Data(Player.LocalPlayer.Property.Level.Value);
         // At or above the team level cap, a fixed text entry and a full bar are shown. This also
         // keeps the bar from dividing by the level's TeamExp at the cap.
         if (Player.LocalPlayer.Property.Level.Value >= ConstValue.TeamLevelMax.Value)
@@ -336,7 +336,7 @@ public class UIAccountInfoWndComponent : BaseWinPanel
     {
         if (Player.LocalPlayer == null || Player.LocalPlayer.Property == null)
             return;
-        LevelStruct levelData = ViSealedDB<LevelStruct>.Data((int)Player.LocalPlayer.Property.Level.Value);
+        LevelStruct levelData = ViSealedDB<LevelStruct>.Data(Player.LocalPlayer.Property.Level.Value);
         m_curTili = Player.LocalPlayer.Property.Tili.Value;
         m_maxTili = levelData.StrengthMax;
         TiLiCountLabel.text = string.Format("{0}/{1}", m_curTili, m_maxTili);
@@ -345,7 +345,7 @@ public class UIAccountInfoWndComponent : BaseWinPanel
             // The gap between the next recovery stamp and ViTimerInstance.Time1970 is divided by
             // 100. The result is treated as whole seconds, since Update decrements it once per
             // second. A gap of 4500 gives 45. At full stamina the countdown is 0.
-            m_tiliRestoreTimer = (int)((long)Player.LocalPlayer.Property.TiliNextRecoverTime.Value - ViTimerInstance.Time1970) /100;
+            m_tiliRestoreTimer = (int)(Player.LocalPlayer.Property.TiliNextRecoverTime.Value - ViTimerInstance.Time1970) /100;
         }
         else
         {
@@ -533,7 +533,7 @@ public class UIAccountInfoWndComponent : BaseWinPanel
     {
         if (Player.LocalPlayer == null || Player.LocalPlayer.Property == null)
             return;
-        LevelStruct levelData = ViSealedDB<LevelStruct>.Data((int)Player.LocalPlayer.Property.Level.Value);
+        LevelStruct levelData = ViSealedDB<LevelStruct>.Data(Player.LocalPlayer.Property.Level.Value);
         m_curJingli = Player.LocalPlayer.Property.JingLi.Value;
         m_maxJingli = levelData.JinliMax;
         JingLiCountLabel.text = string.Format("{0}/{1}", m_curJingli, m_maxJingli);
@@ -541,7 +541,7 @@ public class UIAccountInfoWndComponent : BaseWinPanel
         {
             // Same conversion as for stamina: the gap to the next recovery stamp divided by 100
             // gives the seconds counted down in Update.
-            m_JingliRestoreTimer = (int)((long)Player.LocalPlayer.Property.JingLiNextRecoverTime.Value - ViTimerInstance.Time1970) / 100;
+            m_JingliRestoreTimer = (int)(Player.LocalPlayer.Property.JingLiNextRecoverTime.Value - ViTimerInstance.Time1970) / 100;
         }
         else
         {
