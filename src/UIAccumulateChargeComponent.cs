@@ -380,7 +380,7 @@ public class UIAccumulateChargeComponent : BaseWinPanel
         if (receiveDataDailyFirstCharge != null)
         {
             count2 = receiveDataDailyFirstCharge.DailyRechargeCount.Value;
-            count1 = (int)receiveDataDailyFirstCharge.DaliyChargeRMB.Value;
+            count1 = receiveDataDailyFirstCharge.DaliyChargeRMB.Value;
             hasGet = receiveDataDailyFirstCharge.FinalRewardReceived.Value;
         }
 
