@@ -79,7 +79,7 @@ public class UIActivityFestivalItemComponent : MonoBehaviour
         {
             NeedItemHeadComponentList[i].gameObject.SetActive(false);
         }
-        for (int i = 0; i < (int)NeedItemsList.COUNT; i++)
+        for (int i = 0; i < NeedItemsList.COUNT; i++)
         {
             rewardItems = rechargeFestivalNode.NeedItems[i];
             // Slots with a zero item id or zero count are empty and are skipped.
@@ -147,7 +147,7 @@ public class UIActivityFestivalItemComponent : MonoBehaviour
             RewardItemHeadComponentList[i].gameObject.SetActive(false);
         }
         // Reward slots use the same slot count as cost slots.
-        for (int i = 0; i < (int)NeedItemsList.COUNT; i++)
+        for (int i = 0; i < NeedItemsList.COUNT; i++)
         {
             rewardItems = rechargeFestivalNode.GetItems[i];
             if (rewardItems.ItemID > 0 && rewardItems.ItemCount>0)
