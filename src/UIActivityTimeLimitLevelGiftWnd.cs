@@ -114,7 +114,7 @@ public class UIActivityTimeLimitLevelGiftWnd : ViewController
         tabData.isLocal = false;
         tabData.ahp = a;
         tabData.oas = null;
-        tabData.showIndex = (uint)a.Index;
+        tabData.showIndex = a.Index;
 
         tabData.iconName = string.Empty;
         tabData.tipOnce = false;
