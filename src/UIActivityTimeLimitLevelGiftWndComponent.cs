@@ -117,7 +117,7 @@ public class UIActivityTimeLimitLevelGiftWndComponent : BaseWinPanel
         if (list != null)
         {
             string currentRankType = string.Empty;
-            _dragPanel.Begin(list, _OnRefreshItemCallback, (int)3, currentRankType.ToString());
+            _dragPanel.Begin(list, _OnRefreshItemCallback, 3, currentRankType.ToString());
         }
         yield return new WaitForSeconds(0.1f);
         _dragPanel.ForceScroll(0);
