@@ -240,7 +240,7 @@ public class UIActivityTurntableWnd : ViewController
         {
             int remainTurnTimes = (int)_comp.RemainTimesNum;
             // Example: a TurnScore of 10 with 5 spins gives 50 points.
-            int addScore = (int)TurntableData.TurnScore * LastRequestTurnTimes;
+            int addScore = TurntableData.TurnScore * LastRequestTurnTimes;
             _comp.TurnDrawShowRewardMgr.ShowPanel(addScore, LastRequestTurnTimes, remainTurnTimes);
             UIWaitingResponseWnd.CloseResponseWnd();
         }
@@ -265,7 +265,7 @@ public class UIActivityTurntableWnd : ViewController
             AllWndInstance.Instance.MainWndInstance.Comp.MainTopRightBtnComp.RefreshTurntableItem(IsTurntableActivityOpen());
         }
         //设置转数类型信息
-        InitTurntableScoreRankList((int)TurntableData.RankRewardType);
+        InitTurntableScoreRankList(TurntableData.RankRewardType);
     }
 
     /// <summary>
