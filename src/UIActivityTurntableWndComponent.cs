@@ -289,7 +289,7 @@ public class UIActivityTurntableWndComponent : BaseWinPanel
 		}
 
 		// The price is cast from the config type to int.
-		BuyTurntableTimesDetail.SetUnitPrice((int)TurntableCfg.TurnPrice);
+		BuyTurntableTimesDetail.SetUnitPrice(TurntableCfg.TurnPrice);
 		
 	}
 
