@@ -155,7 +155,7 @@ public class UIActivityWelfareWnd : ViewController
     /// </summary>
     public void AddReadActivity(ActivityTabData value)
     {
-        uint actionType = (uint)value.ahp.ActionType;
+        uint actionType = value.ahp.ActionType;
         if (value.oas != null && value.oas.ActionType.Value > 0)
         {
             actionType = (uint)value.oas.ActionType.Value;
@@ -169,7 +169,7 @@ public class UIActivityWelfareWnd : ViewController
 
     public bool IsReadedActivity(ActivityTabData value)
     {
-        uint actionType = (uint)value.ahp.ActionType;
+        uint actionType = value.ahp.ActionType;
         if (value.oas != null && value.oas.ActionType.Value > 0)
         {
             actionType = (uint)value.oas.ActionType.Value;
