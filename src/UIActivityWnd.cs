@@ -225,7 +225,7 @@ public class UIActivityWnd : ViewController
 		{
 			// Bought attempts offset entries: max 3, entered 4, bought 2 gives 3 - (4 - 2) = 1.
 			// The result is never below 0.
-			num = space.MaxChallengeCount - (int)(value.TodayEnterCount.Value - value.TodayBuyCount.Value);
+			num = space.MaxChallengeCount - (value.TodayEnterCount.Value - value.TodayBuyCount.Value);
 			if (num < 0)
 			{
 				num = 0;
