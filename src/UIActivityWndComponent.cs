@@ -197,7 +197,7 @@ public class UIActivityWndComponent : BaseWinPanel
 
         cWndManager.Instance.OutCallActiveResidentWnd(WndModuleDefine.WNDMODULE.WND_ALERT);
         string msg = string.Format(ViSealedDB<UITextStruct>.Data(635).Name, HaveCount, MaxCount, 1,
-            ConstValue.BuyActivityCountCostList.Value[(int)HaveCount]) + "\n" + ViSealedDB<UITextStruct>.Data(600).Name;
+            ConstValue.BuyActivityCountCostList.Value[HaveCount]) + "\n" + ViSealedDB<UITextStruct>.Data(600).Name;
 
         AllWndInstance.Instance.AlertWndInstance.SetData(ViSealedDB<UITextStruct>.Data(587).Name,
             msg, 3, new UIDelegate.Dele<int, ArrayList>(OnConfirmBuyCallBack), arr);
@@ -228,7 +228,7 @@ public class UIActivityWndComponent : BaseWinPanel
                     cWndManager.Instance.OutCallActiveResidentWnd(WndModuleDefine.WNDMODULE.WND_TouchNotice);
                     AllWndInstance.Instance.TouchNoticeWndInstance.ShowMessage(string.Empty, ViSealedDB<UITextStruct>.Data(1523).Name);
                 }
-                else if (ConstValue.BuyActivityCountCostList.Value[(int)HaveCount] > Player.LocalPlayer.Property.YuanBao.Value)
+                else if (ConstValue.BuyActivityCountCostList.Value[HaveCount] > Player.LocalPlayer.Property.YuanBao.Value)
                 {
                     cWndManager.Instance.OutCallActiveResidentWnd(WndModuleDefine.WNDMODULE.WND_TouchNotice);
                     AllWndInstance.Instance.TouchNoticeWndInstance.ShowMessage(string.Empty,
@@ -427,7 +427,7 @@ public class UIActivityWndComponent : BaseWinPanel
             // Level and experience are stored before the sweep so the sweep window can compare
             // them with the values after the reward.
             AllWndInstance.Instance.LevelSweepWndInstance.level = Player.LocalPlayer.Property.Level.Value;
-            AllWndInstance.Instance.LevelSweepWndInstance.exp = (int)Player.LocalPlayer.Property.Exp.Value;
+            AllWndInstance.Instance.LevelSweepWndInstance.exp = Player.LocalPlayer.Property.Exp.Value;
             PlayerCellInvoker.PlayerRequestSweepActivitySpace(Player.LocalPlayer, (uint)m_space.ID);
         }
     }
@@ -1052,7 +1052,7 @@ public class UIActivityWndComponent : BaseWinPanel
         }
         int MaxCount = GetMaxBuyCount();
         int HaveCount = (int)m_receiveDataActivityProperty.TodayBuyCount;
-        if (MaxCount > HaveCount && ConstValue.BuyActivityCountCostList.Value[(int)HaveCount] <= (int)Player.LocalPlayer.Property.YuanBao)
+        if (MaxCount > HaveCount && ConstValue.BuyActivityCountCostList.Value[HaveCount] <= (int)Player.LocalPlayer.Property.YuanBao)
         {
             return true;
         }
@@ -1074,7 +1074,7 @@ public class UIActivityWndComponent : BaseWinPanel
         }
         int MaxCount = GetMaxBuyCount();
         int HaveCount = (int)m_receiveDataActivityProperty.TodayBuyCount;
-        if (MaxCount > HaveCount && ConstValue.BuyActivityCountCostList.Value[(int)HaveCount] > (int)Player.LocalPlayer.Property.YuanBao)
+        if (MaxCount > HaveCount && ConstValue.BuyActivityCountCostList.Value[HaveCount] > (int)Player.LocalPlayer.Property.YuanBao)
         {
             Ret = true;
         }
@@ -1333,7 +1333,7 @@ public class UIActivityWndComponent : BaseWinPanel
         {
             // Each purchase returns one attempt. Example: maximum 3, entered 4, bought 2 gives 3 -
             // (4 - 2) = 1.
-            remainChallengeCount = MaxChallengeCount() - (int)(m_receiveDataActivityProperty.TodayEnterCount.Value - m_receiveDataActivityProperty.TodayBuyCount.Value);
+            remainChallengeCount = MaxChallengeCount() - (m_receiveDataActivityProperty.TodayEnterCount.Value - m_receiveDataActivityProperty.TodayBuyCount.Value);
             if (remainChallengeCount < 0)
                 remainChallengeCount = 0;
         }
