@@ -169,7 +169,7 @@ public class UIAttributeUpComponent:BaseWinPanel
         LeftCombatLabel.text = oldServantProperty.FightPower.ToString();
         RightCombatLabel.text = servantInPlayerProperty.FightPower.ToString();
 
-        ColorStruct tempRarityColor = ViSealedDB<ColorStruct>.Data((int)UICommonItemHeadComponent.ConvertRankToColorRank(AllWndInstance.Instance.UIServantWndInstance.ServantShowRank(star)));
+        ColorStruct tempRarityColor = ViSealedDB<ColorStruct>.Data(UICommonItemHeadComponent.ConvertRankToColorRank(AllWndInstance.Instance.UIServantWndInstance.ServantShowRank(star)));
         ColorStruct tempLeftgameUnitRarityColor = ViSealedDB<ColorStruct>.Data(LeftgameUnitRankStruct.RankColor.Value);
         LeftNameLabel.text = string.Format(ViSealedDB<UITextStruct>.Data(101300).Name, tempRarityColor.ColorFormatStr, heroStruct.Name, tempLeftgameUnitRarityColor.ColorFormatStr, (rank - 1));
         ColorStruct tempRightgameUnitRarityColor = ViSealedDB<ColorStruct>.Data(RightgameUnitRankStruct.RankColor.Value);
