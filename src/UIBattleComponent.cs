@@ -645,8 +645,8 @@ public class UIBattleComponent : BaseWinPanel
         // The remaining time is split into minutes, seconds and hundredths; 75.37 seconds gives 1,
         // 15 and 36 or 37 depending on float rounding, shown as "01:15:37".
         int tMinutes = (int)(LevelTimeModule.GetCurrentLastTime() / 60);
-        int tSeconds = (int)LevelTimeModule.GetCurrentLastTime() - (int)(tMinutes * 60);
-        int tHundreds = (int)((LevelTimeModule.GetCurrentLastTime() - (int)(tMinutes * 60) - (int)tSeconds) * 100);
+        int tSeconds = (int)LevelTimeModule.GetCurrentLastTime() - tMinutes * 60;
+        int tHundreds = (int)((LevelTimeModule.GetCurrentLastTime() - tMinutes * 60 - tSeconds) * 100);
         // Values below 10 get a leading zero so each field stays two digits wide.
         string ts = tSeconds >= 10 ? tSeconds.ToString() : "0" + tSeconds.ToString();
         string th = tHundreds >= 10 ? tHundreds.ToString() : "0" + tHundreds.ToString();
@@ -1119,7 +1119,7 @@ public class UIBattleComponent : BaseWinPanel
         for (int i = 0; i < servantPropertyList.Count; ++i)
         {
             ReceiveDataServantInPlayerProperty servantproperty = servantPropertyList[i];
-            ulong id = (ulong)servantproperty.ID.Value;
+            ulong id = servantproperty.ID.Value;
 
             // In round battles only the current hero gets a button; other servants are skipped.
             if (GameWorld.Instance.Scene.GetSenceType() == (uint)SpaceType.ROUND_FIGHT_SPACE)
