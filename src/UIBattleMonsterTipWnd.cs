@@ -54,7 +54,7 @@ public class UIBattleMonsterTipWnd : ViewController
     /// </summary>
     public void AddMonstersTip(ulong id, Vector3 postion)
     {
-        Vector3 pos = (Vector3)cWndManager.CalcWorldPositionToNGUI(postion);
+        Vector3 pos = cWndManager.CalcWorldPositionToNGUI(postion);
         ViVector3 p = MathConvert.Convert(pos);
         AddMonstersTip(id, p);
     }
