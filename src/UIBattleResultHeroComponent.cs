@@ -56,7 +56,7 @@ public class UIBattleResultHeroComponent : MonoBehaviour
 				} else {
 					// Same level: the bar runs from the cached old experience to the new one, both
 					// as fractions of this level's requirement.
-					StartCoroutine (ShowAnimator (false, (int)servantProperty.HeroExp));
+					StartCoroutine (ShowAnimator (false, servantProperty.HeroExp));
 				}	
 					
 				// The cache is written back after the animation starts, so the next result
@@ -74,10 +74,10 @@ public class UIBattleResultHeroComponent : MonoBehaviour
 		float toValue = 1f;
 
 		if (!levelUp) {
-			LevelStruct levelStruct = ViSealedDB<LevelStruct>.Data ((int)receiveDataServantInPlayerProperty.HeroLevel.Value);
+			LevelStruct levelStruct = ViSealedDB<LevelStruct>.Data (receiveDataServantInPlayerProperty.HeroLevel.Value);
 			// Example: oldExp 30 and ServantExp 120 give a start of 0.25.
-			fromValue = (float)((decimal)oldExp / (decimal)levelStruct.ServantExp);
-			toValue = (float)((decimal)receiveDataServantInPlayerProperty.HeroExp.Value / (decimal)levelStruct.ServantExp);
+			fromValue = (float)(oldExp / (decimal)levelStruct.ServantExp);
+			toValue = (float)(receiveDataServantInPlayerProperty.HeroExp.Value / (decimal)levelStruct.ServantExp);
 		} 
 
 		LevelBar.value = fromValue;  
