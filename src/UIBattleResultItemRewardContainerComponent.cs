@@ -71,7 +71,7 @@ public class UIBattleResultItemRewardContainerComponent : MonoBehaviour
 						// minus GuildBattleSetScore.
 						int totalScore = AllWndInstance.Instance.BattleResultWndWndInstance.GuildBattleScoreStruct.InBattleScore + (int)((AllWndInstance.Instance.BattleResultWndWndInstance.GuildBattleScoreStruct.OutBattleScore - AllWndInstance.Instance.BattleResultWndWndInstance.GuildBattleScoreStruct.InBattleScore) * ((float)(20 - AllWndInstance.Instance.BattleResultWndWndInstance.HpDeduct) / 20));
 						battleDrop.ItemNumber = totalScore; 
-						battleDrop.ItemNumber = totalScore - (int)AllWndInstance.Instance.BattleResultWndWndInstance.GuildBattleSetScore;
+						battleDrop.ItemNumber = totalScore - AllWndInstance.Instance.BattleResultWndWndInstance.GuildBattleSetScore;
 						Debug.Log ("ss 攻城战加工会积分:" + battleDrop.ItemKind + "ItemTmplID:" + battleDrop.ItemTmplID + "个数：" + battleDrop.ItemNumber);
 						dropList.Add (battleDrop);
 						break;
@@ -100,15 +100,15 @@ public class UIBattleResultItemRewardContainerComponent : MonoBehaviour
 				GameObject itemObj = UICommonItemHeadComponent.CreateItemGameObject (null);
 				itemObj.transform.parent = ItemGrid.transform;
 				itemObj.transform.localScale = Vector3.one;
-				Assets.Script.Common.ItemInGame item = new ItemInGame (battleDrop2.ItemKind, battleDrop2.ItemTmplID, (int)battleDrop2.ItemNumber);
-				item = AllWndInstance.Instance.PackageInstance.getDropItem (item, battleDrop2.ItemKind, battleDrop2.ItemTmplID, (int)battleDrop2.ItemNumber);
+				Assets.Script.Common.ItemInGame item = new ItemInGame (battleDrop2.ItemKind, battleDrop2.ItemTmplID, battleDrop2.ItemNumber);
+				item = AllWndInstance.Instance.PackageInstance.getDropItem (item, battleDrop2.ItemKind, battleDrop2.ItemTmplID, battleDrop2.ItemNumber);
 				ItemInGame addItem = AllWndInstance.Instance.BattleResultWndWndInstance.AddList.Contains (item);
 				// Heroes and equipment are removed before getItem adds them, so the bag is not
 				// left with a double entry.
 				if (battleDrop2.ItemKind == GameItemType.GAME_ITEM_TYPE_HERO || battleDrop2.ItemKind == GameItemType.GAME_ITEM_TYPE_EQUIPMENT)
 					AllWndInstance.Instance.PackageInstance.removeItemByItemKind (battleDrop2.ItemKind, battleDrop2.ItemTmplID, battleDrop2.ItemNumber);
 				int itemCount = 0;
-				itemCount = (int)battleDrop2.ItemNumber;
+				itemCount = battleDrop2.ItemNumber;
 				AllWndInstance.Instance.PackageInstance.getItem (battleDrop2.ItemKind, battleDrop2.ItemTmplID, battleDrop2.ItemNumber);
 		
 				//显示满仓标记
