@@ -46,14 +46,14 @@ public class UIBattleResultTeamExpContainerComponent : MonoBehaviour
 			LevelLabel.text = "Lv." + oldTeamLevel;
 			ExpLabel.text = string.Format (ViSealedDB<UITextStruct>.Data (101330).Name, addExp);
 			int oldExp = AllWndInstance.Instance.BattleResultWndWndInstance.LastExp;
-			int newExp = (int)Player.LocalPlayer.Property.Exp.Value;
+			int newExp = Player.LocalPlayer.Property.Exp.Value;
 			float fromValue = 0f;
 			float toValue = 0f;
 			// On level-up the first pass uses the old level's requirement, so the bar fills from
 			// oldExp to full.
 			if (teamLevel > oldTeamLevel) { 
 				LevelStruct levelStruct = ViSealedDB<LevelStruct>.Data (oldTeamLevel);
-				fromValue = (float)oldExp / (float)levelStruct.TeamExp;
+				fromValue = oldExp / (float)levelStruct.TeamExp;
 				toValue = 1f;
 
 				// Reaching the cap clears the experience, so the second pass leaves the bar empty
@@ -70,8 +70,8 @@ public class UIBattleResultTeamExpContainerComponent : MonoBehaviour
 				}
 			} else {
 				LevelStruct levelStruct = ViSealedDB<LevelStruct>.Data (teamLevel);
-				fromValue = (float)oldExp / (float)levelStruct.TeamExp;
-				toValue = (float)newExp / (float)levelStruct.TeamExp;
+				fromValue = oldExp / (float)levelStruct.TeamExp;
+				toValue = newExp / (float)levelStruct.TeamExp;
 
 
 				// At or above the cap the bar stays full and the max-level text is shown instead
@@ -110,7 +110,7 @@ public class UIBattleResultTeamExpContainerComponent : MonoBehaviour
 					fromValue = 0f;
 					// Example: 40 new experience against 200 for the new level gives 0.2 for the
 					// second fill.
-					toValue = (float)newExp / (float)levelStruct.TeamExp;	
+					toValue = newExp / (float)levelStruct.TeamExp;	
 					iTween.ValueTo (gameObject, iTween.Hash ("from", fromValue, "to", toValue, "time", iTweenTime, "onupdatetarget", gameObject, "onupdate", "OnValueUpdate", "ignoretimescale", false ));
 				} else { 
 					Slider.value = 0;
