@@ -87,7 +87,7 @@ public class UIBattleResultTowerTaskComponent : MonoBehaviour
 			}
 			Icon.MakePixelPerfect ();
 
-			showDelayTime = (float)i * 0.2f;
+			showDelayTime = i * 0.2f;
 			itemObj.transform.localPosition = new Vector3 (800f, gridY * i, 0f);
 			// The reward amount travels in the object name, then goes to the icon and the flying
 			// copy, and is parsed back in starOnComplete.
