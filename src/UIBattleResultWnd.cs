@@ -168,7 +168,7 @@ public class UIBattleResultWnd : ViewController
     {
         _Reset(type);
         activityBatlleResult = result;
-        rewardStruct.Exp = (int)result.AddTeamExp;
+        rewardStruct.Exp = result.AddTeamExp;
         _AddDrops(result.BattleDropItemList);
     }
 
@@ -177,8 +177,8 @@ public class UIBattleResultWnd : ViewController
         _Reset(type);
         towerBatlleResult = result;
         rewardStruct = UIJudianMainWnd.ConvertToBattleReward(result.TreasureItemsList);
-        rewardStruct.TowerStar = (int)(result.DefaultRewardStar + result.ConditonRewardStar + result.ServantRewardStar);
-        rewardStruct.TowerShopScore = (int)result.RewardScore;
+        rewardStruct.TowerStar = result.DefaultRewardStar + result.ConditonRewardStar + result.ServantRewardStar;
+        rewardStruct.TowerShopScore = result.RewardScore;
     }
 
     public void SetData(BattleResultType type, RobFightResult result)
