@@ -666,7 +666,7 @@ public class UIBattleResultWndComponent : BaseWinPanel
 		// holds a friend servant.
 		if (GameWorld.Instance.IsActivitySpace ()) {
 			if (AllWndInstance.Instance.InviteAidWndInstance.SelectFriend.PlayerID != 0&&
-			    Player.LocalPlayer.Property.FriendRelationPropertyList.Array.Count < ViSealedDB<VipRewardStruct>.Datas [(int)Player.LocalPlayer.Property.VIPLevel.Value].AddFriendMax)
+			    Player.LocalPlayer.Property.FriendRelationPropertyList.Array.Count < ViSealedDB<VipRewardStruct>.Datas [Player.LocalPlayer.Property.VIPLevel.Value].AddFriendMax)
             {
                 foreach (var item in Player.LocalPlayer.Property.FriendRelationPropertyList.Array)
                 {
