@@ -188,7 +188,7 @@ public class UIBattleSkillComponent : MonoBehaviour
             iCharacterControllerBaseInterface temp;
             foreach (var curCharacter in refMovetoLock)
             {
-                temp = curCharacter as iCharacterControllerBaseInterface;
+                temp = curCharacter;
                 if (temp.ID != _id || _data.ID != temp.mLockSkillID) continue;
                 iCharacterControllerBaseInterface target =
                     cCharacterManager.Instance.GetCharacterInAllGroup(temp.mLockEnemy);
@@ -863,14 +863,14 @@ public class UIBattleSkillComponent : MonoBehaviour
 
     private void ShowWarningLine()
     {
-        EffectInstanceController pit = DynamicEffectManager.Instance.GetObject(_effectName, ResType.T_SkillEffect) as EffectInstanceController;
+        EffectInstanceController pit = DynamicEffectManager.Instance.GetObject(_effectName, ResType.T_SkillEffect);
 
         iCharacterControllerBaseInterface om =
             cCharacterManager.Instance.GetCharacterInAllGroup(_id);
         pit.gameObject.transform.position = om.RootPosition;
         // The ring diameter is the cast range plus the hero's diameter, divided by 100 to get
         // scale. For example, CastRang 500 with radius 50 gives scale 6.
-        pit.transform.localScale = new Vector3(((float)_data.CastRang + om.CharacterRadius * 2) / 100, 1, ((float)_data.CastRang + om.CharacterRadius * 2) / 100);
+        pit.transform.localScale = new Vector3((_data.CastRang + om.CharacterRadius * 2) / 100, 1, (_data.CastRang + om.CharacterRadius * 2) / 100);
         pit.gameObject.SetActive(true);
         pit.PlayEffectOnce(1);
     }
