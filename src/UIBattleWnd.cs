@@ -236,7 +236,7 @@ public class UIBattleWnd : ViewController
     public int GetServantHeadSkillId(uint servantTemplateId, int servantLevel)
     {
         int skillId = 0;
-        HeroStruct heroData = ViSealedDB<HeroStruct>.Data((uint)servantTemplateId);
+        HeroStruct heroData = ViSealedDB<HeroStruct>.Data(servantTemplateId);
         // Scans from the end of the active skill list, so the last qualifying big skill wins;
         // returns 0 if none is found. Entries with no spell id, no table row, or type 1 or 8 are
         // skipped.
