@@ -104,10 +104,10 @@ public class UIBoxOpenShowWndComponent : BaseWinPanel
         {
             BattleDropProperty data = rewardStruct.BattleDropPropertyList[i];
 
-            GameObject item = NGUITools.AddChild(Container, ItemPrefab) as GameObject;
+            GameObject item = NGUITools.AddChild(Container, ItemPrefab);
             item.SetActive(true);
 
-            GameObject obj = UICommonItemHeadComponent.CreateItemGameObject(item.transform, (GameItemType)(int)data.ItemType, (int)data.ItemID, (int)data.ItemCount);
+            GameObject obj = UICommonItemHeadComponent.CreateItemGameObject(item.transform, (GameItemType)data.ItemType, (int)data.ItemID, (int)data.ItemCount);
             obj.SetActive(true);
             obj.transform.parent = item.transform;
             obj.transform.localScale = new Vector3(1f, 1f, 1f);
