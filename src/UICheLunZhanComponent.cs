@@ -961,7 +961,7 @@ public class UICheLunZhanComponent : BaseWinPanel
             SelectTween.ResetToBeginning();
             cWndManager.Instance.OutCallActiveResidentWnd(WndModuleDefine.WNDMODULE.WND_TouchNotice);
             AllWndInstance.Instance.TouchNoticeWndInstance.ShowMessage(string.Empty,
-                _GetTextName((int)(1804 + MySelect)));
+                _GetTextName(1804 + MySelect));
             SelectTween.from = new Vector3(-500, 0, 0);
             SelectTween.to = new Vector3(0, 0, 0);
             SelectTween.duration = 0.3f;
