@@ -78,7 +78,7 @@ public class UICollectHeroComponent : BaseWinPanel
     public void SetData()
     {
         if (AllWndInstance.Instance.UICollectHeroWndInstance.servantClipMaxCount != 0)
-            Slider.value = (float)AllWndInstance.Instance.UICollectHeroWndInstance.CurrentHeroClipCount / (float)AllWndInstance.Instance.UICollectHeroWndInstance.servantClipMaxCount;
+            Slider.value = AllWndInstance.Instance.UICollectHeroWndInstance.CurrentHeroClipCount / (float)AllWndInstance.Instance.UICollectHeroWndInstance.servantClipMaxCount;
         CollectProgressLabel.text = AllWndInstance.Instance.UICollectHeroWndInstance.CurrentHeroClipCount + "/" + AllWndInstance.Instance.UICollectHeroWndInstance.servantClipMaxCount;
         CollectDesc.text = string.Format(_GetTextName(682), AllWndInstance.Instance.UICollectHeroWndInstance.servantClipMaxCount);
     }
