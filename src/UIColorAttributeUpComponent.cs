@@ -681,7 +681,7 @@ public class UIColorAttributeUpComponent : BaseWinPanel {
 			leftHeadComponent=leftServantHeadGameObject.transform.GetComponent<UICommonItemHeadComponent>();
 		}
 
-		leftHeadComponent.SetData(GameItemType.GAME_ITEM_TYPE_HERO, (int)servantInPlayerProperty.TemplateID, true, -1, 1,(int)star-1, level, false, false,0);
+		leftHeadComponent.SetData(GameItemType.GAME_ITEM_TYPE_HERO, (int)servantInPlayerProperty.TemplateID, true, -1, 1, star - 1, level, false, false,0);
 		
 		if (rightHeadComponent == null) {
 			GameObject rightServantHeadGameObject=UICommonItemHeadComponent.CreateItemGameObject(null);
@@ -691,7 +691,7 @@ public class UIColorAttributeUpComponent : BaseWinPanel {
 			rightHeadComponent=rightServantHeadGameObject.transform.GetComponent<UICommonItemHeadComponent>();
 		}
 
-		rightHeadComponent.SetData(GameItemType.GAME_ITEM_TYPE_HERO, (int)servantInPlayerProperty.TemplateID, true, -1, 1,(int)star, level, false, false,0);
+		rightHeadComponent.SetData(GameItemType.GAME_ITEM_TYPE_HERO, (int)servantInPlayerProperty.TemplateID, true, -1, 1, star, level, false, false,0);
 
 		
 		ZhanliContainer.SetActive(true);
