@@ -64,6 +64,6 @@ public class UICopyProcessComponent:MonoBehaviour
         this._dic[index].SetData(index);
         // Markers are spaced 30 apart around the template's position. With Count 7, chapter 1 sits
         // at -60 and chapter 6 at 90.
-        this._dic[index].transform.localPosition = new Vector3((float)((index - ViSealedDB<StorySpaceStruct>.Datas.Count/2) * 30), 0f, 0f) + this._templateBar.transform.localPosition;
+        this._dic[index].transform.localPosition = new Vector3((index - ViSealedDB<StorySpaceStruct>.Datas.Count / 2) * 30, 0f, 0f) + this._templateBar.transform.localPosition;
     }
 }
