@@ -203,7 +203,7 @@ public class UICornucopiaWnd : ViewController
             // 100 with 30 held reports 70.
             int vipLevel=(int)Player.LocalPlayer.Property.VIPLevel+1;
             AllWndInstance.Instance.UICornucopiaWndInstance.PopChild(WndModuleDefine.WNDMODULE.WND_VIPTIP);
-            AllWndInstance.Instance.UIVIPTipWndInstance.SetData(UIVIPTipWnd.TipType.TIP_TYPE_GOLD,vipLevel,(int)(yuanbaoCost-(int)Player.LocalPlayer.Property.YuanBao.Value));
+            AllWndInstance.Instance.UIVIPTipWndInstance.SetData(UIVIPTipWnd.TipType.TIP_TYPE_GOLD,vipLevel, yuanbaoCost - (int)Player.LocalPlayer.Property.YuanBao.Value);
             return;
         }
         
