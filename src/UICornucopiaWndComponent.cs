@@ -270,7 +270,7 @@ public class UICornucopiaWndComponent : BaseWinPanel
 		    int progressValue = Mathf.CeilToInt((currCornucopiaDrawCount - preDrwaCount) /
 		      (float)(nextDrwaCount - preDrwaCount) *
 		      progressWidthDisPart);
-		    progressFrontBg.width = (nextIndex - 1) * (int) progressWidthDisPart +
+		    progressFrontBg.width = (nextIndex - 1) * progressWidthDisPart +
 		                             progressValue;
 		  }
 		  else if (nextIndex == 0)
@@ -606,7 +606,7 @@ public class UICornucopiaWndComponent : BaseWinPanel
 		if (_GetController() != null)
 		{
 			ViewController _viewController =
-			  _GetController().GetParent() as ViewController;
+			  _GetController().GetParent();
 			if (_viewController != null)
 			{
 				_viewController.Back();
