@@ -104,13 +104,13 @@ public class UIEquipComponent : BaseSubPanelComp
         _tab0.GetComponent<ActiveTab>().SetSelected(true);
         // Tab data is the group tag read back in _TabOnSelected: 0 is the upgrade group, 1 is the
         // washing group.
-        _tab0.GetComponent<ActiveTab>().SetData((int)0);
+        _tab0.GetComponent<ActiveTab>().SetData(0);
 
         _tab1 = transform.Find("Tabs/Tab1").gameObject;
 
         _tab1.GetComponent<ActiveTab>().Init();
         _tab1.GetComponent<ActiveTab>().SetSelected(false);
-        _tab1.GetComponent<ActiveTab>().SetData((int)1);
+        _tab1.GetComponent<ActiveTab>().SetData(1);
 
         _selectedTag = _tab0;
 
