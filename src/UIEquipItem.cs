@@ -110,7 +110,7 @@ public class UIEquipItem : UISlotBase
         }
         // The slot's level is the item template's required level, the value the set-bonus check
         // compares against 20.
-        _equipLev = (int)item.m_NeedLevel;
+        _equipLev = item.m_NeedLevel;
         _data = data;
 
         _strengTip.SetActive(AllWndInstance.Instance.EquipInstance.MeetNeed(data));
