@@ -80,7 +80,7 @@ public class UIEquipMasterEquipComponent : MonoBehaviour
 				this.headComponent = itemGameObject.transform.GetComponent<UICommonItemHeadComponent>();
 			}
 			this.headComponent.gameObject.SetActive(true);
-			this.headComponent.SetData((GameItemType)GameItemType.GAME_ITEM_TYPE_EQUIP, equipStruct.ID, true, -1, 0, this.receiveDataEquipProperty.StarLevel.Value, this.receiveDataEquipProperty.StrengthLevel.Value, false, false, this.receiveDataEquipProperty.UpgradeLevel.Value);
+			this.headComponent.SetData(GameItemType.GAME_ITEM_TYPE_EQUIP, equipStruct.ID, true, -1, 0, this.receiveDataEquipProperty.StarLevel.Value, this.receiveDataEquipProperty.StrengthLevel.Value, false, false, this.receiveDataEquipProperty.UpgradeLevel.Value);
 			this.NameLabel.gameObject.SetActive(true);
 			this.NameLabel.text = string.Format("[{0}]{1}[-]", ViSealedDB<ColorStruct>.Data(UICommonItemHeadComponent.ConvertRankToColorRank(equipStruct.EquipRankValue)).ColorFormatStr, equipStruct.Name);
 		} else {
@@ -106,7 +106,7 @@ public class UIEquipMasterEquipComponent : MonoBehaviour
 		}
 		// A needValue of 0 gives NaN or infinity here; the clamp only caps values above 1.
 		// Example: level 12 of 10 shows a full bar but the label still reads 12/10.
-		float part = (float)Value / (float)needValue;
+		float part = Value / (float)needValue;
 		if (part > 1f) {
 			part = 1f;
 		}
