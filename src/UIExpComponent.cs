@@ -58,7 +58,7 @@ public class UIExpComponent : MonoBehaviour
     float _getRatio()
     {
         UIRoot uiroot = NGUITools.FindInParents<UIRoot>(gameObject);
-        float ratio = (float)uiroot.activeHeight / (float)Screen.height;
+        float ratio = uiroot.activeHeight / (float)Screen.height;
         return ratio;
     }
     int _GetWidth()
