@@ -415,7 +415,7 @@ public class UIFightForCompoent : BaseWinPanel
         // When an item is selected, the selection is saved so Recover can restore it.
         if (_data != null)
         {
-            StatusVarsDAL.Instance.SetData(StatusType.FIGHTFORCOMPOENT_STATUS_SELECTETID, (object)((ItemDataBase)_data).ItemTemplate);
+            StatusVarsDAL.Instance.SetData(StatusType.FIGHTFORCOMPOENT_STATUS_SELECTETID, ((ItemDataBase)_data).ItemTemplate);
         }
         _GetController().GetParent().Back();
 
@@ -622,8 +622,8 @@ public class UIFightForCompoent : BaseWinPanel
     /// </summary>
     private void _GrabCallBack()
     {
-        StatusVarsDAL.Instance.SetData(StatusType.FIGHTFORCOMPOENT_STATUS_TABINDEX, (object)_tabList.GetSelectedType());
-        StatusVarsDAL.Instance.SetData(StatusType.FIGHTFORCOMPOENT_STATUS_SELECTETID, (object)((ItemDataBase)_data).ItemTemplate);
+        StatusVarsDAL.Instance.SetData(StatusType.FIGHTFORCOMPOENT_STATUS_TABINDEX, _tabList.GetSelectedType());
+        StatusVarsDAL.Instance.SetData(StatusType.FIGHTFORCOMPOENT_STATUS_SELECTETID, ((ItemDataBase)_data).ItemTemplate);
         _GetController().PopChild(WndModuleDefine.WNDMODULE.WND_SelectRivalWND);
         _fightForDetail.Hide();
     }
