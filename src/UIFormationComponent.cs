@@ -417,7 +417,7 @@ public class UIFormationComponent : BaseWinPanel
         foreach (var pair in _formationDic)
         {
             int index = pair.Key;
-            int templateId = (int)pair.Value;
+            int templateId = pair.Value;
             if (templateId > 0)
             {
                 var sData = LocalPlayerControler.Instance.GetServantInPlayerPropertyByTemplateId(templateId);
@@ -748,8 +748,8 @@ public class UIFormationComponent : BaseWinPanel
         // must hold at least two entries.
         if (AllWndInstance.Instance.FormationWndInstance.formationType == FormationType.FORMATION_FRIEND_STRORE)
         {
-            if (toServantId == (int)AllWndInstance.Instance.FormationWndInstance.friendStruct.FriendHeroNodeList[0].FriendHero.Data.ID ||
-                toServantId == (int)AllWndInstance.Instance.FormationWndInstance.friendStruct.FriendHeroNodeList[1].FriendHero.Data.ID)
+            if (toServantId == AllWndInstance.Instance.FormationWndInstance.friendStruct.FriendHeroNodeList[0].FriendHero.Data.ID ||
+                toServantId == AllWndInstance.Instance.FormationWndInstance.friendStruct.FriendHeroNodeList[1].FriendHero.Data.ID)
             {
                 cWndManager.Instance.OutCallActiveResidentWnd(WndModuleDefine.WNDMODULE.WND_TouchNotice);
                 AllWndInstance.Instance.TouchNoticeWndInstance.ShowMessage(string.Empty, string.Format(_GetTextName(1112), ViSealedDB<HeroStruct>.Data(toServantId).Name));
@@ -861,8 +861,8 @@ public class UIFormationComponent : BaseWinPanel
                     // FightPowerTipsTheRatio of that recommendation. For example, with a
                     // recommendation of 10000 and a total of 7000, the ratio is 3000 / 10000 =
                     // 0.3.
-                    float powerDifference = (float) formationRecommendPower - (float) totalPower; // 战力差
-                    float powerDifferenceRatio = powerDifference / (float)formationRecommendPower;
+                    float powerDifference = formationRecommendPower - (float) totalPower; // 战力差
+                    float powerDifferenceRatio = powerDifference / formationRecommendPower;
 
                     if (powerDifferenceRatio >= ConstValue.FightPowerTipsTheRatio)
                     {
