@@ -133,7 +133,7 @@ public class UIFormationPopUpWndComponent:BaseWinPanel {
 			if(tabData.TabIndex == (int)UIFormationWnd.HeroSpecialType.All){
 				item.gameObject.SetActive(true);
 			}else{
-				item.gameObject.SetActive(_heroStruct.HeroSpecialType == (int)tabData.TabIndex);
+				item.gameObject.SetActive(_heroStruct.HeroSpecialType == tabData.TabIndex);
 			}
 		}
 		this.Grid.Reposition ();
@@ -163,7 +163,7 @@ public class UIFormationPopUpWndComponent:BaseWinPanel {
 		this.tabContainerComponent.SetData (tabStructs, (int)heroSpecialTypeList [0], true);
 	}
 	private void _TabOnClick(UITabContainerComponent Component, UITabContainerComponent.TabDataStruct data){
-		Component.UpdateTabSelectView ((UITabContainerComponent.TabDataStruct)data);
+		Component.UpdateTabSelectView (data);
 		this.UpDateHeadView (data);
 	}
 	/// <summary>
