@@ -190,7 +190,7 @@ public class UIFormationRoleCellComponent : MonoBehaviour
             string title = ViSealedDB<UITextStruct>.Data(1373).Name;
             string content = string.Empty;
             uint sid = (uint)this.ServantInPlayerProperty.TemplateID;
-            uint lastJudianId = (uint)0;
+            uint lastJudianId = 0;
             var isLast = UIJudianInfo.IsServantLastOneInJudian(sid, ref lastJudianId);
 
             // The alert window is activated before its data is set, since SetData is called on its
