@@ -193,7 +193,7 @@ public class UIFormationShipWnd : MonoBehaviour
             FriendshipStruct friendStruct = ViSealedDB<FriendshipStruct>.Data((int)node.Property.Value);
             // Finds the skill a used friendship gives at the player's current talent level and
             // compares it with spellId.
-            SpellStruct3 skill = (SpellStruct3)friendStruct.FriendTalentSkillNodeList[(int)property.TalentLevel].FriendSkill;
+            SpellStruct3 skill = (SpellStruct3)friendStruct.FriendTalentSkillNodeList[property.TalentLevel].FriendSkill;
             if (skill.ID == spellId)
             {
                 return true;
@@ -237,9 +237,9 @@ public class UIFormationShipWnd : MonoBehaviour
             ItemTrans.Find("Btn").GetComponent<UISprite>().spriteName = "lananniu70";
             UILabel _label =  ItemTrans.Find("Btn").Find("Label").GetComponent<UILabel>();
             _label.text = ViSealedDB<UITextStruct>.GetData(102370).Name;//已装备
-            _label.gradientTop = new Color32((byte)255, (byte)255, (byte)255, (byte)255);
-            _label.gradientBottom = new Color32((byte)223, (byte)207, (byte)134, (byte)255);
-            _label.effectColor = new Color32((byte)32, (byte)49, (byte)66, (byte)255);
+            _label.gradientTop = new Color32(255, 255, 255, 255);
+            _label.gradientBottom = new Color32(223, 207, 134, 255);
+            _label.effectColor = new Color32(32, 49, 66, 255);
         }
         else
         {
@@ -248,9 +248,9 @@ public class UIFormationShipWnd : MonoBehaviour
             ItemTrans.Find("Btn").GetComponent<UISprite>().spriteName = "HuangSeAnNiu72";
             UILabel _label = ItemTrans.Find("Btn").Find("Label").GetComponent<UILabel>();
             _label.text = ViSealedDB<UITextStruct>.GetData(102380).Name;//装备
-            _label.gradientTop = new Color32((byte)89, (byte)12, (byte)7, (byte)255);
-            _label.gradientBottom = new Color32((byte)133, (byte)20, (byte)8, (byte)255);
-            _label.effectColor = new Color32((byte)249, (byte)214, (byte)85, (byte)255);
+            _label.gradientTop = new Color32(89, 12, 7, 255);
+            _label.gradientBottom = new Color32(133, 20, 8, 255);
+            _label.effectColor = new Color32(249, 214, 85, 255);
         }
 
         name.text = spellInfo.Name;
@@ -260,11 +260,11 @@ public class UIFormationShipWnd : MonoBehaviour
         property = LocalPlayerControler.Instance.GetFriendByid(friendStruct.ID);
 
         desc.text = AllWndInstance.Instance.UIServantWndInstance.GetSkillDamgDesc(
-             spellInfo as SpellStruct3,
+             spellInfo,
              LocalPlayerControler.Instance.GetFriendSkillLevel(spellInfo.ID),
 
              new ServantInPlayerProperty())
-             + string.Format(ViSealedDB<UITextStruct>.Data(710).Name, friendStruct.FriendTalentSkillNodeList[(int)property.TalentLevel].BaseAngerValue);
+             + string.Format(ViSealedDB<UITextStruct>.Data(710).Name, friendStruct.FriendTalentSkillNodeList[property.TalentLevel].BaseAngerValue);
         
         // 五道会界面无脑屏蔽掉已装备
         if (AllWndInstance.Instance.FormationWndInstance.formationType == FormationType.FORMATION_WUDAOHUI && IsWudaoHuiOnFight(spellInfo.ID))
