@@ -46,7 +46,7 @@ public class UIFormationSkillComponent : MonoBehaviour
 
 			// TalentLevel is used directly as the list index, so each talent level needs its own
 			// node in FriendTalentSkillNodeList.
-			int skillId = friendshipStruct.FriendTalentSkillNodeList[(int)friendshipProperty.TalentLevel].FriendSkill.Value;
+			int skillId = friendshipStruct.FriendTalentSkillNodeList[friendshipProperty.TalentLevel].FriendSkill.Value;
 	        showSkill(skillId, (int)friendshipProperty.IntimateLevel, true);
 	        transform.gameObject.SetActive(true);
     	}
