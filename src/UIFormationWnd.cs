@@ -263,7 +263,7 @@ public class UIFormationWnd : ViewController
                 ReceiveDataServantInPlayerProperty packedData = null;
                 for (int i = 0; i < LocalPlayerControler.Instance.LocalPlayer.Property.ServantInPlayerPropertyList.Count; ++i)
                 {
-                    if ((long)LocalPlayerControler.Instance.LocalPlayer.Property.ServantInPlayerPropertyList[i].Property.TemplateID.Value == tempID)
+                    if (LocalPlayerControler.Instance.LocalPlayer.Property.ServantInPlayerPropertyList[i].Property.TemplateID.Value == tempID)
                     {
                         packedData = LocalPlayerControler.Instance.LocalPlayer.Property.ServantInPlayerPropertyList[i].Property;
                         break;
