@@ -50,7 +50,7 @@ public class UIFriendInviteComponent : BaseSubPanelComp
 
         // A template ID of 0 is treated as "no hero set" and falls back to hero 1001, so the
         // portrait is never empty.
-        uint heroId = data.ServantTemplateID == 0 ? (uint)1001 : data.ServantTemplateID;
+        uint heroId = data.ServantTemplateID == 0 ? 1001 : data.ServantTemplateID;
         HeroStruct struc = ViSealedDB<HeroStruct>.Data(heroId);
 
         int count = _headContainer.transform.childCount;
