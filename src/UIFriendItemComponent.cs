@@ -224,7 +224,7 @@ public class UIFriendItemComponent:MonoBehaviour
 		PowerCountLabel.text = data.FightPower.ToString ();
 		// A template id of 0 falls back to hero 1001, so a player without a set hero still gets a
 		// head icon.
-		uint templateId = (uint)(data.ServantTemplateID == 0 ? 1001 : data.ServantTemplateID);
+		uint templateId = data.ServantTemplateID == 0 ? 1001 : data.ServantTemplateID;
 		HeroStruct hero = ViSealedDB<HeroStruct>.Data (templateId);
 		int childCount = HeadContainer.transform.childCount;
 		// Old heads are destroyed from the last child down, so removing one does not shift the
