@@ -46,7 +46,7 @@ public class UIGiftSelectItemComponent : MonoBehaviour
         // adds another head.
         GameObject kHeadBar = UICommonItemHeadComponent.CreateItemGameObject(ItemHeadContainer.transform);
         UICommonItemHeadComponent itemHeadComp = kHeadBar.transform.GetComponent<UICommonItemHeadComponent>();
-        itemHeadComp.SetData((GameItemType)rewardNode.ItemType.Value, rewardNode.ItemID, true, -1, (int)rewardNode.ItemCount);
+        itemHeadComp.SetData((GameItemType)rewardNode.ItemType.Value, rewardNode.ItemID, true, -1, rewardNode.ItemCount);
         kHeadBar.SetActive(true);
         kHeadBar.transform.localScale = Vector3.one;
         kHeadBar.transform.localPosition = Vector3.zero;
