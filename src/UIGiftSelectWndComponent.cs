@@ -87,8 +87,8 @@ public class UIGiftSelectWndComponent : BaseWinPanel
     /// </summary>
     private void initView()
     {    
-        ItemStruct givenItemStruct = (ItemStruct)ViSealedDB<ItemStruct>.Data(receiveDataItemProperty.TemplateID.Value);
-        RewardStruct rewardStruct = (RewardStruct)ViSealedDB<RewardStruct>.Data(givenItemStruct.RandomRewardID);
+        ItemStruct givenItemStruct = ViSealedDB<ItemStruct>.Data(receiveDataItemProperty.TemplateID.Value);
+        RewardStruct rewardStruct = ViSealedDB<RewardStruct>.Data(givenItemStruct.RandomRewardID);
         itemList.Clear();
         int count = 0;
         for (int i = 0; i < rewardStruct.RewardNodeList.Length; i++)
