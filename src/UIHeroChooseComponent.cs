@@ -176,7 +176,7 @@ public class UIHeroChooseComponent : BaseWinPanel
 
         // Recycled items get their highlight recomputed from the selected ID, so the highlight
         // follows the data rather than the GameObject.
-        bool select = _selectedHeroTempleteID == (long)hero.TemplateID.Value;
+        bool select = _selectedHeroTempleteID == hero.TemplateID.Value;
         script.SetSelect(select);
 
         // Only the first matching item is remembered, so ItemClick can clear its highlight later.
