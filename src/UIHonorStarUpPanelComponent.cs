@@ -237,7 +237,7 @@ public class UIHonorStarUpPanelComponent : MonoBehaviour
             }
             else if (conditionNode.ConditionType.Value == 106)
             {
-                uint currentPower = (uint)Player.LocalPlayer.Property.FightPower.Value;
+                uint currentPower = Player.LocalPlayer.Property.FightPower.Value;
                 int needPowerValue = conditionNode.ConditonParamter1;
                 // The int is compared with a uint, which promotes both to long, so a negative
                 // requirement always passes.
