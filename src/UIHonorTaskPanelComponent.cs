@@ -161,7 +161,7 @@ public class UIHonorTaskPanelComponent : MonoBehaviour
 
                         this.SliderLabel.text = string.Format("{0}/{1}", myItemCount, itemCount);
 
-                        float percent = ((float)myItemCount) / ((float)itemCount);
+                        float percent = myItemCount / ((float)itemCount);
 
                         // Clamped so the bar stays full when the player holds more than needed,
                         // e.g. 150/100 shows 1.0.
