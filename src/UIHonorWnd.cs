@@ -210,7 +210,7 @@ public class UIHonorWnd : ViewController
                 int battleValue = node.ConditonParamter1;
 
                 // Widened to long before comparing with the required fight power.
-                if ((long)Player.LocalPlayer.Property.FightPower.Value < battleValue)
+                if (Player.LocalPlayer.Property.FightPower.Value < battleValue)
                 { 
                     if (popTip)
                     { 
