@@ -308,7 +308,7 @@ public class UIItemCombineComponent : BaseSubPanelComp
 
         if(_combineDataList.Count > 0 && OnItemBack != null)
         {
-            ItemDataBase itemSturct = (ItemDataBase)_combineDataList.GetTail().Data;
+            ItemDataBase itemSturct = _combineDataList.GetTail().Data;
             _BackItem(itemSturct);
         }
         else if(OnCombineFinished != null)
@@ -465,7 +465,7 @@ public class ItemCombinDataManager : ViDoubleLink3<CombineItemData>
     /// </summary>
     public void RemoveAfter(CombineItemData data)
     {
-        ItemDataBase pData = (ItemDataBase)data;
+        ItemDataBase pData = data;
 
         ViDoubleLinkNode3<CombineItemData> itor = GetTail();
         while (!IsEnd(itor))
