@@ -848,7 +848,7 @@ public class UIItemHeadComponent : MonoBehaviour
             G = (hex & 0x00ff00) >> 8;
             B = hex & 0x0000ff;
         }
-        return new Color((float)(R) / 255f, (float)(G) / 255f, (float)(B) / 255f);
+        return new Color(R / 255f, G / 255f, B / 255f);
     }
 
     private int _itemId;
