@@ -95,7 +95,7 @@ public class UIItemTrackWnd : ViewController
     {
         if (node.LootType.Value == 0)
         {
-            TaskDirectType_LevelLimitType_Pair pair = ViSealedDB<TaskDirectType_LevelLimitType_Pair>.GetData((int)node.LootValue);
+            TaskDirectType_LevelLimitType_Pair pair = ViSealedDB<TaskDirectType_LevelLimitType_Pair>.GetData(node.LootValue);
             if (pair != null)
             {
                 JumpToSystem(pair.TaskDirectType.Value, from);
