@@ -90,7 +90,7 @@ public class UIItemTrackWndComponent : BaseWinPanel
             UICommonItemHeadComponent component = gameObject.transform.GetComponent<UICommonItemHeadComponent>();
             component.SetData(GameItemType.GAME_ITEM_TYPE_EQUIP, itemID, true, -1, count, 0, 0, false, false,0);
             EquipStruct structAtIndex = ViSealedDB<EquipStruct>.Data(itemID);
-            this.NameLabel.text = string.Format("[{0}]{1}[-]", ViSealedDB<ColorStruct>.Data(UICommonItemHeadComponent.ConvertRankToColorRank((int) structAtIndex.EquipRankValue)).ColorFormatStr, structAtIndex.Name);
+            this.NameLabel.text = string.Format("[{0}]{1}[-]", ViSealedDB<ColorStruct>.Data(UICommonItemHeadComponent.ConvertRankToColorRank(structAtIndex.EquipRankValue)).ColorFormatStr, structAtIndex.Name);
             viStaticArray = structAtIndex.LootNodeList;
         }
         else if (this.data.ItemType == 4L)
@@ -100,7 +100,7 @@ public class UIItemTrackWndComponent : BaseWinPanel
             component2.SetData(GameItemType.GAME_ITEM_TYPE_MENTAL, itemID, true, -1, count, 0, 0, false, false,0);
             component2.ShowBetterMentalTipView(0);
             MentalBookStruct structAtIndex = ViSealedDB<MentalBookStruct>.Data(itemID);
-            this.NameLabel.text = string.Format("[{0}]{1}[-]", ViSealedDB<ColorStruct>.Data(UICommonItemHeadComponent.ConvertRankToColorRank((int) structAtIndex.MentalRankValue)).ColorFormatStr, structAtIndex.Name);
+            this.NameLabel.text = string.Format("[{0}]{1}[-]", ViSealedDB<ColorStruct>.Data(UICommonItemHeadComponent.ConvertRankToColorRank(structAtIndex.MentalRankValue)).ColorFormatStr, structAtIndex.Name);
             viStaticArray = structAtIndex.LootNodeList;
         }
         else
@@ -109,7 +109,7 @@ public class UIItemTrackWndComponent : BaseWinPanel
             UICommonItemHeadComponent component3 = gameObject.transform.GetComponent<UICommonItemHeadComponent>();
             component3.SetData(GameItemType.GAME_ITEM_TYPE_ITEM, itemID, true, -1, count, 0, 0, false, false,0);
             ItemStruct structAtIndex = ViSealedDB<ItemStruct>.Data(itemID);
-            this.NameLabel.text = string.Format("[{0}]{1}[-]", ViSealedDB<ColorStruct>.Data(UICommonItemHeadComponent.ConvertRankToColorRank((int) structAtIndex.m_ItemRank)).ColorFormatStr, structAtIndex.Name);
+            this.NameLabel.text = string.Format("[{0}]{1}[-]", ViSealedDB<ColorStruct>.Data(UICommonItemHeadComponent.ConvertRankToColorRank(structAtIndex.m_ItemRank)).ColorFormatStr, structAtIndex.Name);
             viStaticArray = structAtIndex.m_kLootList;
             // Item subtype 6 composes into an equipment: shows owned count against the first
             // compose requirement, so ComposeNeedList must not be empty.
@@ -124,14 +124,14 @@ public class UIItemTrackWndComponent : BaseWinPanel
             {
                 HeroStruct heroStruct = ViSealedDB<HeroStruct>.Data(structAtIndex.m_ComposeID);
                 int num3 = LocalPlayerControler.Instance.GetItemCount((uint) heroStruct.ChipID.Value, GameItemType.GAME_ITEM_TYPE_ITEM);
-                ReceiveDataServantInPlayerProperty servantInPlayerPropertyByTemplateId = LocalPlayerControler.Instance.GetServantInPlayerPropertyByTemplateId((int) heroStruct.ID);
+                ReceiveDataServantInPlayerProperty servantInPlayerPropertyByTemplateId = LocalPlayerControler.Instance.GetServantInPlayerPropertyByTemplateId(heroStruct.ID);
                 if (servantInPlayerPropertyByTemplateId == null)
                 {
-                    this.DescLabel.text = string.Format(this._GetTextName(0x191f4), num3, AllWndInstance.Instance.UIServantWndInstance.GetServantNeedChipCount((int) heroStruct.ID, 0));
+                    this.DescLabel.text = string.Format(this._GetTextName(0x191f4), num3, AllWndInstance.Instance.UIServantWndInstance.GetServantNeedChipCount(heroStruct.ID, 0));
                 }
                 else
                 {
-                    int num4 = AllWndInstance.Instance.UIServantWndInstance.GetServantNeedChipCount((int) heroStruct.ID, (int) servantInPlayerPropertyByTemplateId.HeroStar.Value);
+                    int num4 = AllWndInstance.Instance.UIServantWndInstance.GetServantNeedChipCount(heroStruct.ID, servantInPlayerPropertyByTemplateId.HeroStar.Value);
                     // A need of zero is read as nothing more to collect, so a plain text is shown
                     // instead of a count.
                     if (num4 == 0)
