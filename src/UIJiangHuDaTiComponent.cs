@@ -229,8 +229,8 @@ public class UIJiangHuDaTiComponent : BaseWinPanel
         {
             // Clamped to [0, QuestionTime], so the label counts down from QuestionTime to 0 and
             // never goes negative.
-            LeftTimer = (float)Mathf.Clamp(LeftTimer - Time.deltaTime, 0, datiData.QuestionTime);
-            LeftTimeLabel.text = ((int)Mathf.CeilToInt(LeftTimer)).ToString();
+            LeftTimer = Mathf.Clamp(LeftTimer - Time.deltaTime, 0, datiData.QuestionTime);
+            LeftTimeLabel.text = Mathf.CeilToInt(LeftTimer).ToString();
 
             // Timing out reveals the right card and marks every other card wrong, and scores
             // nothing.
