@@ -7,7 +7,7 @@ using UnityEngine;
 /// </summary>
 public class UIJiangHuLobbyMainWnd : ViewController
 {
-    public UIJiangHuLobbyMainWnd(WndModuleDefine.WNDMODULE model, string wndName, string prefabName) : base(model, wndName, prefabName, (int)-1)
+    public UIJiangHuLobbyMainWnd(WndModuleDefine.WNDMODULE model, string wndName, string prefabName) : base(model, wndName, prefabName, -1)
     {
     }
 
