@@ -125,7 +125,7 @@ public class UIJudianInfo:MonoBehaviour{
 			var defence = property.DefenceList[i];
 			if(defence.TemplateID > 0) {
                 // Heads are created once per slot and reused through SetData on later refreshes.
-                if (!RoleIcons[validCount]) RoleIcons[validCount] = UICommonItemHeadComponent.CreateItemGameObject(ServantTrans[validCount],GameItemType.GAME_ITEM_TYPE_HERO, (int)defence.TemplateID, 1, false, true, (int)defence.Star, (int)defence.Level, (int)defence.Rank).GetComponent<UICommonItemHeadComponent>();
+                if (!RoleIcons[validCount]) RoleIcons[validCount] = UICommonItemHeadComponent.CreateItemGameObject(ServantTrans[validCount],GameItemType.GAME_ITEM_TYPE_HERO, (int)defence.TemplateID, 1, false, true, defence.Star, defence.Level, defence.Rank).GetComponent<UICommonItemHeadComponent>();
                 else RoleIcons[validCount].SetData(GameItemType.GAME_ITEM_TYPE_HERO, (int)defence.TemplateID, true, -1, 1, defence.Star, defence.Level);
                 RoleIcons[validCount].gameObject.SetActive(true);
                 ++validCount;
@@ -264,7 +264,7 @@ public class UIJudianInfo:MonoBehaviour{
 	public static int GetJudianLeftTime(int totalHoldSeconds,ulong occupyEndTime)
 	{
 		ulong curTimeSec = System.Math.Min(ViTimerInstance.ServerTime/100,occupyEndTime/100);		// 使用据点结束时间和服务器时间中较小的那个
-		ulong endTimeSec = (ulong)(occupyEndTime/100);
+		ulong endTimeSec = occupyEndTime / 100;
 		int leftTimerSec = Mathf.Max((int)(endTimeSec - curTimeSec),0);
 		return leftTimerSec;
 	}
@@ -277,7 +277,7 @@ public class UIJudianInfo:MonoBehaviour{
 	{
 		ulong curTimeSec = System.Math.Min(ViTimerInstance.ServerTime/100,occupyEndTime/100);		// 使用据点结束时间和服务器时间中较小的那个
 		int outputTime = (int)(curTimeSec - produceStartTime/100);
-		int output = Mathf.Max((int)((float)outputTime/3600.0f * outputPerHour),0);
+		int output = Mathf.Max((int)(outputTime / 3600.0f * outputPerHour),0);
 		return output;
 	}
 
