@@ -124,7 +124,7 @@ public class UIJudianLogEntry : MonoBehaviour
         ulong utime = (ulong)ViTimerInstance.Time1970;
         // Dividing by 100 treats the raw difference as hundredths of a second, e.g. 720000 units
         // gives 7200 s, which shows as 2 hours. A record time later than now is clamped to zero.
-        ulong time = (ulong)((utime < timeValue) ? 0 : ((utime - timeValue) / 100));
+        ulong time = (utime < timeValue) ? 0 : ((utime - timeValue) / 100);
 
         if ((time / 86400) > 0)
         {
