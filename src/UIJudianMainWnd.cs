@@ -226,7 +226,7 @@ public class UIJudianMainWnd : ViewController
 		RewardItems kRewardItems;
 		
 		kRewardItems = new RewardItems();
-		int itemCount = (int)(prize.PrivateRewardCount + prize.NormalRewardCount);
+		int itemCount = prize.PrivateRewardCount + prize.NormalRewardCount;
         int dwItemID = (int)prize.RewardItemID;
 		
 		if ( dwItemID > 0 && itemCount > 0)
