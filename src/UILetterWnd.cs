@@ -82,7 +82,7 @@ public class UILetterWnd : ViewController
         // The scan starts at index 1, so entry 0 of the table is never matched; the first match
         // wins.
         int index = 1;
-        while ((index < listStructs.Count) && (listStructs[index].ShowLevelID != (long)levelID))
+        while ((index < listStructs.Count) && (listStructs[index].ShowLevelID != levelID))
         {
             index++;
         }
