@@ -111,7 +111,7 @@ public class UILevelInfoComponent : BaseWinPanel
         // experience bar starts from the team's level and experience before the reward.
         UILevelSweepWndComponent.SwpeepType = 0;
         AllWndInstance.Instance.LevelSweepWndInstance.level = Player.LocalPlayer.Property.Level.Value;
-        AllWndInstance.Instance.LevelSweepWndInstance.exp = (int)Player.LocalPlayer.Property.Exp.Value;
+        AllWndInstance.Instance.LevelSweepWndInstance.exp = Player.LocalPlayer.Property.Exp.Value;
         PlayerCellInvoker.SweepBattleSpace(Player.LocalPlayer, _levelId, count);
     }
 
