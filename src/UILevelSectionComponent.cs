@@ -179,7 +179,7 @@ public class UILevelSectionComponent : MonoBehaviour
 
                 // Only the big level whose id matches the window's NeedShowTalkSpace shows the
                 // speech bubble. It starts at zero scale so the talk container can grow it in.
-                if (_wndComponent.NeedShowTalkSpace != null && _wndComponent.NeedShowTalkSpace.SpaceID == (long)_levelId)
+                if (_wndComponent.NeedShowTalkSpace != null && _wndComponent.NeedShowTalkSpace.SpaceID == _levelId)
                 {
                     TalkContainerComponent.gameObject.SetActive(true);
                     TalkContainerComponent.transform.localScale = Vector3.zero;
@@ -310,7 +310,7 @@ public class UILevelSectionComponent : MonoBehaviour
 
             if (isBigLevel)
             {
-                if (_wndComponent.NeedShowTalkSpace != null && _wndComponent.NeedShowTalkSpace.SpaceID == (long)_levelId)
+                if (_wndComponent.NeedShowTalkSpace != null && _wndComponent.NeedShowTalkSpace.SpaceID == _levelId)
                 {
                     TalkContainerComponent.gameObject.SetActive(true);
                 }
