@@ -68,7 +68,7 @@ public class UILevelSweepCmpResultComponent : MonoBehaviour
             {
                 BattleDropProperty battleDropProperty2 = list[j];
                 // ItemType is never set on the new property, so it keeps its default value.
-                GameObject gameObject = UICommonItemHeadComponent.CreateItemGameObject(ItemGrid.transform, (GameItemType)(int)battleDropProperty2.ItemType, (int)battleDropProperty2.ItemID, (int)battleDropProperty2.ItemCount, true, true, 0, 0, -1, false, false);
+                GameObject gameObject = UICommonItemHeadComponent.CreateItemGameObject(ItemGrid.transform, (GameItemType)battleDropProperty2.ItemType, (int)battleDropProperty2.ItemID, (int)battleDropProperty2.ItemCount, true, true, 0, 0, -1, false, false);
                 gameObject.SetActive(true);
                 gameObject.transform.localScale = new Vector3(0.7f, 0.7f, 0.7f);
                 gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
