@@ -116,7 +116,7 @@ public class UILevelSweepWndComponent : BaseWinPanel
 		// Unlike the level overload, this does not set spaceStruct or the shard container, so the
 		// level-only steps in the playback must stay gated on sweepType.
 		AllWndInstance.Instance.LevelSweepWndInstance.level = Player.LocalPlayer.Property.Level.Value;
-		AllWndInstance.Instance.LevelSweepWndInstance.exp = (int)Player.LocalPlayer.Property.Exp.Value;
+		AllWndInstance.Instance.LevelSweepWndInstance.exp = Player.LocalPlayer.Property.Exp.Value;
 		StartCoroutine(SweepCoroutine());
 	}
 
@@ -260,7 +260,7 @@ public class UILevelSweepWndComponent : BaseWinPanel
 	{
 		// Repeat goes back to whichever window started the sweep: level info or activity, chosen
 		// by the static SwpeepType, otherwise the item-track window for one more sweep.
-		if(_GetController().GetParent() == (ViewController)AllWndInstance.Instance.LevelInfoWndInstance || _GetController().GetParent() == (ViewController)AllWndInstance.Instance.ActivityWndWndInstance)
+		if(_GetController().GetParent() == AllWndInstance.Instance.LevelInfoWndInstance || _GetController().GetParent() == AllWndInstance.Instance.ActivityWndWndInstance)
 		{
             if(UILevelSweepWndComponent.SwpeepType == 0)
 			AllWndInstance.Instance.LevelInfoWndInstance.Comp.Sweep(AllWndInstance.Instance.LevelInfoWndInstance.Comp.isVipSweep,_GetController());
