@@ -45,7 +45,7 @@ public class UILoginCompensateWndComponent : BaseWinPanel
 
         // Ending the callback before attaching again keeps it from being attached twice.
         ReceiveStateUpdateCallBack.End();
-        ((ViEventAsynList<ViReceiveDataNode, object>)((ViReceiveDataNode)Player.LocalPlayer.Property.LoginCompensatePropertyList).CallbackList).Attach(ReceiveStateUpdateCallBack, OnReceiveStateUpdateCallBack);
+        Player.LocalPlayer.Property.LoginCompensatePropertyList.CallbackList.Attach(ReceiveStateUpdateCallBack, OnReceiveStateUpdateCallBack);
 
         Refresh();
     }
@@ -128,6 +128,6 @@ public class UILoginCompensateWndComponent : BaseWinPanel
     public void ReconnectHandle()
     {
         ReceiveStateUpdateCallBack.End();
-        ((ViEventAsynList<ViReceiveDataNode, object>)((ViReceiveDataNode)Player.LocalPlayer.Property.LoginCompensatePropertyList).CallbackList).Attach(ReceiveStateUpdateCallBack, OnReceiveStateUpdateCallBack);
+        Player.LocalPlayer.Property.LoginCompensatePropertyList.CallbackList.Attach(ReceiveStateUpdateCallBack, OnReceiveStateUpdateCallBack);
     }
 }
