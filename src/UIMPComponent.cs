@@ -162,6 +162,6 @@ public class UIMPComponent : MonoBehaviour
 
     private float _getDisplayHP()
     {
-        return (float)_displayHP / (float)_maxHP;
+        return _displayHP / (float)_maxHP;
     }
 }
