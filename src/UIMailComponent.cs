@@ -63,7 +63,7 @@ public class UIMailComponent : BaseSubPanelComp
 		// or to follow the mail's link.
 		_mailDetailComponent.SetDele(_HideMailDetail, _ShowRewards, _DoEvents);
 
-		((ViReceiveDataNode)Player.LocalPlayer.Property.PlayerEmaiPropertyList).CallbackList.Attach(_levelUpdateCallBack, _OnLevelUpdateCallBack);
+		Player.LocalPlayer.Property.PlayerEmaiPropertyList.CallbackList.Attach(_levelUpdateCallBack, _OnLevelUpdateCallBack);
 	}
 
 	public override void RemoveEventListener()
@@ -202,7 +202,7 @@ public class UIMailComponent : BaseSubPanelComp
         _mailDetailComponent.SetData(data);
 
         uint templeteID = (uint)((UIMailData)data).ID;
-        PlayerCellInvoker.PlayerRequestReceiveItems(Player.LocalPlayer, (byte)1, templeteID);
+        PlayerCellInvoker.PlayerRequestReceiveItems(Player.LocalPlayer, 1, templeteID);
     }
 
     /// <summary>
