@@ -128,7 +128,7 @@ public class UIMailData
         _id = email.EmailID.Value;
         _title = email.Title.Value;
         _content = MailDAL.GetMainContent(email.EmailParameter.Value);
-        _sendTime = (long)email.SendTime.Value;
+        _sendTime = email.SendTime.Value;
         // Any positive receive state counts as claimed; that is what IsTaked returns.
         _isDrawed = email.ReceiveState.Value > 0 ? true : false;
         _speaker = email.DeliverName.Value;
