@@ -116,7 +116,7 @@ public class UIMailDetailComponent : BaseSubPanelComp
 
         if (!_IsRewardsGot())
         {
-            PlayerCellInvoker.PlayerRequestReceiveItems(Player.LocalPlayer, (byte)2, templeteID);
+            PlayerCellInvoker.PlayerRequestReceiveItems(Player.LocalPlayer, 2, templeteID);
 
             if (_eventDele != null)
                 _eventDele(_data);
