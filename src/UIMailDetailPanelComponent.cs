@@ -80,12 +80,12 @@ public class UIMailDetailPanelComponent : BaseSubPanelComp
             // The analytics event is sent before the claim request.
             TalkingDataGA.OnEvent("2023");
         }
-		PlayerCellInvoker.PlayerRequestReceiveItems(Player.LocalPlayer, (byte)2, (ulong)data.EmailID);
+		PlayerCellInvoker.PlayerRequestReceiveItems(Player.LocalPlayer, 2, (ulong)data.EmailID);
 		// Only an unclaimed mail waits for the receive state change; the reward popup is shown
 		// from that callback.
 		if (data.ReceiveState.Value == 0)
 		{
-			((ViReceiveDataNode)data.ReceiveState).CallbackList.Attach(_receiveStateUpdateCallBack, _OnReceiveStateUpdateCallBack);
+			data.ReceiveState.CallbackList.Attach(_receiveStateUpdateCallBack, _OnReceiveStateUpdateCallBack);
 		}
 	}
 
