@@ -63,7 +63,7 @@ public class UIMailItemComponent : MonoBehaviour
 		{
 			// End runs before Attach so a row bound again drops its earlier subscription first.
 			_readStateUpdateCallBack.End();
-			((ViReceiveDataNode)data.ReadState).CallbackList.Attach(_readStateUpdateCallBack, _OnReadStateUpdateCallBack);
+			data.ReadState.CallbackList.Attach(_readStateUpdateCallBack, _OnReadStateUpdateCallBack);
 		}
 	}
 
@@ -109,7 +109,7 @@ public class UIMailItemComponent : MonoBehaviour
 		try
 		{
 			System.DateTime startTime = new System.DateTime(1970, 1, 1);
-			System.TimeSpan ts = new System.TimeSpan((long)data.SendTime.Value * 100000);
+			System.TimeSpan ts = new System.TimeSpan(data.SendTime.Value * 100000);
 			System.DateTime checkDataTime = startTime.Add(ts);
 			SendTimeLabel.text = string.Format("{0}/{1}/{2}", checkDataTime.Year.ToString("D2"), checkDataTime.Month.ToString("D2"), checkDataTime.Day.ToString("D2"));
 		}
