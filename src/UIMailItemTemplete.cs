@@ -245,7 +245,7 @@ public class UIMailItemTemplete : BaseSubPanelComp
 
     private UIMailData _GetData()
     {
-        return (UIMailData)_data;
+        return _data;
     }
 
     private void _GoBtnOnClick(GameObject go)
