@@ -56,7 +56,7 @@ public class UIMailWnd : ViewController
         {
             _comp = WndRootGameobject.transform.Find("Anchors").gameObject.AddComponent<UIMailWndComponent>();
         }
-        AddSubPanel(_comp as BaseSubPanelComp);
+        AddSubPanel(_comp);
     }
 
     public void _OnCloseCallBack()
