@@ -573,20 +573,20 @@ public class UIMainComponent : BaseWinPanel
     {
         removePropertyListener();
 
-        ((ViEventAsynList<ViReceiveDataNode, object>)((ViReceiveDataNode)Player.LocalPlayer.Property.VIPLevel).CallbackList).Attach(_VIPLevelUpdateCallBack,
+        Player.LocalPlayer.Property.VIPLevel.CallbackList.Attach(_VIPLevelUpdateCallBack,
                                 new ViAsynCallback<ViReceiveDataNode, object>.Callback(_OnVIPLevelUpdateCallBack));
-        ((ViEventAsynList<ViReceiveDataNode, object>)((ViReceiveDataNode)Player.LocalPlayer.Property.Level).CallbackList).Attach(_teamLevelUpdateCallBack,
+        Player.LocalPlayer.Property.Level.CallbackList.Attach(_teamLevelUpdateCallBack,
                                 new ViAsynCallback<ViReceiveDataNode, object>.Callback(_OnTeamLevelUpdateCallBack));
 
-        ((ViEventAsynList<ViReceiveDataNode, object>)((ViReceiveDataNode)Player.LocalPlayer.Property.RoleName).CallbackList).Attach(_RoleNameUpdateCallBack,
+        Player.LocalPlayer.Property.RoleName.CallbackList.Attach(_RoleNameUpdateCallBack,
                                 new ViAsynCallback<ViReceiveDataNode, object>.Callback(_OnRoleNameUpdateCallBack));
-        ((ViEventAsynList<ViReceiveDataNode, object>)((ViReceiveDataNode)Player.LocalPlayer.Property.FollowServantId).CallbackList).Attach(_FollowServantIdCallBack,
+        Player.LocalPlayer.Property.FollowServantId.CallbackList.Attach(_FollowServantIdCallBack,
                                 new ViAsynCallback<ViReceiveDataNode, object>.Callback(_OnFollowServantIdCallBack));
-        ((ViEventAsynList<ViStreamUInt32, ReceiveDataSevenTargetProperty>)Player.LocalPlayer.Property.SevenTargetPropertyList.UpdateArrayCallbackList).Attach(_sevenTargetCallback,
+        Player.LocalPlayer.Property.SevenTargetPropertyList.UpdateArrayCallbackList.Attach(_sevenTargetCallback,
                                 new ViAsynCallback<ViStreamUInt32, ReceiveDataSevenTargetProperty>.Callback(OnSevenTargetCallback));
 
 
-        ((ViEventAsynList<ViReceiveDataNode, object>)((ViReceiveDataNode)Player.LocalPlayer.Property.FirstRechargeReceived).CallbackList).Attach(_firstRechargeRewardUpdateStateCallback,
+        Player.LocalPlayer.Property.FirstRechargeReceived.CallbackList.Attach(_firstRechargeRewardUpdateStateCallback,
                                 new ViAsynCallback<ViReceiveDataNode, object>.Callback(_OnFirstRechargeRewardStateUpdateCallBack));
     }
 
