@@ -71,7 +71,7 @@ public class UIMainOnLineRewardBtnComponent : MonoBehaviour {
             // Detaching first makes repeated calls attach the handler only once.
             removePropertyListener();
 
-            ((ViReceiveDataNode)Player.LocalPlayer.Property.NowOnlineID).CallbackList.Attach(_NowOnlineIDUpdateCallBack, _OnNowOnlineIDUpdateCallBack);
+            Player.LocalPlayer.Property.NowOnlineID.CallbackList.Attach(_NowOnlineIDUpdateCallBack, _OnNowOnlineIDUpdateCallBack);
         }
 
         private void removePropertyListener()
@@ -106,7 +106,7 @@ public class UIMainOnLineRewardBtnComponent : MonoBehaviour {
             if (Player.LocalPlayer.Property.NowOnlineID.Value < (ulong)ViSealedDB<OnlineRewardStruct>.Datas.Count)
             {
                 // An ID of 0 counts toward the table's second row, the one the reward window shows.
-                OnlineRewardStruct onlineRewardStruct = Player.LocalPlayer.Property.NowOnlineID.Value != 0 ? ViSealedDB<OnlineRewardStruct>.Data ((uint)Player.LocalPlayer.Property.NowOnlineID.Value) : ViSealedDB<OnlineRewardStruct>.Datas[1];
+                OnlineRewardStruct onlineRewardStruct = Player.LocalPlayer.Property.NowOnlineID.Value != 0 ? ViSealedDB<OnlineRewardStruct>.Data (Player.LocalPlayer.Property.NowOnlineID.Value) : ViSealedDB<OnlineRewardStruct>.Datas[1];
                 while (true)
                 {
                     if (Player.LocalPlayer != null && Player.LocalPlayer.Property != null)
