@@ -78,7 +78,7 @@ public class UIMainPlayerInfoComponent : MonoBehaviour
         {
             var itemNode = Player.LocalPlayer.Property.ServantInPlayerPropertyList.Array[i];
 
-            ReceiveDataServantInPlayerProperty inPlayerProperty = itemNode.Property as ReceiveDataServantInPlayerProperty;
+            ReceiveDataServantInPlayerProperty inPlayerProperty = itemNode.Property;
             if (inPlayerProperty != null)
             {
                 // Summed in int with no overflow check.
