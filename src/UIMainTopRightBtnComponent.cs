@@ -852,7 +852,7 @@ public class UIMainTopRightBtnComponent : MonoBehaviour
             if (WuLinRankManger.Instance.LastStartTime != 0)
 			{
                 CancelInvoke("HideWuLinBtn");
-                Invoke("HideWuLinBtn", (float)WuLinRankManger.Instance.EndWulinMasterTime);
+                Invoke("HideWuLinBtn", WuLinRankManger.Instance.EndWulinMasterTime);
 
                 HayDebug.LogError("&&&&&EndWulinMasterTime" + WuLinRankManger.Instance.EndWulinMasterTime);
             }
@@ -863,7 +863,7 @@ public class UIMainTopRightBtnComponent : MonoBehaviour
             // Outside the valid days the button is hidden and scheduled to show after
             // StartWulinMasterTime seconds. The pending call is replaced, not added.
             CancelInvoke("ShowWuLinBtn");
-            Invoke("ShowWuLinBtn", (float)WuLinRankManger.Instance.StartWulinMasterTime);
+            Invoke("ShowWuLinBtn", WuLinRankManger.Instance.StartWulinMasterTime);
 
             HayDebug.LogError("&&&&&StartWulinMasterTime" + WuLinRankManger.Instance.StartWulinMasterTime);
         }
