@@ -20,8 +20,8 @@ public class UIMainWorldBossBtnComponent : MonoBehaviour
         WSLabel = RootContainer.transform.Find("Label").GetComponent<UILabel>();
         // The table times are divided by 100 like ServerTime below, so the comparisons use the
         // same units.
-        mBeginWorldBossTs = (int)ConstValue.WorldBossBeginTime.Value / 100;
-        mEndWorldBossTs = (int)ConstValue.WorldBossEndTime.Value / 100;
+        mBeginWorldBossTs = ConstValue.WorldBossBeginTime.Value / 100;
+        mEndWorldBossTs = ConstValue.WorldBossEndTime.Value / 100;
         AddEventListener();
         isInit = true;
         this.gameObject.SetActive(true);
