@@ -166,7 +166,7 @@ public class UIMateBattleComponent : BaseSubPanelComp
         {
             HeroStruct info = ViSealedDB<HeroStruct>.Data((int)node.Property.TemplateID);
             string iconName = info.IconName;
-            MateCommonInfo mateInfo = new MateCommonInfo((ulong)node.Property.ID.Value, node.Property.TemplateID.Value, info.DefinitionType, (int)node.Property.HeroRank, info.Name, info.PrefabName, iconName);
+            MateCommonInfo mateInfo = new MateCommonInfo(node.Property.ID.Value, node.Property.TemplateID.Value, info.DefinitionType, (int)node.Property.HeroRank, info.Name, info.PrefabName, iconName);
             mateInfo.SetLocked(false);
             mateInfo.SetLevel(node.Property.HeroLevel.Value);
             mateInfo.SetPower(node.Property.FightPower.Value);
