@@ -43,7 +43,7 @@ public class UIMateBattleWnd : ViewController
         {
             // The servant queue type comes from the SpaceStruct row for this dungeon id; an id
             // with no row fails here.
-            _battleComp.ShowCopyBoard(id, caveEnemyId, (int)(ViSealedDB<SpaceStruct>.Data(id).ServantQueueType.Value));
+            _battleComp.ShowCopyBoard(id, caveEnemyId, ViSealedDB<SpaceStruct>.Data(id).ServantQueueType.Value);
         }
     }
 
