@@ -200,7 +200,7 @@ public class UIMateItemNew : BaseSubPanelComp {
 	}
 
 	void _SetExp(){
-		LevelStruct levelStruct = ViSealedDB<LevelStruct>.Data ((int)_mInfo.Level);
+		LevelStruct levelStruct = ViSealedDB<LevelStruct>.Data (_mInfo.Level);
 		// Fill ratio is Exp over that level's ServantExp, for example 150 of 300 gives 0.5; a
 		// ServantExp of 0 gives infinity or NaN instead of throwing.
 		_expObj.value = _mInfo.Exp * 1.0f/ levelStruct.ServantExp;
