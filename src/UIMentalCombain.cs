@@ -260,9 +260,9 @@ public class UIMentalCombain : BaseWinPanel
     public override void AddEventListener()
     {
         base.AddEventListener();
-        ((ViReceiveDataNode)Player.LocalPlayer.Property.MentalBookPropertyList).CallbackList.Attach(_ItemRefresh, _OnItemRefresh);
+        Player.LocalPlayer.Property.MentalBookPropertyList.CallbackList.Attach(_ItemRefresh, _OnItemRefresh);
         Player.LocalPlayer.Property.MentalBookPropertyList.UpdateArrayCallbackList.Attach(this._MentalCallBack, this._OnMentalUpdateCallBack);
-        ((ViReceiveDataNode)Player.LocalPlayer.Property.JinBi).CallbackList.Attach(_GoldUpdate, onGoldUpdate);
+        Player.LocalPlayer.Property.JinBi.CallbackList.Attach(_GoldUpdate, onGoldUpdate);
         EventDelegate.Set(btnCombine.onClick, Combine);
         UIEventListener.Get(btnOneKeyAdd).onClick = this.onOneKeyAdd;
         for (int i = 0; i < ItemRoot.Length; i++)
@@ -324,7 +324,7 @@ public class UIMentalCombain : BaseWinPanel
         yield return new WaitForSeconds(0.1f);
 
         this.showMentalGain();
-        MentalBookStruct mbs = (MentalBookStruct)ViSealedDB<MentalBookStruct>.Data(rcvMBP.TemplateID);
+        MentalBookStruct mbs = ViSealedDB<MentalBookStruct>.Data(rcvMBP.TemplateID);
 
         if(_currentState == UI_State.MentalTransiton)
         {
@@ -623,7 +623,7 @@ public class UIMentalCombain : BaseWinPanel
         foreach (KeyValuePair<ViStreamUInt64, ViReceiveDataDictionaryNode<ViStreamUInt64, ReceiveDataMentalBookProperty>> kvp in Player.LocalPlayer.Property.MentalBookPropertyList.Array)
         {
             MentalBookProperty mbp = (MentalBookProperty)kvp.Value.Property;
-            MentalBookStruct mbs = (MentalBookStruct)ViSealedDB<MentalBookStruct>.Data(mbp.TemplateID);
+            MentalBookStruct mbs = ViSealedDB<MentalBookStruct>.Data(mbp.TemplateID);
             if (mbs != null)
             {
                 if (mbs.MentalRankValue == rank)
@@ -661,7 +661,7 @@ public class UIMentalCombain : BaseWinPanel
         NGUITools.SetActive(WidgetCost, false);
         // mbs must not be null despite the default; Name and ID are read without a check.
         this.labelMentalCombine.text = mbs.Name;
-        int rank = (int)mbs.MentalRankValue;
+        int rank = mbs.MentalRankValue;
         //添加图标
         UICommonItemHeadComponent[] items = _mentalGain.GetComponentsInChildren<UICommonItemHeadComponent>(true);
         UICommonItemHeadComponent item = null;
@@ -670,7 +670,7 @@ public class UIMentalCombain : BaseWinPanel
         if (items.Length > 0) item = items[0];
         if (item == null)
         {
-            GameObject go = UICommonItemHeadComponent.CreateItemGameObject(_mentalGain.transform, GameItemType.GAME_ITEM_TYPE_MENTAL, mbs.ID, 0, false, true, 0, (int)mbp.StrengthLevel);
+            GameObject go = UICommonItemHeadComponent.CreateItemGameObject(_mentalGain.transform, GameItemType.GAME_ITEM_TYPE_MENTAL, mbs.ID, 0, false, true, 0, mbp.StrengthLevel);
             go.SetActive(true);
             go.transform.localScale = Vector3.one;
             go.transform.localPosition = Vector3.zero;
