@@ -72,7 +72,7 @@ public class UIMentalEquipItemBase : MonoBehaviour
             ReceiveDataServantMental slot = p.HeroMentalBookList[equipSlot];
             if (slot.MentalID.Value > 0)
             {
-                rcvMentalBookProperty = LocalPlayerControler.Instance.GetMentalBookProperty((uint)slot.MentalID.Value);
+                rcvMentalBookProperty = LocalPlayerControler.Instance.GetMentalBookProperty(slot.MentalID.Value);
             }
         }
         initView();
