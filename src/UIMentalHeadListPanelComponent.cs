@@ -95,7 +95,7 @@ public class UIMentalHeadListPanelComponent : MonoBehaviour
         if (tip != null)
         {
             tip.gameObject.SetActive(AllWndInstance.Instance.MentalWndInstance.hasTip(
-                LocalPlayerControler.Instance.GetServantProperty((ulong)servant.ID.Value)));
+                LocalPlayerControler.Instance.GetServantProperty(servant.ID.Value)));
         }
         if ((int)servant.TemplateID.Value == _selectedID && _selectView != null)
         {
