@@ -97,7 +97,7 @@ public class UIMentalMasterItemComponent : UIMentalEquipItemBase
 
     private void showMentalUpgradeWnd()
     {
-        MentalBookProperty mbp = (MentalBookProperty)rcvMentalBookProperty;
+        MentalBookProperty mbp = rcvMentalBookProperty;
         AllWndInstance.Instance.MentalMasterWndInstance.SwitchToChild(WndModuleDefine.WNDMODULE.WND_MENTALSTRONG);
         AllWndInstance.Instance.MentalStrongWndInstance.SetData(mbp, equipSlot, true);
     }
@@ -112,7 +112,7 @@ public class UIMentalMasterItemComponent : UIMentalEquipItemBase
             set(LockIcon, false);
 
             // Upgrade arrow shows only for an equipped book that canUpgrade allows.
-            if (canUpgrade((MentalBookProperty)rcvMentalBookProperty))
+            if (canUpgrade(rcvMentalBookProperty))
             {
                 state = UIMentalEquipItemBase.MentalEquipState.Upgradable;
                 set(UpIcon, true);
@@ -154,7 +154,7 @@ public class UIMentalMasterItemComponent : UIMentalEquipItemBase
 
     protected MentalBookStruct currentMbs
     {
-        get { return AllWndInstance.Instance.MentalWndInstance.GetMbs((MentalBookProperty)rcvMentalBookProperty); }
+        get { return AllWndInstance.Instance.MentalWndInstance.GetMbs(rcvMentalBookProperty); }
     }
 
     protected override void updateInfo()
@@ -214,7 +214,7 @@ public class UIMentalMasterItemComponent : UIMentalEquipItemBase
     {
         // If nextSliderValue is 0 this divides by zero in float, giving NaN or infinity rather
         // than throwing.
-        sliderProgress.value = (float)currentSliderValue / (float)nextSliderValue;
+        sliderProgress.value = currentSliderValue / (float)nextSliderValue;
         labelProgress.text = string.Format("{0}/{1}", currentSliderValue, nextSliderValue);
     }
 }
