@@ -152,7 +152,7 @@ public class UIMentalMasterWndComponent : BaseWinPanel
     {
         // Text IDs for rank colours run consecutively from white; level 2 gives 611, and anything
         // at or above 5 clamps to golden 614.
-        uint color = (uint)Math.Min(UITEXT_MENTAL_RANK_COLOR_WHITE + masterLevel, UITEXT_MENTAL_RANK_COLOR_GOLDEN);
+        uint color = Math.Min(UITEXT_MENTAL_RANK_COLOR_WHITE + masterLevel, UITEXT_MENTAL_RANK_COLOR_GOLDEN);
         return ViSealedDB<UITextStruct>.Data(color).Name;
     }
 
