@@ -90,7 +90,7 @@ public class UIMentalStrong : BaseWinPanel
     public void _BackBtnOnClick(GameObject go = null)
     {
         SoundManager.Instance.PlayUISound(CommonResourceName.UISoundNames[24]);
-        (_GetController() as ViewController).GetParent().Back();
+        _GetController().GetParent().Back();
 
     }
 
@@ -167,7 +167,7 @@ public class UIMentalStrong : BaseWinPanel
     {
         get
         {
-            return (ReceiveDataServantInPlayerProperty)LocalPlayerControler.Instance.GetServantInPlayerPropertyByTemplateId(AllWndInstance.Instance.MentalWndInstance.currentRoleID);
+            return LocalPlayerControler.Instance.GetServantInPlayerPropertyByTemplateId(AllWndInstance.Instance.MentalWndInstance.currentRoleID);
         }
         private set
         {
@@ -213,7 +213,7 @@ public class UIMentalStrong : BaseWinPanel
         if (this.clickMentalSlot != -1){
             this.currentSlot = this.clickMentalSlot;
         }
-        uint id = (uint)this.servantProperty.HeroMentalBookList[currentSlot].MentalID.Value;
+        uint id = servantProperty.HeroMentalBookList[currentSlot].MentalID.Value;
         if (id == 0){
             this.autoSelectNextMental();
         }
@@ -358,7 +358,7 @@ public class UIMentalStrong : BaseWinPanel
             return -1;
         }
         // A row with ID 0 means the table has no entry for this level.
-        MentalBookLevelUpStruct mentalLevelStruct = ViSealedDB<MentalBookLevelUpStruct>.Data((int)mbp.StrengthLevel);
+        MentalBookLevelUpStruct mentalLevelStruct = ViSealedDB<MentalBookLevelUpStruct>.Data(mbp.StrengthLevel);
         if (mentalLevelStruct.ID == 0)
         {
             HayDebug.LogError("the mental book level up struct is invalid!please check!");
@@ -390,9 +390,9 @@ public class UIMentalStrong : BaseWinPanel
         {
             NGUITools.Destroy(CostItemGrid.GetChild(0));
         }
-        MentalBookLevelUpStruct mentalLevelStruct = ViSealedDB<MentalBookLevelUpStruct>.Data((int)_currentMentalProperty.StrengthLevel);
+        MentalBookLevelUpStruct mentalLevelStruct = ViSealedDB<MentalBookLevelUpStruct>.Data(_currentMentalProperty.StrengthLevel);
 
-        MentalBookLevelUpStruct.MentalBookRankNode mentalbookUpgrade = mentalLevelStruct.MentalBookRankNodeList[(int)_currentMentalBook.MentalRankValue - 1];
+        MentalBookLevelUpStruct.MentalBookRankNode mentalbookUpgrade = mentalLevelStruct.MentalBookRankNodeList[_currentMentalBook.MentalRankValue - 1];
         for (int i = 0; i < mentalbookUpgrade.CostItemNodeList.Length; i++)
         {
             MentalBookLevelUpStruct.CostItemNode costItem = mentalbookUpgrade.CostItemNodeList[i];
@@ -564,7 +564,7 @@ public class UIMentalStrong : BaseWinPanel
 
     private void takeOff()
     {
-        if ((_currentMentalBook as MentalBookStruct) != null)
+        if (_currentMentalBook != null)
         {
             AllWndInstance.Instance.UIServantWndInstance.oldServantInPlayerProperty = (ServantInPlayerProperty)this.servantProperty;
             PlayerCellInvoker.PlayerRequestTakeOffMental(Player.LocalPlayer, (uint)AllWndInstance.Instance.MentalWndInstance.GetCurrentHero().ID, _currentMentalProperty.MentalID);
@@ -607,7 +607,7 @@ public class UIMentalStrong : BaseWinPanel
         
         this.currentSlot = equipComponent.mentalSlot;
 
-        uint id = (uint)this.servantProperty.HeroMentalBookList[currentSlot].MentalID.Value;
+        uint id = servantProperty.HeroMentalBookList[currentSlot].MentalID.Value;
 
         this.SetData(LocalPlayerControler.Instance.GetMentalBookProperty(id), currentSlot);
 
@@ -622,7 +622,7 @@ public class UIMentalStrong : BaseWinPanel
         while (nextSlot != this.currentSlot)
         {
             times++;
-            uint id = (uint)this.servantProperty.HeroMentalBookList[nextSlot].MentalID.Value;
+            uint id = servantProperty.HeroMentalBookList[nextSlot].MentalID.Value;
             if (id > 0)
             {
                 this.SetData(LocalPlayerControler.Instance.GetMentalBookProperty(id), nextSlot);
