@@ -51,14 +51,14 @@ public class UIMentalSwitch : BaseWinPanel
         MentalBookStruct bS = ViSealedDB<MentalBookStruct>.Data(b.TemplateID);
         // Rank dominates: each rank step adds 2147483, so fight power only orders books of equal
         // rank. Example: rank 2, power 500 gives 4295466.
-        int aV = aS.MentalRankValue * 2147483 + (int)a.FightPower;
+        int aV = aS.MentalRankValue * 2147483 + a.FightPower;
         if (a.EquipHero > 0)
         {
             // An equipped book drops by 21474836, ten rank steps, so free books of similar rank
             // list ahead of worn ones.
             aV -= 21474836;
         }
-        int bV = bS.MentalRankValue * 2147483 + (int)b.FightPower;
+        int bV = bS.MentalRankValue * 2147483 + b.FightPower;
         if (b.EquipHero > 0)
         {
             bV -= 21474836;
