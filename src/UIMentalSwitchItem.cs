@@ -75,7 +75,7 @@ public class UIMentalSwitchItem : MonoBehaviour
             clone.transform.localPosition = Vector3.zero;
             headComponent = clone.transform.GetComponent<UICommonItemHeadComponent>();
         }
-        headComponent.SetData(GameItemType.GAME_ITEM_TYPE_MENTAL,(int)mentalBookProperty.TemplateID,true,-1,0,0, (int)mentalBookProperty.StrengthLevel);
+        headComponent.SetData(GameItemType.GAME_ITEM_TYPE_MENTAL,(int)mentalBookProperty.TemplateID,true,-1,0,0, mentalBookProperty.StrengthLevel);
         
         labelAttributeName.text = string.Format("{0}:",AllWndInstance.Instance.UIServantWndInstance.GetAttributeNameByType((int)mentalBookStruct.PropertyID));
         labelAttributeValue.text = AllWndInstance.Instance.UIServantWndInstance.FormatAttrValueString((int)mentalBookStruct.PropertyID, (int)AllWndInstance.Instance.UIServantWndInstance.GetMentalAttrValue(mentalBookStruct, mentalBookProperty.StrengthLevel));
