@@ -33,7 +33,7 @@ public class UIMentalUpgradeItemComponent : UIMentalEquipItemBase
         if (hasEquiped())
         {
             isSelected = true;
-            AllWndInstance.Instance.MentalStrongWndInstance.SetData((MentalBookProperty)rcvMentalBookProperty, equipSlot, true);
+            AllWndInstance.Instance.MentalStrongWndInstance.SetData(rcvMentalBookProperty, equipSlot, true);
         }
         else if(hasValidMental())
         {
@@ -59,7 +59,7 @@ public class UIMentalUpgradeItemComponent : UIMentalEquipItemBase
         {
             set(FrameIcon, false);
             set(AddIcon, false);
-            if (canUpgrade((MentalBookProperty)rcvMentalBookProperty))
+            if (canUpgrade(rcvMentalBookProperty))
             {
                 set(UpIcon, true);
                 UpIcon.spriteName = "HuangSeJianTou";
