@@ -497,7 +497,7 @@ public class UIMentalWnd : ViewController
         var mbs = ViSealedDB<MentalBookStruct>.Data(mentalBookProperty.TemplateID);
         // The level-up table is keyed by the book's current StrengthLevel. Its NeedTeamlevel gates
         // the next upgrade.
-        var mbls = ViSealedDB<MentalBookLevelUpStruct>.Data((int)mentalBookProperty.StrengthLevel);
+        var mbls = ViSealedDB<MentalBookLevelUpStruct>.Data(mentalBookProperty.StrengthLevel);
         var needTeamlevel = mbls.NeedTeamlevel;
         if (needTeamlevel > LocalPlayerControler.Instance.LocalPlayer.Property.Level.Value)
         {   //战队等级限制
@@ -536,7 +536,7 @@ public class UIMentalWnd : ViewController
     /// </summary>
     public MentalBookLevelUpStruct.MentalBookRankNode GetUpgradeNode(MentalBookProperty mbp)
     {
-        var mbls = ViSealedDB<MentalBookLevelUpStruct>.Data((int)mbp.StrengthLevel);
+        var mbls = ViSealedDB<MentalBookLevelUpStruct>.Data(mbp.StrengthLevel);
         var mbs = ViSealedDB<MentalBookStruct>.Data(mbp.TemplateID);
         var mbrn = mbls.MentalBookRankNodeList[mbs.MentalRankValue - 1];
 
