@@ -309,7 +309,7 @@ public class UINPCTalkWnd : ViewController
             return;
         cWndManager.Instance.OutCallActiveResidentWnd(WndModuleDefine.WNDMODULE.WND_NPCTAlK_WND);
         SwitchComp(flag == 0 ? "UINPCTalkComp" : "UIQiYuTalkComp");
-        var comp = flag == 0 ? (NPCTalkBaseComp)this.talkComp : (NPCTalkBaseComp)this.qiyuComp;
+        var comp = flag == 0 ? talkComp : (NPCTalkBaseComp)this.qiyuComp;
         comp.Show();
         comp.SetButtonModule(npcID, list);
     }
