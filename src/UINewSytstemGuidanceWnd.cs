@@ -269,7 +269,7 @@ public class UINewSytstemGuidanceWnd : ViewController
                         {
                             string theIconStr = theReward.strIconName;
                             string theName = theReward.Name;
-                            int theCount = (int)n.ItemCount;
+                            int theCount = n.ItemCount;
                             GameItemType theItemType = (GameItemType)n.ItemType.Value;
                             theBtnInMainComp.SetFutureOpenStyle(theIconStr, theName, theItemType, n.ItemID, theCount, theReward);
                             break;
