@@ -320,7 +320,7 @@ public class UINewSytstemGuidanceWndComponent : BaseWinPanel
         {
             return;
         }
-        var chipItemstru = ViSealedDB<ItemStruct>.Data((int)rewardInfoList[0].ItemID);
+        var chipItemstru = ViSealedDB<ItemStruct>.Data(rewardInfoList[0].ItemID);
         var heroStru = ViSealedDB<HeroStruct>.Data(chipItemstru.m_ComposeID);
         int curCount = LocalPlayerControler.Instance.GetItemCount((uint)heroStru.ChipID.Value, GameItemType.GAME_ITEM_TYPE_ITEM);
         ReceiveDataServantInPlayerProperty theCheckServantInPlayerData = LocalPlayerControler.Instance.GetServantInPlayerPropertyByTemplateId(heroStru.ID);
