@@ -65,7 +65,7 @@ public class UIPackageItemSaleComponent : MonoBehaviour
 		{
 			itemTempID = (int)((ItemProperty)data).TemplateID;
 			_propMaxNum = ((ItemProperty)data).StackCount;
-			_saleId =(uint)((ItemProperty)data).ID;
+			_saleId = ((ItemProperty)data).ID;
 		}
 		else
 		{
