@@ -51,7 +51,7 @@ public class UIPackageUserComponent : MonoBehaviour
 			Servant_Obj.SetActive(true);
 			UIPropUserItem Prop_User_Item = Servant_Obj.GetComponent<UIPropUserItem>();
 			Prop_User_Item.SetData(this,servantData.TemplateID);
-			_propItems.Add((ulong)servantData.TemplateID,Prop_User_Item);
+			_propItems.Add(servantData.TemplateID, Prop_User_Item);
 		}
 
 		propUserGrid.repositionNow = true;
