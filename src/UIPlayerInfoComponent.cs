@@ -162,12 +162,12 @@ public class UIPlayerInfoComponent : MonoBehaviour
 
 	void UpdateEXP()
 	{
-		LevelStruct levelData = ViSealedDB<LevelStruct>.Data((int)Player.LocalPlayer.Property.Level.Value);
+		LevelStruct levelData = ViSealedDB<LevelStruct>.Data(Player.LocalPlayer.Property.Level.Value);
 
 		m_expLabel.text = Player.LocalPlayer.Property.Exp.Value.ToString() + "/" + levelData.TeamExp.ToString();
 		// If the level table gives TeamExp of zero, this divides by zero and yields infinity or
 		// NaN.
-		m_expProgress.value = (float)Player.LocalPlayer.Property.Exp.Value / (float)levelData.TeamExp;
+		m_expProgress.value = Player.LocalPlayer.Property.Exp.Value / (float)levelData.TeamExp;
 	}
 
 	void UpdateHeroNum()
@@ -220,7 +220,7 @@ public class UIPlayerInfoComponent : MonoBehaviour
 			return;
 		}
 
-		LevelStruct levelData = ViSealedDB<LevelStruct>.Data((int)Player.LocalPlayer.Property.Level.Value);
+		LevelStruct levelData = ViSealedDB<LevelStruct>.Data(Player.LocalPlayer.Property.Level.Value);
 
 		m_curTili = Player.LocalPlayer.Property.Tili.Value;
 		m_maxTili = levelData.StrengthMax;
@@ -231,7 +231,7 @@ public class UIPlayerInfoComponent : MonoBehaviour
 		{
 			// The recovery timestamp and clock are in hundredths of a second, so dividing by 100
 			// gives whole seconds; a past timestamp gives a negative value, clamped later.
-			m_tiliRestoreTimer = (int)((long)Player.LocalPlayer.Property.TiliNextRecoverTime.Value - ViTimerInstance.Time1970) / 100;
+			m_tiliRestoreTimer = (int)(Player.LocalPlayer.Property.TiliNextRecoverTime.Value - ViTimerInstance.Time1970) / 100;
 		}
 		else
 		{
