@@ -251,7 +251,7 @@ public class UIPuzzleWndComponent : BaseWinPanel
                     if (i >= sx && i < sx + boxes_line && j >= sy && j < sy + boxes_column) {
                         isCmp = true;
                     }
-                    Vector2 gridPos = new Vector2((float)i, (float)j);
+                    Vector2 gridPos = new Vector2(i, j);
                     GameObject gridObj = NGUITools.AddChild(DropGridContainer, DropGridPrefab);
                     gridObj.SetActive(true);
                     gridObj.name = "Grid_" + gridPos.x + "_" + gridPos.y;
@@ -274,7 +274,7 @@ public class UIPuzzleWndComponent : BaseWinPanel
         _cmpGridCount = 0;
         foreach (KeyValuePair<string, UIPuzzleGridComponent> kv in _puzzleDic) {
             UIPuzzleGridComponent pgRc = kv.Value;
-            Vector2 position = pgRc.gridPos - (new Vector2((float)sx, (float)sy));
+            Vector2 position = pgRc.gridPos - (new Vector2(sx, sy));
             // Progress bits are indexed relative to the picture's origin slot, row-major with row
             // length boxes_line. Example: origin (1,2), cell (3,4), boxes_line 3 gives key 2 + 2*3
             // = 8. The grid view and the ComposeFairyMaiden slot in stopGridDrag use this same
@@ -303,7 +303,7 @@ public class UIPuzzleWndComponent : BaseWinPanel
                 // below means an empty entry. Slot 5 with boxes_line 3 gives column 1, row 1.
                 int sx = (slot - 1) % currentGridBox.boxes_line;
                 int sy = (slot - 1) / currentGridBox.boxes_line;
-                Vector2 position = new Vector2((float)sx, (float)sy);
+                Vector2 position = new Vector2(sx, sy);
                 _gridDic[sx + "_" + sy] = position;
             }
         }
@@ -432,7 +432,7 @@ public class UIPuzzleWndComponent : BaseWinPanel
     }
 
     private void calculateCoverGrids(int gridx, int gridy) {
-        Vector2 putGridPos = new Vector2((float)gridx, (float)gridy);
+        Vector2 putGridPos = new Vector2(gridx, gridy);
         // Cover and pass state are recalculated only when the snapped cell changes. Because of
         // this, currentPutGridPos must differ from the first drag position for the first highlight
         // to appear.
@@ -488,7 +488,7 @@ public class UIPuzzleWndComponent : BaseWinPanel
                 int slot_standard = currentFairyPuzzle.slot_standard;
                 int sx = slot_standard % puzzleMaxWidth;
                 int sy = slot_standard / puzzleMaxWidth;
-                Vector2 position = gridPos - (new Vector2((float)sx, (float)sy));
+                Vector2 position = gridPos - (new Vector2(sx, sy));
                 // The server slot is the first covered cell's offset from the origin, row-major
                 // over boxes_line, plus one. Offset (2,1) with boxes_line 4 gives slot 2 + 4 + 1 =
                 // 7. Only the first entry of _coverDic is read, so the order in which cells were
@@ -536,7 +536,7 @@ public class UIPuzzleWndComponent : BaseWinPanel
 
     private void _OnPuzzleBoxCallBack(uint eventID, ViReceiveDataNode node, object oldValue)
     {
-        BoxId = (uint)(node as ViReceiveDataUInt32).Value;
+        BoxId = (node as ViReceiveDataUInt32).Value;
         updateGridSelectView();
     }
 
@@ -559,7 +559,7 @@ public class UIPuzzleWndComponent : BaseWinPanel
     //========================================================================================
 
     private void updateBuyCostView() {
-        CostItemStruct costStruct = LocalPlayerControler.Instance.BuyCostItemStruct((int)fairyMaiden.BuySingleCount.Value);
+        CostItemStruct costStruct = LocalPlayerControler.Instance.BuyCostItemStruct(fairyMaiden.BuySingleCount.Value);
         this.BuyCostLabel.text = costStruct.BoxBuySingle.ToString();
     }
 
@@ -591,7 +591,7 @@ public class UIPuzzleWndComponent : BaseWinPanel
     private int remainCount() {
         // This value can be negative if RefreshCount exceeds the maximum. Callers treat anything
         // at or below zero as none left.
-        return this.currentFairyPuzzle.MaxRefeashCount - (int)this.fairyMaiden.RefreshCount.Value;
+        return this.currentFairyPuzzle.MaxRefeashCount - fairyMaiden.RefreshCount.Value;
     }
 
     private void updateGridProgressView(bool showEffect) {
