@@ -617,7 +617,7 @@ public class UIPvpComponent : BaseWinPanel {
 
         list.Add(arenaBuyCount);
 
-        string buyCountConfirm = string.Format(_GetTextName(583), arenaBuyCount, (int)struckVip.BuyArenaFightMax - (int)Player.LocalPlayer.Property.ArenaBuyCount);
+        string buyCountConfirm = string.Format(_GetTextName(583), arenaBuyCount, struckVip.BuyArenaFightMax - (int)Player.LocalPlayer.Property.ArenaBuyCount);
         cWndManager.Instance.OutCallActiveResidentWnd(WndModuleDefine.WNDMODULE.WND_ALERT);
         AllWndInstance.Instance.AlertWndInstance.SetData(_GetTextName(503), buyCountConfirm, 3, OnConfirmCallBack, list);
     }
