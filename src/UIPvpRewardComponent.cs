@@ -141,7 +141,7 @@ public class UIPvpRewardComponent : BaseWinPanel {
 
 
         if(reward != null) {
-            UICommonItemHeadComponent.createItemList(ItemGrid.transform,reward as RewardStruct,true);
+            UICommonItemHeadComponent.createItemList(ItemGrid.transform,reward,true);
             foreach(Transform transform in ItemGrid.transform) {
                 transform.gameObject.SetActive(true);
                 // Icons are shrunk to IconRatio, e.g. 0.7 of full size.
