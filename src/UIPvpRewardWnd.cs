@@ -33,7 +33,7 @@ public class UIPvpRewardWnd : ViewController {
         base.PopChild(type);
         // Keeps the bottom bar one depth above this panel unless the bar itself was popped.
         if(type != WndModuleDefine.WNDMODULE.WND_MAIN_BOTTOM)
-            AllWndInstance.Instance.MainBottomWndInstance.SetPanelDepth((int)WndRootGameobject.GetComponent<UIPanel>().depth + 1);
+            AllWndInstance.Instance.MainBottomWndInstance.SetPanelDepth(WndRootGameobject.GetComponent<UIPanel>().depth + 1);
     }
 
     public override void SwitchToChild(WndModuleDefine.WNDMODULE type) {
