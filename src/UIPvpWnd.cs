@@ -70,7 +70,7 @@ public class UIPvpWnd : ViewController {
     public override void PopChild(WndModuleDefine.WNDMODULE type) {
         base.PopChild(type);
         if(type != WndModuleDefine.WNDMODULE.WND_MAIN_BOTTOM)
-            AllWndInstance.Instance.MainBottomWndInstance.SetPanelDepth((int)WndRootGameobject.GetComponent<UIPanel>().depth + 1);
+            AllWndInstance.Instance.MainBottomWndInstance.SetPanelDepth(WndRootGameobject.GetComponent<UIPanel>().depth + 1);
     }
 
     public override void SwitchToChild(WndModuleDefine.WNDMODULE type) {
