@@ -666,7 +666,7 @@ public class UIRalationComponent : BaseWinPanel
         }
         Transform xianyPosition = transform.Find("AnchorTopRight/MoneyWidget/ActionWidget");
         // Aspect ratios below about 5:3 use the second position for the currency widget.
-        if (((float)Screen.width / (float)Screen.height) < 1.66)
+        if ((Screen.width / (float)Screen.height) < 1.66)
             xianyPosition.localPosition = new Vector3(125, 220, 0);
         else
             xianyPosition.localPosition = new Vector3(89, 290, 0);
