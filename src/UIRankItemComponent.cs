@@ -107,10 +107,10 @@ public class UIRankItemComponent : MonoBehaviour
 		base.gameObject.name = property.ArenaRank.ToString();
 		SetRankLabel(property.ArenaRank);
 		NameLabel.text = property.PlayerName;
-		LevelLabel.text = string.Format("Lv.{0}", (object)property.PlayerLevel);
+		LevelLabel.text = string.Format("Lv.{0}", property.PlayerLevel);
 		// Places the level label 10 units after the name's right edge, e.g. a name at x=20 that is
 		// 120 wide puts it at x=150; the name text must be set first so the width is current.
-		LevelLabel.transform.localPosition = new Vector3(NameLabel.transform.localPosition.x + (float)(int)NameLabel.width + 10f, LevelLabel.transform.localPosition.y, LevelLabel.transform.localPosition.z);
+		LevelLabel.transform.localPosition = new Vector3(NameLabel.transform.localPosition.x + NameLabel.width + 10f, LevelLabel.transform.localPosition.y, LevelLabel.transform.localPosition.z);
 		InfoLabel.text = string.Format(ViSealedDB<UITextStruct>.Data(1333).Name, property.FightPower);
 		Info2Label.text = string.Empty;
 		initHeadView(property.ServantTemplateID);
@@ -124,8 +124,8 @@ public class UIRankItemComponent : MonoBehaviour
 		base.gameObject.name = rank.ToString();
 		SetRankLabel(rank);
 		NameLabel.text = property.PlayerName;
-		LevelLabel.text = string.Format("Lv.{0}", (object)property.PlayerLevel);
-		LevelLabel.transform.localPosition = new Vector3(NameLabel.transform.localPosition.x + (float)(int)NameLabel.width + 10f, LevelLabel.transform.localPosition.y, LevelLabel.transform.localPosition.z);
+		LevelLabel.text = string.Format("Lv.{0}", property.PlayerLevel);
+		LevelLabel.transform.localPosition = new Vector3(NameLabel.transform.localPosition.x + NameLabel.width + 10f, LevelLabel.transform.localPosition.y, LevelLabel.transform.localPosition.z);
 		InfoLabel.text = string.Format(ViSealedDB<UITextStruct>.Data(1331).Name, property.PlayerLevel);
 		Info2Label.text = string.Empty;
 		initHeadView(property.ServantID);
@@ -163,8 +163,8 @@ public class UIRankItemComponent : MonoBehaviour
 		base.gameObject.name = rank.ToString();
 		SetRankLabel(rank);
 		NameLabel.text = property.PlayerName;
-		LevelLabel.text = string.Format("Lv.{0}", (object)property.PlayerLevel);
-		LevelLabel.transform.localPosition = new Vector3(NameLabel.transform.localPosition.x + (float)(int)NameLabel.width + 10f, LevelLabel.transform.localPosition.y, LevelLabel.transform.localPosition.z);
+		LevelLabel.text = string.Format("Lv.{0}", property.PlayerLevel);
+		LevelLabel.transform.localPosition = new Vector3(NameLabel.transform.localPosition.x + NameLabel.width + 10f, LevelLabel.transform.localPosition.y, LevelLabel.transform.localPosition.z);
 		InfoLabel.text = string.Format(ViSealedDB<UITextStruct>.GetData(104460).Name, property.ReachTime);
 		Info2Label.text = string.Empty;
 		initHeadView(property.ServantID);
@@ -178,8 +178,8 @@ public class UIRankItemComponent : MonoBehaviour
 		base.gameObject.name = rank.ToString();
 		SetRankLabel(rank);
 		NameLabel.text = property.PlayerName;
-		LevelLabel.text = string.Format("Lv.{0}", (object)property.PlayerLevel);
-		LevelLabel.transform.localPosition = new Vector3(NameLabel.transform.localPosition.x + (float)(int)NameLabel.width + 10f, LevelLabel.transform.localPosition.y, LevelLabel.transform.localPosition.z);
+		LevelLabel.text = string.Format("Lv.{0}", property.PlayerLevel);
+		LevelLabel.transform.localPosition = new Vector3(NameLabel.transform.localPosition.x + NameLabel.width + 10f, LevelLabel.transform.localPosition.y, LevelLabel.transform.localPosition.z);
 		InfoLabel.text = string.Format(ViSealedDB<UITextStruct>.Data(1332).Name, property.TotalFightPower);
 		Info2Label.text = string.Empty;
 		initHeadView(property.ServantID);
@@ -194,8 +194,8 @@ public class UIRankItemComponent : MonoBehaviour
 		base.gameObject.name = rank.ToString();
 		SetRankLabel(rank);
 		NameLabel.text = property.PlayerName;
-		LevelLabel.text = string.Format("Lv.{0}", (object)property.PlayerLevel);
-		LevelLabel.transform.localPosition = new Vector3(NameLabel.transform.localPosition.x + (float)(int)NameLabel.width + 10f, LevelLabel.transform.localPosition.y, LevelLabel.transform.localPosition.z);
+		LevelLabel.text = string.Format("Lv.{0}", property.PlayerLevel);
+		LevelLabel.transform.localPosition = new Vector3(NameLabel.transform.localPosition.x + NameLabel.width + 10f, LevelLabel.transform.localPosition.y, LevelLabel.transform.localPosition.z);
 		InfoLabel.text = heroStruct.Name;
 		Info2Label.text = string.Format(ViSealedDB<UITextStruct>.Data(1333).Name, property.HeroFightPower);
 		initHeadView(property.TopFightHeroID, property.TopHeroStar);
@@ -209,8 +209,8 @@ public class UIRankItemComponent : MonoBehaviour
 		base.gameObject.name = rank.ToString();
 		SetRankLabel(rank);
 		NameLabel.text = property.PlayerName;
-		LevelLabel.text = string.Format("Lv.{0}", (object)property.PlayerLevel);
-		LevelLabel.transform.localPosition = new Vector3(NameLabel.transform.localPosition.x + (float)(int)NameLabel.width + 10f, LevelLabel.transform.localPosition.y, LevelLabel.transform.localPosition.z);
+		LevelLabel.text = string.Format("Lv.{0}", property.PlayerLevel);
+		LevelLabel.transform.localPosition = new Vector3(NameLabel.transform.localPosition.x + NameLabel.width + 10f, LevelLabel.transform.localPosition.y, LevelLabel.transform.localPosition.z);
 		InfoLabel.text = string.Format(ViSealedDB<UITextStruct>.Data(1334).Name, property.MaxCraftStage);
 		DateTime dateTime = ViTimerInstance.Date(property.ReachTime);
 		// The reach time is shown as a zero-padded date, e.g. year 2020, month 3, day 5 gives
@@ -227,8 +227,8 @@ public class UIRankItemComponent : MonoBehaviour
 		base.gameObject.name = rank.ToString();
 		SetRankLabel(rank);
 		NameLabel.text = property.PlayerName;
-		LevelLabel.text = string.Format("Lv.{0}", (object)property.PlayerLevel);
-		LevelLabel.transform.localPosition = new Vector3(NameLabel.transform.localPosition.x + (float)(int)NameLabel.width + 10f, LevelLabel.transform.localPosition.y, LevelLabel.transform.localPosition.z);
+		LevelLabel.text = string.Format("Lv.{0}", property.PlayerLevel);
+		LevelLabel.transform.localPosition = new Vector3(NameLabel.transform.localPosition.x + NameLabel.width + 10f, LevelLabel.transform.localPosition.y, LevelLabel.transform.localPosition.z);
 		InfoLabel.text = string.Format(ViSealedDB<UITextStruct>.Data(1337).Name, property.PlayerPolular);
 		Info2Label.text = string.Empty;
 		initHeadView(property.ServantID);
@@ -242,8 +242,8 @@ public class UIRankItemComponent : MonoBehaviour
 		base.gameObject.name = rank.ToString();
 		SetRankLabel(rank);
 		NameLabel.text = property.PlayerName;
-		LevelLabel.text = string.Format("Lv.{0}", (object)property.PlayerLevel);
-		LevelLabel.transform.localPosition = new Vector3(NameLabel.transform.localPosition.x + (float)(int)NameLabel.width + 10f, LevelLabel.transform.localPosition.y, LevelLabel.transform.localPosition.z);
+		LevelLabel.text = string.Format("Lv.{0}", property.PlayerLevel);
+		LevelLabel.transform.localPosition = new Vector3(NameLabel.transform.localPosition.x + NameLabel.width + 10f, LevelLabel.transform.localPosition.y, LevelLabel.transform.localPosition.z);
 		InfoLabel.text = string.Format(ViSealedDB<UITextStruct>.Data(1343).Name, property.FightWinCount);
 		Info2Label.text = string.Empty;
 		initHeadView(property.ServantID);
@@ -257,8 +257,8 @@ public class UIRankItemComponent : MonoBehaviour
 		base.gameObject.name = rank.ToString();
 		SetRankLabel(rank);
 		NameLabel.text = property.PlayerName;
-		LevelLabel.text = string.Format("Lv.{0}", (object)property.PlayerLevel);
-		LevelLabel.transform.localPosition = new Vector3(NameLabel.transform.localPosition.x + (float)(int)NameLabel.width + 10f, LevelLabel.transform.localPosition.y, LevelLabel.transform.localPosition.z);
+		LevelLabel.text = string.Format("Lv.{0}", property.PlayerLevel);
+		LevelLabel.transform.localPosition = new Vector3(NameLabel.transform.localPosition.x + NameLabel.width + 10f, LevelLabel.transform.localPosition.y, LevelLabel.transform.localPosition.z);
 		InfoLabel.text = string.Format(ViSealedDB<UITextStruct>.Data(1346).Name, property.PlayerRoundScore);
 		Info2Label.text = string.Empty;
 		initHeadView(property.ServantID);
@@ -277,7 +277,7 @@ public class UIRankItemComponent : MonoBehaviour
 		SetRankLabel(rank);
 		NameLabel.text = property.FactionName;
 		LevelLabel.text = "Lv." + property.FactionLevel.ToString();
-		LevelLabel.transform.localPosition = new Vector3(NameLabel.transform.localPosition.x + (float)(int)NameLabel.width + 10f, LevelLabel.transform.localPosition.y, LevelLabel.transform.localPosition.z);
+		LevelLabel.transform.localPosition = new Vector3(NameLabel.transform.localPosition.x + NameLabel.width + 10f, LevelLabel.transform.localPosition.y, LevelLabel.transform.localPosition.z);
 		InfoLabel.text = string.Format(ViSealedDB<UITextStruct>.Data(1346).Name, property.SpaceScore);
 		Info2Label.text = string.Empty;
 		initHeadView(property.ShowHeroID);
@@ -291,8 +291,8 @@ public class UIRankItemComponent : MonoBehaviour
 		base.gameObject.name = rank.ToString();
 		SetRankLabel(rank);
 		NameLabel.text = property.PlayerName;
-		LevelLabel.text = string.Format("Lv.{0}", (object)property.PlayerLevel);
-		LevelLabel.transform.localPosition = new Vector3(NameLabel.transform.localPosition.x + (float)(int)NameLabel.width + 10f, LevelLabel.transform.localPosition.y, LevelLabel.transform.localPosition.z);
+		LevelLabel.text = string.Format("Lv.{0}", property.PlayerLevel);
+		LevelLabel.transform.localPosition = new Vector3(NameLabel.transform.localPosition.x + NameLabel.width + 10f, LevelLabel.transform.localPosition.y, LevelLabel.transform.localPosition.z);
 		InfoLabel.text = string.Format(ViSealedDB<UITextStruct>.GetData(104470).Name, property.Exploit);
 		Info2Label.text = string.Format(ViSealedDB<UITextStruct>.Data(1333).Name, property.TotalFightPower);
 		initHeadView(property.ServantID);
@@ -306,8 +306,8 @@ public class UIRankItemComponent : MonoBehaviour
 		base.gameObject.name = rank.ToString();
 		SetRankLabel(rank);
 		NameLabel.text = property.PlayerName;
-		LevelLabel.text = string.Format("Lv.{0}", (object)property.PlayerLevel);
-		LevelLabel.transform.localPosition = new Vector3(NameLabel.transform.localPosition.x + (float)(int)NameLabel.width + 10f, LevelLabel.transform.localPosition.y, LevelLabel.transform.localPosition.z);
+		LevelLabel.text = string.Format("Lv.{0}", property.PlayerLevel);
+		LevelLabel.transform.localPosition = new Vector3(NameLabel.transform.localPosition.x + NameLabel.width + 10f, LevelLabel.transform.localPosition.y, LevelLabel.transform.localPosition.z);
 		InfoLabel.text = string.Format(ViSealedDB<UITextStruct>.GetData(104480).Name, property.OnceMaxHarm);
 		Info2Label.text = string.Format(ViSealedDB<UITextStruct>.Data(1333).Name, property.TotalFightPower);
 		initHeadView(property.ServantID);
