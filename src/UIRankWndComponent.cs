@@ -569,7 +569,7 @@ public class UIRankWndComponent : BaseWinPanel {
         // The value is cast to int, so a larger power wraps.
         if (kList[0].TotalFightPower != 0)
         {
-            totalCombat = (int)kList[0].TotalFightPower;
+            totalCombat = kList[0].TotalFightPower;
         }
         else {
             totalCombat = CalculateTotalCombat();
