@@ -282,7 +282,7 @@ public class UIRechargeComponent : BaseSubPanelComp
         
         // Clamp01 keeps the bar in range when the deposit passes the threshold or the threshold is
         // -1.
-        vipProgress.value = Mathf.Clamp01((float)currentDeposit / (float)nextLevelDeposit);
+        vipProgress.value = Mathf.Clamp01(currentDeposit / (float)nextLevelDeposit);
 
         if (needDeposit > 0)
             labelNextLevelInfo.text = string.Format(vrs.VIPNextLevelLabel, needDeposit ,nextVIPLevel);
