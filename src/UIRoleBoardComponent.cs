@@ -347,7 +347,7 @@ public class UIRoleBoardComponent : UIRoleBoardLeftBase
            // The clone takes the template's active state, so it is switched on explicitly.
            item.gameObject.SetActive(true);
            item.SeleteHeroItem = _SeleteHeroItem;
-           item.SetData((ulong)node.Property.ID.Value);
+           item.SetData(node.Property.ID.Value);
            _roleListItems.Add(item);
        }
        // The grid lays out again at once, so the new items do not stack at the origin for a frame.
@@ -1144,7 +1144,7 @@ public class UIRoleBoardComponent : UIRoleBoardLeftBase
     /// </summary>
     void _OpenRoleEffect()
     {
-        int rank = ViSealedDB<ColorStruct>.Data((int)LocalPlayerControler.Instance.GetServantProperty(this._id).HeroRank).Rank;
+        int rank = ViSealedDB<ColorStruct>.Data(LocalPlayerControler.Instance.GetServantProperty(_id).HeroRank).Rank;
         for(int i = 1; i<6;i++)
         {
            if(i == rank)
