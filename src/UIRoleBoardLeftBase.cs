@@ -51,7 +51,7 @@ public class UIRoleBoardLeftBase : BaseSubPanelComp
     {
         ServantInPlayerProperty servant = LocalPlayerControler.Instance.GetServantProperty(id);
         HeroStruct hero = ViSealedDB<HeroStruct>.Data(servant.TemplateID);
-        MateCommonInfo info = new MateCommonInfo(id, servant.TemplateID, hero.DefinitionType, (int)servant.HeroRank, hero.Name, hero.PrefabName, hero.IconName);
+        MateCommonInfo info = new MateCommonInfo(id, servant.TemplateID, hero.DefinitionType, servant.HeroRank, hero.Name, hero.PrefabName, hero.IconName);
         info.SetLocked(false);
         info.SetLevel(servant.HeroLevel);
         info.SetPower(servant.FightPower);
