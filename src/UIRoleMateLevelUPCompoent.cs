@@ -152,7 +152,7 @@ public class UIRoleMateLevelUPCompoent : UIRoleBoardLeftBase
 		// limit.
 		_expBar.SetMaxValue(levelInfo.ServantExp);
 		// HeroExp is cut down to int here; experience above int.MaxValue would wrap.
-		_expBar.SetValue((int) servant.HeroExp);
+		_expBar.SetValue(servant.HeroExp);
 	}
 
 	void _ServantInPlayerPropertyListUpdateCallBack(uint eventID,
