@@ -341,9 +341,9 @@ public class UIRoundResultComponent :BaseWinPanel
                     (int)item.TemplateID,                    
                     false, 
                     -1, 
-                    1, 
-                    (int)item.HeroStar, 
-                    (int)item.HeroLevel,
+                    1,
+                    item.HeroStar,
+                    item.HeroLevel,
                     false,
                     false,
                     0);
@@ -353,9 +353,9 @@ public class UIRoundResultComponent :BaseWinPanel
                     (int)item.TemplateID,
                     true, 
                     -1, 
-                    1, 
-                    (int)item.HeroStar, 
-                    (int)item.HeroLevel,
+                    1,
+                    item.HeroStar,
+                    item.HeroLevel,
                     false,
                     false,
                     0);
@@ -386,7 +386,7 @@ public class UIRoundResultComponent :BaseWinPanel
 
 
         UICheLunZhanWnd mUICheLunZhanWnd = AllWndInstance.Instance.CheLunZhanWnd;
-        RoundFightStruct t = mUICheLunZhanWnd.GetRoundFightIDByScorce((int)Player.LocalPlayer.Property.RoundFightScore.Value);
+        RoundFightStruct t = mUICheLunZhanWnd.GetRoundFightIDByScorce(Player.LocalPlayer.Property.RoundFightScore.Value);
         MyInfo = transform.Find("PanelContent/AnchorLeft/MyInfo").gameObject;
         P_RoundHead = MyInfo.transform.Find("P_RoundHead").gameObject;
         //设置自己的信息
