@@ -136,7 +136,7 @@ public class UISelectRivalComponent : BaseWinPanel
             if (i < randomIndex-1)
             {
                 chestItems[i].Init();
-                chestItems[i].SetData((MentalScoreRewardStruct)ViSealedDB<MentalScoreRewardStruct>.Datas[i + 1]);
+                chestItems[i].SetData(ViSealedDB<MentalScoreRewardStruct>.Datas[i + 1]);
             }
         }
 	}
@@ -298,7 +298,7 @@ public class UISelectRivalComponent : BaseWinPanel
 
     void updateRobCountInfo()
     {
-        VipRewardStruct vipStruct = (VipRewardStruct)ViSealedDB<VipRewardStruct>.Data((int)Player.LocalPlayer.Property.VIPLevel.Value);
+        VipRewardStruct vipStruct = ViSealedDB<VipRewardStruct>.Data(Player.LocalPlayer.Property.VIPLevel.Value);
         int maxRobCount = vipStruct.MentalCollectMax;
         int leftCount = leftCollectTimes;
         // Remaining collects shown never go below zero even if the count passes the VIP limit.
@@ -310,7 +310,7 @@ public class UISelectRivalComponent : BaseWinPanel
     {
         get
         {
-            VipRewardStruct vipStruct = (VipRewardStruct)ViSealedDB<VipRewardStruct>.Data((int)Player.LocalPlayer.Property.VIPLevel.Value);
+            VipRewardStruct vipStruct = ViSealedDB<VipRewardStruct>.Data(Player.LocalPlayer.Property.VIPLevel.Value);
             int maxRobCount = vipStruct.MentalCollectMax;
             return maxRobCount - Player.LocalPlayer.Property.MentalCollectCount.Value;
         }
@@ -377,8 +377,8 @@ public class UISelectRivalComponent : BaseWinPanel
 
     int SortByRank(RobFightPlayer a,RobFightPlayer b)
     {
-        MentalBookStruct mbsA = (MentalBookStruct)ViSealedDB<MentalBookStruct>.Data(a.MentalTemplateID);
-        MentalBookStruct mbsB = (MentalBookStruct)ViSealedDB<MentalBookStruct>.Data(b.MentalTemplateID);
+        MentalBookStruct mbsA = ViSealedDB<MentalBookStruct>.Data(a.MentalTemplateID);
+        MentalBookStruct mbsB = ViSealedDB<MentalBookStruct>.Data(b.MentalTemplateID);
 
         int aValue = mbsA.MentalRankValue;
         int bValue = mbsB.MentalRankValue;
@@ -426,7 +426,7 @@ public class UISelectRivalComponent : BaseWinPanel
             RobFightPlayer rfp = RobPlayList[i];
             if (rfp.MentalTemplateID > 0)
             {
-                MentalBookStruct mbs = (MentalBookStruct)ViSealedDB<MentalBookStruct>.Data(rfp.MentalTemplateID);
+                MentalBookStruct mbs = ViSealedDB<MentalBookStruct>.Data(rfp.MentalTemplateID);
                 if (mbs.MentalRankValue < 3)
                 {
                     isAllMax = false;
