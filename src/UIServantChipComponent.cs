@@ -89,7 +89,7 @@ public class UIServantChipComponent : UnityEngine.MonoBehaviour
 
 			// The fight power is saved before the request so the result can be compared against it
 			// once the server reply arrives.
-			oldFightPower = LocalPlayerControler.Instance.GetServantProperty ((ulong)ServantProperty.ID.Value).FightPower;
+			oldFightPower = LocalPlayerControler.Instance.GetServantProperty (ServantProperty.ID.Value).FightPower;
 			SoundManager.Instance.PlayUISound (CommonResourceName.UISoundNames [(int)eSoundNameUI.Hero_Advanced], 150, 1f);
 			PlayerCellInvoker.LevelUpServantStar (Player.LocalPlayer, ServantProperty.TemplateID.Value);
 		}
@@ -104,7 +104,7 @@ public class UIServantChipComponent : UnityEngine.MonoBehaviour
 			// The tip point is only updated while the button exists and is showing.
 			if (StarUpBtn != null && StarUpBtn.activeSelf) {
 				var tipPoint = StarUpBtn.transform.Find ("TipPoint").gameObject;
-				tipPoint.SetActive (LocalPlayerControler.Instance.IsChipEnoughForStarUP ((ulong)ServantProperty.ID.Value, false));
+				tipPoint.SetActive (LocalPlayerControler.Instance.IsChipEnoughForStarUP (ServantProperty.ID.Value, false));
 			}
 		}
 	}
