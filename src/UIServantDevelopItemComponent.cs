@@ -68,7 +68,7 @@ public class UIServantDevelopItemComponent : MonoBehaviour
             SliderLabel.text = string.Format("{0}/{1}", plantProperty.PropertyValue, attributeNode.MaxAttributeValue);
             // Values above the cap are clamped to a full bar while the label still shows the real
             // number, for example 130/100 fills the bar and reads "130/100".
-            float slidervalue = (float)plantProperty.PropertyValue / (float)attributeNode.MaxAttributeValue;
+            float slidervalue = plantProperty.PropertyValue / (float)attributeNode.MaxAttributeValue;
             if (slidervalue > 1)
             {
                 slidervalue = 1;
@@ -97,7 +97,7 @@ public class UIServantDevelopItemComponent : MonoBehaviour
         iTween.Stop(this.gameObject);
 
         float fromValue = Slider.value;
-        float toValue = (float)plantProperty.PropertyValue / (float)attributeNode.MaxAttributeValue;
+        float toValue = plantProperty.PropertyValue / (float)attributeNode.MaxAttributeValue;
         if (toValue > 1)
         {
             toValue = 1;
