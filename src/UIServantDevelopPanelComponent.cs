@@ -132,7 +132,7 @@ public class UIServantDevelopPanelComponent : MonoBehaviour
         HeroStruct heroStruct = ViSealedDB<HeroStruct>.Data(servantInPlayerProperty.TemplateID);
         // The develop row key is (DefinitionType + 1) * 1000 + player level, for example
         // DefinitionType 1 at level 35 gives 2035.
-        int level = (int)(heroStruct.DefinitionType + 1) * 1000 + (int)Player.LocalPlayer.Property.Level;
+        int level = (heroStruct.DefinitionType + 1) * 1000 + (int)Player.LocalPlayer.Property.Level;
 
         HeroDevelopStruct struct1 = ViSealedDB<HeroDevelopStruct>.Data(level);
         for (int i = 0; i < struct1.AttributeNodeList.Length; i++)
