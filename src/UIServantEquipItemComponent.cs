@@ -69,7 +69,7 @@ public class UIServantEquipItemComponent : MonoBehaviour
         // Ending the previous callback first keeps one subscription per item even when SetData is
         // called again with isUpdate false.
         removePropertyListener();
-        (receiveDataServantEquip.EquipID as ViReceiveDataUInt64).CallbackList.Attach(_EquipIDUpdateCallback, _OnEquipIDUpdateCallback);
+        receiveDataServantEquip.EquipID.CallbackList.Attach(_EquipIDUpdateCallback, _OnEquipIDUpdateCallback);
     }
     void removePropertyListener()
     {
@@ -148,7 +148,7 @@ public class UIServantEquipItemComponent : MonoBehaviour
         
         if (newUint32 > 0)
         {
-            ReceiveDataEquipProperty receiveDataEquipProperty = AllWndInstance.Instance.UIServantWndInstance.GetEquipPropertyById((uint)newUint32);
+            ReceiveDataEquipProperty receiveDataEquipProperty = AllWndInstance.Instance.UIServantWndInstance.GetEquipPropertyById(newUint32);
             int newEquipTemplateID = (int)receiveDataEquipProperty.TemplateID.Value;
             EquipStruct eStruct = ViSealedDB<EquipStruct>.Data(newEquipTemplateID);
             if (fateDesc.Length > 0)
