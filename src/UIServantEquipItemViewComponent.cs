@@ -53,8 +53,8 @@ public class UIServantEquipItemViewComponent : MonoBehaviour
                 if (headComponent == null)
                 {
                     var itemObj = UICommonItemHeadComponent.CreateItemGameObject(transform, GameItemType.GAME_ITEM_TYPE_EQUIP,
-                                                                                 equipStruct.ID, 0, false, true, (int)receiveDataServantEquip.StarLevel,
-                                                                                 (int)receiveDataServantEquip.StrengthLevel);
+                                                                                 equipStruct.ID, 0, false, true, receiveDataServantEquip.StarLevel,
+                                                                                 receiveDataServantEquip.StrengthLevel);
                     itemObj.SetActive(true);
                     itemObj.transform.localScale = Vector3.one;
                     itemObj.transform.localPosition = Vector3.zero;
@@ -64,8 +64,8 @@ public class UIServantEquipItemViewComponent : MonoBehaviour
                 else
                 {
                     headComponent.gameObject.SetActive(true);
-                    headComponent.SetData(GameItemType.GAME_ITEM_TYPE_EQUIP, equipStruct.ID, true, -1, 0, (int)receiveDataServantEquip.StarLevel,
-                                          (int)receiveDataServantEquip.StrengthLevel);
+                    headComponent.SetData(GameItemType.GAME_ITEM_TYPE_EQUIP, equipStruct.ID, true, -1, 0, receiveDataServantEquip.StarLevel,
+                                          receiveDataServantEquip.StrengthLevel);
                 }
             }
         }
