@@ -776,15 +776,15 @@ public class UIServantEquipMainWnd : ViewController
         uint id = 0;
         if (value is ReceiveDataItemProperty)
         {
-            id = (uint)(value as ReceiveDataItemProperty).ID.Value;
+            id = (value as ReceiveDataItemProperty).ID.Value;
         }
         else if (value is ReceiveDataEquipProperty)
         {
-            id = (uint)(value as ReceiveDataEquipProperty).EquipID.Value;
+            id = (value as ReceiveDataEquipProperty).EquipID.Value;
         }
         else if (value is ReceiveDataMentalBookProperty)
         {
-            id = (uint)(value as ReceiveDataMentalBookProperty).MentalID.Value;
+            id = (value as ReceiveDataMentalBookProperty).MentalID.Value;
         }
         return id;
     }
