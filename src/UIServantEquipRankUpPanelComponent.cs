@@ -213,7 +213,7 @@ public class UIServantEquipRankUpPanelComponent : MonoBehaviour
 			Slider.value = 1;
 		} else {
 			SliderLabel.text = string.Format("{0}/{1}", preExp, levelUpNeedTotalExp);
-			Slider.value = ((float)preExp) / ((float)levelUpNeedTotalExp);
+			Slider.value = preExp / ((float)levelUpNeedTotalExp);
 		}
 	}
 
@@ -231,7 +231,7 @@ public class UIServantEquipRankUpPanelComponent : MonoBehaviour
 
 		// With NeedExp 0 this gives Infinity, or NaN when the total is also 0. Infinity clamps to
 		// a full bar. NaN fails the > 1 test and reaches the slider as it is.
-		float sliderValue = (float)currentTotalExp / (float)levelUpNeedTotalExp;
+		float sliderValue = currentTotalExp / (float)levelUpNeedTotalExp;
 		if (sliderValue > 1) {
 			sliderValue = 1;
 		}
@@ -322,11 +322,11 @@ public class UIServantEquipRankUpPanelComponent : MonoBehaviour
 		// gives NaN, and casting NaN to int has no fixed result. Keep the levelUpNeedTotalExp > 0
 		// case separate from this one if you change the order.
 		if (receiveDataEquipProperty.UpgradeExp.Value + itemTotalExp <= levelUpNeedTotalExp) {
-			needJinbi = needJinbi + (int)(((float)itemTotalExp) / (float)levelUpNeedTotalExp * equipUpgradeStruct.NeedGold);
+			needJinbi = needJinbi + (int)(itemTotalExp / (float)levelUpNeedTotalExp * equipUpgradeStruct.NeedGold);
 		} else if (levelUpNeedTotalExp > 0) {
 			// Pays only the share that finishes the current level. The leftover experience then
 			// goes on to the following levels.
-			needJinbi = needJinbi + (int)(((float)(levelUpNeedTotalExp - receiveDataEquipProperty.UpgradeExp.Value)) / (float)levelUpNeedTotalExp * equipUpgradeStruct.NeedGold);
+			needJinbi = needJinbi + (int)((levelUpNeedTotalExp - receiveDataEquipProperty.UpgradeExp.Value) / (float)levelUpNeedTotalExp * equipUpgradeStruct.NeedGold);
 			itemTotalExp = itemTotalExp - (levelUpNeedTotalExp - receiveDataEquipProperty.UpgradeExp.Value);
 			while (itemTotalExp > 0) {
 				currentLevel++;
@@ -340,7 +340,7 @@ public class UIServantEquipRankUpPanelComponent : MonoBehaviour
 				if (itemTotalExp > levelUpNeedTotalExp) {
 					needJinbi = needJinbi + equipUpgradeStruct.NeedGold;
 				} else {
-					needJinbi = needJinbi + (int)(((float)itemTotalExp) / (float)levelUpNeedTotalExp * equipUpgradeStruct.NeedGold);
+					needJinbi = needJinbi + (int)(itemTotalExp / (float)levelUpNeedTotalExp * equipUpgradeStruct.NeedGold);
 				}
 				itemTotalExp = itemTotalExp - levelUpNeedTotalExp;
 			}
