@@ -208,7 +208,7 @@ public class UIServantEquipStarUpChooseWndItemComponent : MonoBehaviour
 
                     if(list != null && list.Count > 0)
                     {
-                        if((long)AllWndInstance.Instance.UIServantEquipMainInstance.ItemTemplateID(list[0]) == itemTemplateID)
+                        if(AllWndInstance.Instance.UIServantEquipMainInstance.ItemTemplateID(list[0]) == itemTemplateID)
                         {
                             for(int selectEquipIndex = 0; selectEquipIndex < list.Count; selectEquipIndex ++)
                             {
