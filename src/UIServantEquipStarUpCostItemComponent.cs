@@ -103,12 +103,12 @@ public class UIServantEquipStarUpCostItemComponent : MonoBehaviour
 			headGo.transform.localPosition = Vector3.zero;
 			ItemHeadComponent = headGo.transform.GetComponent<UICommonItemHeadComponent>();
 
-			ItemHeadComponent.SetData(GameItemType.GAME_ITEM_TYPE_EQUIP, needEquipStruct.ID, (this.starUpCostItems.Count > 0), (int)upgradeNeedNode.NeedRank, 1, 0, 0, false, false);
+			ItemHeadComponent.SetData(GameItemType.GAME_ITEM_TYPE_EQUIP, needEquipStruct.ID, (this.starUpCostItems.Count > 0), upgradeNeedNode.NeedRank, 1, 0, 0, false, false);
 		}
 		else
 		{
 			ItemHeadComponent.gameObject.SetActive(true);
-			ItemHeadComponent.SetData(GameItemType.GAME_ITEM_TYPE_EQUIP, needEquipStruct.ID, (this.starUpCostItems.Count > 0), (int)upgradeNeedNode.NeedRank, 1, 0, 0, false, false);
+			ItemHeadComponent.SetData(GameItemType.GAME_ITEM_TYPE_EQUIP, needEquipStruct.ID, (this.starUpCostItems.Count > 0), upgradeNeedNode.NeedRank, 1, 0, 0, false, false);
 		}
 
 
