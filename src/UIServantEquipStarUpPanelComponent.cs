@@ -166,7 +166,7 @@ public class UIServantEquipStarUpPanelComponent : MonoBehaviour
         }
         else
         {
-            LeftHeadComponent.SetData(GameItemType.GAME_ITEM_TYPE_EQUIP, equipStruct.ID, true, -1, 0, curStarLv, (int)receiveDataEquipProperty.StrengthLevel.Value, false, false, (int)receiveDataEquipProperty.UpgradeLevel.Value);
+            LeftHeadComponent.SetData(GameItemType.GAME_ITEM_TYPE_EQUIP, equipStruct.ID, true, -1, 0, curStarLv, receiveDataEquipProperty.StrengthLevel.Value, false, false, receiveDataEquipProperty.UpgradeLevel.Value);
         }
 		
 		// Right
@@ -185,7 +185,7 @@ public class UIServantEquipStarUpPanelComponent : MonoBehaviour
         }
         else
         {
-            RightHeadComponent.SetData(GameItemType.GAME_ITEM_TYPE_EQUIP, equipStruct.ID, true, -1, 0, nextStarLv, (int)receiveDataEquipProperty.StrengthLevel.Value, false, false, (int)receiveDataEquipProperty.UpgradeLevel.Value);
+            RightHeadComponent.SetData(GameItemType.GAME_ITEM_TYPE_EQUIP, equipStruct.ID, true, -1, 0, nextStarLv, receiveDataEquipProperty.StrengthLevel.Value, false, false, receiveDataEquipProperty.UpgradeLevel.Value);
         }
 
 		// 属性
