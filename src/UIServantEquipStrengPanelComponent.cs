@@ -182,7 +182,7 @@ public class UIServantEquipStrengPanelComponent : MonoBehaviour
         }
         else
         {
-            itemHeadComponent.SetData(GameItemType.GAME_ITEM_TYPE_EQUIP, equipStruct.ID, true, -1, 0, starLevel, strengthLevel, false, false, (int)receiveDataEquipProperty.UpgradeLevel.Value);
+            itemHeadComponent.SetData(GameItemType.GAME_ITEM_TYPE_EQUIP, equipStruct.ID, true, -1, 0, starLevel, strengthLevel, false, false, receiveDataEquipProperty.UpgradeLevel.Value);
         }
 	}
     
