@@ -157,7 +157,7 @@ public class UIServantHeadComponent : MonoBehaviour
             }
             else if (sortType == 1)
             {
-                sortIndx += (int)heroStruct.HeroQulity * 10000 + property.HeroRank.Value;
+                sortIndx += heroStruct.HeroQulity * 10000 + property.HeroRank.Value;
             }
             else if (sortType == 2)
             {
