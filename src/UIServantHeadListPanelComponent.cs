@@ -170,7 +170,7 @@ public class UIServantHeadListPanelComponent : MonoBehaviour {
 			}
         }
         else {
-            int count = (int)LocalPlayerControler.Instance.GetItemCount((uint)heroStruct.ChipID.Value, GameItemType.GAME_ITEM_TYPE_ITEM);
+            int count = LocalPlayerControler.Instance.GetItemCount((uint)heroStruct.ChipID.Value, GameItemType.GAME_ITEM_TYPE_ITEM);
             int needCount = AllWndInstance.Instance.UIServantWndInstance.GetServantNeedChipCount(heroStruct.ID);
             if (count >= needCount) {
                 ret += 100000000;
