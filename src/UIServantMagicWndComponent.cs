@@ -666,7 +666,7 @@ public class UIServantMagicWndComponent: BaseWinPanel
             this.RankUpSliderLabel.text = string.Format("{0}/{1}", heldCount, needCount);
             // If needCount is zero, this float division gives Infinity or NaN rather than
             // throwing, and the slider receives that value.
-            this.RankUpSlider.value = (float)heldCount / (float)needCount;
+            this.RankUpSlider.value = heldCount / (float)needCount;
             this.RankUpBtn.SetActive(heldCount >= needCount);
             this.RankUpBtnEnabled.SetActive(heldCount < needCount);
         }
@@ -736,7 +736,7 @@ public class UIServantMagicWndComponent: BaseWinPanel
             this.ActiveBtn.SetActive(false);
             this.TrackItemBtn.SetActive(false);
             this.StarUpSliderLabel.text = string.Format("{0}/{1}", heldCount, needCount);
-            this.StarUpSlider.value = (float)heldCount / (float)needCount;
+            this.StarUpSlider.value = heldCount / (float)needCount;
         }
         this.StarUpTipPoint.SetActive(AllWndInstance.Instance.UIServantMagicWndInstance.ServantMagicStarUpEnable(this.receiveDataServantInPlayerProperty, false) > 0);
     }
@@ -751,7 +751,7 @@ public class UIServantMagicWndComponent: BaseWinPanel
         int heldCount = 0;
         itemId = this.magicStruct.ComposeNeedList[0].ItemID.Value;
         heldCount = LocalPlayerControler.Instance.GetItemCount((uint)itemId, GameItemType.GAME_ITEM_TYPE_ITEM);
-        needCount = (int)this.magicStruct.ComposeNeedList[0].NeedCount;
+        needCount = magicStruct.ComposeNeedList[0].NeedCount;
         this.StarUpBtnEnabledLabel.text = ViSealedDB<UITextStruct>.Data(3087).Name;
         this.StarUpBtnLabel.text = ViSealedDB<UITextStruct>.Data(3087).Name;
         this.StarUpBtn.SetActive(false);
@@ -759,7 +759,7 @@ public class UIServantMagicWndComponent: BaseWinPanel
         this.ActiveBtn.SetActive(true);
         this.TrackItemBtn.SetActive(true);
         this.StarUpSliderLabel.text = string.Format("{0}/{1}", heldCount, needCount);
-        this.StarUpSlider.value = (float)heldCount / (float)needCount;
+        this.StarUpSlider.value = heldCount / (float)needCount;
         this.ActiveAttrValueLabel.text = magicStruct.FightPower.ToString();
         // The tip is shown while the hero's star is below the required threshold. The button stays
         // clickable, and the click check reports the reason.
@@ -837,7 +837,7 @@ public class UIServantMagicWndComponent: BaseWinPanel
     private void _TrackItemBtnOnClick(GameObject go)
     {
         int itemId = this.magicStruct.ComposeNeedList[0].ItemID.Value;
-        int needCount = (int)this.magicStruct.ComposeNeedList[0].NeedCount;
+        int needCount = magicStruct.ComposeNeedList[0].NeedCount;
         AllWndInstance.Instance.UIServantMagicWndInstance.PopChild(WndModuleDefine.WNDMODULE.WND_ITEM_TRACK_WND);
         RewardItems headItems = new RewardItems();
         headItems.ItemID = (uint)itemId;
@@ -870,7 +870,7 @@ public class UIServantMagicWndComponent: BaseWinPanel
                 if(magicID == 0)
                 {
                     itemID = this.magicStruct.ComposeNeedList[0].ItemID.Value;
-                    needCount = (int)this.magicStruct.ComposeNeedList[0].NeedCount;
+                    needCount = magicStruct.ComposeNeedList[0].NeedCount;
                 }
                 else
                 {
