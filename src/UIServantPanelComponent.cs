@@ -197,11 +197,11 @@ public class UIServantPanelComponent : MonoBehaviour
         if (isPreviewMode)
         {
          
-            star = (int) heroStruct.StarValue;
+            star = heroStruct.StarValue;
         }
         else
         {
-            star = (int) servantInPlayerProperty.HeroStar;
+            star = servantInPlayerProperty.HeroStar;
         }
        // The raw star count is split by the servant window into a tier used for the star sprite
        // and a star count within that tier.
@@ -236,14 +236,14 @@ public class UIServantPanelComponent : MonoBehaviour
         if (isPreviewMode)
         {
         
-            rank = (int)heroStruct.RankID;
-            star = (int)heroStruct.StarValue;
+            rank = heroStruct.RankID;
+            star = heroStruct.StarValue;
         }
         else
         {
           
-            rank = (int)servantInPlayerProperty.HeroRank;
-            star = (int)servantInPlayerProperty.HeroStar;
+            rank = servantInPlayerProperty.HeroRank;
+            star = servantInPlayerProperty.HeroStar;
          
         }
         upDateLevelView(servantInPlayerProperty);
