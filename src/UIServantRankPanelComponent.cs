@@ -147,7 +147,7 @@ public class UIServantRankPanelComponent : MonoBehaviour
                 // lower level hides the button and shows the required level.
                 if (servantInPlayerProperty.HeroRank < ConstValue.ServantRankLevelLimit.Value.Count)
                 {
-                    int LevelLimitValue = ConstValue.ServantRankLevelLimit.Value[(int)servantInPlayerProperty.HeroRank];
+                    int LevelLimitValue = ConstValue.ServantRankLevelLimit.Value[servantInPlayerProperty.HeroRank];
                     //当侠客的等级小于次阶位的时候 
                     if (servantInPlayerProperty.HeroLevel < LevelLimitValue)
                     {
