@@ -76,7 +76,7 @@ public class UIServantRankUpItemComponent : MonoBehaviour
         viewController.PopChild(WndModuleDefine.WNDMODULE.WND_ITEM_TRACK_WND);
         RewardItems item = new RewardItems();
         item.ItemID = (uint)_RankNeedNode.ItemID.Value;
-        item.ItemType = (byte)1;
+        item.ItemType = 1;
         item.ItemCount = (uint)_RankNeedNode.ItemCount;
         AllWndInstance.Instance.UIItemTrackWndInstance.SetData(item);
     }
