@@ -80,7 +80,7 @@ public class UIServantShowComponent : MonoBehaviour
         EquipMasterStarIDCallBack.End();
         if (servantProperty != null)
         {
-            ((ViReceiveDataNode)servantProperty.EquipMasterStarID).CallbackList.Attach(EquipMasterStarIDCallBack, _OnEquipMasterStarIDUpdatedCallBack);
+            servantProperty.EquipMasterStarID.CallbackList.Attach(EquipMasterStarIDCallBack, _OnEquipMasterStarIDUpdatedCallBack);
         }
     }
 
