@@ -66,7 +66,7 @@ public class UIServantStarUpComponent : MonoBehaviour {
             int haveChip = LocalPlayerControler.Instance.GetItemCount((uint)heroStruct.ChipID.Value, GameItemType.GAME_ITEM_TYPE_ITEM);
             updateLabelView(string.Format("{0}/{1}", haveChip, needChip));
             // E.g. 30 of 50 shards gives 0.6; more than the need is passed on unchanged.
-            Slider.value = ((float)haveChip / (float)needChip);
+            Slider.value = (haveChip / (float)needChip);
         }
     }
 
