@@ -196,7 +196,7 @@ public class UIServantTipWndComponent : BaseWinPanel
         // This is rows times cell height, with a partial row rounded up. For example, 7 heroes at
         // 5 per line give 2 rows, and at a cell height of 100 that is 200. The fate block is
         // placed below them and the background grows by the same amount.
-        var heroCount = (int)(((int)(HeroGrid.transform.childCount / HeroGrid.maxPerLine) +
+        var heroCount = (int)((HeroGrid.transform.childCount / HeroGrid.maxPerLine +
                          (HeroGrid.transform.childCount % HeroGrid.maxPerLine > 0 ? 1 : 0)) * HeroGrid.cellHeight);
         var yuanFenContainerY = HeroGrid.transform.localPosition.y - heroCount+49;
         YuanFenContainer.transform.localPosition = new Vector3(YuanFenContainer.transform.localPosition.x, yuanFenContainerY, YuanFenContainer.transform.localPosition.z);
