@@ -344,7 +344,7 @@ public class UIServantWnd : ViewController
             case 0:
                 // LifeTime is stored in hundredths of a second; this first string is overwritten
                 // two lines below, so only the one-decimal value is shown (LifeTime 250 -> "2.5").
-                str = ((float)spell.LifeTime * 0.01).ToString("#0");
+                str = (spell.LifeTime * 0.01).ToString("#0");
                 float number = float.Parse((spell.LifeTime * 0.01).ToString("#0.0"));
                 str = number.ToString();
                 break;
@@ -405,7 +405,7 @@ public class UIServantWnd : ViewController
             }
             else
             {
-                value = (float)((attackValue * ((float)(buff.DmgAddValue + buff.DmgAddVA * skillLevel) / 10000.0)) + buff.DmgValue + (float)skillLevel * (float)buff.DmgVA);
+                value = (float)((attackValue * ((buff.DmgAddValue + buff.DmgAddVA * skillLevel) / 10000.0)) + buff.DmgValue + skillLevel * (float)buff.DmgVA);
             }
 
             // Effect kind 3 is a heal, so the hero's cure scale multiplies the value first and its
@@ -438,7 +438,7 @@ public class UIServantWnd : ViewController
                 }
             }
 
-            value = (float)((double)defenseData * ((float)(buff.DmgAddValue + buff.DmgAddVA * skillLevel) / 10000.0) + (float)buff.DmgValue + (float)((float)skillLevel * (float)buff.DmgVA));
+            value = (float)(defenseData * ((buff.DmgAddValue + buff.DmgAddVA * skillLevel) / 10000.0) + buff.DmgValue + (float)(skillLevel * (float)buff.DmgVA));
         }
         return value;
     }
@@ -730,7 +730,7 @@ public class UIServantWnd : ViewController
         }
         // The rank list holds the level needed to leave each rank, so HeroRank must be below its
         // Count, which the check above ensures.
-        int levelLimit = ConstValue.ServantRankLevelLimit.Value[(int)servantInPlayerProperty.HeroRank];
+        int levelLimit = ConstValue.ServantRankLevelLimit.Value[servantInPlayerProperty.HeroRank];
         if (servantInPlayerProperty.HeroLevel < levelLimit)
         {
             if (popTip)
