@@ -222,7 +222,7 @@ public class UIServantWndComponent : BaseWinPanel
             // the sort button hidden.
             if (tResolution == ResolutionEnmu.Resolution_960_640 || tResolution == ResolutionEnmu.Resolution_1024_768)
             {
-                Vector3 pos = new Vector3((float)482, (float)54, 0);
+                Vector3 pos = new Vector3(482, 54, 0);
                 // When the list slides in with a tween, the tween's end point is moved instead of
                 // the position, so the tween does not overwrite it.
                 if (tTweenPosition != null)
@@ -1058,7 +1058,7 @@ public class UIServantWndComponent : BaseWinPanel
         {
             return false;
         }
-        return tNode.EquipID != (ulong)0;
+        return tNode.EquipID != 0;
     }
 
     public void SetShow3DServant(bool bShow)
