@@ -279,7 +279,7 @@ public class UISettleCaveRewardsComponent : BaseSubPanelComp
         else
         {
             // Divides in decimal before casting to float; for example 150 of 600 gives 0.25.
-            b = (float)((decimal)exp / (decimal)maxExp);
+            b = (float)(exp / (decimal)maxExp);
         }
         _expLevelObj.transform.Find("Exp").GetComponent<UISlider>().value =b ;
         // At zero the foreground sprite is hidden, so a sliver of fill cannot show on an empty
