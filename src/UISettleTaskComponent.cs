@@ -598,7 +598,7 @@ public class UISettleTaskComponent : BaseSubPanelComp
         LevelStruct levstruct = ViSealedDB<LevelStruct>.Data(level);
         // The exp fraction is computed in decimal, then narrowed to a float for the slider. A
         // TeamExp of zero throws a division error.
-        float valueExp = (float)((decimal)exp / (decimal)levstruct.TeamExp);
+        float valueExp = (float)(exp / (decimal)levstruct.TeamExp);
 
         _expObj.transform.GetComponent<UISlider>().value = valueExp;
 
