@@ -435,7 +435,7 @@ public class UISettleTaskRewardComponent : BaseSubPanelComp
     {
         _SetLevel(level);
         // TeamExp of the level is used as the full bar for that level.
-        LevelStruct levelData = ViSealedDB<LevelStruct>.Data((int)level);
+        LevelStruct levelData = ViSealedDB<LevelStruct>.Data(level);
         _SetExpProcess((int)exp, levelData.TeamExp);
     }
     void _GetStartLevelAndValue(int startLevel, int startValue, int deltaValue, out int endLevel, out int endValue)
