@@ -223,7 +223,7 @@ public class UISkillCompoent : UIRoleBoardLeftBase
 		UISkillItem skillItem=go.GetComponent<UISkillItem>();
 		skillItem.ShowSkillInfo=_ShowSkillInfo;
 		skillItem.SkillId=data.SkillID;
-		skillItem.SetSlot((byte)data.GetSlot());
+		skillItem.SetSlot(data.GetSlot());
 
 		// 高亮显示当前选择的技能
 		if (_curSkillId == skillItem.SkillId)
