@@ -124,10 +124,10 @@ public class UITasksComponent : BaseWindow
 	    // The progress panel and the claim button share one click handler, so a click on either
 	    // makes the same claim check.
 	    UIEventListener.Get(this._achievementProgreePanel).onClick = this._ProgressTabOnClick;
-        (Player.LocalPlayer.Property.DailyTaskPropertyList.CallbackList as ViEventAsynList<ViReceiveDataNode, object>).Attach(this._dailyTaskEventUpdateCallBack, new ViAsynCallback<ViReceiveDataNode, object>.Callback(this._dailyTaskUpdateCallBack));
-        (Player.LocalPlayer.Property.AchieveTaskPropertyList.CallbackList as ViEventAsynList<ViReceiveDataNode, object>).Attach(this._achievementTaskEventUpdateCallBack, new ViAsynCallback<ViReceiveDataNode, object>.Callback(this._achievementTaskUpdateCallBack));
-        (Player.LocalPlayer.Property.AchieveCount.CallbackList as ViEventAsynList<ViReceiveDataNode, object>).Attach(this._completedAchievementUpdateCallBack, new ViAsynCallback<ViReceiveDataNode, object>.Callback(this._achievementProgressUpdateCallBack));
-        (Player.LocalPlayer.Property.AchieveTaskRewardList.CallbackList as ViEventAsynList<ViReceiveDataNode, object>).Attach(this._maxAchievementUpdateCallBack, new ViAsynCallback<ViReceiveDataNode, object>.Callback(this._achievementProgressUpdateCallBack));
+        Player.LocalPlayer.Property.DailyTaskPropertyList.CallbackList.Attach(this._dailyTaskEventUpdateCallBack, new ViAsynCallback<ViReceiveDataNode, object>.Callback(this._dailyTaskUpdateCallBack));
+        Player.LocalPlayer.Property.AchieveTaskPropertyList.CallbackList.Attach(this._achievementTaskEventUpdateCallBack, new ViAsynCallback<ViReceiveDataNode, object>.Callback(this._achievementTaskUpdateCallBack));
+        Player.LocalPlayer.Property.AchieveCount.CallbackList.Attach(this._completedAchievementUpdateCallBack, new ViAsynCallback<ViReceiveDataNode, object>.Callback(this._achievementProgressUpdateCallBack));
+        Player.LocalPlayer.Property.AchieveTaskRewardList.CallbackList.Attach(this._maxAchievementUpdateCallBack, new ViAsynCallback<ViReceiveDataNode, object>.Callback(this._achievementProgressUpdateCallBack));
 
         this._achieveComp.AddEventListener();
         this._dayTaskComp.AddEventListener();
@@ -217,7 +217,7 @@ public class UITasksComponent : BaseWindow
     {
         int progress = Player.LocalPlayer.Property.AchieveCount.Value;
         int totalNum = Player.LocalPlayer.Property.AchieveMaxCount.Value;
-        this._achievementProgressIndex.value = (float)progress / (float)totalNum;
+        this._achievementProgressIndex.value = progress / (float)totalNum;
         this._achievementProgressLabel.text = "(" + progress.ToString() + "/" + totalNum.ToString() +")";
         _updateTabSig();
     }
@@ -749,17 +749,17 @@ public class UITasksComponent : BaseWindow
         {
             this._rewardBtn.transform.Find("Background").GetComponent<UISprite>().spriteName = "HuangSeAnNiu146";
             UILabel rewardLabel = this._rewardBtn.transform.Find("Label").GetComponent<UILabel>();
-            rewardLabel.gradientTop = new Color32((byte)89, (byte)12, (byte)7, (byte)255);
-            rewardLabel.gradientBottom = new Color32((byte)133, (byte)20, (byte)8, (byte)255);
-            rewardLabel.effectColor = new Color32((byte)249, (byte)214, (byte)85, (byte)255);
+            rewardLabel.gradientTop = new Color32(89, 12, 7, 255);
+            rewardLabel.gradientBottom = new Color32(133, 20, 8, 255);
+            rewardLabel.effectColor = new Color32(249, 214, 85, 255);
         }
         else
         {
             this._rewardBtn.transform.Find("Background").GetComponent<UISprite>().spriteName = "HuiSeAnNiu146";
             UILabel rewardLabel = this._rewardBtn.transform.Find("Label").GetComponent<UILabel>();
-            rewardLabel.gradientTop = new Color32((byte)255, (byte)255, (byte)255, (byte)255);
-            rewardLabel.gradientBottom = new Color32((byte)223, (byte)207, (byte)134, (byte)255);
-            rewardLabel.effectColor = new Color32((byte)32, (byte)49, (byte)66, (byte)255);
+            rewardLabel.gradientTop = new Color32(255, 255, 255, 255);
+            rewardLabel.gradientBottom = new Color32(223, 207, 134, 255);
+            rewardLabel.effectColor = new Color32(32, 49, 66, 255);
         }
     }
     #endregion
