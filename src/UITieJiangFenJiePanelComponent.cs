@@ -386,7 +386,7 @@ public class UITieJiangFenJiePanelComponent : MonoBehaviour
                 rewardItemMelt.ItemType = 1;
                 rewardItemMelt.ItemID = 1;
                 rewardItemMelt.ItemCount = equipProperty.GoldCost;
-                key = (int)rewardItemMelt.ItemType * 10000000 + (int)rewardItemMelt.ItemID;
+                key = rewardItemMelt.ItemType * 10000000 + (int)rewardItemMelt.ItemID;
 
                 if (itemList.ContainsKey(key))
                 {
@@ -427,7 +427,7 @@ public class UITieJiangFenJiePanelComponent : MonoBehaviour
                                  rewardItemMelt.ItemType = 1;
                                  rewardItemMelt.ItemID = (uint)itemID;
                                  rewardItemMelt.ItemCount = (uint)upgradeNeedNode.NeedCount;
-                                 key = (int)rewardItemMelt.ItemType * 10000000 + (int)rewardItemMelt.ItemID;
+                                 key = rewardItemMelt.ItemType * 10000000 + (int)rewardItemMelt.ItemID;
 
                                  if (itemList.ContainsKey(key))
                                  {
@@ -468,7 +468,7 @@ public class UITieJiangFenJiePanelComponent : MonoBehaviour
                             rewardItemMelt.ItemType = 1;
                             rewardItemMelt.ItemID = (uint)itemStruct.ID;
                             rewardItemMelt.ItemCount = (uint)count;
-                            int itemKey = (int)rewardItemMelt.ItemType * 10000000 + (int)rewardItemMelt.ItemID;
+                            int itemKey = rewardItemMelt.ItemType * 10000000 + (int)rewardItemMelt.ItemID;
 
                             // Like the other rewards, counts from several pieces add up under one
                             // key for each exp item.
@@ -490,7 +490,7 @@ public class UITieJiangFenJiePanelComponent : MonoBehaviour
             rewardItemMelt.ItemType = 3;
             rewardItemMelt.ItemID = (uint)equipStruct.ID;
             rewardItemMelt.ItemCount = 1;
-            key = (int)rewardItemMelt.ItemType * 10000000 + (int)rewardItemMelt.ItemID;
+            key = rewardItemMelt.ItemType * 10000000 + (int)rewardItemMelt.ItemID;
 
             if (itemList.ContainsKey(key))
             {
@@ -518,11 +518,11 @@ public class UITieJiangFenJiePanelComponent : MonoBehaviour
             GameObject go;
             if (rewardItems.ItemType == 3)
             {
-                go = UICommonItemHeadComponent.CreateItemGameObject(child.transform, (GameItemType)(int)rewardItems.ItemType, (int)rewardItems.ItemID, (int)rewardItems.ItemCount, true, true, 0, 0, -1, false, false);
+                go = UICommonItemHeadComponent.CreateItemGameObject(child.transform, (GameItemType)rewardItems.ItemType, (int)rewardItems.ItemID, (int)rewardItems.ItemCount, true, true, 0, 0, -1, false, false);
             }
             else
             {
-                go = UICommonItemHeadComponent.CreateItemGameObject(child.transform, (GameItemType)(int)rewardItems.ItemType, (int)rewardItems.ItemID, (int)rewardItems.ItemCount, true, true, 0, 0, -1, false, false);
+                go = UICommonItemHeadComponent.CreateItemGameObject(child.transform, (GameItemType)rewardItems.ItemType, (int)rewardItems.ItemID, (int)rewardItems.ItemCount, true, true, 0, 0, -1, false, false);
             }
             go.SetActive(true);
             go.transform.localScale = Vector3.one * 0.8f;
