@@ -173,16 +173,16 @@ public class UITieJiangLianHunPanelComponent : MonoBehaviour
             {
                 if (selected == true)
                 {
-                    if (!SelectedItemDic.ContainsKey((uint)itemProperty.ID))
+                    if (!SelectedItemDic.ContainsKey(itemProperty.ID))
                     {
-                        SelectedItemDic[(uint)itemProperty.ID] = itemProperty;
+                        SelectedItemDic[itemProperty.ID] = itemProperty;
                     }
                 }
                 else
                 {
-                    if (SelectedItemDic.ContainsKey((uint)itemProperty.ID))
+                    if (SelectedItemDic.ContainsKey(itemProperty.ID))
                     {
-                        SelectedItemDic.Remove((uint)itemProperty.ID);
+                        SelectedItemDic.Remove(itemProperty.ID);
                     }
                 }
             }
@@ -201,13 +201,13 @@ public class UITieJiangLianHunPanelComponent : MonoBehaviour
     {
         ItemProperty itemProperty = component.itemProperty;
 
-        if (SelectedItemDic.ContainsKey((uint)itemProperty.ID))
+        if (SelectedItemDic.ContainsKey(itemProperty.ID))
         {
-            SelectedItemDic.Remove((uint)itemProperty.ID);
+            SelectedItemDic.Remove(itemProperty.ID);
         }
         else
         {
-            SelectedItemDic[(uint)itemProperty.ID] = itemProperty;
+            SelectedItemDic[itemProperty.ID] = itemProperty;
         }
 
         UpdatePanelView();
@@ -224,13 +224,13 @@ public class UITieJiangLianHunPanelComponent : MonoBehaviour
         ItemStruct bItemStruct = ViSealedDB<ItemStruct>.Data(b.TemplateID);
 
         int aPri = aItemStruct.m_ItemRank;
-        if (!SelectedItemDic.ContainsKey((uint)a.ID))
+        if (!SelectedItemDic.ContainsKey(a.ID))
         {
             aPri+=10000;
         }
 
         int bPri = bItemStruct.m_ItemRank;
-        if (!SelectedItemDic.ContainsKey((uint)b.ID))
+        if (!SelectedItemDic.ContainsKey(b.ID))
         {
             bPri+=10000;
         }
