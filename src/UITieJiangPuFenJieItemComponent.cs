@@ -71,8 +71,8 @@ public class UITieJiangPuFenJieItemComponent : MonoBehaviour
     {
         NameLabel.text = string.Format("[{0}]{1}[-]", ViSealedDB<ColorStruct>.Data(UICommonItemHeadComponent.ConvertRankToColorRank(equipStruct.EquipRankValue)).ColorFormatStr, equipStruct.Name);
 
-        int iStarLevel = (int)receiveDataEquipProperty.StarLevel.Value;
-        int iUpgradeLevel = (int)receiveDataEquipProperty.StrengthLevel.Value;
+        int iStarLevel = receiveDataEquipProperty.StarLevel.Value;
+        int iUpgradeLevel = receiveDataEquipProperty.StrengthLevel.Value;
         // The head is rebuilt on every SetData so a reused row never keeps the previous equip's
         // icon or tip.
         if (itemHeadComponent != null)
@@ -87,7 +87,7 @@ public class UITieJiangPuFenJieItemComponent : MonoBehaviour
         itemHeadGameObject.transform.localPosition = Vector3.zero;
         itemHeadComponent = itemHeadGameObject.GetComponent<UICommonItemHeadComponent>();
         itemHeadComponent.SetEnableTips(true);
-        itemHeadComponent.SetData(GameItemType.GAME_ITEM_TYPE_EQUIP, equipStruct.ID, true, -1, 0, (int)receiveDataEquipProperty.StarLevel.Value, (int)receiveDataEquipProperty.StrengthLevel.Value, false, false, 0);
+        itemHeadComponent.SetData(GameItemType.GAME_ITEM_TYPE_EQUIP, equipStruct.ID, true, -1, 0, receiveDataEquipProperty.StarLevel.Value, receiveDataEquipProperty.StrengthLevel.Value, false, false, 0);
         UIItemTipPanelComponent itemTipComponent = itemHeadGameObject.GetComponent<UIItemTipPanelComponent>();
         if (itemTipComponent != null)
         {
