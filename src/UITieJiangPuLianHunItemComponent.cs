@@ -83,6 +83,6 @@ public class UITieJiangPuLianHunItemComponent : MonoBehaviour
     {
         // Selection is keyed by the item instance ID cast to uint, matching the parent's
         // dictionary key.
-        ShowTip.SetActive(parentControler.SelectedItemDic.ContainsKey((uint)itemProperty.ID));
+        ShowTip.SetActive(parentControler.SelectedItemDic.ContainsKey(itemProperty.ID));
     }
 }
