@@ -62,7 +62,7 @@ public class UITieJiangPuTiLianItemComponent : MonoBehaviour
         // The name colour is fixed rather than taken from the book's rank.
         NameLabel.text = string.Format("[{0}]{1}[-]", "00ff00", mbs.Name);
         // The label shows the book's single attribute at its current strength level.
-        DescLabel.text = string.Format("{0}:{1}", AllWndInstance.Instance.UIServantWndInstance.GetAttributeNameByType((int)mbs.PropertyID), AllWndInstance.Instance.UIServantWndInstance.FormatAttrValueString((int)mbs.PropertyID, (int)AllWndInstance.Instance.UIServantWndInstance.GetMentalAttrValue(mbs, (int)mbp.StrengthLevel)));
+        DescLabel.text = string.Format("{0}:{1}", AllWndInstance.Instance.UIServantWndInstance.GetAttributeNameByType((int)mbs.PropertyID), AllWndInstance.Instance.UIServantWndInstance.FormatAttrValueString((int)mbs.PropertyID, (int)AllWndInstance.Instance.UIServantWndInstance.GetMentalAttrValue(mbs, mbp.StrengthLevel)));
 
         if (itemHeadComponent != null)
         {
@@ -74,7 +74,7 @@ public class UITieJiangPuTiLianItemComponent : MonoBehaviour
         itemHeadGameObject.transform.localScale = Vector3.one;
         itemHeadGameObject.transform.localPosition = Vector3.zero;
         itemHeadComponent = itemHeadGameObject.GetComponent<UICommonItemHeadComponent>();
-        itemHeadComponent.SetData(GameItemType.GAME_ITEM_TYPE_MENTAL, mbs.ID, true, -1, 1, 0, (int)mbp.StrengthLevel, false, false, 0);
+        itemHeadComponent.SetData(GameItemType.GAME_ITEM_TYPE_MENTAL, mbs.ID, true, -1, 1, 0, mbp.StrengthLevel, false, false, 0);
         UIItemTipPanelComponent itemTipComponent = itemHeadGameObject.GetComponent<UIItemTipPanelComponent>();
         if (itemTipComponent != null)
         {
