@@ -274,7 +274,7 @@ public class UITieJiangPuWndComponent : BaseWinPanel
 
 	public void _BackBtnOnClick( GameObject go = null )
 	{ 
-		SoundManager.Instance.PlayUISound( CommonResourceName.UISoundNames[ (int)CommonResourceName.Instance.eUISoundNames.Leave1 ],UISoundPriority.Leave_Sound, 1.0f);
+		SoundManager.Instance.PlayUISound( CommonResourceName.UISoundNames[CommonResourceName.Instance.eUISoundNames.Leave1],UISoundPriority.Leave_Sound, 1.0f);
 		_GetController().GetParent().Back();
 	}
 
