@@ -47,7 +47,7 @@ public class UITimeInterval : MonoBehaviour
 		UITimeInterval ti = Util_Component.AddComponent<UITimeInterval>(target);
 		ti.onIntervalUpdate = callback;
 		ti.mCallBackIntervalTime = callBackIntervalTime;
-		ti.mTimeCount = (float)timeCount;
+		ti.mTimeCount = timeCount;
 		ti.mIsBegin = true;
 		// The start time must come from the same clock that the matching update path reads.
 		ti.mLastTime = !mIsIgnoreTimeScale ? Time.time : Time.realtimeSinceStartup;
