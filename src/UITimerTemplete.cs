@@ -107,7 +107,7 @@ public class UITimerTemplete : BaseSubPanelComp
             return 1f;
         }
         // For 30 of 120 this gives 0.25; values over the maximum give 1.
-        return ((float)_currentValue) / (float)(_maxValue);
+        return _currentValue / (float)(_maxValue);
     }
 
     void LateUpdate()
