@@ -52,7 +52,7 @@ public class UITitleItemComponent : MonoBehaviour
         RoleHeadComp.HandleTitleDisplay( titleStruct, IconTexture, NameLabel, titleProperty == null || titleProperty.TitleID.Value == 0 );
 
         // The red tip dot marks the title that was most recently rewarded.
-        TipPoint.SetActive( ( long ) AllWndInstance.Instance.UITitleWndInstance.LastRewardTitleId == titleStruct.ID );
+        TipPoint.SetActive(AllWndInstance.Instance.UITitleWndInstance.LastRewardTitleId == titleStruct.ID );
     }
 
 
@@ -68,7 +68,7 @@ public class UITitleItemComponent : MonoBehaviour
     /// </summary>
     public void UpdateSelectedView( GameObject TitleSelectView )
     {
-        if( ( long ) wndComponent.currentSelectedTitleId == titleStruct.ID )
+        if(wndComponent.currentSelectedTitleId == titleStruct.ID )
         {
             TitleSelectView.SetActive( true );
 
@@ -84,6 +84,6 @@ public class UITitleItemComponent : MonoBehaviour
             }
         }
 
-        TipPoint.SetActive( ( long ) AllWndInstance.Instance.UITitleWndInstance.LastRewardTitleId == titleStruct.ID );
+        TipPoint.SetActive(AllWndInstance.Instance.UITitleWndInstance.LastRewardTitleId == titleStruct.ID );
     }
 }
