@@ -223,7 +223,7 @@ public class UITitleWndComponent : BaseWinPanel
     private void initTitleView( TitleStruct titleStruct )
     {
         // Viewing the rewarded title clears its tip dot.
-        if ((long)AllWndInstance.Instance.UITitleWndInstance.LastRewardTitleId == titleStruct.ID)
+        if (AllWndInstance.Instance.UITitleWndInstance.LastRewardTitleId == titleStruct.ID)
         {
             AllWndInstance.Instance.UITitleWndInstance.LastRewardTitleId = 0;
         }
