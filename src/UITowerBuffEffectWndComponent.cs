@@ -74,7 +74,7 @@ public class UITowerBuffEffectWndComponent : BaseWinPanel
             if (BattleFormationManager.Instance.currentBattleFormationServants[i] == null)
                 continue;
 
-            ulong sEntityID = (ulong)BattleFormationManager.Instance.currentBattleFormationServants[i].ID.Value;
+            ulong sEntityID = BattleFormationManager.Instance.currentBattleFormationServants[i].ID.Value;
             GameBattleEntity battleEntity = GameEntityManager.Get(sEntityID);
             if (battleEntity == null)
                 continue;
@@ -109,8 +109,8 @@ public class UITowerBuffEffectWndComponent : BaseWinPanel
             icci.SetData(GameItemType.GAME_ITEM_TYPE_HERO, templateId, true, propertyValue.HeroRank.Value, 1, propertyValue.HeroStar.Value, propertyValue.HeroLevel.Value, false, false);
 
             // maxHp of 0 would give NaN or infinity here.
-            float HpProgress = (float)incHp / (float)maxHp;
-            float value = (float)newHP / (float)maxHp;
+            float HpProgress = incHp / (float)maxHp;
+            float value = newHP / (float)maxHp;
             UITowerBuffEffectHpComponent script = go.AddComponent<UITowerBuffEffectHpComponent>();
             script.init();
             script.SetData(HpProgress, value);
