@@ -69,7 +69,7 @@ public class UITowerEntranceWnd : ViewController
         // Reads the record under key 1; when it is missing a blank record is returned, so callers
         // never get null.
         ReceiveDataCraftBattleProperty craftBattleProperty = null;
-        LocalPlayerControler.Instance.LocalPlayer.Property.CraftBattlePropertyList.TryGetValue(new ViStreamUInt32((uint)1), out craftBattleProperty);
+        LocalPlayerControler.Instance.LocalPlayer.Property.CraftBattlePropertyList.TryGetValue(new ViStreamUInt32(1), out craftBattleProperty);
 
         if (craftBattleProperty == null)
         {
