@@ -331,7 +331,7 @@ public class UITowerEntranceWndComponent : BaseWinPanel
 			return;
 		}
 
-        VipRewardStruct viprwst = ViSealedDB<VipRewardStruct>.Data((int)Player.LocalPlayer.Property.VIPLevel.Value);
+        VipRewardStruct viprwst = ViSealedDB<VipRewardStruct>.Data(Player.LocalPlayer.Property.VIPLevel.Value);
         //	玩家当前通关关卡，大于当前可扫荡层数
         if (enemyIndex > maxSweepFloor)
         {
