@@ -54,7 +54,7 @@ public class UITowerFormationSkillComponent : MonoBehaviour {
             if(SkillIsActive(servantTemplateId, ref friendshipProperty)) {
                 // Uses the skill of the bond's current talent level; the level comes from the
                 // player's own bond data.
-                int skillId = friendshipStruct.FriendTalentSkillNodeList[(int)friendshipProperty.TalentLevel].FriendSkill.Value;
+                int skillId = friendshipStruct.FriendTalentSkillNodeList[friendshipProperty.TalentLevel].FriendSkill.Value;
                 // Two heroes sharing a bond give one skill, so duplicates are skipped.
                 if(!skills.ContainsKey(skillId)) {
                     showSkill(skillId, (int)friendshipProperty.IntimateLevel, true);
