@@ -109,7 +109,7 @@ public class UITowerNpcTalkWndComponent : BaseWinPanel
         autoCloseTime = 6;
         StartCoroutine(TimeEnumerator());
 
-        HeroStruct faery = ViSealedDB<HeroStruct>.Data((int)(ConstValue.CraftFaeryId.Value));
+        HeroStruct faery = ViSealedDB<HeroStruct>.Data(ConstValue.CraftFaeryId.Value);
         asynLoadAvatarID = ResourceModule.AsynLoadGameObject(faery.PrefabName, ResType.T_NPC, OnAsynLoadCompleted);
     }
 
