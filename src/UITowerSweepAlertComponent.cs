@@ -78,7 +78,7 @@ public class UITowerSweepAlertComponent : MonoBehaviour
 
         // Row for the player's current VIP level; its CraftSweepType and CraftSweepValue drive
         // both labels and the default choice.
-        VipStruct = ViSealedDB<VipRewardStruct>.Data((int)Player.LocalPlayer.Property.VIPLevel.Value);
+        VipStruct = ViSealedDB<VipRewardStruct>.Data(Player.LocalPlayer.Property.VIPLevel.Value);
         maxSweepFloor = AllWndInstance.Instance.TowerEntranceWndInstance.MaxSweepFloor();
 
         ReceiveDataCraftBattleProperty craftProperty = AllWndInstance.Instance.TowerEntranceWndInstance.GetCraftBattleProperty();
@@ -130,7 +130,7 @@ public class UITowerSweepAlertComponent : MonoBehaviour
     {
         // Reads the VIP level again on click, so a level change while the dialog is open counts
         // here.
-        VipRewardStruct currentStruct = ViSealedDB<VipRewardStruct>.Data((int)Player.LocalPlayer.Property.VIPLevel.Value);
+        VipRewardStruct currentStruct = ViSealedDB<VipRewardStruct>.Data(Player.LocalPlayer.Property.VIPLevel.Value);
         if (SweepType == 0)
         {                    
             // A normal sweep is refused when the current floor plus the VIP allowance passes the
@@ -160,7 +160,7 @@ public class UITowerSweepAlertComponent : MonoBehaviour
 
     void VipSelectBtnOnClick(GameObject go)
     {
-        VipRewardStruct currentStruct = ViSealedDB<VipRewardStruct>.Data((int)Player.LocalPlayer.Property.VIPLevel.Value);
+        VipRewardStruct currentStruct = ViSealedDB<VipRewardStruct>.Data(Player.LocalPlayer.Property.VIPLevel.Value);
         // Ignores the click unless the current VIP level unlocks the premium sweep, so SweepType
         // cannot become 1 for a locked player.
         if (currentStruct.CraftSweepType != 2)
