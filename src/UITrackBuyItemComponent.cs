@@ -76,7 +76,7 @@ public class UITrackBuyItemComponent : MonoBehaviour
 
     private void initView()
     {
-        VipRewardStruct struct2 = ViSealedDB<VipRewardStruct>.Data((int) Player.LocalPlayer.Property.VIPLevel.Value);
+        VipRewardStruct struct2 = ViSealedDB<VipRewardStruct>.Data(Player.LocalPlayer.Property.VIPLevel.Value);
         ItemStruct structAtIndex = ViSealedDB<ItemStruct>.Data(this.itemId);
         this.TipLabel.gameObject.SetActive(false);
         int index = 0;
