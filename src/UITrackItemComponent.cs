@@ -73,7 +73,7 @@ public class UITrackItemComponent : MonoBehaviour
                     var record = LocalPlayerControler.Instance.GetEliteSpaceRecordBySpaceId((uint)spaceStruct.ID);
                     if (null != record)
                     {
-                        remainCount -= (int)record.TodayEnterCount.Value;
+                        remainCount -= record.TodayEnterCount.Value;
                     }
                     remainCount = Mathf.Max(0, remainCount);
                     TrackLabel1.text += string.Format("({0}/{1})", remainCount, spaceStruct.ChallengeTimes);
