@@ -74,7 +74,7 @@ public class UITrackJumpItemComponent : MonoBehaviour
         this.TipLabel.gameObject.SetActive(false);
         if (this.trackNode.LootType.Value == 1L)
         {
-            SpaceStruct struct2 = ViSealedDB<SpaceStruct>.Data((int) this.trackNode.LootValue);
+            SpaceStruct struct2 = ViSealedDB<SpaceStruct>.Data(trackNode.LootValue);
             // ID 0 is treated as a missing stage; the row is hidden instead of showing empty data.
             if (struct2.ID == 0)
             {
@@ -120,11 +120,11 @@ public class UITrackJumpItemComponent : MonoBehaviour
                 ReceiveDataEliteSpaceProperty eliteSpaceRecordBySpaceId = LocalPlayerControler.Instance.GetEliteSpaceRecordBySpaceId((uint) struct2.ID);
                 if (eliteSpaceRecordBySpaceId != null)
                 {
-                    challengeTimes -= (int) eliteSpaceRecordBySpaceId.TodayEnterCount.Value;
+                    challengeTimes -= eliteSpaceRecordBySpaceId.TodayEnterCount.Value;
                 }
                 // Clamped so entries beyond the daily limit never show a negative remaining count.
                 challengeTimes = Math.Max(0, challengeTimes);
-                this.DescLabel.text = this.DescLabel.text + string.Format("({0}/{1})", challengeTimes, (int) struct2.ChallengeTimes);
+                this.DescLabel.text = this.DescLabel.text + string.Format("({0}/{1})", challengeTimes, struct2.ChallengeTimes);
                 this.addPropertyListener();
             }
             // Sweep buttons are optional on the prefab; both must exist for either to be shown.
@@ -165,7 +165,7 @@ public class UITrackJumpItemComponent : MonoBehaviour
         }
         else if (this.trackNode.LootType.Value == 0L)
         {
-            TaskDirectType_LevelLimitType_Pair pair = ViSealedDB<TaskDirectType_LevelLimitType_Pair>.Data((int) this.trackNode.LootValue);
+            TaskDirectType_LevelLimitType_Pair pair = ViSealedDB<TaskDirectType_LevelLimitType_Pair>.Data(trackNode.LootValue);
             this.NameLabel.text = pair.Name;
             this.DescLabel.text = pair.Note;
             if (!AllWndInstance.Instance.MainWndInstance.checkFunctionIsOpen((LevelLimitType) pair.LevelLimitType.Value, false))
