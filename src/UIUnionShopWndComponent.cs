@@ -34,11 +34,11 @@ public class UIUnionShopWndComponent : BaseWinPanel
         int CurrentHMS = ((newDate.Hour * 3600) + (newDate.Minute * 60) + newDate.Second) * 100;
         if (CurrentHMS < ((int)ConstValue.RefreshTimeSixOclock))
         {
-            _timeLabel.text = string.Format(ViSealedDB<UITextStruct>.Data(106760).Name, (int)(ConstValue.RefreshTimeSixOclock / 360000) + ":00");
+            _timeLabel.text = string.Format(ViSealedDB<UITextStruct>.Data(106760).Name, ConstValue.RefreshTimeSixOclock / 360000 + ":00");
         }
         else
         {
-            _timeLabel.text = ViSealedDB<UITextStruct>.Data(106770).Name + string.Format(_GetTextName(10014),(int)(ConstValue.RefreshTimeSixOclock / 360000))+"[-]";
+            _timeLabel.text = ViSealedDB<UITextStruct>.Data(106770).Name + string.Format(_GetTextName(10014), ConstValue.RefreshTimeSixOclock / 360000) +"[-]";
         }
     }
 
