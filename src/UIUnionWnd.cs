@@ -155,7 +155,7 @@ public class UIUnionWnd : ViewController
                 PlayerRequestUnionInviteList();
                 comp.UnionTitlePanelMgr.isEnterUnion = false;
                 comp.UnionTitlePanelMgr.ShowPanel();
-                AllWndInstance.Instance.MainBottomWndInstance.SetTitle(ViSealedDB<UITextStruct>.GetData((int)(191)).Name);
+                AllWndInstance.Instance.MainBottomWndInstance.SetTitle(ViSealedDB<UITextStruct>.GetData(191).Name);
             }
 
             comp.RefreshTabBtns();
@@ -228,13 +228,13 @@ public class UIUnionWnd : ViewController
         {
             comp.UnionLobbyMgr.CheckTipsRedPoint();
             comp.UnionLobbyMgr.RefreshMemberCount();
-            AllWndInstance.Instance.MainBottomWndInstance.SetTitle(ViSealedDB<UITextStruct>.GetData((int)(52007)).Name);
+            AllWndInstance.Instance.MainBottomWndInstance.SetTitle(ViSealedDB<UITextStruct>.GetData(52007).Name);
         }
         else if (comp != null && comp.UnionLobbyMgr.MyGameObj.activeInHierarchy == false)
         {
             comp.RefreshTabBtns();
             comp.Refresh_UnionInfoPanel(localProperty);
-            AllWndInstance.Instance.MainBottomWndInstance.SetTitle(ViSealedDB<UITextStruct>.GetData((int)(191)).Name);
+            AllWndInstance.Instance.MainBottomWndInstance.SetTitle(ViSealedDB<UITextStruct>.GetData(191).Name);
         }
     }
 
@@ -401,7 +401,7 @@ public class UIUnionWnd : ViewController
         long leftTime = 0;
         // LastFactionQuitTime is divided by 100 to get seconds, so the stored value counts
         // hundredths of a second. Example: 360000 stored becomes 3600 seconds.
-        long lastQuitUnionTime = (long)Player.LocalPlayer.Property.LastFactionQuitTime.Value / 100;//单位为秒
+        long lastQuitUnionTime = Player.LocalPlayer.Property.LastFactionQuitTime.Value / 100;//单位为秒
         // ServerTime is scaled the same way as the quit time, so both values are in seconds before
         // they are subtracted.
         long currTime = (long)(ViTimerInstance.ServerTime / 100);//单位为秒
@@ -1138,7 +1138,7 @@ public class UIUnionWnd : ViewController
                     comp.UnionTitlePanelMgr.ShowPanel();
                     comp.ClearPrepareState();
                     comp.SetPrepareTabTypeUseInRequestUnion();
-                    AllWndInstance.Instance.MainBottomWndInstance.SetTitle(ViSealedDB<UITextStruct>.GetData((int)(191)).Name);
+                    AllWndInstance.Instance.MainBottomWndInstance.SetTitle(ViSealedDB<UITextStruct>.GetData(191).Name);
                 }
 
                 comp.RefreshTabBtns();
@@ -1306,7 +1306,7 @@ public class UIUnionWnd : ViewController
         // the largest unit is shown: days, then hours, then minutes.
         long lastSubmitTime = (long)(ServerTime / 100);
         long currTime = (long)(ViTimerInstance.ServerTime / 100);
-        DateTime dt1 = new DateTime(1970, 1, 1, 0, 0, 0).AddSeconds((double)currTime);
+        DateTime dt1 = new DateTime(1970, 1, 1, 0, 0, 0).AddSeconds(currTime);
         DateTime dt2 = new DateTime(1970, 1, 1, 0, 0, 0).AddSeconds(lastSubmitTime);
         TimeSpan ts = dt1 - dt2;
 
