@@ -443,7 +443,7 @@ public class UIVIPComponent : BaseWinPanel
         // Clamp01 keeps an overshoot at 1.
         long leftDeposit = nextLevelDeposit - currentDeposit;
         labelVipDeposit.text = string.Format("{0}/{1}", currentDeposit, nextLevelDeposit);
-        vipProgress.value = Mathf.Clamp01((float)currentDeposit / (float)nextLevelDeposit);
+        vipProgress.value = Mathf.Clamp01(currentDeposit / (float)nextLevelDeposit);
 
         if (leftDeposit > 0)
             labelNextLevelInfo.text = string.Format(_currentVIP.VIPNextLevelLabel, leftDeposit, nextVIPLevel);
