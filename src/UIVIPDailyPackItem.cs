@@ -63,7 +63,7 @@ public class UIVIPDailyPackItem : UIVIPPackItem
 		// Ending before attaching keeps at most one pending listener when collect is pressed
 		// repeatedly.
 		_dailyPackReceived.End();
-		((ViReceiveDataNode)Player.LocalPlayer.Property.VipDailyReceived).CallbackList.Attach(_dailyPackReceived, onDailyPackReceived);
+		Player.LocalPlayer.Property.VipDailyReceived.CallbackList.Attach(_dailyPackReceived, onDailyPackReceived);
 		PlayerCellInvoker.PlayerRequestReceiveVipDailyReward(Player.LocalPlayer);
 	}
 
