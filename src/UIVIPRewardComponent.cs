@@ -105,10 +105,10 @@ public class UIVIPRewardComponent : ActivityScriptManager
 
         EventDelegate.Set(toggleDaily.onChange, onSwitchTab);
 
-        ((ViReceiveDataNode)Player.LocalPlayer.Property.VIPLevel).CallbackList.Attach(_vipLevelUpdateCallback, onVIPLevelUpdate);
-        ((ViReceiveDataNode)Player.LocalPlayer.Property.VipExp).CallbackList.Attach(_depositUpdateCallback, onDepositUpdate);
-        ((ViReceiveDataNode)Player.LocalPlayer.Property.VipWeekBuyList).CallbackList.Attach(_buyPointUpdateCallback, onBuyPointUpdate);
-        ((ViReceiveDataNode)Player.LocalPlayer.Property.VipDailyReceived).CallbackList.Attach(_dailyPackReceived, onDailyPackReceived);
+        Player.LocalPlayer.Property.VIPLevel.CallbackList.Attach(_vipLevelUpdateCallback, onVIPLevelUpdate);
+        Player.LocalPlayer.Property.VipExp.CallbackList.Attach(_depositUpdateCallback, onDepositUpdate);
+        Player.LocalPlayer.Property.VipWeekBuyList.CallbackList.Attach(_buyPointUpdateCallback, onBuyPointUpdate);
+        Player.LocalPlayer.Property.VipDailyReceived.CallbackList.Attach(_dailyPackReceived, onDailyPackReceived);
     }
 
 	public override void DeleteEventListener()
