@@ -45,7 +45,7 @@ public class UIVIPTipComponent : BaseWinPanel
         if (vipLevel < 0)
             return;
         VipRewardStruct curVipStruct=ViSealedDB<VipRewardStruct>.Data((int)Player.LocalPlayer.Property.VIPLevel);
-        VipRewardStruct VipStruct=ViSealedDB<VipRewardStruct>.Data((int)vipLevel);
+        VipRewardStruct VipStruct=ViSealedDB<VipRewardStruct>.Data(vipLevel);
         // If either tier is missing from the table, the value and tier labels keep their old text,
         // but the layout below still runs.
         if(curVipStruct!=null && VipStruct!=null)
