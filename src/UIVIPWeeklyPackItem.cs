@@ -88,7 +88,7 @@ public class UIVIPWeeklyPackItem : UIVIPPackItem
 		base.addEventListener();
 
 		EventDelegate.Set(btnBuy.onClick, onBuy);
-		((ViReceiveDataNode)Player.LocalPlayer.Property.YuanBao).CallbackList.Attach(_yuanBaoUpdateCallback, onYuanBaoUpdate);
+		Player.LocalPlayer.Property.YuanBao.CallbackList.Attach(_yuanBaoUpdateCallback, onYuanBaoUpdate);
 	}
 
 	private void onBuyPointUpdate(uint eventID, ViReceiveDataNode node, object oldValue)
