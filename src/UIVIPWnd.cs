@@ -85,10 +85,10 @@ public class UIVIPWnd : ViewController
 
         // The component is reused if the prefab already has one on "Anchors". Otherwise it is
         // added at run time.
-        _comp = WndRootGameobject.transform.Find("Anchors").GetComponent<UIVIPComponent>() as UIVIPComponent;
+        _comp = WndRootGameobject.transform.Find("Anchors").GetComponent<UIVIPComponent>();
         if (null == _comp)
         {
-            _comp = WndRootGameobject.transform.Find("Anchors").gameObject.AddComponent<UIVIPComponent>() as UIVIPComponent;
+            _comp = WndRootGameobject.transform.Find("Anchors").gameObject.AddComponent<UIVIPComponent>();
 
         }
         AddSubPanel(_comp);
