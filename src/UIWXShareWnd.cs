@@ -30,10 +30,10 @@ public class UIWXShareWnd : ViewController
     {
         base.AddReference();
 
-        _comp = WndRootGameobject.transform.Find("Anchors").GetComponent<UIWXShareWndComponent>() as UIWXShareWndComponent;
+        _comp = WndRootGameobject.transform.Find("Anchors").GetComponent<UIWXShareWndComponent>();
         if (_comp == null)
         {
-            _comp = WndRootGameobject.transform.Find("Anchors").gameObject.AddComponent<UIWXShareWndComponent>() as UIWXShareWndComponent;
+            _comp = WndRootGameobject.transform.Find("Anchors").gameObject.AddComponent<UIWXShareWndComponent>();
         }
         AddSubPanel(_comp);
     }
