@@ -30,10 +30,10 @@ public class UIWaitingReconnectWnd : ViewController
     {
         base.AddReference();
 
-        _comp = WndRootGameobject.transform.Find("Anchors").GetComponent<UIWaitingReconnectWndComponent>() as UIWaitingReconnectWndComponent;
+        _comp = WndRootGameobject.transform.Find("Anchors").GetComponent<UIWaitingReconnectWndComponent>();
         if (_comp == null)
         {
-            _comp = WndRootGameobject.transform.Find("Anchors").gameObject.AddComponent<UIWaitingReconnectWndComponent>() as UIWaitingReconnectWndComponent;
+            _comp = WndRootGameobject.transform.Find("Anchors").gameObject.AddComponent<UIWaitingReconnectWndComponent>();
         }
         AddSubPanel(_comp);
     }
