@@ -30,10 +30,10 @@ public class UIWaitingResponseWnd : ViewController
     {
         base.AddReference();
 
-        _comp = WndRootGameobject.transform.Find("Anchors").GetComponent<UIWaitingResponseWndComponent>() as UIWaitingResponseWndComponent;
+        _comp = WndRootGameobject.transform.Find("Anchors").GetComponent<UIWaitingResponseWndComponent>();
         if (_comp == null)
         {
-            _comp = WndRootGameobject.transform.Find("Anchors").gameObject.AddComponent<UIWaitingResponseWndComponent>() as UIWaitingResponseWndComponent;
+            _comp = WndRootGameobject.transform.Find("Anchors").gameObject.AddComponent<UIWaitingResponseWndComponent>();
         }
         AddSubPanel(_comp);
     }
