@@ -117,10 +117,10 @@ public class UIWaitingWnd : ViewController
 
     public override void AddReference()
     {
-        _comp = WndRootGameobject.transform.Find("Anchors").GetComponent<UIWaitingComponent>() as UIWaitingComponent;
+        _comp = WndRootGameobject.transform.Find("Anchors").GetComponent<UIWaitingComponent>();
         if (_comp == null)
         {
-            _comp = WndRootGameobject.transform.Find("Anchors").gameObject.AddComponent<UIWaitingComponent>() as UIWaitingComponent;
+            _comp = WndRootGameobject.transform.Find("Anchors").gameObject.AddComponent<UIWaitingComponent>();
         }
         AddSubPanel(_comp);
     }
