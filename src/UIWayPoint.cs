@@ -29,10 +29,10 @@ public class UIWayPoint : ViewController
     {
         base.AddReference();
 
-        _comp = WndRootGameobject.transform.Find("Anchors").GetComponent<UIWayPointComponent>() as UIWayPointComponent;
+        _comp = WndRootGameobject.transform.Find("Anchors").GetComponent<UIWayPointComponent>();
         if (_comp == null)
         {
-            _comp = WndRootGameobject.transform.Find("Anchors").gameObject.AddComponent<UIWayPointComponent>() as UIWayPointComponent;
+            _comp = WndRootGameobject.transform.Find("Anchors").gameObject.AddComponent<UIWayPointComponent>();
         }
         AddSubPanel(_comp);
     }
