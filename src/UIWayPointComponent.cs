@@ -16,7 +16,7 @@ public class UIWayPointComponent : BaseWinPanel
         base.Show();
         // A screen narrower than about 5:3 moves the arrow to x -500 rather than -583, which keeps
         // it on screen.
-        if ((float)Screen.width / (float)Screen.height < (float)1.66)
+        if (Screen.width / (float)Screen.height < (float)1.66)
         {
             transform.localPosition = new Vector3(-500, -321, 0);
         }
