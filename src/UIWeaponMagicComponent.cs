@@ -350,7 +350,7 @@ using UnityEngine;
             // Despite its name, this holds the magic level. The required weapon level is the one
             // for the next magic level, so at magic 2 the rule for level 3 is checked.
             int star = pro.Magic;
-            int requiredLevel = LocalPlayerControler.Instance.GetRequiredWeaponLevelForWeaponMagicUp((int)star+1);
+            int requiredLevel = LocalPlayerControler.Instance.GetRequiredWeaponLevelForWeaponMagicUp(star + 1);
             return level >= requiredLevel;
         }
 
@@ -378,14 +378,14 @@ using UnityEngine;
             if (!_IsWeaponLevelArrived())
             {
                 cWndManager.Instance.OutCallActiveResidentWnd(WndModuleDefine.WNDMODULE.WND_TouchNotice);
-                AllWndInstance.Instance.TouchNoticeWndInstance.ShowMessage(string.Empty, ViSealedDB<UITextStruct>.Data((int)(133)).Name);
+                AllWndInstance.Instance.TouchNoticeWndInstance.ShowMessage(string.Empty, ViSealedDB<UITextStruct>.Data(133).Name);
                 return;
             }
 
             List<int> templateIDs = new List<int>();
 
             List<ItemCheckData> list = new List<ItemCheckData>();
-            ViDoubleLinkNode3<ItemCheckData> itemlinkHead = (ViDoubleLinkNode3<ItemCheckData>)WeaponMagicItemManager.Instance.GetHead();
+            ViDoubleLinkNode3<ItemCheckData> itemlinkHead = WeaponMagicItemManager.Instance.GetHead();
             while (!WeaponMagicItemManager.Instance.IsEnd(itemlinkHead))
             {
                 list.Add(itemlinkHead.Data);
@@ -400,7 +400,7 @@ using UnityEngine;
             if (!_IsCoinEnough())
             {
                 cWndManager.Instance.OutCallActiveResidentWnd(WndModuleDefine.WNDMODULE.WND_TouchNotice);
-                AllWndInstance.Instance.TouchNoticeWndInstance.ShowMessage(string.Empty, ViSealedDB<UITextStruct>.Data((int)(3)).Name);
+                AllWndInstance.Instance.TouchNoticeWndInstance.ShowMessage(string.Empty, ViSealedDB<UITextStruct>.Data(3).Name);
                 return;
             }
 
@@ -409,7 +409,7 @@ using UnityEngine;
             if (templateIDs.Count == 0)
             {
                 cWndManager.Instance.OutCallActiveResidentWnd(WndModuleDefine.WNDMODULE.WND_TouchNotice);
-                AllWndInstance.Instance.TouchNoticeWndInstance.ShowMessage(string.Empty, ViSealedDB<UITextStruct>.Data((int)(310)).Name);
+                AllWndInstance.Instance.TouchNoticeWndInstance.ShowMessage(string.Empty, ViSealedDB<UITextStruct>.Data(310).Name);
                 return;
             }
 
@@ -485,7 +485,7 @@ using UnityEngine;
             coinRequired = 0;
             expAdd = 0;
             List<ItemDataBase> list = new List<ItemDataBase>();
-            ViDoubleLinkNode3<ItemCheckData> itemlinkHead = (ViDoubleLinkNode3<ItemCheckData>)WeaponMagicItemManager.Instance.GetHead();
+            ViDoubleLinkNode3<ItemCheckData> itemlinkHead = WeaponMagicItemManager.Instance.GetHead();
             while (!WeaponMagicItemManager.Instance.IsEnd(itemlinkHead))
             {
                 ItemStruct itemStruct = ViSealedDB<ItemStruct>.Data(itemlinkHead.Data.ItemTemplate);
@@ -532,7 +532,7 @@ using UnityEngine;
                     continue;
                 }
 
-                WeaponMagicItemManager.Instance.InitItem(templateID, (int)stackCount);
+                WeaponMagicItemManager.Instance.InitItem(templateID, stackCount);
             }
         }
 
@@ -545,7 +545,7 @@ using UnityEngine;
         private void BindItemsNotIncludeExp()
         {
             List<ItemDataBase> list = new List<ItemDataBase>();
-            ViDoubleLinkNode3<ItemCheckData> itemlinkHead = (ViDoubleLinkNode3<ItemCheckData>)WeaponMagicItemManager.Instance.GetHead();
+            ViDoubleLinkNode3<ItemCheckData> itemlinkHead = WeaponMagicItemManager.Instance.GetHead();
             while (!WeaponMagicItemManager.Instance.IsEnd(itemlinkHead))
             {
                 list.Add(itemlinkHead.Data);
