@@ -192,7 +192,7 @@ using UnityEngine;
                     // Outside refresh mode, the preview uses the next star's growth at index Star,
                     // so GrowthValue must have more than Star entries.
                     atriData.AttributePlusValue = (int)(weaponStruct.BasicAttribute[i].PropertyValue + artifactProperty.Level *
-                         weaponStruct.BasicAttribute[i].GrowthValue[(int)artifactProperty.Star] * 0.01f);
+                         weaponStruct.BasicAttribute[i].GrowthValue[artifactProperty.Star] * 0.01f);
                 }
 
                 list.Add(atriData);
