@@ -276,7 +276,7 @@ public class UIWorldBossComponent : BaseWinPanel {
             // renders it. AlwaysAnimate keeps it moving even when culling would normally stop it.
             avatarObj.transform.localPosition = new Vector3(0f, 0f, -500f);
             avatarObj.transform.localEulerAngles = new Vector3(0, 172f, 0);
-            avatarObj.transform.localScale = Vector3.one * 1.77f * (float)heroStruct.Scale;
+            avatarObj.transform.localScale = Vector3.one * 1.77f * heroStruct.Scale;
             avatarObj.layer = UnityLayerAndTags.mUnityLayer_NGUI_LayerIndex;
             SkinnedMeshRenderer[] smrs = avatarObj.GetComponentsInChildren<SkinnedMeshRenderer>(true);
             foreach (SkinnedMeshRenderer smr in smrs)
@@ -597,7 +597,7 @@ public class UIWorldBossComponent : BaseWinPanel {
 
     void showBossinfo()
     {
-        float hpScale = CurBossHp / (float)heroStruct.HP;
+        float hpScale = CurBossHp / heroStruct.HP;
         if (hpScale <= 0.1f && hpScale>0)
         { 
             SpriteProgressBg.value = 0.1f;
@@ -739,7 +739,7 @@ public class UIWorldBossComponent : BaseWinPanel {
         StartCoroutine(DelayShowBossHpProgress());
 
         // Same 10% floor as showBossinfo. Keep both in step if the display rule changes.
-        float hpScale = CurBossHp / (float)heroStruct.HP;
+        float hpScale = CurBossHp / heroStruct.HP;
         if (hpScale <= 0.1f && hpScale > 0)
         {
             SpriteProgressBg.value = 0.1f;
