@@ -77,7 +77,7 @@ public class UIWorldBossWnd : ViewController
     public void OnResPkWorldBoss(uint uiWBossConfID, ulong uiWBossHP)
     {
         mWBossConfID = uiWBossConfID;
-        BossHp = (float)uiWBossHP;
+        BossHp = uiWBossHP;
     }
 
     public uint[] GxTaskIdArray = new uint[] { 7201, 7202, 7203, 7204, 7205 };
@@ -182,7 +182,7 @@ public class UIWorldBossWnd : ViewController
         mWBossConfID = uiWBossConfID;
         mStrWBossName = strWBossName;
         mLevel = uiLevel;
-        BossHp = (float)uiWBossHP;
+        BossHp = uiWBossHP;
         // The CD time arrives in hundredths and is stored in whole units, e.g. 3000 becomes 30.
         mCDTime = uiCDTime / 100;
         Time.timeScale = 1f;
