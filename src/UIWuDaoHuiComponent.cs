@@ -213,7 +213,7 @@ public class UIWuDaoHuiComponent : BaseWinPanel
         int maxWidth = StageProgressBGSprite.width;
         // Example: 5 of 8 wins gives 0.625. With a 200-wide background the bar becomes ceil(125) =
         // 125.
-        float percentage = (float)winCount / (float)targetWinCount;
+        float percentage = winCount / (float)targetWinCount;
         StageProgressSprite.width = Mathf.CeilToInt(maxWidth * percentage);
 
         StageUpNumLable.text = string.Format("{0}/{1}", winCount, targetWinCount);
@@ -343,7 +343,7 @@ public class UIWuDaoHuiComponent : BaseWinPanel
 
         // The float ratio is compared exactly with 4:3 as a float, e.g. 1024/768. Other 4:3 sizes
         // give the same float, but ratios even slightly off it get the default rule button.
-        var division = (float)width / (float)height;
+        var division = width / (float)height;
 
         if (division == 1.33333337f)
         {
@@ -1203,7 +1203,7 @@ public class UIWuDaoHuiComponent : BaseWinPanel
         // overrides the stage title and icon set above.
         foreach (WuDaoFightStruct item in ViSealedDB<WuDaoFightStruct>.Datas.ToArray())
         {
-            if (closestWuDaoStruct == null || (long)Player.LocalPlayer.Property.WudaoCreateEnemyID.Value >= item.ID)
+            if (closestWuDaoStruct == null || Player.LocalPlayer.Property.WudaoCreateEnemyID.Value >= item.ID)
             {
                 closestWuDaoStruct = item;
             }
