@@ -128,7 +128,7 @@ public class UIWuDaoHuiWnd : ViewController
             return null;
         }
         int weekWin = (int)Player.LocalPlayer.Property.WudaoWeekWinCount;
-        int level = (int)Player.LocalPlayer.Property.Level.Value;
+        int level = Player.LocalPlayer.Property.Level.Value;
         for (int i = 0; i < site.WudaoScreenNodeList.Length; i++)
         {
             WuDaoFightStruct.WudaoScreenNode node = site.WudaoScreenNodeList[i];
