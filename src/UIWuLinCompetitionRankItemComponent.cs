@@ -63,7 +63,7 @@ public class UIWuLinCompetitionRankItemComponent : MonoBehaviour {
 			if (item.ItemCount <= 0 || item.ItemID == 0)
 				continue;
 
-			GameObject itemObject = UICommonItemHeadComponent.CreateItemGameObject(parentTransform,(GameItemType)item.ItemType.Value,item.ItemID,(int)item.ItemCount,hasTips,true);
+			GameObject itemObject = UICommonItemHeadComponent.CreateItemGameObject(parentTransform,(GameItemType)item.ItemType.Value,item.ItemID, item.ItemCount, hasTips,true);
 			// Each icon forwards drags to the list's panel, so the list still scrolls when a drag
 			// starts on a reward.
 			var dragComponent = itemObject.AddComponent<UIDragPanelOptimiseContent>();
