@@ -54,7 +54,7 @@ public class UIWuLinScoreRankItemComponent : MonoBehaviour
         // Only the first loot node decides where the go-to button leads. An empty LootNodeList
         // throws here.
         jumpType = (int)mWulinMstStruct.LootNodeList[0].LootType;
-        jumpValue = (int)mWulinMstStruct.LootNodeList[0].LootValue;
+        jumpValue = mWulinMstStruct.LootNodeList[0].LootValue;
 
         // Any jump type other than 0 or 1 does nothing.
         if (jumpType == 0)//系统
@@ -88,7 +88,7 @@ public class UIWuLinScoreRankItemComponent : MonoBehaviour
         newScrollPanel.transform.localPosition = scrollPanelTemp.transform.localPosition;
         newScrollPanel.transform.localScale = scrollPanelTemp.transform.localScale;
 
-        UIGrid mGrid = (UIGrid)newScrollPanel.transform.Find("UIGrid").GetComponent<UIGrid>();
+        UIGrid mGrid = newScrollPanel.transform.Find("UIGrid").GetComponent<UIGrid>();
 
         //读取静态表
         List<GameObject> itemList = CreateItemList(mGrid.transform, RewardItem);
@@ -184,7 +184,7 @@ public class UIWuLinScoreRankItemComponent : MonoBehaviour
             // of 80, it becomes 3.
             if (mRewardState == 99 || mRewardState == 0)
             {
-                if (((int)Player.LocalPlayer.Property.WulinDetailScore.Value) >= needScore)
+                if (Player.LocalPlayer.Property.WulinDetailScore.Value >= needScore)
                 {
                     mRewardState = 2; //可以领取  
                 }
@@ -200,12 +200,12 @@ public class UIWuLinScoreRankItemComponent : MonoBehaviour
                 if (mRewardState == 1 || mRewardState == 2)
                 {
                     progressText.text = string.Format(ViSealedDB<UITextStruct>.Data(561).Name,
-                                                        ((int)Player.LocalPlayer.Property.WulinDetailScore.Value),
+                                                        Player.LocalPlayer.Property.WulinDetailScore.Value,
                                                         needScore);
                 }
                 else {
                     progressText.text = string.Format(ViSealedDB<UITextStruct>.Data(562).Name,
-                                                        ((int)Player.LocalPlayer.Property.WulinDetailScore.Value),
+                                                        Player.LocalPlayer.Property.WulinDetailScore.Value,
                                                         needScore);
                 }
                 
@@ -276,7 +276,7 @@ public class UIWuLinScoreRankItemComponent : MonoBehaviour
 
         if (RewardState == 99 || RewardState == 0)
         {
-            if (((int)Player.LocalPlayer.Property.WulinDetailScore.Value) >= needScore)
+            if (Player.LocalPlayer.Property.WulinDetailScore.Value >= needScore)
             {
                 RewardState = 2; //可以领取  
             }
