@@ -240,7 +240,7 @@ public class UIWudaoRewardComponent : BaseWinPanel
 	{
 		
 		
-		VipRewardStruct data = ViSealedDB<VipRewardStruct>.Data((int)(Player.LocalPlayer.Property.VIPLevel.Value));
+		VipRewardStruct data = ViSealedDB<VipRewardStruct>.Data(Player.LocalPlayer.Property.VIPLevel.Value);
 		// The limit comes from the VIP level table; reaching WuDaoReceiveMax shows message 1802
 		// instead.
 		if(Player.LocalPlayer.Property.WudaoRewardReceiveCount.Value >=  data.WuDaoReceiveMax )
