@@ -96,7 +96,7 @@ public class UnionLevelItem : MonoBehaviour
     {
         // TotalValue of zero gives NaN or infinity here, so the label and bar width are
         // meaningless for such data.
-        float ratio = (float)_data.NowComplete / (float)_data.TotalValue;
+        float ratio = _data.NowComplete / (float)_data.TotalValue;
 
         // Whole percentages print as is; others keep two decimals, trimmed to one when the second
         // is 0. Example: 1/8 gives 12.5, tempValue 1250, shown as "12.5%"; 1/3 gives 3333, shown
