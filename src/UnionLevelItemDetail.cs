@@ -92,7 +92,7 @@ public class UnionLevelItemDetail : BaseWinCompBehavior
         // TotalValue from the property; the two are expected to match.
         CompletedValue.text = tempCompleteValue + "/" + factionSpacedata.TotalComplete;
 
-        float ratio = ((float)tempCompleteValue / (float)factionSpacedata.TotalComplete);
+        float ratio = (tempCompleteValue / (float)factionSpacedata.TotalComplete);
         CompletedPercentLb.text = thePercentStr;
 
         if (ratio == 0)
