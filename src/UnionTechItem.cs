@@ -84,7 +84,7 @@ public class UnionTechItem : MonoBehaviour
             localMaskSprite.gameObject.SetActive(true);
             if (mType != FactionTechType.TECH_TYPE_NOTOPEN)
             {
-                localMaskSprite.fillAmount = 1 - ((float)mData.TechExp / (float)nextTechData.TechExpNodeList[(int)mType].TechNeedExp);
+                localMaskSprite.fillAmount = 1 - (mData.TechExp / (float)nextTechData.TechExpNodeList[(int)mType].TechNeedExp);
             }
         }
         else
