@@ -198,13 +198,13 @@ public class UnionTechLeftTree : MonoBehaviour
                     }
                     else if (DnoateNumNow < ZhongJianData)
                     {
-                        float ratio = ((float)DnoateNumNow - (float)QueWuBiao) / ((float)ZhongJianData - (float)QueWuBiao);
+                        float ratio = (DnoateNumNow - (float)QueWuBiao) / (ZhongJianData - (float)QueWuBiao);
                         float newratio = ratio * (nodeMiddle - leftNodeRatio);
                         nodeMiddleNum = leftNodeRatio + newratio;
                     }
                     else if (DnoateNumNow > ZhongJianData)
                     {
-                        float ratio = ((float)DnoateNumNow - (float)ZhongJianData) / ((float)QueZuoBiao - (float)ZhongJianData);
+                        float ratio = (DnoateNumNow - (float)ZhongJianData) / (QueZuoBiao - (float)ZhongJianData);
                         float newratio = ratio * (rightNodeRatio - nodeMiddle);
                         nodeMiddleNum = nodeMiddle + newratio;
                     }
