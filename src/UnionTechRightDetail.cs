@@ -194,7 +194,7 @@ public class UnionTechRightDetail : MonoBehaviour
         if (nextTechData != null)
         {
             MaxExp = nextTechData.TechExpNodeList[(int)mType].TechNeedExp;
-            float ratio = (float)exp / (float)MaxExp;
+            float ratio = exp / (float)MaxExp;
             ProgressNum.text = string.Format("{0}/{1}", exp, MaxExp);
 
             ProgressFront.width = (int)(ProgressBack.width * ratio);
