@@ -31,7 +31,7 @@ public class VectrosityModuleManager
         // prefab.
         LineTemplateContainerGameObjectRef = Object.Instantiate(
                                                 Resources.Load<GameObject>(LineTemplateContainerAssetName),
-                                                Vector3.zero, Quaternion.identity) as GameObject;
+                                                Vector3.zero, Quaternion.identity);
 
         // DontDestroyOnLoad keeps the container alive across scene loads. Parenting under MainRoot
         // then resets its local transform to identity.
