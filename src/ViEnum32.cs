@@ -18,7 +18,7 @@ public struct ViEnum32<T>
 	public static bool operator !=(ViEnum32<T> a, T b) { return !(a == b); }
 
 	/// <summary>Compares by number with a value of another enum.</summary>
-	public static bool operator ==(ViEnum32<T> a, Enum b) { return (object)b != null && a.Value == Convert.ToInt32(b); }
+	public static bool operator ==(ViEnum32<T> a, Enum b) { return b != null && a.Value == Convert.ToInt32(b); }
 	public static bool operator !=(ViEnum32<T> a, Enum b) { return !(a == b); }
 
 	public static implicit operator ViEnum32<T>(T value) { return new ViEnum32<T>(Convert.ToInt32(value)); }
