@@ -39,7 +39,7 @@ public class ViForeignKey32<T> where T : ViSealedData
 	public static bool operator ==(ViForeignKey32<T> a, ViForeignKey32<T> b)
 	{
 		if ((object)a == null || (object)b == null)
-			return (object)a == (object)b;
+			return a == (object)b;
 		return a.Value == b.Value;
 	}
 
