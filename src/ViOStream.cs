@@ -19,9 +19,9 @@ public class ViOStream
 	public void Append(bool value) { _buffer.Add(value ? (byte)1 : (byte)0); }
 	public void Append(byte value) { _buffer.Add(value); }
 	public void Append(sbyte value) { _buffer.Add((byte)value); }
-	public void Append(Int16 value) { _AppendLE((UInt64)(UInt16)value, 2); }
+	public void Append(Int16 value) { _AppendLE((UInt16)value, 2); }
 	public void Append(UInt16 value) { _AppendLE(value, 2); }
-	public void Append(Int32 value) { _AppendLE((UInt64)(UInt32)value, 4); }
+	public void Append(Int32 value) { _AppendLE((UInt32)value, 4); }
 	public void Append(UInt32 value) { _AppendLE(value, 4); }
 	public void Append(Int64 value) { _AppendLE((UInt64)value, 8); }
 	public void Append(UInt64 value) { _AppendLE(value, 8); }
