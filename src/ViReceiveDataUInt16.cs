@@ -7,12 +7,12 @@ public class ViReceiveDataUInt16 : ViReceiveDataValueNode<UInt16>
 	public static explicit operator sbyte(ViReceiveDataUInt16 node) { return node == null ? (sbyte)0 : (sbyte)node.Value; }
 	public static explicit operator byte(ViReceiveDataUInt16 node) { return node == null ? (byte)0 : (byte)node.Value; }
 	public static explicit operator Int16(ViReceiveDataUInt16 node) { return node == null ? (Int16)0 : (Int16)node.Value; }
-	public static explicit operator Int32(ViReceiveDataUInt16 node) { return node == null ? (Int32)0 : (Int32)node.Value; }
-	public static explicit operator UInt32(ViReceiveDataUInt16 node) { return node == null ? (UInt32)0 : (UInt32)node.Value; }
-	public static explicit operator Int64(ViReceiveDataUInt16 node) { return node == null ? (Int64)0 : (Int64)node.Value; }
-	public static explicit operator UInt64(ViReceiveDataUInt16 node) { return node == null ? (UInt64)0 : (UInt64)node.Value; }
-	public static explicit operator float(ViReceiveDataUInt16 node) { return node == null ? (float)0 : (float)node.Value; }
-	public static explicit operator double(ViReceiveDataUInt16 node) { return node == null ? (double)0 : (double)node.Value; }
+	public static explicit operator Int32(ViReceiveDataUInt16 node) { return node == null ? 0 : node.Value; }
+	public static explicit operator UInt32(ViReceiveDataUInt16 node) { return node == null ? 0 : (UInt32)node.Value; }
+	public static explicit operator Int64(ViReceiveDataUInt16 node) { return node == null ? 0 : node.Value; }
+	public static explicit operator UInt64(ViReceiveDataUInt16 node) { return node == null ? 0 : (UInt64)node.Value; }
+	public static explicit operator float(ViReceiveDataUInt16 node) { return node == null ? 0 : node.Value; }
+	public static explicit operator double(ViReceiveDataUInt16 node) { return node == null ? 0 : node.Value; }
 
 	protected override bool ReadValue(ViIStream IS, out UInt16 value)
 	{
