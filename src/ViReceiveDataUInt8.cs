@@ -5,14 +5,14 @@ public class ViReceiveDataUInt8 : ViReceiveDataValueNode<byte>
 {
 	public static implicit operator byte(ViReceiveDataUInt8 node) { return node == null ? default(byte) : node.Value; }
 	public static explicit operator sbyte(ViReceiveDataUInt8 node) { return node == null ? (sbyte)0 : (sbyte)node.Value; }
-	public static explicit operator Int16(ViReceiveDataUInt8 node) { return node == null ? (Int16)0 : (Int16)node.Value; }
-	public static explicit operator UInt16(ViReceiveDataUInt8 node) { return node == null ? (UInt16)0 : (UInt16)node.Value; }
-	public static explicit operator Int32(ViReceiveDataUInt8 node) { return node == null ? (Int32)0 : (Int32)node.Value; }
-	public static explicit operator UInt32(ViReceiveDataUInt8 node) { return node == null ? (UInt32)0 : (UInt32)node.Value; }
-	public static explicit operator Int64(ViReceiveDataUInt8 node) { return node == null ? (Int64)0 : (Int64)node.Value; }
-	public static explicit operator UInt64(ViReceiveDataUInt8 node) { return node == null ? (UInt64)0 : (UInt64)node.Value; }
-	public static explicit operator float(ViReceiveDataUInt8 node) { return node == null ? (float)0 : (float)node.Value; }
-	public static explicit operator double(ViReceiveDataUInt8 node) { return node == null ? (double)0 : (double)node.Value; }
+	public static explicit operator Int16(ViReceiveDataUInt8 node) { return node == null ? (Int16)0 : node.Value; }
+	public static explicit operator UInt16(ViReceiveDataUInt8 node) { return node == null ? (UInt16)0 : node.Value; }
+	public static explicit operator Int32(ViReceiveDataUInt8 node) { return node == null ? 0 : node.Value; }
+	public static explicit operator UInt32(ViReceiveDataUInt8 node) { return node == null ? 0 : (UInt32)node.Value; }
+	public static explicit operator Int64(ViReceiveDataUInt8 node) { return node == null ? 0 : node.Value; }
+	public static explicit operator UInt64(ViReceiveDataUInt8 node) { return node == null ? 0 : (UInt64)node.Value; }
+	public static explicit operator float(ViReceiveDataUInt8 node) { return node == null ? 0 : node.Value; }
+	public static explicit operator double(ViReceiveDataUInt8 node) { return node == null ? 0 : node.Value; }
 
 	protected override bool ReadValue(ViIStream IS, out byte value)
 	{
