@@ -21,7 +21,7 @@ public struct ViStreamUInt16 : IEquatable<ViStreamUInt16>
 	public static implicit operator ViStreamUInt16(UInt16 value) { return new ViStreamUInt16(value); }
 
 	public static explicit operator UInt16(ViStreamUInt16 value) { return value.Value; }
-	public static explicit operator Int32(ViStreamUInt16 value) { return (Int32)value.Value; }
+	public static explicit operator Int32(ViStreamUInt16 value) { return value.Value; }
 
 	public static bool operator ==(ViStreamUInt16 a, ViStreamUInt16 b) { return a.Value == b.Value; }
 	public static bool operator !=(ViStreamUInt16 a, ViStreamUInt16 b) { return a.Value != b.Value; }
