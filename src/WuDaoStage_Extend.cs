@@ -11,6 +11,6 @@ public static class WuDaoStage_Extend
 		{
 			return false;
 		}
-		return (int)Player.LocalPlayer.Property.WudaoRewardReceiveCount.Value >= stage.ID;
+		return Player.LocalPlayer.Property.WudaoRewardReceiveCount.Value >= stage.ID;
 	}
 }
