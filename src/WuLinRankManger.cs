@@ -40,7 +40,7 @@ public class WuLinRankManger
     /// <param name="lastStartWuLinRankTime"></param>
     public void UpdateWulinMasterInfo(long lastStartWuLinRankTime)
     {
-        LastStartTime = (long)lastStartWuLinRankTime;
+        LastStartTime = lastStartWuLinRankTime;
         // Zero means no event has run yet. The first start is then the server-open date at
         // midnight, plus a table interval measured in days.
         if (LastStartTime == 0)//服务器开始第一次武林大会时间
