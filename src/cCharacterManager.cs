@@ -512,7 +512,7 @@ public class cCharacterManager : iMemoryEventInterface
 
         List<iCharacterControllerBaseInterface> at = new List<iCharacterControllerBaseInterface>();
 
-        for (int i = 0; i < (long)preLoadCount; i++)
+        for (int i = 0; i < preLoadCount; i++)
         {
             iCharacterControllerBaseInterface ic = CreateAICharacterInstance(mCharacterConfigDict[characterTemplateID]);
             // If creation fails part-way, the characters already built are not discarded.
@@ -527,7 +527,7 @@ public class cCharacterManager : iMemoryEventInterface
         if (at.Count > 0)
         {
             // This loops preLoadCount times over at, so it assumes every instance was created.
-            for (int i = 0; i < (long)preLoadCount; i++)
+            for (int i = 0; i < preLoadCount; i++)
             {
                 CharacterConfigDefine.CharacterCategory cata = at[i].Cate;
                 at[i].UnbindCharacter();
@@ -548,7 +548,7 @@ public class cCharacterManager : iMemoryEventInterface
             return;
         }
 
-        for ( int i = 0; i < (long)preLoadCount; i++ )
+        for ( int i = 0; i < preLoadCount; i++ )
         {
             // Each call requests one instance from the async pool to warm it; the results are not
             // kept.
@@ -772,13 +772,13 @@ public class cCharacterManager : iMemoryEventInterface
         {
             if (item.renderer != null)
             {
-                ProgressFadeIn f = (ProgressFadeIn)item.GetComponent<ProgressFadeIn>();
+                ProgressFadeIn f = item.GetComponent<ProgressFadeIn>();
                 if (f != null)
                 {
                     f.ProgressDiscard();
                     GameObject.Destroy(f);
                 }
-                ProgressFadeOut s = (ProgressFadeOut)item.GetComponent<ProgressFadeOut>();
+                ProgressFadeOut s = item.GetComponent<ProgressFadeOut>();
                 if (s != null)
                 {
                     s.enabled = false;
