@@ -806,7 +806,7 @@ public class cGameChiefDispatcher
         // Level and experience are captured before the battle, so the result window can show the
         // gain.
         AllWndInstance.Instance.BattleResultWndWndInstance.LastLevel = Player.LocalPlayer.Property.Level.Value;
-        AllWndInstance.Instance.BattleResultWndWndInstance.LastExp = (int)Player.LocalPlayer.Property.Exp.Value;
+        AllWndInstance.Instance.BattleResultWndWndInstance.LastExp = Player.LocalPlayer.Property.Exp.Value;
 
         AllWndInstance.Instance.GetWinController(WndModuleDefine.WNDMODULE.WND_JIANGHULOBBY_MAIN).CloseChild();
         cWndManager.Instance.OutCallDestoryResidentWnd(WndModuleDefine.WNDMODULE.WND_JIANGHULOBBY_MAIN);
