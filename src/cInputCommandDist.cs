@@ -780,7 +780,7 @@ public class cInputCommandDist
                         return;
                     }
 
-                    PickAgent _AgentPoint = (hit.collider as Collider).gameObject.GetComponent<PickAgent>();
+                    PickAgent _AgentPoint = hit.collider.gameObject.GetComponent<PickAgent>();
                     if (_AgentPoint == null || _AgentPoint.Owner == null || _AgentPoint.Owner.mCharacterRootGameObjectRef == null)
                     {
                         return;
