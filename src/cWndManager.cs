@@ -738,7 +738,7 @@ public class cWndManager : iMemoryEventInterface
                 // activeHeight 640 on a 1080-pixel-high screen gives a factor of about 0.593, so a
                 // screen point at y = 540 becomes about 320. Returns zero when the main camera or
                 // the UI root is not available.
-                float d = (float)cWndManager.mUIRootAgentRef.activeHeight / (float)UnityEngine.Screen.height;
+                float d = mUIRootAgentRef.activeHeight / (float)UnityEngine.Screen.height;
                 return position * d;
             }
             return UnityEngine.Vector3.zero;
@@ -753,7 +753,7 @@ public class cWndManager : iMemoryEventInterface
     {
         // Ratio of the screen width to the 960-unit design width. Example: a 1920-pixel-wide
         // screen gives 2.
-        float num = (float)UnityEngine.Screen.width / 960f;
+        float num = Screen.width / 960f;
         return num;
     }
 
@@ -1679,7 +1679,7 @@ public class cWndManager : iMemoryEventInterface
         // UIStandAspect 1.5 equals UIStandWidth / UIStandHeight (960 / 640). A narrower screen,
         // such as 4:3 at about 1.33, gets manualHeight 720 so the full width fits. A screen of 1.5
         // or wider gets 640. Every UIRoot in UIRoot.list is set, not only the one loaded here.
-        if ((float)UnityEngine.Screen.width / (float)UnityEngine.Screen.height < cWndManager.UIStandAspect)
+        if (Screen.width / (float)UnityEngine.Screen.height < cWndManager.UIStandAspect)
         {
             if (UIRoot.list != null)
             {
