@@ -1154,7 +1154,7 @@ public class iCharacterControllerBaseInterface : iManagedObjectInterface {
                     }
                     if (cCharacterManager.m_s_pPlayerSkillShip != null && cCharacterManager.m_s_pManualSkillShip != null)
                     {
-                        cCharacterManager.m_s_pManualSkillShip.AddAnger(HayCharacterShipSkillAnger.En_AddAngerType.en_AttackAdd, (int)SpellConfig.ID);
+                        cCharacterManager.m_s_pManualSkillShip.AddAnger(HayCharacterShipSkillAnger.En_AddAngerType.en_AttackAdd, SpellConfig.ID);
                     }
 
                 }
@@ -1229,7 +1229,7 @@ public class iCharacterControllerBaseInterface : iManagedObjectInterface {
                     if (cCharacterManager.m_s_pPlayerSkillShip != null)
                     {
                         cCharacterManager.m_s_pPlayerSkillShip.AddSkillPerson((uint)SpellConfig.ID);
-                        cCharacterManager.m_s_pPlayerSkillShip.AddAnger(HayCharacterShipSkillAnger.En_AddAngerType.en_AttackAdd, (int)SpellConfig.ID);
+                        cCharacterManager.m_s_pPlayerSkillShip.AddAnger(HayCharacterShipSkillAnger.En_AddAngerType.en_AttackAdd, SpellConfig.ID);
                     }
 
                 }
@@ -1286,7 +1286,7 @@ public class iCharacterControllerBaseInterface : iManagedObjectInterface {
 
             // Anger is read from the talent node indexed by the friend's talent level. The level
             // must be a valid index into FriendTalentSkillNodeList.
-            cCharacterManager.m_s_pManualSkillShip.AddAnger(_structData.FriendTalentSkillNodeList[(int)_friend.TalentLevel].BaseAngerValue);
+            cCharacterManager.m_s_pManualSkillShip.AddAnger(_structData.FriendTalentSkillNodeList[_friend.TalentLevel].BaseAngerValue);
         }
     }
 
@@ -2379,7 +2379,7 @@ public class iCharacterControllerBaseInterface : iManagedObjectInterface {
         if (IsLocked)
         {
             AllWndInstance.Instance.BattleWndInstance.SetBossID(mCharacterID);
-            UIBattleWndDAL.Instance.SetBossID((ulong)mCharacterID);
+            UIBattleWndDAL.Instance.SetBossID(mCharacterID);
         }
     }
 
@@ -4883,7 +4883,7 @@ public class iCharacterControllerBaseInterface : iManagedObjectInterface {
 
         // The root is hidden and handed back to the manager after 3 frames, not at once, giving
         // pending skill and buff work time to unload.
-        TimeDispatcher.Instance.Timer(DeactivedHandler, (TimerEventObject)null, DelayProcessUnloadSkillBuffFrameCount, false);
+        TimeDispatcher.Instance.Timer(DeactivedHandler, null, DelayProcessUnloadSkillBuffFrameCount, false);
     }
 
     public void DeactivedHandler(float time, BaseEventObject _deadEvent)
@@ -5036,7 +5036,7 @@ public class iCharacterControllerBaseInterface : iManagedObjectInterface {
         }
 
         // The death action starts 3 frames later through DeadHandler.
-        TimeDispatcher.Instance.Timer(DeadHandler, (TimerEventObject)null, DelayProcessUnloadSkillBuffFrameCount, false);
+        TimeDispatcher.Instance.Timer(DeadHandler, null, DelayProcessUnloadSkillBuffFrameCount, false);
     }
 
     public virtual void StartDeadAction()
@@ -5140,7 +5140,7 @@ public class iCharacterControllerBaseInterface : iManagedObjectInterface {
             // after the effect time plus 0.2 seconds, so it returns to the pool visible.
             Hidden();
             DynamicEffectManager.Instance.PlayEffectOnce(RootPosition, _effectName, Root.transform.localRotation, _effectTime);
-            TimeDispatcher.Instance.Timer(DicardCharacterHandlerWithShow, (TimerEventObject)null, _effectTime + DeadTimeAppendEffectTime, false);
+            TimeDispatcher.Instance.Timer(DicardCharacterHandlerWithShow, null, _effectTime + DeadTimeAppendEffectTime, false);
         }
         else
         {
@@ -5565,12 +5565,12 @@ public class iCharacterControllerBaseInterface : iManagedObjectInterface {
 
         SetCharacterFsmParameterAll(FSM_Character_Variable_Name.mFsmCharacterAnimatorObjectVariableName, mCharacterRootGameObjectRef);
         SetCharacterFsmParameterAll(FSM_Character_Variable_Name.mFsmCharacterRootObjectVariableName, mCharacterRootGameObjectRef);
-        SetCharacterFsmParameterAll(FSM_Character_Variable_Name.m_CharacterCommandInterfaceAgent_Script_VarName, (UnityEngine.Object)CommandInterfaceAgent);
-        SetCharacterFsmParameterAll(FSM_Character_Variable_Name.m_CharacterAnimationAgent_Script_VarName, (UnityEngine.Object)AnimationModuleAgent);
-        SetCharacterFsmParameterAll(FSM_Character_Variable_Name.m_CharacterHitedReceiverAgent_Script_VarName, (UnityEngine.Object)HitedReceiverAgent);
-        SetCharacterFsmParameterAll(FSM_Character_Variable_Name.m_CharacterPositionSyncAgent_Script_VarName, (UnityEngine.Object)PositionSyncAgent);
-        SetCharacterFsmParameterAll(FSM_Character_Variable_Name.m_EvniDataSyncModuleAgent_Script_VarName, (UnityEngine.Object)EvniDataSupportSyncModule);
-        SetCharacterFsmParameterAll(FSM_Character_Variable_Name.m_SkillExecModuleAgent_Script_VarName, (UnityEngine.Object)SkillExecModule);
+        SetCharacterFsmParameterAll(FSM_Character_Variable_Name.m_CharacterCommandInterfaceAgent_Script_VarName, CommandInterfaceAgent);
+        SetCharacterFsmParameterAll(FSM_Character_Variable_Name.m_CharacterAnimationAgent_Script_VarName, AnimationModuleAgent);
+        SetCharacterFsmParameterAll(FSM_Character_Variable_Name.m_CharacterHitedReceiverAgent_Script_VarName, HitedReceiverAgent);
+        SetCharacterFsmParameterAll(FSM_Character_Variable_Name.m_CharacterPositionSyncAgent_Script_VarName, PositionSyncAgent);
+        SetCharacterFsmParameterAll(FSM_Character_Variable_Name.m_EvniDataSyncModuleAgent_Script_VarName, EvniDataSupportSyncModule);
+        SetCharacterFsmParameterAll(FSM_Character_Variable_Name.m_SkillExecModuleAgent_Script_VarName, SkillExecModule);
     }
     #endregion
 
