@@ -420,7 +420,7 @@ public class iCharacterController_BasicNPC : iCharacterController_Mecanim_Movabl
 		{
 			// The index is clamped to the range of available points. With 2 points, an index of 5
 			// becomes 1 and an index of -3 becomes 0.
-			_weaponIndex = (int)Mathf.Clamp(_weaponIndex, 0, ActivedWeaponShootPositions.Length - 1);
+			_weaponIndex = Mathf.Clamp(_weaponIndex, 0, ActivedWeaponShootPositions.Length - 1);
 			return ActivedWeaponShootPositions[_weaponIndex];
 		}
 		else
