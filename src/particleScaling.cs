@@ -21,7 +21,7 @@ public class ParticleScaling : MonoBehaviour {
 		}
 		
 		// Ratio of this effect's scale to the weapon's, e.g. 0.5 / 2 gives 0.25.
-		this.initScale = (float)this.transform.lossyScale.x / weapon.transform.lossyScale.x;
+		this.initScale = transform.lossyScale.x / weapon.transform.lossyScale.x;
 		ResizeForPreward();
 	}
 	
