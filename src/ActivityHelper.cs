@@ -51,15 +51,15 @@ public class ActivityHelper
             if (s.Length < 4)  return 0;
 
             // 2012-07-01-19:00:00
-            string[] temp1 = s[3].Split(':');
+            string[] timeParts = s[3].Split(':');
 
             DateTime dt = new DateTime(
             Convert.ToInt32(s[0]),  //年
             Convert.ToInt32(s[1]),  //月
             Convert.ToInt32(s[2]),  //日
-            Convert.ToInt32(temp1[0]),  //时
-            Convert.ToInt32(temp1[1]),  //分
-            Convert.ToInt32(temp1[2]) //秒
+            Convert.ToInt32(timeParts[0]),  //时
+            Convert.ToInt32(timeParts[1]),  //分
+            Convert.ToInt32(timeParts[2]) //秒
             );
             // Both dates have Unspecified kind, so the difference is plain arithmetic with no zone
             // conversion: "1970-01-02-00:00:00" gives 86400.
