@@ -46,8 +46,7 @@ namespace quicksdk.SimpleJSON
 		public static JSONNode Parse(string aJSON)
 		{
 			int i = 0;
-			JSONNode node = ParseValue(aJSON, ref i);
-			return node;
+			return ParseValue(aJSON, ref i);
 		}
 
 		static JSONNode Leaf(string text)
