@@ -59,8 +59,7 @@ public class SpaceSectionUnit
     private Vector3 SlotPosition(int _slot, float _distance)
     {
         float _rad = _slot * (360f / SlotCount) * Mathf.Deg2Rad;
-        Vector3 _position = mHost.RootPosition + new Vector3(Mathf.Sin(_rad), 0f, Mathf.Cos(_rad)) * _distance;
-        return _position;
+        return mHost.RootPosition + new Vector3(Mathf.Sin(_rad), 0f, Mathf.Cos(_rad)) * _distance;
     }
 
     /// <summary>
