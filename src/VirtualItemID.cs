@@ -1,5 +1,5 @@
 /// <summary>
-/// Items that are not kept in the bag: currencies and points. The first commit reads gold as item 1, yuanbao 2,
+/// Items that are not kept in the bag: currencies and points. The code reads gold as item 1, yuanbao 2,
 /// xianyu 3, stamina 4, exp 6, zhenqi 9 and energy 11 (the money bar's buy rows, the hang reward, the sweep's exp).
 /// A short name that the money bar reads for the same player value as a GAME_ITEM_ID_ name is that item; the
 /// other members keep distinct numbers.
