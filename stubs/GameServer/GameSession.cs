@@ -13,7 +13,7 @@
 // start and time, the login result OK, and OnEnterBattleSpace(1) (the main city). Pings get OnPing. Every other
 // request is printed on the host's log as one line: "GameServer: PlayerCellInvoker.NAME(ID) args...".
 //
-// ==== API for the answers of a job group (its own file: stubs/GameServer/Answers/<Group>.cs) ====
+// ==== API for the answers of a group of windows (its own file: stubs/GameServer/Answers/<Group>.cs) ====
 //   // Answers of the stores group: what the client's store code waits for.
 //   static class StoresAnswers
 //   {
