@@ -140,30 +140,30 @@ public class ChallengeXiaKeManager : MonoBehaviour
 	/// </summary>
 	private void CheckStartChallengeInfo()
 	{
-		int num = (int)(ViTimerInstance.ServerTime % 8640000uL / 100uL);
-		int num2 = 0;
+		int secondOfDay = (int)(ViTimerInstance.ServerTime % 8640000uL / 100uL);
+		int nearestWait = 0;
 		this.TodayMaxCount = true;
-		using (List<SwordFightHeroStruct>.Enumerator enumerator = ViSealedDB<SwordFightHeroStruct>.Datas.GetEnumerator())
+		using (List<SwordFightHeroStruct>.Enumerator rows = ViSealedDB<SwordFightHeroStruct>.Datas.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (rows.MoveNext())
 			{
-				SwordFightHeroStruct current = enumerator.Current;
+				SwordFightHeroStruct row = rows.Current;
 				// DayStartTime and ContinueTime are stored in hundredths of a second, like server
 				// time.
-				int num3 = current.DayStartTime / 100;
-				if (num3 > num)
+				int startSecond = row.DayStartTime / 100;
+				if (startSecond > secondOfDay)
 				{
 					this.TodayMaxCount = false;
-					int num4 = num3 - num;
-					if (num2 == 0)
+					int wait = startSecond - secondOfDay;
+					if (nearestWait == 0)
 					{
-						num2 = num4;
-						this.CurrentChallengeID = (uint)current.ID;
+						nearestWait = wait;
+						this.CurrentChallengeID = (uint)row.ID;
 					}
-					else if (num4 < num2)
+					else if (wait < nearestWait)
 					{
-						num2 = num4;
-						this.CurrentChallengeID = (uint)current.ID;
+						nearestWait = wait;
+						this.CurrentChallengeID = (uint)row.ID;
 					}
 				}
 			}
@@ -200,22 +200,22 @@ public class ChallengeXiaKeManager : MonoBehaviour
 			return;
 		}
 		List<TriggerObjectStruct> triggerObjectListByMap = LevelMainLogicModule.GetTriggerObjectListByMap(ConstValue.JiangHuSpaceID.Value);
-		foreach (TriggerObjectStruct current in triggerObjectListByMap)
+		foreach (TriggerObjectStruct trigger in triggerObjectListByMap)
 		{
-			if (current != null && current.Type == 5)
+			if (trigger != null && trigger.Type == (int)LevelMainLogicModule.TRIGGERTYPE.TRIGGER_FUNC_NPC)
 			{
-				NPCTypeStruct data = ViSealedDB<NPCTypeStruct>.GetData(current.ID);
+				NPCTypeStruct data = ViSealedDB<NPCTypeStruct>.GetData(trigger.ID);
 				if (data == null)
 				{
 					continue;
 				}
-				if (data.NPCTypeID.Value == 21)
+				if (data.NPCTypeID.Value == (int)NPCTypeStruct.NPCType.NPC_TYPE_CHALLENGE_XIAKE)
 				{
-					this.mtargetNPCID = current.ID;
-					iCharacterControllerBaseInterface npc = cCharacterManager.Instance.GetNpc((uint)current.ID);
+					this.mtargetNPCID = trigger.ID;
+					iCharacterControllerBaseInterface npc = cCharacterManager.Instance.GetNpc((uint)trigger.ID);
 					if (npc == null)
 					{
-						this.ToggleXiaKeNPC(true, null, current, data);
+						this.ToggleXiaKeNPC(true, null, trigger, data);
 					}
 					break;
 				}
@@ -260,13 +260,13 @@ public class ChallengeXiaKeManager : MonoBehaviour
 		}
 	}
 
-	private void CreateHead(TriggerObjectStruct data, iCharacterControllerBaseInterface characteror)
+	private void CreateHead(TriggerObjectStruct data, iCharacterControllerBaseInterface character)
 	{
 		List<RoleHeadBaseData> list = new List<RoleHeadBaseData>();
 		RoleHeadTextData roleHeadTextData = new RoleHeadTextData();
 		roleHeadTextData.SetData(2, data.Name, RoleHeadComp.NpcColor, 22);
 		list.Add(roleHeadTextData);
-		characteror.CreateHeadName(data.Name, list);
+		character.CreateHeadName(data.Name, list);
 	}
 
 	/// <summary>
@@ -330,9 +330,9 @@ public class ChallengeXiaKeManager : MonoBehaviour
 	/// </summary>
 	public void SecondCall()
 	{
-		int num = (int)(ViTimerInstance.ServerTime % 8640000uL / 100uL);
+		int secondOfDay = (int)(ViTimerInstance.ServerTime % 8640000uL / 100uL);
 		// Both ends are inclusive, so the window is still open during its final second.
-		if (num >= this.mStartChallengeTime && num <= this.mEndChallengeTime)
+		if (secondOfDay >= this.mStartChallengeTime && secondOfDay <= this.mEndChallengeTime)
 		{
 			if (this.CurrentState == ChallengeXiaKeManager.StateType.STATE_TYPE_BEFORE || this.CurrentState == ChallengeXiaKeManager.StateType.STATE_TYPE_NEXT)
 			{
@@ -340,19 +340,19 @@ public class ChallengeXiaKeManager : MonoBehaviour
 			}
 			if (QiYuComp.Instance)
 			{
-				QiYuComp.Instance.LabXiakeStartTime.text = string.Format(ViSealedDB<UITextStruct>.Data(51026).Name, this.GetDateTimeBySec(this.mEndChallengeTime - num));
+				QiYuComp.Instance.LabXiakeStartTime.text = string.Format(ViSealedDB<UITextStruct>.Data(51026).Name, this.GetDateTimeBySec(this.mEndChallengeTime - secondOfDay));
 				QiYuComp.Instance.LabXiaKeDesc.text = string.Format(ViSealedDB<UITextStruct>.Data(686).Name, this.mCurrentHeroName);
 			}
 		}
-		else if (num < this.mStartChallengeTime)
+		else if (secondOfDay < this.mStartChallengeTime)
 		{
 			RedPoint.instance.SetTipCondition(TipCondition.ChallengeHero, false);
 			// Before the day's first window the state is BEFORE. Between windows it is NEXT.
-			if (num < this.mMinStartChallenge)
+			if (secondOfDay < this.mMinStartChallenge)
 			{
 				if (QiYuComp.Instance)
 				{
-					QiYuComp.Instance.LabXiakeStartTime.text = string.Format(ViSealedDB<UITextStruct>.Data(699).Name, this.GetDateTimeBySec(this.mStartChallengeTime - num));
+					QiYuComp.Instance.LabXiakeStartTime.text = string.Format(ViSealedDB<UITextStruct>.Data(699).Name, this.GetDateTimeBySec(this.mStartChallengeTime - secondOfDay));
 					QiYuComp.Instance.LabXiaKeDesc.text = ViSealedDB<UITextStruct>.Data(684).Name;
 				}
 				this.CurrentState = ChallengeXiaKeManager.StateType.STATE_TYPE_BEFORE;
@@ -361,13 +361,13 @@ public class ChallengeXiaKeManager : MonoBehaviour
 			{
 				if (QiYuComp.Instance)
 				{
-					QiYuComp.Instance.LabXiakeStartTime.text = string.Format(ViSealedDB<UITextStruct>.Data(699).Name, this.GetDateTimeBySec(this.mStartChallengeTime - num));
+					QiYuComp.Instance.LabXiakeStartTime.text = string.Format(ViSealedDB<UITextStruct>.Data(699).Name, this.GetDateTimeBySec(this.mStartChallengeTime - secondOfDay));
 					QiYuComp.Instance.LabXiaKeDesc.text = ViSealedDB<UITextStruct>.Data(687).Name;
 				}
 				this.CurrentState = ChallengeXiaKeManager.StateType.STATE_TYPE_NEXT;
 			}
 		}
-		else if (num > this.mEndChallengeTime)
+		else if (secondOfDay > this.mEndChallengeTime)
 		{
 			this.CurrentState = ChallengeXiaKeManager.StateType.STATE_TYPE_NEXT;
 			RedPoint.instance.SetTipCondition(TipCondition.ChallengeHero, false);
@@ -386,28 +386,28 @@ public class ChallengeXiaKeManager : MonoBehaviour
 	/// </summary>
 	public void CheckOutTimeRange()
 	{
-		int num = 0;
-		foreach (SwordFightHeroStruct current in ViSealedDB<SwordFightHeroStruct>.Datas)
+		int rowsSeen = 0;
+		foreach (SwordFightHeroStruct row in ViSealedDB<SwordFightHeroStruct>.Datas)
 		{
-			if (current.ID != 0)
+			if (row.ID != 0)
 			{
-				int num2 = current.DayStartTime / 100;
-				int num3 = current.DayStartTime / 100 + current.ContinueTime / 100;
-				if (num == 0)
+				int startSecond = row.DayStartTime / 100;
+				int endSecond = row.DayStartTime / 100 + row.ContinueTime / 100;
+				if (rowsSeen == 0)
 				{
-					this.mMinStartChallenge = num2;
-					this.mMaxStartChallenge = num3;
-					num++;
+					this.mMinStartChallenge = startSecond;
+					this.mMaxStartChallenge = endSecond;
+					rowsSeen++;
 				}
 				else
 				{
-					if (num2 < this.mMinStartChallenge)
+					if (startSecond < this.mMinStartChallenge)
 					{
-						this.mMinStartChallenge = num2;
+						this.mMinStartChallenge = startSecond;
 					}
-					if (num3 > this.mMaxStartChallenge)
+					if (endSecond > this.mMaxStartChallenge)
 					{
-						this.mMaxStartChallenge = num3;
+						this.mMaxStartChallenge = endSecond;
 					}
 				}
 			}
@@ -420,10 +420,10 @@ public class ChallengeXiaKeManager : MonoBehaviour
 	/// </summary>
 	private string GetDateTimeBySec(int secs)
 	{
-		int num = secs / 3600;
-		int num2 = secs % 3600 / 60;
-		int num3 = secs % 60;
-		return string.Format("{0:D2}:{1:D2}:{2:D2}", num, num2, num3);
+		int hours = secs / 3600;
+		int minutes = secs % 3600 / 60;
+		int seconds = secs % 60;
+		return string.Format("{0:D2}:{1:D2}:{2:D2}", hours, minutes, seconds);
 	}
 
 	public void GetStartXiaKeInfo()
@@ -441,13 +441,13 @@ public class ChallengeXiaKeManager : MonoBehaviour
 		SwordFightHeroStruct data = ViSealedDB<SwordFightHeroStruct>.GetData(ChallengeXiaKeManager.Instance.CurrentChallengeID);
 		if (data != null)
 		{
-			DateTime d = ViTimerInstance.ServerDateTime();
-			DateTime t = new DateTime(d.Year, d.Month, d.Day);
-			t = t.AddSeconds(data.DayStartTime / 100);
+			DateTime now = ViTimerInstance.ServerDateTime();
+			DateTime windowStart = new DateTime(now.Year, now.Month, now.Day);
+			windowStart = windowStart.AddSeconds(data.DayStartTime / 100);
 			// LastSwordHeroWinTime is in hundredths of a second since the Unix epoch, so
 			// multiplying by 10 gives milliseconds.
-			DateTime dateTime = new DateTime(1970, 1, 1).AddMilliseconds(Player.LocalPlayer.Property.LastSwordHeroWinTime.Value * 10L);
-			if ((dateTime - t).TotalSeconds > 0.0)
+			DateTime lastWinTime = new DateTime(1970, 1, 1).AddMilliseconds(Player.LocalPlayer.Property.LastSwordHeroWinTime.Value * 10L);
+			if ((lastWinTime - windowStart).TotalSeconds > 0.0)
 			{
 				result = true;
 			}
@@ -501,29 +501,29 @@ public class ChallengeXiaKeManager : MonoBehaviour
 	/// </summary>
 	private string NextStartTime()
 	{
-		int num = (int)(ViTimerInstance.ServerTime % 8640000uL / 100uL);
-		int num2 = 0;
-		using (List<SwordFightHeroStruct>.Enumerator enumerator = ViSealedDB<SwordFightHeroStruct>.Datas.GetEnumerator())
+		int secondOfDay = (int)(ViTimerInstance.ServerTime % 8640000uL / 100uL);
+		int nextStart = 0;
+		using (List<SwordFightHeroStruct>.Enumerator rows = ViSealedDB<SwordFightHeroStruct>.Datas.GetEnumerator())
 		{
-			while (enumerator.MoveNext())
+			while (rows.MoveNext())
 			{
-				SwordFightHeroStruct current = enumerator.Current;
-				int num3 = current.DayStartTime / 100;
-				if (num3 > num)
+				SwordFightHeroStruct row = rows.Current;
+				int startSecond = row.DayStartTime / 100;
+				if (startSecond > secondOfDay)
 				{
-					if (num2 == 0)
+					if (nextStart == 0)
 					{
-						num2 = num3;
+						nextStart = startSecond;
 					}
-					else if (num3 < num2)
+					else if (startSecond < nextStart)
 					{
-						num2 = num3;
+						nextStart = startSecond;
 					}
 				}
 			}
 		}
-		int num4 = num2 / 3600;
-		int num5 = num2 % 3600 / 60;
-		return string.Format("{0:D2}:{1:D2}", num4, num5);
+		int hours = nextStart / 3600;
+		int minutes = nextStart % 3600 / 60;
+		return string.Format("{0:D2}:{1:D2}", hours, minutes);
 	}
 }
