@@ -61,7 +61,7 @@ class LevelDataCensus
     {
         int id = cGameChiefDispatcher.MapID;
         SpaceStruct _spaceStruct = ViSealedDB<SpaceStruct>.Data((uint)id);
-        string str = null;
+        string goalName = null;
         ConditionStruct condition = null;
 
         switch (index)
@@ -70,25 +70,25 @@ class LevelDataCensus
                 if (_spaceStruct.StarConditionList[0].ContitionNode1 != null && _spaceStruct.StarConditionList[0].ContitionNode1.Value != 0)
                 {
                     condition = _spaceStruct.StarConditionList[0].ContitionNode1.Data;
-                    str += _spaceStruct.StarConditionList[0].ContitionNode1.Data.Name;
+                    goalName += _spaceStruct.StarConditionList[0].ContitionNode1.Data.Name;
                 }
                 break;
             case 1:
                 if (_spaceStruct.StarConditionList[0].ContitionNode2 != null && _spaceStruct.StarConditionList[0].ContitionNode2.Value != 0)
                 {
                     condition = _spaceStruct.StarConditionList[0].ContitionNode2.Data;
-                    str += _spaceStruct.StarConditionList[0].ContitionNode2.Data.Name; ;
+                    goalName += _spaceStruct.StarConditionList[0].ContitionNode2.Data.Name; ;
                 }
                 break;
             case 2:
                 if (_spaceStruct.StarConditionList[0].ContitionNode3 != null && _spaceStruct.StarConditionList[0].ContitionNode3.Value != 0)
                 {
                     condition = _spaceStruct.StarConditionList[0].ContitionNode3.Data;
-                    str += _spaceStruct.StarConditionList[0].ContitionNode3.Data.Name;
+                    goalName += _spaceStruct.StarConditionList[0].ContitionNode3.Data.Name;
                 }
                 break;
         }
-        return str;
+        return goalName;
     }
 
     /// <summary>
@@ -187,7 +187,7 @@ class LevelDataCensus
                         // Every recorded hero that has a property entry must end at or above
                         // Paramter1 percent of its HPMax. For example, 30 of 100 HP against "40"
                         // fails. An empty record passes.
-                        bool flag = false;
+                        bool anyTooLow = false;
                         foreach (KeyValuePair<int, float> item in SpecialKindIDDic)
                         {
                             HeroStruct hero = ViSealedDB<HeroStruct>.Data((uint)item.Key);
@@ -207,12 +207,12 @@ class LevelDataCensus
                                 float totalblood = BattlePropertyHelper.GetValue(PropertyIndex.HPMax, player.BattleProperty, player.BaseBattleProperty);
                                 if (blood / totalblood < float.Parse(CensusList[i].Paramter1) / 100.0f)
                                 {
-                                    flag = true;
+                                    anyTooLow = true;
                                     break;
                                 }
                             }
                         }
-                        if (flag)//有不满足，因为有血量比较直接false了
+                        if (anyTooLow)//有不满足，因为有血量比较直接false了
                         {
                             FinishedType.Add(0);
                         }
@@ -237,8 +237,8 @@ class LevelDataCensus
                 case (int)ConditionType.KillHeroNum:
                     {
                         int id = int.Parse(CensusList[i].Paramter1);
-                        int num = int.Parse(CensusList[i].Paramter2);
-                        if (LevelConditionManager.Dead.ContainsKey((uint)id) && LevelConditionManager.Dead[(uint)id] >= num)
+                        int killCount = int.Parse(CensusList[i].Paramter2);
+                        if (LevelConditionManager.Dead.ContainsKey((uint)id) && LevelConditionManager.Dead[(uint)id] >= killCount)
                         {
                             FinishedType.Add(CensusList[i].ConditionType.Value);
                             starCount++;
@@ -251,8 +251,8 @@ class LevelDataCensus
                 // passes and two deaths fail.
                 case (int)ConditionType.DeadHeroNum:
                     {
-                        int num = int.Parse(CensusList[i].Paramter1);
-                        if (LevelConditionManager.DeadHero >= num)
+                        int deathLimit = int.Parse(CensusList[i].Paramter1);
+                        if (LevelConditionManager.DeadHero >= deathLimit)
                         {
                             FinishedType.Add(0);
                         }
@@ -315,11 +315,11 @@ class LevelDataCensus
                 case (int)ConditionType.DriedBlood:
                     {
                         int id = int.Parse(CensusList[i].Paramter1);
-                        float plood = float.Parse(CensusList[i].Paramter2);
+                        float minBlood = float.Parse(CensusList[i].Paramter2);
                         // Fails when no SpecialKindBlood event came for id Paramter1, as the live
                         // check does. Passes when that hero's lowest recorded health is at least
                         // Paramter2.
-                        if (!SpecialKindIDDic.ContainsKey(id) || SpecialKindIDDic[id] < plood)
+                        if (!SpecialKindIDDic.ContainsKey(id) || SpecialKindIDDic[id] < minBlood)
                         {
                             FinishedType.Add(0);
                         }
@@ -333,9 +333,9 @@ class LevelDataCensus
                 case (int)ConditionType.HasAndAlive:
                     {
                         int id = int.Parse(CensusList[i].Paramter1);
-                        int num = int.Parse(CensusList[i].Paramter2);
+                        int aliveCount = int.Parse(CensusList[i].Paramter2);
                         if (LevelConditionManager.Alive.ContainsKey((uint)id) &&
-                            LevelConditionManager.Alive[(uint)id] >= num)
+                            LevelConditionManager.Alive[(uint)id] >= aliveCount)
                         {
                             FinishedType.Add(CensusList[i].ConditionType.Value);
                             starCount++;
@@ -384,7 +384,7 @@ class LevelDataCensus
                 }
             case (int)ConditionType.ServantBloodByKind:
                 {
-                    bool flag = false;
+                    bool anyTooLow = false;
                     foreach (KeyValuePair<int, float> item in SpecialKindIDDic)
                     {
                         HeroStruct hero = ViSealedDB<HeroStruct>.Data((uint)item.Key);
@@ -401,13 +401,13 @@ class LevelDataCensus
 
                             if (blood / totalblood < float.Parse(coStruct.Paramter1) / 100.0f)
                             {
-                                flag = true;
+                                anyTooLow = true;
                                 break;
                             }
 
                         }
                     }
-                    return !flag;
+                    return !anyTooLow;
                 }
             case (int)ConditionType.KillHero:
                 {
@@ -416,13 +416,13 @@ class LevelDataCensus
             case (int)ConditionType.KillHeroNum:
                 {
                     int id = int.Parse(coStruct.Paramter1);
-                    int num = int.Parse(coStruct.Paramter2);
-                    return LevelConditionManager.Dead.ContainsKey((uint)id) && !(LevelConditionManager.Dead[(uint)id] < num);
+                    int killCount = int.Parse(coStruct.Paramter2);
+                    return LevelConditionManager.Dead.ContainsKey((uint)id) && !(LevelConditionManager.Dead[(uint)id] < killCount);
                 }
             case (int)ConditionType.DeadHeroNum:
                 {
-                    int num = int.Parse(coStruct.Paramter1);
-                    return LevelConditionManager.DeadHero < num;
+                    int deathLimit = int.Parse(coStruct.Paramter1);
+                    return LevelConditionManager.DeadHero < deathLimit;
                 }
             case (int)ConditionType.DeadHero:
                 {
@@ -444,14 +444,14 @@ class LevelDataCensus
             case (int)ConditionType.DriedBlood:
                 {
                     int id = int.Parse(coStruct.Paramter1);
-                    float plood = float.Parse(coStruct.Paramter2);
-                    return SpecialKindIDDic.ContainsKey(id) && SpecialKindIDDic[id] >= plood;
+                    float minBlood = float.Parse(coStruct.Paramter2);
+                    return SpecialKindIDDic.ContainsKey(id) && SpecialKindIDDic[id] >= minBlood;
                 }
             case (int)ConditionType.HasAndAlive:
                 {
                     int id = int.Parse(coStruct.Paramter1);
-                    int num = int.Parse(coStruct.Paramter2);
-                    return LevelConditionManager.Alive.ContainsKey((uint)id) && !(LevelConditionManager.Alive[(uint)id] < num);
+                    int aliveCount = int.Parse(coStruct.Paramter2);
+                    return LevelConditionManager.Alive.ContainsKey((uint)id) && !(LevelConditionManager.Alive[(uint)id] < aliveCount);
                 }
             case (int)ConditionType.PassTime:
                 {
