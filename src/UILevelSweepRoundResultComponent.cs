@@ -101,28 +101,28 @@ public class UILevelSweepRoundResultComponent : MonoBehaviour
 
     private void initItemView()
     {
-        Dictionary<int, BattleDropProperty> dictionary = new Dictionary<int, BattleDropProperty>();
+        Dictionary<int, BattleDropProperty> mergedDrops = new Dictionary<int, BattleDropProperty>();
         for (int i = 0; i < _roundData.BattleDropPropertyList.Count; i++)
         {
-            BattleDropProperty battleDropProperty = _roundData.BattleDropPropertyList[i];
+            BattleDropProperty drop = _roundData.BattleDropPropertyList[i];
             // Drops with a count of zero are ignored.
-            if (battleDropProperty.ItemCount <= 0)
+            if (drop.ItemCount <= 0)
             {
                 continue;
             }
             // The key joins type and id, so the same id in two types stays separate while it is
             // below 100000.
-            int num = battleDropProperty.ItemType * 100000 + (int)battleDropProperty.ItemID;
-            if (dictionary.ContainsKey(num))
+            int dropKey = drop.ItemType * 100000 + (int)drop.ItemID;
+            if (mergedDrops.ContainsKey(dropKey))
             {
                 // Duplicate drops are merged by adding their counts; the merged entry keeps the
                 // latest drop's other fields.
-                battleDropProperty.ItemCount += dictionary[num].ItemCount;
-                dictionary[num] = battleDropProperty;
+                drop.ItemCount += mergedDrops[dropKey].ItemCount;
+                mergedDrops[dropKey] = drop;
             }
             else
             {
-                dictionary[num] = battleDropProperty;
+                mergedDrops[dropKey] = drop;
             }
         }
         // Heads are pooled: all are hidden first, then reused in order, and new ones are created
@@ -131,37 +131,37 @@ public class UILevelSweepRoundResultComponent : MonoBehaviour
         {
             itemHeadComponentList[j].gameObject.SetActive(false);
         }
-        if (dictionary.Count <= 0)
+        if (mergedDrops.Count <= 0)
         {
             return;
         }
-        int num2 = 0;
-        foreach (KeyValuePair<int, BattleDropProperty> item in dictionary)
+        int shownCount = 0;
+        foreach (KeyValuePair<int, BattleDropProperty> item in mergedDrops)
         {
             // At most five merged items are shown; the rest are dropped from view.
-            if (num2 >= 5)
+            if (shownCount >= 5)
             {
                 break;
             }
             BattleDropProperty value = item.Value;
-            UICommonItemHeadComponent uICommonItemHeadComponent = null;
-            if (num2 < itemHeadComponentList.Count)
+            UICommonItemHeadComponent itemHead = null;
+            if (shownCount < itemHeadComponentList.Count)
             {
-                uICommonItemHeadComponent = itemHeadComponentList[num2];
+                itemHead = itemHeadComponentList[shownCount];
             }
             else
             {
-                GameObject gameObject = UICommonItemHeadComponent.CreateItemGameObject(ItemGrid.transform);
-                gameObject.SetActive(true);
-                gameObject.transform.localScale = new Vector3(0.7f, 0.7f, 0.7f);
-                gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
-                uICommonItemHeadComponent = gameObject.GetComponent<UICommonItemHeadComponent>();
-                itemHeadComponentList.Add(uICommonItemHeadComponent);
+                GameObject itemObject = UICommonItemHeadComponent.CreateItemGameObject(ItemGrid.transform);
+                itemObject.SetActive(true);
+                itemObject.transform.localScale = new Vector3(0.7f, 0.7f, 0.7f);
+                itemObject.transform.localPosition = new Vector3(0f, 0f, 0f);
+                itemHead = itemObject.GetComponent<UICommonItemHeadComponent>();
+                itemHeadComponentList.Add(itemHead);
             }
-            uICommonItemHeadComponent.gameObject.SetActive(true);
-            uICommonItemHeadComponent.SetAsynLoadItemIcon(false);
-            uICommonItemHeadComponent.SetData((GameItemType)value.ItemType, (int)value.ItemID, true, -1, (int)value.ItemCount, 0, 0, false, false);
-            num2++;
+            itemHead.gameObject.SetActive(true);
+            itemHead.SetAsynLoadItemIcon(false);
+            itemHead.SetData((GameItemType)value.ItemType, (int)value.ItemID, true, -1, (int)value.ItemCount, 0, 0, false, false);
+            shownCount++;
         }
         ItemGrid.repositionNow = true;
         ItemGrid.Reposition();
@@ -172,44 +172,44 @@ public class UILevelSweepRoundResultComponent : MonoBehaviour
         int childCount = AssetGrid.transform.childCount;
         // Loops from the last child down so removing children does not shift the indices still to
         // visit.
-        for (int num = childCount - 1; num > -1; num--)
+        for (int childIndex = childCount - 1; childIndex > -1; childIndex--)
         {
-            GameObject gameObject = AssetGrid.transform.GetChild(num).gameObject;
-            NGUITools.Destroy(gameObject);
+            GameObject child = AssetGrid.transform.GetChild(childIndex).gameObject;
+            NGUITools.Destroy(child);
         }
         if (_roundData.Star > 0)
         {
-            GameObject gameObject2 = NGUITools.AddChild(AssetGrid.gameObject, AssetPrefab);
-            gameObject2.SetActive(true);
-            UILevelSweepAssetComponent uILevelSweepAssetComponent = gameObject2.AddComponent<UILevelSweepAssetComponent>();
-            uILevelSweepAssetComponent.init();
+            GameObject starObject = NGUITools.AddChild(AssetGrid.gameObject, AssetPrefab);
+            starObject.SetActive(true);
+            UILevelSweepAssetComponent starAsset = starObject.AddComponent<UILevelSweepAssetComponent>();
+            starAsset.init();
             // Each resource gets a fixed item id for its icon: star 8, player experience 6 (shown
             // with "+"), money 1, zhenqi 9.
-            uILevelSweepAssetComponent.SetData(8, _roundData.Star);
+            starAsset.SetData(8, _roundData.Star);
         }
         if (_roundData.PlayerExp > 0)
         {
-            GameObject gameObject3 = NGUITools.AddChild(AssetGrid.gameObject, AssetPrefab);
-            gameObject3.SetActive(true);
-            UILevelSweepAssetComponent uILevelSweepAssetComponent2 = gameObject3.AddComponent<UILevelSweepAssetComponent>();
-            uILevelSweepAssetComponent2.init();
-            uILevelSweepAssetComponent2.SetData(6, _roundData.PlayerExp);
+            GameObject expObject = NGUITools.AddChild(AssetGrid.gameObject, AssetPrefab);
+            expObject.SetActive(true);
+            UILevelSweepAssetComponent expAsset = expObject.AddComponent<UILevelSweepAssetComponent>();
+            expAsset.init();
+            expAsset.SetData(6, _roundData.PlayerExp);
         }
         if (_roundData.RewaredMoney > 0)
         {
-            GameObject gameObject4 = NGUITools.AddChild(AssetGrid.gameObject, AssetPrefab);
-            gameObject4.SetActive(true);
-            UILevelSweepAssetComponent uILevelSweepAssetComponent3 = gameObject4.AddComponent<UILevelSweepAssetComponent>();
-            uILevelSweepAssetComponent3.init();
-            uILevelSweepAssetComponent3.SetData(1, _roundData.RewaredMoney);
+            GameObject moneyObject = NGUITools.AddChild(AssetGrid.gameObject, AssetPrefab);
+            moneyObject.SetActive(true);
+            UILevelSweepAssetComponent moneyAsset = moneyObject.AddComponent<UILevelSweepAssetComponent>();
+            moneyAsset.init();
+            moneyAsset.SetData(1, _roundData.RewaredMoney);
         }
         if (_roundData.RewaredZhenqi > 0)
         {
-            GameObject gameObject5 = NGUITools.AddChild(AssetGrid.gameObject, AssetPrefab);
-            gameObject5.SetActive(true);
-            UILevelSweepAssetComponent uILevelSweepAssetComponent4 = gameObject5.AddComponent<UILevelSweepAssetComponent>();
-            uILevelSweepAssetComponent4.init();
-            uILevelSweepAssetComponent4.SetData(9, _roundData.RewaredZhenqi);
+            GameObject zhenqiObject = NGUITools.AddChild(AssetGrid.gameObject, AssetPrefab);
+            zhenqiObject.SetActive(true);
+            UILevelSweepAssetComponent zhenqiAsset = zhenqiObject.AddComponent<UILevelSweepAssetComponent>();
+            zhenqiAsset.init();
+            zhenqiAsset.SetData(9, _roundData.RewaredZhenqi);
         }
         AssetGrid.repositionNow = true;
         AssetGrid.Reposition();
