@@ -706,11 +706,11 @@ public class UICommonItemHeadComponent : MonoBehaviour
         // run before SetData for this branch to apply.
         if (_hasTips)
         {
-            UIItemTipPanelComponent component = transform.GetComponent<UIItemTipPanelComponent>();
-            if (component == null)
+            UIItemTipPanelComponent tipPanel = transform.GetComponent<UIItemTipPanelComponent>();
+            if (tipPanel == null)
             {
-                component = transform.gameObject.AddComponent<UIItemTipPanelComponent>();
-                component.init();
+                tipPanel = transform.gameObject.AddComponent<UIItemTipPanelComponent>();
+                tipPanel.init();
             }
             BoxCollider boxCollider = transform.GetComponent<BoxCollider>();
             if (boxCollider != null)
@@ -719,7 +719,7 @@ public class UICommonItemHeadComponent : MonoBehaviour
             }
             // Passes the raw itemId and itemCount. For an ERROR type this sends the already
             // remapped ITEM type together with the original id.
-            component.SetData(_itemType, itemId,itemCount, 0);
+            tipPanel.SetData(_itemType, itemId,itemCount, 0);
         }
  
         initView();
@@ -1234,11 +1234,11 @@ public class UICommonItemHeadComponent : MonoBehaviour
             bool hasTips = true, bool isOpen = true, int star = 0, int level = 0, int rank = -1, bool showCount = false, bool effect = false)
     {
         GameObject go = CreateItemGameObject(parentTransform);
-        UICommonItemHeadComponent component = go.GetComponent<UICommonItemHeadComponent>();
+        UICommonItemHeadComponent itemHead = go.GetComponent<UICommonItemHeadComponent>();
         // Tips must be enabled before SetData, because SetData is what attaches the tip component.
         if (hasTips)
         {
-            component.SetEnableTips(true);
+            itemHead.SetEnableTips(true);
         }
         if (iItemType == GameItemType.GAME_ITEM_TYPE_HERO)
         {
@@ -1250,7 +1250,7 @@ public class UICommonItemHeadComponent : MonoBehaviour
             }
             rank = -1;
         }
-        component.SetData(iItemType, itemId, isOpen, rank, itemCount, star, level, showCount, effect);
+        itemHead.SetData(iItemType, itemId, isOpen, rank, itemCount, star, level, showCount, effect);
         return go;
     }
 
@@ -1369,12 +1369,12 @@ public class UICommonItemHeadComponent : MonoBehaviour
         go.transform.localScale = Vector3.one;
         go.transform.localPosition = Vector3.zero;
 
-        UICommonItemHeadComponent component = go.GetComponent<UICommonItemHeadComponent>();
-        if (component == null)
+        UICommonItemHeadComponent itemHead = go.GetComponent<UICommonItemHeadComponent>();
+        if (itemHead == null)
         {
-            component = go.AddComponent<UICommonItemHeadComponent>();
+            itemHead = go.AddComponent<UICommonItemHeadComponent>();
         }
-        return component;
+        return itemHead;
     }
 
     public static void AddObjPools(GameObject go)
