@@ -337,16 +337,16 @@ public class UIServantWnd : ViewController
             }
         }
 
-        string str = string.Empty;
+        string valueText = string.Empty;
         switch (value)
         {
             //持续时间
             case 0:
                 // LifeTime is stored in hundredths of a second; this first string is overwritten
                 // two lines below, so only the one-decimal value is shown (LifeTime 250 -> "2.5").
-                str = (spell.LifeTime * 0.01).ToString("#0");
+                valueText = (spell.LifeTime * 0.01).ToString("#0");
                 float number = float.Parse((spell.LifeTime * 0.01).ToString("#0.0"));
-                str = number.ToString();
+                valueText = number.ToString();
                 break;
             //固定伤害
             case 11:
@@ -358,7 +358,7 @@ public class UIServantWnd : ViewController
                 int ind = (value / 10) - 1;
                 SpellStruct3.DamageEffect damage = spell.Effects[ind];
                 int intValue = (int)EffectValue(attackValue, skillLevel, damage, true, servantInPlayerProperty);
-                str = intValue.ToString();
+                valueText = intValue.ToString();
                 break;
             //固定加血
             case 12:
@@ -370,7 +370,7 @@ public class UIServantWnd : ViewController
                 BuffStruct3 effect1 = ViSealedDB<BuffStruct3>.Data((int)effect.BuffID);
                 int intValue1 = (int) EffectValue(attackValue, skillLevel, effect, false, servantInPlayerProperty);
 
-                str = intValue1.ToString();
+                valueText = intValue1.ToString();
                 break;
             //新增
             case 13:
@@ -383,11 +383,11 @@ public class UIServantWnd : ViewController
                 // hundredths: LifeTime 300, LifeTimeAdd 50, level 3 -> (300 + 2*50) * 0.01 = 4
                 // seconds.
                 float number1 = float.Parse(((buff.LifeTime + (skillLevel - 1) * buff.LifeTimeAdd) * 0.01).ToString("#0.0"));
-                str = number1.ToString();
+                valueText = number1.ToString();
                 break;
         }
 
-        return str;
+        return valueText;
     }
 
     private float EffectValue(int attackValue, int skillLevel, SpellStruct3.DamageEffect damageEffect, bool isSkillDamage, ServantInPlayerProperty servantInPlayerProperty)
@@ -1380,7 +1380,7 @@ public class UIServantWnd : ViewController
     /// <returns></returns>
     public string ServantPropertyChangeDesc(ServantInPlayerProperty oldServantInPlayerProperty, ServantInPlayerProperty newServantInPlayerProperty)
     {
-        string str = string.Empty;
+        string changeDesc = string.Empty;
 
         List<int> attrList = ConstValue.ServantPropertyChangeTipAtrrList.Value;
 
@@ -1404,13 +1404,13 @@ public class UIServantWnd : ViewController
             if(uiId > 0)
             {
                 //提升了XXX：+100
-                str += string.Format(ViSealedDB<UITextStruct>.Data(uiId).Name, 
+                changeDesc += string.Format(ViSealedDB<UITextStruct>.Data(uiId).Name, 
                     AllWndInstance.Instance.UIServantWndInstance.GetAttributeNameByType(attrList[i]),
                     AllWndInstance.Instance.UIServantWndInstance.FormatAttrValueString(attrList[i], (int)diff)) + "\n";
             }
         }
         
-        return str;
+        return changeDesc;
     }
 
     public bool show3DServant
