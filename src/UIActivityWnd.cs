@@ -95,23 +95,23 @@ public class UIActivityWnd : ViewController
 	{
 		// Time1970 is divided by 100 to get seconds, after removing VALUE_TimeZone hours in the
 		// same units.
-		long num = (ViTimerInstance.Time1970 - (int)ConstValue.VALUE_TimeZone * 3600 * 100) / 100;
-		DateTime dateTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
-		TimeSpan timeSpan = new TimeSpan(num * 10000000);
-		DateTime dateTime2 = dateTime.Add(timeSpan);
+		long seconds = (ViTimerInstance.Time1970 - (int)ConstValue.VALUE_TimeZone * 3600 * 100) / 100;
+		DateTime epoch = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
+		TimeSpan sinceEpoch = new TimeSpan(seconds * 10000000);
+		DateTime now = epoch.Add(sinceEpoch);
 		// DayOfWeek gives Sunday as 0; it is remapped to 7 so days run 1..7 to match OpenDayList
 		// entries.
-		int num2 = (int)dateTime2.DayOfWeek;
-		if (num2 == 0)
+		int weekDay = (int)now.DayOfWeek;
+		if (weekDay == 0)
 		{
-			num2 = 7;
+			weekDay = 7;
 		}
 		List<ActivitySpace> datas = ViSealedDB<ActivitySpace>.Datas;
 		// Starts at 1, so the first ActivitySpace row is never considered.
 		for (int i = 1; i < datas.Count; i++)
 		{
 			ActivitySpace space = datas[i];
-			if (ActivityEnable(space, num2))
+			if (ActivityEnable(space, weekDay))
 			{
 				return true;
 			}
@@ -132,11 +132,11 @@ public class UIActivityWnd : ViewController
 		}
 		if (currentDay == -1)
 		{
-			long num = (ViTimerInstance.Time1970 - (int)ConstValue.VALUE_TimeZone * 3600 * 100) / 100;
-			DateTime dateTime = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
-			TimeSpan timeSpan = new TimeSpan(num * 10000000);
-			DateTime dateTime2 = dateTime.Add(timeSpan);
-			currentDay = (int)dateTime2.DayOfWeek;
+			long seconds = (ViTimerInstance.Time1970 - (int)ConstValue.VALUE_TimeZone * 3600 * 100) / 100;
+			DateTime epoch = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
+			TimeSpan sinceEpoch = new TimeSpan(seconds * 10000000);
+			DateTime now = epoch.Add(sinceEpoch);
+			currentDay = (int)now.DayOfWeek;
 			if (currentDay == 0)
 			{
 				currentDay = 7;
@@ -220,22 +220,22 @@ public class UIActivityWnd : ViewController
 		{
 			value = null;
 		}
-		int num = 0;
+		int remainingCount = 0;
 		if (value != null)
 		{
 			// Bought attempts offset entries: max 3, entered 4, bought 2 gives 3 - (4 - 2) = 1.
 			// The result is never below 0.
-			num = space.MaxChallengeCount - (value.TodayEnterCount.Value - value.TodayBuyCount.Value);
-			if (num < 0)
+			remainingCount = space.MaxChallengeCount - (value.TodayEnterCount.Value - value.TodayBuyCount.Value);
+			if (remainingCount < 0)
 			{
-				num = 0;
+				remainingCount = 0;
 			}
 		}
 		else
 		{
 			// With no record for this activity type, the full MaxChallengeCount is available.
-			num = space.MaxChallengeCount;
+			remainingCount = space.MaxChallengeCount;
 		}
-		return num;
+		return remainingCount;
 	}
 }
