@@ -172,12 +172,12 @@ public class UISettleCaveWinComponent : BaseSubPanelComp
     {
         _starsRoot = transform.Find("TopLeft/Stars").gameObject;
         _starsList.Clear();
-        GameObject obj1 = transform.Find("TopLeft/Stars/Stars0").gameObject;
-        GameObject obj2 = transform.Find("TopLeft/Stars/Stars1").gameObject;
-        GameObject obj3 = transform.Find("TopLeft/Stars/Stars2").gameObject;
-        _starsList.Add(obj1);
-        _starsList.Add(obj2);
-        _starsList.Add(obj3);
+        GameObject star0 = transform.Find("TopLeft/Stars/Stars0").gameObject;
+        GameObject star1 = transform.Find("TopLeft/Stars/Stars1").gameObject;
+        GameObject star2 = transform.Find("TopLeft/Stars/Stars2").gameObject;
+        _starsList.Add(star0);
+        _starsList.Add(star1);
+        _starsList.Add(star2);
         _HideStars();
     }
     void _InitStarBGs()
