@@ -152,12 +152,12 @@ public class JiangHuTipInfoPanel : MonoBehaviour
 	{
 		bool result = false;
 		// Seconds of the day, as in the challenge manager. Here the window end is exclusive.
-		int num = (int)(ViTimerInstance.ServerTime % 8640000uL / 100uL);
-		foreach (SwordFightHeroStruct current in ViSealedDB<SwordFightHeroStruct>.Datas)
+		int secondOfDay = (int)(ViTimerInstance.ServerTime % 8640000uL / 100uL);
+		foreach (SwordFightHeroStruct row in ViSealedDB<SwordFightHeroStruct>.Datas)
 		{
-			int num2 = current.DayStartTime / 100;
-			int num3 = current.DayStartTime / 100 + current.ContinueTime / 100;
-			if (num >= num2 && num < num3)
+			int startSecond = row.DayStartTime / 100;
+			int endSecond = row.DayStartTime / 100 + row.ContinueTime / 100;
+			if (secondOfDay >= startSecond && secondOfDay < endSecond)
 			{
 				result = true;
 				break;
