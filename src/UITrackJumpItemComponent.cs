@@ -72,11 +72,11 @@ public class UITrackJumpItemComponent : MonoBehaviour
             this.StarContainer.SetActive(false);
         }
         this.TipLabel.gameObject.SetActive(false);
-        if (this.trackNode.LootType.Value == 1L)
+        if (this.trackNode.LootType.Value == (int)LootType.LOOT_TYPE_SPACE)
         {
-            SpaceStruct struct2 = ViSealedDB<SpaceStruct>.Data(trackNode.LootValue);
+            SpaceStruct space = ViSealedDB<SpaceStruct>.Data(trackNode.LootValue);
             // ID 0 is treated as a missing stage; the row is hidden instead of showing empty data.
-            if (struct2.ID == 0)
+            if (space.ID == 0)
             {
                 HayDebug.LogError("关卡不存在::::::" + this.trackNode.LootValue);
                 base.gameObject.SetActive(false);
@@ -84,29 +84,29 @@ public class UITrackJumpItemComponent : MonoBehaviour
             }
             // Type 150 stages have a daily challenge limit shown as remaining/total; both 150 and
             // 100 can be swept.
-            bool flag = struct2.FightSpaceType.Value == 150L;
+            bool isElite = space.FightSpaceType.Value == (int)SpaceType.ELITE_SPACE;
             // Names of the form "prefix·name" are split: the part after the separator is the
             // title, the part before it the description.
-            string[] strArray = struct2.Name.Split(new char[] { '·' });
-            if (strArray.Length > 1)
+            string[] nameParts = space.Name.Split(new char[] { '·' });
+            if (nameParts.Length > 1)
             {
-                this.NameLabel.text = strArray[1];
-                if (flag)
+                this.NameLabel.text = nameParts[1];
+                if (isElite)
                 {
-                    this.DescLabel.text = strArray[0];
+                    this.DescLabel.text = nameParts[0];
                 }
                 else
                 {
-                    this.DescLabel.text = string.Format(ViSealedDB<UITextStruct>.Data(0x733).Name, strArray[0]);
+                    this.DescLabel.text = string.Format(ViSealedDB<UITextStruct>.Data(0x733).Name, nameParts[0]);
                 }
             }
             else
             {
-                this.NameLabel.text = struct2.Name;
-                this.DescLabel.text = struct2.Name;
+                this.NameLabel.text = space.Name;
+                this.DescLabel.text = space.Name;
             }
-            bool flag2 = LocalPlayerControler.Instance.IsSpaceOpen((uint) this.trackNode.LootValue, false);
-            if (!flag2)
+            bool isOpen = LocalPlayerControler.Instance.IsSpaceOpen((uint) this.trackNode.LootValue, false);
+            if (!isOpen)
             {
                 this.TipLabel.gameObject.SetActive(true);
                 this.TipLabel.transform.localPosition = new Vector3(this.DescLabel.transform.localPosition.x + this.DescLabel.width + 10f, this.TipLabel.transform.localPosition.y, this.TipLabel.transform.localPosition.z);
@@ -114,25 +114,25 @@ public class UITrackJumpItemComponent : MonoBehaviour
                 // clicks still go through to TrackSystem.
                 this.TrackBtn.transform.Find("Background").GetComponent<UISprite>().spriteName = "HuiSeAnNiu96";
             }
-            else if (flag)
+            else if (isElite)
             {
-                int challengeTimes = struct2.ChallengeTimes;
-                ReceiveDataEliteSpaceProperty eliteSpaceRecordBySpaceId = LocalPlayerControler.Instance.GetEliteSpaceRecordBySpaceId((uint) struct2.ID);
+                int challengeTimes = space.ChallengeTimes;
+                ReceiveDataEliteSpaceProperty eliteSpaceRecordBySpaceId = LocalPlayerControler.Instance.GetEliteSpaceRecordBySpaceId((uint) space.ID);
                 if (eliteSpaceRecordBySpaceId != null)
                 {
                     challengeTimes -= eliteSpaceRecordBySpaceId.TodayEnterCount.Value;
                 }
                 // Clamped so entries beyond the daily limit never show a negative remaining count.
                 challengeTimes = Math.Max(0, challengeTimes);
-                this.DescLabel.text = this.DescLabel.text + string.Format("({0}/{1})", challengeTimes, struct2.ChallengeTimes);
+                this.DescLabel.text = this.DescLabel.text + string.Format("({0}/{1})", challengeTimes, space.ChallengeTimes);
                 this.addPropertyListener();
             }
             // Sweep buttons are optional on the prefab; both must exist for either to be shown.
             if ((this.SweepGreyBtn != null) && (this.SweepBtn != null))
             {
-                if ((struct2.FightSpaceType.Value == 150L) || (struct2.FightSpaceType.Value == 100L))
+                if ((space.FightSpaceType.Value == (int)SpaceType.ELITE_SPACE) || (space.FightSpaceType.Value == (int)SpaceType.BATTLE_SPACE))
                 {
-                    if (!flag2)
+                    if (!isOpen)
                     {
                         this.SweepGreyBtn.SetActive(true);
                     }
@@ -140,30 +140,30 @@ public class UITrackJumpItemComponent : MonoBehaviour
                     {
                         this.SweepBtn.SetActive(true);
                     }
-                    if ((this.StarContainer != null) && (struct2.IsBigSpace > 0))
+                    if ((this.StarContainer != null) && (space.IsBigSpace > 0))
                     {
                         this.StarContainer.transform.localPosition = new Vector3(this.NameLabel.transform.localPosition.x + this.NameLabel.width + 10f, this.StarContainer.transform.localPosition.y, this.StarContainer.transform.localPosition.z);
                         this.StarContainer.SetActive(true);
-                        int stars = LocalPlayerControler.Instance.GetStars((uint) struct2.ID, false);
+                        int stars = LocalPlayerControler.Instance.GetStars((uint) space.ID, false);
                         // Fixed three stars, so the prefab must hold Star_0 to Star_2 under
                         // StarContainer.
                         for (int i = 0; i < 3; i++)
                         {
-                            UISprite component = this.StarContainer.transform.Find("Star_" + i).GetComponent<UISprite>();
+                            UISprite star = this.StarContainer.transform.Find("Star_" + i).GetComponent<UISprite>();
                             if (i < stars)
                             {
-                                component.spriteName = "Xing";
+                                star.spriteName = "Xing";
                             }
                             else
                             {
-                                component.spriteName = "XingQuSe";
+                                star.spriteName = "XingQuSe";
                             }
                         }
                     }
                 }
             }
         }
-        else if (this.trackNode.LootType.Value == 0L)
+        else if (this.trackNode.LootType.Value == (int)LootType.LOOT_TYPE_SYSTEM)
         {
             TaskDirectType_LevelLimitType_Pair pair = ViSealedDB<TaskDirectType_LevelLimitType_Pair>.Data(trackNode.LootValue);
             this.NameLabel.text = pair.Name;
