@@ -205,13 +205,13 @@ public class UIServantYuanFenPanelComponent : MonoBehaviour
 	/// </summary>
 	public static int YuanFenSort(Transform a, Transform b)
 	{
-		int a1 = a.GetComponent<UIServantYuanFenItemComponent>().SortIndex;
-		int a2 = b.GetComponent<UIServantYuanFenItemComponent>().SortIndex;
-		if(a1 < a2)
+		int aIndex = a.GetComponent<UIServantYuanFenItemComponent>().SortIndex;
+		int bIndex = b.GetComponent<UIServantYuanFenItemComponent>().SortIndex;
+		if(aIndex < bIndex)
 		{
 			return -1;
 		}
-		else if(a1 > a2)
+		else if(aIndex > bIndex)
 		{
 			return 1;
 		}
