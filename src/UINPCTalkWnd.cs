@@ -170,14 +170,14 @@ public class UINPCTalkWnd : ViewController
                     {
                         // The reward button shows while the player's stored WenQuXing time differs
                         // from the current one. Once they match, the panel opens with no buttons.
-                        bool flag = Player.LocalPlayer.Property.WenQuXingTime != MissionManager.Instance.CurrentWenQuXingTime;
-                        if (flag)
+                        bool rewardPending = Player.LocalPlayer.Property.WenQuXingTime != MissionManager.Instance.CurrentWenQuXingTime;
+                        if (rewardPending)
                         {
                             List<int> TextIDList = new List<int>() { 1597 };
                             List<TalkData.OnClickCallBack> CallBackList = new List<TalkData.OnClickCallBack>() { OnClickWQX_Reward };
                             List<object> dataList = new List<object>();
                             dataList.Add(null);
-                            SetBtnInfo(TextIDList, CallBackList, dataList, TalkList, new List<bool>() { flag });
+                            SetBtnInfo(TextIDList, CallBackList, dataList, TalkList, new List<bool>() { rewardPending });
                         }
                         OpenNPCWndInternal(trigger.Owner.ID, TalkList);
                     }
@@ -298,18 +298,18 @@ public class UINPCTalkWnd : ViewController
         }
     }
     /// <summary>
-    /// flag 0 selects the normal component; any other value selects the QiYu component. The window
+    /// compType 0 selects the normal component; any other value selects the QiYu component. The window
     /// is activated before the switch, because SwitchComp does nothing on a closed window.
     /// </summary>
-    private void OpenNPCWndInternal(ulong npcID, List<TalkData> list, int flag = 0)
+    private void OpenNPCWndInternal(ulong npcID, List<TalkData> list, int compType = 0)
     {
         // The talk window is suppressed while the servant, servant view or formation screens are
         // open.
         if (!IsCanOpenNpcWnd())
             return;
         cWndManager.Instance.OutCallActiveResidentWnd(WndModuleDefine.WNDMODULE.WND_NPCTAlK_WND);
-        SwitchComp(flag == 0 ? "UINPCTalkComp" : "UIQiYuTalkComp");
-        var comp = flag == 0 ? talkComp : (NPCTalkBaseComp)this.qiyuComp;
+        SwitchComp(compType == 0 ? "UINPCTalkComp" : "UIQiYuTalkComp");
+        var comp = compType == 0 ? talkComp : (NPCTalkBaseComp)this.qiyuComp;
         comp.Show();
         comp.SetButtonModule(npcID, list);
     }
