@@ -71,7 +71,7 @@ public class WuLinRankManger
     /// <returns></returns>
     public bool IsInValidDaysTime()
     {
-        bool flag = false;
+        bool inEventTime = false;
         DateTime currentTime = ViTimerInstance.ServerDateTime();
         // Sets the countdowns as a side effect: StartWulinMasterTime is the seconds until the next
         // start, and EndWulinMasterTime is the seconds until the end. The unused one is set to 0.
@@ -79,7 +79,7 @@ public class WuLinRankManger
         {
             StartWulinMasterTime = (int)(StartTime - currentTime).TotalSeconds;
             EndWulinMasterTime = 0;
-            flag = false;
+            inEventTime = false;
         }
         else
         {
@@ -87,7 +87,7 @@ public class WuLinRankManger
             {
                 if ((WulinDetailValidDayEndTime - currentTime).TotalSeconds > 0)
                 {
-                    flag = true;
+                    inEventTime = true;
                     StartWulinMasterTime = 0;
                     EndWulinMasterTime = (int)(WulinDetailValidDayEndTime - currentTime).TotalSeconds;
                 }
@@ -100,7 +100,7 @@ public class WuLinRankManger
                 {
                     StartWulinMasterTime = (int)(WulinTotalIntervalDayEndTime - currentTime).TotalSeconds;
                     EndWulinMasterTime = 0;
-                    flag = false;
+                    inEventTime = false;
 
                 }
             }
@@ -111,17 +111,17 @@ public class WuLinRankManger
         // reported as running.
         if ((currentTime - WulinTotalIntervalDayEndTime).TotalSeconds >= 0)
         {
-            flag = true;
+            inEventTime = true;
         }
         // Before the first event, this always returns true with no end countdown, even when the
         // start time is still in the future.
         if (LastStartTime == 0)
         {
-            flag = true;
+            inEventTime = true;
             EndWulinMasterTime = 0;
         }
 
-        return flag;
+        return inEventTime;
     }
 
     /// <summary>
@@ -130,12 +130,12 @@ public class WuLinRankManger
     /// <returns></returns>
     public bool IsFirstValidDaysTime()
     {
-        bool flag = false;
+        bool isFirst = false;
         if (LastStartTime == 0)
         {
-            flag = true;
+            isFirst = true;
         }
-        return flag;
+        return isFirst;
     }
 
 }
