@@ -11,8 +11,8 @@ public class UIDrawCardItemComponent : UIItemTempleteWithName2
     public override void AddReference()
     {
         base.AddReference();
-        Transform num = transform.Find("NumLabel");
-        _numLabel = num != null ? num.GetComponent<UILabel>() : null;
+        Transform numNode = transform.Find("NumLabel");
+        _numLabel = numNode != null ? numNode.GetComponent<UILabel>() : null;
     }
 
     protected override void _Bind()
@@ -22,8 +22,8 @@ public class UIDrawCardItemComponent : UIItemTempleteWithName2
         {
             return;
         }
-        int num = ((RewardItemDataBase)_data).Num;
-        _numLabel.gameObject.SetActive(num > 1);
-        _numLabel.text = num.ToString();
+        int count = ((RewardItemDataBase)_data).Num;
+        _numLabel.gameObject.SetActive(count > 1);
+        _numLabel.text = count.ToString();
     }
 }
