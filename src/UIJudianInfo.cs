@@ -200,14 +200,14 @@ public class UIJudianInfo:MonoBehaviour{
     {
         if (OwnerFactionNameLb != null)
         {
-            string str = AllWndInstance.Instance.UIUnionWndInstance.OtherProperty.FactionName;
-            if (string.IsNullOrEmpty(str))
+            string factionName = AllWndInstance.Instance.UIUnionWndInstance.OtherProperty.FactionName;
+            if (string.IsNullOrEmpty(factionName))
             {
                 OwnerFactionNameLb.text = ViSealedDB<UITextStruct>.GetData(102501).Name;
             }
             else
             {
-                OwnerFactionNameLb.text = str;
+                OwnerFactionNameLb.text = factionName;
             }
         }
         UIWaitingResponseWnd.CloseResponseWnd();
@@ -312,18 +312,18 @@ public class UIJudianInfo:MonoBehaviour{
 		// stronghold already held; each held level has its own message.
 		if(level != EJudianLevel.Invalid && property.GetJudianLevel() >= level)
 		{
-			string str = string.Empty;
+			string notice = string.Empty;
 			switch(level)
 			{
-			case EJudianLevel.Middle:str = string.Format(ViSealedDB<UITextStruct>.Data(20066).Name,info.Name);break;
-			case EJudianLevel.Primary:str = string.Format(ViSealedDB<UITextStruct>.Data(20067).Name, info.Name);break;
-			case EJudianLevel.Low:str = string.Format(ViSealedDB<UITextStruct>.Data(20068).Name, info.Name);break;
-			case EJudianLevel.High:str = string.Format(ViSealedDB<UITextStruct>.Data(107330).Name, info.Name);break;
+			case EJudianLevel.Middle:notice = string.Format(ViSealedDB<UITextStruct>.Data(20066).Name,info.Name);break;
+			case EJudianLevel.Primary:notice = string.Format(ViSealedDB<UITextStruct>.Data(20067).Name, info.Name);break;
+			case EJudianLevel.Low:notice = string.Format(ViSealedDB<UITextStruct>.Data(20068).Name, info.Name);break;
+			case EJudianLevel.High:notice = string.Format(ViSealedDB<UITextStruct>.Data(107330).Name, info.Name);break;
 			}
-			if(str.Length > 0)
+			if(notice.Length > 0)
 			{
 				cWndManager.Instance.OutCallActiveResidentWnd(WndModuleDefine.WNDMODULE.WND_TouchNotice);
-				AllWndInstance.Instance.TouchNoticeWndInstance.ShowMessage(string.Empty,str);
+				AllWndInstance.Instance.TouchNoticeWndInstance.ShowMessage(string.Empty,notice);
 			}
 		}
 		else if(Player.LocalPlayer.Property.JingLi.Value < info.NeedJingli)
