@@ -99,8 +99,8 @@ public class RegisterWndComponent : BaseSubPanelComp
 
     private bool _CheckUserNameLegality()
     {
-        string str = _userNameInput.label.text;
-        if (str.Length < 6 || str.Length > 20)
+        string userName = _userNameInput.label.text;
+        if (userName.Length < 6 || userName.Length > 20)
         {
             cWndManager.Instance.OutCallActiveResidentWnd(WndModuleDefine.WNDMODULE.WND_TouchNotice);
             string strTip = _GetTextName(103170);
@@ -108,9 +108,9 @@ public class RegisterWndComponent : BaseSubPanelComp
             return false;
         }
 
-        for (int i = 0; i < str.Length; i++)
+        for (int i = 0; i < userName.Length; i++)
         {
-            if (str[i] > 127 || !char.IsLetterOrDigit(str[i]))
+            if (userName[i] > 127 || !char.IsLetterOrDigit(userName[i]))
             {
                 cWndManager.Instance.OutCallActiveResidentWnd(WndModuleDefine.WNDMODULE.WND_TouchNotice);
                 string strTip = _GetTextName(103180);
@@ -123,8 +123,8 @@ public class RegisterWndComponent : BaseSubPanelComp
 
     private bool _CheckPasswordLegality()
     {
-        string str = _passwordInput.value;
-        if (str.Length < 6 || str.Length > 20)
+        string password = _passwordInput.value;
+        if (password.Length < 6 || password.Length > 20)
         {
             cWndManager.Instance.OutCallActiveResidentWnd(WndModuleDefine.WNDMODULE.WND_TouchNotice);
             string strTip = _GetTextName(103190);
@@ -132,9 +132,9 @@ public class RegisterWndComponent : BaseSubPanelComp
             return false;
         }
 
-        for (int i = 0; i < str.Length; i++)
+        for (int i = 0; i < password.Length; i++)
         {
-            if (str[i] > 127 || !char.IsLetterOrDigit(str[i]))
+            if (password[i] > 127 || !char.IsLetterOrDigit(password[i]))
             {
                 cWndManager.Instance.OutCallActiveResidentWnd(WndModuleDefine.WNDMODULE.WND_TouchNotice);
                 string strTip = _GetTextName(103200); 
