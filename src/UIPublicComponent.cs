@@ -172,8 +172,8 @@ public class UIPublicComponent : BaseSubPanelComp
 
     void _TestInitDatas()
     {
-        int num = 4;
-        for (int i = 0; i < num; i++)
+        int testCount = 4;
+        for (int i = 0; i < testCount; i++)
         {
             _TestInitData(i);
         }
