@@ -572,14 +572,14 @@ public class UITasksComponent : BaseWindow
 
     /// <summary>
     /// Every achievement-progress reward is a single node of item 2 of the BANGZUAN item type. Only
-    /// its count comes from the tier table, so for example num 50 gives one node showing "x50".
+    /// its count comes from the tier table, so for example count 50 gives one node showing "x50".
     /// </summary>
-    private RewardStruct _CreateRewardsItems(int num)
+    private RewardStruct _CreateRewardsItems(int count)
     {
         RewardStruct reward = new RewardStruct();
         reward.RewardNodeList[0].ItemType = new ViEnum32<GameItemType>((int)GameItemType.GAMEITEM_TYPE_BANGZUAN);
 		reward.RewardNodeList[0].ItemID = 2;
-		reward.RewardNodeList[0].ItemCount = num;
+		reward.RewardNodeList[0].ItemCount = count;
         return reward;
     }
 
