@@ -45,13 +45,13 @@ public class JiangHuStatue : MonoBehaviour
 	public void UpdateWulinMaster(WulinMasterMessage msg)
 	{
 		// A ServantID of 0 falls back to DefaultTemplateID.
-		uint num = (msg.ServantID <= 0U) ? (uint)this.DefaultTemplateID : msg.ServantID;
+		uint templateId = (msg.ServantID <= 0U) ? (uint)this.DefaultTemplateID : msg.ServantID;
 		// An empty name keeps the previous one, which starts as hero 1002's name.
 		if (!string.IsNullOrEmpty(msg.PlayerName))
 		{
 			this.playerName = msg.PlayerName;
 		}
-		this.LoadAvatar(num);
+		this.LoadAvatar(templateId);
 	}
 
 	/// <summary>
@@ -125,13 +125,13 @@ public class JiangHuStatue : MonoBehaviour
 			{
 				this.statueEffect.ToggleStatue(true);
 			}
-			Animator component = this.avatarObj.GetComponent<Animator>();
-			if (component)
+			Animator animator = this.avatarObj.GetComponent<Animator>();
+			if (animator)
 			{
-				component.Play("Show");
+				animator.Play("Show");
 				// A speed of 0 freezes the "Show" pose on its first frame, making the model look
 				// like a statue.
-				component.speed = 0f;
+				animator.speed = 0f;
 			}
 			this.CheckRoleHead();
 		}
