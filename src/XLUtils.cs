@@ -106,8 +106,8 @@ public class XLUtils
     //阿拉伯数转中文
     public static string ArabicNumToChn(int num)
     {
-        string str = ActivityHelper.GetStrFromUITextStruct(478);
-        string[] tempStr = str.Split(':');
+        string numerals = ActivityHelper.GetStrFromUITextStruct(478);
+        string[] tempStr = numerals.Split(':');
         if (tempStr.Length <= num)
         { return string.Empty; }
         return tempStr[num];
