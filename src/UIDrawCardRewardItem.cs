@@ -29,10 +29,10 @@ public class UIDrawCardRewardItem : UIItemTempleteWithName {
 
     private void _SetNumLabel()
     {
-        int num = ((RewardItemDataBase)_data).Num;
+        int count = ((RewardItemDataBase)_data).Num;
         // The count label is shown only for stacks larger than one. Zero and negative counts hide
         // it too.
-        if (num > 1)
+        if (count > 1)
         {
             _numLabel.gameObject.SetActive(true);
         }
