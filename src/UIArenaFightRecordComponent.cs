@@ -55,9 +55,9 @@ public class UIArenaFightRecordComponent : BaseWinPanel
 	{
 		if (this._items.Count > 0)
 		{
-			foreach (GameObject current in this._items)
+			foreach (GameObject item in this._items)
 			{
-				UnityEngine.Object.Destroy(current);
+				UnityEngine.Object.Destroy(item);
 			}
 			this._items.Clear();
 		}
@@ -70,10 +70,10 @@ public class UIArenaFightRecordComponent : BaseWinPanel
 		for (int i = Player.LocalPlayer.Property.ArenaRecordList.Count - 1; i >= 0; i--)
 		{
 			PlayerArenaBattleProperty playerArenaBattleProperty = (PlayerArenaBattleProperty)Player.LocalPlayer.Property.ArenaRecordList[i].Property;
-			ArenaFightRecordItem component = NGUITools.AddChild(this._root.gameObject, this._arenaFightRecordItem).GetComponent<ArenaFightRecordItem>();
-			component.gameObject.SetActive(true);
-			component.SetData(playerArenaBattleProperty);
-			this._items.Add(component.gameObject);
+			ArenaFightRecordItem recordItem = NGUITools.AddChild(this._root.gameObject, this._arenaFightRecordItem).GetComponent<ArenaFightRecordItem>();
+			recordItem.gameObject.SetActive(true);
+			recordItem.SetData(playerArenaBattleProperty);
+			this._items.Add(recordItem.gameObject);
 		}
 		// Forces the grid to lay out the new rows in this frame.
 		this._root.repositionNow = true;
