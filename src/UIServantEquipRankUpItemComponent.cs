@@ -69,7 +69,7 @@ public class UIServantEquipRankUpItemComponent : MonoBehaviour {
         // it.
         if (rankUpEquips != null && rankUpEquips.Count > 0)
         {
-            int num = rankUpEquips.Count;
+            int stackCount = rankUpEquips.Count;
             ViReceiveDataNode receive = rankUpEquips[0];
             int templateID = (int)AllWndInstance.Instance.UIServantEquipMainInstance.ItemTemplateID(receive);
             GameItemType gameItemType = AllWndInstance.Instance.UIServantEquipMainInstance.ItemItemType(receive);
@@ -77,18 +77,18 @@ public class UIServantEquipRankUpItemComponent : MonoBehaviour {
             {
                 // The head is created once on first fill; later calls only reactivate it and
                 // refresh its data.
-                GameObject obj = UICommonItemHeadComponent.CreateItemGameObject(ItemHeadContainer.transform);
-                obj.SetActive(true) ;
-                obj.transform.localScale = Vector3.one ;
-                obj.transform.localPosition = Vector3.zero;
-                ItemHeadComponent = obj.transform.GetComponent<UICommonItemHeadComponent>();
+                GameObject headObject = UICommonItemHeadComponent.CreateItemGameObject(ItemHeadContainer.transform);
+                headObject.SetActive(true) ;
+                headObject.transform.localScale = Vector3.one ;
+                headObject.transform.localPosition = Vector3.zero;
+                ItemHeadComponent = headObject.transform.GetComponent<UICommonItemHeadComponent>();
                 // The count passed is the list length, the number of nodes in the stack.
-                ItemHeadComponent.SetData(gameItemType, templateID, true, -1, num, 0, 0, false, false, 0);
+                ItemHeadComponent.SetData(gameItemType, templateID, true, -1, stackCount, 0, 0, false, false, 0);
             }
             else
             {
                 ItemHeadComponent.gameObject.SetActive(true);
-                ItemHeadComponent.SetData(gameItemType, templateID, true, -1, num, 0, 0, false, false, 0);
+                ItemHeadComponent.SetData(gameItemType, templateID, true, -1, stackCount, 0, 0, false, false, 0);
             }
         }
         else if (ItemHeadComponent != null)
