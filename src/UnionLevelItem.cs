@@ -175,9 +175,9 @@ public class UnionLevelItem : MonoBehaviour
             var allSpaceAwardBoxIdDic = Player.LocalPlayer.Property.FactionSpaceRewardList;
             ViStreamUInt32 tempId = new ViStreamUInt32(SpaceId);
             ReceiveDataInt8Property receiveDataInt8Property;
-            bool flag = Player.LocalPlayer.Property.FactionSpaceRewardList.TryGetValue(tempId, out receiveDataInt8Property);
+            bool hasBox = Player.LocalPlayer.Property.FactionSpaceRewardList.TryGetValue(tempId, out receiveDataInt8Property);
             //表示没有箱子
-            if (flag == false)
+            if (hasBox == false)
             {
                 return false;
             }
