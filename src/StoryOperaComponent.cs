@@ -591,7 +591,7 @@ public class StoryOperaComponent : BaseSubPanelComp
         _rewardsList.Add(comp);
     }
 
-    private void _AddRewardItem(BaseCommonItemEnum type, int num)
+    private void _AddRewardItem(BaseCommonItemEnum type, int count)
     {
         GameObject go = NGUITools.AddChild(_rewardsRoot.gameObject, _itemTemplate.gameObject);
 
@@ -607,7 +607,7 @@ public class StoryOperaComponent : BaseSubPanelComp
 
         // The payload is an int. BaseRewardItemTemplate's count binding casts it to
         // QuestRewardItem, so this overload cannot bind with that template.
-        data.Data = num;
+        data.Data = count;
 
         comp.SetData(data);
 
