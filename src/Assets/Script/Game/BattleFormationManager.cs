@@ -177,15 +177,15 @@ namespace Assets.Script.Game {
 		/// field.
 		/// </summary>
 		public int AliveServantsCount() {
-			int num = 0;
+			int reserveCount = 0;
 			for(int pos=battlePos+1; pos < ReceiveDataServantList.Count; pos++) {
 				if(BattleFormationRoleDic.ContainsKey(pos)) {
 					if(BattleFormationRoleDic[pos] != null) {
-						num++;
+						reserveCount++;
 					}
 				}
 			}
-			return num;
+			return reserveCount;
 		}
 
 		/// <summary>
@@ -499,11 +499,11 @@ namespace Assets.Script.Game {
 		public Dictionary<uint, CraftHaveBuffer> TowerBuffDic()
 		{
 			Dictionary<uint, CraftHaveBuffer> dic = new Dictionary<uint, CraftHaveBuffer>();
-			foreach(KeyValuePair<ViStreamUInt32, ViReceiveDataDictionaryNode<ViStreamUInt32, ReceiveDataCraftHaveBuffer>> array in LocalPlayerControler.Instance.LocalPlayer.Property.CraftHaveBufferList.Array)
+			foreach(KeyValuePair<ViStreamUInt32, ViReceiveDataDictionaryNode<ViStreamUInt32, ReceiveDataCraftHaveBuffer>> entry in LocalPlayerControler.Instance.LocalPlayer.Property.CraftHaveBufferList.Array)
 			{
-				ReceiveDataCraftHaveBuffer buffer = array.Value.Property;
+				ReceiveDataCraftHaveBuffer buffer = entry.Value.Property;
 				// Keeps the last four decimal digits of the key. For example, 120005 becomes 5.
-				uint _id = array.Key.Value % 10000; 
+				uint _id = entry.Key.Value % 10000; 
 				if(dic.ContainsKey(_id) == false)
 				{
 					CraftHaveBuffer data;
