@@ -212,8 +212,8 @@ public class UIFaeryActiveWndComponent : BaseWinPanel
             // The root and every skinned mesh are moved to the NGUI layer so the UI camera draws
             // them.
             avatarObj.layer = UnityLayerAndTags.mUnityLayer_NGUI_LayerIndex;
-            SkinnedMeshRenderer[] array1 = avatarObj.GetComponentsInChildren<SkinnedMeshRenderer>(true);
-            foreach (SkinnedMeshRenderer renderer in array1)
+            SkinnedMeshRenderer[] renderers = avatarObj.GetComponentsInChildren<SkinnedMeshRenderer>(true);
+            foreach (SkinnedMeshRenderer renderer in renderers)
                 renderer.transform.gameObject.layer = UnityLayerAndTags.mUnityLayer_NGUI_LayerIndex;
             Animator animator = avatarObj.GetComponent<Animator>();
             // The Animator is read without a null check; a prefab without one throws here.
