@@ -470,11 +470,11 @@ public class UICornucopiaWnd : ViewController
         get{
             // The count comes from the first stack with this template ID; other stacks are not
             // added, and the count is 0 when there is none.
-            var itme=Player.LocalPlayer.Property.ItemPropertyList.Array.Find(item=>item.Property.TemplateID.Value==CornucopiaDoubleRewardCardID);
-            int num=0;
-            if (itme!=null)
-            {num=(int)(itme.Property.StackCount);}
-            return num;
+            var itemStack=Player.LocalPlayer.Property.ItemPropertyList.Array.Find(item=>item.Property.TemplateID.Value==CornucopiaDoubleRewardCardID);
+            int stackCount=0;
+            if (itemStack!=null)
+            {stackCount=(int)(itemStack.Property.StackCount);}
+            return stackCount;
         }
     }
 }
