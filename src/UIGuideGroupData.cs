@@ -195,8 +195,8 @@ public class UIGuideGroupData {
             //ReceiveDataAchiTask是否能收取信息
             ViStreamUInt32 streamUint32 = new ViStreamUInt32(taskId);
             ReceiveDataTaskProperty taskProperty;
-            bool b = Player.LocalPlayer.Property.AchieveTaskPropertyList.TryGetValue(streamUint32, out taskProperty);
-            if (!b || taskProperty.IsTaskReceived.Value == 0)
+            bool found = Player.LocalPlayer.Property.AchieveTaskPropertyList.TryGetValue(streamUint32, out taskProperty);
+            if (!found || taskProperty.IsTaskReceived.Value == 0)
             {
                 return false;
             }
