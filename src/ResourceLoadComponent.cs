@@ -161,31 +161,30 @@ public class ResourceLoadComponent : BaseSubPanelComp
         {
             strGroupId = "6";
         }
-        string[] temp = strGroupId.Split(',');
-        List<int> result = new List<int>();
-        foreach (var item in temp)
+        string[] groupIdTexts = strGroupId.Split(',');
+        List<int> groupIds = new List<int>();
+        foreach (var item in groupIdTexts)
         {
             int id;
             if (int.TryParse(item, out id))
             {
-                result.Add(id);
+                groupIds.Add(id);
             }
         }
-        List<LoadBgStruct> temp1 = new List<LoadBgStruct>();
+        List<LoadBgStruct> candidates = new List<LoadBgStruct>();
         List<LoadBgStruct> allSourceData = ViSealedDB<LoadBgStruct>.Datas;
         foreach (var item in allSourceData)
         {
-            if (result.Contains(item.BgGroup))
+            if (groupIds.Contains(item.BgGroup))
             {
-                temp1.Add(item);
+                candidates.Add(item);
             }
         }
-        if (temp1.Count > 0)
+        if (candidates.Count > 0)
         {
             // NGUI's RandomRange includes both ends, so Count - 1 keeps the index in range. With
             // one candidate it always returns 0.
-            LoadBgStruct result1 = temp1[NGUITools.RandomRange(0, temp1.Count - 1)];
-            return result1;
+            return candidates[NGUITools.RandomRange(0, candidates.Count - 1)];
         }
         else
         {
