@@ -620,8 +620,7 @@ public class UIBattleSkillComponent : MonoBehaviour
             return;
         if (cInputSystem.DisableManualInput)
         { return;}
-        bool flag = GameSkillSelect.m_s_bIsExceShipSkill;
-        if (flag)
+        if (GameSkillSelect.m_s_bIsExceShipSkill)
         {            return;
         }
 
