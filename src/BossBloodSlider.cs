@@ -13,7 +13,7 @@ public class BossBloodSlider : BloodSlider {
 	public override void SetValue(float value)
 	{
         UISprite Hp = foreground.GetComponent<UISprite>();
-        UISprite num = transform.parent.Find("RoundTag").GetComponent<UISprite>();
+        UISprite roundTag = transform.parent.Find("RoundTag").GetComponent<UISprite>();
 	
 		
         // Picks the current layer from the overall fraction. For example, with 4 layers the slice
@@ -29,7 +29,7 @@ public class BossBloodSlider : BloodSlider {
 		_IsInAreaSize(realvalue, out _width, out _s);
 			
 		// Expects a sibling named RoundTag with sprites named X1, X2 and so on.
-		num.spriteName = string.Format("X{0}",index);//设置数量
+		roundTag.spriteName = string.Format("X{0}",index);//设置数量
 		   
 		Hp.width = _width;  //设置进度条的宽度
 		
