@@ -103,9 +103,7 @@ public class DrawCardDAL
             
 
             //判断扭蛋抽卡类型
-            bool flag = false;
-            flag = AllWndInstance.Instance.DrawCardWndInstance.IsCardOpen(item.DropType);
-            if (flag && drop.LeftFreeCount.Value > 0 && GetCDLength(_GetData((int)drop.DropTypeID)) <= 0)
+            if (AllWndInstance.Instance.DrawCardWndInstance.IsCardOpen(item.DropType) && drop.LeftFreeCount.Value > 0 && GetCDLength(_GetData((int)drop.DropTypeID)) <= 0)
             {
                 return true;
             }
