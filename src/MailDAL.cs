@@ -47,13 +47,13 @@ public static class MailDAL
 	}
 
 	// The count and item of the first attachment; both stay as given when there is none.
-	public static void GetFirstAttachData(ReceiveDataRewardItemsList attachList, ref int num, ref uint itemTemplateID)
+	public static void GetFirstAttachData(ReceiveDataRewardItemsList attachList, ref int itemCount, ref uint itemTemplateID)
 	{
 		if (attachList == null || attachList.Count == 0 || attachList[0].ItemID.Value <= 0)
 		{
 			return;
 		}
-		num = (int)attachList[0].ItemCount.Value;
+		itemCount = (int)attachList[0].ItemCount.Value;
 		itemTemplateID = attachList[0].ItemID.Value;
 	}
 
