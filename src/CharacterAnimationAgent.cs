@@ -170,12 +170,12 @@ public class CharacterAnimationAgent : iAgentBaseInterface
                 miCharacterAnimationExecutorInterfaceRef.Actived();
             }
 		}
-        public void EnableApplyAnimationMotion(bool flag)
+        public void EnableApplyAnimationMotion(bool enable)
         {
             if (mAnimatorRef == null) return;
             if (miCharacterAnimationExecutorInterfaceRef != null)
             {
-                miCharacterAnimationExecutorInterfaceRef.EnableApplyRootMotion(flag);
+                miCharacterAnimationExecutorInterfaceRef.EnableApplyRootMotion(enable);
             }
         }
         #endregion
