@@ -10,8 +10,8 @@ public class UISettleAccountRewardTemplate : UIItemTempleteWithName2
     public override void AddReference()
     {
         base.AddReference();
-        Transform num = transform.Find("NumLabel");
-        _numLabel = num != null ? num.GetComponent<UILabel>() : null;
+        Transform numNode = transform.Find("NumLabel");
+        _numLabel = numNode != null ? numNode.GetComponent<UILabel>() : null;
     }
 
     protected override void _Bind()
