@@ -258,10 +258,10 @@ public class UIServantWnd : ViewController
         AttributeNameStruct attributeValue = ViSealedDB<AttributeNameStruct>.Data(attributeType);
         if (attributeValue.IsPercent.Value == 1)
         {
-            float value2 = PropertyValue;
+            float percentValue = PropertyValue;
             // Percent attributes are stored in hundredths of a percent and rounded to one decimal:
             // 1234 -> 12.3%.
-            return FormatValue(value2 / 100.0f) + "%";
+            return FormatValue(percentValue / 100.0f) + "%";
         }
         else
         {
@@ -1273,11 +1273,11 @@ public class UIServantWnd : ViewController
 
     public GameObject GetCachedServantAvatar(string prefabName)
     {
-        GameObject gameObject = null;
-        if (ServantGameObjects.TryGetValue(prefabName, out gameObject))
-            return gameObject;
+        GameObject avatar = null;
+        if (ServantGameObjects.TryGetValue(prefabName, out avatar))
+            return avatar;
 
-        return gameObject;
+        return avatar;
     }
 
     public void CacheServantAvatar(string prefabName, GameObject avatarObj)
