@@ -156,8 +156,8 @@ public class JiangHuStatue : MonoBehaviour
 		{
 			this.mRoleHeadbar.NameHeight = this.statueEffect.nameHeight;
 		}
-		GameObject gameObject = AllWndInstance.Instance.RoleHeadWndInstance.CreateHead(0UL, this.playerName, this.nameColor, this.nameFontSize, (int)titleId, 0);
-		this.mRoleHeadbar.SetBindUIGameObject(gameObject);
+		GameObject headObject = AllWndInstance.Instance.RoleHeadWndInstance.CreateHead(0UL, this.playerName, this.nameColor, this.nameFontSize, (int)titleId, 0);
+		this.mRoleHeadbar.SetBindUIGameObject(headObject);
 	}
 
 	private void OnDestroy()
