@@ -1527,12 +1527,12 @@ public class UIServantWnd : ViewController
     public List<ReceiveDataServantInPlayerProperty> GetServantsByDefinitionType(int definitionType, bool sortByPower = false)
     {
         List<ReceiveDataServantInPlayerProperty> outList = new List<ReceiveDataServantInPlayerProperty>();
-        foreach (var v in LocalPlayerControler.Instance.LocalPlayer.Property.ServantInPlayerPropertyList.Array)
+        foreach (var servantNode in LocalPlayerControler.Instance.LocalPlayer.Property.ServantInPlayerPropertyList.Array)
         {
-            HeroStruct heroStruct = ViSealedDB<HeroStruct>.Data(v.Property.TemplateID.Value);
+            HeroStruct heroStruct = ViSealedDB<HeroStruct>.Data(servantNode.Property.TemplateID.Value);
             if (heroStruct.DefinitionType == definitionType)
             {
-                outList.Add(v.Property);
+                outList.Add(servantNode.Property);
             }       
         }
         //如果传入参数要求排序
