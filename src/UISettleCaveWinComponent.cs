@@ -253,11 +253,11 @@ public class UISettleCaveWinComponent : BaseSubPanelComp
         for (int i = 0; i < _conditionsList.Count; i++)
         {
             // Condition rows start at x = -600 and are stacked 45 units apart.
-            Vector3 v = new Vector3(-600, -i * 45, 0);
-            Vector3 v2 = new Vector3(0, -i * 45, 0);
+            Vector3 startPos = new Vector3(-600, -i * 45, 0);
+            Vector3 endPos = new Vector3(0, -i * 45, 0);
             _conditionsList[i].SetActive(false);
-            startList.Add(v);
-            endList.Add(v2);
+            startList.Add(startPos);
+            endList.Add(endPos);
         }
         UIFlowListBase flowList = UIFlowListBase.Get(_conditionsRoot);
         flowList.OnBreakTest = _IsBreaking;
@@ -296,18 +296,18 @@ public class UISettleCaveWinComponent : BaseSubPanelComp
     }
     void _AddSingleCondition(string conitionsName, bool isArrived)
     {
-        GameObject obj = NGUITools.AddChild(_conditionsRoot, _conditionTemplete);
-        obj.SetActive(true);
-        obj.transform.Find("Label").GetComponent<UILabel>().text = conitionsName;
+        GameObject conditionObject = NGUITools.AddChild(_conditionsRoot, _conditionTemplete);
+        conditionObject.SetActive(true);
+        conditionObject.transform.Find("Label").GetComponent<UILabel>().text = conitionsName;
         if (isArrived)
         {
-            obj.transform.Find("Icon").GetComponent<UISprite>().spriteName = "star";
+            conditionObject.transform.Find("Icon").GetComponent<UISprite>().spriteName = "star";
         }
         else
         {
-            obj.transform.Find("Icon").GetComponent<UISprite>().spriteName = "star_bg";
+            conditionObject.transform.Find("Icon").GetComponent<UISprite>().spriteName = "star_bg";
         }
-        _conditionsList.Add(obj);
+        _conditionsList.Add(conditionObject);
     }
 
     /// <summary>
