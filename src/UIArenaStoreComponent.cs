@@ -950,10 +950,10 @@ public class UIArenaStoreComponent : BaseWinPanel {
     /// </summary>
     private void _TabOnClick(UITabContainerComponent component, UITabContainerComponent.TabDataStruct tabData)
     {
-        ShopType t = (ShopType)tabData.TabIndex;
-        if (!IsCheckOpen(t)) return;
+        ShopType shopType = (ShopType)tabData.TabIndex;
+        if (!IsCheckOpen(shopType)) return;
         component.UpdateTabSelectView(tabData);
-        _ChangeChannel(t);
+        _ChangeChannel(shopType);
         // The title is set after the rebind, from the tab's own caption.
         LabelTitle.text = tabData.TabName;
     }
