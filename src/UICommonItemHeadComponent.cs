@@ -460,7 +460,7 @@ public class UICommonItemHeadComponent : MonoBehaviour
     public void ShowRankItemTip()
     {
         TipContainer.SetActive(false);
-        if (itemStruct != null && itemStruct.m_ItemType.Value == 14)
+        if (itemStruct != null && itemStruct.m_ItemType.Value == (int)ItemType.ITEM_TYPE_HERO_RANK)
         {
             TipContainer.SetActive(true);
             TipLabel.text = ViSealedDB<UITextStruct>.GetData(105310).Name;
@@ -756,7 +756,7 @@ public class UICommonItemHeadComponent : MonoBehaviour
             path = SysInfosVars.GetPNGFileName(string.Format("UINPCFANG_{0}", _iconName));
             initRoleView();
         }
-        else if (this._itemType == GameItemType.GAME_ITEM_TYPE_ITEM && itemStruct != null && itemStruct.m_ItemType.Value == 3)//小碎片
+        else if (this._itemType == GameItemType.GAME_ITEM_TYPE_ITEM && itemStruct != null && itemStruct.m_ItemType.Value == (int)ItemType.ITEM_TYPE_HERO_CHIP)//小碎片
         {
             m_IconSprite.gameObject.SetActive(true);
             m_IconSprite.spriteName = string.Format("UINPCFANG_{0}", _iconName);
@@ -892,11 +892,11 @@ public class UICommonItemHeadComponent : MonoBehaviour
             ItemStruct itemStruct = ViSealedDB<ItemStruct>.GetData(_itemId);
             // Item subtypes 3, 4, 5, 6 and 15 get a fragment marker. Subtypes 4 and 5 show "XinWu"
             // and the rest show "SuiPian". The foreground is tinted by color rank.
-            if (itemStruct.m_ItemType.Value == 3 ||
-                itemStruct.m_ItemType.Value == 6 ||
+            if (itemStruct.m_ItemType.Value == (int)ItemType.ITEM_TYPE_HERO_CHIP ||
+                itemStruct.m_ItemType.Value == (int)ItemType.ITEM_TYPE_EQUIP_CHIP ||
                 itemStruct.m_ItemType.Value == 4 ||
                 itemStruct.m_ItemType.Value == 5 ||
-                itemStruct.m_ItemType.Value == 15
+                itemStruct.m_ItemType.Value == (int)ItemType.ITEM_TYPE_MAGIC_CHIP
                 )
             {
                 m_SuiPianSymbole.gameObject.SetActive(true);
@@ -915,7 +915,7 @@ public class UICommonItemHeadComponent : MonoBehaviour
                 m_SuiPianForeground.gameObject.SetActive(true);
                 m_SuiPianForeground.spriteName = "SuiPian_" + _colorStruct.Rank;
                 //如果是英雄碎片显示英雄单独职业标志
-                if (itemStruct.m_ItemType.Value == 3)
+                if (itemStruct.m_ItemType.Value == (int)ItemType.ITEM_TYPE_HERO_CHIP)
                 {
                     m_SuiPianRoleType.gameObject.SetActive(true);
                     HeroStruct heroStruct = ViSealedDB<HeroStruct>.Data(itemStruct.m_ComposeID);
@@ -923,7 +923,7 @@ public class UICommonItemHeadComponent : MonoBehaviour
                 }
 
                 //提示缘分
-                if (itemStruct.m_ItemType.Value == 3)
+                if (itemStruct.m_ItemType.Value == (int)ItemType.ITEM_TYPE_HERO_CHIP)
                 {
                     // The bond tip is shown only for fragments of heroes the player does not own
                     // yet.
@@ -932,7 +932,7 @@ public class UICommonItemHeadComponent : MonoBehaviour
                         ShowFriendShipView(itemStruct.m_ComposeID);
                     }
                 }
-                else if (itemStruct.m_ItemType.Value == 6)//如果是锻造材料并且有锻造优质装备
+                else if (itemStruct.m_ItemType.Value == (int)ItemType.ITEM_TYPE_EQUIP_CHIP)//如果是锻造材料并且有锻造优质装备
                 {
                     EquipStruct equipStruct = ViSealedDB<EquipStruct>.Data(itemStruct.m_ComposeID);
                     if (IsBatterEquip(equipStruct))
@@ -1407,7 +1407,7 @@ public class UICommonItemHeadComponent : MonoBehaviour
     /// </summary>
     public static string GetItemShowIcon(ItemStruct itemStruct)
     {
-        if (itemStruct.m_ItemType.Value == 3)
+        if (itemStruct.m_ItemType.Value == (int)ItemType.ITEM_TYPE_HERO_CHIP)
         {
             int heroId = itemStruct.ID % 10000;
             HeroStruct heroStruct = ViSealedDB<HeroStruct>.Data(heroId);
