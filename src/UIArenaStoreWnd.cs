@@ -153,7 +153,7 @@ public class UIArenaStoreWnd : ViewController
                 break;
             case ShopConditionType.SHOP_CONDITION_SERVANT:
                 tipID = 3065;
-                if (data.ItemType == 1)
+                if (data.ItemType == (int)GameItemType.GAME_ITEM_TYPE_ITEM)
                 {
                     var itemData = ViSealedDB<ItemStruct>.Data((int)data.ItemID);
                     var isServantInTeamPlayerProperty =LocalPlayerControler.Instance.GetServantInPlayerPropertyByTemplateId(itemData.m_ComposeID);
@@ -232,7 +232,7 @@ public class UIArenaStoreWnd : ViewController
                 PopChild(WND_TYPE.WND_ITEM_TRACK_WND);
                 var reward = new RewardItems();
                 reward.ItemID = (uint)itemID;
-                reward.ItemType = 1;
+                reward.ItemType = (int)GameItemType.GAME_ITEM_TYPE_ITEM;
                 AllWndInstance.Instance.UIItemTrackWndInstance.SetData(reward);
             }
         }
@@ -267,7 +267,7 @@ public class UIArenaStoreWnd : ViewController
                 break;
             case ShopConditionType.SHOP_CONDITION_SERVANT:
                 tipID = 3066;
-                if (data.ItemType == 1)
+                if (data.ItemType == (int)GameItemType.GAME_ITEM_TYPE_ITEM)
                 {
                     var itemData = ViSealedDB<ItemStruct>.Data((int)data.ItemID);
                     var isServantInTeamPlayerProperty = LocalPlayerControler.Instance.GetServantInPlayerPropertyByTemplateId(itemData.m_ComposeID);
