@@ -144,42 +144,42 @@ public class UIActivityWnd : ViewController
 		}
 		// Types outside 1..6 skip the feature-unlock check and go straight to the day, level and
 		// attempt checks.
-		if (space.ActivityType.Value == 1)
+		if (space.ActivityType.Value == (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_MONEY)
 		{
 			if (!AllWndInstance.Instance.MainWndInstance.checkFunctionIsOpen(LevelLimitType.LIMIT_TYPE_ACTIVITY_MONEY, false))
 			{
 				return false;
 			}
 		}
-		else if (space.ActivityType.Value == 2)
+		else if (space.ActivityType.Value == (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_FLOUR)
 		{
 			if (!AllWndInstance.Instance.MainWndInstance.checkFunctionIsOpen(LevelLimitType.LIMIT_TYPE_ACTIVITY_FLOUR, false))
 			{
 				return false;
 			}
 		}
-		else if (space.ActivityType.Value == 3)
+		else if (space.ActivityType.Value == (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_THIEVE)
 		{
 			if (!AllWndInstance.Instance.MainWndInstance.checkFunctionIsOpen(LevelLimitType.LIMIT_TYPE_ACTIVITY_THIEVE, false))
 			{
 				return false;
 			}
 		}
-		else if (space.ActivityType.Value == 4)
+		else if (space.ActivityType.Value == (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_TONGREN)
 		{
 			if (!AllWndInstance.Instance.MainWndInstance.checkFunctionIsOpen(LevelLimitType.LIMIT_TYPE_ACTIVITY_PRECIOUS, false))
 			{
 				return false;
 			}
 		}
-		else if (space.ActivityType.Value == 5)
+		else if (space.ActivityType.Value == (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_ENTER_POISON)
 		{
 			if (!AllWndInstance.Instance.MainWndInstance.checkFunctionIsOpen(LevelLimitType.LIMIT_TYPE_ACTIVITY_ENTER_POISON, false))
 			{
 				return false;
 			}
 		}
-		else if (space.ActivityType.Value == 6 && !AllWndInstance.Instance.MainWndInstance.checkFunctionIsOpen(LevelLimitType.LIMIT_TYPE_ACTIVITY_FIGHT_BOSS, false))
+		else if (space.ActivityType.Value == (int)ActivitySpace.ActivitySpaceType.ACTIVITY_TYPE_FIGHT_BOSS && !AllWndInstance.Instance.MainWndInstance.checkFunctionIsOpen(LevelLimitType.LIMIT_TYPE_ACTIVITY_FIGHT_BOSS, false))
 		{
 			return false;
 		}
