@@ -471,9 +471,9 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         st.Init(paramList);
         UInt64 itemID = 0;
         if (!UInt64Serializer.Read(st, ref itemID)) { return false; }
-        UInt32 num = 0;
+        UInt32 count = 0;
         // The count is unsigned, so a negative value fails to parse. Zero is accepted and sent.
-        if (!UInt32Serializer.Read(st, ref num)) { return false; }
+        if (!UInt32Serializer.Read(st, ref count)) { return false; }
         if (st.RemainLength > 0) { return false; }
         entity.RPC.ResetSendStream();
         entity.RPC.OS.Append((UInt16)60035);
@@ -481,7 +481,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         entity.RPC.OS.Append(cmd);
         entity.RPC.OS.Append(entity.ID);
         UInt64Serializer.Append(entity.RPC.OS, itemID);
-        UInt32Serializer.Append(entity.RPC.OS, num);
+        UInt32Serializer.Append(entity.RPC.OS, count);
         entity.RPC.SendMessage(0);
         return true;
     }
@@ -511,10 +511,10 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         st.Init(paramList);
         UInt64 itemID = 0;
         if (!UInt64Serializer.Read(st, ref itemID)) { return false; }
-        Int32 num = 0;
+        Int32 count = 0;
         // This count is signed 32-bit, unlike the unsigned count in command 63, so negative and
         // zero values get through this check and go to the server.
-        if (!Int32Serializer.Read(st, ref num)) { return false; }
+        if (!Int32Serializer.Read(st, ref count)) { return false; }
         if (st.RemainLength > 0) { return false; }
         entity.RPC.ResetSendStream();
         entity.RPC.OS.Append((UInt16)60035);
@@ -522,7 +522,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         entity.RPC.OS.Append(cmd);
         entity.RPC.OS.Append(entity.ID);
         UInt64Serializer.Append(entity.RPC.OS, itemID);
-        Int32Serializer.Append(entity.RPC.OS, num);
+        Int32Serializer.Append(entity.RPC.OS, count);
         entity.RPC.SendMessage(0);
         return true;
     }
@@ -599,8 +599,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         Byte id = 0;
         // The shop entry ID is one unsigned byte, and the amount that follows it is signed 32-bit.
         if (!UInt8Serializer.Read(st, ref id)) { return false; }
-        Int32 num = 0;
-        if (!Int32Serializer.Read(st, ref num)) { return false; }
+        Int32 count = 0;
+        if (!Int32Serializer.Read(st, ref count)) { return false; }
         if (st.RemainLength > 0) { return false; }
         entity.RPC.ResetSendStream();
         entity.RPC.OS.Append((UInt16)60035);
@@ -608,7 +608,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         entity.RPC.OS.Append(cmd);
         entity.RPC.OS.Append(entity.ID);
         UInt8Serializer.Append(entity.RPC.OS, id);
-        Int32Serializer.Append(entity.RPC.OS, num);
+        Int32Serializer.Append(entity.RPC.OS, count);
         entity.RPC.SendMessage(0);
         return true;
     }
