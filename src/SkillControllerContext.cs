@@ -456,11 +456,11 @@ public partial class SkillControllerContext:iManagedObjectInterface
             return;
         }
         // 选择第一个本轮尚未选过且存活的目标
-        using (List<iCharacterControllerBaseInterface>.Enumerator enumerator = UnSelectedTargetsList.GetEnumerator())
+        using (List<iCharacterControllerBaseInterface>.Enumerator unselectedTargets = UnSelectedTargetsList.GetEnumerator())
         {
-            while (enumerator.MoveNext())
+            while (unselectedTargets.MoveNext())
             {
-                iCharacterControllerBaseInterface CharacterController = enumerator.Current;
+                iCharacterControllerBaseInterface CharacterController = unselectedTargets.Current;
                 // Targets already recorded in m_SkillHaveSelectTarget are skipped, so repeated
                 // calls walk through different targets until every target in the circle has been
                 // used once.
@@ -490,11 +490,11 @@ public partial class SkillControllerContext:iManagedObjectInterface
         {
             //所有目标都已选过，清空刚才所做的记录后重新开始一轮
             m_SkillHaveSelectTarget.Clear();
-            using (List<iCharacterControllerBaseInterface>.Enumerator enumerator = UnSelectedTargetsList.GetEnumerator())
+            using (List<iCharacterControllerBaseInterface>.Enumerator unselectedTargets = UnSelectedTargetsList.GetEnumerator())
             {
-                while (enumerator.MoveNext())
+                while (unselectedTargets.MoveNext())
                 {
-                    iCharacterControllerBaseInterface CharacterController = enumerator.Current;
+                    iCharacterControllerBaseInterface CharacterController = unselectedTargets.Current;
                     if (m_SkillHaveSelectTarget.Contains(CharacterController.ID))
                     {
                         continue;
