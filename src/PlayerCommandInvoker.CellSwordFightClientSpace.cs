@@ -630,19 +630,19 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream stream = new ViStringIStream();
 		stream.Init(paramList);
-		UInt32 param_Client_0_OnEnterSpace = 0;
-		if (UInt32Serializer.Read(stream, ref param_Client_0_OnEnterSpace) == false)
+		UInt32 spaceID = 0;
+		if (UInt32Serializer.Read(stream, ref spaceID) == false)
 		{
 			return false;
 		}
 		// The struct is created up front so Read can fill it by ref.
-		ViVector3 param2_Client_0_OnEnterSpace = new ViVector3();
-		if (ViVector3Serializer.Read(stream, ref param2_Client_0_OnEnterSpace) == false)
+		ViVector3 kPos = new ViVector3();
+		if (ViVector3Serializer.Read(stream, ref kPos) == false)
 		{
 			return false;
 		}
-		Int32 param3_Client_0_OnEnterSpace = 0;
-		if (Int32Serializer.Read(stream, ref param3_Client_0_OnEnterSpace) == false)
+		Int32 iMovieID = 0;
+		if (Int32Serializer.Read(stream, ref iMovieID) == false)
 		{
 			return false;
 		}
@@ -651,7 +651,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 			return false;
 		}
 		// Argument order matches read order: space value, position, then the Int32.
-		entity.OnEnterSpace(param_Client_0_OnEnterSpace, param2_Client_0_OnEnterSpace, param3_Client_0_OnEnterSpace);
+		entity.OnEnterSpace(spaceID, kPos, iMovieID);
 		return true;
 	}
 
@@ -659,8 +659,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream stream = new ViStringIStream();
 		stream.Init(paramList);
-		UInt32 param_Client_1_OnExitSpace = 0;
-		if (UInt32Serializer.Read(stream, ref param_Client_1_OnExitSpace) == false)
+		UInt32 spaceID = 0;
+		if (UInt32Serializer.Read(stream, ref spaceID) == false)
 		{
 			return false;
 		}
@@ -668,7 +668,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		{
 			return false;
 		}
-		entity.OnExitSpace(param_Client_1_OnExitSpace);
+		entity.OnExitSpace(spaceID);
 		return true;
 	}
 
@@ -682,8 +682,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		stream.Init(paramList);
 		// Starts null and is replaced by the list Read builds; on failure the method returns
 		// before the null could reach the Player.
-		List<Int32> param_Client_2_OnAddBlockDoor = null;
-		if (Int32Serializer.Read(stream, ref param_Client_2_OnAddBlockDoor) == false)
+		List<Int32> kBlockDoorPointList = null;
+		if (Int32Serializer.Read(stream, ref kBlockDoorPointList) == false)
 		{
 			return false;
 		}
@@ -691,7 +691,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		{
 			return false;
 		}
-		entity.OnAddBlockDoor(param_Client_2_OnAddBlockDoor);
+		entity.OnAddBlockDoor(kBlockDoorPointList);
 		return true;
 	}
 
@@ -699,8 +699,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream stream = new ViStringIStream();
 		stream.Init(paramList);
-		List<Int32> param_Client_3_OnDelBlockDoor = null;
-		if (Int32Serializer.Read(stream, ref param_Client_3_OnDelBlockDoor) == false)
+		List<Int32> kBlockDoorPointList = null;
+		if (Int32Serializer.Read(stream, ref kBlockDoorPointList) == false)
 		{
 			return false;
 		}
@@ -708,7 +708,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		{
 			return false;
 		}
-		entity.OnDelBlockDoor(param_Client_3_OnDelBlockDoor);
+		entity.OnDelBlockDoor(kBlockDoorPointList);
 		return true;
 	}
 
@@ -720,8 +720,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream stream = new ViStringIStream();
 		stream.Init(paramList);
-		Int32 param_Client_4_OnAddBlockDoor = 0;
-		if (Int32Serializer.Read(stream, ref param_Client_4_OnAddBlockDoor) == false)
+		Int32 iBlockDoor = 0;
+		if (Int32Serializer.Read(stream, ref iBlockDoor) == false)
 		{
 			return false;
 		}
@@ -729,7 +729,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		{
 			return false;
 		}
-		entity.OnAddBlockDoor(param_Client_4_OnAddBlockDoor);
+		entity.OnAddBlockDoor(iBlockDoor);
 		return true;
 	}
 
@@ -741,8 +741,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream stream = new ViStringIStream();
 		stream.Init(paramList);
-		Int32 param_Client_5_OnDelBlockDoor = 0;
-		if (Int32Serializer.Read(stream, ref param_Client_5_OnDelBlockDoor) == false)
+		Int32 iBlockDoor = 0;
+		if (Int32Serializer.Read(stream, ref iBlockDoor) == false)
 		{
 			return false;
 		}
@@ -750,7 +750,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		{
 			return false;
 		}
-		entity.OnDelBlockDoor(param_Client_5_OnDelBlockDoor);
+		entity.OnDelBlockDoor(iBlockDoor);
 		return true;
 	}
 
@@ -758,8 +758,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream stream = new ViStringIStream();
 		stream.Init(paramList);
-		UInt32 param_Client_6_StartMovie = 0;
-		if (UInt32Serializer.Read(stream, ref param_Client_6_StartMovie) == false)
+		UInt32 uiMovieID = 0;
+		if (UInt32Serializer.Read(stream, ref uiMovieID) == false)
 		{
 			return false;
 		}
@@ -767,7 +767,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		{
 			return false;
 		}
-		entity.StartMovie(param_Client_6_StartMovie);
+		entity.StartMovie(uiMovieID);
 		return true;
 	}
 
@@ -790,8 +790,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream stream = new ViStringIStream();
 		stream.Init(paramList);
-		UInt32 param_Client_8_ActiveAreaTrigger = 0;
-		if (UInt32Serializer.Read(stream, ref param_Client_8_ActiveAreaTrigger) == false)
+		UInt32 uiTriggerID = 0;
+		if (UInt32Serializer.Read(stream, ref uiTriggerID) == false)
 		{
 			return false;
 		}
@@ -799,7 +799,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		{
 			return false;
 		}
-		entity.ActiveAreaTrigger(param_Client_8_ActiveAreaTrigger);
+		entity.ActiveAreaTrigger(uiTriggerID);
 		return true;
 	}
 
@@ -807,8 +807,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream stream = new ViStringIStream();
 		stream.Init(paramList);
-		UInt32 param_Client_9_DeactiveAreaTrigger = 0;
-		if (UInt32Serializer.Read(stream, ref param_Client_9_DeactiveAreaTrigger) == false)
+		UInt32 uiTriggerID = 0;
+		if (UInt32Serializer.Read(stream, ref uiTriggerID) == false)
 		{
 			return false;
 		}
@@ -816,7 +816,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		{
 			return false;
 		}
-		entity.DeactiveAreaTrigger(param_Client_9_DeactiveAreaTrigger);
+		entity.DeactiveAreaTrigger(uiTriggerID);
 		return true;
 	}
 
@@ -828,13 +828,13 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream stream = new ViStringIStream();
 		stream.Init(paramList);
-		UInt64 param_Client_10_UpdateNPCFocus = 0;
-		if (UInt64Serializer.Read(stream, ref param_Client_10_UpdateNPCFocus) == false)
+		UInt64 kEntityID = 0;
+		if (UInt64Serializer.Read(stream, ref kEntityID) == false)
 		{
 			return false;
 		}
-		UInt64 param2_Client_10_UpdateNPCFocus = 0;
-		if (UInt64Serializer.Read(stream, ref param2_Client_10_UpdateNPCFocus) == false)
+		UInt64 kTargetID = 0;
+		if (UInt64Serializer.Read(stream, ref kTargetID) == false)
 		{
 			return false;
 		}
@@ -842,7 +842,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		{
 			return false;
 		}
-		entity.UpdateNPCFocus(param_Client_10_UpdateNPCFocus, param2_Client_10_UpdateNPCFocus);
+		entity.UpdateNPCFocus(kEntityID, kTargetID);
 		return true;
 	}
 
@@ -853,13 +853,13 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream stream = new ViStringIStream();
 		stream.Init(paramList);
-		ViVector3 param_Client_11_OnDash = new ViVector3();
-		if (ViVector3Serializer.Read(stream, ref param_Client_11_OnDash) == false)
+		ViVector3 kPos = new ViVector3();
+		if (ViVector3Serializer.Read(stream, ref kPos) == false)
 		{
 			return false;
 		}
-		float param2_Client_11_OnDash = 0;
-		if (FloatSerializer.Read(stream, ref param2_Client_11_OnDash) == false)
+		float yaw = 0;
+		if (FloatSerializer.Read(stream, ref yaw) == false)
 		{
 			return false;
 		}
@@ -867,7 +867,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		{
 			return false;
 		}
-		entity.OnDash(param_Client_11_OnDash, param2_Client_11_OnDash);
+		entity.OnDash(kPos, yaw);
 		return true;
 	}
 
@@ -875,13 +875,13 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream stream = new ViStringIStream();
 		stream.Init(paramList);
-		Int32 param_Client_12_OnAddGroupNPC = 0;
-		if (Int32Serializer.Read(stream, ref param_Client_12_OnAddGroupNPC) == false)
+		Int32 iGroupID = 0;
+		if (Int32Serializer.Read(stream, ref iGroupID) == false)
 		{
 			return false;
 		}
-		ViVector3 param2_Client_12_OnAddGroupNPC = new ViVector3();
-		if (ViVector3Serializer.Read(stream, ref param2_Client_12_OnAddGroupNPC) == false)
+		ViVector3 kPos = new ViVector3();
+		if (ViVector3Serializer.Read(stream, ref kPos) == false)
 		{
 			return false;
 		}
@@ -889,7 +889,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		{
 			return false;
 		}
-		entity.OnAddGroupNPC(param_Client_12_OnAddGroupNPC, param2_Client_12_OnAddGroupNPC);
+		entity.OnAddGroupNPC(iGroupID, kPos);
 		return true;
 	}
 
@@ -902,8 +902,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream stream = new ViStringIStream();
 		stream.Init(paramList);
-		UInt32 param_Client_13_AddNPC = 0;
-		if (UInt32Serializer.Read(stream, ref param_Client_13_AddNPC) == false)
+		UInt32 uiTemplateID = 0;
+		if (UInt32Serializer.Read(stream, ref uiTemplateID) == false)
 		{
 			return false;
 		}
@@ -911,7 +911,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		{
 			return false;
 		}
-		entity.AddNPC(param_Client_13_AddNPC);
+		entity.AddNPC(uiTemplateID);
 		return true;
 	}
 
@@ -919,13 +919,13 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream stream = new ViStringIStream();
 		stream.Init(paramList);
-		UInt32 param_Client_14_AddNPC = 0;
-		if (UInt32Serializer.Read(stream, ref param_Client_14_AddNPC) == false)
+		UInt32 uiTemplateID = 0;
+		if (UInt32Serializer.Read(stream, ref uiTemplateID) == false)
 		{
 			return false;
 		}
-		UInt32 param2_Client_14_AddNPC = 0;
-		if (UInt32Serializer.Read(stream, ref param2_Client_14_AddNPC) == false)
+		UInt32 iCount = 0;
+		if (UInt32Serializer.Read(stream, ref iCount) == false)
 		{
 			return false;
 		}
@@ -933,7 +933,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		{
 			return false;
 		}
-		entity.AddNPC(param_Client_14_AddNPC, param2_Client_14_AddNPC);
+		entity.AddNPC(uiTemplateID, iCount);
 		return true;
 	}
 
@@ -941,18 +941,18 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream stream = new ViStringIStream();
 		stream.Init(paramList);
-		UInt32 param_Client_15_AddNPC = 0;
-		if (UInt32Serializer.Read(stream, ref param_Client_15_AddNPC) == false)
+		UInt32 uiTemplateID = 0;
+		if (UInt32Serializer.Read(stream, ref uiTemplateID) == false)
 		{
 			return false;
 		}
-		UInt32 param2_Client_15_AddNPC = 0;
-		if (UInt32Serializer.Read(stream, ref param2_Client_15_AddNPC) == false)
+		UInt32 iCount = 0;
+		if (UInt32Serializer.Read(stream, ref iCount) == false)
 		{
 			return false;
 		}
-		UInt32 param3_Client_15_AddNPC = 0;
-		if (UInt32Serializer.Read(stream, ref param3_Client_15_AddNPC) == false)
+		UInt32 iRadius = 0;
+		if (UInt32Serializer.Read(stream, ref iRadius) == false)
 		{
 			return false;
 		}
@@ -960,7 +960,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		{
 			return false;
 		}
-		entity.AddNPC(param_Client_15_AddNPC, param2_Client_15_AddNPC, param3_Client_15_AddNPC);
+		entity.AddNPC(uiTemplateID, iCount, iRadius);
 		return true;
 	}
 
@@ -968,15 +968,15 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream stream = new ViStringIStream();
 		stream.Init(paramList);
-		UInt32 param_Client_16_OnAddNPC = 0;
-		if (UInt32Serializer.Read(stream, ref param_Client_16_OnAddNPC) == false)
+		UInt32 SpaceID = 0;
+		if (UInt32Serializer.Read(stream, ref SpaceID) == false)
 		{
 			return false;
 		}
 		// List of SpaceNPCProperty read as one field after the UInt32; the list Read decides how
 		// many elements it consumes.
-		List<SpaceNPCProperty> param2_Client_16_OnAddNPC = null;
-		if (SpaceNPCPropertySerializer.Read(stream, ref param2_Client_16_OnAddNPC) == false)
+		List<SpaceNPCProperty> kList = null;
+		if (SpaceNPCPropertySerializer.Read(stream, ref kList) == false)
 		{
 			return false;
 		}
@@ -984,7 +984,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		{
 			return false;
 		}
-		entity.OnAddNPC(param_Client_16_OnAddNPC, param2_Client_16_OnAddNPC);
+		entity.OnAddNPC(SpaceID, kList);
 		return true;
 	}
 
@@ -992,13 +992,13 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream stream = new ViStringIStream();
 		stream.Init(paramList);
-		UInt32 param_Client_17_OnLootItem = 0;
-		if (UInt32Serializer.Read(stream, ref param_Client_17_OnLootItem) == false)
+		UInt32 TempleteID = 0;
+		if (UInt32Serializer.Read(stream, ref TempleteID) == false)
 		{
 			return false;
 		}
-		List<RewardItems> param2_Client_17_OnLootItem = null;
-		if (RewardItemsSerializer.Read(stream, ref param2_Client_17_OnLootItem) == false)
+		List<RewardItems> LootList = null;
+		if (RewardItemsSerializer.Read(stream, ref LootList) == false)
 		{
 			return false;
 		}
@@ -1006,7 +1006,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		{
 			return false;
 		}
-		entity.OnLootItem(param_Client_17_OnLootItem, param2_Client_17_OnLootItem);
+		entity.OnLootItem(TempleteID, LootList);
 		return true;
 	}
 
@@ -1018,13 +1018,13 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream stream = new ViStringIStream();
 		stream.Init(paramList);
-		UInt32 param_Client_18_OnEnterSpace = 0;
-		if (UInt32Serializer.Read(stream, ref param_Client_18_OnEnterSpace) == false)
+		UInt32 SpaceID = 0;
+		if (UInt32Serializer.Read(stream, ref SpaceID) == false)
 		{
 			return false;
 		}
-		List<SpaceNPCProperty> param2_Client_18_OnEnterSpace = null;
-		if (SpaceNPCPropertySerializer.Read(stream, ref param2_Client_18_OnEnterSpace) == false)
+		List<SpaceNPCProperty> kList = null;
+		if (SpaceNPCPropertySerializer.Read(stream, ref kList) == false)
 		{
 			return false;
 		}
@@ -1032,7 +1032,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		{
 			return false;
 		}
-		entity.OnEnterSpace(param_Client_18_OnEnterSpace, param2_Client_18_OnEnterSpace);
+		entity.OnEnterSpace(SpaceID, kList);
 		return true;
 	}
 
@@ -1040,22 +1040,22 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream stream = new ViStringIStream();
 		stream.Init(paramList);
-		UInt32 param_Client_19_OnEnterArenaSpace = 0;
-		if (UInt32Serializer.Read(stream, ref param_Client_19_OnEnterArenaSpace) == false)
+		UInt32 SpaceID = 0;
+		if (UInt32Serializer.Read(stream, ref SpaceID) == false)
 		{
 			return false;
 		}
 		// Servant list comes before the friend skill list; the three Reads must keep this sequence
 		// to match the message layout.
-		List<ServantInPlayerProperty> param2_Client_19_OnEnterArenaSpace = null;
-		if (ServantInPlayerPropertySerializer.Read(stream, ref param2_Client_19_OnEnterArenaSpace) == false)
+		List<ServantInPlayerProperty> kList = null;
+		if (ServantInPlayerPropertySerializer.Read(stream, ref kList) == false)
 		{
 			return false;
 		}
 		// FriendSkillList is created first so its serializer can fill it by ref, unlike the list
 		// fields that start as null.
-		FriendSkillList param3_Client_19_OnEnterArenaSpace = new FriendSkillList();
-		if (FriendSkillListSerializer.Read(stream, ref param3_Client_19_OnEnterArenaSpace) == false)
+		FriendSkillList kFriendSkillList = new FriendSkillList();
+		if (FriendSkillListSerializer.Read(stream, ref kFriendSkillList) == false)
 		{
 			return false;
 		}
@@ -1063,7 +1063,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		{
 			return false;
 		}
-		entity.OnEnterArenaSpace(param_Client_19_OnEnterArenaSpace, param2_Client_19_OnEnterArenaSpace, param3_Client_19_OnEnterArenaSpace);
+		entity.OnEnterArenaSpace(SpaceID, kList, kFriendSkillList);
 		return true;
 	}
 
@@ -1071,13 +1071,13 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream stream = new ViStringIStream();
 		stream.Init(paramList);
-		UInt32 param_Client_20_OnEnterBattleSpace = 0;
-		if (UInt32Serializer.Read(stream, ref param_Client_20_OnEnterBattleSpace) == false)
+		UInt32 SpaceID = 0;
+		if (UInt32Serializer.Read(stream, ref SpaceID) == false)
 		{
 			return false;
 		}
-		List<SpaceNPCProperty> param2_Client_20_OnEnterBattleSpace = null;
-		if (SpaceNPCPropertySerializer.Read(stream, ref param2_Client_20_OnEnterBattleSpace) == false)
+		List<SpaceNPCProperty> kList = null;
+		if (SpaceNPCPropertySerializer.Read(stream, ref kList) == false)
 		{
 			return false;
 		}
@@ -1085,7 +1085,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		{
 			return false;
 		}
-		entity.OnEnterBattleSpace(param_Client_20_OnEnterBattleSpace, param2_Client_20_OnEnterBattleSpace);
+		entity.OnEnterBattleSpace(SpaceID, kList);
 		return true;
 	}
 
@@ -1093,20 +1093,20 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream stream = new ViStringIStream();
 		stream.Init(paramList);
-		UInt32 param_Client_21_OnEnterActivitySpace = 0;
-		if (UInt32Serializer.Read(stream, ref param_Client_21_OnEnterActivitySpace) == false)
+		UInt32 SpaceID = 0;
+		if (UInt32Serializer.Read(stream, ref SpaceID) == false)
 		{
 			return false;
 		}
-		List<SpaceNPCProperty> param2_Client_21_OnEnterActivitySpace = null;
-		if (SpaceNPCPropertySerializer.Read(stream, ref param2_Client_21_OnEnterActivitySpace) == false)
+		List<SpaceNPCProperty> kNPCList = null;
+		if (SpaceNPCPropertySerializer.Read(stream, ref kNPCList) == false)
 		{
 			return false;
 		}
 		// The NPC list precedes the servant list here, the reverse of nothing else in this file;
 		// both are required for the call to proceed.
-		List<ServantInPlayerProperty> param3_Client_21_OnEnterActivitySpace = null;
-		if (ServantInPlayerPropertySerializer.Read(stream, ref param3_Client_21_OnEnterActivitySpace) == false)
+		List<ServantInPlayerProperty> kSpecialServantList = null;
+		if (ServantInPlayerPropertySerializer.Read(stream, ref kSpecialServantList) == false)
 		{
 			return false;
 		}
@@ -1114,7 +1114,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		{
 			return false;
 		}
-		entity.OnEnterActivitySpace(param_Client_21_OnEnterActivitySpace, param2_Client_21_OnEnterActivitySpace, param3_Client_21_OnEnterActivitySpace);
+		entity.OnEnterActivitySpace(SpaceID, kNPCList, kSpecialServantList);
 		return true;
 	}
 
@@ -1122,8 +1122,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream stream = new ViStringIStream();
 		stream.Init(paramList);
-		UInt32 param_Client_22_OnArenaBattle = 0;
-		if (UInt32Serializer.Read(stream, ref param_Client_22_OnArenaBattle) == false)
+		UInt32 uiRet = 0;
+		if (UInt32Serializer.Read(stream, ref uiRet) == false)
 		{
 			return false;
 		}
@@ -1131,7 +1131,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		{
 			return false;
 		}
-		entity.OnArenaBattle(param_Client_22_OnArenaBattle);
+		entity.OnArenaBattle(uiRet);
 		return true;
 	}
 
@@ -1139,8 +1139,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream stream = new ViStringIStream();
 		stream.Init(paramList);
-		Int32 param_Client_23_DoOwnSpell = 0;
-		if (Int32Serializer.Read(stream, ref param_Client_23_DoOwnSpell) == false)
+		Int32 SpellID = 0;
+		if (Int32Serializer.Read(stream, ref SpellID) == false)
 		{
 			return false;
 		}
@@ -1148,7 +1148,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		{
 			return false;
 		}
-		entity.DoOwnSpell(param_Client_23_DoOwnSpell);
+		entity.DoOwnSpell(SpellID);
 		return true;
 	}
 
@@ -1156,8 +1156,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream stream = new ViStringIStream();
 		stream.Init(paramList);
-		ClearSpaceResultProperty param_Client_24_OnClearSpace = new ClearSpaceResultProperty();
-		if (ClearSpaceResultPropertySerializer.Read(stream, ref param_Client_24_OnClearSpace) == false)
+		ClearSpaceResultProperty kRet = new ClearSpaceResultProperty();
+		if (ClearSpaceResultPropertySerializer.Read(stream, ref kRet) == false)
 		{
 			return false;
 		}
@@ -1165,7 +1165,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		{
 			return false;
 		}
-		entity.OnClearSpace(param_Client_24_OnClearSpace);
+		entity.OnClearSpace(kRet);
 		return true;
 	}
 
@@ -1173,20 +1173,20 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream stream = new ViStringIStream();
 		stream.Init(paramList);
-		UInt32 param_Client_25_OnSpaceSweepResult = 0;
-		if (UInt32Serializer.Read(stream, ref param_Client_25_OnSpaceSweepResult) == false)
+		UInt32 SpaceID = 0;
+		if (UInt32Serializer.Read(stream, ref SpaceID) == false)
 		{
 			return false;
 		}
-		List<RewardItems> param2_Client_25_OnSpaceSweepResult = null;
-		if (RewardItemsSerializer.Read(stream, ref param2_Client_25_OnSpaceSweepResult) == false)
+		List<RewardItems> ExtraRewardItemList = null;
+		if (RewardItemsSerializer.Read(stream, ref ExtraRewardItemList) == false)
 		{
 			return false;
 		}
 		// A list of ClearSpaceResultProperty, whereas Client_24 reads a single one with the same
 		// serializer name.
-		List<ClearSpaceResultProperty> param3_Client_25_OnSpaceSweepResult = null;
-		if (ClearSpaceResultPropertySerializer.Read(stream, ref param3_Client_25_OnSpaceSweepResult) == false)
+		List<ClearSpaceResultProperty> ClearSpaceResultList = null;
+		if (ClearSpaceResultPropertySerializer.Read(stream, ref ClearSpaceResultList) == false)
 		{
 			return false;
 		}
@@ -1194,7 +1194,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		{
 			return false;
 		}
-		entity.OnSpaceSweepResult(param_Client_25_OnSpaceSweepResult, param2_Client_25_OnSpaceSweepResult, param3_Client_25_OnSpaceSweepResult);
+		entity.OnSpaceSweepResult(SpaceID, ExtraRewardItemList, ClearSpaceResultList);
 		return true;
 	}
 
@@ -1202,13 +1202,13 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream stream = new ViStringIStream();
 		stream.Init(paramList);
-		UInt32 param_Client_26_AddBuff = 0;
-		if (UInt32Serializer.Read(stream, ref param_Client_26_AddBuff) == false)
+		UInt32 uiServantTemplateID = 0;
+		if (UInt32Serializer.Read(stream, ref uiServantTemplateID) == false)
 		{
 			return false;
 		}
-		UInt32 param2_Client_26_AddBuff = 0;
-		if (UInt32Serializer.Read(stream, ref param2_Client_26_AddBuff) == false)
+		UInt32 uiBuffTemplateID = 0;
+		if (UInt32Serializer.Read(stream, ref uiBuffTemplateID) == false)
 		{
 			return false;
 		}
@@ -1216,7 +1216,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		{
 			return false;
 		}
-		entity.AddBuff(param_Client_26_AddBuff, param2_Client_26_AddBuff);
+		entity.AddBuff(uiServantTemplateID, uiBuffTemplateID);
 		return true;
 	}
 
@@ -1228,18 +1228,18 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream stream = new ViStringIStream();
 		stream.Init(paramList);
-		UInt32 param_Client_27_ModValue = 0;
-		if (UInt32Serializer.Read(stream, ref param_Client_27_ModValue) == false)
+		UInt32 uiServantTemplateID = 0;
+		if (UInt32Serializer.Read(stream, ref uiServantTemplateID) == false)
 		{
 			return false;
 		}
-		UInt32 param2_Client_27_ModValue = 0;
-		if (UInt32Serializer.Read(stream, ref param2_Client_27_ModValue) == false)
+		UInt32 iPropertyID = 0;
+		if (UInt32Serializer.Read(stream, ref iPropertyID) == false)
 		{
 			return false;
 		}
-		Int32 param3_Client_27_ModValue = 0;
-		if (Int32Serializer.Read(stream, ref param3_Client_27_ModValue) == false)
+		Int32 iValue = 0;
+		if (Int32Serializer.Read(stream, ref iValue) == false)
 		{
 			return false;
 		}
@@ -1247,7 +1247,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		{
 			return false;
 		}
-		entity.ModValue(param_Client_27_ModValue, param2_Client_27_ModValue, param3_Client_27_ModValue);
+		entity.ModValue(uiServantTemplateID, iPropertyID, iValue);
 		return true;
 	}
 
@@ -1255,18 +1255,18 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream stream = new ViStringIStream();
 		stream.Init(paramList);
-		UInt32 param_Client_28_SetValue = 0;
-		if (UInt32Serializer.Read(stream, ref param_Client_28_SetValue) == false)
+		UInt32 uiServantTemplateID = 0;
+		if (UInt32Serializer.Read(stream, ref uiServantTemplateID) == false)
 		{
 			return false;
 		}
-		UInt32 param2_Client_28_SetValue = 0;
-		if (UInt32Serializer.Read(stream, ref param2_Client_28_SetValue) == false)
+		UInt32 iPropertyID = 0;
+		if (UInt32Serializer.Read(stream, ref iPropertyID) == false)
 		{
 			return false;
 		}
-		Int32 param3_Client_28_SetValue = 0;
-		if (Int32Serializer.Read(stream, ref param3_Client_28_SetValue) == false)
+		Int32 iValue = 0;
+		if (Int32Serializer.Read(stream, ref iValue) == false)
 		{
 			return false;
 		}
@@ -1274,7 +1274,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		{
 			return false;
 		}
-		entity.SetValue(param_Client_28_SetValue, param2_Client_28_SetValue, param3_Client_28_SetValue);
+		entity.SetValue(uiServantTemplateID, iPropertyID, iValue);
 		return true;
 	}
 
@@ -1286,8 +1286,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream stream = new ViStringIStream();
 		stream.Init(paramList);
-		List<ArenaRankProperty> param_Client_29_OnResponePlayerArenaFightList = null;
-		if (ArenaRankPropertySerializer.Read(stream, ref param_Client_29_OnResponePlayerArenaFightList) == false)
+		List<ArenaRankProperty> kList = null;
+		if (ArenaRankPropertySerializer.Read(stream, ref kList) == false)
 		{
 			return false;
 		}
@@ -1295,7 +1295,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		{
 			return false;
 		}
-		entity.OnResponePlayerArenaFightList(param_Client_29_OnResponePlayerArenaFightList);
+		entity.OnResponePlayerArenaFightList(kList);
 		return true;
 	}
 
@@ -1303,8 +1303,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream stream = new ViStringIStream();
 		stream.Init(paramList);
-		List<ArenaRankProperty> param_Client_30_OnUpdateArenaRankInfo = null;
-		if (ArenaRankPropertySerializer.Read(stream, ref param_Client_30_OnUpdateArenaRankInfo) == false)
+		List<ArenaRankProperty> kList = null;
+		if (ArenaRankPropertySerializer.Read(stream, ref kList) == false)
 		{
 			return false;
 		}
@@ -1312,7 +1312,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		{
 			return false;
 		}
-		entity.OnUpdateArenaRankInfo(param_Client_30_OnUpdateArenaRankInfo);
+		entity.OnUpdateArenaRankInfo(kList);
 		return true;
 	}
 
@@ -1320,8 +1320,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream stream = new ViStringIStream();
 		stream.Init(paramList);
-		ArenaBattleResultProperty param_Client_31_OnArenaBattleResult = new ArenaBattleResultProperty();
-		if (ArenaBattleResultPropertySerializer.Read(stream, ref param_Client_31_OnArenaBattleResult) == false)
+		ArenaBattleResultProperty kRet = new ArenaBattleResultProperty();
+		if (ArenaBattleResultPropertySerializer.Read(stream, ref kRet) == false)
 		{
 			return false;
 		}
@@ -1329,7 +1329,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		{
 			return false;
 		}
-		entity.OnArenaBattleResult(param_Client_31_OnArenaBattleResult);
+		entity.OnArenaBattleResult(kRet);
 		return true;
 	}
 
