@@ -16,10 +16,10 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        uint value_0 = 0;
+        uint FollowID = 0;
         // A failed read returns at once, so the entity never sees a default zero that was not
         // sent.
-        if (!UInt32Serializer.Read(stream, ref value_0))
+        if (!UInt32Serializer.Read(stream, ref FollowID))
         {
             return false;
         }
@@ -31,7 +31,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         }
         // The entity is only called after every field and the empty-remainder check have passed,
         // so a bad command never reaches the player half-applied.
-        entity.OnResponePlayerArenaTopFollowID(value_0 );
+        entity.OnResponePlayerArenaTopFollowID(FollowID );
         return true;
     }
     /// <summary>
@@ -42,8 +42,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        int value_0 = 0;
-        if (!Int32Serializer.Read(stream, ref value_0))
+        int logLevel = 0;
+        if (!Int32Serializer.Read(stream, ref logLevel))
         {
             return false;
         }
@@ -51,7 +51,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.SetLogLevel(value_0 );
+        entity.SetLogLevel(logLevel );
         return true;
     }
     /// <summary>
@@ -61,8 +61,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        int value_0 = 0;
-        if (!Int32Serializer.Read(stream, ref value_0))
+        int iTest = 0;
+        if (!Int32Serializer.Read(stream, ref iTest))
         {
             return false;
         }
@@ -70,7 +70,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.Test(value_0 );
+        entity.Test(iTest );
         return true;
     }
     /// <summary>
@@ -81,13 +81,13 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        int value_0 = 0;
-        if (!Int32Serializer.Read(stream, ref value_0))
+        int iVal1 = 0;
+        if (!Int32Serializer.Read(stream, ref iVal1))
         {
             return false;
         }
-        int value_1 = 0;
-        if (!Int32Serializer.Read(stream, ref value_1))
+        int iVal2 = 0;
+        if (!Int32Serializer.Read(stream, ref iVal2))
         {
             return false;
         }
@@ -95,7 +95,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.Test(value_0, value_1 );
+        entity.Test(iVal1, iVal2 );
         return true;
     }
     /// <summary>
@@ -135,23 +135,23 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        float value_0 = 0f;
-        if (!FloatSerializer.Read(stream, ref value_0))
+        float angle = 0f;
+        if (!FloatSerializer.Read(stream, ref angle))
         {
             return false;
         }
-        float value_1 = 0f;
-        if (!FloatSerializer.Read(stream, ref value_1))
+        float height = 0f;
+        if (!FloatSerializer.Read(stream, ref height))
         {
             return false;
         }
-        float value_2 = 0f;
-        if (!FloatSerializer.Read(stream, ref value_2))
+        float fov = 0f;
+        if (!FloatSerializer.Read(stream, ref fov))
         {
             return false;
         }
-        float value_3 = 0f;
-        if (!FloatSerializer.Read(stream, ref value_3))
+        float offset = 0f;
+        if (!FloatSerializer.Read(stream, ref offset))
         {
             return false;
         }
@@ -159,7 +159,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.SetCamera(value_0, value_1, value_2, value_3 );
+        entity.SetCamera(angle, height, fov, offset );
         return true;
     }
     /// <summary>
@@ -170,8 +170,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        float value_0 = 0f;
-        if (!FloatSerializer.Read(stream, ref value_0))
+        float angle = 0f;
+        if (!FloatSerializer.Read(stream, ref angle))
         {
             return false;
         }
@@ -179,15 +179,15 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.SetCamera1(value_0 );
+        entity.SetCamera1(angle );
         return true;
     }
     public static bool Client_40_SetCamera2(Player entity, List<string> paramList)
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        float value_0 = 0f;
-        if (!FloatSerializer.Read(stream, ref value_0))
+        float height = 0f;
+        if (!FloatSerializer.Read(stream, ref height))
         {
             return false;
         }
@@ -195,15 +195,15 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.SetCamera2(value_0 );
+        entity.SetCamera2(height );
         return true;
     }
     public static bool Client_41_SetCamera3(Player entity, List<string> paramList)
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        float value_0 = 0f;
-        if (!FloatSerializer.Read(stream, ref value_0))
+        float offset = 0f;
+        if (!FloatSerializer.Read(stream, ref offset))
         {
             return false;
         }
@@ -211,15 +211,15 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.SetCamera3(value_0 );
+        entity.SetCamera3(offset );
         return true;
     }
     public static bool Client_42_SetCamera4(Player entity, List<string> paramList)
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        float value_0 = 0f;
-        if (!FloatSerializer.Read(stream, ref value_0))
+        float fov = 0f;
+        if (!FloatSerializer.Read(stream, ref fov))
         {
             return false;
         }
@@ -227,7 +227,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.SetCamera4(value_0 );
+        entity.SetCamera4(fov );
         return true;
     }
     /// <summary>
@@ -238,8 +238,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        uint value_0 = 0;
-        if (!UInt32Serializer.Read(stream, ref value_0))
+        uint value = 0;
+        if (!UInt32Serializer.Read(stream, ref value))
         {
             return false;
         }
@@ -247,15 +247,15 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.DisplayGrid(value_0 );
+        entity.DisplayGrid(value );
         return true;
     }
     public static bool Client_44_DisplayBlock(Player entity, List<string> paramList)
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        uint value_0 = 0;
-        if (!UInt32Serializer.Read(stream, ref value_0))
+        uint value = 0;
+        if (!UInt32Serializer.Read(stream, ref value))
         {
             return false;
         }
@@ -263,15 +263,15 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.DisplayBlock(value_0 );
+        entity.DisplayBlock(value );
         return true;
     }
     public static bool Client_45_DisplayPath(Player entity, List<string> paramList)
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        uint value_0 = 0;
-        if (!UInt32Serializer.Read(stream, ref value_0))
+        uint value = 0;
+        if (!UInt32Serializer.Read(stream, ref value))
         {
             return false;
         }
@@ -279,7 +279,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.DisplayPath(value_0 );
+        entity.DisplayPath(value );
         return true;
     }
     /// <summary>
@@ -290,8 +290,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        int value_0 = 0;
-        if (!Int32Serializer.Read(stream, ref value_0))
+        int iScale = 0;
+        if (!Int32Serializer.Read(stream, ref iScale))
         {
             return false;
         }
@@ -299,7 +299,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.TimeScale(value_0 );
+        entity.TimeScale(iScale );
         return true;
     }
     /// <summary>
@@ -310,28 +310,28 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        uint value_0 = 0;
-        if (!UInt32Serializer.Read(stream, ref value_0))
+        uint uiLevel1 = 0;
+        if (!UInt32Serializer.Read(stream, ref uiLevel1))
         {
             return false;
         }
-        uint value_1 = 0;
-        if (!UInt32Serializer.Read(stream, ref value_1))
+        uint uiLevel2 = 0;
+        if (!UInt32Serializer.Read(stream, ref uiLevel2))
         {
             return false;
         }
-        uint value_2 = 0;
-        if (!UInt32Serializer.Read(stream, ref value_2))
+        uint uiExp1 = 0;
+        if (!UInt32Serializer.Read(stream, ref uiExp1))
         {
             return false;
         }
-        uint value_3 = 0;
-        if (!UInt32Serializer.Read(stream, ref value_3))
+        uint uiExp2 = 0;
+        if (!UInt32Serializer.Read(stream, ref uiExp2))
         {
             return false;
         }
-        uint value_4 = 0;
-        if (!UInt32Serializer.Read(stream, ref value_4))
+        uint uiItemID = 0;
+        if (!UInt32Serializer.Read(stream, ref uiItemID))
         {
             return false;
         }
@@ -339,7 +339,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.OnUseExpCard(value_0, value_1, value_2, value_3, value_4 );
+        entity.OnUseExpCard(uiLevel1, uiLevel2, uiExp1, uiExp2, uiItemID );
         return true;
     }
     /// <summary>
@@ -349,8 +349,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        ChatProperty value_0 = default(ChatProperty);
-        if (!ChatPropertySerializer.Read(stream, ref value_0))
+        ChatProperty kProperty = default(ChatProperty);
+        if (!ChatPropertySerializer.Read(stream, ref kProperty))
         {
             return false;
         }
@@ -358,7 +358,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.OnChat(value_0 );
+        entity.OnChat(kProperty );
         return true;
     }
     /// <summary>
@@ -369,8 +369,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        List<int> value_0 = null;
-        if (!Int32Serializer.Read(stream, ref value_0))
+        List<int> kPoolList = null;
+        if (!Int32Serializer.Read(stream, ref kPoolList))
         {
             return false;
         }
@@ -378,7 +378,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.OnPlayerBuyItems(value_0 );
+        entity.OnPlayerBuyItems(kPoolList );
         return true;
     }
     /// <summary>
@@ -388,8 +388,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        RewardItems value_0 = default(RewardItems);
-        if (!RewardItemsSerializer.Read(stream, ref value_0))
+        RewardItems kRewardItems = default(RewardItems);
+        if (!RewardItemsSerializer.Read(stream, ref kRewardItems))
         {
             return false;
         }
@@ -397,7 +397,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.OnResponePlayerHotReward(value_0 );
+        entity.OnResponePlayerHotReward(kRewardItems );
         return true;
     }
     /// <summary>
@@ -422,13 +422,13 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        ActivityBattleResult value_0 = default(ActivityBattleResult);
-        if (!ActivityBattleResultSerializer.Read(stream, ref value_0))
+        ActivityBattleResult Ret = default(ActivityBattleResult);
+        if (!ActivityBattleResultSerializer.Read(stream, ref Ret))
         {
             return false;
         }
-        byte value_1 = 0;
-        if (!UInt8Serializer.Read(stream, ref value_1))
+        byte IsSweepFight = 0;
+        if (!UInt8Serializer.Read(stream, ref IsSweepFight))
         {
             return false;
         }
@@ -436,7 +436,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.OnActivityBattleResult(value_0, value_1 );
+        entity.OnActivityBattleResult(Ret, IsSweepFight );
         return true;
     }
     /// <summary>
@@ -461,13 +461,13 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        ClearSpaceResultProperty value_0 = default(ClearSpaceResultProperty);
-        if (!ClearSpaceResultPropertySerializer.Read(stream, ref value_0))
+        ClearSpaceResultProperty kClearSpaceResultProperty = default(ClearSpaceResultProperty);
+        if (!ClearSpaceResultPropertySerializer.Read(stream, ref kClearSpaceResultProperty))
         {
             return false;
         }
-        byte value_1 = 0;
-        if (!UInt8Serializer.Read(stream, ref value_1))
+        byte uiSweepFight = 0;
+        if (!UInt8Serializer.Read(stream, ref uiSweepFight))
         {
             return false;
         }
@@ -475,7 +475,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.OnStoreSpaceFightResult(value_0, value_1 );
+        entity.OnStoreSpaceFightResult(kClearSpaceResultProperty, uiSweepFight );
         return true;
     }
     /// <summary>
@@ -485,8 +485,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        CraftBattleResult value_0 = default(CraftBattleResult);
-        if (!CraftBattleResultSerializer.Read(stream, ref value_0))
+        CraftBattleResult kCraftBattleResult = default(CraftBattleResult);
+        if (!CraftBattleResultSerializer.Read(stream, ref kCraftBattleResult))
         {
             return false;
         }
@@ -494,7 +494,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.OnResponePlayerFightResult(value_0 );
+        entity.OnResponePlayerFightResult(kCraftBattleResult );
         return true;
     }
     /// <summary>
@@ -504,8 +504,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        uint value_0 = 0;
-        if (!UInt32Serializer.Read(stream, ref value_0))
+        uint uiRewardID = 0;
+        if (!UInt32Serializer.Read(stream, ref uiRewardID))
         {
             return false;
         }
@@ -513,7 +513,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.OnResponePlayerRewardItem(value_0 );
+        entity.OnResponePlayerRewardItem(uiRewardID );
         return true;
     }
     /// <summary>
@@ -524,8 +524,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        List<RewardItems> value_0 = null;
-        if (!RewardItemsSerializer.Read(stream, ref value_0))
+        List<RewardItems> rewardItemList = null;
+        if (!RewardItemsSerializer.Read(stream, ref rewardItemList))
         {
             return false;
         }
@@ -533,7 +533,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.OnPlayerReceiveCraftItems(value_0 );
+        entity.OnPlayerReceiveCraftItems(rewardItemList );
         return true;
     }
     /// <summary>
@@ -544,8 +544,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        HangRewardItem value_0 = default(HangRewardItem);
-        if (!HangRewardItemSerializer.Read(stream, ref value_0))
+        HangRewardItem HangReward = default(HangRewardItem);
+        if (!HangRewardItemSerializer.Read(stream, ref HangReward))
         {
             return false;
         }
@@ -553,7 +553,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.OnResponePlayerHangShowResult(value_0 );
+        entity.OnResponePlayerHangShowResult(HangReward );
         return true;
     }
     /// <summary>
@@ -563,8 +563,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        uint value_0 = 0;
-        if (!UInt32Serializer.Read(stream, ref value_0))
+        uint HangId = 0;
+        if (!UInt32Serializer.Read(stream, ref HangId))
         {
             return false;
         }
@@ -572,15 +572,15 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.OnResponePlayerStartHang(value_0 );
+        entity.OnResponePlayerStartHang(HangId );
         return true;
     }
     public static bool Client_60_OnResponePlayerReveiveHangResult(Player entity, List<string> paramList)
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        HangRewardItem value_0 = default(HangRewardItem);
-        if (!HangRewardItemSerializer.Read(stream, ref value_0))
+        HangRewardItem HangReward = default(HangRewardItem);
+        if (!HangRewardItemSerializer.Read(stream, ref HangReward))
         {
             return false;
         }
@@ -588,7 +588,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.OnResponePlayerReveiveHangResult(value_0 );
+        entity.OnResponePlayerReveiveHangResult(HangReward );
         return true;
     }
     /// <summary>
@@ -599,13 +599,13 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        uint value_0 = 0;
-        if (!UInt32Serializer.Read(stream, ref value_0))
+        uint SpaceID = 0;
+        if (!UInt32Serializer.Read(stream, ref SpaceID))
         {
             return false;
         }
-        List<int> value_1 = null;
-        if (!Int32Serializer.Read(stream, ref value_1))
+        List<int> HangBattleSpace = null;
+        if (!Int32Serializer.Read(stream, ref HangBattleSpace))
         {
             return false;
         }
@@ -613,7 +613,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.OnResponePalyerEnterHangShowSpace(value_0, value_1 );
+        entity.OnResponePalyerEnterHangShowSpace(SpaceID, HangBattleSpace );
         return true;
     }
     /// <summary>
@@ -623,8 +623,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        List<RewardItems> value_0 = null;
-        if (!RewardItemsSerializer.Read(stream, ref value_0))
+        List<RewardItems> rewardItems = null;
+        if (!RewardItemsSerializer.Read(stream, ref rewardItems))
         {
             return false;
         }
@@ -632,7 +632,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.OnResponePalyerReveiveEventReward(value_0 );
+        entity.OnResponePalyerReveiveEventReward(rewardItems );
         return true;
     }
     /// <summary>
@@ -642,8 +642,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        uint value_0 = 0;
-        if (!UInt32Serializer.Read(stream, ref value_0))
+        uint uiTaskID = 0;
+        if (!UInt32Serializer.Read(stream, ref uiTaskID))
         {
             return false;
         }
@@ -651,7 +651,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.OnResponePlayerRewardTaskOK(value_0 );
+        entity.OnResponePlayerRewardTaskOK(uiTaskID );
         return true;
     }
     /// <summary>
@@ -661,8 +661,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        NoticeMessage value_0 = default(NoticeMessage);
-        if (!NoticeMessageSerializer.Read(stream, ref value_0))
+        NoticeMessage noticeMessage = default(NoticeMessage);
+        if (!NoticeMessageSerializer.Read(stream, ref noticeMessage))
         {
             return false;
         }
@@ -670,7 +670,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.OnNotifyPlayerBroadMessage(value_0 );
+        entity.OnNotifyPlayerBroadMessage(noticeMessage );
         return true;
     }
     /// <summary>
@@ -681,13 +681,13 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        byte value_0 = 0;
-        if (!UInt8Serializer.Read(stream, ref value_0))
+        byte uiSlotID = 0;
+        if (!UInt8Serializer.Read(stream, ref uiSlotID))
         {
             return false;
         }
-        ulong value_1 = 0;
-        if (!UInt64Serializer.Read(stream, ref value_1))
+        ulong uiMentalID = 0;
+        if (!UInt64Serializer.Read(stream, ref uiMentalID))
         {
             return false;
         }
@@ -695,7 +695,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.OnResponePlayerMentalInfo(value_0, value_1 );
+        entity.OnResponePlayerMentalInfo(uiSlotID, uiMentalID );
         return true;
     }
     /// <summary>
@@ -705,8 +705,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        List<RobFightPlayer> value_0 = null;
-        if (!RobFightPlayerSerializer.Read(stream, ref value_0))
+        List<RobFightPlayer> RobPlayerList = null;
+        if (!RobFightPlayerSerializer.Read(stream, ref RobPlayerList))
         {
             return false;
         }
@@ -714,7 +714,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.OnResponePlayerMentalRobList(value_0 );
+        entity.OnResponePlayerMentalRobList(RobPlayerList );
         return true;
     }
     /// <summary>
@@ -726,18 +726,18 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        uint value_0 = 0;
-        if (!UInt32Serializer.Read(stream, ref value_0))
+        uint SpaceID = 0;
+        if (!UInt32Serializer.Read(stream, ref SpaceID))
         {
             return false;
         }
-        List<ServantInPlayerProperty> value_1 = null;
-        if (!ServantInPlayerPropertySerializer.Read(stream, ref value_1))
+        List<ServantInPlayerProperty> kEmemyServantList = null;
+        if (!ServantInPlayerPropertySerializer.Read(stream, ref kEmemyServantList))
         {
             return false;
         }
-        FriendSkillList value_2 = default(FriendSkillList);
-        if (!FriendSkillListSerializer.Read(stream, ref value_2))
+        FriendSkillList kFriendSkillList = default(FriendSkillList);
+        if (!FriendSkillListSerializer.Read(stream, ref kFriendSkillList))
         {
             return false;
         }
@@ -745,7 +745,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.OnResponeEnterMentalRobSpace(value_0, value_1, value_2 );
+        entity.OnResponeEnterMentalRobSpace(SpaceID, kEmemyServantList, kFriendSkillList );
         return true;
     }
     /// <summary>
@@ -755,8 +755,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        RobFightResult value_0 = default(RobFightResult);
-        if (!RobFightResultSerializer.Read(stream, ref value_0))
+        RobFightResult kRobFightResult = default(RobFightResult);
+        if (!RobFightResultSerializer.Read(stream, ref kRobFightResult))
         {
             return false;
         }
@@ -764,7 +764,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.OnResponeMentalFightResult(value_0 );
+        entity.OnResponeMentalFightResult(kRobFightResult );
         return true;
     }
     /// <summary>
@@ -775,8 +775,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        uint value_0 = 0;
-        if (!UInt32Serializer.Read(stream, ref value_0))
+        uint uiMentalID = 0;
+        if (!UInt32Serializer.Read(stream, ref uiMentalID))
         {
             return false;
         }
@@ -784,15 +784,15 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.OnResponeMentalComposeSuccess(value_0 );
+        entity.OnResponeMentalComposeSuccess(uiMentalID );
         return true;
     }
     public static bool Client_70_OnResponeMentalStrengthSuccess(Player entity, List<string> paramList)
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        uint value_0 = 0;
-        if (!UInt32Serializer.Read(stream, ref value_0))
+        uint AddLevel = 0;
+        if (!UInt32Serializer.Read(stream, ref AddLevel))
         {
             return false;
         }
@@ -800,7 +800,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.OnResponeMentalStrengthSuccess(value_0 );
+        entity.OnResponeMentalStrengthSuccess(AddLevel );
         return true;
     }
     /// <summary>
@@ -821,8 +821,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        List<RewardItems> value_0 = null;
-        if (!RewardItemsSerializer.Read(stream, ref value_0))
+        List<RewardItems> RewardItemsList = null;
+        if (!RewardItemsSerializer.Read(stream, ref RewardItemsList))
         {
             return false;
         }
@@ -830,7 +830,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.OnResponeMentalCollectResult(value_0 );
+        entity.OnResponeMentalCollectResult(RewardItemsList );
         return true;
     }
     /// <summary>
@@ -841,8 +841,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        ulong value_0 = 0;
-        if (!UInt64Serializer.Read(stream, ref value_0))
+        ulong uiEquip = 0;
+        if (!UInt64Serializer.Read(stream, ref uiEquip))
         {
             return false;
         }
@@ -850,15 +850,15 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.OnResponePlayerEquipInfo(value_0 );
+        entity.OnResponePlayerEquipInfo(uiEquip );
         return true;
     }
     public static bool Client_74_OnResponeEquipComposeSuccess(Player entity, List<string> paramList)
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        uint value_0 = 0;
-        if (!UInt32Serializer.Read(stream, ref value_0))
+        uint uiTemplateID = 0;
+        if (!UInt32Serializer.Read(stream, ref uiTemplateID))
         {
             return false;
         }
@@ -866,15 +866,15 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.OnResponeEquipComposeSuccess(value_0 );
+        entity.OnResponeEquipComposeSuccess(uiTemplateID );
         return true;
     }
     public static bool Client_75_OnResponeEquipStrengthSuccess(Player entity, List<string> paramList)
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        uint value_0 = 0;
-        if (!UInt32Serializer.Read(stream, ref value_0))
+        uint AddLevel = 0;
+        if (!UInt32Serializer.Read(stream, ref AddLevel))
         {
             return false;
         }
@@ -882,15 +882,15 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.OnResponeEquipStrengthSuccess(value_0 );
+        entity.OnResponeEquipStrengthSuccess(AddLevel );
         return true;
     }
     public static bool Client_76_OnResponeEquipStarSuccess(Player entity, List<string> paramList)
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        uint value_0 = 0;
-        if (!UInt32Serializer.Read(stream, ref value_0))
+        uint NewStar = 0;
+        if (!UInt32Serializer.Read(stream, ref NewStar))
         {
             return false;
         }
@@ -898,15 +898,15 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.OnResponeEquipStarSuccess(value_0 );
+        entity.OnResponeEquipStarSuccess(NewStar );
         return true;
     }
     public static bool Client_77_OnResponeEquipUpgradeSuccess(Player entity, List<string> paramList)
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        uint value_0 = 0;
-        if (!UInt32Serializer.Read(stream, ref value_0))
+        uint NewUpgrade = 0;
+        if (!UInt32Serializer.Read(stream, ref NewUpgrade))
         {
             return false;
         }
@@ -914,7 +914,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.OnResponeEquipUpgradeSuccess(value_0 );
+        entity.OnResponeEquipUpgradeSuccess(NewUpgrade );
         return true;
     }
     public static bool Client_78_OnResponeEquipMeltSuccess(Player entity, List<string> paramList)
@@ -948,13 +948,13 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        int value_0 = 0;
-        if (!Int32Serializer.Read(stream, ref value_0))
+        int iRankValue = 0;
+        if (!Int32Serializer.Read(stream, ref iRankValue))
         {
             return false;
         }
-        List<LevelRankProperty> value_1 = null;
-        if (!LevelRankPropertySerializer.Read(stream, ref value_1))
+        List<LevelRankProperty> kList = null;
+        if (!LevelRankPropertySerializer.Read(stream, ref kList))
         {
             return false;
         }
@@ -962,20 +962,20 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.OnResponePlayerLevelRankList(value_0, value_1 );
+        entity.OnResponePlayerLevelRankList(iRankValue, kList );
         return true;
     }
     public static bool Client_81_OnResponePlayerSpaceRankList(Player entity, List<string> paramList)
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        int value_0 = 0;
-        if (!Int32Serializer.Read(stream, ref value_0))
+        int iRankValue = 0;
+        if (!Int32Serializer.Read(stream, ref iRankValue))
         {
             return false;
         }
-        List<SpaceRankProperty> value_1 = null;
-        if (!SpaceRankPropertySerializer.Read(stream, ref value_1))
+        List<SpaceRankProperty> kList = null;
+        if (!SpaceRankPropertySerializer.Read(stream, ref kList))
         {
             return false;
         }
@@ -983,20 +983,20 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.OnResponePlayerSpaceRankList(value_0, value_1 );
+        entity.OnResponePlayerSpaceRankList(iRankValue, kList );
         return true;
     }
     public static bool Client_82_OnResponePlayerTotalFightRankList(Player entity, List<string> paramList)
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        int value_0 = 0;
-        if (!Int32Serializer.Read(stream, ref value_0))
+        int iRankValue = 0;
+        if (!Int32Serializer.Read(stream, ref iRankValue))
         {
             return false;
         }
-        List<TotalFightRankProperty> value_1 = null;
-        if (!TotalFightRankPropertySerializer.Read(stream, ref value_1))
+        List<TotalFightRankProperty> kList = null;
+        if (!TotalFightRankPropertySerializer.Read(stream, ref kList))
         {
             return false;
         }
@@ -1004,20 +1004,20 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.OnResponePlayerTotalFightRankList(value_0, value_1 );
+        entity.OnResponePlayerTotalFightRankList(iRankValue, kList );
         return true;
     }
     public static bool Client_83_OnResponePlayerSingleFightRankList(Player entity, List<string> paramList)
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        int value_0 = 0;
-        if (!Int32Serializer.Read(stream, ref value_0))
+        int iRankValue = 0;
+        if (!Int32Serializer.Read(stream, ref iRankValue))
         {
             return false;
         }
-        List<SingleFightRankProperty> value_1 = null;
-        if (!SingleFightRankPropertySerializer.Read(stream, ref value_1))
+        List<SingleFightRankProperty> kList = null;
+        if (!SingleFightRankPropertySerializer.Read(stream, ref kList))
         {
             return false;
         }
@@ -1025,20 +1025,20 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.OnResponePlayerSingleFightRankList(value_0, value_1 );
+        entity.OnResponePlayerSingleFightRankList(iRankValue, kList );
         return true;
     }
     public static bool Client_84_OnResponePlayerCraftRankList(Player entity, List<string> paramList)
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        int value_0 = 0;
-        if (!Int32Serializer.Read(stream, ref value_0))
+        int iRankValue = 0;
+        if (!Int32Serializer.Read(stream, ref iRankValue))
         {
             return false;
         }
-        List<CraftRankProperty> value_1 = null;
-        if (!CraftRankPropertySerializer.Read(stream, ref value_1))
+        List<CraftRankProperty> kList = null;
+        if (!CraftRankPropertySerializer.Read(stream, ref kList))
         {
             return false;
         }
@@ -1046,20 +1046,20 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.OnResponePlayerCraftRankList(value_0, value_1 );
+        entity.OnResponePlayerCraftRankList(iRankValue, kList );
         return true;
     }
     public static bool Client_85_OnResponePlayerPopularRankList(Player entity, List<string> paramList)
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        int value_0 = 0;
-        if (!Int32Serializer.Read(stream, ref value_0))
+        int iRankValue = 0;
+        if (!Int32Serializer.Read(stream, ref iRankValue))
         {
             return false;
         }
-        List<PopularRankProperty> value_1 = null;
-        if (!PopularRankPropertySerializer.Read(stream, ref value_1))
+        List<PopularRankProperty> kList = null;
+        if (!PopularRankPropertySerializer.Read(stream, ref kList))
         {
             return false;
         }
@@ -1067,20 +1067,20 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.OnResponePlayerPopularRankList(value_0, value_1 );
+        entity.OnResponePlayerPopularRankList(iRankValue, kList );
         return true;
     }
     public static bool Client_86_OnResponePlayerRoundFightRankList(Player entity, List<string> paramList)
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        int value_0 = 0;
-        if (!Int32Serializer.Read(stream, ref value_0))
+        int iRankValue = 0;
+        if (!Int32Serializer.Read(stream, ref iRankValue))
         {
             return false;
         }
-        List<RoundFightRankProperty> value_1 = null;
-        if (!RoundFightRankPropertySerializer.Read(stream, ref value_1))
+        List<RoundFightRankProperty> kList = null;
+        if (!RoundFightRankPropertySerializer.Read(stream, ref kList))
         {
             return false;
         }
@@ -1088,20 +1088,20 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.OnResponePlayerRoundFightRankList(value_0, value_1 );
+        entity.OnResponePlayerRoundFightRankList(iRankValue, kList );
         return true;
     }
     public static bool Client_87_OnResponePlayerWudaoFightRankList(Player entity, List<string> paramList)
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        int value_0 = 0;
-        if (!Int32Serializer.Read(stream, ref value_0))
+        int iRankValue = 0;
+        if (!Int32Serializer.Read(stream, ref iRankValue))
         {
             return false;
         }
-        List<WudaoFightRankProperty> value_1 = null;
-        if (!WudaoFightRankPropertySerializer.Read(stream, ref value_1))
+        List<WudaoFightRankProperty> kList = null;
+        if (!WudaoFightRankPropertySerializer.Read(stream, ref kList))
         {
             return false;
         }
@@ -1109,20 +1109,20 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.OnResponePlayerWudaoFightRankList(value_0, value_1 );
+        entity.OnResponePlayerWudaoFightRankList(iRankValue, kList );
         return true;
     }
     public static bool Client_88_OnResponePlayerTurntableRankList(Player entity, List<string> paramList)
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        int value_0 = 0;
-        if (!Int32Serializer.Read(stream, ref value_0))
+        int RankValue = 0;
+        if (!Int32Serializer.Read(stream, ref RankValue))
         {
             return false;
         }
-        List<TurntableRankProperty> value_1 = null;
-        if (!TurntableRankPropertySerializer.Read(stream, ref value_1))
+        List<TurntableRankProperty> TurntableRankPropertyList = null;
+        if (!TurntableRankPropertySerializer.Read(stream, ref TurntableRankPropertyList))
         {
             return false;
         }
@@ -1130,20 +1130,20 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.OnResponePlayerTurntableRankList(value_0, value_1 );
+        entity.OnResponePlayerTurntableRankList(RankValue, TurntableRankPropertyList );
         return true;
     }
     public static bool Client_89_OnResponePlayerWulinDetailRankList(Player entity, List<string> paramList)
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        int value_0 = 0;
-        if (!Int32Serializer.Read(stream, ref value_0))
+        int RankValue = 0;
+        if (!Int32Serializer.Read(stream, ref RankValue))
         {
             return false;
         }
-        List<WulinDetailRankProperty> value_1 = null;
-        if (!WulinDetailRankPropertySerializer.Read(stream, ref value_1))
+        List<WulinDetailRankProperty> WulinDetailRankPropertyList = null;
+        if (!WulinDetailRankPropertySerializer.Read(stream, ref WulinDetailRankPropertyList))
         {
             return false;
         }
@@ -1151,20 +1151,20 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.OnResponePlayerWulinDetailRankList(value_0, value_1 );
+        entity.OnResponePlayerWulinDetailRankList(RankValue, WulinDetailRankPropertyList );
         return true;
     }
     public static bool Client_90_OnResponePlayerWulinMasterRankList(Player entity, List<string> paramList)
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        int value_0 = 0;
-        if (!Int32Serializer.Read(stream, ref value_0))
+        int RankValue = 0;
+        if (!Int32Serializer.Read(stream, ref RankValue))
         {
             return false;
         }
-        List<WulinMasterRankProperty> value_1 = null;
-        if (!WulinMasterRankPropertySerializer.Read(stream, ref value_1))
+        List<WulinMasterRankProperty> WulinMasterRankPropertyList = null;
+        if (!WulinMasterRankPropertySerializer.Read(stream, ref WulinMasterRankPropertyList))
         {
             return false;
         }
@@ -1172,20 +1172,20 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.OnResponePlayerWulinMasterRankList(value_0, value_1 );
+        entity.OnResponePlayerWulinMasterRankList(RankValue, WulinMasterRankPropertyList );
         return true;
     }
     public static bool Client_91_OnResponePlayerFactionRankList(Player entity, List<string> paramList)
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        int value_0 = 0;
-        if (!Int32Serializer.Read(stream, ref value_0))
+        int iRankValue = 0;
+        if (!Int32Serializer.Read(stream, ref iRankValue))
         {
             return false;
         }
-        List<FactionRankProperty> value_1 = null;
-        if (!FactionRankPropertySerializer.Read(stream, ref value_1))
+        List<FactionRankProperty> FactionPropertyList = null;
+        if (!FactionRankPropertySerializer.Read(stream, ref FactionPropertyList))
         {
             return false;
         }
@@ -1193,7 +1193,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.OnResponePlayerFactionRankList(value_0, value_1 );
+        entity.OnResponePlayerFactionRankList(iRankValue, FactionPropertyList );
         return true;
     }
     /// <summary>
@@ -1204,18 +1204,18 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        byte value_0 = 0;
-        if (!UInt8Serializer.Read(stream, ref value_0))
+        byte RankValue = 0;
+        if (!UInt8Serializer.Read(stream, ref RankValue))
         {
             return false;
         }
-        int value_1 = 0;
-        if (!Int32Serializer.Read(stream, ref value_1))
+        int TechLevel = 0;
+        if (!Int32Serializer.Read(stream, ref TechLevel))
         {
             return false;
         }
-        int value_2 = 0;
-        if (!Int32Serializer.Read(stream, ref value_2))
+        int TechExp = 0;
+        if (!Int32Serializer.Read(stream, ref TechExp))
         {
             return false;
         }
@@ -1223,7 +1223,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.OnResponePlayerFactionDonateResult(value_0, value_1, value_2 );
+        entity.OnResponePlayerFactionDonateResult(RankValue, TechLevel, TechExp );
         return true;
     }
     /// <summary>
@@ -1234,13 +1234,13 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        int value_0 = 0;
-        if (!Int32Serializer.Read(stream, ref value_0))
+        int RankValue = 0;
+        if (!Int32Serializer.Read(stream, ref RankValue))
         {
             return false;
         }
-        List<FactionScoreRankProperty> value_1 = null;
-        if (!FactionScoreRankPropertySerializer.Read(stream, ref value_1))
+        List<FactionScoreRankProperty> FactionScoreRankList = null;
+        if (!FactionScoreRankPropertySerializer.Read(stream, ref FactionScoreRankList))
         {
             return false;
         }
@@ -1248,20 +1248,20 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.OnResponePlayerFactionSpaceRankList(value_0, value_1 );
+        entity.OnResponePlayerFactionSpaceRankList(RankValue, FactionScoreRankList );
         return true;
     }
     public static bool Client_94_OnResponePlayerRechargeRankList(Player entity, List<string> paramList)
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        int value_0 = 0;
-        if (!Int32Serializer.Read(stream, ref value_0))
+        int RankValue = 0;
+        if (!Int32Serializer.Read(stream, ref RankValue))
         {
             return false;
         }
-        List<RechargeRankProperty> value_1 = null;
-        if (!RechargeRankPropertySerializer.Read(stream, ref value_1))
+        List<RechargeRankProperty> rechargeRankProperty = null;
+        if (!RechargeRankPropertySerializer.Read(stream, ref rechargeRankProperty))
         {
             return false;
         }
@@ -1269,7 +1269,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.OnResponePlayerRechargeRankList(value_0, value_1 );
+        entity.OnResponePlayerRechargeRankList(RankValue, rechargeRankProperty );
         return true;
     }
     public static bool Client_95_OnResponePlayerFactionTimeRefresh(Player entity, List<string> paramList)
@@ -1314,13 +1314,13 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
     {
         ViStringIStream stream = new ViStringIStream();
         stream.Init(paramList);
-        List<ClearSpaceResultProperty> value_0 = null;
-        if (!ClearSpaceResultPropertySerializer.Read(stream, ref value_0))
+        List<ClearSpaceResultProperty> kClearSpaceResultList = null;
+        if (!ClearSpaceResultPropertySerializer.Read(stream, ref kClearSpaceResultList))
         {
             return false;
         }
-        int value_1 = 0;
-        if (!Int32Serializer.Read(stream, ref value_1))
+        int FreeRefreshCount = 0;
+        if (!Int32Serializer.Read(stream, ref FreeRefreshCount))
         {
             return false;
         }
@@ -1328,7 +1328,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         {
             return false;
         }
-        entity.OnCraftSweepResult(value_0, value_1 );
+        entity.OnCraftSweepResult(kClearSpaceResultList, FreeRefreshCount );
         return true;
     }
 }
