@@ -8,12 +8,12 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>{
 public static bool Client_99_OnResponePlayerAllEmailItems(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	List<RewardItems> arg0 = null;
-	if(!RewardItemsSerializer.Read(isteam,ref arg0)){return false;}
+	List<RewardItems> kRewardItemsList = null;
+	if(!RewardItemsSerializer.Read(isteam,ref kRewardItemsList)){return false;}
 	// Anything left after the last field means the message does not match this layout. It is
 	// rejected instead of being passed on with the extra data silently dropped.
 	if(isteam.RemainLength != 0){return false;}
-	entity.OnResponePlayerAllEmailItems(arg0);
+	entity.OnResponePlayerAllEmailItems(kRewardItemsList);
 	return true;
 }
 /// <summary>
@@ -22,25 +22,25 @@ public static bool Client_99_OnResponePlayerAllEmailItems(Player entity,List<str
 public static bool Client_100_OnResponeEnterMSpace(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	uint arg0 = 0;
-	if(!UInt32Serializer.Read(isteam,ref arg0)){return false;}
-	uint arg1 = 0;
-	if(!UInt32Serializer.Read(isteam,ref arg1)){return false;}
+	uint spaceID = 0;
+	if(!UInt32Serializer.Read(isteam,ref spaceID)){return false;}
+	uint IsAllow = 0;
+	if(!UInt32Serializer.Read(isteam,ref IsAllow)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.OnResponeEnterMSpace(arg0, arg1);
+	entity.OnResponeEnterMSpace(spaceID, IsAllow);
 	return true;
 }
 /// <summary>
-/// This shares its handler name with Client_102, and the element type of arg0 picks the overload.
+/// This shares its handler name with Client_102, and the element type of playerList picks the overload.
 /// Keep the two element types distinct, or the calls become ambiguous.
 /// </summary>
 public static bool Client_101_OnNotifyMSpaceRTData(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	List<MSpacePlayerProperty> arg0 = null;
-	if(!MSpacePlayerPropertySerializer.Read(isteam,ref arg0)){return false;}
+	List<MSpacePlayerProperty> playerList = null;
+	if(!MSpacePlayerPropertySerializer.Read(isteam,ref playerList)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.OnNotifyMSpaceRTData(arg0);
+	entity.OnNotifyMSpaceRTData(playerList);
 	return true;
 }
 /// <summary>
@@ -51,10 +51,10 @@ public static bool Client_101_OnNotifyMSpaceRTData(Player entity,List<string> pa
 public static bool Client_102_OnNotifyMSpaceRTData(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	List<MSpaceSwordsmanInfo> arg0 = null;
-	if(!MSpaceSwordsmanInfoSerializer.Read(isteam,ref arg0)){return false;}
+	List<MSpaceSwordsmanInfo> playerList = null;
+	if(!MSpaceSwordsmanInfoSerializer.Read(isteam,ref playerList)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.OnNotifyMSpaceRTData(arg0);
+	entity.OnNotifyMSpaceRTData(playerList);
 	return true;
 }
 /// <summary>
@@ -63,28 +63,28 @@ public static bool Client_102_OnNotifyMSpaceRTData(Player entity,List<string> pa
 public static bool Client_103_OnNotifyExitMSpace(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	List<ulong> arg0 = null;
-	if(!UInt64Serializer.Read(isteam,ref arg0)){return false;}
+	List<ulong> list = null;
+	if(!UInt64Serializer.Read(isteam,ref list)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.OnNotifyExitMSpace(arg0);
+	entity.OnNotifyExitMSpace(list);
 	return true;
 }
 public static bool Client_104_OnResponePlayerSuggestFriend(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	List<FriendRelationProperty> arg0 = null;
-	if(!FriendRelationPropertySerializer.Read(isteam,ref arg0)){return false;}
+	List<FriendRelationProperty> SuggestFriendList = null;
+	if(!FriendRelationPropertySerializer.Read(isteam,ref SuggestFriendList)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.OnResponePlayerSuggestFriend(arg0);
+	entity.OnResponePlayerSuggestFriend(SuggestFriendList);
 	return true;
 }
 public static bool Client_105_OnResponePlayerFindFriend(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	List<FindFriendProperty> arg0 = null;
-	if(!FindFriendPropertySerializer.Read(isteam,ref arg0)){return false;}
+	List<FindFriendProperty> FindFriendList = null;
+	if(!FindFriendPropertySerializer.Read(isteam,ref FindFriendList)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.OnResponePlayerFindFriend(arg0);
+	entity.OnResponePlayerFindFriend(FindFriendList);
 	return true;
 }
 /// <summary>
@@ -94,44 +94,44 @@ public static bool Client_105_OnResponePlayerFindFriend(Player entity,List<strin
 public static bool Client_106_OnResponePlayerLookupHeroList(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	List<ServantInPlayerProperty> arg0 = null;
-	if(!ServantInPlayerPropertySerializer.Read(isteam,ref arg0)){return false;}
+	List<ServantInPlayerProperty> heroList = null;
+	if(!ServantInPlayerPropertySerializer.Read(isteam,ref heroList)){return false;}
 	// Struct-like values are set to their default before the serializer writes into them by ref.
 	// Lists instead start as null.
-	FriendSkillList arg1;
-	arg1 = default(FriendSkillList);
-	if(!FriendSkillListSerializer.Read(isteam,ref arg1)){return false;}
+	FriendSkillList kFriendSkillList;
+	kFriendSkillList = default(FriendSkillList);
+	if(!FriendSkillListSerializer.Read(isteam,ref kFriendSkillList)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.OnResponePlayerLookupHeroList(arg0, arg1);
+	entity.OnResponePlayerLookupHeroList(heroList, kFriendSkillList);
 	return true;
 }
 public static bool Client_107_OnResponePlayerSimplePlayerData(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	SimplePlayerProperty arg0;
-	arg0 = default(SimplePlayerProperty);
-	if(!SimplePlayerPropertySerializer.Read(isteam,ref arg0)){return false;}
+	SimplePlayerProperty kSimplePlayerProperty;
+	kSimplePlayerProperty = default(SimplePlayerProperty);
+	if(!SimplePlayerPropertySerializer.Read(isteam,ref kSimplePlayerProperty)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.OnResponePlayerSimplePlayerData(arg0);
+	entity.OnResponePlayerSimplePlayerData(kSimplePlayerProperty);
 	return true;
 }
 public static bool Client_108_OnResponeGiftBag(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	List<BattleDropProperty> arg0 = null;
-	if(!BattleDropPropertySerializer.Read(isteam,ref arg0)){return false;}
+	List<BattleDropProperty> GiftRewardList = null;
+	if(!BattleDropPropertySerializer.Read(isteam,ref GiftRewardList)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.OnResponeGiftBag(arg0);
+	entity.OnResponeGiftBag(GiftRewardList);
 	return true;
 }
 public static bool Client_109_OnResponePlayerEnterStronghold(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	OfflineStrongHoldProperty arg0;
-	arg0 = default(OfflineStrongHoldProperty);
-	if(!OfflineStrongHoldPropertySerializer.Read(isteam,ref arg0)){return false;}
+	OfflineStrongHoldProperty Prize;
+	Prize = default(OfflineStrongHoldProperty);
+	if(!OfflineStrongHoldPropertySerializer.Read(isteam,ref Prize)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.OnResponePlayerEnterStronghold(arg0);
+	entity.OnResponePlayerEnterStronghold(Prize);
 	return true;
 }
 /// <summary>
@@ -141,36 +141,36 @@ public static bool Client_109_OnResponePlayerEnterStronghold(Player entity,List<
 public static bool Client_110_OnResponePlayerStrongholdGeneralOfType(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	List<StrongholdGerneralProperty> arg0 = null;
-	if(!StrongholdGerneralPropertySerializer.Read(isteam,ref arg0)){return false;}
-	List<StrongholdProperty> arg1 = null;
-	if(!StrongholdPropertySerializer.Read(isteam,ref arg1)){return false;}
-	ExtraStrongholdInfo arg2;
-	arg2 = default(ExtraStrongholdInfo);
-	if(!ExtraStrongholdInfoSerializer.Read(isteam,ref arg2)){return false;}
+	List<StrongholdGerneralProperty> StrongholdGerneralPropertyList = null;
+	if(!StrongholdGerneralPropertySerializer.Read(isteam,ref StrongholdGerneralPropertyList)){return false;}
+	List<StrongholdProperty> StrongholdPropertyList = null;
+	if(!StrongholdPropertySerializer.Read(isteam,ref StrongholdPropertyList)){return false;}
+	ExtraStrongholdInfo extraStrongholdInfo;
+	extraStrongholdInfo = default(ExtraStrongholdInfo);
+	if(!ExtraStrongholdInfoSerializer.Read(isteam,ref extraStrongholdInfo)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.OnResponePlayerStrongholdGeneralOfType(arg0, arg1, arg2);
+	entity.OnResponePlayerStrongholdGeneralOfType(StrongholdGerneralPropertyList, StrongholdPropertyList, extraStrongholdInfo);
 	return true;
 }
 public static bool Client_111_OnResponePlayerStrongholdFightList(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	List<StrongholdProperty> arg0 = null;
-	if(!StrongholdPropertySerializer.Read(isteam,ref arg0)){return false;}
+	List<StrongholdProperty> StrongholdPropertyList = null;
+	if(!StrongholdPropertySerializer.Read(isteam,ref StrongholdPropertyList)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.OnResponePlayerStrongholdFightList(arg0);
+	entity.OnResponePlayerStrongholdFightList(StrongholdPropertyList);
 	return true;
 }
 public static bool Client_112_OnResponePlayerEnterStrongholdSpace(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	List<ServantInPlayerProperty> arg0 = null;
-	if(!ServantInPlayerPropertySerializer.Read(isteam,ref arg0)){return false;}
-	FriendSkillList arg1;
-	arg1 = default(FriendSkillList);
-	if(!FriendSkillListSerializer.Read(isteam,ref arg1)){return false;}
+	List<ServantInPlayerProperty> oppoServantList = null;
+	if(!ServantInPlayerPropertySerializer.Read(isteam,ref oppoServantList)){return false;}
+	FriendSkillList kFriendSkillList;
+	kFriendSkillList = default(FriendSkillList);
+	if(!FriendSkillListSerializer.Read(isteam,ref kFriendSkillList)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.OnResponePlayerEnterStrongholdSpace(arg0, arg1);
+	entity.OnResponePlayerEnterStrongholdSpace(oppoServantList, kFriendSkillList);
 	return true;
 }
 /// <summary>
@@ -191,14 +191,14 @@ public static bool Client_113_OnResponePlayerSetDefenseOk(Player entity,List<str
 public static bool Client_114_OnResponePlayerHandleFightResult(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	byte arg0 = 0;
-	if(!UInt8Serializer.Read(isteam,ref arg0)){return false;}
-	byte arg1 = 0;
-	if(!UInt8Serializer.Read(isteam,ref arg1)){return false;}
-	List<RewardItems> arg2 = null;
-	if(!RewardItemsSerializer.Read(isteam,ref arg2)){return false;}
+	byte RobType = 0;
+	if(!UInt8Serializer.Read(isteam,ref RobType)){return false;}
+	byte Success = 0;
+	if(!UInt8Serializer.Read(isteam,ref Success)){return false;}
+	List<RewardItems> kRewardItemsList = null;
+	if(!RewardItemsSerializer.Read(isteam,ref kRewardItemsList)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.OnResponePlayerHandleFightResult(arg0, arg1, arg2);
+	entity.OnResponePlayerHandleFightResult(RobType, Success, kRewardItemsList);
 	return true;
 }
 /// <summary>
@@ -208,22 +208,22 @@ public static bool Client_114_OnResponePlayerHandleFightResult(Player entity,Lis
 public static bool Client_115_OnNotifyStrongholdRobbed(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	byte arg0 = 0;
-	if(!UInt8Serializer.Read(isteam,ref arg0)){return false;}
-	uint arg1 = 0;
-	if(!UInt32Serializer.Read(isteam,ref arg1)){return false;}
+	byte RobType = 0;
+	if(!UInt8Serializer.Read(isteam,ref RobType)){return false;}
+	uint uiStrongholdID = 0;
+	if(!UInt32Serializer.Read(isteam,ref uiStrongholdID)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.OnNotifyStrongholdRobbed(arg0, arg1);
+	entity.OnNotifyStrongholdRobbed(RobType, uiStrongholdID);
 	return true;
 }
 public static bool Client_116_OnResponePlayerReceiveNowReward(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	OfflineStrongHoldProperty arg0;
-	arg0 = default(OfflineStrongHoldProperty);
-	if(!OfflineStrongHoldPropertySerializer.Read(isteam,ref arg0)){return false;}
+	OfflineStrongHoldProperty Prize;
+	Prize = default(OfflineStrongHoldProperty);
+	if(!OfflineStrongHoldPropertySerializer.Read(isteam,ref Prize)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.OnResponePlayerReceiveNowReward(arg0);
+	entity.OnResponePlayerReceiveNowReward(Prize);
 	return true;
 }
 /// <summary>
@@ -233,33 +233,33 @@ public static bool Client_116_OnResponePlayerReceiveNowReward(Player entity,List
 public static bool Client_117_OnResponePlayerReqGetOppnentServant(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	ulong arg0 = 0;
-	if(!UInt64Serializer.Read(isteam,ref arg0)){return false;}
-	List<ServantInPlayerProperty> arg1 = null;
-	if(!ServantInPlayerPropertySerializer.Read(isteam,ref arg1)){return false;}
+	ulong PlayerID = 0;
+	if(!UInt64Serializer.Read(isteam,ref PlayerID)){return false;}
+	List<ServantInPlayerProperty> ServantList = null;
+	if(!ServantInPlayerPropertySerializer.Read(isteam,ref ServantList)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.OnResponePlayerReqGetOppnentServant(arg0, arg1);
+	entity.OnResponePlayerReqGetOppnentServant(PlayerID, ServantList);
 	return true;
 }
 public static bool Client_118_OnResponePlayerAbandonStronghold(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	OfflineStrongHoldProperty arg0;
-	arg0 = default(OfflineStrongHoldProperty);
-	if(!OfflineStrongHoldPropertySerializer.Read(isteam,ref arg0)){return false;}
+	OfflineStrongHoldProperty Reward;
+	Reward = default(OfflineStrongHoldProperty);
+	if(!OfflineStrongHoldPropertySerializer.Read(isteam,ref Reward)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.OnResponePlayerAbandonStronghold(arg0);
+	entity.OnResponePlayerAbandonStronghold(Reward);
 	return true;
 }
 public static bool Client_119_OnResponePlayerGetStrongholdInfo(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	ulong arg0 = 0;
-	if(!UInt64Serializer.Read(isteam,ref arg0)){return false;}
-	List<StrongholdProperty> arg1 = null;
-	if(!StrongholdPropertySerializer.Read(isteam,ref arg1)){return false;}
+	ulong uiPlayerID = 0;
+	if(!UInt64Serializer.Read(isteam,ref uiPlayerID)){return false;}
+	List<StrongholdProperty> listProperty = null;
+	if(!StrongholdPropertySerializer.Read(isteam,ref listProperty)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.OnResponePlayerGetStrongholdInfo(arg0, arg1);
+	entity.OnResponePlayerGetStrongholdInfo(uiPlayerID, listProperty);
 	return true;
 }
 /// <summary>
@@ -269,10 +269,10 @@ public static bool Client_119_OnResponePlayerGetStrongholdInfo(Player entity,Lis
 public static bool Client_120_OnResponePlayerStrongholdReward(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	List<OfflineStrongHoldProperty> arg0 = null;
-	if(!OfflineStrongHoldPropertySerializer.Read(isteam,ref arg0)){return false;}
+	List<OfflineStrongHoldProperty> StrongholdRewardList = null;
+	if(!OfflineStrongHoldPropertySerializer.Read(isteam,ref StrongholdRewardList)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.OnResponePlayerStrongholdReward(arg0);
+	entity.OnResponePlayerStrongholdReward(StrongholdRewardList);
 	return true;
 }
 /// <summary>
@@ -282,33 +282,33 @@ public static bool Client_120_OnResponePlayerStrongholdReward(Player entity,List
 public static bool Client_121_OnResponePlayerStrongholdSimpleMessage(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	List<StrongholdSimpleMessage> arg0 = null;
-	if(!StrongholdSimpleMessageSerializer.Read(isteam,ref arg0)){return false;}
-	List<SwordTopRankMessage> arg1 = null;
-	if(!SwordTopRankMessageSerializer.Read(isteam,ref arg1)){return false;}
-	WulinMasterMessage arg2;
-	arg2 = default(WulinMasterMessage);
-	if(!WulinMasterMessageSerializer.Read(isteam,ref arg2)){return false;}
+	List<StrongholdSimpleMessage> StrongholdSimpleMessageList = null;
+	if(!StrongholdSimpleMessageSerializer.Read(isteam,ref StrongholdSimpleMessageList)){return false;}
+	List<SwordTopRankMessage> SwordTopRankMessageList = null;
+	if(!SwordTopRankMessageSerializer.Read(isteam,ref SwordTopRankMessageList)){return false;}
+	WulinMasterMessage kWulinMasterMessage;
+	kWulinMasterMessage = default(WulinMasterMessage);
+	if(!WulinMasterMessageSerializer.Read(isteam,ref kWulinMasterMessage)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.OnResponePlayerStrongholdSimpleMessage(arg0, arg1, arg2);
+	entity.OnResponePlayerStrongholdSimpleMessage(StrongholdSimpleMessageList, SwordTopRankMessageList, kWulinMasterMessage);
 	return true;
 }
 public static bool Client_122_OnResponePlayerStrongholdNewWalfare(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	byte arg0 = 0;
-	if(!UInt8Serializer.Read(isteam,ref arg0)){return false;}
+	byte StrongholdType = 0;
+	if(!UInt8Serializer.Read(isteam,ref StrongholdType)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.OnResponePlayerStrongholdNewWalfare(arg0);
+	entity.OnResponePlayerStrongholdNewWalfare(StrongholdType);
 	return true;
 }
 public static bool Client_123_OnResponePlayerStrongholdTimeReached(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	uint arg0 = 0;
-	if(!UInt32Serializer.Read(isteam,ref arg0)){return false;}
+	uint uiID = 0;
+	if(!UInt32Serializer.Read(isteam,ref uiID)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.OnResponePlayerStrongholdTimeReached(arg0);
+	entity.OnResponePlayerStrongholdTimeReached(uiID);
 	return true;
 }
 /// <summary>
@@ -318,22 +318,22 @@ public static bool Client_123_OnResponePlayerStrongholdTimeReached(Player entity
 public static bool Client_124_OnResponePlayerStrongholdChanged(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	StrongholdProperty arg0;
-	arg0 = default(StrongholdProperty);
-	if(!StrongholdPropertySerializer.Read(isteam,ref arg0)){return false;}
+	StrongholdProperty kStrongholdProperty;
+	kStrongholdProperty = default(StrongholdProperty);
+	if(!StrongholdPropertySerializer.Read(isteam,ref kStrongholdProperty)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.OnResponePlayerStrongholdChanged(arg0);
+	entity.OnResponePlayerStrongholdChanged(kStrongholdProperty);
 	return true;
 }
 public static bool Client_125_OnResponePlayerFightHeroMessage(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	uint arg0 = 0;
-	if(!UInt32Serializer.Read(isteam,ref arg0)){return false;}
-	uint arg1 = 0;
-	if(!UInt32Serializer.Read(isteam,ref arg1)){return false;}
+	uint uiFightID = 0;
+	if(!UInt32Serializer.Read(isteam,ref uiFightID)){return false;}
+	uint uiFightHeroID = 0;
+	if(!UInt32Serializer.Read(isteam,ref uiFightHeroID)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.OnResponePlayerFightHeroMessage(arg0, arg1);
+	entity.OnResponePlayerFightHeroMessage(uiFightID, uiFightHeroID);
 	return true;
 }
 /// <summary>
@@ -342,30 +342,30 @@ public static bool Client_125_OnResponePlayerFightHeroMessage(Player entity,List
 public static bool Client_126_OnResponePlayerOfflineMessage(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	byte arg0 = 0;
-	if(!UInt8Serializer.Read(isteam,ref arg0)){return false;}
-	List<ChatProperty> arg1 = null;
-	if(!ChatPropertySerializer.Read(isteam,ref arg1)){return false;}
+	byte uiChatType = 0;
+	if(!UInt8Serializer.Read(isteam,ref uiChatType)){return false;}
+	List<ChatProperty> kChatPropertyList = null;
+	if(!ChatPropertySerializer.Read(isteam,ref kChatPropertyList)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.OnResponePlayerOfflineMessage(arg0, arg1);
+	entity.OnResponePlayerOfflineMessage(uiChatType, kChatPropertyList);
 	return true;
 }
 public static bool Client_127_OnResponePlayerOfflinePersonalMessage(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	List<ChatProperty> arg0 = null;
-	if(!ChatPropertySerializer.Read(isteam,ref arg0)){return false;}
+	List<ChatProperty> kChatPropertyList = null;
+	if(!ChatPropertySerializer.Read(isteam,ref kChatPropertyList)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.OnResponePlayerOfflinePersonalMessage(arg0);
+	entity.OnResponePlayerOfflinePersonalMessage(kChatPropertyList);
 	return true;
 }
 public static bool Client_128_OnResponePlayerChatBannedOk(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	byte arg0 = 0;
-	if(!UInt8Serializer.Read(isteam,ref arg0)){return false;}
+	byte uiBannedType = 0;
+	if(!UInt8Serializer.Read(isteam,ref uiBannedType)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.OnResponePlayerChatBannedOk(arg0);
+	entity.OnResponePlayerChatBannedOk(uiBannedType);
 	return true;
 }
 /// <summary>
@@ -386,55 +386,55 @@ public static bool Client_129_OnResponePlayerTeamFightRefreshOk(Player entity,Li
 public static bool Client_130_PlayerResponeGodLargessGlod(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	int arg0 = 0;
-	if(!Int32Serializer.Read(isteam,ref arg0)){return false;}
+	int YuanBao = 0;
+	if(!Int32Serializer.Read(isteam,ref YuanBao)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.PlayerResponeGodLargessGlod(arg0);
+	entity.PlayerResponeGodLargessGlod(YuanBao);
 	return true;
 }
 public static bool Client_131_PlayerResponePlayerLeftHalfRewardCount(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	int arg0 = 0;
-	if(!Int32Serializer.Read(isteam,ref arg0)){return false;}
+	int LeftCount = 0;
+	if(!Int32Serializer.Read(isteam,ref LeftCount)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.PlayerResponePlayerLeftHalfRewardCount(arg0);
+	entity.PlayerResponePlayerLeftHalfRewardCount(LeftCount);
 	return true;
 }
 public static bool Client_132_PlayerResponeTotalGrowthPlanCount(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	int arg0 = 0;
-	if(!Int32Serializer.Read(isteam,ref arg0)){return false;}
+	int TotalPlanCount = 0;
+	if(!Int32Serializer.Read(isteam,ref TotalPlanCount)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.PlayerResponeTotalGrowthPlanCount(arg0);
+	entity.PlayerResponeTotalGrowthPlanCount(TotalPlanCount);
 	return true;
 }
 public static bool Client_133_PlayerResponeTotalRechargeBuyCount(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	int arg0 = 0;
-	if(!Int32Serializer.Read(isteam,ref arg0)){return false;}
+	int RechargeBuyCount = 0;
+	if(!Int32Serializer.Read(isteam,ref RechargeBuyCount)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.PlayerResponeTotalRechargeBuyCount(arg0);
+	entity.PlayerResponeTotalRechargeBuyCount(RechargeBuyCount);
 	return true;
 }
 public static bool Client_134_OnResponePlayerQiYuTask(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	uint arg0 = 0;
-	if(!UInt32Serializer.Read(isteam,ref arg0)){return false;}
+	uint uiTemplateID = 0;
+	if(!UInt32Serializer.Read(isteam,ref uiTemplateID)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.OnResponePlayerQiYuTask(arg0);
+	entity.OnResponePlayerQiYuTask(uiTemplateID);
 	return true;
 }
 public static bool Client_135_OnResponePlayerRefreshQiYuTask(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	uint arg0 = 0;
-	if(!UInt32Serializer.Read(isteam,ref arg0)){return false;}
+	uint uiTemplateID = 0;
+	if(!UInt32Serializer.Read(isteam,ref uiTemplateID)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.OnResponePlayerRefreshQiYuTask(arg0);
+	entity.OnResponePlayerRefreshQiYuTask(uiTemplateID);
 	return true;
 }
 /// <summary>
@@ -443,21 +443,21 @@ public static bool Client_135_OnResponePlayerRefreshQiYuTask(Player entity,List<
 public static bool Client_136_OnResponePlayerDaTiResult(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	uint arg0 = 0;
-	if(!UInt32Serializer.Read(isteam,ref arg0)){return false;}
-	List<RewardItems> arg1 = null;
-	if(!RewardItemsSerializer.Read(isteam,ref arg1)){return false;}
+	uint uiCorrectCount = 0;
+	if(!UInt32Serializer.Read(isteam,ref uiCorrectCount)){return false;}
+	List<RewardItems> listReward = null;
+	if(!RewardItemsSerializer.Read(isteam,ref listReward)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.OnResponePlayerDaTiResult(arg0, arg1);
+	entity.OnResponePlayerDaTiResult(uiCorrectCount, listReward);
 	return true;
 }
 public static bool Client_137_OnResponePlayerGetWenQuXingInfo(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	ulong arg0 = 0;
-	if(!UInt64Serializer.Read(isteam,ref arg0)){return false;}
+	ulong uiTime = 0;
+	if(!UInt64Serializer.Read(isteam,ref uiTime)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.OnResponePlayerGetWenQuXingInfo(arg0);
+	entity.OnResponePlayerGetWenQuXingInfo(uiTime);
 	return true;
 }
 /// <summary>
@@ -473,10 +473,10 @@ public static bool Client_138_OnResponePlayerGetWenQuXingPrize(Player entity,Lis
 public static bool Client_139_OnNotifyWenQuXingAppear(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	ulong arg0 = 0;
-	if(!UInt64Serializer.Read(isteam,ref arg0)){return false;}
+	ulong uiTime = 0;
+	if(!UInt64Serializer.Read(isteam,ref uiTime)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.OnNotifyWenQuXingAppear(arg0);
+	entity.OnNotifyWenQuXingAppear(uiTime);
 	return true;
 }
 /// <summary>
@@ -492,28 +492,28 @@ public static bool Client_140_OnNotifyWenQuXingDisappear(Player entity,List<stri
 public static bool Client_141_OnResponePlayerFinishQiYuTask(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	List<RewardItems> arg0 = null;
-	if(!RewardItemsSerializer.Read(isteam,ref arg0)){return false;}
+	List<RewardItems> RewardItemsList = null;
+	if(!RewardItemsSerializer.Read(isteam,ref RewardItemsList)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.OnResponePlayerFinishQiYuTask(arg0);
+	entity.OnResponePlayerFinishQiYuTask(RewardItemsList);
 	return true;
 }
 public static bool Client_142_OnResponePlayerQiYuGuidePrize(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	List<RewardItems> arg0 = null;
-	if(!RewardItemsSerializer.Read(isteam,ref arg0)){return false;}
+	List<RewardItems> RewardItemsList = null;
+	if(!RewardItemsSerializer.Read(isteam,ref RewardItemsList)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.OnResponePlayerQiYuGuidePrize(arg0);
+	entity.OnResponePlayerQiYuGuidePrize(RewardItemsList);
 	return true;
 }
 public static bool Client_143_OnResponePlayerQiYuNpcReward(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	List<RewardItems> arg0 = null;
-	if(!RewardItemsSerializer.Read(isteam,ref arg0)){return false;}
+	List<RewardItems> RewardItemsList = null;
+	if(!RewardItemsSerializer.Read(isteam,ref RewardItemsList)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.OnResponePlayerQiYuNpcReward(arg0);
+	entity.OnResponePlayerQiYuNpcReward(RewardItemsList);
 	return true;
 }
 /// <summary>
@@ -523,43 +523,43 @@ public static bool Client_143_OnResponePlayerQiYuNpcReward(Player entity,List<st
 public static bool Client_144_OnResponeWuDaoSiteChallenge(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	ulong arg0 = 0;
-	if(!UInt64Serializer.Read(isteam,ref arg0)){return false;}
-	List<ServantInPlayerProperty> arg1 = null;
-	if(!ServantInPlayerPropertySerializer.Read(isteam,ref arg1)){return false;}
-	FriendSkillList arg2;
-	arg2 = default(FriendSkillList);
-	if(!FriendSkillListSerializer.Read(isteam,ref arg2)){return false;}
+	ulong TargetID = 0;
+	if(!UInt64Serializer.Read(isteam,ref TargetID)){return false;}
+	List<ServantInPlayerProperty> OppRobotHeroList = null;
+	if(!ServantInPlayerPropertySerializer.Read(isteam,ref OppRobotHeroList)){return false;}
+	FriendSkillList kFriendSkillList;
+	kFriendSkillList = default(FriendSkillList);
+	if(!FriendSkillListSerializer.Read(isteam,ref kFriendSkillList)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.OnResponeWuDaoSiteChallenge(arg0, arg1, arg2);
+	entity.OnResponeWuDaoSiteChallenge(TargetID, OppRobotHeroList, kFriendSkillList);
 	return true;
 }
 public static bool Client_145_OnResponeGiftRewardItemList(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	List<RewardItems> arg0 = null;
-	if(!RewardItemsSerializer.Read(isteam,ref arg0)){return false;}
+	List<RewardItems> rewardItemsList = null;
+	if(!RewardItemsSerializer.Read(isteam,ref rewardItemsList)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.OnResponeGiftRewardItemList(arg0);
+	entity.OnResponeGiftRewardItemList(rewardItemsList);
 	return true;
 }
 public static bool Client_146_OnResponeWudaoScreenReward(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	List<RewardItems> arg0 = null;
-	if(!RewardItemsSerializer.Read(isteam,ref arg0)){return false;}
+	List<RewardItems> RewardItemsList = null;
+	if(!RewardItemsSerializer.Read(isteam,ref RewardItemsList)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.OnResponeWudaoScreenReward(arg0);
+	entity.OnResponeWudaoScreenReward(RewardItemsList);
 	return true;
 }
 public static bool Client_147_NotifyPersonalMessage(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	NoticeMessage arg0;
-	arg0 = default(NoticeMessage);
-	if(!NoticeMessageSerializer.Read(isteam,ref arg0)){return false;}
+	NoticeMessage noticeMessage;
+	noticeMessage = default(NoticeMessage);
+	if(!NoticeMessageSerializer.Read(isteam,ref noticeMessage)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.NotifyPersonalMessage(arg0);
+	entity.NotifyPersonalMessage(noticeMessage);
 	return true;
 }
 /// <summary>
@@ -568,10 +568,10 @@ public static bool Client_147_NotifyPersonalMessage(Player entity,List<string> p
 public static bool Client_148_OnResponePlayerServerStartTime(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	long arg0 = 0;
-	if(!Int64Serializer.Read(isteam,ref arg0)){return false;}
+	long iServerTime = 0;
+	if(!Int64Serializer.Read(isteam,ref iServerTime)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.OnResponePlayerServerStartTime(arg0);
+	entity.OnResponePlayerServerStartTime(iServerTime);
 	return true;
 }
 /// <summary>
@@ -581,33 +581,33 @@ public static bool Client_148_OnResponePlayerServerStartTime(Player entity,List<
 public static bool Client_149_OnResponeChargeList(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	string arg0 = null;
-	if(!StringSerializer.Read(isteam,ref arg0)){return false;}
-	string arg1 = null;
-	if(!StringSerializer.Read(isteam,ref arg1)){return false;}
-	string arg2 = null;
-	if(!StringSerializer.Read(isteam,ref arg2)){return false;}
+	string ChargeURL = null;
+	if(!StringSerializer.Read(isteam,ref ChargeURL)){return false;}
+	string ChargeOrderID = null;
+	if(!StringSerializer.Read(isteam,ref ChargeOrderID)){return false;}
+	string OrderURL = null;
+	if(!StringSerializer.Read(isteam,ref OrderURL)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.OnResponeChargeList(arg0, arg1, arg2);
+	entity.OnResponeChargeList(ChargeURL, ChargeOrderID, OrderURL);
 	return true;
 }
 public static bool Client_150_OnResponePlayerRoundFightSelfMessage(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	RoundFightTargetMessage arg0;
-	arg0 = default(RoundFightTargetMessage);
-	if(!RoundFightTargetMessageSerializer.Read(isteam,ref arg0)){return false;}
+	RoundFightTargetMessage kRoundFightTargetMessage;
+	kRoundFightTargetMessage = default(RoundFightTargetMessage);
+	if(!RoundFightTargetMessageSerializer.Read(isteam,ref kRoundFightTargetMessage)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.OnResponePlayerRoundFightSelfMessage(arg0);
+	entity.OnResponePlayerRoundFightSelfMessage(kRoundFightTargetMessage);
 	return true;
 }
 public static bool Client_151_OnResponePlayerRoundFightResult(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	List<RewardItems> arg0 = null;
-	if(!RewardItemsSerializer.Read(isteam,ref arg0)){return false;}
+	List<RewardItems> kRewardItemsList = null;
+	if(!RewardItemsSerializer.Read(isteam,ref kRewardItemsList)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.OnResponePlayerRoundFightResult(arg0);
+	entity.OnResponePlayerRoundFightResult(kRewardItemsList);
 	return true;
 }
 /// <summary>
@@ -617,22 +617,22 @@ public static bool Client_151_OnResponePlayerRoundFightResult(Player entity,List
 public static bool Client_152_OnResponePlayerRoundFightHeroList(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	List<ServantInPlayerProperty> arg0 = null;
-	if(!ServantInPlayerPropertySerializer.Read(isteam,ref arg0)){return false;}
-	RoundFightTargetMessage arg1;
-	arg1 = default(RoundFightTargetMessage);
-	if(!RoundFightTargetMessageSerializer.Read(isteam,ref arg1)){return false;}
+	List<ServantInPlayerProperty> kPlayerServantVector = null;
+	if(!ServantInPlayerPropertySerializer.Read(isteam,ref kPlayerServantVector)){return false;}
+	RoundFightTargetMessage kRoundFightTargetMessage;
+	kRoundFightTargetMessage = default(RoundFightTargetMessage);
+	if(!RoundFightTargetMessageSerializer.Read(isteam,ref kRoundFightTargetMessage)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.OnResponePlayerRoundFightHeroList(arg0, arg1);
+	entity.OnResponePlayerRoundFightHeroList(kPlayerServantVector, kRoundFightTargetMessage);
 	return true;
 }
 public static bool Client_153_OnResponeActionHeader(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	List<ActionHeaderProperty> arg0 = null;
-	if(!ActionHeaderPropertySerializer.Read(isteam,ref arg0)){return false;}
+	List<ActionHeaderProperty> list = null;
+	if(!ActionHeaderPropertySerializer.Read(isteam,ref list)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.OnResponeActionHeader(arg0);
+	entity.OnResponeActionHeader(list);
 	return true;
 }
 /// <summary>
@@ -642,16 +642,16 @@ public static bool Client_153_OnResponeActionHeader(Player entity,List<string> p
 public static bool Client_154_OnResponeActionConfig(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	byte arg0 = 0;
-	if(!UInt8Serializer.Read(isteam,ref arg0)){return false;}
-	uint arg1 = 0;
-	if(!UInt32Serializer.Read(isteam,ref arg1)){return false;}
-	ulong arg2 = 0;
-	if(!UInt64Serializer.Read(isteam,ref arg2)){return false;}
-	List<DayChargeRewardDataProperty> arg3 = null;
-	if(!DayChargeRewardDataPropertySerializer.Read(isteam,ref arg3)){return false;}
+	byte isEnd = 0;
+	if(!UInt8Serializer.Read(isteam,ref isEnd)){return false;}
+	uint actionType = 0;
+	if(!UInt32Serializer.Read(isteam,ref actionType)){return false;}
+	ulong timeStamp = 0;
+	if(!UInt64Serializer.Read(isteam,ref timeStamp)){return false;}
+	List<DayChargeRewardDataProperty> list = null;
+	if(!DayChargeRewardDataPropertySerializer.Read(isteam,ref list)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.OnResponeActionConfig(arg0, arg1, arg2, arg3);
+	entity.OnResponeActionConfig(isEnd, actionType, timeStamp, list);
 	return true;
 }
 /// <summary>
@@ -660,17 +660,17 @@ public static bool Client_154_OnResponeActionConfig(Player entity,List<string> p
 public static bool Client_155_OnResponeTurnableConfig(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	byte arg0 = 0;
-	if(!UInt8Serializer.Read(isteam,ref arg0)){return false;}
-	uint arg1 = 0;
-	if(!UInt32Serializer.Read(isteam,ref arg1)){return false;}
-	ulong arg2 = 0;
-	if(!UInt64Serializer.Read(isteam,ref arg2)){return false;}
-	TurntableDataProperty arg3;
-	arg3 = default(TurntableDataProperty);
-	if(!TurntableDataPropertySerializer.Read(isteam,ref arg3)){return false;}
+	byte IsEnd = 0;
+	if(!UInt8Serializer.Read(isteam,ref IsEnd)){return false;}
+	uint ActionType = 0;
+	if(!UInt32Serializer.Read(isteam,ref ActionType)){return false;}
+	ulong TimeStamp = 0;
+	if(!UInt64Serializer.Read(isteam,ref TimeStamp)){return false;}
+	TurntableDataProperty TurntableDataConifg;
+	TurntableDataConifg = default(TurntableDataProperty);
+	if(!TurntableDataPropertySerializer.Read(isteam,ref TurntableDataConifg)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.OnResponeTurnableConfig(arg0, arg1, arg2, arg3);
+	entity.OnResponeTurnableConfig(IsEnd, ActionType, TimeStamp, TurntableDataConifg);
 	return true;
 }
 /// <summary>
@@ -680,12 +680,12 @@ public static bool Client_155_OnResponeTurnableConfig(Player entity,List<string>
 public static bool Client_156_OnResponeTurnable(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	List<uint> arg0 = null;
-	if(!UInt32Serializer.Read(isteam,ref arg0)){return false;}
-	List<RewardItems> arg1 = null;
-	if(!RewardItemsSerializer.Read(isteam,ref arg1)){return false;}
+	List<uint> DropIndexList = null;
+	if(!UInt32Serializer.Read(isteam,ref DropIndexList)){return false;}
+	List<RewardItems> RewardItemsList = null;
+	if(!RewardItemsSerializer.Read(isteam,ref RewardItemsList)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.OnResponeTurnable(arg0, arg1);
+	entity.OnResponeTurnable(DropIndexList, RewardItemsList);
 	return true;
 }
 /// <summary>
@@ -695,19 +695,19 @@ public static bool Client_156_OnResponeTurnable(Player entity,List<string> param
 public static bool Client_157_OnResponeExchangeConfig(Player entity,List<string> paramList){
 	ViStringIStream isteam = new ViStringIStream();
 	isteam.Init(paramList);
-	byte arg0 = 0;
-	if(!UInt8Serializer.Read(isteam,ref arg0)){return false;}
-	uint arg1 = 0;
-	if(!UInt32Serializer.Read(isteam,ref arg1)){return false;}
-	ulong arg2 = 0;
-	if(!UInt64Serializer.Read(isteam,ref arg2)){return false;}
-	ActionHeaderProperty arg3;
-	arg3 = default(ActionHeaderProperty);
-	if(!ActionHeaderPropertySerializer.Read(isteam,ref arg3)){return false;}
-	List<ExchangeNodeProperty> arg4 = null;
-	if(!ExchangeNodePropertySerializer.Read(isteam,ref arg4)){return false;}
+	byte isEnd = 0;
+	if(!UInt8Serializer.Read(isteam,ref isEnd)){return false;}
+	uint actionType = 0;
+	if(!UInt32Serializer.Read(isteam,ref actionType)){return false;}
+	ulong timeStamp = 0;
+	if(!UInt64Serializer.Read(isteam,ref timeStamp)){return false;}
+	ActionHeaderProperty header;
+	header = default(ActionHeaderProperty);
+	if(!ActionHeaderPropertySerializer.Read(isteam,ref header)){return false;}
+	List<ExchangeNodeProperty> list = null;
+	if(!ExchangeNodePropertySerializer.Read(isteam,ref list)){return false;}
 	if(isteam.RemainLength != 0){return false;}
-	entity.OnResponeExchangeConfig(arg0, arg1, arg2, arg3, arg4);
+	entity.OnResponeExchangeConfig(isEnd, actionType, timeStamp, header, list);
 	return true;
 }
 }
