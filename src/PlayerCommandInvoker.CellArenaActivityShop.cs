@@ -42,15 +42,15 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream parser = new ViStringIStream();
 		parser.Init(paramList);
-		ulong arg0 = 0;
+		ulong arenaPlayerID = 0;
 		// A failed read returns false before the send stream is reset, so a bad argument leaves
 		// the stream and the network untouched.
-		if (!UInt64Serializer.Read(parser, ref arg0))
+		if (!UInt64Serializer.Read(parser, ref arenaPlayerID))
 		{
 			return false;
 		};
-		int arg1 = 0;
-		if (!Int32Serializer.Read(parser, ref arg1))
+		int arenaRank = 0;
+		if (!Int32Serializer.Read(parser, ref arenaRank))
 		{
 			return false;
 		};
@@ -68,8 +68,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		// Arguments are appended in the same order and with the same serializer types as they were
 		// read. The server decodes by position, so swapping two appends, or changing an int to a
 		// uint, changes what the server sees without any error on this side.
-		UInt64Serializer.Append(entity.RPC.OS, arg0);
-		Int32Serializer.Append(entity.RPC.OS, arg1);
+		UInt64Serializer.Append(entity.RPC.OS, arenaPlayerID);
+		Int32Serializer.Append(entity.RPC.OS, arenaRank);
 		entity.RPC.SendMessage(ViRPCSendType.Unreliable);
 		return true;
 	}
@@ -82,13 +82,13 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream parser = new ViStringIStream();
 		parser.Init(paramList);
-		ulong arg0 = 0;
-		if (!UInt64Serializer.Read(parser, ref arg0))
+		ulong arenaPlayerID = 0;
+		if (!UInt64Serializer.Read(parser, ref arenaPlayerID))
 		{
 			return false;
 		};
-		int arg1 = 0;
-		if (!Int32Serializer.Read(parser, ref arg1))
+		int arenaRank = 0;
+		if (!Int32Serializer.Read(parser, ref arenaRank))
 		{
 			return false;
 		};
@@ -101,8 +101,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		ushort method81 = 81;
 		entity.RPC.OS.Append(method81);
 		entity.RPC.OS.Append(entity.ID);
-		UInt64Serializer.Append(entity.RPC.OS, arg0);
-		Int32Serializer.Append(entity.RPC.OS, arg1);
+		UInt64Serializer.Append(entity.RPC.OS, arenaPlayerID);
+		Int32Serializer.Append(entity.RPC.OS, arenaRank);
 		entity.RPC.SendMessage(ViRPCSendType.Unreliable);
 		return true;
 	}
@@ -117,8 +117,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		parser.Init(paramList);
 		// The local is set to zero before the read, but that zero is never sent on failure,
 		// because a failed read returns first.
-		int arg0 = 0;
-		if (!Int32Serializer.Read(parser, ref arg0))
+		int rewardID = 0;
+		if (!Int32Serializer.Read(parser, ref rewardID))
 		{
 			return false;
 		};
@@ -131,7 +131,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		ushort method82 = 82;
 		entity.RPC.OS.Append(method82);
 		entity.RPC.OS.Append(entity.ID);
-		Int32Serializer.Append(entity.RPC.OS, arg0);
+		Int32Serializer.Append(entity.RPC.OS, rewardID);
 		entity.RPC.SendMessage(ViRPCSendType.Unreliable);
 		return true;
 	}
@@ -215,8 +215,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream parser = new ViStringIStream();
 		parser.Init(paramList);
-		uint arg0 = 0;
-		if (!UInt32Serializer.Read(parser, ref arg0))
+		uint rewardIndex = 0;
+		if (!UInt32Serializer.Read(parser, ref rewardIndex))
 		{
 			return false;
 		};
@@ -229,7 +229,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		ushort method87 = 87;
 		entity.RPC.OS.Append(method87);
 		entity.RPC.OS.Append(entity.ID);
-		UInt32Serializer.Append(entity.RPC.OS, arg0);
+		UInt32Serializer.Append(entity.RPC.OS, rewardIndex);
 		entity.RPC.SendMessage(ViRPCSendType.Unreliable);
 		return true;
 	}
@@ -273,8 +273,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream parser = new ViStringIStream();
 		parser.Init(paramList);
-		uint arg0 = 0;
-		if (!UInt32Serializer.Read(parser, ref arg0))
+		uint spaceID = 0;
+		if (!UInt32Serializer.Read(parser, ref spaceID))
 		{
 			return false;
 		};
@@ -287,7 +287,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		ushort method89 = 89;
 		entity.RPC.OS.Append(method89);
 		entity.RPC.OS.Append(entity.ID);
-		UInt32Serializer.Append(entity.RPC.OS, arg0);
+		UInt32Serializer.Append(entity.RPC.OS, spaceID);
 		entity.RPC.SendMessage(ViRPCSendType.Unreliable);
 		return true;
 	}
@@ -296,8 +296,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream parser = new ViStringIStream();
 		parser.Init(paramList);
-		uint arg0 = 0;
-		if (!UInt32Serializer.Read(parser, ref arg0))
+		uint spaceID = 0;
+		if (!UInt32Serializer.Read(parser, ref spaceID))
 		{
 			return false;
 		};
@@ -310,7 +310,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		ushort method90 = 90;
 		entity.RPC.OS.Append(method90);
 		entity.RPC.OS.Append(entity.ID);
-		UInt32Serializer.Append(entity.RPC.OS, arg0);
+		UInt32Serializer.Append(entity.RPC.OS, spaceID);
 		entity.RPC.SendMessage(ViRPCSendType.Unreliable);
 		return true;
 	}
@@ -323,13 +323,13 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream parser = new ViStringIStream();
 		parser.Init(paramList);
-		uint arg0 = 0;
-		if (!UInt32Serializer.Read(parser, ref arg0))
+		uint lotteryID = 0;
+		if (!UInt32Serializer.Read(parser, ref lotteryID))
 		{
 			return false;
 		};
-		uint arg1 = 0;
-		if (!UInt32Serializer.Read(parser, ref arg1))
+		uint count = 0;
+		if (!UInt32Serializer.Read(parser, ref count))
 		{
 			return false;
 		};
@@ -342,8 +342,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		ushort method91 = 91;
 		entity.RPC.OS.Append(method91);
 		entity.RPC.OS.Append(entity.ID);
-		UInt32Serializer.Append(entity.RPC.OS, arg0);
-		UInt32Serializer.Append(entity.RPC.OS, arg1);
+		UInt32Serializer.Append(entity.RPC.OS, lotteryID);
+		UInt32Serializer.Append(entity.RPC.OS, count);
 		entity.RPC.SendMessage(ViRPCSendType.Unreliable);
 		return true;
 	}
@@ -352,8 +352,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream parser = new ViStringIStream();
 		parser.Init(paramList);
-		uint arg0 = 0;
-		if (!UInt32Serializer.Read(parser, ref arg0))
+		uint storeItemID = 0;
+		if (!UInt32Serializer.Read(parser, ref storeItemID))
 		{
 			return false;
 		};
@@ -366,7 +366,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		ushort method92 = 92;
 		entity.RPC.OS.Append(method92);
 		entity.RPC.OS.Append(entity.ID);
-		UInt32Serializer.Append(entity.RPC.OS, arg0);
+		UInt32Serializer.Append(entity.RPC.OS, storeItemID);
 		entity.RPC.SendMessage(ViRPCSendType.Unreliable);
 		return true;
 	}
@@ -379,13 +379,13 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream parser = new ViStringIStream();
 		parser.Init(paramList);
-		byte arg0 = 0;
-		if (!UInt8Serializer.Read(parser, ref arg0))
+		byte mode = 0;
+		if (!UInt8Serializer.Read(parser, ref mode))
 		{
 			return false;
 		};
-		ulong arg1 = 0;
-		if (!UInt64Serializer.Read(parser, ref arg1))
+		ulong mailID = 0;
+		if (!UInt64Serializer.Read(parser, ref mailID))
 		{
 			return false;
 		};
@@ -398,8 +398,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		ushort method93 = 93;
 		entity.RPC.OS.Append(method93);
 		entity.RPC.OS.Append(entity.ID);
-		UInt8Serializer.Append(entity.RPC.OS, arg0);
-		UInt64Serializer.Append(entity.RPC.OS, arg1);
+		UInt8Serializer.Append(entity.RPC.OS, mode);
+		UInt64Serializer.Append(entity.RPC.OS, mailID);
 		entity.RPC.SendMessage(ViRPCSendType.Unreliable);
 		return true;
 	}
@@ -429,18 +429,18 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream parser = new ViStringIStream();
 		parser.Init(paramList);
-		uint arg0 = 0;
-		if (!UInt32Serializer.Read(parser, ref arg0))
+		uint spaceID = 0;
+		if (!UInt32Serializer.Read(parser, ref spaceID))
 		{
 			return false;
 		};
-		uint arg1 = 0;
-		if (!UInt32Serializer.Read(parser, ref arg1))
+		uint heroID = 0;
+		if (!UInt32Serializer.Read(parser, ref heroID))
 		{
 			return false;
 		};
-		ulong arg2 = 0;
-		if (!UInt64Serializer.Read(parser, ref arg2))
+		ulong friendPlayerID = 0;
+		if (!UInt64Serializer.Read(parser, ref friendPlayerID))
 		{
 			return false;
 		};
@@ -455,9 +455,9 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		entity.RPC.OS.Append(entity.ID);
 		// The three arguments are appended in the order they were read, uint, uint, ulong.
 		// Reordering them would shift every later field for the server.
-		UInt32Serializer.Append(entity.RPC.OS, arg0);
-		UInt32Serializer.Append(entity.RPC.OS, arg1);
-		UInt64Serializer.Append(entity.RPC.OS, arg2);
+		UInt32Serializer.Append(entity.RPC.OS, spaceID);
+		UInt32Serializer.Append(entity.RPC.OS, heroID);
+		UInt64Serializer.Append(entity.RPC.OS, friendPlayerID);
 		entity.RPC.SendMessage(ViRPCSendType.Unreliable);
 		return true;
 	}
@@ -470,13 +470,13 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream parser = new ViStringIStream();
 		parser.Init(paramList);
-		uint arg0 = 0;
-		if (!UInt32Serializer.Read(parser, ref arg0))
+		uint spaceID = 0;
+		if (!UInt32Serializer.Read(parser, ref spaceID))
 		{
 			return false;
 		};
-		byte arg1 = 0;
-		if (!UInt8Serializer.Read(parser, ref arg1))
+		byte selectedCard = 0;
+		if (!UInt8Serializer.Read(parser, ref selectedCard))
 		{
 			return false;
 		};
@@ -489,8 +489,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		ushort method96 = 96;
 		entity.RPC.OS.Append(method96);
 		entity.RPC.OS.Append(entity.ID);
-		UInt32Serializer.Append(entity.RPC.OS, arg0);
-		UInt8Serializer.Append(entity.RPC.OS, arg1);
+		UInt32Serializer.Append(entity.RPC.OS, spaceID);
+		UInt8Serializer.Append(entity.RPC.OS, selectedCard);
 		entity.RPC.SendMessage(ViRPCSendType.Unreliable);
 		return true;
 	}
@@ -503,13 +503,13 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream parser = new ViStringIStream();
 		parser.Init(paramList);
-		uint arg0 = 0;
-		if (!UInt32Serializer.Read(parser, ref arg0))
+		uint spaceID = 0;
+		if (!UInt32Serializer.Read(parser, ref spaceID))
 		{
 			return false;
 		};
-		uint arg1 = 0;
-		if (!UInt32Serializer.Read(parser, ref arg1))
+		uint completeValue = 0;
+		if (!UInt32Serializer.Read(parser, ref completeValue))
 		{
 			return false;
 		};
@@ -522,8 +522,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		ushort method97 = 97;
 		entity.RPC.OS.Append(method97);
 		entity.RPC.OS.Append(entity.ID);
-		UInt32Serializer.Append(entity.RPC.OS, arg0);
-		UInt32Serializer.Append(entity.RPC.OS, arg1);
+		UInt32Serializer.Append(entity.RPC.OS, spaceID);
+		UInt32Serializer.Append(entity.RPC.OS, completeValue);
 		entity.RPC.SendMessage(ViRPCSendType.Unreliable);
 		return true;
 	}
@@ -626,8 +626,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream parser = new ViStringIStream();
 		parser.Init(paramList);
-		uint arg0 = 0;
-		if (!UInt32Serializer.Read(parser, ref arg0))
+		uint buffID = 0;
+		if (!UInt32Serializer.Read(parser, ref buffID))
 		{
 			return false;
 		};
@@ -640,7 +640,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		ushort method103 = 103;
 		entity.RPC.OS.Append(method103);
 		entity.RPC.OS.Append(entity.ID);
-		UInt32Serializer.Append(entity.RPC.OS, arg0);
+		UInt32Serializer.Append(entity.RPC.OS, buffID);
 		entity.RPC.SendMessage(ViRPCSendType.Unreliable);
 		return true;
 	}
@@ -669,8 +669,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream parser = new ViStringIStream();
 		parser.Init(paramList);
-		byte arg0 = 0;
-		if (!UInt8Serializer.Read(parser, ref arg0))
+		byte sweepType = 0;
+		if (!UInt8Serializer.Read(parser, ref sweepType))
 		{
 			return false;
 		};
@@ -683,7 +683,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		ushort method105 = 105;
 		entity.RPC.OS.Append(method105);
 		entity.RPC.OS.Append(entity.ID);
-		UInt8Serializer.Append(entity.RPC.OS, arg0);
+		UInt8Serializer.Append(entity.RPC.OS, sweepType);
 		entity.RPC.SendMessage(ViRPCSendType.Unreliable);
 		return true;
 	}
@@ -780,8 +780,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream parser = new ViStringIStream();
 		parser.Init(paramList);
-		uint arg0 = 0;
-		if (!UInt32Serializer.Read(parser, ref arg0))
+		uint taskID = 0;
+		if (!UInt32Serializer.Read(parser, ref taskID))
 		{
 			return false;
 		};
@@ -794,7 +794,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		ushort method111 = 111;
 		entity.RPC.OS.Append(method111);
 		entity.RPC.OS.Append(entity.ID);
-		UInt32Serializer.Append(entity.RPC.OS, arg0);
+		UInt32Serializer.Append(entity.RPC.OS, taskID);
 		entity.RPC.SendMessage(ViRPCSendType.Unreliable);
 		return true;
 	}
@@ -823,8 +823,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream parser = new ViStringIStream();
 		parser.Init(paramList);
-		uint arg0 = 0;
-		if (!UInt32Serializer.Read(parser, ref arg0))
+		uint taskID = 0;
+		if (!UInt32Serializer.Read(parser, ref taskID))
 		{
 			return false;
 		};
@@ -837,7 +837,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		ushort method113 = 113;
 		entity.RPC.OS.Append(method113);
 		entity.RPC.OS.Append(entity.ID);
-		UInt32Serializer.Append(entity.RPC.OS, arg0);
+		UInt32Serializer.Append(entity.RPC.OS, taskID);
 		entity.RPC.SendMessage(ViRPCSendType.Unreliable);
 		return true;
 	}
@@ -1007,8 +1007,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream parser = new ViStringIStream();
 		parser.Init(paramList);
-		uint arg0 = 0;
-		if (!UInt32Serializer.Read(parser, ref arg0))
+		uint slotID = 0;
+		if (!UInt32Serializer.Read(parser, ref slotID))
 		{
 			return false;
 		};
@@ -1021,7 +1021,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		ushort method123 = 123;
 		entity.RPC.OS.Append(method123);
 		entity.RPC.OS.Append(entity.ID);
-		UInt32Serializer.Append(entity.RPC.OS, arg0);
+		UInt32Serializer.Append(entity.RPC.OS, slotID);
 		entity.RPC.SendMessage(ViRPCSendType.Unreliable);
 		return true;
 	}
