@@ -15,10 +15,10 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		// The stream walks paramList in order, so each Read must consume values in exactly the
 		// order the caller supplied them.
 		stream.Init(paramList);
-		UInt32 param_Cell_326_PlayerRequestReceiveFactionStageReward = 0;
+		UInt32 stageID = 0;
 		// When Read reports failure, the command is rejected and nothing is sent; the zero initial
 		// value is never transmitted on that path.
-		if (UInt32Serializer.Read(stream, ref param_Cell_326_PlayerRequestReceiveFactionStageReward) == false)
+		if (UInt32Serializer.Read(stream, ref stageID) == false)
 		{
 			return false;
 		}
@@ -47,7 +47,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         // Parameters are appended in the same order and with the same serializer type they were
         // read with; changing the type here without matching the receiver shifts every following
         // field.
-        UInt32Serializer.Append(entity.RPC.OS, param_Cell_326_PlayerRequestReceiveFactionStageReward);
+        UInt32Serializer.Append(entity.RPC.OS, stageID);
 		entity.RPC.SendMessage();
 		
 		return true;
@@ -57,8 +57,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream stream = new ViStringIStream();
 		stream.Init(paramList);
-		UInt32 param_Cell_327_PlayerRequestFactionSpaceRankList = 0;
-		if (UInt32Serializer.Read(stream, ref param_Cell_327_PlayerRequestFactionSpaceRankList) == false)
+		UInt32 spaceID = 0;
+		if (UInt32Serializer.Read(stream, ref spaceID) == false)
 		{
 			return false;
 		}
@@ -75,7 +75,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		UInt16 cellIndex_Cell_327_PlayerRequestFactionSpaceRankList = 327;
 		entity.RPC.OS.Append(cellIndex_Cell_327_PlayerRequestFactionSpaceRankList);
 		entity.RPC.OS.Append(entity.ID);
-        UInt32Serializer.Append(entity.RPC.OS, param_Cell_327_PlayerRequestFactionSpaceRankList);
+        UInt32Serializer.Append(entity.RPC.OS, spaceID);
 		entity.RPC.SendMessage();
 		
 		return true;
@@ -115,8 +115,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		stream.Init(paramList);
 		// Starts as null; it is only appended after StringSerializer.Read reports success, so the
 		// null start value is never sent.
-		String param_Cell_329_PlayerRequestSetFactionStrategyNote = null;
-		if (StringSerializer.Read(stream, ref param_Cell_329_PlayerRequestSetFactionStrategyNote) == false)
+		String note = null;
+		if (StringSerializer.Read(stream, ref note) == false)
 		{
 			return false;
 		}
@@ -133,7 +133,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		UInt16 cellIndex_Cell_329_PlayerRequestSetFactionStrategyNote = 329;
 		entity.RPC.OS.Append(cellIndex_Cell_329_PlayerRequestSetFactionStrategyNote);
 		entity.RPC.OS.Append(entity.ID);
-        StringSerializer.Append(entity.RPC.OS, param_Cell_329_PlayerRequestSetFactionStrategyNote);
+        StringSerializer.Append(entity.RPC.OS, note);
 		entity.RPC.SendMessage();
 		
 		return true;
@@ -143,8 +143,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream stream = new ViStringIStream();
 		stream.Init(paramList);
-		String param_Cell_330_PlayerRequestSavePushClientID = null;
-		if (StringSerializer.Read(stream, ref param_Cell_330_PlayerRequestSavePushClientID) == false)
+		String clientID = null;
+		if (StringSerializer.Read(stream, ref clientID) == false)
 		{
 			return false;
 		}
@@ -161,7 +161,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		UInt16 cellIndex_Cell_330_PlayerRequestSavePushClientID = 330;
 		entity.RPC.OS.Append(cellIndex_Cell_330_PlayerRequestSavePushClientID);
 		entity.RPC.OS.Append(entity.ID);
-        StringSerializer.Append(entity.RPC.OS, param_Cell_330_PlayerRequestSavePushClientID);
+        StringSerializer.Append(entity.RPC.OS, clientID);
 		entity.RPC.SendMessage();
 		
 		return true;
@@ -173,8 +173,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		stream.Init(paramList);
 		// Read as a byte, so the wire field is one byte wide; values outside 0 to 255 cannot be
 		// carried.
-		byte param_Cell_331_PlayerRequestSetPushState = 0;
-		if (UInt8Serializer.Read(stream, ref param_Cell_331_PlayerRequestSetPushState) == false)
+		byte pushState = 0;
+		if (UInt8Serializer.Read(stream, ref pushState) == false)
 		{
 			return false;
 		}
@@ -191,7 +191,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		UInt16 cellIndex_Cell_331_PlayerRequestSetPushState = 331;
 		entity.RPC.OS.Append(cellIndex_Cell_331_PlayerRequestSetPushState);
 		entity.RPC.OS.Append(entity.ID);
-        UInt8Serializer.Append(entity.RPC.OS, param_Cell_331_PlayerRequestSetPushState);
+        UInt8Serializer.Append(entity.RPC.OS, pushState);
 		entity.RPC.SendMessage();
 		
 		return true;
@@ -201,8 +201,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream stream = new ViStringIStream();
 		stream.Init(paramList);
-		UInt32 param_Cell_332_PlayerRequestHongbao = 0;
-		if (UInt32Serializer.Read(stream, ref param_Cell_332_PlayerRequestHongbao) == false)
+		UInt32 hongbaoID = 0;
+		if (UInt32Serializer.Read(stream, ref hongbaoID) == false)
 		{
 			return false;
 		}
@@ -219,7 +219,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		UInt16 cellIndex_Cell_332_PlayerRequestHongbao = 332;
 		entity.RPC.OS.Append(cellIndex_Cell_332_PlayerRequestHongbao);
 		entity.RPC.OS.Append(entity.ID);
-        UInt32Serializer.Append(entity.RPC.OS, param_Cell_332_PlayerRequestHongbao);
+        UInt32Serializer.Append(entity.RPC.OS, hongbaoID);
 		entity.RPC.SendMessage();
 		
 		return true;
@@ -273,8 +273,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream stream = new ViStringIStream();
 		stream.Init(paramList);
-		byte param_Cell_335_PlayerRequestSwordFightResult = 0;
-		if (UInt8Serializer.Read(stream, ref param_Cell_335_PlayerRequestSwordFightResult) == false)
+		byte isFightWin = 0;
+		if (UInt8Serializer.Read(stream, ref isFightWin) == false)
 		{
 			return false;
 		}
@@ -291,7 +291,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		UInt16 cellIndex_Cell_335_PlayerRequestSwordFightResult = 335;
 		entity.RPC.OS.Append(cellIndex_Cell_335_PlayerRequestSwordFightResult);
 		entity.RPC.OS.Append(entity.ID);
-        UInt8Serializer.Append(entity.RPC.OS, param_Cell_335_PlayerRequestSwordFightResult);
+        UInt8Serializer.Append(entity.RPC.OS, isFightWin);
 		entity.RPC.SendMessage();
 		
 		return true;
@@ -303,8 +303,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		stream.Init(paramList);
 		// Unlike the neighbouring reward requests, this parameter is a signed Int32, and it is
 		// appended with Int32Serializer to keep the wire type matched.
-		Int32 param_Cell_336_PlayerRequestSwordFightReward = 0;
-		if (Int32Serializer.Read(stream, ref param_Cell_336_PlayerRequestSwordFightReward) == false)
+		Int32 selectedCard = 0;
+		if (Int32Serializer.Read(stream, ref selectedCard) == false)
 		{
 			return false;
 		}
@@ -321,7 +321,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		UInt16 cellIndex_Cell_336_PlayerRequestSwordFightReward = 336;
 		entity.RPC.OS.Append(cellIndex_Cell_336_PlayerRequestSwordFightReward);
 		entity.RPC.OS.Append(entity.ID);
-        Int32Serializer.Append(entity.RPC.OS, param_Cell_336_PlayerRequestSwordFightReward);
+        Int32Serializer.Append(entity.RPC.OS, selectedCard);
 		entity.RPC.SendMessage();
 		
 		return true;
@@ -331,8 +331,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream stream = new ViStringIStream();
 		stream.Init(paramList);
-		UInt32 param_Cell_337_PlayerequestFeatureOpenReward = 0;
-		if (UInt32Serializer.Read(stream, ref param_Cell_337_PlayerequestFeatureOpenReward) == false)
+		UInt32 featureID = 0;
+		if (UInt32Serializer.Read(stream, ref featureID) == false)
 		{
 			return false;
 		}
@@ -349,7 +349,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		UInt16 cellIndex_Cell_337_PlayerequestFeatureOpenReward = 337;
 		entity.RPC.OS.Append(cellIndex_Cell_337_PlayerequestFeatureOpenReward);
 		entity.RPC.OS.Append(entity.ID);
-        UInt32Serializer.Append(entity.RPC.OS, param_Cell_337_PlayerequestFeatureOpenReward);
+        UInt32Serializer.Append(entity.RPC.OS, featureID);
 		entity.RPC.SendMessage();
 		
 		return true;
@@ -359,8 +359,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream stream = new ViStringIStream();
 		stream.Init(paramList);
-		UInt32 param_Cell_338_PlayerRequestComposeMagic = 0;
-		if (UInt32Serializer.Read(stream, ref param_Cell_338_PlayerRequestComposeMagic) == false)
+		UInt32 magicID = 0;
+		if (UInt32Serializer.Read(stream, ref magicID) == false)
 		{
 			return false;
 		}
@@ -377,7 +377,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		UInt16 cellIndex_Cell_338_PlayerRequestComposeMagic = 338;
 		entity.RPC.OS.Append(cellIndex_Cell_338_PlayerRequestComposeMagic);
 		entity.RPC.OS.Append(entity.ID);
-        UInt32Serializer.Append(entity.RPC.OS, param_Cell_338_PlayerRequestComposeMagic);
+        UInt32Serializer.Append(entity.RPC.OS, magicID);
 		entity.RPC.SendMessage();
 		
 		return true;
@@ -387,8 +387,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream stream = new ViStringIStream();
 		stream.Init(paramList);
-		UInt32 param_Cell_339_PlayerRequestStarMagic = 0;
-		if (UInt32Serializer.Read(stream, ref param_Cell_339_PlayerRequestStarMagic) == false)
+		UInt32 magicID = 0;
+		if (UInt32Serializer.Read(stream, ref magicID) == false)
 		{
 			return false;
 		}
@@ -405,7 +405,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		UInt16 cellIndex_Cell_339_PlayerRequestStarMagic = 339;
 		entity.RPC.OS.Append(cellIndex_Cell_339_PlayerRequestStarMagic);
 		entity.RPC.OS.Append(entity.ID);
-        UInt32Serializer.Append(entity.RPC.OS, param_Cell_339_PlayerRequestStarMagic);
+        UInt32Serializer.Append(entity.RPC.OS, magicID);
 		entity.RPC.SendMessage();
 		
 		return true;
@@ -415,8 +415,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream stream = new ViStringIStream();
 		stream.Init(paramList);
-		UInt32 param_Cell_340_PlayerRequestUpgradeMagic = 0;
-		if (UInt32Serializer.Read(stream, ref param_Cell_340_PlayerRequestUpgradeMagic) == false)
+		UInt32 magicID = 0;
+		if (UInt32Serializer.Read(stream, ref magicID) == false)
 		{
 			return false;
 		}
@@ -433,7 +433,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		UInt16 cellIndex_Cell_340_PlayerRequestUpgradeMagic = 340;
 		entity.RPC.OS.Append(cellIndex_Cell_340_PlayerRequestUpgradeMagic);
 		entity.RPC.OS.Append(entity.ID);
-        UInt32Serializer.Append(entity.RPC.OS, param_Cell_340_PlayerRequestUpgradeMagic);
+        UInt32Serializer.Append(entity.RPC.OS, magicID);
 		entity.RPC.SendMessage();
 		
 		return true;
@@ -539,14 +539,14 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream stream = new ViStringIStream();
 		stream.Init(paramList);
-		byte param_Cell_344_PlayerRequestCornucopiaDrawReward = 0;
-		if (UInt8Serializer.Read(stream, ref param_Cell_344_PlayerRequestCornucopiaDrawReward) == false)
+		byte timesCount = 0;
+		if (UInt8Serializer.Read(stream, ref timesCount) == false)
 		{
 			return false;
 		}
 		// The second byte is required too: a single parameter fails here and nothing is sent.
-		byte param2_Cell_344_PlayerRequestCornucopiaDrawReward = 0;
-		if (UInt8Serializer.Read(stream, ref param2_Cell_344_PlayerRequestCornucopiaDrawReward) == false)
+		byte isDouble = 0;
+		if (UInt8Serializer.Read(stream, ref isDouble) == false)
 		{
 			return false;
 		}
@@ -564,8 +564,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		entity.RPC.OS.Append(cellIndex_Cell_344_PlayerRequestCornucopiaDrawReward);
 		entity.RPC.OS.Append(entity.ID);
         // The first byte is appended before the second, matching the read order above.
-        UInt8Serializer.Append(entity.RPC.OS, param_Cell_344_PlayerRequestCornucopiaDrawReward);
-        UInt8Serializer.Append(entity.RPC.OS, param2_Cell_344_PlayerRequestCornucopiaDrawReward);
+        UInt8Serializer.Append(entity.RPC.OS, timesCount);
+        UInt8Serializer.Append(entity.RPC.OS, isDouble);
 		entity.RPC.SendMessage();
 		
 		return true;
@@ -575,8 +575,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 	{
 		ViStringIStream stream = new ViStringIStream();
 		stream.Init(paramList);
-		UInt32 param_Cell_345_RequestReceiveCornucopiaStageReward = 0;
-		if (UInt32Serializer.Read(stream, ref param_Cell_345_RequestReceiveCornucopiaStageReward) == false)
+		UInt32 stageID = 0;
+		if (UInt32Serializer.Read(stream, ref stageID) == false)
 		{
 			return false;
 		}
@@ -593,7 +593,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 		UInt16 cellIndex_Cell_345_RequestReceiveCornucopiaStageReward = 345;
 		entity.RPC.OS.Append(cellIndex_Cell_345_RequestReceiveCornucopiaStageReward);
 		entity.RPC.OS.Append(entity.ID);
-        UInt32Serializer.Append(entity.RPC.OS, param_Cell_345_RequestReceiveCornucopiaStageReward);
+        UInt32Serializer.Append(entity.RPC.OS, stageID);
 		entity.RPC.SendMessage();
 		
 		return true;
