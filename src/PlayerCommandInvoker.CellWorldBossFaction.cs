@@ -11,22 +11,22 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
     /// </summary>
     public static bool Cell_285_ReqPkWorldBossResult(Player entity, List<String> paramList)
     {
-        var s0 = new ViStringIStream();
-        s0.Init(paramList);
-        UInt32 index_0 = 0;
+        var stream = new ViStringIStream();
+        stream.Init(paramList);
+        UInt32 bossConfigID = 0;
         // Arguments are read in the order they are written on the wire. A failed read returns
         // before ResetSendStream, so the send stream is never touched for a bad command.
-        if (!UInt32Serializer.Read(s0, ref index_0))
+        if (!UInt32Serializer.Read(stream, ref bossConfigID))
             return false;
         // Declared with var from the literal 0, so this is an Int32, matching Int32Serializer. A
         // negative number is a valid value here, unlike the UInt32 before it.
-        var index_1 = 0;
-        if (!Int32Serializer.Read(s0, ref index_1))
+        var damageHP = 0;
+        if (!Int32Serializer.Read(stream, ref damageHP))
             return false;
         // Trailing input is rejected, not ignored. A command with one argument too many fails
         // instead of being sent with the extra value silently dropped. With no arguments,
         // RemainLength is zero at once.
-        if(s0.RemainLength != 0)
+        if(stream.RemainLength != 0)
         {
             return false;
         }
@@ -50,8 +50,8 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
                         
         // Arguments are appended in the same order and with the same serializer they were read
         // with. Changing the type or the order here without changing the server breaks the layout.
-        UInt32Serializer.Append(entity.RPC.OS, index_0);
-        Int32Serializer.Append(entity.RPC.OS, index_1);
+        UInt32Serializer.Append(entity.RPC.OS, bossConfigID);
+        Int32Serializer.Append(entity.RPC.OS, damageHP);
         // The message is only sent after the header and all arguments are in the stream. Returning
         // true means it was handed to SendMessage.
         entity.RPC.SendMessage();
@@ -60,12 +60,12 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 
     public static bool Cell_286_ReqWorldBossPlayerHarm(Player entity, List<String> paramList)
     {
-        var s0 = new ViStringIStream();
-        s0.Init(paramList);
-        UInt32 index_0 = 0;
-        if (!UInt32Serializer.Read(s0, ref index_0))
+        var stream = new ViStringIStream();
+        stream.Init(paramList);
+        UInt32 damageIndex = 0;
+        if (!UInt32Serializer.Read(stream, ref damageIndex))
             return false;
-        if(s0.RemainLength != 0)
+        if(stream.RemainLength != 0)
         {
             return false;
         }
@@ -78,17 +78,17 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         entity.RPC.OS.Append(cellIndex);
         entity.RPC.OS.Append(entity.ID);
                         
-        UInt32Serializer.Append(entity.RPC.OS, index_0);
+        UInt32Serializer.Append(entity.RPC.OS, damageIndex);
         entity.RPC.SendMessage();
         return true;
     }
 
     public static bool Cell_287_ReqWorldBossBuyCDTime(Player entity, List<String> paramList)
     {
-        var s0 = new ViStringIStream();
-        s0.Init(paramList);
+        var stream = new ViStringIStream();
+        stream.Init(paramList);
         // This request takes no arguments, so any typed argument makes the command fail.
-        if(s0.RemainLength != 0)
+        if(stream.RemainLength != 0)
         {
             return false;
         }
@@ -109,9 +109,9 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 
     public static bool Cell_288_ReqWorldBossRankInfo(Player entity, List<String> paramList)
     {
-        var s0 = new ViStringIStream();
-        s0.Init(paramList);
-        if(s0.RemainLength != 0)
+        var stream = new ViStringIStream();
+        stream.Init(paramList);
+        if(stream.RemainLength != 0)
         {
             return false;
         }
@@ -130,12 +130,12 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 
     public static bool Cell_289_ReqWorldBossSweep(Player entity, List<String> paramList)
     {
-        var s0 = new ViStringIStream();
-        s0.Init(paramList);
-        UInt32 index_0 = 0;
-        if (!UInt32Serializer.Read(s0, ref index_0))
+        var stream = new ViStringIStream();
+        stream.Init(paramList);
+        UInt32 bossConfigID = 0;
+        if (!UInt32Serializer.Read(stream, ref bossConfigID))
             return false;
-        if(s0.RemainLength != 0)
+        if(stream.RemainLength != 0)
         {
             return false;
         }
@@ -148,19 +148,19 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         entity.RPC.OS.Append(cellIndex);
         entity.RPC.OS.Append(entity.ID);
                         
-        UInt32Serializer.Append(entity.RPC.OS, index_0);
+        UInt32Serializer.Append(entity.RPC.OS, bossConfigID);
         entity.RPC.SendMessage();
         return true;
     }
 
     public static bool Cell_290_PlayerWulinMasterScoreReward(Player entity, List<String> paramList)
     {
-        var s0 = new ViStringIStream();
-        s0.Init(paramList);
-        UInt32 index_0 = 0;
-        if (!UInt32Serializer.Read(s0, ref index_0))
+        var stream = new ViStringIStream();
+        stream.Init(paramList);
+        UInt32 rewardID = 0;
+        if (!UInt32Serializer.Read(stream, ref rewardID))
             return false;
-        if(s0.RemainLength != 0)
+        if(stream.RemainLength != 0)
         {
             return false;
         }
@@ -173,16 +173,16 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         entity.RPC.OS.Append(cellIndex);
         entity.RPC.OS.Append(entity.ID);
                         
-        UInt32Serializer.Append(entity.RPC.OS, index_0);
+        UInt32Serializer.Append(entity.RPC.OS, rewardID);
         entity.RPC.SendMessage();
         return true;
     }
 
     public static bool Cell_291_PlayerRequestWulinDetailID(Player entity, List<String> paramList)
     {
-        var s0 = new ViStringIStream();
-        s0.Init(paramList);
-        if(s0.RemainLength != 0)
+        var stream = new ViStringIStream();
+        stream.Init(paramList);
+        if(stream.RemainLength != 0)
         {
             return false;
         }
@@ -201,14 +201,14 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 
     public static bool Cell_292_PlayerRequestCreateFaction(Player entity, List<String> paramList)
     {
-        var s0 = new ViStringIStream();
-        s0.Init(paramList);
+        var stream = new ViStringIStream();
+        stream.Init(paramList);
         // Starts as null and is only sent after StringSerializer.Read succeeds, so a failed read
         // never reaches Append.
-        String index_0 = null;
-        if (!StringSerializer.Read(s0, ref index_0))
+        String factionName = null;
+        if (!StringSerializer.Read(stream, ref factionName))
             return false;
-        if(s0.RemainLength != 0)
+        if(stream.RemainLength != 0)
         {
             return false;
         }
@@ -221,21 +221,21 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         entity.RPC.OS.Append(cellIndex);
         entity.RPC.OS.Append(entity.ID);
                         
-        StringSerializer.Append(entity.RPC.OS, index_0);
+        StringSerializer.Append(entity.RPC.OS, factionName);
         entity.RPC.SendMessage();
         return true;
     }
 
     public static bool Cell_293_PlayerRequestJoinFaction(Player entity, List<String> paramList)
     {
-        var s0 = new ViStringIStream();
-        s0.Init(paramList);
+        var stream = new ViStringIStream();
+        stream.Init(paramList);
         // Read as a 64-bit unsigned value. A negative or fractional argument fails the read, and
         // the command is rejected.
-        UInt64 index_0 = 0;
-        if (!UInt64Serializer.Read(s0, ref index_0))
+        UInt64 factionID = 0;
+        if (!UInt64Serializer.Read(stream, ref factionID))
             return false;
-        if(s0.RemainLength != 0)
+        if(stream.RemainLength != 0)
         {
             return false;
         }
@@ -248,16 +248,16 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         entity.RPC.OS.Append(cellIndex);
         entity.RPC.OS.Append(entity.ID);
                         
-        UInt64Serializer.Append(entity.RPC.OS, index_0);
+        UInt64Serializer.Append(entity.RPC.OS, factionID);
         entity.RPC.SendMessage();
         return true;
     }
 
     public static bool Cell_294_PlayerRequestOneKeyJoinFaction(Player entity, List<String> paramList)
     {
-        var s0 = new ViStringIStream();
-        s0.Init(paramList);
-        if(s0.RemainLength != 0)
+        var stream = new ViStringIStream();
+        stream.Init(paramList);
+        if(stream.RemainLength != 0)
         {
             return false;
         }
@@ -276,12 +276,12 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 
     public static bool Cell_295_PlayerRequestAgreeJoinFaction(Player entity, List<String> paramList)
     {
-        var s0 = new ViStringIStream();
-        s0.Init(paramList);
-        UInt64 index_0 = 0;
-        if (!UInt64Serializer.Read(s0, ref index_0))
+        var stream = new ViStringIStream();
+        stream.Init(paramList);
+        UInt64 playerID = 0;
+        if (!UInt64Serializer.Read(stream, ref playerID))
             return false;
-        if(s0.RemainLength != 0)
+        if(stream.RemainLength != 0)
         {
             return false;
         }
@@ -294,16 +294,16 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         entity.RPC.OS.Append(cellIndex);
         entity.RPC.OS.Append(entity.ID);
                         
-        UInt64Serializer.Append(entity.RPC.OS, index_0);
+        UInt64Serializer.Append(entity.RPC.OS, playerID);
         entity.RPC.SendMessage();
         return true;
     }
 
     public static bool Cell_296_PlayerRequestOneKeyAgreeJoinFaction(Player entity, List<String> paramList)
     {
-        var s0 = new ViStringIStream();
-        s0.Init(paramList);
-        if(s0.RemainLength != 0)
+        var stream = new ViStringIStream();
+        stream.Init(paramList);
+        if(stream.RemainLength != 0)
         {
             return false;
         }
@@ -322,12 +322,12 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 
     public static bool Cell_297_PlayerRequestRefuseJoinFaction(Player entity, List<String> paramList)
     {
-        var s0 = new ViStringIStream();
-        s0.Init(paramList);
-        UInt64 index_0 = 0;
-        if (!UInt64Serializer.Read(s0, ref index_0))
+        var stream = new ViStringIStream();
+        stream.Init(paramList);
+        UInt64 playerID = 0;
+        if (!UInt64Serializer.Read(stream, ref playerID))
             return false;
-        if(s0.RemainLength != 0)
+        if(stream.RemainLength != 0)
         {
             return false;
         }
@@ -340,19 +340,19 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         entity.RPC.OS.Append(cellIndex);
         entity.RPC.OS.Append(entity.ID);
                         
-        UInt64Serializer.Append(entity.RPC.OS, index_0);
+        UInt64Serializer.Append(entity.RPC.OS, playerID);
         entity.RPC.SendMessage();
         return true;
     }
 
     public static bool Cell_298_PlayerRequestFindFaction(Player entity, List<String> paramList)
     {
-        var s0 = new ViStringIStream();
-        s0.Init(paramList);
-        String index_0 = null;
-        if (!StringSerializer.Read(s0, ref index_0))
+        var stream = new ViStringIStream();
+        stream.Init(paramList);
+        String keyword = null;
+        if (!StringSerializer.Read(stream, ref keyword))
             return false;
-        if(s0.RemainLength != 0)
+        if(stream.RemainLength != 0)
         {
             return false;
         }
@@ -365,16 +365,16 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         entity.RPC.OS.Append(cellIndex);
         entity.RPC.OS.Append(entity.ID);
                         
-        StringSerializer.Append(entity.RPC.OS, index_0);
+        StringSerializer.Append(entity.RPC.OS, keyword);
         entity.RPC.SendMessage();
         return true;
     }
 
     public static bool Cell_299_PlayerRequestDismissFaction(Player entity, List<String> paramList)
     {
-        var s0 = new ViStringIStream();
-        s0.Init(paramList);
-        if(s0.RemainLength != 0)
+        var stream = new ViStringIStream();
+        stream.Init(paramList);
+        if(stream.RemainLength != 0)
         {
             return false;
         }
@@ -393,17 +393,17 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 
     public static bool Cell_300_PlayerRequestSetFactionAutoAgree(Player entity, List<String> paramList)
     {
-        var s0 = new ViStringIStream();
-        s0.Init(paramList);
-        UInt64 index_0 = 0;
-        if (!UInt64Serializer.Read(s0, ref index_0))
+        var stream = new ViStringIStream();
+        stream.Init(paramList);
+        UInt64 factionID = 0;
+        if (!UInt64Serializer.Read(stream, ref factionID))
             return false;
         // A byte argument. A value outside 0 to 255 is expected to fail UInt8Serializer.Read, not
         // wrap around.
-        byte index_1 = 0;
-        if (!UInt8Serializer.Read(s0, ref index_1))
+        byte autoAgree = 0;
+        if (!UInt8Serializer.Read(stream, ref autoAgree))
             return false;
-        if(s0.RemainLength != 0)
+        if(stream.RemainLength != 0)
         {
             return false;
         }
@@ -417,25 +417,25 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         entity.RPC.OS.Append(entity.ID);
                         
         // The 64-bit value goes first and the byte second, the same order they were read.
-        UInt64Serializer.Append(entity.RPC.OS, index_0);
-        UInt8Serializer.Append(entity.RPC.OS, index_1);
+        UInt64Serializer.Append(entity.RPC.OS, factionID);
+        UInt8Serializer.Append(entity.RPC.OS, autoAgree);
         entity.RPC.SendMessage();
         return true;
     }
 
     public static bool Cell_301_PlayerRequestFactionList(Player entity, List<String> paramList)
     {
-        var s0 = new ViStringIStream();
-        s0.Init(paramList);
+        var stream = new ViStringIStream();
+        stream.Init(paramList);
         // Both values are signed Int32 and are appended in the order read. Swapping them changes
         // what the server receives without any error on the client.
-        var index_0 = 0;
-        if (!Int32Serializer.Read(s0, ref index_0))
+        var minRank = 0;
+        if (!Int32Serializer.Read(stream, ref minRank))
             return false;
-        var index_1 = 0;
-        if (!Int32Serializer.Read(s0, ref index_1))
+        var maxRank = 0;
+        if (!Int32Serializer.Read(stream, ref maxRank))
             return false;
-        if(s0.RemainLength != 0)
+        if(stream.RemainLength != 0)
         {
             return false;
         }
@@ -448,20 +448,20 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         entity.RPC.OS.Append(cellIndex);
         entity.RPC.OS.Append(entity.ID);
                         
-        Int32Serializer.Append(entity.RPC.OS, index_0);
-        Int32Serializer.Append(entity.RPC.OS, index_1);
+        Int32Serializer.Append(entity.RPC.OS, minRank);
+        Int32Serializer.Append(entity.RPC.OS, maxRank);
         entity.RPC.SendMessage();
         return true;
     }
 
     public static bool Cell_302_PlayerRequestFactionOfPlayerID(Player entity, List<String> paramList)
     {
-        var s0 = new ViStringIStream();
-        s0.Init(paramList);
-        UInt64 index_0 = 0;
-        if (!UInt64Serializer.Read(s0, ref index_0))
+        var stream = new ViStringIStream();
+        stream.Init(paramList);
+        UInt64 playerID = 0;
+        if (!UInt64Serializer.Read(stream, ref playerID))
             return false;
-        if(s0.RemainLength != 0)
+        if(stream.RemainLength != 0)
         {
             return false;
         }
@@ -474,19 +474,19 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         entity.RPC.OS.Append(cellIndex);
         entity.RPC.OS.Append(entity.ID);
                         
-        UInt64Serializer.Append(entity.RPC.OS, index_0);
+        UInt64Serializer.Append(entity.RPC.OS, playerID);
         entity.RPC.SendMessage();
         return true;
     }
 
     public static bool Cell_303_PlayerRequestFactionMemberList(Player entity, List<String> paramList)
     {
-        var s0 = new ViStringIStream();
-        s0.Init(paramList);
-        UInt64 index_0 = 0;
-        if (!UInt64Serializer.Read(s0, ref index_0))
+        var stream = new ViStringIStream();
+        stream.Init(paramList);
+        UInt64 factionID = 0;
+        if (!UInt64Serializer.Read(stream, ref factionID))
             return false;
-        if(s0.RemainLength != 0)
+        if(stream.RemainLength != 0)
         {
             return false;
         }
@@ -499,19 +499,19 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         entity.RPC.OS.Append(cellIndex);
         entity.RPC.OS.Append(entity.ID);
                         
-        UInt64Serializer.Append(entity.RPC.OS, index_0);
+        UInt64Serializer.Append(entity.RPC.OS, factionID);
         entity.RPC.SendMessage();
         return true;
     }
 
     public static bool Cell_304_PlayerRequestFactionApplyList(Player entity, List<String> paramList)
     {
-        var s0 = new ViStringIStream();
-        s0.Init(paramList);
-        UInt64 index_0 = 0;
-        if (!UInt64Serializer.Read(s0, ref index_0))
+        var stream = new ViStringIStream();
+        stream.Init(paramList);
+        UInt64 factionID = 0;
+        if (!UInt64Serializer.Read(stream, ref factionID))
             return false;
-        if(s0.RemainLength != 0)
+        if(stream.RemainLength != 0)
         {
             return false;
         }
@@ -524,19 +524,19 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         entity.RPC.OS.Append(cellIndex);
         entity.RPC.OS.Append(entity.ID);
                         
-        UInt64Serializer.Append(entity.RPC.OS, index_0);
+        UInt64Serializer.Append(entity.RPC.OS, factionID);
         entity.RPC.SendMessage();
         return true;
     }
 
     public static bool Cell_305_PlayerRequestSetFactionNotice(Player entity, List<String> paramList)
     {
-        var s0 = new ViStringIStream();
-        s0.Init(paramList);
-        String index_0 = null;
-        if (!StringSerializer.Read(s0, ref index_0))
+        var stream = new ViStringIStream();
+        stream.Init(paramList);
+        String notice = null;
+        if (!StringSerializer.Read(stream, ref notice))
             return false;
-        if(s0.RemainLength != 0)
+        if(stream.RemainLength != 0)
         {
             return false;
         }
@@ -549,19 +549,19 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         entity.RPC.OS.Append(cellIndex);
         entity.RPC.OS.Append(entity.ID);
                         
-        StringSerializer.Append(entity.RPC.OS, index_0);
+        StringSerializer.Append(entity.RPC.OS, notice);
         entity.RPC.SendMessage();
         return true;
     }
 
     public static bool Cell_306_PlayerRequestQuitFaction(Player entity, List<String> paramList)
     {
-        var s0 = new ViStringIStream();
-        s0.Init(paramList);
-        UInt64 index_0 = 0;
-        if (!UInt64Serializer.Read(s0, ref index_0))
+        var stream = new ViStringIStream();
+        stream.Init(paramList);
+        UInt64 factionID = 0;
+        if (!UInt64Serializer.Read(stream, ref factionID))
             return false;
-        if(s0.RemainLength != 0)
+        if(stream.RemainLength != 0)
         {
             return false;
         }
@@ -574,19 +574,19 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         entity.RPC.OS.Append(cellIndex);
         entity.RPC.OS.Append(entity.ID);
                         
-        UInt64Serializer.Append(entity.RPC.OS, index_0);
+        UInt64Serializer.Append(entity.RPC.OS, factionID);
         entity.RPC.SendMessage();
         return true;
     }
 
     public static bool Cell_307_PlayerRequestKickFaction(Player entity, List<String> paramList)
     {
-        var s0 = new ViStringIStream();
-        s0.Init(paramList);
-        UInt64 index_0 = 0;
-        if (!UInt64Serializer.Read(s0, ref index_0))
+        var stream = new ViStringIStream();
+        stream.Init(paramList);
+        UInt64 memberID = 0;
+        if (!UInt64Serializer.Read(stream, ref memberID))
             return false;
-        if(s0.RemainLength != 0)
+        if(stream.RemainLength != 0)
         {
             return false;
         }
@@ -599,23 +599,23 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         entity.RPC.OS.Append(cellIndex);
         entity.RPC.OS.Append(entity.ID);
                         
-        UInt64Serializer.Append(entity.RPC.OS, index_0);
+        UInt64Serializer.Append(entity.RPC.OS, memberID);
         entity.RPC.SendMessage();
         return true;
     }
 
     public static bool Cell_308_PlayerRequestSetFactionPostion(Player entity, List<String> paramList)
     {
-        var s0 = new ViStringIStream();
-        s0.Init(paramList);
-        UInt64 index_0 = 0;
-        if (!UInt64Serializer.Read(s0, ref index_0))
+        var stream = new ViStringIStream();
+        stream.Init(paramList);
+        UInt64 memberID = 0;
+        if (!UInt64Serializer.Read(stream, ref memberID))
             return false;
         // The second argument is one byte. It is sent after the 64-bit ID, as read.
-        byte index_1 = 0;
-        if (!UInt8Serializer.Read(s0, ref index_1))
+        byte position = 0;
+        if (!UInt8Serializer.Read(stream, ref position))
             return false;
-        if(s0.RemainLength != 0)
+        if(stream.RemainLength != 0)
         {
             return false;
         }
@@ -628,22 +628,22 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         entity.RPC.OS.Append(cellIndex);
         entity.RPC.OS.Append(entity.ID);
                         
-        UInt64Serializer.Append(entity.RPC.OS, index_0);
-        UInt8Serializer.Append(entity.RPC.OS, index_1);
+        UInt64Serializer.Append(entity.RPC.OS, memberID);
+        UInt8Serializer.Append(entity.RPC.OS, position);
         entity.RPC.SendMessage();
         return true;
     }
 
     public static bool Cell_309_PlayerRequestOpenFactionCasinoCard(Player entity, List<String> paramList)
     {
-        var s0 = new ViStringIStream();
-        s0.Init(paramList);
+        var stream = new ViStringIStream();
+        stream.Init(paramList);
         // Only one byte argument is read. A second argument makes RemainLength nonzero, and the
         // command is rejected.
-        byte index_0 = 0;
-        if (!UInt8Serializer.Read(s0, ref index_0))
+        byte slotIndex = 0;
+        if (!UInt8Serializer.Read(stream, ref slotIndex))
             return false;
-        if(s0.RemainLength != 0)
+        if(stream.RemainLength != 0)
         {
             return false;
         }
@@ -656,16 +656,16 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         entity.RPC.OS.Append(cellIndex);
         entity.RPC.OS.Append(entity.ID);
                         
-        UInt8Serializer.Append(entity.RPC.OS, index_0);
+        UInt8Serializer.Append(entity.RPC.OS, slotIndex);
         entity.RPC.SendMessage();
         return true;
     }
 
     public static bool Cell_310_PlayerRequestResetFactionCasino(Player entity, List<String> paramList)
     {
-        var s0 = new ViStringIStream();
-        s0.Init(paramList);
-        if(s0.RemainLength != 0)
+        var stream = new ViStringIStream();
+        stream.Init(paramList);
+        if(stream.RemainLength != 0)
         {
             return false;
         }
@@ -684,12 +684,12 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 
     public static bool Cell_311_PlayerRequestResetFactionMaster(Player entity, List<String> paramList)
     {
-        var s0 = new ViStringIStream();
-        s0.Init(paramList);
-        UInt64 index_0 = 0;
-        if (!UInt64Serializer.Read(s0, ref index_0))
+        var stream = new ViStringIStream();
+        stream.Init(paramList);
+        UInt64 playerID = 0;
+        if (!UInt64Serializer.Read(stream, ref playerID))
             return false;
-        if(s0.RemainLength != 0)
+        if(stream.RemainLength != 0)
         {
             return false;
         }
@@ -702,19 +702,19 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         entity.RPC.OS.Append(cellIndex);
         entity.RPC.OS.Append(entity.ID);
                         
-        UInt64Serializer.Append(entity.RPC.OS, index_0);
+        UInt64Serializer.Append(entity.RPC.OS, playerID);
         entity.RPC.SendMessage();
         return true;
     }
 
     public static bool Cell_312_PlayerRequestInviteTargetPlayer(Player entity, List<String> paramList)
     {
-        var s0 = new ViStringIStream();
-        s0.Init(paramList);
-        UInt64 index_0 = 0;
-        if (!UInt64Serializer.Read(s0, ref index_0))
+        var stream = new ViStringIStream();
+        stream.Init(paramList);
+        UInt64 playerID = 0;
+        if (!UInt64Serializer.Read(stream, ref playerID))
             return false;
-        if(s0.RemainLength != 0)
+        if(stream.RemainLength != 0)
         {
             return false;
         }
@@ -727,24 +727,24 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         entity.RPC.OS.Append(cellIndex);
         entity.RPC.OS.Append(entity.ID);
                         
-        UInt64Serializer.Append(entity.RPC.OS, index_0);
+        UInt64Serializer.Append(entity.RPC.OS, playerID);
         entity.RPC.SendMessage();
         return true;
     }
 
     public static bool Cell_313_PlayerRequestAgreeFactionInvite(Player entity, List<String> paramList)
     {
-        var s0 = new ViStringIStream();
-        s0.Init(paramList);
-        UInt64 index_0 = 0;
-        if (!UInt64Serializer.Read(s0, ref index_0))
+        var stream = new ViStringIStream();
+        stream.Init(paramList);
+        UInt64 factionID = 0;
+        if (!UInt64Serializer.Read(stream, ref factionID))
             return false;
         // The byte follows the ID in both the read and the append. Both fields must be given, or
         // the read fails.
-        byte index_1 = 0;
-        if (!UInt8Serializer.Read(s0, ref index_1))
+        byte agree = 0;
+        if (!UInt8Serializer.Read(stream, ref agree))
             return false;
-        if(s0.RemainLength != 0)
+        if(stream.RemainLength != 0)
         {
             return false;
         }
@@ -757,17 +757,17 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         entity.RPC.OS.Append(cellIndex);
         entity.RPC.OS.Append(entity.ID);
                         
-        UInt64Serializer.Append(entity.RPC.OS, index_0);
-        UInt8Serializer.Append(entity.RPC.OS, index_1);
+        UInt64Serializer.Append(entity.RPC.OS, factionID);
+        UInt8Serializer.Append(entity.RPC.OS, agree);
         entity.RPC.SendMessage();
         return true;
     }
 
     public static bool Cell_314_PlayerRequestFactionInviteList(Player entity, List<String> paramList)
     {
-        var s0 = new ViStringIStream();
-        s0.Init(paramList);
-        if(s0.RemainLength != 0)
+        var stream = new ViStringIStream();
+        stream.Init(paramList);
+        if(stream.RemainLength != 0)
         {
             return false;
         }
@@ -786,17 +786,17 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 
     public static bool Cell_315_PlayerRequestFactionTechDonate(Player entity, List<String> paramList)
     {
-        var s0 = new ViStringIStream();
-        s0.Init(paramList);
-        UInt32 index_0 = 0;
-        if (!UInt32Serializer.Read(s0, ref index_0))
+        var stream = new ViStringIStream();
+        stream.Init(paramList);
+        UInt32 donateID = 0;
+        if (!UInt32Serializer.Read(stream, ref donateID))
             return false;
         // A UInt32 followed by a byte. The wire layout is 4 bytes then 1, assuming the serializers
         // write fixed-width values.
-        byte index_1 = 0;
-        if (!UInt8Serializer.Read(s0, ref index_1))
+        byte techID = 0;
+        if (!UInt8Serializer.Read(stream, ref techID))
             return false;
-        if(s0.RemainLength != 0)
+        if(stream.RemainLength != 0)
         {
             return false;
         }
@@ -809,17 +809,17 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         entity.RPC.OS.Append(cellIndex);
         entity.RPC.OS.Append(entity.ID);
                         
-        UInt32Serializer.Append(entity.RPC.OS, index_0);
-        UInt8Serializer.Append(entity.RPC.OS, index_1);
+        UInt32Serializer.Append(entity.RPC.OS, donateID);
+        UInt8Serializer.Append(entity.RPC.OS, techID);
         entity.RPC.SendMessage();
         return true;
     }
 
     public static bool Cell_316_PlayerRequestTodayFactionDonate(Player entity, List<String> paramList)
     {
-        var s0 = new ViStringIStream();
-        s0.Init(paramList);
-        if(s0.RemainLength != 0)
+        var stream = new ViStringIStream();
+        stream.Init(paramList);
+        if(stream.RemainLength != 0)
         {
             return false;
         }
@@ -838,12 +838,12 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 
     public static bool Cell_317_PlayerRequestFactionDonateReward(Player entity, List<String> paramList)
     {
-        var s0 = new ViStringIStream();
-        s0.Init(paramList);
-        UInt32 index_0 = 0;
-        if (!UInt32Serializer.Read(s0, ref index_0))
+        var stream = new ViStringIStream();
+        stream.Init(paramList);
+        UInt32 rewardID = 0;
+        if (!UInt32Serializer.Read(stream, ref rewardID))
             return false;
-        if(s0.RemainLength != 0)
+        if(stream.RemainLength != 0)
         {
             return false;
         }
@@ -856,19 +856,19 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         entity.RPC.OS.Append(cellIndex);
         entity.RPC.OS.Append(entity.ID);
                         
-        UInt32Serializer.Append(entity.RPC.OS, index_0);
+        UInt32Serializer.Append(entity.RPC.OS, rewardID);
         entity.RPC.SendMessage();
         return true;
     }
 
     public static bool Cell_318_PlayerRequestLeaveFactionPrepare(Player entity, List<String> paramList)
     {
-        var s0 = new ViStringIStream();
-        s0.Init(paramList);
-        UInt32 index_0 = 0;
-        if (!UInt32Serializer.Read(s0, ref index_0))
+        var stream = new ViStringIStream();
+        stream.Init(paramList);
+        UInt32 factionSpaceID = 0;
+        if (!UInt32Serializer.Read(stream, ref factionSpaceID))
             return false;
-        if(s0.RemainLength != 0)
+        if(stream.RemainLength != 0)
         {
             return false;
         }
@@ -881,19 +881,19 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         entity.RPC.OS.Append(cellIndex);
         entity.RPC.OS.Append(entity.ID);
                         
-        UInt32Serializer.Append(entity.RPC.OS, index_0);
+        UInt32Serializer.Append(entity.RPC.OS, factionSpaceID);
         entity.RPC.SendMessage();
         return true;
     }
 
     public static bool Cell_319_PlayerRequestPrepareFactionSpace(Player entity, List<String> paramList)
     {
-        var s0 = new ViStringIStream();
-        s0.Init(paramList);
-        UInt32 index_0 = 0;
-        if (!UInt32Serializer.Read(s0, ref index_0))
+        var stream = new ViStringIStream();
+        stream.Init(paramList);
+        UInt32 factionSpaceID = 0;
+        if (!UInt32Serializer.Read(stream, ref factionSpaceID))
             return false;
-        if(s0.RemainLength != 0)
+        if(stream.RemainLength != 0)
         {
             return false;
         }
@@ -906,19 +906,19 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         entity.RPC.OS.Append(cellIndex);
         entity.RPC.OS.Append(entity.ID);
                         
-        UInt32Serializer.Append(entity.RPC.OS, index_0);
+        UInt32Serializer.Append(entity.RPC.OS, factionSpaceID);
         entity.RPC.SendMessage();
         return true;
     }
 
     public static bool Cell_320_PlayerRequestEnterFactionSpace(Player entity, List<String> paramList)
     {
-        var s0 = new ViStringIStream();
-        s0.Init(paramList);
-        UInt32 index_0 = 0;
-        if (!UInt32Serializer.Read(s0, ref index_0))
+        var stream = new ViStringIStream();
+        stream.Init(paramList);
+        UInt32 factionSpaceID = 0;
+        if (!UInt32Serializer.Read(stream, ref factionSpaceID))
             return false;
-        if(s0.RemainLength != 0)
+        if(stream.RemainLength != 0)
         {
             return false;
         }
@@ -931,24 +931,24 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         entity.RPC.OS.Append(cellIndex);
         entity.RPC.OS.Append(entity.ID);
                         
-        UInt32Serializer.Append(entity.RPC.OS, index_0);
+        UInt32Serializer.Append(entity.RPC.OS, factionSpaceID);
         entity.RPC.SendMessage();
         return true;
     }
 
     public static bool Cell_321_PlayerRequestFightFactionSpaceResult(Player entity, List<String> paramList)
     {
-        var s0 = new ViStringIStream();
-        s0.Init(paramList);
-        UInt32 index_0 = 0;
-        if (!UInt32Serializer.Read(s0, ref index_0))
+        var stream = new ViStringIStream();
+        stream.Init(paramList);
+        UInt32 factionSpaceID = 0;
+        if (!UInt32Serializer.Read(stream, ref factionSpaceID))
             return false;
         // The second value is signed, unlike the first. A negative second argument is accepted and
         // sent.
-        var index_1 = 0;
-        if (!Int32Serializer.Read(s0, ref index_1))
+        var completedValue = 0;
+        if (!Int32Serializer.Read(stream, ref completedValue))
             return false;
-        if(s0.RemainLength != 0)
+        if(stream.RemainLength != 0)
         {
             return false;
         }
@@ -961,17 +961,17 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         entity.RPC.OS.Append(cellIndex);
         entity.RPC.OS.Append(entity.ID);
                         
-        UInt32Serializer.Append(entity.RPC.OS, index_0);
-        Int32Serializer.Append(entity.RPC.OS, index_1);
+        UInt32Serializer.Append(entity.RPC.OS, factionSpaceID);
+        Int32Serializer.Append(entity.RPC.OS, completedValue);
         entity.RPC.SendMessage();
         return true;
     }
 
     public static bool Cell_322_PlayerRequestOpenFactionWinCard(Player entity, List<String> paramList)
     {
-        var s0 = new ViStringIStream();
-        s0.Init(paramList);
-        if(s0.RemainLength != 0)
+        var stream = new ViStringIStream();
+        stream.Init(paramList);
+        if(stream.RemainLength != 0)
         {
             return false;
         }
@@ -990,18 +990,18 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
 
     public static bool Cell_323_PlayerRequestSetFactionSpaceEnemies(Player entity, List<String> paramList)
     {
-        var s0 = new ViStringIStream();
-        s0.Init(paramList);
-        UInt32 index_0 = 0;
-        if (!UInt32Serializer.Read(s0, ref index_0))
+        var stream = new ViStringIStream();
+        stream.Init(paramList);
+        UInt32 factionSpaceID = 0;
+        if (!UInt32Serializer.Read(stream, ref factionSpaceID))
             return false;
         // The list is built by FactionSpaceEnemySerializer from the remaining arguments. Its exact
         // argument format is defined by that serializer. It must consume every remaining argument,
         // or the RemainLength check below rejects the command.
-        List<FactionSpaceEnemy> index_1 = null;
-        if (!FactionSpaceEnemySerializer.Read(s0, ref index_1))
+        List<FactionSpaceEnemy> enemyList = null;
+        if (!FactionSpaceEnemySerializer.Read(stream, ref enemyList))
             return false;
-        if(s0.RemainLength != 0)
+        if(stream.RemainLength != 0)
         {
             return false;
         }
@@ -1014,19 +1014,19 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         entity.RPC.OS.Append(cellIndex);
         entity.RPC.OS.Append(entity.ID);
                         
-        UInt32Serializer.Append(entity.RPC.OS, index_0);
+        UInt32Serializer.Append(entity.RPC.OS, factionSpaceID);
         // The list is appended with the same serializer that read it, so the client sends it in
         // the form that serializer writes.
-        FactionSpaceEnemySerializer.Append(entity.RPC.OS, index_1);
+        FactionSpaceEnemySerializer.Append(entity.RPC.OS, enemyList);
         entity.RPC.SendMessage();
         return true;
     }
 
     public static bool Cell_324_PlayerRequestBuyFactionFightCount(Player entity, List<String> paramList)
     {
-        var s0 = new ViStringIStream();
-        s0.Init(paramList);
-        if(s0.RemainLength != 0)
+        var stream = new ViStringIStream();
+        stream.Init(paramList);
+        if(stream.RemainLength != 0)
         {
             return false;
         }
@@ -1050,12 +1050,12 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
     {
         // Sends one UInt32 argument to cell 325. It follows the same read, check, header and
         // append order as the other cells.
-        var s0 = new ViStringIStream();
-        s0.Init(paramList);
-        UInt32 index_0 = 0;
-        if (!UInt32Serializer.Read(s0, ref index_0))
+        var stream = new ViStringIStream();
+        stream.Init(paramList);
+        UInt32 spaceID = 0;
+        if (!UInt32Serializer.Read(stream, ref spaceID))
             return false;
-        if(s0.RemainLength != 0)
+        if(stream.RemainLength != 0)
         {
             return false;
         }
@@ -1068,7 +1068,7 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>
         entity.RPC.OS.Append(cellIndex);
         entity.RPC.OS.Append(entity.ID);
                         
-        UInt32Serializer.Append(entity.RPC.OS, index_0);
+        UInt32Serializer.Append(entity.RPC.OS, spaceID);
         entity.RPC.SendMessage();
         return true;
     }
