@@ -6,13 +6,13 @@ public partial class PlayerCommandInvoker : ViEntityCommandInvoker<Player>{
 /// after the list read succeeds and no input is left over.
 /// </summary>
 public static bool Client_99_OnResponePlayerAllEmailItems(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	List<RewardItems> kRewardItemsList = null;
-	if(!RewardItemsSerializer.Read(isteam,ref kRewardItemsList)){return false;}
+	if(!RewardItemsSerializer.Read(stream,ref kRewardItemsList)){return false;}
 	// Anything left after the last field means the message does not match this layout. It is
 	// rejected instead of being passed on with the extra data silently dropped.
-	if(isteam.RemainLength != 0){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.OnResponePlayerAllEmailItems(kRewardItemsList);
 	return true;
 }
@@ -20,13 +20,13 @@ public static bool Client_99_OnResponePlayerAllEmailItems(Player entity,List<str
 /// Two uints are read in order, and the handler takes them in that order.
 /// </summary>
 public static bool Client_100_OnResponeEnterMSpace(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	uint spaceID = 0;
-	if(!UInt32Serializer.Read(isteam,ref spaceID)){return false;}
+	if(!UInt32Serializer.Read(stream,ref spaceID)){return false;}
 	uint IsAllow = 0;
-	if(!UInt32Serializer.Read(isteam,ref IsAllow)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!UInt32Serializer.Read(stream,ref IsAllow)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.OnResponeEnterMSpace(spaceID, IsAllow);
 	return true;
 }
@@ -35,11 +35,11 @@ public static bool Client_100_OnResponeEnterMSpace(Player entity,List<string> pa
 /// Keep the two element types distinct, or the calls become ambiguous.
 /// </summary>
 public static bool Client_101_OnNotifyMSpaceRTData(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	List<MSpacePlayerProperty> playerList = null;
-	if(!MSpacePlayerPropertySerializer.Read(isteam,ref playerList)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!MSpacePlayerPropertySerializer.Read(stream,ref playerList)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.OnNotifyMSpaceRTData(playerList);
 	return true;
 }
@@ -49,11 +49,11 @@ public static bool Client_101_OnNotifyMSpaceRTData(Player entity,List<string> pa
 /// either list type changes which overload is called.
 /// </summary>
 public static bool Client_102_OnNotifyMSpaceRTData(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	List<MSpaceSwordsmanInfo> playerList = null;
-	if(!MSpaceSwordsmanInfoSerializer.Read(isteam,ref playerList)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!MSpaceSwordsmanInfoSerializer.Read(stream,ref playerList)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.OnNotifyMSpaceRTData(playerList);
 	return true;
 }
@@ -61,29 +61,29 @@ public static bool Client_102_OnNotifyMSpaceRTData(Player entity,List<string> pa
 /// This reads a list of ulong through the list overload of UInt64Serializer, not a single value.
 /// </summary>
 public static bool Client_103_OnNotifyExitMSpace(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	List<ulong> list = null;
-	if(!UInt64Serializer.Read(isteam,ref list)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!UInt64Serializer.Read(stream,ref list)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.OnNotifyExitMSpace(list);
 	return true;
 }
 public static bool Client_104_OnResponePlayerSuggestFriend(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	List<FriendRelationProperty> SuggestFriendList = null;
-	if(!FriendRelationPropertySerializer.Read(isteam,ref SuggestFriendList)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!FriendRelationPropertySerializer.Read(stream,ref SuggestFriendList)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.OnResponePlayerSuggestFriend(SuggestFriendList);
 	return true;
 }
 public static bool Client_105_OnResponePlayerFindFriend(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	List<FindFriendProperty> FindFriendList = null;
-	if(!FindFriendPropertySerializer.Read(isteam,ref FindFriendList)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!FindFriendPropertySerializer.Read(stream,ref FindFriendList)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.OnResponePlayerFindFriend(FindFriendList);
 	return true;
 }
@@ -92,45 +92,45 @@ public static bool Client_105_OnResponePlayerFindFriend(Player entity,List<strin
 /// a third time after a ulong in Client_144.
 /// </summary>
 public static bool Client_106_OnResponePlayerLookupHeroList(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	List<ServantInPlayerProperty> heroList = null;
-	if(!ServantInPlayerPropertySerializer.Read(isteam,ref heroList)){return false;}
+	if(!ServantInPlayerPropertySerializer.Read(stream,ref heroList)){return false;}
 	// Struct-like values are set to their default before the serializer writes into them by ref.
 	// Lists instead start as null.
 	FriendSkillList kFriendSkillList;
 	kFriendSkillList = default(FriendSkillList);
-	if(!FriendSkillListSerializer.Read(isteam,ref kFriendSkillList)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!FriendSkillListSerializer.Read(stream,ref kFriendSkillList)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.OnResponePlayerLookupHeroList(heroList, kFriendSkillList);
 	return true;
 }
 public static bool Client_107_OnResponePlayerSimplePlayerData(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	SimplePlayerProperty kSimplePlayerProperty;
 	kSimplePlayerProperty = default(SimplePlayerProperty);
-	if(!SimplePlayerPropertySerializer.Read(isteam,ref kSimplePlayerProperty)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!SimplePlayerPropertySerializer.Read(stream,ref kSimplePlayerProperty)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.OnResponePlayerSimplePlayerData(kSimplePlayerProperty);
 	return true;
 }
 public static bool Client_108_OnResponeGiftBag(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	List<BattleDropProperty> GiftRewardList = null;
-	if(!BattleDropPropertySerializer.Read(isteam,ref GiftRewardList)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!BattleDropPropertySerializer.Read(stream,ref GiftRewardList)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.OnResponeGiftBag(GiftRewardList);
 	return true;
 }
 public static bool Client_109_OnResponePlayerEnterStronghold(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	OfflineStrongHoldProperty Prize;
 	Prize = default(OfflineStrongHoldProperty);
-	if(!OfflineStrongHoldPropertySerializer.Read(isteam,ref Prize)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!OfflineStrongHoldPropertySerializer.Read(stream,ref Prize)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.OnResponePlayerEnterStronghold(Prize);
 	return true;
 }
@@ -139,37 +139,37 @@ public static bool Client_109_OnResponePlayerEnterStronghold(Player entity,List<
 /// If the second list fails to read, the first is discarded along with the message.
 /// </summary>
 public static bool Client_110_OnResponePlayerStrongholdGeneralOfType(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	List<StrongholdGerneralProperty> StrongholdGerneralPropertyList = null;
-	if(!StrongholdGerneralPropertySerializer.Read(isteam,ref StrongholdGerneralPropertyList)){return false;}
+	if(!StrongholdGerneralPropertySerializer.Read(stream,ref StrongholdGerneralPropertyList)){return false;}
 	List<StrongholdProperty> StrongholdPropertyList = null;
-	if(!StrongholdPropertySerializer.Read(isteam,ref StrongholdPropertyList)){return false;}
+	if(!StrongholdPropertySerializer.Read(stream,ref StrongholdPropertyList)){return false;}
 	ExtraStrongholdInfo extraStrongholdInfo;
 	extraStrongholdInfo = default(ExtraStrongholdInfo);
-	if(!ExtraStrongholdInfoSerializer.Read(isteam,ref extraStrongholdInfo)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!ExtraStrongholdInfoSerializer.Read(stream,ref extraStrongholdInfo)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.OnResponePlayerStrongholdGeneralOfType(StrongholdGerneralPropertyList, StrongholdPropertyList, extraStrongholdInfo);
 	return true;
 }
 public static bool Client_111_OnResponePlayerStrongholdFightList(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	List<StrongholdProperty> StrongholdPropertyList = null;
-	if(!StrongholdPropertySerializer.Read(isteam,ref StrongholdPropertyList)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!StrongholdPropertySerializer.Read(stream,ref StrongholdPropertyList)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.OnResponePlayerStrongholdFightList(StrongholdPropertyList);
 	return true;
 }
 public static bool Client_112_OnResponePlayerEnterStrongholdSpace(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	List<ServantInPlayerProperty> oppoServantList = null;
-	if(!ServantInPlayerPropertySerializer.Read(isteam,ref oppoServantList)){return false;}
+	if(!ServantInPlayerPropertySerializer.Read(stream,ref oppoServantList)){return false;}
 	FriendSkillList kFriendSkillList;
 	kFriendSkillList = default(FriendSkillList);
-	if(!FriendSkillListSerializer.Read(isteam,ref kFriendSkillList)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!FriendSkillListSerializer.Read(stream,ref kFriendSkillList)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.OnResponePlayerEnterStrongholdSpace(oppoServantList, kFriendSkillList);
 	return true;
 }
@@ -178,9 +178,9 @@ public static bool Client_112_OnResponePlayerEnterStrongholdSpace(Player entity,
 /// fail instead of firing the notification.
 /// </summary>
 public static bool Client_113_OnResponePlayerSetDefenseOk(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
-	if(isteam.RemainLength != 0){return false;}
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
+	if(stream.RemainLength != 0){return false;}
 	entity.OnResponePlayerSetDefenseOk();
 	return true;
 }
@@ -189,15 +189,15 @@ public static bool Client_113_OnResponePlayerSetDefenseOk(Player entity,List<str
 /// serializer and a swap would not be detected.
 /// </summary>
 public static bool Client_114_OnResponePlayerHandleFightResult(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	byte RobType = 0;
-	if(!UInt8Serializer.Read(isteam,ref RobType)){return false;}
+	if(!UInt8Serializer.Read(stream,ref RobType)){return false;}
 	byte Success = 0;
-	if(!UInt8Serializer.Read(isteam,ref Success)){return false;}
+	if(!UInt8Serializer.Read(stream,ref Success)){return false;}
 	List<RewardItems> kRewardItemsList = null;
-	if(!RewardItemsSerializer.Read(isteam,ref kRewardItemsList)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!RewardItemsSerializer.Read(stream,ref kRewardItemsList)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.OnResponePlayerHandleFightResult(RobType, Success, kRewardItemsList);
 	return true;
 }
@@ -206,23 +206,23 @@ public static bool Client_114_OnResponePlayerHandleFightResult(Player entity,Lis
 /// must read, and nothing may remain.
 /// </summary>
 public static bool Client_115_OnNotifyStrongholdRobbed(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	byte RobType = 0;
-	if(!UInt8Serializer.Read(isteam,ref RobType)){return false;}
+	if(!UInt8Serializer.Read(stream,ref RobType)){return false;}
 	uint uiStrongholdID = 0;
-	if(!UInt32Serializer.Read(isteam,ref uiStrongholdID)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!UInt32Serializer.Read(stream,ref uiStrongholdID)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.OnNotifyStrongholdRobbed(RobType, uiStrongholdID);
 	return true;
 }
 public static bool Client_116_OnResponePlayerReceiveNowReward(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	OfflineStrongHoldProperty Prize;
 	Prize = default(OfflineStrongHoldProperty);
-	if(!OfflineStrongHoldPropertySerializer.Read(isteam,ref Prize)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!OfflineStrongHoldPropertySerializer.Read(stream,ref Prize)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.OnResponePlayerReceiveNowReward(Prize);
 	return true;
 }
@@ -231,34 +231,34 @@ public static bool Client_116_OnResponePlayerReceiveNowReward(Player entity,List
 /// strongholds.
 /// </summary>
 public static bool Client_117_OnResponePlayerReqGetOppnentServant(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	ulong PlayerID = 0;
-	if(!UInt64Serializer.Read(isteam,ref PlayerID)){return false;}
+	if(!UInt64Serializer.Read(stream,ref PlayerID)){return false;}
 	List<ServantInPlayerProperty> ServantList = null;
-	if(!ServantInPlayerPropertySerializer.Read(isteam,ref ServantList)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!ServantInPlayerPropertySerializer.Read(stream,ref ServantList)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.OnResponePlayerReqGetOppnentServant(PlayerID, ServantList);
 	return true;
 }
 public static bool Client_118_OnResponePlayerAbandonStronghold(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	OfflineStrongHoldProperty Reward;
 	Reward = default(OfflineStrongHoldProperty);
-	if(!OfflineStrongHoldPropertySerializer.Read(isteam,ref Reward)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!OfflineStrongHoldPropertySerializer.Read(stream,ref Reward)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.OnResponePlayerAbandonStronghold(Reward);
 	return true;
 }
 public static bool Client_119_OnResponePlayerGetStrongholdInfo(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	ulong uiPlayerID = 0;
-	if(!UInt64Serializer.Read(isteam,ref uiPlayerID)){return false;}
+	if(!UInt64Serializer.Read(stream,ref uiPlayerID)){return false;}
 	List<StrongholdProperty> listProperty = null;
-	if(!StrongholdPropertySerializer.Read(isteam,ref listProperty)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!StrongholdPropertySerializer.Read(stream,ref listProperty)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.OnResponePlayerGetStrongholdInfo(uiPlayerID, listProperty);
 	return true;
 }
@@ -267,11 +267,11 @@ public static bool Client_119_OnResponePlayerGetStrongholdInfo(Player entity,Lis
 /// single one.
 /// </summary>
 public static bool Client_120_OnResponePlayerStrongholdReward(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	List<OfflineStrongHoldProperty> StrongholdRewardList = null;
-	if(!OfflineStrongHoldPropertySerializer.Read(isteam,ref StrongholdRewardList)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!OfflineStrongHoldPropertySerializer.Read(stream,ref StrongholdRewardList)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.OnResponePlayerStrongholdReward(StrongholdRewardList);
 	return true;
 }
@@ -280,34 +280,34 @@ public static bool Client_120_OnResponePlayerStrongholdReward(Player entity,List
 /// message.
 /// </summary>
 public static bool Client_121_OnResponePlayerStrongholdSimpleMessage(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	List<StrongholdSimpleMessage> StrongholdSimpleMessageList = null;
-	if(!StrongholdSimpleMessageSerializer.Read(isteam,ref StrongholdSimpleMessageList)){return false;}
+	if(!StrongholdSimpleMessageSerializer.Read(stream,ref StrongholdSimpleMessageList)){return false;}
 	List<SwordTopRankMessage> SwordTopRankMessageList = null;
-	if(!SwordTopRankMessageSerializer.Read(isteam,ref SwordTopRankMessageList)){return false;}
+	if(!SwordTopRankMessageSerializer.Read(stream,ref SwordTopRankMessageList)){return false;}
 	WulinMasterMessage kWulinMasterMessage;
 	kWulinMasterMessage = default(WulinMasterMessage);
-	if(!WulinMasterMessageSerializer.Read(isteam,ref kWulinMasterMessage)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!WulinMasterMessageSerializer.Read(stream,ref kWulinMasterMessage)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.OnResponePlayerStrongholdSimpleMessage(StrongholdSimpleMessageList, SwordTopRankMessageList, kWulinMasterMessage);
 	return true;
 }
 public static bool Client_122_OnResponePlayerStrongholdNewWalfare(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	byte StrongholdType = 0;
-	if(!UInt8Serializer.Read(isteam,ref StrongholdType)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!UInt8Serializer.Read(stream,ref StrongholdType)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.OnResponePlayerStrongholdNewWalfare(StrongholdType);
 	return true;
 }
 public static bool Client_123_OnResponePlayerStrongholdTimeReached(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	uint uiID = 0;
-	if(!UInt32Serializer.Read(isteam,ref uiID)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!UInt32Serializer.Read(stream,ref uiID)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.OnResponePlayerStrongholdTimeReached(uiID);
 	return true;
 }
@@ -316,23 +316,23 @@ public static bool Client_123_OnResponePlayerStrongholdTimeReached(Player entity
 /// so the singular and list forms must not be confused.
 /// </summary>
 public static bool Client_124_OnResponePlayerStrongholdChanged(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	StrongholdProperty kStrongholdProperty;
 	kStrongholdProperty = default(StrongholdProperty);
-	if(!StrongholdPropertySerializer.Read(isteam,ref kStrongholdProperty)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!StrongholdPropertySerializer.Read(stream,ref kStrongholdProperty)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.OnResponePlayerStrongholdChanged(kStrongholdProperty);
 	return true;
 }
 public static bool Client_125_OnResponePlayerFightHeroMessage(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	uint uiFightID = 0;
-	if(!UInt32Serializer.Read(isteam,ref uiFightID)){return false;}
+	if(!UInt32Serializer.Read(stream,ref uiFightID)){return false;}
 	uint uiFightHeroID = 0;
-	if(!UInt32Serializer.Read(isteam,ref uiFightHeroID)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!UInt32Serializer.Read(stream,ref uiFightHeroID)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.OnResponePlayerFightHeroMessage(uiFightID, uiFightHeroID);
 	return true;
 }
@@ -340,31 +340,31 @@ public static bool Client_125_OnResponePlayerFightHeroMessage(Player entity,List
 /// A byte comes before the chat list. Client_127 carries the chat list alone.
 /// </summary>
 public static bool Client_126_OnResponePlayerOfflineMessage(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	byte uiChatType = 0;
-	if(!UInt8Serializer.Read(isteam,ref uiChatType)){return false;}
+	if(!UInt8Serializer.Read(stream,ref uiChatType)){return false;}
 	List<ChatProperty> kChatPropertyList = null;
-	if(!ChatPropertySerializer.Read(isteam,ref kChatPropertyList)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!ChatPropertySerializer.Read(stream,ref kChatPropertyList)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.OnResponePlayerOfflineMessage(uiChatType, kChatPropertyList);
 	return true;
 }
 public static bool Client_127_OnResponePlayerOfflinePersonalMessage(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	List<ChatProperty> kChatPropertyList = null;
-	if(!ChatPropertySerializer.Read(isteam,ref kChatPropertyList)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!ChatPropertySerializer.Read(stream,ref kChatPropertyList)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.OnResponePlayerOfflinePersonalMessage(kChatPropertyList);
 	return true;
 }
 public static bool Client_128_OnResponePlayerChatBannedOk(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	byte uiBannedType = 0;
-	if(!UInt8Serializer.Read(isteam,ref uiBannedType)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!UInt8Serializer.Read(stream,ref uiBannedType)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.OnResponePlayerChatBannedOk(uiBannedType);
 	return true;
 }
@@ -373,9 +373,9 @@ public static bool Client_128_OnResponePlayerChatBannedOk(Player entity,List<str
 /// data is refused.
 /// </summary>
 public static bool Client_129_OnResponePlayerTeamFightRefreshOk(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
-	if(isteam.RemainLength != 0){return false;}
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
+	if(stream.RemainLength != 0){return false;}
 	entity.OnResponePlayerTeamFightRefreshOk();
 	return true;
 }
@@ -384,56 +384,56 @@ public static bool Client_129_OnResponePlayerTeamFightRefreshOk(Player entity,Li
 /// reach the handler unchanged.
 /// </summary>
 public static bool Client_130_PlayerResponeGodLargessGlod(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	int YuanBao = 0;
-	if(!Int32Serializer.Read(isteam,ref YuanBao)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!Int32Serializer.Read(stream,ref YuanBao)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.PlayerResponeGodLargessGlod(YuanBao);
 	return true;
 }
 public static bool Client_131_PlayerResponePlayerLeftHalfRewardCount(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	int LeftCount = 0;
-	if(!Int32Serializer.Read(isteam,ref LeftCount)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!Int32Serializer.Read(stream,ref LeftCount)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.PlayerResponePlayerLeftHalfRewardCount(LeftCount);
 	return true;
 }
 public static bool Client_132_PlayerResponeTotalGrowthPlanCount(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	int TotalPlanCount = 0;
-	if(!Int32Serializer.Read(isteam,ref TotalPlanCount)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!Int32Serializer.Read(stream,ref TotalPlanCount)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.PlayerResponeTotalGrowthPlanCount(TotalPlanCount);
 	return true;
 }
 public static bool Client_133_PlayerResponeTotalRechargeBuyCount(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	int RechargeBuyCount = 0;
-	if(!Int32Serializer.Read(isteam,ref RechargeBuyCount)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!Int32Serializer.Read(stream,ref RechargeBuyCount)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.PlayerResponeTotalRechargeBuyCount(RechargeBuyCount);
 	return true;
 }
 public static bool Client_134_OnResponePlayerQiYuTask(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	uint uiTemplateID = 0;
-	if(!UInt32Serializer.Read(isteam,ref uiTemplateID)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!UInt32Serializer.Read(stream,ref uiTemplateID)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.OnResponePlayerQiYuTask(uiTemplateID);
 	return true;
 }
 public static bool Client_135_OnResponePlayerRefreshQiYuTask(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	uint uiTemplateID = 0;
-	if(!UInt32Serializer.Read(isteam,ref uiTemplateID)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!UInt32Serializer.Read(stream,ref uiTemplateID)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.OnResponePlayerRefreshQiYuTask(uiTemplateID);
 	return true;
 }
@@ -441,22 +441,22 @@ public static bool Client_135_OnResponePlayerRefreshQiYuTask(Player entity,List<
 /// A uint precedes the reward list.
 /// </summary>
 public static bool Client_136_OnResponePlayerDaTiResult(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	uint uiCorrectCount = 0;
-	if(!UInt32Serializer.Read(isteam,ref uiCorrectCount)){return false;}
+	if(!UInt32Serializer.Read(stream,ref uiCorrectCount)){return false;}
 	List<RewardItems> listReward = null;
-	if(!RewardItemsSerializer.Read(isteam,ref listReward)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!RewardItemsSerializer.Read(stream,ref listReward)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.OnResponePlayerDaTiResult(uiCorrectCount, listReward);
 	return true;
 }
 public static bool Client_137_OnResponePlayerGetWenQuXingInfo(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	ulong uiTime = 0;
-	if(!UInt64Serializer.Read(isteam,ref uiTime)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!UInt64Serializer.Read(stream,ref uiTime)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.OnResponePlayerGetWenQuXingInfo(uiTime);
 	return true;
 }
@@ -464,18 +464,18 @@ public static bool Client_137_OnResponePlayerGetWenQuXingInfo(Player entity,List
 /// This has no payload and is accepted only when the stream is empty.
 /// </summary>
 public static bool Client_138_OnResponePlayerGetWenQuXingPrize(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
-	if(isteam.RemainLength != 0){return false;}
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
+	if(stream.RemainLength != 0){return false;}
 	entity.OnResponePlayerGetWenQuXingPrize();
 	return true;
 }
 public static bool Client_139_OnNotifyWenQuXingAppear(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	ulong uiTime = 0;
-	if(!UInt64Serializer.Read(isteam,ref uiTime)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!UInt64Serializer.Read(stream,ref uiTime)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.OnNotifyWenQuXingAppear(uiTime);
 	return true;
 }
@@ -483,36 +483,36 @@ public static bool Client_139_OnNotifyWenQuXingAppear(Player entity,List<string>
 /// This has no payload. The disappear notice fires only for an empty message.
 /// </summary>
 public static bool Client_140_OnNotifyWenQuXingDisappear(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
-	if(isteam.RemainLength != 0){return false;}
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
+	if(stream.RemainLength != 0){return false;}
 	entity.OnNotifyWenQuXingDisappear();
 	return true;
 }
 public static bool Client_141_OnResponePlayerFinishQiYuTask(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	List<RewardItems> RewardItemsList = null;
-	if(!RewardItemsSerializer.Read(isteam,ref RewardItemsList)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!RewardItemsSerializer.Read(stream,ref RewardItemsList)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.OnResponePlayerFinishQiYuTask(RewardItemsList);
 	return true;
 }
 public static bool Client_142_OnResponePlayerQiYuGuidePrize(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	List<RewardItems> RewardItemsList = null;
-	if(!RewardItemsSerializer.Read(isteam,ref RewardItemsList)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!RewardItemsSerializer.Read(stream,ref RewardItemsList)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.OnResponePlayerQiYuGuidePrize(RewardItemsList);
 	return true;
 }
 public static bool Client_143_OnResponePlayerQiYuNpcReward(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	List<RewardItems> RewardItemsList = null;
-	if(!RewardItemsSerializer.Read(isteam,ref RewardItemsList)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!RewardItemsSerializer.Read(stream,ref RewardItemsList)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.OnResponePlayerQiYuNpcReward(RewardItemsList);
 	return true;
 }
@@ -521,44 +521,44 @@ public static bool Client_143_OnResponePlayerQiYuNpcReward(Player entity,List<st
 /// leading ulong.
 /// </summary>
 public static bool Client_144_OnResponeWuDaoSiteChallenge(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	ulong TargetID = 0;
-	if(!UInt64Serializer.Read(isteam,ref TargetID)){return false;}
+	if(!UInt64Serializer.Read(stream,ref TargetID)){return false;}
 	List<ServantInPlayerProperty> OppRobotHeroList = null;
-	if(!ServantInPlayerPropertySerializer.Read(isteam,ref OppRobotHeroList)){return false;}
+	if(!ServantInPlayerPropertySerializer.Read(stream,ref OppRobotHeroList)){return false;}
 	FriendSkillList kFriendSkillList;
 	kFriendSkillList = default(FriendSkillList);
-	if(!FriendSkillListSerializer.Read(isteam,ref kFriendSkillList)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!FriendSkillListSerializer.Read(stream,ref kFriendSkillList)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.OnResponeWuDaoSiteChallenge(TargetID, OppRobotHeroList, kFriendSkillList);
 	return true;
 }
 public static bool Client_145_OnResponeGiftRewardItemList(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	List<RewardItems> rewardItemsList = null;
-	if(!RewardItemsSerializer.Read(isteam,ref rewardItemsList)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!RewardItemsSerializer.Read(stream,ref rewardItemsList)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.OnResponeGiftRewardItemList(rewardItemsList);
 	return true;
 }
 public static bool Client_146_OnResponeWudaoScreenReward(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	List<RewardItems> RewardItemsList = null;
-	if(!RewardItemsSerializer.Read(isteam,ref RewardItemsList)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!RewardItemsSerializer.Read(stream,ref RewardItemsList)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.OnResponeWudaoScreenReward(RewardItemsList);
 	return true;
 }
 public static bool Client_147_NotifyPersonalMessage(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	NoticeMessage noticeMessage;
 	noticeMessage = default(NoticeMessage);
-	if(!NoticeMessageSerializer.Read(isteam,ref noticeMessage)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!NoticeMessageSerializer.Read(stream,ref noticeMessage)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.NotifyPersonalMessage(noticeMessage);
 	return true;
 }
@@ -566,11 +566,11 @@ public static bool Client_147_NotifyPersonalMessage(Player entity,List<string> p
 /// This is a signed 64-bit value, passed through as read.
 /// </summary>
 public static bool Client_148_OnResponePlayerServerStartTime(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	long iServerTime = 0;
-	if(!Int64Serializer.Read(isteam,ref iServerTime)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!Int64Serializer.Read(stream,ref iServerTime)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.OnResponePlayerServerStartTime(iServerTime);
 	return true;
 }
@@ -579,34 +579,34 @@ public static bool Client_148_OnResponePlayerServerStartTime(Player entity,List<
 /// third string fails the whole message.
 /// </summary>
 public static bool Client_149_OnResponeChargeList(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	string ChargeURL = null;
-	if(!StringSerializer.Read(isteam,ref ChargeURL)){return false;}
+	if(!StringSerializer.Read(stream,ref ChargeURL)){return false;}
 	string ChargeOrderID = null;
-	if(!StringSerializer.Read(isteam,ref ChargeOrderID)){return false;}
+	if(!StringSerializer.Read(stream,ref ChargeOrderID)){return false;}
 	string OrderURL = null;
-	if(!StringSerializer.Read(isteam,ref OrderURL)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!StringSerializer.Read(stream,ref OrderURL)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.OnResponeChargeList(ChargeURL, ChargeOrderID, OrderURL);
 	return true;
 }
 public static bool Client_150_OnResponePlayerRoundFightSelfMessage(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	RoundFightTargetMessage kRoundFightTargetMessage;
 	kRoundFightTargetMessage = default(RoundFightTargetMessage);
-	if(!RoundFightTargetMessageSerializer.Read(isteam,ref kRoundFightTargetMessage)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!RoundFightTargetMessageSerializer.Read(stream,ref kRoundFightTargetMessage)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.OnResponePlayerRoundFightSelfMessage(kRoundFightTargetMessage);
 	return true;
 }
 public static bool Client_151_OnResponePlayerRoundFightResult(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	List<RewardItems> kRewardItemsList = null;
-	if(!RewardItemsSerializer.Read(isteam,ref kRewardItemsList)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!RewardItemsSerializer.Read(stream,ref kRewardItemsList)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.OnResponePlayerRoundFightResult(kRewardItemsList);
 	return true;
 }
@@ -615,23 +615,23 @@ public static bool Client_151_OnResponePlayerRoundFightResult(Player entity,List
 /// alone.
 /// </summary>
 public static bool Client_152_OnResponePlayerRoundFightHeroList(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	List<ServantInPlayerProperty> kPlayerServantVector = null;
-	if(!ServantInPlayerPropertySerializer.Read(isteam,ref kPlayerServantVector)){return false;}
+	if(!ServantInPlayerPropertySerializer.Read(stream,ref kPlayerServantVector)){return false;}
 	RoundFightTargetMessage kRoundFightTargetMessage;
 	kRoundFightTargetMessage = default(RoundFightTargetMessage);
-	if(!RoundFightTargetMessageSerializer.Read(isteam,ref kRoundFightTargetMessage)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!RoundFightTargetMessageSerializer.Read(stream,ref kRoundFightTargetMessage)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.OnResponePlayerRoundFightHeroList(kPlayerServantVector, kRoundFightTargetMessage);
 	return true;
 }
 public static bool Client_153_OnResponeActionHeader(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	List<ActionHeaderProperty> list = null;
-	if(!ActionHeaderPropertySerializer.Read(isteam,ref list)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!ActionHeaderPropertySerializer.Read(stream,ref list)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.OnResponeActionHeader(list);
 	return true;
 }
@@ -640,17 +640,17 @@ public static bool Client_153_OnResponeActionHeader(Player entity,List<string> p
 /// trailing payload differs. Keep the leading three in step across all three if the header changes.
 /// </summary>
 public static bool Client_154_OnResponeActionConfig(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	byte isEnd = 0;
-	if(!UInt8Serializer.Read(isteam,ref isEnd)){return false;}
+	if(!UInt8Serializer.Read(stream,ref isEnd)){return false;}
 	uint actionType = 0;
-	if(!UInt32Serializer.Read(isteam,ref actionType)){return false;}
+	if(!UInt32Serializer.Read(stream,ref actionType)){return false;}
 	ulong timeStamp = 0;
-	if(!UInt64Serializer.Read(isteam,ref timeStamp)){return false;}
+	if(!UInt64Serializer.Read(stream,ref timeStamp)){return false;}
 	List<DayChargeRewardDataProperty> list = null;
-	if(!DayChargeRewardDataPropertySerializer.Read(isteam,ref list)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!DayChargeRewardDataPropertySerializer.Read(stream,ref list)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.OnResponeActionConfig(isEnd, actionType, timeStamp, list);
 	return true;
 }
@@ -658,18 +658,18 @@ public static bool Client_154_OnResponeActionConfig(Player entity,List<string> p
 /// This has the same three leading fields as Client_154, followed by one TurntableDataProperty.
 /// </summary>
 public static bool Client_155_OnResponeTurnableConfig(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	byte IsEnd = 0;
-	if(!UInt8Serializer.Read(isteam,ref IsEnd)){return false;}
+	if(!UInt8Serializer.Read(stream,ref IsEnd)){return false;}
 	uint ActionType = 0;
-	if(!UInt32Serializer.Read(isteam,ref ActionType)){return false;}
+	if(!UInt32Serializer.Read(stream,ref ActionType)){return false;}
 	ulong TimeStamp = 0;
-	if(!UInt64Serializer.Read(isteam,ref TimeStamp)){return false;}
+	if(!UInt64Serializer.Read(stream,ref TimeStamp)){return false;}
 	TurntableDataProperty TurntableDataConifg;
 	TurntableDataConifg = default(TurntableDataProperty);
-	if(!TurntableDataPropertySerializer.Read(isteam,ref TurntableDataConifg)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!TurntableDataPropertySerializer.Read(stream,ref TurntableDataConifg)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.OnResponeTurnableConfig(IsEnd, ActionType, TimeStamp, TurntableDataConifg);
 	return true;
 }
@@ -678,13 +678,13 @@ public static bool Client_155_OnResponeTurnableConfig(Player entity,List<string>
 /// list.
 /// </summary>
 public static bool Client_156_OnResponeTurnable(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	List<uint> DropIndexList = null;
-	if(!UInt32Serializer.Read(isteam,ref DropIndexList)){return false;}
+	if(!UInt32Serializer.Read(stream,ref DropIndexList)){return false;}
 	List<RewardItems> RewardItemsList = null;
-	if(!RewardItemsSerializer.Read(isteam,ref RewardItemsList)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!RewardItemsSerializer.Read(stream,ref RewardItemsList)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.OnResponeTurnable(DropIndexList, RewardItemsList);
 	return true;
 }
@@ -693,20 +693,20 @@ public static bool Client_156_OnResponeTurnable(Player entity,List<string> param
 /// Client_153 reads ActionHeaderProperty as a list instead.
 /// </summary>
 public static bool Client_157_OnResponeExchangeConfig(Player entity,List<string> paramList){
-	ViStringIStream isteam = new ViStringIStream();
-	isteam.Init(paramList);
+	ViStringIStream stream = new ViStringIStream();
+	stream.Init(paramList);
 	byte isEnd = 0;
-	if(!UInt8Serializer.Read(isteam,ref isEnd)){return false;}
+	if(!UInt8Serializer.Read(stream,ref isEnd)){return false;}
 	uint actionType = 0;
-	if(!UInt32Serializer.Read(isteam,ref actionType)){return false;}
+	if(!UInt32Serializer.Read(stream,ref actionType)){return false;}
 	ulong timeStamp = 0;
-	if(!UInt64Serializer.Read(isteam,ref timeStamp)){return false;}
+	if(!UInt64Serializer.Read(stream,ref timeStamp)){return false;}
 	ActionHeaderProperty header;
 	header = default(ActionHeaderProperty);
-	if(!ActionHeaderPropertySerializer.Read(isteam,ref header)){return false;}
+	if(!ActionHeaderPropertySerializer.Read(stream,ref header)){return false;}
 	List<ExchangeNodeProperty> list = null;
-	if(!ExchangeNodePropertySerializer.Read(isteam,ref list)){return false;}
-	if(isteam.RemainLength != 0){return false;}
+	if(!ExchangeNodePropertySerializer.Read(stream,ref list)){return false;}
+	if(stream.RemainLength != 0){return false;}
 	entity.OnResponeExchangeConfig(isEnd, actionType, timeStamp, header, list);
 	return true;
 }
