@@ -1034,21 +1034,21 @@ public partial class SkillControllerContext:iManagedObjectInterface
         }
 
         Vector3 attackerPosition = mAttackerRef.RootPosition;
-        Vector2 attackerPosition2 = Vector2.zero;
+        Vector2 attackerGroundPos = Vector2.zero;
 
-        attackerPosition2.x = attackerPosition.x;
-        attackerPosition2.y = attackerPosition.z;
+        attackerGroundPos.x = attackerPosition.x;
+        attackerGroundPos.y = attackerPosition.z;
 
         for (int i = 0; i < enemyTargets.Count; ++i)
         {
             if (enemyTargets[i].AvailableTarget)
             {
                 Vector3 enemyTargetPosition = enemyTargets[i].RootPosition;
-                Vector2 enemyTargetPosition2 = Vector2.zero;
-                enemyTargetPosition2.x = enemyTargetPosition.x;
-                enemyTargetPosition2.y = enemyTargetPosition.z;
+                Vector2 enemyGroundPos = Vector2.zero;
+                enemyGroundPos.x = enemyTargetPosition.x;
+                enemyGroundPos.y = enemyTargetPosition.z;
 
-                float distance = Vector2.Distance(attackerPosition2, enemyTargetPosition2);
+                float distance = Vector2.Distance(attackerGroundPos, enemyGroundPos);
 
                 // Range is measured on the ground plane only, ignoring height, and an enemy
                 // exactly at MaxSkillDistance still counts.
@@ -1069,29 +1069,29 @@ public partial class SkillControllerContext:iManagedObjectInterface
         // initial best.
         float _minAngleTarget = 360f;
 
-        float mAngle = mAttackerRef.Root.transform.eulerAngles.y;
+        float yaw = mAttackerRef.Root.transform.eulerAngles.y;
         // Maps a yaw of 0..360 into -180..180. Sin and Cos give the same result either way, so the
         // facing vector is unchanged; for example a yaw of 270 becomes -90 and yields (-1, 0).
-        float mAngle1 = mAngle > 180 ? mAngle - 360 : mAngle;
+        float signedYaw = yaw > 180 ? yaw - 360 : yaw;
 
-        Vector2 direction1 = Vector2.zero;
+        Vector2 facing = Vector2.zero;
 
         // The facing direction is built on the XZ ground plane, with x as sin(yaw) and y as
         // cos(yaw), so a yaw of 0 points along +Z. This matches how the target positions are
         // projected, with x taken from x and y taken from z.
-        direction1.x = Mathf.Sin(mAngle1 * Mathf.PI / 180f);
-        direction1.y = Mathf.Cos(mAngle1 * Mathf.PI / 180f);
+        facing.x = Mathf.Sin(signedYaw * Mathf.PI / 180f);
+        facing.y = Mathf.Cos(signedYaw * Mathf.PI / 180f);
 
         for (int i = 0; i < _enemyTargets.Count; ++i)
         {
             Vector3 enemyTargetPosition = _enemyTargets[i].RootPosition;
-            Vector2 enemyTargetPosition2 = Vector2.zero;
-            enemyTargetPosition2.x = enemyTargetPosition.x;
-            enemyTargetPosition2.y = enemyTargetPosition.z;
+            Vector2 enemyGroundPos = Vector2.zero;
+            enemyGroundPos.x = enemyTargetPosition.x;
+            enemyGroundPos.y = enemyTargetPosition.z;
 
-            Vector2 directionOfTarget = enemyTargetPosition2 - attackerPosition2;
+            Vector2 directionOfTarget = enemyGroundPos - attackerGroundPos;
 
-            float angle = Vector2.Angle(directionOfTarget.normalized, direction1.normalized);
+            float angle = Vector2.Angle(directionOfTarget.normalized, facing.normalized);
             // The comparison uses <=, so when two enemies have the same angle the later one in the
             // list wins.
             if (angle <= _minAngleTarget)
