@@ -118,9 +118,9 @@ public partial class FacebookSharePictureScene : SceneInterface {
 	{
 		// Convert the scroll view's local position into the panel's space
 		Vector3 pos = mousePositionInWorldSpace;
-        Vector3 x = _uiPanel.cachedTransform.InverseTransformPoint(pos);
+        Vector3 panelLocalPos = _uiPanel.cachedTransform.InverseTransformPoint(pos);
         
-        return _pImage.OverlapPoint(x);
+        return _pImage.OverlapPoint(panelLocalPos);
 	}
 	
 	/// <summary>
