@@ -318,8 +318,8 @@ public class UIServantEquipMainWndComponent : BaseWinPanel
 			if (slot.EquipID.Value > 0)
 			{
 				ReceiveDataEquipProperty data = AllWndInstance.Instance.UIServantWndInstance.GetEquipPropertyById((uint)slot.EquipID.Value);
-				EquipStruct need = ViSealedDB<EquipStruct>.Data(data.TemplateID.Value);
-				if(need.EquipSuitID == equipStruct.EquipSuitID)
+				EquipStruct slotEquipStruct = ViSealedDB<EquipStruct>.Data(data.TemplateID.Value);
+				if(slotEquipStruct.EquipSuitID == equipStruct.EquipSuitID)
 				{
 					suitCount++;
 				}
