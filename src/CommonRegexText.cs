@@ -37,20 +37,20 @@ public class CommonRegexText
 	/// </summary>
 	public static int GetStringLength(string text,string pattern)
 	{
-		int num = 0;
+		int length = 0;
 		for(int i = 0 ; i < text.Length;i++)
 		{
 			
 			if(!IsSingleChineseCharacter(text.Substring(i,1),pattern))
 			{
-				num+=1;
+				length+=1;
 			}
 			else
 			{
-				num +=2;
+				length +=2;
 			}
 		}
-		return num;
+		return length;
 	}
 	/// <summary>
 	/// The local pattern is not used; the CJK range above decides what counts as 2.
@@ -58,20 +58,20 @@ public class CommonRegexText
 	public static int GetStringLength(string text)
 	{
 		string pattern = "^[a-zA-Z0-9]{1}$";
-		int num = 0;
+		int length = 0;
 		for(int i = 0 ; i < text.Length;i++)
 		{
 			
 			if(!IsSingleChineseCharacter(text.Substring(i,1)))
 			{
-				num+=1;
+				length+=1;
 			}
 			else
 			{
-				num +=2;
+				length +=2;
 			}
 		}
-		return num;
+		return length;
 	}
 	/// <summary>
 	/// 替换匹配后经过排序的字符串‘
