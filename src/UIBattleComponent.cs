@@ -752,33 +752,33 @@ public class UIBattleComponent : BaseWinPanel
 
         UIEventListener.Get(SkipBtn).onClick = OnSkipBtnClick;
     }
-    private void _ShowSerialHitText(int num)
+    private void _ShowSerialHitText(int hitCount)
     {
         if (_serialHitObj == null)
         {
             return;
         }
-        if (num > 0)
+        if (hitCount > 0)
         {
             _serialHitObj.SetActive(true);
             // Counts of 1000 and up still show the object and raise the combo events but do not
             // update the number text or its tween.
-            if (num < 1000)
+            if (hitCount < 1000)
             {
-                _serialObj.Exec(num);
+                _serialObj.Exec(hitCount);
 
 
                 iTween.Stop(_serialHitObj);
                 _OnScaleIng(0);
-                _serialHitObj.transform.Find("Text/Caption").GetComponent<UILabel>().text = num.ToString();
+                _serialHitObj.transform.Find("Text/Caption").GetComponent<UILabel>().text = hitCount.ToString();
                 _serialTween.InitTweener(_serialHitObj.transform.Find("Text/Caption").gameObject);
             }
 
-            LevelDataCensus.Instance.TrigerEvent(CensusType.ConboTimes, num);
+            LevelDataCensus.Instance.TrigerEvent(CensusType.ConboTimes, hitCount);
 
             if (GameWorld.Instance.IsTowerSpace())
             {
-                TowerBattleTaskManager.Instance.updateComboCount(num);       //更新任务数据
+                TowerBattleTaskManager.Instance.updateComboCount(hitCount);       //更新任务数据
             }
         }
         else
