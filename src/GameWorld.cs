@@ -1265,8 +1265,7 @@ internal class GameWorld
         Faction faction = self.GetFaction();
         List<ulong> becastlist = TargetsByBuff(self, faction, uiBuffType);
         ulong nearestID = NearestTargets(self, becastlist);
-        bool flag = IsTargetsByBuff(self, faction, uiBuffType);
-        if (flag)
+        if (IsTargetsByBuff(self, faction, uiBuffType))
         {
             return nearestID;
         }
@@ -1306,8 +1305,7 @@ internal class GameWorld
         Faction faction = GetEnemyFaction(self.GetFaction());
         List<ulong> becastlist = TargetsByBuff(self, faction, uiBuffType);
         ulong nearestID = NearestTargets(self, becastlist);
-        bool flag = IsTargetsByBuff(self, faction, uiBuffType);
-        if (flag)
+        if (IsTargetsByBuff(self, faction, uiBuffType))
         {
             return nearestID;
         }
@@ -1326,24 +1324,21 @@ internal class GameWorld
     {
         GameBattleEntity self = GameEntityManager.Get(uiSelfID);
         Faction faction = self.GetFaction();
-        bool flag = IsTargetsByBuff(self, faction, uiBuffType);
-        return flag;
+        return IsTargetsByBuff(self, faction, uiBuffType);
     }
 
     public bool IsFriendByBuff2(ulong uiSelfID, int uiBuffType)
     {
         GameBattleEntity self = GameEntityManager.Get(uiSelfID);
         Faction faction = self.GetFaction();
-        bool flag = IsTargetsByBuff(self, faction, uiBuffType, true);
-        return flag;
+        return IsTargetsByBuff(self, faction, uiBuffType, true);
     }
 
     public bool IsEnemyByBuff(ulong uiSelfID, int uiBuffType)
     {
         GameBattleEntity self = GameEntityManager.Get(uiSelfID);
         Faction faction = GetEnemyFaction(self.GetFaction());
-        bool flag = IsTargetsByBuff(self, faction, uiBuffType);
-        return flag;
+        return IsTargetsByBuff(self, faction, uiBuffType);
     }
 
     /// <summary>
