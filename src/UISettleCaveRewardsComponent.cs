@@ -106,26 +106,26 @@ public class UISettleCaveRewardsComponent : BaseSubPanelComp
         List<Vector3> endList = new List<Vector3>();
         List<Vector3> startList = new List<Vector3>();
         _InitNormalRewardsList();
-        List<object> params1 = new List<object>();
+        List<object> rowParams = new List<object>();
         // Order must match _normalRewardsList: gold first, then exp, since each row gets the
         // parameter at its own index.
-        params1.Add(_rewardsData.RewaredMoney);
-        params1.Add(_rewardsData.PlayerExp);
+        rowParams.Add(_rewardsData.RewaredMoney);
+        rowParams.Add(_rewardsData.PlayerExp);
         for (int i = 0; i < _normalRewardsList.Count; i++)
         {
             // Rows stack downward by _normalRewardsHeight; with 50, row 0 sits at y 0 and row 1 at
             // y -50.
-            Vector3 v = new Vector3(-800, i * -_normalRewardsHeight, 0);
-            Vector3 v2 = new Vector3(0, i * -_normalRewardsHeight, 0);
-            _normalRewardsList[i].transform.localPosition = v;
-            startList.Add(v);
-            endList.Add(v2);
+            Vector3 startPos = new Vector3(-800, i * -_normalRewardsHeight, 0);
+            Vector3 endPos = new Vector3(0, i * -_normalRewardsHeight, 0);
+            _normalRewardsList[i].transform.localPosition = startPos;
+            startList.Add(startPos);
+            endList.Add(endPos);
         }
         UIFlowListBase flowList = UIFlowListWithCallback.Get(_normalRewardsRoot);
         ((UIFlowListWithCallback)flowList).OnParamItemEnd = _UpdateParamValue;
         flowList.OnEnd = _StartExpBarflow;
         flowList.OnBreakTest = _IsBreaking;
-        ((UIFlowListWithCallback)flowList).StartFlow(_normalRewardsList, startList, endList, params1, 0.4f, 0.6f);
+        ((UIFlowListWithCallback)flowList).StartFlow(_normalRewardsList, startList, endList, rowParams, 0.4f, 0.6f);
     }
     /// <summary>
     /// Rebuilds the row list and parks each row off screen at x = -800, ready to slide in.
@@ -137,9 +137,9 @@ public class UISettleCaveRewardsComponent : BaseSubPanelComp
         _normalRewardsList.Add(_expObj);
         for (int i = 0; i < _normalRewardsList.Count; i++)
         {
-            Vector3 v = new Vector3(-800, i * -_normalRewardsHeight, 0);
-            Vector3 v2 = new Vector3(0, i * -_normalRewardsHeight, 0);
-            _normalRewardsList[i].transform.localPosition = v;
+            Vector3 startPos = new Vector3(-800, i * -_normalRewardsHeight, 0);
+            Vector3 endPos = new Vector3(0, i * -_normalRewardsHeight, 0);
+            _normalRewardsList[i].transform.localPosition = startPos;
         }
     }
     /// <summary>
@@ -152,9 +152,9 @@ public class UISettleCaveRewardsComponent : BaseSubPanelComp
         _normalRewardsList.Add(_expObj);
         for (int i = 0; i < _normalRewardsList.Count; i++)
         {
-            Vector3 v = new Vector3(-800, i * -_normalRewardsHeight, 0);
-            Vector3 v2 = new Vector3(0, i * -_normalRewardsHeight, 0);
-            _normalRewardsList[i].transform.localPosition = v2;
+            Vector3 startPos = new Vector3(-800, i * -_normalRewardsHeight, 0);
+            Vector3 endPos = new Vector3(0, i * -_normalRewardsHeight, 0);
+            _normalRewardsList[i].transform.localPosition = endPos;
             _normalRewardsList[i].SetActive(true);
         }
 
@@ -270,21 +270,21 @@ public class UISettleCaveRewardsComponent : BaseSubPanelComp
     }
     void _SetExpProcess(int exp, int maxExp)
     {
-        float b = 0f;
+        float fillRatio = 0f;
         // A level with zero max exp would divide by zero, so the bar is left empty.
         if (maxExp == 0)
         {
-            b = 0;
+            fillRatio = 0;
         }
         else
         {
             // Divides in decimal before casting to float; for example 150 of 600 gives 0.25.
-            b = (float)(exp / (decimal)maxExp);
+            fillRatio = (float)(exp / (decimal)maxExp);
         }
-        _expLevelObj.transform.Find("Exp").GetComponent<UISlider>().value =b ;
+        _expLevelObj.transform.Find("Exp").GetComponent<UISlider>().value =fillRatio ;
         // At zero the foreground sprite is hidden, so a sliver of fill cannot show on an empty
         // bar.
-        if (b == 0)
+        if (fillRatio == 0)
         {
             _expLevelObj.transform.Find("Exp/foreground").gameObject.SetActive(false);
 
