@@ -399,8 +399,8 @@ public class FriendDetailPanelComponent : MonoBehaviour
         if (!IsCanInviteUnion)
         {
             cWndManager.Instance.OutCallActiveResidentWnd(WndModuleDefine.WNDMODULE.WND_TouchNotice);
-            string str = ViSealedDB<UITextStruct>.GetData(102570).Name;
-            AllWndInstance.Instance.TouchNoticeWndInstance.ShowMessage(string.Empty, str);
+            string message = ViSealedDB<UITextStruct>.GetData(102570).Name;
+            AllWndInstance.Instance.TouchNoticeWndInstance.ShowMessage(string.Empty, message);
             return;
         }
         else
@@ -410,8 +410,8 @@ public class FriendDetailPanelComponent : MonoBehaviour
             if (AllWndInstance.Instance.UIUnionWndInstance.LocalProperty.MemberCount >= AllWndInstance.Instance.UIUnionTechWndInstance.UnionMemberCountOfLobbyLevel())
             {
                 cWndManager.Instance.OutCallActiveResidentWnd(WndModuleDefine.WNDMODULE.WND_TouchNotice);
-                string str = ViSealedDB<UITextStruct>.GetData(102580).Name;
-                AllWndInstance.Instance.TouchNoticeWndInstance.ShowMessage(string.Empty, str);
+                string message = ViSealedDB<UITextStruct>.GetData(102580).Name;
+                AllWndInstance.Instance.TouchNoticeWndInstance.ShowMessage(string.Empty, message);
                 return;
             }
         }
