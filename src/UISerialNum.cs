@@ -110,40 +110,40 @@ public class UISerialNum : BaseSubPanelComp
         go.transform.localScale = new Vector3(valueScale, valueScale, valueScale);
     }
 
-    void _GetWidth(int index, int num, ref int width)
+    void _GetWidth(int index, int digit, ref int width)
     {
         GameObject itemObj = _GetItem(index);
         UISprite iconSprite = itemObj.transform.Find("Icon").GetComponent<UISprite>();
         itemObj.SetActive(true);
         // Digit sprites are named after the digit itself.
-        iconSprite.spriteName = num.ToString();
+        iconSprite.spriteName = digit.ToString();
         iconSprite.MakePixelPerfect();
         UISprite iconSprite1 = itemObj.transform.Find("Icon1").GetComponent<UISprite>();
-        iconSprite1.spriteName = num.ToString();
+        iconSprite1.spriteName = digit.ToString();
         iconSprite1.MakePixelPerfect();
         itemObj.transform.localPosition = new Vector3(width, 4, 0);
         width = width + (iconSprite.width - 5);
     }
 
-    void _DoEvent(int index, int num, ref int width)
+    void _DoEvent(int index, int digit, ref int width)
     {
         GameObject itemObj = _GetItem(index);
         if (null == itemObj)
         {
             return;
         }
-        Transform num1 = itemObj.transform.Find("Icon");
-        if (null == num1)
+        Transform iconTransform = itemObj.transform.Find("Icon");
+        if (null == iconTransform)
         {
             return;
         }
 
-        UISprite iconSprite = num1.GetComponent<UISprite>();
+        UISprite iconSprite = iconTransform.GetComponent<UISprite>();
         itemObj.SetActive(true);
-        iconSprite.spriteName = num.ToString();
+        iconSprite.spriteName = digit.ToString();
         iconSprite.MakePixelPerfect();
         UISprite iconSprite1 = itemObj.transform.Find("Icon1").GetComponent<UISprite>();
-        iconSprite1.spriteName = num.ToString();
+        iconSprite1.spriteName = digit.ToString();
         iconSprite1.MakePixelPerfect();
         itemObj.transform.localPosition = new Vector3(width, 4, 0);
         width = width + (iconSprite.width - 7);
@@ -186,7 +186,7 @@ public class UISerialNum : BaseSubPanelComp
 
         // For 472 at position 1, index is 1 and the result is 7.
         int index = len - pos - 1;
-        string num = starstr.Substring(index, 1);
-        return Convert.ToInt32(num);
+        string digitText = starstr.Substring(index, 1);
+        return Convert.ToInt32(digitText);
     }
 }
