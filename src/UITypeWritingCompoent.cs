@@ -47,8 +47,8 @@ public class UITypeWritingCompoent : BaseSubPanelComp {
         }
         // The text typed out comes from TalkID.Data.Name. The next reveal step shows the last
         // character and makes IsEnd true.
-        string str = _GetData().TalkID.Data.Name;
-        int len = str.Length;
+        string talkText = _GetData().TalkID.Data.Name;
+        int len = talkText.Length;
         _current = len - 1;
     }
 
@@ -57,8 +57,8 @@ public class UITypeWritingCompoent : BaseSubPanelComp {
             // With no data the line never counts as finished, so the dialog does not auto-advance.
             return false;
         }
-        string str = _GetData().TalkID.Data.Name;
-        int len = str.Length;
+        string talkText = _GetData().TalkID.Data.Name;
+        int len = talkText.Length;
         return _current >= len;
     }
 
@@ -66,11 +66,11 @@ public class UITypeWritingCompoent : BaseSubPanelComp {
         if (_data == null) {
             return;
         }
-        string str = _GetData().TalkID.Data.Name;
-        int len = str.Length;
+        string talkText = _GetData().TalkID.Data.Name;
+        int len = talkText.Length;
         if (_current < len) {
             _current ++;
-            _textLabel.text = str.Substring(0, _current);
+            _textLabel.text = talkText.Substring(0, _current);
         }
         // Reschedules itself every FrameRate seconds until the timer node is detached.
         // Rescheduling continues after the text is complete.
@@ -94,11 +94,11 @@ public class UITypeWritingCompoent : BaseSubPanelComp {
             return;
         }
         if (time > delteTime) {
-            string str = _GetData().TalkID.Data.Name;
-            int len = str.Length;
+            string talkText = _GetData().TalkID.Data.Name;
+            int len = talkText.Length;
             if (_current < len) {
                 _current ++;
-                _textLabel.text = str.Substring(0, _current);
+                _textLabel.text = talkText.Substring(0, _current);
             }
             time =0f ;
         } else {
