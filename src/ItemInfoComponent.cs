@@ -299,7 +299,7 @@ public class ItemInfoComponent : BaseSubPanelComp
 		if (isGetData)
 		{
 			this._OnItemChagneBtnDele(this._slot, item.ID.Value);
-			string str = string.Empty;
+			string attrTip = string.Empty;
 			ItemStruct itemStrcut = ViSealedDB<ItemStruct>.Data(itemTemplateID);
 			// Builds one tip line per attribute whose AttrID is above zero, formatted with text
 			// 384.
@@ -308,14 +308,14 @@ public class ItemInfoComponent : BaseSubPanelComp
 				ItemStruct.AttrNode node = itemStrcut.m_kAttrList[i];
 				if (node.AttrID > 0)
 				{
-					str += string.Format(ViSealedDB<UITextStruct>.Data(384).Name, AllWndInstance.Instance.UIServantWndInstance.GetAttributeNameByType(node.AttrID), node.AttValue);
+					attrTip += string.Format(ViSealedDB<UITextStruct>.Data(384).Name, AllWndInstance.Instance.UIServantWndInstance.GetAttributeNameByType(node.AttrID), node.AttValue);
 					if (i < itemStrcut.m_kAttrList.Length - 1)
 					{
-						str += "\n";
+						attrTip += "\n";
 					}
 				}
 			}
-			AllWndInstance.Instance.TipNoticeWndWndInstance.ShowMessage(str, 40, 0, 0, UITipNoticeWnd.TipMsgTypeEnum.MSG_NONE);
+			AllWndInstance.Instance.TipNoticeWndWndInstance.ShowMessage(attrTip, 40, 0, 0, UITipNoticeWnd.TipMsgTypeEnum.MSG_NONE);
 
 		}
 	}
@@ -359,21 +359,21 @@ public class ItemInfoComponent : BaseSubPanelComp
 		int total = LocalPlayerControler.Instance.GetItemCount((uint)this._data.ItemTemplate, GameItemType.GAME_ITEM_TYPE_ITEM);
 
 		ItemStruct itemTempleteData = ViSealedDB<ItemStruct>.Data(this._data.ItemTemplate);
-		string str = string.Empty;
+		string countText = string.Empty;
 		// Zero uses the Name of text 128 and any other count uses its Note, so the two states can
 		// read differently. The result is wrapped in text 100100.
 		if (total == 0)
 		{
-			str = string.Format(this._GetTextName(128), total);
+			countText = string.Format(this._GetTextName(128), total);
 		}
 		else
 		{
 			string nameTemplete = this._GetTextNote(128);		
-			str = string.Format(nameTemplete, total);
+			countText = string.Format(nameTemplete, total);
 		}
 
 		this._totalSwardObj.transform.Find("Dec").GetComponent<UILabel>().text = itemTempleteData.m_Describe;
-		this._totalSwardObj.transform.Find("OwnLabel").GetComponent<UILabel>().text = string.Format(ViSealedDB<UITextStruct>.Data(100100).Name, str);
+		this._totalSwardObj.transform.Find("OwnLabel").GetComponent<UILabel>().text = string.Format(ViSealedDB<UITextStruct>.Data(100100).Name, countText);
 	}
 
 	/// <summary>
