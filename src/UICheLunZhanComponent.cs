@@ -390,9 +390,9 @@ public class UICheLunZhanComponent : BaseWinPanel
             Player.LocalPlayer.Property.RoundFightScore.Value);
 
         HeroStructList.Clear();
-        foreach (var v in LocalPlayerControler.Instance.LocalPlayer.Property.ServantInPlayerPropertyList.Array)
+        foreach (var servant in LocalPlayerControler.Instance.LocalPlayer.Property.ServantInPlayerPropertyList.Array)
         {
-            var herostruct = ViSealedDB<HeroStruct>.GetData(v.Property.TemplateID.Value);
+            var herostruct = ViSealedDB<HeroStruct>.GetData(servant.Property.TemplateID.Value);
             if (herostruct == null) continue;
             HeroStructList.Add(herostruct);
         }
@@ -737,8 +737,8 @@ public class UICheLunZhanComponent : BaseWinPanel
             // Random.Range with int bounds excludes the upper bound, so the index is 1 to Count-1
             // and entry 0 is never shown while spinning.
             int emenyid = UnityEngine.Random.Range(1, ViSealedDB<HeroStruct>.Datas.Count);
-            var child1 = mEnemyGridHead.transform.GetChild(EnemySelect).GetChild(0).gameObject;
-            NGUITools.Destroy(child1);
+            var oldHead = mEnemyGridHead.transform.GetChild(EnemySelect).GetChild(0).gameObject;
+            NGUITools.Destroy(oldHead);
             var headObj = UICommonItemHeadComponent.CreateItemGameObject(mEnemyGridHead.transform.GetChild(EnemySelect));
             UICommonItemHeadComponent comp = headObj.transform.GetComponent<UICommonItemHeadComponent>();
             comp.SetData(GameItemType.GAME_ITEM_TYPE_HERO, ViSealedDB<HeroStruct>.Datas[emenyid].ID, false,1);
@@ -749,8 +749,8 @@ public class UICheLunZhanComponent : BaseWinPanel
     public void EnemyEffectCallBack()
     {
         var parent = mEnemyGridHead.transform;
-        var child0 = mEnemyGridHead.transform.GetChild(EnemySelect).GetChild(0).gameObject;
-        NGUITools.Destroy(child0);
+        var oldHead = mEnemyGridHead.transform.GetChild(EnemySelect).GetChild(0).gameObject;
+        NGUITools.Destroy(oldHead);
         var child = NGUITools.AddChild(mEnemyGridHead.transform.GetChild(EnemySelect).gameObject, P_RoundHead);
         var headObj = UICommonItemHeadComponent.CreateItemGameObject(child.transform.Find("headContainer"));
         child.SetActive(true);
@@ -772,8 +772,8 @@ public class UICheLunZhanComponent : BaseWinPanel
     public void OnEnemyConnectEnd()
     {
         var selectedProp = mListEnemyServantInPlayerProperty[EnemySelect];
-        var child1 = mEnemyGridHead.transform.GetChild(EnemySelect).GetChild(0).gameObject;
-        NGUITools.Destroy(child1);
+        var oldHead = mEnemyGridHead.transform.GetChild(EnemySelect).GetChild(0).gameObject;
+        NGUITools.Destroy(oldHead);
         var headObj = UICommonItemHeadComponent.CreateItemGameObject(mEnemyGridHead.transform.GetChild(EnemySelect));
         UICommonItemHeadComponent comp = headObj.transform.GetComponent<UICommonItemHeadComponent>();
         comp.SetData(GameItemType.GAME_ITEM_TYPE_HERO, (int)selectedProp.TemplateID, false, 0);
@@ -813,31 +813,31 @@ public class UICheLunZhanComponent : BaseWinPanel
         }
         else if (type == 1)
         {
-            foreach (var v in HeroStructList)
+            foreach (var hero in HeroStructList)
             {
-                if (v.HeroSpecialType == 1)
+                if (hero.HeroSpecialType == 1)
                 {
-                    tempHeroStructList.Add(v);
+                    tempHeroStructList.Add(hero);
                 }
             }
         }
         else if (type == 2)
         {
-            foreach (var v in HeroStructList)
+            foreach (var hero in HeroStructList)
             {
-                if (v.HeroSpecialType == 2)
+                if (hero.HeroSpecialType == 2)
                 {
-                    tempHeroStructList.Add(v);
+                    tempHeroStructList.Add(hero);
                 }
             }
         }
         else if (type == 3)
         {
-            foreach (var v in HeroStructList)
+            foreach (var hero in HeroStructList)
             {
-                if (v.HeroSpecialType == 3)
+                if (hero.HeroSpecialType == 3)
                 {
-                    tempHeroStructList.Add(v);
+                    tempHeroStructList.Add(hero);
                 }
             }
         }
@@ -1011,19 +1011,19 @@ public class UICheLunZhanComponent : BaseWinPanel
     {
         // The picked hero leaves the list so it cannot be offered again in a later pick; the loop
         // breaks right after Remove, which keeps the foreach from touching the changed list.
-        foreach (var t in HeroStructList)
+        foreach (var hero in HeroStructList)
         {
-            if (t.ID == mHeroId)
+            if (hero.ID == mHeroId)
             {
-                HeroStructList.Remove(t);
+                HeroStructList.Remove(hero);
                 break;
             }
         }
         var parent = Gridhead.transform;
         // Each head slot under Gridhead holds one placeholder child (the plus sign added in
         // DisPacthSet); it is swapped for the real head here.
-        var child1 = Gridhead.transform.GetChild(MySelect).GetChild(0).gameObject;
-        NGUITools.Destroy(child1);
+        var oldHead = Gridhead.transform.GetChild(MySelect).GetChild(0).gameObject;
+        NGUITools.Destroy(oldHead);
         var child = NGUITools.AddChild(Gridhead.transform.GetChild(MySelect).gameObject, P_RoundHead);
         child.SetActive(true);
         var headObj = UICommonItemHeadComponent.CreateItemGameObject(child.transform.Find("headContainer"));
@@ -1193,14 +1193,14 @@ public class UICheLunZhanComponent : BaseWinPanel
         for (int i = 0; i < 5; i++)
         {
             var child = GameObject.Instantiate(WinCountReward) as GameObject;
-            RoundFightStruct struct2 = ViSealedDB<RoundFightStruct>.Data(i + 1);
+            RoundFightStruct tierStruct = ViSealedDB<RoundFightStruct>.Data(i + 1);
             child.transform.Find("Sprite").GetComponent<UISprite>().spriteName = "reward" + (i + 1);
             child.SetActive(true);
             child.transform.parent = parent;
             child.transform.localScale = Vector3.one;
             UIEventListener.Get(child).parameter = i + 1;
             UIEventListener.Get(child).onClick = OnClickReward;
-            child.transform.Find("Label").GetComponent<UILabel>().text = struct2.NeedScoreMin + _GetTextName(101860);
+            child.transform.Find("Label").GetComponent<UILabel>().text = tierStruct.NeedScoreMin + _GetTextName(101860);
             // Progress across five reward tiers, each worth a quarter of the bar: tier index
             // (ID-1)/4 plus the fraction through the current tier times 0.25. With ID 2, min 1000,
             // max 2000 and score 1500, this is 0.25 + 0.5 × 0.25 = 0.375. The value does not
@@ -1234,13 +1234,13 @@ public class UICheLunZhanComponent : BaseWinPanel
                 UILabel.Overflow.ResizeFreely;
         }
         mEnemyGridHead = EnemyInfo.transform.Find("Gridhead").gameObject;
-        RoundFightStruct struct1 = AllWndInstance.Instance.CheLunZhanWnd.GetRoundFightIDByScorce(
+        RoundFightStruct enemyRoundFight = AllWndInstance.Instance.CheLunZhanWnd.GetRoundFightIDByScorce(
             mRoundFightTargetMessage.RoundFightScore);
         EnemyInfo.transform.Find("ChapteSprite/LabelChapteName").GetComponent<UILabel>().text = _GetTextName(51902) + "：";
         EnemyInfo.transform.Find("ChapteSprite/LabelChapte").GetComponent<UILabel>().text =
             mRoundFightTargetMessage.PlayerLevel.ToString();
         // Same zero-based sprite numbering as the player's own rank icon.
-        int id = struct1.ID > 0 ? struct1.ID - 1 : struct1.ID;
+        int id = enemyRoundFight.ID > 0 ? enemyRoundFight.ID - 1 : enemyRoundFight.ID;
         EnemyInfo.transform.Find("JifenSprite").GetComponent<UISprite>().spriteName = "paiweitubiao0" + id;
     }
 
@@ -1365,13 +1365,13 @@ public class UICheLunZhanComponent : BaseWinPanel
         // 先在引用UI对象的父对象下挪，然后再在自己的父对象下挪。
         // 因为以UIAnchor的方式会设置此Tip相对自己所在对象的位置（把另一个的偏移加上去），
         // 故需这样做。
-        Transform temp = tipObj.transform.parent;
+        Transform tipParent = tipObj.transform.parent;
         // The reference's half size is added in its parent's local space and the tip's half size
         // in the tip's own parent's space, so each offset is scaled by the right parent; doing
         // both in one space would skew the offset when the two parents differ in scale.
         tipObj.transform.parent = refObj.transform.parent;
         tipObj.transform.localPosition += new Vector3(horizontalOffset * refWidget.width * 0.5f, verticalOffset * refWidget.height * 0.5f, 0);
-        tipObj.transform.parent = temp; 
+        tipObj.transform.parent = tipParent; 
         tipObj.transform.localPosition += new Vector3(horizontalOffset * tipWidget.width * 0.5f, verticalOffset * tipWidget.height * 0.5f, 0);
         tipObj.SetActive(true);
     }
