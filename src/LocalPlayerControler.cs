@@ -996,7 +996,7 @@ class LocalPlayerControler
     }
     public void GetSkillIdByColor(ulong id, int color, ref int skillID)
     {
-		HeroStruct temp = ViSealedDB<HeroStruct>.Data(Instance.GetServantProperty(id).TemplateID);
+		HeroStruct heroTemplate = ViSealedDB<HeroStruct>.Data(Instance.GetServantProperty(id).TemplateID);
 		List<int> skillLists = new List<int>();
         GetServantSkillLists(id, ref skillLists);
         // Colors 1, 2, 4 and 7 map to active skill slots 1 to 4, the same colors
@@ -1005,22 +1005,22 @@ class LocalPlayerControler
         {
             case 1:
                 {
-                    skillID = (int)temp.ActiveSkillNodeList[1].SpellNode;
+                    skillID = (int)heroTemplate.ActiveSkillNodeList[1].SpellNode;
                 }
                 break;
             case 2:
                 {
-                    skillID = (int)temp.ActiveSkillNodeList[2].SpellNode;
+                    skillID = (int)heroTemplate.ActiveSkillNodeList[2].SpellNode;
                 }
                 break;
             case 4:
                 {
-                    skillID = (int)temp.ActiveSkillNodeList[3].SpellNode;
+                    skillID = (int)heroTemplate.ActiveSkillNodeList[3].SpellNode;
                 }
                 break;
             case 7:
                 {
-                    skillID = (int)temp.ActiveSkillNodeList[4].SpellNode;
+                    skillID = (int)heroTemplate.ActiveSkillNodeList[4].SpellNode;
                 }
                 break;
             default:
@@ -1576,9 +1576,7 @@ class LocalPlayerControler
         }
 
         // Available heroes are the queued heroes minus those reported idle by GetServantState.
-        int count2 = GetMaxSpaceServant() - count;
-
-        return count2;
+        return GetMaxSpaceServant() - count;
     }
 
 	#region 武将
@@ -1664,12 +1662,12 @@ class LocalPlayerControler
 		// per type is offered.
 		for(int index = 0; index < listSource.Count; index++)
 		{
-			MentalBookProperty p1 = listSource[index];
-			MentalBookStruct info1 = ViSealedDB<MentalBookStruct>.Data(p1.TemplateID);
+			MentalBookProperty book = listSource[index];
+			MentalBookStruct bookInfo = ViSealedDB<MentalBookStruct>.Data(book.TemplateID);
 
-			if(p1.EquipHero == p.TemplateID && !listExistPropertyType.Contains(info1.PropertyID.Value))
+			if(book.EquipHero == p.TemplateID && !listExistPropertyType.Contains(bookInfo.PropertyID.Value))
 			{
-				listExistPropertyType.Add(info1.PropertyID.Value);
+				listExistPropertyType.Add(bookInfo.PropertyID.Value);
 			}
 		}
 
@@ -1677,8 +1675,8 @@ class LocalPlayerControler
 		{
 			for(int index = 0; index < listSource.Count; index++)
 			{
-                MentalBookProperty p1 = listSource[index];
-                MentalBookStruct info1 = ViSealedDB<MentalBookStruct>.Data(p1.TemplateID);
+                MentalBookProperty book = listSource[index];
+                MentalBookStruct bookInfo = ViSealedDB<MentalBookStruct>.Data(book.TemplateID);
 
                 // When switching, the type of the book being replaced is freed, so books of that
                 // same type become choices.
@@ -1689,9 +1687,9 @@ class LocalPlayerControler
 
                 // Only unequipped books with a valid template and an unused property type are
                 // offered.
-                if (info1.ID != 0 && p1.EquipHero == 0 && !listExistPropertyType.Contains(info1.PropertyID.Value))
+                if (bookInfo.ID != 0 && book.EquipHero == 0 && !listExistPropertyType.Contains(bookInfo.PropertyID.Value))
 				{
-					listResult.Add(info1);
+					listResult.Add(bookInfo);
 				}
 			}
 		}
@@ -1699,11 +1697,11 @@ class LocalPlayerControler
 		{
 			for(int index = 0; index < listSource.Count; index++)
 			{
-				MentalBookProperty p1 = listSource[index];
-				MentalBookStruct info1 = ViSealedDB<MentalBookStruct>.Data(p1.TemplateID);
-				if(info1.ID != 0 && p1.EquipHero == 0 && !listExistPropertyType.Contains(info1.PropertyID.Value))
+				MentalBookProperty book = listSource[index];
+				MentalBookStruct bookInfo = ViSealedDB<MentalBookStruct>.Data(book.TemplateID);
+				if(bookInfo.ID != 0 && book.EquipHero == 0 && !listExistPropertyType.Contains(bookInfo.PropertyID.Value))
 				{
-					listResult.Add(info1);
+					listResult.Add(bookInfo);
 				}
 			}
 		}
@@ -2168,8 +2166,8 @@ class LocalPlayerControler
             int nMask = (int)Player.LocalPlayer.Property.ArenaPointRewardMask;
             // Bit i of the reward mask marks reward i as claimed. A reward is available when its
             // bit is clear and the arena points reach its requirement.
-            int nMask2 = 1 << i;
-            if ((nMask2 & nMask) == 0 && Player.LocalPlayer.Property.ArenaPoint.Value >= ConstValue.ArenaPointRewardReqLiist.Value[i])
+            int rewardBit = 1 << i;
+            if ((rewardBit & nMask) == 0 && Player.LocalPlayer.Property.ArenaPoint.Value >= ConstValue.ArenaPointRewardReqLiist.Value[i])
             {
                 return true;
                 
@@ -2738,13 +2736,13 @@ class LocalPlayerControler
 
             // The formation order decides the entry slot. Friend i stands at entry position i, so
             // the order of friendServants matters.
-            ViVector3 v = _GetServantEnterSpacePos(i);
+            ViVector3 enterPos = _GetServantEnterSpacePos(i);
 
             GameBattleEntity pkServantEntity = GameEntityManager.Get((ulong)pFriendServant.ID);
             pkServantEntity = CreateFriendServant((ulong)pFriendServant.ID);
 
             cCharacterManager.Instance.CreateCharacter(
-                    (ulong)pFriendServant.ID, pFriendServant.TemplateID, MathConvert.Convert(v), pkHeroTemp.Scale * 0.01f, 0, 0, kCampCha, 0, true);
+                    (ulong)pFriendServant.ID, pFriendServant.TemplateID, MathConvert.Convert(enterPos), pkHeroTemp.Scale * 0.01f, 0, 0, kCampCha, 0, true);
 
             iCharacterControllerBaseInterface pControll = GameWorld.Instance.GetCharacter((ulong)pFriendServant.ID);
             if (pControll != null)
@@ -2921,28 +2919,28 @@ class LocalPlayerControler
 
     public ViVector3 GetLookAtPostion(bool bSelfIsEnemy)
     {
-        ViVector3 v = GameWorld.Instance.Info.EmenyEnterPos.ToViVector();
+        ViVector3 lookAtPos = GameWorld.Instance.Info.EmenyEnterPos.ToViVector();
         if (bSelfIsEnemy)
         {
-            v = GameWorld.Instance.Info.EnterPosition.ToViVector();
+            lookAtPos = GameWorld.Instance.Info.EnterPosition.ToViVector();
         }
-        return v;
+        return lookAtPos;
     }
     public float AngleToEnemy(ViVector3 kPos, bool bSelfIsEnemy)
     {
-        ViVector3 tmp = GameWorld.Instance.Info.EmenyEnterPos.ToViVector();
+        ViVector3 lookAtPos = GameWorld.Instance.Info.EmenyEnterPos.ToViVector();
         if (bSelfIsEnemy)
         {
-            tmp = GameWorld.Instance.Info.EnterPosition.ToViVector();
+            lookAtPos = GameWorld.Instance.Info.EnterPosition.ToViVector();
         }
-        double span_x = tmp.x - kPos.x;
-        double span_y = tmp.y - kPos.y;
+        double span_x = lookAtPos.x - kPos.x;
+        double span_y = lookAtPos.y - kPos.y;
         double dist = System.Math.Sqrt(span_x * span_x + span_y * span_y);
 
-        double area = tmp.x * kPos.x + tmp.y * kPos.y;
+        double area = lookAtPos.x * kPos.x + lookAtPos.y * kPos.y;
         double radian = System.Math.Acos(span_y / dist);
         double angle = radian * 180 / System.Math.PI;
-        float dot = ViVector3.Dot(kPos.normalized, tmp.normalized);
+        float dot = ViVector3.Dot(kPos.normalized, lookAtPos.normalized);
         
         float angle0 = (float)System.Math.Acos(dot) * ViMathDefine.Rad2Deg;
 
@@ -3634,18 +3632,18 @@ class LocalPlayerControler
             // none past the end.
             int index = random.Next(0, ViSealedDB<PlayerFirstNameStruct>.Datas.Count);
             randomFirstName = ViSealedDB<PlayerFirstNameStruct>.Datas[index].Name;
-            int index2 = 0;
+            int secondNameIndex = 0;
             // Gender 1 draws from the male given-name table. Every other value draws from the
             // female table.
             if (gender == 1)
             {
-                index2 = random.Next(0, ViSealedDB<PlayerSecondMaleNameStruct>.Datas.Count);
-                randomSecondName = ViSealedDB<PlayerSecondMaleNameStruct>.Datas[index2].Name;
+                secondNameIndex = random.Next(0, ViSealedDB<PlayerSecondMaleNameStruct>.Datas.Count);
+                randomSecondName = ViSealedDB<PlayerSecondMaleNameStruct>.Datas[secondNameIndex].Name;
             }
             else
             {
-                index2 = random.Next(0, ViSealedDB<PlayerSecondFemaleNameStruct>.Datas.Count);
-                randomSecondName = ViSealedDB<PlayerSecondFemaleNameStruct>.Datas[index2].Name;
+                secondNameIndex = random.Next(0, ViSealedDB<PlayerSecondFemaleNameStruct>.Datas.Count);
+                randomSecondName = ViSealedDB<PlayerSecondFemaleNameStruct>.Datas[secondNameIndex].Name;
             }
             name = randomFirstName + randomSecondName;
             if (!WordFilterInstance.Instance.IsFiltered(name))
