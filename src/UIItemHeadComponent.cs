@@ -578,12 +578,12 @@ public class UIItemHeadComponent : MonoBehaviour
 
         for (int i = 0; i < rewardStruct.BattleDropPropertyList.Count; i ++ )
         {
-            BattleDropProperty t = rewardStruct.BattleDropPropertyList[i];
+            BattleDropProperty drop = rewardStruct.BattleDropPropertyList[i];
             // 取消itemid=0的道具生成
-            if (t.ItemID > 0)
+            if (drop.ItemID > 0)
             {
-                GameObject g = ItemGameObject(parentTransform, (GameItemType)t.ItemType, (int)t.ItemID, (int)t.ItemCount, hasTips, true, 0, 0, 0, false, effect);
-                itemList.Add(g);
+                GameObject dropObj = ItemGameObject(parentTransform, (GameItemType)drop.ItemType, (int)drop.ItemID, (int)drop.ItemCount, hasTips, true, 0, 0, 0, false, effect);
+                itemList.Add(dropObj);
             }
         }
 
@@ -788,16 +788,16 @@ public class UIItemHeadComponent : MonoBehaviour
     {
         // A UITexture is added when the object has none, so this returns true whenever a component
         // is found or added, even if the texture itself failed to load.
-        UITexture text1 = go.GetComponent<UITexture>();
+        UITexture portrait = go.GetComponent<UITexture>();
 
-        if (text1 == null)
+        if (portrait == null)
         {
-            text1 = go.AddComponent<UITexture>();
+            portrait = go.AddComponent<UITexture>();
         }
 
-        if (text1 != null)
+        if (portrait != null)
         {
-            text1.mainTexture = GetHeroPortraitTexture(servantId, "UINPCFANG_");
+            portrait.mainTexture = GetHeroPortraitTexture(servantId, "UINPCFANG_");
             return true;
         }
 
