@@ -271,8 +271,8 @@ public class UnionTechLeftTree : MonoBehaviour
         Debug.LogError("something wrong with the Caculate of Propress' Ratio!!!");
         #endregion
 
-        float ratio2 = (float)DnoateNumNow / boxMaxID;
-        progressFront.fillAmount = ratio2; return;
+        float countRatio = (float)DnoateNumNow / boxMaxID;
+        progressFront.fillAmount = countRatio; return;
     }
 
     /// <summary>
@@ -360,8 +360,7 @@ public class UnionTechLeftTree : MonoBehaviour
             }
         }
 
-        bool flag = TechListForSort.Any(item => item.mData.TechLevel < theHallLevel);
-        if (!flag)
+        if (!TechListForSort.Any(item => item.mData.TechLevel < theHallLevel))
         {
             CurrRecommendTechItem = theHall;
             CurrRecommendTechItem.showRecommendLb();
@@ -370,8 +369,8 @@ public class UnionTechLeftTree : MonoBehaviour
         else
         {
             TechListForSort.Sort(new UnionTechRecommendComparer());
-            var aa = from t in TechListForSort where t.mData.TechLevel < theHallLevel select t;
-            CurrRecommendTechItem = aa.ToList<UnionTechItem>()[0];
+            var belowHallTechs = from t in TechListForSort where t.mData.TechLevel < theHallLevel select t;
+            CurrRecommendTechItem = belowHallTechs.ToList<UnionTechItem>()[0];
             CurrRecommendTechItem.showRecommendLb();
         }
     }
