@@ -132,14 +132,13 @@ public class UIServantEquipSuitPanelComponent : MonoBehaviour
 
         this.Grid.repositionNow = true;
         this.Grid.Reposition();
-        string str = string.Empty;
+        string suitDesc = string.Empty;
         for (int i = 0; i < equipSuitStruct.EquipSuitList.Length; i++)
         {
             if (equipSuitStruct.EquipSuitList[i].PropertyID > 0)
             {
                 // Bonus i is active once more than i worn pieces exceed rank 1, read from slot 0.
-                bool b = willOpenAttrLevel[0] > i;
-                if (b)
+                if (willOpenAttrLevel[0] > i)
                 {
                     int number = 0;
                     // Picks the highest rank tier still held by more than i pieces. For example,
@@ -153,22 +152,22 @@ public class UIServantEquipSuitPanelComponent : MonoBehaviour
                     }
                     // number is at least 1 here because slot 0 already passed. It chooses both the
                     // bonus value and the tier text at 594+number.
-                    str = str + string.Format(ViSealedDB<UITextStruct>.Data(1200).Name, i + 1, AllWndInstance.Instance.UIServantWndInstance.GetAttributeNameByType(equipSuitStruct.EquipSuitList[i].PropertyID.Value), AllWndInstance.Instance.UIServantWndInstance.FormatAttrValueString(equipSuitStruct.EquipSuitList[i].PropertyID.Value, equipSuitStruct.EquipSuitList[i].EquipRankList[number - 1]), ViSealedDB<UITextStruct>.Data(594 + number).Name) + "  ";
+                    suitDesc = suitDesc + string.Format(ViSealedDB<UITextStruct>.Data(1200).Name, i + 1, AllWndInstance.Instance.UIServantWndInstance.GetAttributeNameByType(equipSuitStruct.EquipSuitList[i].PropertyID.Value), AllWndInstance.Instance.UIServantWndInstance.FormatAttrValueString(equipSuitStruct.EquipSuitList[i].PropertyID.Value, equipSuitStruct.EquipSuitList[i].EquipRankList[number - 1]), ViSealedDB<UITextStruct>.Data(594 + number).Name) + "  ";
                 }
                 else
                 {
                     // An inactive bonus shows its first-tier value with a separate text template.
-                    str = str + string.Format(ViSealedDB<UITextStruct>.Data(1201).Name, i + 1, AllWndInstance.Instance.UIServantWndInstance.GetAttributeNameByType(equipSuitStruct.EquipSuitList[i].PropertyID.Value), AllWndInstance.Instance.UIServantWndInstance.FormatAttrValueString(equipSuitStruct.EquipSuitList[i].PropertyID.Value, equipSuitStruct.EquipSuitList[i].EquipRankList[0])) + "  ";
+                    suitDesc = suitDesc + string.Format(ViSealedDB<UITextStruct>.Data(1201).Name, i + 1, AllWndInstance.Instance.UIServantWndInstance.GetAttributeNameByType(equipSuitStruct.EquipSuitList[i].PropertyID.Value), AllWndInstance.Instance.UIServantWndInstance.FormatAttrValueString(equipSuitStruct.EquipSuitList[i].PropertyID.Value, equipSuitStruct.EquipSuitList[i].EquipRankList[0])) + "  ";
                 }
             }
         }
         // Drops the trailing two-space separator, then turns the remaining separators into line
         // breaks.
-        if (str.Length > 2)
+        if (suitDesc.Length > 2)
         {
-            str = str.Substring(0, str.Length - 2);
+            suitDesc = suitDesc.Substring(0, suitDesc.Length - 2);
         }
-        this.DescLabel.text = str.Replace("  ", "\n");
+        this.DescLabel.text = suitDesc.Replace("  ", "\n");
         this.TipLabel.text = ViSealedDB<UITextStruct>.Data(1681).Name;
     }
 
