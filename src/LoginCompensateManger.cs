@@ -23,7 +23,7 @@ public class LoginCompensateManger
     /// <returns></returns>
     public bool IsHaveLoginCompensate()
     {
-        bool flag = false;
+        bool hasOpenClaim = false;
         long nowDay;
         long loginDay;
         // Times appear to be in hundredths of a second: both are shifted by the refresh offset,
@@ -73,13 +73,13 @@ public class LoginCompensateManger
                 // entries without server data never count.
                 if (prop.FreeReceived == 0 || prop.BuyReceived==0)
                 {
-                    flag = true;
+                    hasOpenClaim = true;
                     break;
                 }
             }               	
         }
 
-        return flag;
+        return hasOpenClaim;
     }
 
 
@@ -90,7 +90,7 @@ public class LoginCompensateManger
     /// <returns></returns>
     public bool IsRedTipCompensate()
     {
-        bool flag = false;
+        bool hasFreeClaim = false;
         // Red dot only for an unclaimed free reward; an open paid claim alone does not light it.
         foreach (LoginCompensateStruct loginCompensateItem in ViSealedDB<LoginCompensateStruct>.Datas)
         {
@@ -120,11 +120,11 @@ public class LoginCompensateManger
             }
             if (prop != null && prop.FreeReceived == 0)
             {
-                flag = true;
+                hasFreeClaim = true;
                 break;
             }            
         }
 
-        return flag;
+        return hasFreeClaim;
     }
 }
