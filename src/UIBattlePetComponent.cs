@@ -94,13 +94,13 @@ public class UIBattlePetComponent : MonoBehaviour
         skillTemplate = AllWndInstance.Instance.BattleWndInstance.GetServantHeadSkillId(servantInPlayerProperty.TemplateID, servantInPlayerProperty.HeroLevel);
         gameSkillData = AllWndInstance.Instance.BattleWndInstance.skillData(skillTemplate, _petID);
 
-        SpellStruct3 data1 = ViSealedDB<SpellStruct3>.Data(skillTemplate);
+        SpellStruct3 skillStruct = ViSealedDB<SpellStruct3>.Data(skillTemplate);
         SkillTypeIcon.gameObject.SetActive(false);
         // The type icon stays hidden when the skill has no type name.
-        if (data1 != null && data1.SkillTypeName != string.Empty)
+        if (skillStruct != null && skillStruct.SkillTypeName != string.Empty)
         {
             SkillTypeIcon.gameObject.SetActive(true);
-            SkillTypeIcon.spriteName = data1.SkillTypeName;
+            SkillTypeIcon.spriteName = skillStruct.SkillTypeName;
             SkillTypeIcon.MakePixelPerfect();
         }
     }
@@ -148,7 +148,7 @@ public class UIBattlePetComponent : MonoBehaviour
                 }
 
                 iCharacterControllerBaseInterface iEnemy = cCharacterManager.Instance.GetCharacterInAllGroup(ctl.mLockEnemy);
-                SpellStruct3 data1 = ViSealedDB<SpellStruct3>.Data(ctl.mLockSkillID);
+                SpellStruct3 lockSkill = ViSealedDB<SpellStruct3>.Data(ctl.mLockSkillID);
                 if (iEnemy == null || iEnemy.Root == null)
                 {
                     // The locked enemy is gone, so a target is picked and checked again, which can
@@ -167,7 +167,7 @@ public class UIBattlePetComponent : MonoBehaviour
 
                 // Range is measured on the ground plane, ignoring height.
                 float dis = Vector2.Distance(new Vector2(ctl.Root.transform.position.x, ctl.Root.transform.position.z), new Vector2(iEnemy.Root.transform.position.x, iEnemy.Root.transform.position.z));
-                if (dis < SkillControllerContextManager.Instance.GetSkillBestAttarckRange(data1.ID))
+                if (dis < SkillControllerContextManager.Instance.GetSkillBestAttarckRange(lockSkill.ID))
                 {
                     AllWndInstance.Instance.BattleWndInstance.HideDistanceTip();
                     // While a ship skill runs, the walk ends without casting.
@@ -178,7 +178,7 @@ public class UIBattlePetComponent : MonoBehaviour
                         continue;
                     }
                     ctl.ExecManualCommand = true;
-                    ctl.LockManualSkill(data1.ID);
+                    ctl.LockManualSkill(lockSkill.ID);
 
                     if (ctl.AI != null)
                     {
@@ -635,10 +635,10 @@ public class UIBattlePetComponent : MonoBehaviour
         // Only the controlled character raises the low-HP signal.
         if (_controllerID == id)
         {
-            bool b = _IsInLowerHP(hp, max);
+            bool isLowHP = _IsInLowerHP(hp, max);
             if (null != OnHPChanged)
             {
-                OnHPChanged(b);
+                OnHPChanged(isLowHP);
             }
         }
     }
@@ -676,8 +676,8 @@ public class UIBattlePetComponent : MonoBehaviour
         {
             color = new Color(0.5F, 0.5F, 0.5F);
         }
-        var s = gameObject.transform.GetComponentsInChildren<UISprite>();
-        foreach (var item in s)
+        var sprites = gameObject.transform.GetComponentsInChildren<UISprite>();
+        foreach (var item in sprites)
         {
             // The death tag keeps its own colour; every other sprite and label is greyed to half
             // brightness or reset to white.
@@ -687,8 +687,8 @@ public class UIBattlePetComponent : MonoBehaviour
             }
             item.color = color;
         }
-        var s2 = gameObject.transform.GetComponentsInChildren<UILabel>();
-        foreach (var item in s2)
+        var labels = gameObject.transform.GetComponentsInChildren<UILabel>();
+        foreach (var item in labels)
         {
             item.color = color;
         }
