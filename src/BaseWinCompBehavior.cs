@@ -178,34 +178,34 @@ public class BaseWinCompBehavior : MonoBehaviour
     {
         // Counts are rounded up, so 61 seconds shows as 2 minutes and 3601 seconds as 2 hours.
         // Negative input falls into the seconds branch unchanged.
-        int num = 0;
-        int num_index = 0;
+        int unitCount = 0;
+        int unitTextId = 0;
         if (second < 60)
         {
-            num = second;
-            num_index = 103830;
+            unitCount = second;
+            unitTextId = 103830;
         }
         else if (second >= 60 && second < 3600)
         {
-            num = Mathf.CeilToInt(second / 60f);
-            num_index = 103820;
+            unitCount = Mathf.CeilToInt(second / 60f);
+            unitTextId = 103820;
         }
         else if (second >= 3600 && second < 24 * 3600)
         {
-            num = Mathf.CeilToInt(second / 3600f);
-            num_index = 103810;
+            unitCount = Mathf.CeilToInt(second / 3600f);
+            unitTextId = 103810;
         }
         else if (second >= 24 * 3600)
         {
-            num = Mathf.CeilToInt(second / (24 * 3600f));
-            num_index = 103800;
+            unitCount = Mathf.CeilToInt(second / (24 * 3600f));
+            unitTextId = 103800;
         }
 
 
 
 
-        // The text found under num_index must hold a {0} placeholder for the count.
-        return string.Format(_GetTextName(num_index), num);
+        // The text found under unitTextId must hold a {0} placeholder for the count.
+        return string.Format(_GetTextName(unitTextId), unitCount);
     }
     /// <summary>
     /// 增加时间改变到秒
@@ -219,8 +219,8 @@ public class BaseWinCompBehavior : MonoBehaviour
     {
         // Treats the DateTime as a duration counted from DateTime.MinValue: whole days come from
         // Ticks, then Hour, Minute and Second are checked in turn.
-        int num = 0;
-        int num_index = 0;
+        int unitCount = 0;
+        int unitTextId = 0;
 
         /// 解释规则为 离差是1天零1小时(25小时)----解释为1天----在天级别
         /// 如果离差是 1小时零1分钟(61分钟)----解释为1小时----在小时级别
@@ -229,27 +229,27 @@ public class BaseWinCompBehavior : MonoBehaviour
 
         if (theDateTime.Ticks / TimeSpan.TicksPerDay > 0)
         {
-            num = (int)(theDateTime.Ticks / TimeSpan.TicksPerDay);
-            num_index = 103800;
+            unitCount = (int)(theDateTime.Ticks / TimeSpan.TicksPerDay);
+            unitTextId = 103800;
         }
         else if (theDateTime.Hour > 0)
         {
-            num = theDateTime.Hour;
-            num_index = 103810;
+            unitCount = theDateTime.Hour;
+            unitTextId = 103810;
         }
         else if (theDateTime.Minute > 0)
         {
-            num = theDateTime.Minute;
-            num_index = 103820;
+            unitCount = theDateTime.Minute;
+            unitTextId = 103820;
         }
         else if (theDateTime.Second > 0)
         {
-            num = theDateTime.Second;
-            num_index = 103830;
+            unitCount = theDateTime.Second;
+            unitTextId = 103830;
         }
 
-        // If no branch matched, num_index stays 0 and the text for id 0 is used.
-        return string.Format(_GetTextName(num_index), num);
+        // If no branch matched, unitTextId stays 0 and the text for id 0 is used.
+        return string.Format(_GetTextName(unitTextId), unitCount);
     }
 
 
