@@ -439,8 +439,8 @@ public class cCharacterManager : iMemoryEventInterface
         ulong chracterID = mPlayerController.ID;
         float eulerAngleY = mPlayerController.eulerAngleY;
         Vector3 pos = mPlayerController.RootPosition;
-        int id1 = mPlayerController.RightHandWeaponID;
-        int id2 = mPlayerController.LeftHandWeaponID;
+        int rightWeaponID = mPlayerController.RightHandWeaponID;
+        int leftWeaponID = mPlayerController.LeftHandWeaponID;
 
 
         bool IsBindLocalAI = mPlayerController.IsBindLocalAI;
@@ -485,8 +485,8 @@ public class cCharacterManager : iMemoryEventInterface
             progress.ReInformation();
         }
         // Weapons are loaded last, after binding, on the new model.
-        mPlayerController.LoadAndActiveRightHandWeapon(id1);
-        mPlayerController.LoadAndActiveLeftHandWeapon(id2);
+        mPlayerController.LoadAndActiveRightHandWeapon(rightWeaponID);
+        mPlayerController.LoadAndActiveLeftHandWeapon(leftWeaponID);
     }
 
     public void CreateRemotePlayer(ulong CharacterID, uint characterTemplateID, Vector3 position, float scale = 1.0f, float eulerAngleY = 0.0f, int BornSkill = 0, CharacterCamp _camp = CharacterCamp.Camp_Unkown, int leftWeaponID = 0, int rightWeaponID = 0, int _aiBindID = 0, bool localAI = false)
@@ -510,7 +510,7 @@ public class cCharacterManager : iMemoryEventInterface
             return;
         }
 
-        List<iCharacterControllerBaseInterface> at = new List<iCharacterControllerBaseInterface>();
+        List<iCharacterControllerBaseInterface> preloaded = new List<iCharacterControllerBaseInterface>();
 
         for (int i = 0; i < preLoadCount; i++)
         {
@@ -521,17 +521,17 @@ public class cCharacterManager : iMemoryEventInterface
                 return;
             }
             ic.BindToCharacter(mCharacterConfigDict[characterTemplateID], ++CharacterID, cCharacterManager.PreloadPos, 1.0f, 0.0f, 0, CharacterCamp.Camp_Unkown, false, 0, false, true);
-            at.Add(ic);
+            preloaded.Add(ic);
         }
 
-        if (at.Count > 0)
+        if (preloaded.Count > 0)
         {
-            // This loops preLoadCount times over at, so it assumes every instance was created.
+            // This loops preLoadCount times over preloaded, so it assumes every instance was created.
             for (int i = 0; i < preLoadCount; i++)
             {
-                CharacterConfigDefine.CharacterCategory cata = at[i].Cate;
-                at[i].UnbindCharacter();
-                DiscardAIController(at[i], cata);
+                CharacterConfigDefine.CharacterCategory cata = preloaded[i].Cate;
+                preloaded[i].UnbindCharacter();
+                DiscardAIController(preloaded[i], cata);
             }
         }
     }
@@ -772,16 +772,16 @@ public class cCharacterManager : iMemoryEventInterface
         {
             if (item.renderer != null)
             {
-                ProgressFadeIn f = item.GetComponent<ProgressFadeIn>();
-                if (f != null)
+                ProgressFadeIn fadeIn = item.GetComponent<ProgressFadeIn>();
+                if (fadeIn != null)
                 {
-                    f.ProgressDiscard();
-                    GameObject.Destroy(f);
+                    fadeIn.ProgressDiscard();
+                    GameObject.Destroy(fadeIn);
                 }
-                ProgressFadeOut s = item.GetComponent<ProgressFadeOut>();
-                if (s != null)
+                ProgressFadeOut fadeOut = item.GetComponent<ProgressFadeOut>();
+                if (fadeOut != null)
                 {
-                    s.enabled = false;
+                    fadeOut.enabled = false;
                 }
             }
         }
@@ -805,26 +805,26 @@ public class cCharacterManager : iMemoryEventInterface
             {
                 if (item.GetComponents<ProgressFadeIn>() != null)
                 {
-                    ProgressFadeIn f = item.GetComponent<ProgressFadeIn>();
-                    if (f != null)
+                    ProgressFadeIn fadeIn = item.GetComponent<ProgressFadeIn>();
+                    if (fadeIn != null)
                     {
-                        f.ProgressDiscard();
-                        GameObject.Destroy(f);
+                        fadeIn.ProgressDiscard();
+                        GameObject.Destroy(fadeIn);
                     }
                 }
 
-                ProgressFadeOut s = item.GetComponent<ProgressFadeOut>();
+                ProgressFadeOut fadeOut = item.GetComponent<ProgressFadeOut>();
                 // The fade-out component toggles: an existing one is removed, and a missing one is
                 // added and enabled.
-                if (s != null)
+                if (fadeOut != null)
                 {
-                    s.enabled = false;
-                    GameObject.Destroy(s);
+                    fadeOut.enabled = false;
+                    GameObject.Destroy(fadeOut);
                 }
                 else
                 {
-                    ProgressFadeOut ss = item.gameObject.AddComponent<ProgressFadeOut>();
-                    ss.enabled = true;
+                    ProgressFadeOut addedFadeOut = item.gameObject.AddComponent<ProgressFadeOut>();
+                    addedFadeOut.enabled = true;
                 }
             }
         }
@@ -1159,11 +1159,11 @@ public class cCharacterManager : iMemoryEventInterface
                 return;
             }
 
-            ulong index1 = GameWorld.Instance.Scene.GetBattleProgress().GetHeroIdByIndex(1);
-            ulong index2 = GameWorld.Instance.Scene.GetBattleProgress().GetHeroIdByIndex(2);
+            ulong firstHeroID = GameWorld.Instance.Scene.GetBattleProgress().GetHeroIdByIndex(1);
+            ulong secondHeroID = GameWorld.Instance.Scene.GetBattleProgress().GetHeroIdByIndex(2);
             iCharacterControllerBaseInterface friend;
             
-            friend = cCharacterManager.Instance.GetFriendCharacter(index1);
+            friend = cCharacterManager.Instance.GetFriendCharacter(firstHeroID);
             if (friend != null)
             {
                 // Only the first hero checks for the error ID before ValidManualTarget. The second
@@ -1179,7 +1179,7 @@ public class cCharacterManager : iMemoryEventInterface
                     }
                 }
             }
-            friend = cCharacterManager.Instance.GetFriendCharacter(index2);
+            friend = cCharacterManager.Instance.GetFriendCharacter(secondHeroID);
             if (friend != null)
             {
                 if (friend.ValidManualTarget(ref dp, ref dr))
@@ -1921,9 +1921,9 @@ public class cCharacterManager : iMemoryEventInterface
         {
             // ForceFinishDeadAction must not remove entries from this dictionary, since it is
             // being iterated. The dictionary is cleared afterwards.
-            foreach (var v in mDeadActionCharacterDict)
+            foreach (var entry in mDeadActionCharacterDict)
             {
-                v.Key.ForceFinishDeadAction();
+                entry.Key.ForceFinishDeadAction();
             }
         }
         mDeadActionCharacterDict.Clear();
@@ -4028,13 +4028,13 @@ public class cCharacterManager : iMemoryEventInterface
     /// </summary>
     public void SetFriendLookAt()
     {
-        ViVector3 vec3 = GameWorld.Instance.Info.EmenyEnterPos.ToViVector();
+        ViVector3 lookAtPos = GameWorld.Instance.Info.EmenyEnterPos.ToViVector();
         if (FriendsList != null)
         {
             foreach (cFriendController item in FriendsList)
             {
                 if (item != null && item.mCharacterRootGameObjectRef != null)
-                    item.LookAt(MathConvert.Convert(vec3));
+                    item.LookAt(MathConvert.Convert(lookAtPos));
             }
         }
     }
