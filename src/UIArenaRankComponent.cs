@@ -80,15 +80,15 @@ public class UIArenaRankComponent : BaseSubPanelComp
 		// Removes existing heads backwards so child indices stay valid while destroying.
 		for (int i = childCount - 1; i > -1; i--)
 		{
-			GameObject gameObject = this._roleHeadRoot.transform.GetChild(i).gameObject;
-			NGUITools.Destroy(gameObject);
+			GameObject oldHead = this._roleHeadRoot.transform.GetChild(i).gameObject;
+			NGUITools.Destroy(oldHead);
 		}
 		// A fresh head is built each call, so only one head is ever under the root.
-		GameObject gameObject2 = UICommonItemHeadComponent.CreateItemGameObject(null);
-		gameObject2.transform.parent = this._roleHeadRoot.transform;
-		gameObject2.transform.localScale = Vector3.one;
-		gameObject2.transform.localPosition = Vector3.zero;
-		UICommonItemHeadComponent component = gameObject2.transform.GetComponent<UICommonItemHeadComponent>();
-		component.SetData(GameItemType.GAME_ITEM_TYPE_HERO, (int)data.TemplateID, true, -1, 1, 0, 0, false, false, 0);
+		GameObject roleHead = UICommonItemHeadComponent.CreateItemGameObject(null);
+		roleHead.transform.parent = this._roleHeadRoot.transform;
+		roleHead.transform.localScale = Vector3.one;
+		roleHead.transform.localPosition = Vector3.zero;
+		UICommonItemHeadComponent headComponent = roleHead.transform.GetComponent<UICommonItemHeadComponent>();
+		headComponent.SetData(GameItemType.GAME_ITEM_TYPE_HERO, (int)data.TemplateID, true, -1, 1, 0, 0, false, false, 0);
 	}
 }
