@@ -172,7 +172,7 @@ public class CardInfoComponent : BaseSubPanelComp
         if (!_data.bHeroExist)
         {
             int kServantId = _GetHeroID();
-            string str = string.Empty;
+            string fateTip = string.Empty;
 
             // A bond counts when the new hero is in it and every positive id in it is owned; zero
             // or negative ids are empty slots. One line per bond per owned hero, so a bond may be
@@ -203,16 +203,16 @@ public class CardInfoComponent : BaseSubPanelComp
                     }
                     if (condition && hasNewServant)
                     {
-                        if (str != string.Empty)
-                            str += "\n";
-                        str += string.Format(ViSealedDB<UITextStruct>.Data(1550).Name, kServant.Name, tmpFateNode.FateName);
+                        if (fateTip != string.Empty)
+                            fateTip += "\n";
+                        fateTip += string.Format(ViSealedDB<UITextStruct>.Data(1550).Name, kServant.Name, tmpFateNode.FateName);
                     }
                 }
             }
 
-            if (str.Length > 0)
+            if (fateTip.Length > 0)
             {
-                AllWndInstance.Instance.FateTipWnd.ShowRole(str, kServantId);
+                AllWndInstance.Instance.FateTipWnd.ShowRole(fateTip, kServantId);
             }
         }
 	}
@@ -283,10 +283,10 @@ public class CardInfoComponent : BaseSubPanelComp
 		}
 
 		//得到当前动作的长度
-		float length1 = cCharacterManager.GetAnimationLenght(PrefabName, "Skill24");
+		float skillLength = cCharacterManager.GetAnimationLenght(PrefabName, "Skill24");
 
 		//等待当前动作结束
-		yield return new WaitForSeconds(length1);
+		yield return new WaitForSeconds(skillLength);
 
 		//播放结束动作
 		if(animator != null)
