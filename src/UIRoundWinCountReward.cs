@@ -31,11 +31,11 @@ public class UIRoundWinCountReward : MonoBehaviour
 		foreach(var it in Player.LocalPlayer.Property.WudaoWeekWinRewardList.Array)
 		{
 			int id = (int)it.Key;
-			int val = (int)it.Value.Property.Value;
+			int claimValue = (int)it.Value.Property.Value;
 
 			if(id == weekReward.ID)
 			{
-				return val > 0;
+				return claimValue > 0;
 			}
 		}
 		return false;
