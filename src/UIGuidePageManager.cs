@@ -59,11 +59,11 @@ public class UIGuidePageManager
 		{
 			return;
 		}
-		foreach (List<GuideGroup> current in this.currentUserTable.Values)
+		foreach (List<GuideGroup> pageGroups in this.currentUserTable.Values)
 		{
-			if (current.Contains(guideGroup))
+			if (pageGroups.Contains(guideGroup))
 			{
-				current.Remove(guideGroup);
+				pageGroups.Remove(guideGroup);
 			}
 		}
 	}
@@ -79,9 +79,9 @@ public class UIGuidePageManager
 			return;
 		}
 		// The first group holding the line wins. Dictionary order decides between several.
-		foreach (int current in this.groupinsts.Keys)
+		foreach (int groupId in this.groupinsts.Keys)
 		{
-			GuideGroup guideGroup = this.groupinsts[current];
+			GuideGroup guideGroup = this.groupinsts[groupId];
 			if (guideGroup.ContainALine(index))
 			{
 				this.currentguidegroup = guideGroup;
@@ -291,8 +291,7 @@ public class UIGuidePageManager
 		for (int i = 0; i < list.Count; i++)
 		{
 			GuideGroup guideGroup = list[i];
-			bool flag = guideGroup.evaluateCondition(pagename);
-			if (flag)
+			if (guideGroup.evaluateCondition(pagename))
 			{
 				this.currentguidegroup = guideGroup;
 				break;
@@ -328,14 +327,14 @@ public class UIGuidePageManager
 		// removes nothing while it is null. Each list is copied, so removals never reach
 		// eventHandlerTable and every group is offered again on the next sign-in.
 		this.currentUserTable = new Dictionary<string, List<GuideGroup>>();
-		foreach (string current in this.eventHandlerTable.Keys)
+		foreach (string pageName in this.eventHandlerTable.Keys)
 		{
-			this.currentUserTable.Add(current, new List<GuideGroup>(this.eventHandlerTable[current]));
+			this.currentUserTable.Add(pageName, new List<GuideGroup>(this.eventHandlerTable[pageName]));
 		}
 		GuideGroup.HandleSignIn();
-		foreach (GuideGroup current2 in this.groupinsts.Values)
+		foreach (GuideGroup guideGroup in this.groupinsts.Values)
 		{
-			current2.CheckSelfRecord();
+			guideGroup.CheckSelfRecord();
 		}
 		this.RegNetworkEvent();
 	}
