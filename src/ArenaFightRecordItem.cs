@@ -99,9 +99,9 @@ public class ArenaFightRecordItem : MonoBehaviour
     /// </summary>
     private void _SetTimeLabel(long timeValue)
     {
-        long local1 = ViTimerInstance.Time1970;
+        long now = ViTimerInstance.Time1970;
         // The gap is cast to int before the division, so gaps beyond the int range wrap.
-        long time = (int)(local1 - timeValue);
+        long time = (int)(now - timeValue);
         time = time / 100;
 
         // Only the largest whole unit is shown; a gap of exactly 0 matches no branch and leaves
