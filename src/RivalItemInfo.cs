@@ -91,9 +91,9 @@ public class RivalItemInfo : UnityEngine.MonoBehaviour
 	/// </summary>
 	private void _ClearItems()
 	{
-		foreach (GameObject current in this._items)
+		foreach (GameObject item in this._items)
 		{
-			UnityEngine.Object.Destroy(current);
+			UnityEngine.Object.Destroy(item);
 		}
 		this._items.Clear();
 	}
