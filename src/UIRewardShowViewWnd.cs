@@ -66,8 +66,8 @@ public class UIRewardShowViewWnd : ViewController
         { 
             // The delta is added each call, so calling SetData twice with 5 leaves panels 10
             // deeper than the prefab values.
-            UIPanel[] uIPanelArrary = WndRootGameobject.GetComponentsInChildren<UIPanel>();
-            foreach (var uiPanel in uIPanelArrary)
+            UIPanel[] panels = WndRootGameobject.GetComponentsInChildren<UIPanel>();
+            foreach (var uiPanel in panels)
             {
                 uiPanel.depth += PanelDepthDelta;
             }
@@ -108,7 +108,7 @@ public class UIRewardShowViewWnd : ViewController
             if (HangReward.JinBi != 0)
             {
                 RewardItems rw = new RewardItems();
-                rw.ItemID = 1;
+                rw.ItemID = (uint)VirtualItemID.GAME_ITEM_ID_GOLD;
                 // The cast to uint wraps a negative amount into a large count rather than failing.
                 rw.ItemCount = (uint) ( HangReward.JinBi);
                 rw.ItemType = 1;
@@ -117,7 +117,7 @@ public class UIRewardShowViewWnd : ViewController
             if (HangReward.XianYu != 0)
             {
                 RewardItems rw = new RewardItems();
-                rw.ItemID = 3;
+                rw.ItemID = (uint)VirtualItemID.GAME_ITEM_ID_XIANYU;
                 rw.ItemCount = (uint)(HangReward.XianYu);
                 rw.ItemType = 1;
                 rewardItems.Add(rw);
@@ -125,7 +125,7 @@ public class UIRewardShowViewWnd : ViewController
             if (HangReward.YuanBao != 0)
             {
                 RewardItems rw = new RewardItems();
-                rw.ItemID = 2;
+                rw.ItemID = (uint)VirtualItemID.GAME_ITEM_ID_MONEY;
                 rw.ItemCount = (uint)(HangReward.YuanBao);
                 rw.ItemType = 1;
                 rewardItems.Add(rw);
