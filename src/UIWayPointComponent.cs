@@ -58,19 +58,19 @@ public class UIWayPointComponent : BaseWinPanel
         Vector3 localPosition = ManualAutoPlayModuleManager.LastEnemyGroupPos;
         // The target takes the character's height, so the direction stays mostly horizontal.
         localPosition = new Vector3(localPosition.x, cCharacterManager.Instance.Manual.mWorldPosition.y, localPosition.z);
-                Vector3 vector3 = localPosition - cCharacterManager.Instance.Manual.Root.transform.position;
-        vector3 = new Vector3(vector3.x, 0f, vector3.z);
+                Vector3 toEnemy = localPosition - cCharacterManager.Instance.Manual.Root.transform.position;
+        toEnemy = new Vector3(toEnemy.x, 0f, toEnemy.z);
         // The target marker is set at a fixed 5 units along that direction, whatever the distance
         // to the enemy.
-        localPosition = cCharacterManager.Instance.Manual.Root.transform.position + vector3.normalized * 5.0f;
+        localPosition = cCharacterManager.Instance.Manual.Root.transform.position + toEnemy.normalized * 5.0f;
         Vector3 ngui_localPosition = cWndManager.CalcWorldPositionToNGUI(localPosition);
-        Vector3 ngui_localPosition2 = cWndManager.CalcWorldPositionToNGUI(cCharacterManager.Instance.Manual.Root.transform.position);
+        Vector3 ngui_manualPosition = cWndManager.CalcWorldPositionToNGUI(cCharacterManager.Instance.Manual.Root.transform.position);
 
         // Both markers get z 0 so that LookAt only turns the arrow within the UI plane.
         ngui_localPosition = new Vector3(ngui_localPosition.x, ngui_localPosition.y, 0);
-        ngui_localPosition2 = new Vector3(ngui_localPosition2.x, ngui_localPosition2.y, 0);
+        ngui_manualPosition = new Vector3(ngui_manualPosition.x, ngui_manualPosition.y, 0);
         TargetPoint.transform.localPosition = ngui_localPosition;
-        WayPointGameObj.transform.localPosition = ngui_localPosition2;
+        WayPointGameObj.transform.localPosition = ngui_manualPosition;
         WayPointGameObj.transform.LookAt(TargetPoint.transform.position);
     }
 
