@@ -66,17 +66,17 @@ public class UILevelSweepCmpResultComponent : MonoBehaviour
         {
             for (int j = 0; j < list.Count; j++)
             {
-                BattleDropProperty battleDropProperty2 = list[j];
+                BattleDropProperty drop = list[j];
                 // ItemType is never set on the new property, so it keeps its default value.
-                GameObject gameObject = UICommonItemHeadComponent.CreateItemGameObject(ItemGrid.transform, (GameItemType)battleDropProperty2.ItemType, (int)battleDropProperty2.ItemID, (int)battleDropProperty2.ItemCount, true, true, 0, 0, -1, false, false);
-                gameObject.SetActive(true);
-                gameObject.transform.localScale = new Vector3(0.7f, 0.7f, 0.7f);
-                gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
-                UILevelSweepItemComponent uILevelSweepItemComponent = gameObject.AddComponent<UILevelSweepItemComponent>();
-                uILevelSweepItemComponent.init();
+                GameObject itemObj = UICommonItemHeadComponent.CreateItemGameObject(ItemGrid.transform, (GameItemType)drop.ItemType, (int)drop.ItemID, (int)drop.ItemCount, true, true, 0, 0, -1, false, false);
+                itemObj.SetActive(true);
+                itemObj.transform.localScale = new Vector3(0.7f, 0.7f, 0.7f);
+                itemObj.transform.localPosition = new Vector3(0f, 0f, 0f);
+                UILevelSweepItemComponent sweepItem = itemObj.AddComponent<UILevelSweepItemComponent>();
+                sweepItem.init();
                 // The index staggers the pop-in: each item starts 0.15 seconds after the one
                 // before.
-                uILevelSweepItemComponent.SetData(j);
+                sweepItem.SetData(j);
             }
             ItemGrid.repositionNow = true;
             ItemGrid.Reposition();
@@ -89,13 +89,12 @@ public class UILevelSweepCmpResultComponent : MonoBehaviour
         // Scrolling is enabled only once this panel has been built.
         SweepScrollView.enabled = true;
         UIWidget[] componentsInChildren = ItemGrid.GetComponentsInChildren<UIWidget>();
-        UIWidget[] array = componentsInChildren;
-        foreach (UIWidget uIWidget in array)
+        foreach (UIWidget widget in componentsInChildren)
         {
             // Each widget's panel is cleared and created again so it belongs to the nearest panel
             // after being reparented.
-            uIWidget.panel = null;
-            uIWidget.CreatePanel();
+            widget.panel = null;
+            widget.CreatePanel();
         }
     }
 
