@@ -55,7 +55,6 @@ public class FightForDAL
     public int GetTabletOfTruceNum()
     {
         uint itemId = (uint)ConstValue.TabletOfTruceID.Value;
-        int num = LocalPlayerControler.Instance.GetItemCount(itemId, GameItemType.GAME_ITEM_TYPE_ITEM);
 
         return LocalPlayerControler.Instance.GetItemCount(itemId, GameItemType.GAME_ITEM_TYPE_ITEM);
     }
