@@ -76,20 +76,20 @@ public class UIExtendEquipWndComponent : BaseWinPanel
     {
         clearContainer(LeftHeadContainer);
         clearContainer(RightHeadContainer);
-        GameObject obj = UICommonItemHeadComponent.CreateItemGameObject(LeftHeadContainer.transform);
-        obj.SetActive(true);
-        obj.transform.localScale = Vector3.one;
-        obj.transform.localPosition = Vector3.zero;
-        UICommonItemHeadComponent component = obj.transform.GetComponent<UICommonItemHeadComponent>();
-        component.SetData(
+        GameObject headObj = UICommonItemHeadComponent.CreateItemGameObject(LeftHeadContainer.transform);
+        headObj.SetActive(true);
+        headObj.transform.localScale = Vector3.one;
+        headObj.transform.localPosition = Vector3.zero;
+        UICommonItemHeadComponent headComponent = headObj.transform.GetComponent<UICommonItemHeadComponent>();
+        headComponent.SetData(
                 GameItemType.GAME_ITEM_TYPE_EQUIP,(int)equipProperty.TemplateID , true, -1, 0, equipProperty.StarLevel, equipProperty.StrengthLevel);
 
-        obj = UICommonItemHeadComponent.CreateItemGameObject(RightHeadContainer.transform);
-        obj.SetActive(true);
-        obj.transform.localScale = Vector3.one;
-        obj.transform.localPosition = Vector3.zero;
-        component = obj.transform.GetComponent<UICommonItemHeadComponent>();
-        component.SetData(
+        headObj = UICommonItemHeadComponent.CreateItemGameObject(RightHeadContainer.transform);
+        headObj.SetActive(true);
+        headObj.transform.localScale = Vector3.one;
+        headObj.transform.localPosition = Vector3.zero;
+        headComponent = headObj.transform.GetComponent<UICommonItemHeadComponent>();
+        headComponent.SetData(
                 GameItemType.GAME_ITEM_TYPE_EQUIP,(int)extendEquipProperty.TemplateID , true, -1, 0, extendEquipProperty.StarLevel, extendEquipProperty.StrengthLevel);
     }
 
