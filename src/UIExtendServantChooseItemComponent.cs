@@ -83,11 +83,11 @@ public class UIExtendServantChooseItemComponent : MonoBehaviour
             NGUITools.Destroy(HeadContainer.transform.GetChild(0));
         }
 
-        GameObject obj = UICommonItemHeadComponent.CreateItemGameObject(HeadContainer.transform);
-        obj.transform.localScale = new Vector3(1, 1, 1);
-        obj.transform.localPosition = new Vector3(0, 0, 0);
-        UICommonItemHeadComponent component = obj.transform.GetComponent<UICommonItemHeadComponent>();
-        component.SetData(
+        GameObject headObj = UICommonItemHeadComponent.CreateItemGameObject(HeadContainer.transform);
+        headObj.transform.localScale = new Vector3(1, 1, 1);
+        headObj.transform.localPosition = new Vector3(0, 0, 0);
+        UICommonItemHeadComponent headComponent = headObj.transform.GetComponent<UICommonItemHeadComponent>();
+        headComponent.SetData(
                 GameItemType.GAME_ITEM_TYPE_HERO
                 , heroStruct.ID
                 , true
