@@ -123,7 +123,7 @@ public class ArenaStoreItem : MonoBehaviour
 	    // The count label starts hidden and only the soul branches below show it again.
 	    CountLabel.gameObject.SetActive(false);
 
-        int num = _property.ItemCount;
+        int itemCount = _property.ItemCount;
         if(itemHeadComponent == null)
         {
         	GameObject itemHeadObj = UICommonItemHeadComponent.CreateItemGameObject(
@@ -142,7 +142,7 @@ public class ArenaStoreItem : MonoBehaviour
         }
         itemHeadComponent.SetEnableTips (true);
         itemHeadComponent.SetData((GameItemType)_property.ItemType, (int)_property.ItemID,
-            true, -1, num);
+            true, -1, itemCount);
         IconSprite.gameObject.SetActive(false);
 
         //设置名字
