@@ -110,10 +110,9 @@ public class UISkillCompoent : UIRoleBoardLeftBase
 	/// </summary>
 	private string _GetSubTime(int subTime)
 	{
-		int a=subTime/60;
-		int b=subTime%60;
-		string c=string.Format(ViSealedDB<UITextStruct>.Data(342).Name,a,b);
-		return c;
+		int minutes=subTime/60;
+		int seconds=subTime%60;
+		return string.Format(ViSealedDB<UITextStruct>.Data(342).Name,minutes,seconds);
 	}
 	private void _SetCaption()
 	{
@@ -262,16 +261,16 @@ public class UISkillCompoent : UIRoleBoardLeftBase
 			// Rounds to one decimal by formatting with "#0.0" and parsing back; for example, 1234
 			// hundredths gives 12.3. This depends on the current culture using the same decimal
 			// separator in both directions.
-			float tempValue=float.Parse(((damageEffect.DmgAddValue+(skillLevel-1)*damageEffect.DmgAddVA*xdd)*xdd).ToString("#0.0"));
-			strList.Add(string.Format("{0}%",tempValue));
+			float dmgAddPercent=float.Parse(((damageEffect.DmgAddValue+(skillLevel-1)*damageEffect.DmgAddVA*xdd)*xdd).ToString("#0.0"));
+			strList.Add(string.Format("{0}%",dmgAddPercent));
 			
 			//附加bu效果
 			BuffStruct3 buffStruct=ViSealedDB<BuffStruct3>.Data((int)damageEffect.BuffID);
 			strList.Add(AttributeDicManager.Instance().GetAttValue(buffStruct.DmgType,(int)(buffStruct.DmgValue+(skillLevel-1)*buffStruct.DmgVA*xdd)));
-			float tempValue2=float.Parse(((buffStruct.DmgAddValue+(skillLevel-1)*buffStruct.DmgAddVA*xdd)*xdd).ToString("#0.0"));
-			strList.Add(string.Format("{0}%",tempValue2));
-			float tempValue3=float.Parse(((buffStruct.LifeTime+(skillLevel-1)*buffStruct.LifeTimeAdd*xdd)*xdd).ToString("#0.0"));
-			strList.Add(tempValue3.ToString() );
+			float buffDmgAddPercent=float.Parse(((buffStruct.DmgAddValue+(skillLevel-1)*buffStruct.DmgAddVA*xdd)*xdd).ToString("#0.0"));
+			strList.Add(string.Format("{0}%",buffDmgAddPercent));
+			float buffLifeTime=float.Parse(((buffStruct.LifeTime+(skillLevel-1)*buffStruct.LifeTimeAdd*xdd)*xdd).ToString("#0.0"));
+			strList.Add(buffLifeTime.ToString() );
 		}
 		
 		
