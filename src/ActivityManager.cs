@@ -70,18 +70,18 @@ public class ActivityManager
         _listLocalTabData.Clear();
 		for (int i = 0,imax = ViSealedDB<OperatorActionStruct>.Datas.Count; i < imax; i++)
 		{
-            OperatorActionStruct v = ViSealedDB<OperatorActionStruct>.Datas[i];
-			if (v != null && v.ShowPostionType == 1)
+            OperatorActionStruct action = ViSealedDB<OperatorActionStruct>.Datas[i];
+			if (action != null && action.ShowPostionType == 1)
 			{
-                if (v.ID == 0 || v.ActionType.Value == 0)
+                if (action.ID == 0 || action.ActionType.Value == 0)
                 {
                     continue;
                 }
-				if (ActivityHelper.IsOpenStateByType(v))
+				if (ActivityHelper.IsOpenStateByType(action))
 				{
                     // getTabData caches by type and ID, so a rebuild reuses the same tab objects
                     // along with their loaded data.
-                    _listLocalTabData.Add(getTabData(v));
+                    _listLocalTabData.Add(getTabData(action));
 				}
 			}
 		}
@@ -747,13 +747,13 @@ public class ActivityManager
         List<SevenTargetStruct> list = ViSealedDB<SevenTargetStruct>.Datas;
         int count = list.Count;
         int days = 0;
-        SevenTargetStruct s;
+        SevenTargetStruct target;
         for (int i = 0; i < count; i++)
         {
-            s = list[i];
-            if (s.DayIndex > days)
+            target = list[i];
+            if (target.DayIndex > days)
             {
-                days = s.DayIndex;
+                days = target.DayIndex;
             }
         }
         return days;
