@@ -142,19 +142,19 @@ public class UIJudianMainComp : BaseWinPanel
 
     public void initTabContainer()
     {
-        var arrayList = new List<UITabContainerComponent.TabDataStruct>();
+        var tabList = new List<UITabContainerComponent.TabDataStruct>();
 
         // Tab index, sort index and the position in listTabTextIdx are the same number;
         // OnTabUpdated relies on 0, 1 and 2.
         for (int i = 0; i < listTabTextIdx.Count; i++)
         {
-            var t = new UITabContainerComponent.TabDataStruct();
-            t.SortIndex = i;
-            t.TabIndex = i;
-            t.TabName = _GetTextName(listTabTextIdx[i]);
-            arrayList.Add(t);
+            var tab = new UITabContainerComponent.TabDataStruct();
+            tab.SortIndex = i;
+            tab.TabIndex = i;
+            tab.TabName = _GetTextName(listTabTextIdx[i]);
+            tabList.Add(tab);
         }
-        this.tabContainer.SetData(arrayList, enforceTabIndex: 0);
+        this.tabContainer.SetData(tabList, enforceTabIndex: 0);
     }
 
     void _TabOnClick(UITabContainerComponent tabComponent, UITabContainerComponent.TabDataStruct data)
@@ -311,11 +311,11 @@ public class UIJudianMainComp : BaseWinPanel
 
         // The duration is shown in whole hours (seconds divided by 3600) and the rate as the
         // stored value divided by 100, both using integer division.
-        var str = string.Format(ViSealedDB<UITextStruct>.Data(1283).Name, ConstValue.AddStrongholdRateCost.Value, ConstValue.AddStrongholdRateLastTime.Value / 3600,
+        var message = string.Format(ViSealedDB<UITextStruct>.Data(1283).Name, ConstValue.AddStrongholdRateCost.Value, ConstValue.AddStrongholdRateLastTime.Value / 3600,
             judianMainWnd.judianStruct.High.Name, ConstValue.AddStrongholdRateValue.Value / 100, rewardCount);
 
         cWndManager.Instance.OutCallActiveResidentWnd(WndModuleDefine.WNDMODULE.WND_ALERT);
-        AllWndInstance.Instance.AlertWndInstance.SetData(title, str, 3, OnBlessConfirmed);
+        AllWndInstance.Instance.AlertWndInstance.SetData(title, message, 3, OnBlessConfirmed);
     }
 
     private void OnBlessConfirmed(int action, System.Collections.ArrayList callbackData)
