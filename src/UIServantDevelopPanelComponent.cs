@@ -134,10 +134,10 @@ public class UIServantDevelopPanelComponent : MonoBehaviour
         // DefinitionType 1 at level 35 gives 2035.
         int level = (heroStruct.DefinitionType + 1) * 1000 + (int)Player.LocalPlayer.Property.Level;
 
-        HeroDevelopStruct struct1 = ViSealedDB<HeroDevelopStruct>.Data(level);
-        for (int i = 0; i < struct1.AttributeNodeList.Length; i++)
+        HeroDevelopStruct developStruct = ViSealedDB<HeroDevelopStruct>.Data(level);
+        for (int i = 0; i < developStruct.AttributeNodeList.Length; i++)
         {
-            HeroDevelopStruct.AttributeNode node = struct1.AttributeNodeList[i];
+            HeroDevelopStruct.AttributeNode node = developStruct.AttributeNodeList[i];
             // Nodes with a PropertyID of 0 or less are skipped, but the row keeps the node's index
             // as its slot so the slot matches PlantPropertyList.
             if (node.PropertyID.Value > 0)
