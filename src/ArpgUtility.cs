@@ -30,11 +30,11 @@ public static class ArpgUtility
         List<Vector3> v3list = new List<Vector3>();
         for (int i = 0; i < icount; i++)
         {
-            Vector3 temp = pos;
+            Vector3 point = pos;
             double angle = i * 2 * Math.PI * 1 / icount;
-            temp.x = temp.x + (float)(Math.Cos(angle)) * r;
-            temp.y = temp.y + (float)(Math.Sin(angle)) * r;
-            v3list.Add(temp);
+            point.x = point.x + (float)(Math.Cos(angle)) * r;
+            point.y = point.y + (float)(Math.Sin(angle)) * r;
+            v3list.Add(point);
         }
         return v3list;
     }
@@ -70,10 +70,10 @@ public static class ArpgUtility
         int iListLength = 20;
         for (int i = 0; i < iListLength; ++i)
         {
-            Vector3 v3 = GetPositionOnannular(pos, MinR, MaxR);
-            if (!NavigationCommon.IsBlockNavLayerGround(v3.x, v3.z))
+            Vector3 candidate = GetPositionOnannular(pos, MinR, MaxR);
+            if (!NavigationCommon.IsBlockNavLayerGround(candidate.x, candidate.z))
             {
-                return v3;
+                return candidate;
             }
         }
         return pos;
