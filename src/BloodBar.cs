@@ -20,9 +20,9 @@ public class BloodBar : MonoBehaviour
 
         if (null != mBloodDummyObject)
         {
-            Vector3 v = this.gameObject.transform.position;
-            Vector3 v2 = mBloodDummyObject.transform.position;
-            m_v3DisRootDummy = v - v2;
+            Vector3 rootPos = this.gameObject.transform.position;
+            Vector3 dummyPos = mBloodDummyObject.transform.position;
+            m_v3DisRootDummy = rootPos - dummyPos;
 
         }
     }
@@ -142,14 +142,14 @@ public class BloodBar : MonoBehaviour
         {
             if (null == mBloodDummyObject)
             {
-                Vector3 v = this.gameObject.transform.position;
-                v.y += 1.5f;
-                AllWndInstance.Instance.HPWndWndInstance.HudComp.SetPosition(this.mCharacterID, v);
+                Vector3 hudPos = this.gameObject.transform.position;
+                hudPos.y += 1.5f;
+                AllWndInstance.Instance.HPWndWndInstance.HudComp.SetPosition(this.mCharacterID, hudPos);
             }
             else
             {
-                Vector3 v = this.gameObject.transform.position - m_v3DisRootDummy;
-                AllWndInstance.Instance.HPWndWndInstance.HudComp.SetPosition(this.mCharacterID, v);
+                Vector3 hudPos = this.gameObject.transform.position - m_v3DisRootDummy;
+                AllWndInstance.Instance.HPWndWndInstance.HudComp.SetPosition(this.mCharacterID, hudPos);
             }
         }
     }
