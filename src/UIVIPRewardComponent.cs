@@ -201,14 +201,14 @@ public class UIVIPRewardComponent : ActivityScriptManager
 		// by level. At the top tier no preview is added.
 		if (currentVIPLevel < getMaxVIPLevel() && isValidRewardID((uint)getVRS(currentVIPLevel + 1).DailyReward))
 		{
-			var un = new UIVIPPackData();
-			un.packID = getVRS(currentVIPLevel + 1).ID;
-			un.rewardID = (uint)getVRS(currentVIPLevel + 1).DailyReward;
-			un.reward = getRewardStruct(un.rewardID);
-			un.isCollected = false;
-			un.isQulified = false;
-			un.showVIPLevel = currentVIPLevel + 1;
-			list.Add(un);
+			var nextPack = new UIVIPPackData();
+			nextPack.packID = getVRS(currentVIPLevel + 1).ID;
+			nextPack.rewardID = (uint)getVRS(currentVIPLevel + 1).DailyReward;
+			nextPack.reward = getRewardStruct(nextPack.rewardID);
+			nextPack.isCollected = false;
+			nextPack.isQulified = false;
+			nextPack.showVIPLevel = currentVIPLevel + 1;
+			list.Add(nextPack);
 		}
     }
 
