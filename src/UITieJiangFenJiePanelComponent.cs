@@ -383,8 +383,8 @@ public class UITieJiangFenJiePanelComponent : MonoBehaviour
             if (equipProperty.GoldCost > 0)
             {
                 rewardItemMelt = new RewardItems();
-                rewardItemMelt.ItemType = 1;
-                rewardItemMelt.ItemID = 1;
+                rewardItemMelt.ItemType = (int)GameItemType.GAME_ITEM_TYPE_ITEM;
+                rewardItemMelt.ItemID = (uint)VirtualItemID.GAME_ITEM_ID_GOLD;
                 rewardItemMelt.ItemCount = equipProperty.GoldCost;
                 key = rewardItemMelt.ItemType * 10000000 + (int)rewardItemMelt.ItemID;
 
@@ -424,7 +424,7 @@ public class UITieJiangFenJiePanelComponent : MonoBehaviour
                              if (itemID > 0)
                              {
                                  rewardItemMelt = new RewardItems();
-                                 rewardItemMelt.ItemType = 1;
+                                 rewardItemMelt.ItemType = (int)GameItemType.GAME_ITEM_TYPE_ITEM;
                                  rewardItemMelt.ItemID = (uint)itemID;
                                  rewardItemMelt.ItemCount = (uint)upgradeNeedNode.NeedCount;
                                  key = rewardItemMelt.ItemType * 10000000 + (int)rewardItemMelt.ItemID;
@@ -465,7 +465,7 @@ public class UITieJiangFenJiePanelComponent : MonoBehaviour
                         if (count > 0)
                         {
                             rewardItemMelt = new RewardItems();
-                            rewardItemMelt.ItemType = 1;
+                            rewardItemMelt.ItemType = (int)GameItemType.GAME_ITEM_TYPE_ITEM;
                             rewardItemMelt.ItemID = (uint)itemStruct.ID;
                             rewardItemMelt.ItemCount = (uint)count;
                             int itemKey = rewardItemMelt.ItemType * 10000000 + (int)rewardItemMelt.ItemID;
@@ -487,7 +487,7 @@ public class UITieJiangFenJiePanelComponent : MonoBehaviour
             // The broken-down equipment template itself is always listed as a type 3 reward, one
             // per piece, merged by template ID.
             rewardItemMelt = new RewardItems();
-            rewardItemMelt.ItemType = 3;
+            rewardItemMelt.ItemType = (int)GameItemType.GAME_ITEM_TYPE_EQUIP;
             rewardItemMelt.ItemID = (uint)equipStruct.ID;
             rewardItemMelt.ItemCount = 1;
             key = rewardItemMelt.ItemType * 10000000 + (int)rewardItemMelt.ItemID;
@@ -516,7 +516,7 @@ public class UITieJiangFenJiePanelComponent : MonoBehaviour
             RewardItems rewardItems = kvp.Value;
 
             GameObject go;
-            if (rewardItems.ItemType == 3)
+            if (rewardItems.ItemType == (int)GameItemType.GAME_ITEM_TYPE_EQUIP)
             {
                 go = UICommonItemHeadComponent.CreateItemGameObject(child.transform, (GameItemType)rewardItems.ItemType, (int)rewardItems.ItemID, (int)rewardItems.ItemCount, true, true, 0, 0, -1, false, false);
             }
