@@ -68,90 +68,90 @@ public class UIItemTrackWndComponent : BaseWinPanel
         // has actually detached the child.
         while (this.HeadContainer.transform.childCount > 0)
         {
-            GameObject obj2 = this.HeadContainer.transform.GetChild(0).gameObject;
-            NGUITools.Destroy(obj2);
+            GameObject child = this.HeadContainer.transform.GetChild(0).gameObject;
+            NGUITools.Destroy(child);
         }
         while (this.Grid.transform.childCount > 0)
         {
-            GameObject obj3 = this.Grid.transform.GetChild(0).gameObject;
-            NGUITools.Destroy(obj3);
+            GameObject child = this.Grid.transform.GetChild(0).gameObject;
+            NGUITools.Destroy(child);
         }
         // Default description; the item branch below overwrites it for compose-type items.
         this.DescLabel.text = this._GetTextName(0x191e0);
-        GameObject gameObject = null;
-        ViStaticArray<LootNode> viStaticArray;
+        GameObject headObject = null;
+        ViStaticArray<LootNode> lootNodes;
         int itemID = (int) this.data.ItemID;
         int count = 1;
         // ItemType 3 reads the equip table and 4 the mental-book table; every other value falls
         // through to the plain item table.
-        if (this.data.ItemType == 3L)
+        if (this.data.ItemType == (int) GameItemType.GAME_ITEM_TYPE_EQUIP)
         {
-            gameObject = UICommonItemHeadComponent.CreateItemGameObject(this.HeadContainer.transform);
-            UICommonItemHeadComponent component = gameObject.transform.GetComponent<UICommonItemHeadComponent>();
-            component.SetData(GameItemType.GAME_ITEM_TYPE_EQUIP, itemID, true, -1, count, 0, 0, false, false,0);
+            headObject = UICommonItemHeadComponent.CreateItemGameObject(this.HeadContainer.transform);
+            UICommonItemHeadComponent headComponent = headObject.transform.GetComponent<UICommonItemHeadComponent>();
+            headComponent.SetData(GameItemType.GAME_ITEM_TYPE_EQUIP, itemID, true, -1, count, 0, 0, false, false,0);
             EquipStruct structAtIndex = ViSealedDB<EquipStruct>.Data(itemID);
             this.NameLabel.text = string.Format("[{0}]{1}[-]", ViSealedDB<ColorStruct>.Data(UICommonItemHeadComponent.ConvertRankToColorRank(structAtIndex.EquipRankValue)).ColorFormatStr, structAtIndex.Name);
-            viStaticArray = structAtIndex.LootNodeList;
+            lootNodes = structAtIndex.LootNodeList;
         }
-        else if (this.data.ItemType == 4L)
+        else if (this.data.ItemType == (int) GameItemType.GAME_ITEM_TYPE_MENTAL)
         {
-            gameObject = UICommonItemHeadComponent.CreateItemGameObject(this.HeadContainer.transform);
-            UICommonItemHeadComponent component2 = gameObject.transform.GetComponent<UICommonItemHeadComponent>();
-            component2.SetData(GameItemType.GAME_ITEM_TYPE_MENTAL, itemID, true, -1, count, 0, 0, false, false,0);
-            component2.ShowBetterMentalTipView(0);
+            headObject = UICommonItemHeadComponent.CreateItemGameObject(this.HeadContainer.transform);
+            UICommonItemHeadComponent headComponent = headObject.transform.GetComponent<UICommonItemHeadComponent>();
+            headComponent.SetData(GameItemType.GAME_ITEM_TYPE_MENTAL, itemID, true, -1, count, 0, 0, false, false,0);
+            headComponent.ShowBetterMentalTipView(0);
             MentalBookStruct structAtIndex = ViSealedDB<MentalBookStruct>.Data(itemID);
             this.NameLabel.text = string.Format("[{0}]{1}[-]", ViSealedDB<ColorStruct>.Data(UICommonItemHeadComponent.ConvertRankToColorRank(structAtIndex.MentalRankValue)).ColorFormatStr, structAtIndex.Name);
-            viStaticArray = structAtIndex.LootNodeList;
+            lootNodes = structAtIndex.LootNodeList;
         }
         else
         {
-            gameObject = UICommonItemHeadComponent.CreateItemGameObject(this.HeadContainer.transform);
-            UICommonItemHeadComponent component3 = gameObject.transform.GetComponent<UICommonItemHeadComponent>();
-            component3.SetData(GameItemType.GAME_ITEM_TYPE_ITEM, itemID, true, -1, count, 0, 0, false, false,0);
+            headObject = UICommonItemHeadComponent.CreateItemGameObject(this.HeadContainer.transform);
+            UICommonItemHeadComponent headComponent = headObject.transform.GetComponent<UICommonItemHeadComponent>();
+            headComponent.SetData(GameItemType.GAME_ITEM_TYPE_ITEM, itemID, true, -1, count, 0, 0, false, false,0);
             ItemStruct structAtIndex = ViSealedDB<ItemStruct>.Data(itemID);
             this.NameLabel.text = string.Format("[{0}]{1}[-]", ViSealedDB<ColorStruct>.Data(UICommonItemHeadComponent.ConvertRankToColorRank(structAtIndex.m_ItemRank)).ColorFormatStr, structAtIndex.Name);
-            viStaticArray = structAtIndex.m_kLootList;
+            lootNodes = structAtIndex.m_kLootList;
             // Item subtype 6 composes into an equipment: shows owned count against the first
             // compose requirement, so ComposeNeedList must not be empty.
-            if (structAtIndex.m_ItemType.Value == 6L)
+            if (structAtIndex.m_ItemType.Value == (int) ItemType.ITEM_TYPE_EQUIP_CHIP)
             {
                 EquipStruct equipStruct = ViSealedDB<EquipStruct>.Data(structAtIndex.m_ComposeID);
                 int itemCount = LocalPlayerControler.Instance.GetItemCount((uint) structAtIndex.ID, GameItemType.GAME_ITEM_TYPE_ITEM);
                 int needCount = equipStruct.ComposeNeedList[0].NeedCount;
                 this.DescLabel.text = string.Format(this._GetTextName(0x191ea), itemCount, needCount);
             }
-            else if (structAtIndex.m_ItemType.Value == 3L)
+            else if (structAtIndex.m_ItemType.Value == (int) ItemType.ITEM_TYPE_HERO_CHIP)
             {
                 HeroStruct heroStruct = ViSealedDB<HeroStruct>.Data(structAtIndex.m_ComposeID);
-                int num3 = LocalPlayerControler.Instance.GetItemCount((uint) heroStruct.ChipID.Value, GameItemType.GAME_ITEM_TYPE_ITEM);
+                int chipCount = LocalPlayerControler.Instance.GetItemCount((uint) heroStruct.ChipID.Value, GameItemType.GAME_ITEM_TYPE_ITEM);
                 ReceiveDataServantInPlayerProperty servantInPlayerPropertyByTemplateId = LocalPlayerControler.Instance.GetServantInPlayerPropertyByTemplateId(heroStruct.ID);
                 if (servantInPlayerPropertyByTemplateId == null)
                 {
-                    this.DescLabel.text = string.Format(this._GetTextName(0x191f4), num3, AllWndInstance.Instance.UIServantWndInstance.GetServantNeedChipCount(heroStruct.ID, 0));
+                    this.DescLabel.text = string.Format(this._GetTextName(0x191f4), chipCount, AllWndInstance.Instance.UIServantWndInstance.GetServantNeedChipCount(heroStruct.ID, 0));
                 }
                 else
                 {
-                    int num4 = AllWndInstance.Instance.UIServantWndInstance.GetServantNeedChipCount(heroStruct.ID, servantInPlayerPropertyByTemplateId.HeroStar.Value);
+                    int needChipCount = AllWndInstance.Instance.UIServantWndInstance.GetServantNeedChipCount(heroStruct.ID, servantInPlayerPropertyByTemplateId.HeroStar.Value);
                     // A need of zero is read as nothing more to collect, so a plain text is shown
                     // instead of a count.
-                    if (num4 == 0)
+                    if (needChipCount == 0)
                     {
                         this.DescLabel.text = this._GetTextName(0x191fe);
                     }
                     else
                     {
-                        this.DescLabel.text = string.Format(this._GetTextName(0x19208), num3, num4);
+                        this.DescLabel.text = string.Format(this._GetTextName(0x19208), chipCount, needChipCount);
                     }
                 }
             }
         }
-        if (gameObject != null)
+        if (headObject != null)
         {
-            gameObject.SetActive(true);
+            headObject.SetActive(true);
             // Resets scale and position because the head object is created under the container
             // with whatever transform it came with.
-            gameObject.transform.localScale = new Vector3(1f, 1f, 1f);
-            gameObject.transform.localPosition = Vector3.zero;
+            headObject.transform.localScale = new Vector3(1f, 1f, 1f);
+            headObject.transform.localPosition = Vector3.zero;
         }
         // Only IDs 4, 11, 1 and 9 get a buy row; these are exactly the IDs UITrackBuyItemComponent
         // handles.
@@ -168,9 +168,9 @@ public class UIItemTrackWndComponent : BaseWinPanel
             this.BuyItemComponents.Add(component);
         }
         // Nodes with LootValue 0 or less are skipped, so a table can hold empty slots.
-        for (int i = 0; i < viStaticArray.Length; i++)
+        for (int i = 0; i < lootNodes.Length; i++)
         {
-            LootNode item = viStaticArray[i];
+            LootNode item = lootNodes[i];
             if (item.LootValue > 0)
             {
                 GameObject go = NGUITools.AddChild(this.Grid.gameObject, this.TrackItemPrefab);
