@@ -432,11 +432,11 @@ public class cWndManager : iMemoryEventInterface
     /// </summary>
     private void SwitchWndGroupToWndStackTop(int _groupID)
     {
-        int num = int.MinValue;
+        int stackIndex = int.MinValue;
         if (this.IsInStack(_groupID))
         {
-            num = cWndManager.mNormalWndGroupStack.IndexOf(_groupID);
-            cWndManager.mNormalWndGroupStack.RemoveAt(num);
+            stackIndex = cWndManager.mNormalWndGroupStack.IndexOf(_groupID);
+            cWndManager.mNormalWndGroupStack.RemoveAt(stackIndex);
         }
         else
         {
@@ -460,11 +460,11 @@ public class cWndManager : iMemoryEventInterface
     /// </summary>
     private void DelGroupFromWndStack(int _groupID)
     {
-        int num = int.MinValue;
+        int stackIndex = int.MinValue;
         if (this.IsInStack(_groupID))
         {
-            num = cWndManager.mNormalWndGroupStack.IndexOf(_groupID);
-            cWndManager.mNormalWndGroupStack.RemoveAt(num);
+            stackIndex = cWndManager.mNormalWndGroupStack.IndexOf(_groupID);
+            cWndManager.mNormalWndGroupStack.RemoveAt(stackIndex);
         }
         else
         {
@@ -477,7 +477,7 @@ public class cWndManager : iMemoryEventInterface
             {
                 wndGroupUnit.Deactive(WNDACTIONMESSAGE.DELWNDGROUPFROMSTACKINACTIVED);
             }
-            wndGroupUnit.DelFromStack(num);
+            wndGroupUnit.DelFromStack(stackIndex);
         }
         else
         {
@@ -488,7 +488,7 @@ public class cWndManager : iMemoryEventInterface
     /// Walks the group stack from the top down and activates each group until it has passed an
     /// exclusive group. Groups below the first exclusive group are neither activated nor
     /// deactivated here. Example: stack [2, 3, 5] with every group exclusive activates only 5,
-    /// because the flag is set after 5 and stops 3 and 2.
+    /// because coveredByExclusive is set after 5 and stops 3 and 2.
     /// </summary>
     private void ProcessWndGroupStackState(cWndManager.WNDACTIONMESSAGE _wndMessage)
     {
@@ -496,7 +496,7 @@ public class cWndManager : iMemoryEventInterface
         {
             return;
         }
-        bool flag = false;
+        bool coveredByExclusive = false;
         if (mNormalWndGroupStack.Count > 0)
         {
             // The top group is activated before the loop, and the loop's first pass hits it again.
@@ -505,16 +505,16 @@ public class cWndManager : iMemoryEventInterface
             ActivedWndGroup(mNormalWndGroupStack[(mNormalWndGroupStack.Count - 1)], _wndMessage);
             for (int i = mNormalWndGroupStack.Count - 1; i >= 0; i--)
             {
-                if (!flag)
+                if (!coveredByExclusive)
                 {
                     ActivedWndGroup(mNormalWndGroupStack[i], _wndMessage);
                 }
                 else
                 {
 				}
-                // The flag is computed after handling entry i, so an exclusive group is still
+                // coveredByExclusive is computed after handling entry i, so an exclusive group is still
                 // activated itself and only hides the groups beneath it.
-                flag = IsExclusiveGroup(mNormalWndGroupStack[i]);
+                coveredByExclusive = IsExclusiveGroup(mNormalWndGroupStack[i]);
 			}
 		}
 	}
@@ -753,8 +753,7 @@ public class cWndManager : iMemoryEventInterface
     {
         // Ratio of the screen width to the 960-unit design width. Example: a 1920-pixel-wide
         // screen gives 2.
-        float num = Screen.width / 960f;
-        return num;
+        return Screen.width / cWndManager.UIStandWidth;
     }
 
     public void AttachWndRoot(UnityEngine.GameObject _root)
@@ -944,12 +943,12 @@ public class cWndManager : iMemoryEventInterface
         }
         if (cWndManager.mNormalWndGroupStack.Count > 0)
         {
-            int num = cWndManager.mNormalWndGroupStack[(cWndManager.mNormalWndGroupStack.Count - 1)];
-            if (num == targetWndGroupID)
+            int topGroupID = cWndManager.mNormalWndGroupStack[(cWndManager.mNormalWndGroupStack.Count - 1)];
+            if (topGroupID == targetWndGroupID)
             {
                 return;
             }
-            this.DelGroupFromWndStack(num);
+            this.DelGroupFromWndStack(topGroupID);
         }
         else
         {
@@ -1580,9 +1579,9 @@ public class cWndManager : iMemoryEventInterface
     public static iWndInterface GetWndModuleByPrefab(string prefabname)
     {
         iWndInterface result = null;
-        foreach (WndModuleDefine.WNDMODULE current in cWndManager.mWndDict.Keys)
+        foreach (WndModuleDefine.WNDMODULE wndModule in cWndManager.mWndDict.Keys)
         {
-            ViewController viewController = cWndManager.mWndDict[current] as ViewController;
+            ViewController viewController = cWndManager.mWndDict[wndModule] as ViewController;
             if (viewController != null)
             {
                 if (viewController.PrefabResName == prefabname)
@@ -1601,9 +1600,9 @@ public class cWndManager : iMemoryEventInterface
     /// </summary>
     public override void ReleaseMemoryImmediately()
     {
-        foreach (WndModuleDefine.WNDMODULE current in mWndDict.Keys)
+        foreach (WndModuleDefine.WNDMODULE wndModule in mWndDict.Keys)
         {
-            mWndDict[current].ReleaseMemoryImmediately();
+            mWndDict[wndModule].ReleaseMemoryImmediately();
         }
         this.ForceDiscardAllUnuesdWnd();
     }
@@ -1685,9 +1684,9 @@ public class cWndManager : iMemoryEventInterface
             {
                 if (UIRoot.list.Count > 0)
                 {
-                    foreach (UIRoot current in UIRoot.list)
+                    foreach (UIRoot root in UIRoot.list)
                     {
-                        current.manualHeight = cWndManager.UIStandAspectManulaHeight;
+                        root.manualHeight = cWndManager.UIStandAspectManulaHeight;
                     }
                 }
             }
@@ -1698,9 +1697,9 @@ public class cWndManager : iMemoryEventInterface
             {
                 if (UIRoot.list.Count > 0)
                 {
-                    foreach (UIRoot current2 in UIRoot.list)
+                    foreach (UIRoot root in UIRoot.list)
                     {
-                        current2.manualHeight = cWndManager.UIStandAspectBasicManulaHeight;
+                        root.manualHeight = cWndManager.UIStandAspectBasicManulaHeight;
                     }
                 }
             }
@@ -1709,16 +1708,16 @@ public class cWndManager : iMemoryEventInterface
         // The camera is looked up as a direct child of the root, and the anchor as a direct child
         // of the camera. If either is missing, the matching reference stays null, and
         // AttachWndRoot would then fail.
-        UnityEngine.Transform transform = this.mUIRootObjectRef.transform.FindChild(mUICameraObjectName);
-        if (transform != null)
+        UnityEngine.Transform cameraTransform = this.mUIRootObjectRef.transform.FindChild(mUICameraObjectName);
+        if (cameraTransform != null)
         {
-            this.mUICameraObjectRef = transform.gameObject;
+            this.mUICameraObjectRef = cameraTransform.gameObject;
             this.mUICameraObjectRef.layer     = UnityEngine.LayerMask.NameToLayer(UnityLayerAndTags.mUnityLayer_NGUI);
 
-            UnityEngine.Transform transform2  = transform.FindChild(cWndManager.mUIAnchorObjectName);
-            if (transform2 != null)
+            UnityEngine.Transform anchorTransform = cameraTransform.FindChild(cWndManager.mUIAnchorObjectName);
+            if (anchorTransform != null)
             {
-                this.mUIAnchorObjectRef       = transform2.gameObject;
+                this.mUIAnchorObjectRef       = anchorTransform.gameObject;
                 this.mUIAnchorObjectRef.layer = UnityEngine.LayerMask.NameToLayer(UnityLayerAndTags.mUnityLayer_NGUI);
                 this.mUIAnchorAgentRef        = this.mUIAnchorObjectRef.GetComponent<UIAnchor>();
             }
@@ -1770,21 +1769,21 @@ public class cWndManager : iMemoryEventInterface
         {
             return this.CreateNewWndObject(wndPrefabName);
         }
-        foreach (KeyValuePair<UnityEngine.GameObject, cWndManager.WndPrefabRes> current in cWndManager.mWndResDict)
+        foreach (KeyValuePair<UnityEngine.GameObject, cWndManager.WndPrefabRes> entry in cWndManager.mWndResDict)
         {
-            if (current.Value.mWndPrefabName == wndPrefabName)
+            if (entry.Value.mWndPrefabName == wndPrefabName)
             {
-                if (current.Value.mDiscarded)
+                if (entry.Value.mDiscarded)
                 {
-                    if (current.Value.mDesotryDelayTime == cWndManager.mImmediatelyDestroyTimeLenght)
+                    if (entry.Value.mDesotryDelayTime == cWndManager.mImmediatelyDestroyTimeLenght)
                     {
                         return this.CreateNewWndObject(wndPrefabName);
                     }
                     // Reusing the entry clears its discarded mark, so AutoReleaseDiscard and
                     // ForceDiscardAllUnuesdWnd leave it alone. Its old discard time and delay stay
                     // stored until it is discarded again.
-                    current.Value.mDiscarded = false;
-                    return current.Value;
+                    entry.Value.mDiscarded = false;
+                    return entry.Value;
                 }
                 else
                 {
@@ -1807,19 +1806,19 @@ public class cWndManager : iMemoryEventInterface
             return;
         }
         this._mDiscardGameObjectList.Clear();
-        foreach (KeyValuePair<UnityEngine.GameObject, cWndManager.WndPrefabRes> current in mWndResDict)
+        foreach (KeyValuePair<UnityEngine.GameObject, cWndManager.WndPrefabRes> entry in mWndResDict)
         {
-            if (current.Value.mDiscarded)
+            if (entry.Value.mDiscarded)
             {
-                if (current.Value.mDesotryDelayTime == cWndManager.mImmediatelyDestroyTimeLenght)
+                if (entry.Value.mDesotryDelayTime == cWndManager.mImmediatelyDestroyTimeLenght)
                 {
-                    this._mDiscardGameObjectList.Add(current.Key);
+                    this._mDiscardGameObjectList.Add(entry.Key);
                 }
                 else
                 {
-                    if (current.Value.mDesotryDelayTime != cWndManager.mNeverDestroyTimeLenght && current.Value.mDesotryDelayTime != cWndManager.mImmediatelyDestroyTimeLenght && Time.realtimeSinceStartup - current.Value.mDiscardTime > current.Value.mDesotryDelayTime)
+                    if (entry.Value.mDesotryDelayTime != cWndManager.mNeverDestroyTimeLenght && entry.Value.mDesotryDelayTime != cWndManager.mImmediatelyDestroyTimeLenght && Time.realtimeSinceStartup - entry.Value.mDiscardTime > entry.Value.mDesotryDelayTime)
                     {
-                        this._mDiscardGameObjectList.Add(current.Key);
+                        this._mDiscardGameObjectList.Add(entry.Key);
                     }
                 }
             }
@@ -1851,11 +1850,11 @@ public class cWndManager : iMemoryEventInterface
             return;
         }
         this._mDiscardGameObjectList.Clear();
-        foreach (KeyValuePair<UnityEngine.GameObject, cWndManager.WndPrefabRes> current in mWndResDict)
+        foreach (KeyValuePair<UnityEngine.GameObject, cWndManager.WndPrefabRes> entry in mWndResDict)
         {
-            if (current.Value.mDiscarded)
+            if (entry.Value.mDiscarded)
             {
-                this._mDiscardGameObjectList.Add(current.Key);
+                this._mDiscardGameObjectList.Add(entry.Key);
             }
         }
         if (this._mDiscardGameObjectList.Count > 0)
@@ -1873,13 +1872,13 @@ public class cWndManager : iMemoryEventInterface
     /// </summary>
     public void OnReconnectHandle()
     {
-        foreach (WndModuleDefine.WNDMODULE current in mWndDict.Keys)
+        foreach (WndModuleDefine.WNDMODULE wndModule in mWndDict.Keys)
         {
-            if (mWndDict[current] != null)
+            if (mWndDict[wndModule] != null)
             {
-                if (mWndDict[current].IsOpen())
+                if (mWndDict[wndModule].IsOpen())
                 {
-                    mWndDict[current].OnReconnectHandle();
+                    mWndDict[wndModule].OnReconnectHandle();
                 }
             }
         }
@@ -1891,15 +1890,15 @@ public class cWndManager : iMemoryEventInterface
     /// </summary>
     public ViewController GetOpenViewController(string targetObjPath)
     {
-        foreach (WndModuleDefine.WNDMODULE current in mWndDict.Keys)
+        foreach (WndModuleDefine.WNDMODULE wndModule in mWndDict.Keys)
         {
-            if (mWndDict[current] != null)
+            if (mWndDict[wndModule] != null)
             {
-                if (mWndDict[current].IsOpen())
+                if (mWndDict[wndModule].IsOpen())
                 {
-                    if (mWndDict[current] is ViewController && targetObjPath.Contains((mWndDict[current] as ViewController).PrefabResName))
+                    if (mWndDict[wndModule] is ViewController && targetObjPath.Contains((mWndDict[wndModule] as ViewController).PrefabResName))
                     {
-                        return mWndDict[current] as ViewController;
+                        return mWndDict[wndModule] as ViewController;
                     }
                 }
             }
