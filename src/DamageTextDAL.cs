@@ -83,13 +83,13 @@ public class DamageTextDAL
     }
 
     /// <summary>
-    /// Text row 184 is used as a format string and num fills its {0} slot. A placeholder beyond {0}
+    /// Text row 184 is used as a format string and absorbedAmount fills its {0} slot. A placeholder beyond {0}
     /// in that row makes string.Format throw FormatException.
     /// </summary>
-    public void PlayAbSorbText(Vector3 pos, int num)
+    public void PlayAbSorbText(Vector3 pos, int absorbedAmount)
     {
         string str = UITextDAL.Instance.GetTextName(184);
-        str = string.Format(str, num);
+        str = string.Format(str, absorbedAmount);
         DamageTextWnd.Instance.PlayTextEffect(DamageTextWnd.FontStyle.BuffText, pos, str);
     }
 }
