@@ -1221,18 +1221,18 @@ public class Player : ViSimpleEntity<PlayerReceiveProperty>, ViEntity, ViRPCEnti
 
 		// The new rank is added first and the old rank second. The settlement window reads them by
 		// this order.
-		SettleItemDataBase itemData1 = new SettleItemDataBase();
-		itemData1.ItemType = BaseCommonItemEnum.Score;
-		itemData1.ItemTemplate = 0;
-		itemData1.Num = kRet.ToRank;
+		SettleItemDataBase newRankItem = new SettleItemDataBase();
+		newRankItem.ItemType = BaseCommonItemEnum.Score;
+		newRankItem.ItemTemplate = 0;
+		newRankItem.Num = kRet.ToRank;
 
-		SettleItemDataBase itemData2 = new SettleItemDataBase();
-		itemData2.ItemType = BaseCommonItemEnum.Score;
-		itemData2.ItemTemplate = 0;
-		itemData2.Num = kRet.FromRank;
+		SettleItemDataBase oldRankItem = new SettleItemDataBase();
+		oldRankItem.ItemType = BaseCommonItemEnum.Score;
+		oldRankItem.ItemTemplate = 0;
+		oldRankItem.Num = kRet.FromRank;
 
-		data.NormalReward.Add(itemData1);
-		data.NormalReward.Add(itemData2);
+		data.NormalReward.Add(newRankItem);
+		data.NormalReward.Add(oldRankItem);
 
 		if (data.IsWin)
 		{
@@ -2688,9 +2688,9 @@ public class Player : ViSimpleEntity<PlayerReceiveProperty>, ViEntity, ViRPCEnti
 		}
 		AllWndInstance.Instance.RoundResultWnd.rewardItems = kRewardItemsList;
      
-		foreach (bool b in AllWndInstance.Instance.RoundResultWnd.RoundResultArr)
+		foreach (bool roundWon in AllWndInstance.Instance.RoundResultWnd.RoundResultArr)
 		{
-			if(true == b) winNum++;
+			if(true == roundWon) winNum++;
 		}
 		// Victory needs at least three true rounds in RoundResultArr. The check reads the window's
 		// array, not the reward list.
