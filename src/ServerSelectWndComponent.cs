@@ -107,19 +107,19 @@ public class ServerSelectWndComponent : BaseSubPanelComp
 
     List<ServerItemData> getAccountServerList(string strAccount)
     {
-        string str = PlayerPrefs.GetString(strAccount);
-        if (string.IsNullOrEmpty(str))
+        string savedServerKeys = PlayerPrefs.GetString(strAccount);
+        if (string.IsNullOrEmpty(savedServerKeys))
         {
             return null;
         }
-        string[] strArr = str.Split(new char[] { ',' });
-        if (strArr.Length <= 0) return null;
+        string[] serverKeyTexts = savedServerKeys.Split(new char[] { ',' });
+        if (serverKeyTexts.Length <= 0) return null;
 
         List<ServerItemData> list = new List<ServerItemData>();
-        for (int i = 0; i < strArr.Length; i++)
+        for (int i = 0; i < serverKeyTexts.Length; i++)
         {
             int serverKey;
-            if (int.TryParse(strArr[i], out serverKey))
+            if (int.TryParse(serverKeyTexts[i], out serverKey))
             {
                 ServerItemData data = new ServerItemData();
                 if (AllWndInstance.Instance.LoginWndInstance.dictServer.TryGetValue(serverKey, out data))
