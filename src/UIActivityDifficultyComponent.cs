@@ -74,18 +74,18 @@ public class UIActivityDifficultyComponent : MonoBehaviour
 		// are deactivated below.
 		if (m_buttonsList.Count < count)
 		{
-			int num = count - m_buttonsList.Count;
-			for (int i = 0; i < num; i++)
+			int missingCount = count - m_buttonsList.Count;
+			for (int i = 0; i < missingCount; i++)
 			{
-				GameObject gameObject = UnityEngine.Object.Instantiate(m_buttonPrefab) as GameObject;
-				gameObject.transform.parent = m_grid.transform;
-				gameObject.transform.localPosition = Vector3.zero;
-				gameObject.transform.localScale = Vector3.one;
-				CommonButton component = gameObject.GetComponent<CommonButton>();
-				component.SetButtonObj(gameObject);
-				component.SetLabelPivot(UIWidget.Pivot.Center);
-				component.SetLabelPosition(Vector3.zero);
-				m_buttonsList.Add(component);
+				GameObject buttonObject = UnityEngine.Object.Instantiate(m_buttonPrefab) as GameObject;
+				buttonObject.transform.parent = m_grid.transform;
+				buttonObject.transform.localPosition = Vector3.zero;
+				buttonObject.transform.localScale = Vector3.one;
+				CommonButton button = buttonObject.GetComponent<CommonButton>();
+				button.SetButtonObj(buttonObject);
+				button.SetLabelPivot(UIWidget.Pivot.Center);
+				button.SetLabelPosition(Vector3.zero);
+				m_buttonsList.Add(button);
 			}
 		}
 		for (int j = 0; j < m_buttonsList.Count; j++)
@@ -97,13 +97,13 @@ public class UIActivityDifficultyComponent : MonoBehaviour
 				// The row index is passed as callback data, so OnSelectDifficulty receives the
 				// tier directly.
 				commonButton.SetCallback(OnSelectDifficulty, j);
-				int num2 = m_needLevelDict[j];
-				if ((int)Player.LocalPlayer.Property.Level < num2)
+				int needLevel = m_needLevelDict[j];
+				if ((int)Player.LocalPlayer.Property.Level < needLevel)
 				{
 					commonButton.SetLabelPivot(UIWidget.Pivot.Left);
 					// Locked tiers show in red with their required level, left-aligned and
 					// outlined so the longer text stays readable.
-					commonButton.SetLabel(FontColor.Red + DifficultyFormat(j) + ViSealedDB<UITextStruct>.Data(101000).Name + num2.ToString() + ViSealedDB<UITextStruct>.Data(101001).Name);
+					commonButton.SetLabel(FontColor.Red + DifficultyFormat(j) + ViSealedDB<UITextStruct>.Data(101000).Name + needLevel.ToString() + ViSealedDB<UITextStruct>.Data(101001).Name);
 					commonButton.m_label.effectStyle = UILabel.Effect.Outline8;
 					commonButton.m_label.effectDistance = new Vector2(1f, 1f);
 					commonButton.m_label.effectColor = new Color32(0, 0, 0, byte.MaxValue);
@@ -129,16 +129,16 @@ public class UIActivityDifficultyComponent : MonoBehaviour
 
 	private void OnSelectDifficulty(object callbackData)
 	{
-		int num = (int)callbackData;
+		int difficulty = (int)callbackData;
 		// Clicks on locked tiers are ignored and the list stays open.
-		if ((int)Player.LocalPlayer.Property.Level >= m_needLevelDict[num])
+		if ((int)Player.LocalPlayer.Property.Level >= m_needLevelDict[difficulty])
 		{
 			// The highlight must move from the old tier before ChangeDifficulty overwrites
 			// m_curDifficulty.
 			m_buttonsList[m_curDifficulty].HideBG();
-			m_buttonsList[num].ShowBG();
-			m_difficultyLabel.text = ViSealedDB<UITextStruct>.Data(101020).Name + DifficultyFormat(num);
-			ChangeDifficulty(num);
+			m_buttonsList[difficulty].ShowBG();
+			m_difficultyLabel.text = ViSealedDB<UITextStruct>.Data(101020).Name + DifficultyFormat(difficulty);
+			ChangeDifficulty(difficulty);
 			HideButtons();
 		}
 	}
