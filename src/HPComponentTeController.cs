@@ -256,12 +256,12 @@ public class HPComponentTeController<T> where T : BaseHPTemplete
         }
         if (_list.Count > 0)
         {
-            BaseHPTemplete component = _list[_list.Count-1];
+            BaseHPTemplete hpBar = _list[_list.Count-1];
             // The template sits on a child, so the id is written to and activated on the parent
             // object that holds it.
-            component.transform.parent.name = id.ToString();
-            _dic[id] = component;
-            component.transform.parent.gameObject.SetActive(true);
+            hpBar.transform.parent.name = id.ToString();
+            _dic[id] = hpBar;
+            hpBar.transform.parent.gameObject.SetActive(true);
             _list.RemoveAt(_list.Count - 1);
         }
         else
@@ -298,39 +298,39 @@ public class HPComponentTeController<T> where T : BaseHPTemplete
             return;
         }
         // Expects the prefab to have a child named UIRoleHintPanel carrying the template.
-        BaseHPTemplete component = go.transform.Find("UIRoleHintPanel").GetComponent<BaseHPTemplete>();
+        BaseHPTemplete hpBar = go.transform.Find("UIRoleHintPanel").GetComponent<BaseHPTemplete>();
         // Appends the id to the prefab name, so these names are not plain numbers.
         go.name = go.name + id.ToString();
 
-        component.Init();
+        hpBar.Init();
         go.transform.parent = _parent.transform;
         go.transform.localScale = Vector3.one;
         go.transform.position = Vector3.zero;
         go.SetActive(true);
 
-        component.SetCharacterName("testName");
-        component.SetMaxHP(1000);
-        component.SetHP(100);
+        hpBar.SetCharacterName("testName");
+        hpBar.SetMaxHP(1000);
+        hpBar.SetHP(100);
 
-        _dic[id] = component;
+        _dic[id] = hpBar;
     }
 
     private void _PreInitBlood(GameObject obj)
     {
-        BaseHPTemplete component = obj.transform.Find("UIRoleHintPanel").GetComponent<BaseHPTemplete>();
-        component.Init();
+        BaseHPTemplete hpBar = obj.transform.Find("UIRoleHintPanel").GetComponent<BaseHPTemplete>();
+        hpBar.Init();
         obj.transform.parent = _parent.transform;
         obj.transform.localScale = Vector3.one;
 
         obj.transform.position = Vector3.zero;
 
-        component.SetCharacterName(string.Empty);
-        component.SetMaxHP(1000);
-        component.SetHP(100);
+        hpBar.SetCharacterName(string.Empty);
+        hpBar.SetMaxHP(1000);
+        hpBar.SetHP(100);
 
         obj.SetActive(false);
 
-        _list.Add(component);
+        _list.Add(hpBar);
     }
     private void _Init()
     {
