@@ -245,12 +245,12 @@ public class HPComponentController
         }
         if (_list.Count > 0)
         {
-            BaseComponentOpt component = _list[_list.Count - 1];
+            BaseComponentOpt hpBar = _list[_list.Count - 1];
             // Renames the bar to the id; HPComponentOpt parses this name back with ulong.TryParse
             // to find the character.
-            component.transform.name = id.ToString();
-            _dic[id] = component;
-            component.transform.gameObject.SetActive(true);
+            hpBar.transform.name = id.ToString();
+            _dic[id] = hpBar;
+            hpBar.transform.gameObject.SetActive(true);
             _list.RemoveAt(_list.Count - 1);
         }
         else
@@ -288,20 +288,20 @@ public class HPComponentController
         {
             return;
         }
-        BaseComponentOpt component = go.transform.GetComponent<BaseComponentOpt>();
+        BaseComponentOpt hpBar = go.transform.GetComponent<BaseComponentOpt>();
         go.name = id.ToString();
 
-        component.Init();
+        hpBar.Init();
         go.transform.parent = _parent.transform;
         go.transform.localScale = Vector3.one;
         // Parks the bar far off screen until SetPosition places it.
         go.transform.position = new Vector3(0, 10000, 0);
         go.SetActive(true);
 
-        component.SetMaxHP(1000);
-        component.SetHP(100f);
+        hpBar.SetMaxHP(1000);
+        hpBar.SetHP(100f);
 
-        _dic[id] = component;
+        _dic[id] = hpBar;
     }
 
     /// <summary>
@@ -310,19 +310,19 @@ public class HPComponentController
     /// </summary>
     private void _PreInitBlood(GameObject obj)
     {
-        BaseComponentOpt component = obj.transform.GetComponent<BaseComponentOpt>();
-        component.Init();
+        BaseComponentOpt hpBar = obj.transform.GetComponent<BaseComponentOpt>();
+        hpBar.Init();
         obj.transform.parent = _parent.transform;
         obj.transform.localScale = Vector3.one;
 
         obj.transform.position = new Vector3(0, 10000, 0);
 
-        component.SetMaxHP(1000);
-        component.SetHP(100f);
+        hpBar.SetMaxHP(1000);
+        hpBar.SetHP(100f);
 
         obj.SetActive(false);
 
-        _list.Add(component);
+        _list.Add(hpBar);
     }
     private void _Init(int instnum)
     {
