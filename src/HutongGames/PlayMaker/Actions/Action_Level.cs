@@ -383,18 +383,18 @@ namespace HutongGames.PlayMaker.Actions
            // The number of alive servants is sent as the win flag, so any surviving servant counts
            // as a win and none counts as a loss.
            int beHasAliveServant = Assets.Script.Game.BattleFormationManager.Instance.HasAliveServant();
-           BattleSpaceResult b = new BattleSpaceResult();
-           b.IsFightWin = (byte)beHasAliveServant;
-           b.StarValue = (byte)TowerBattleTaskManager.Instance.rewardStarCount;
-           b.parameter1 = string.Empty;
+           BattleSpaceResult spaceResult = new BattleSpaceResult();
+           spaceResult.IsFightWin = (byte)beHasAliveServant;
+           spaceResult.StarValue = (byte)TowerBattleTaskManager.Instance.rewardStarCount;
+           spaceResult.parameter1 = string.Empty;
            // parameter2 carries the formation manager's battle check value as text; the other
            // string parameters are sent empty.
-           b.parameter2 = Assets.Script.Game.BattleFormationManager.Instance.battleCheckValue.ToString();
-           b.parameter3 = string.Empty;
-           b.parameter4 = string.Empty;
-           b.parameter5 = string.Empty;
-           b.CompleteConditonList = new List<UInt32Property>();
-           PlayerCellInvoker.OnNotifyBattleSpaceResult(Player.LocalPlayer, b);
+           spaceResult.parameter2 = Assets.Script.Game.BattleFormationManager.Instance.battleCheckValue.ToString();
+           spaceResult.parameter3 = string.Empty;
+           spaceResult.parameter4 = string.Empty;
+           spaceResult.parameter5 = string.Empty;
+           spaceResult.CompleteConditonList = new List<UInt32Property>();
+           PlayerCellInvoker.OnNotifyBattleSpaceResult(Player.LocalPlayer, spaceResult);
            // IsSettle is set only after the result notification has been sent.
            LevelConditionManager.IsSettle = true;
            Finish();
@@ -893,8 +893,8 @@ namespace HutongGames.PlayMaker.Actions
             // Any stars already earned on this level mean it has been cleared before, so the movie
             // is skipped. Finish is called only when the movie should play; on skip,
             // MovieSkipEvent is left to drive the transition.
-            int num = LocalPlayerControler.Instance.GetStars(AllWndInstance.Instance.FormationWndInstance.levelId, false);
-            if (num > 0)
+            int earnedStars = LocalPlayerControler.Instance.GetStars(AllWndInstance.Instance.FormationWndInstance.levelId, false);
+            if (earnedStars > 0)
             {
                 LevelMainLogicModule.MovieSkipEvent();
             }
