@@ -59,8 +59,8 @@ public class VivoSdkAndroidMgr : VivoSdkMgr
     public void onAccountLogin(string data)
     {
         Debug.LogError("账号登录");
-        string[] array = data.Split('|');
-        if (array.Length < 3)
+        string[] loginFields = data.Split('|');
+        if (loginFields.Length < 3)
         {
             return;
         }
@@ -69,9 +69,9 @@ public class VivoSdkAndroidMgr : VivoSdkMgr
             mIsLogined = true;
             mIsLogout = false;
 
-            mUserName = array[0];
-            m_OpenId = array[1];
-            m_Authtoken = array[2];
+            mUserName = loginFields[0];
+            m_OpenId = loginFields[1];
+            m_Authtoken = loginFields[2];
             SDKManager.Instance.LoginGameServer();
     }
 
