@@ -6561,17 +6561,17 @@ public class iCharacterControllerBaseInterface : iManagedObjectInterface {
             Transform pickAgentTransform = mCharacterRootGameObjectRef.transform.FindChild("Move/Root/PickAgent");
             if (pickAgentTransform != null)
             {
-                Component component = pickAgentTransform.GetComponent(triggerName);
-                if (component == null)
+                Component triggerComponent = pickAgentTransform.GetComponent(triggerName);
+                if (triggerComponent == null)
                 {
-                    component = pickAgentTransform.gameObject.AddComponent(triggerName);
+                    triggerComponent = pickAgentTransform.gameObject.AddComponent(triggerName);
                 }
 
 
 
                 // The added component is expected to derive from CharacterTrggerBase. It becomes
                 // this character's trigger and is given this controller.
-                CharacterTrggerBase trggerBaseComponent = component as CharacterTrggerBase;
+                CharacterTrggerBase trggerBaseComponent = triggerComponent as CharacterTrggerBase;
                 mCharTriggerBase = trggerBaseComponent;
                 trggerBaseComponent.SetCharacterController(this);
             }
@@ -6587,10 +6587,10 @@ public class iCharacterControllerBaseInterface : iManagedObjectInterface {
             Transform pickAgentTransform = mCharacterRootGameObjectRef.transform.FindChild("Move/Root/PickAgent");
             if (pickAgentTransform != null)
             {
-                CharacterTrggerBase component = pickAgentTransform.GetComponent<CharacterTrggerBase>();
-                if (component != null)
+                CharacterTrggerBase trigger = pickAgentTransform.GetComponent<CharacterTrggerBase>();
+                if (trigger != null)
                 {
-                    CharacterTrggerBase.Destroy(component);
+                    CharacterTrggerBase.Destroy(trigger);
                 }
             }
         }
