@@ -41,10 +41,10 @@ public class UIItemGatherWayWndComponent : BaseSubPanelComp
 		this._data = data;
 		// The item head is created under HeadContainer and reset to unit scale at the container
 		// origin.
-		GameObject gameObject = UICommonItemHeadComponent.CreateItemGameObject(this.HeadContainer.transform, GameItemType.GAME_ITEM_TYPE_ITEM, data.ItemTemplate, 0, false, true, 0, 0, -1, false, false);
-		gameObject.SetActive(true);
-		gameObject.transform.localScale = Vector3.one;
-		gameObject.transform.localPosition = new Vector3(0f, 0f, 0f);
+		GameObject headObject = UICommonItemHeadComponent.CreateItemGameObject(this.HeadContainer.transform, GameItemType.GAME_ITEM_TYPE_ITEM, data.ItemTemplate, 0, false, true, 0, 0, -1, false, false);
+		headObject.SetActive(true);
+		headObject.transform.localScale = Vector3.one;
+		headObject.transform.localPosition = new Vector3(0f, 0f, 0f);
 		ItemStruct itemStruct = ViSealedDB<ItemStruct>.Data(data.ItemTemplate);
 		// The name is wrapped in the colour tag of the item rank and closed with [-].
 		this.NameLabel.text = string.Format("[{0}]{1}[-]", ViSealedDB<ColorStruct>.Data(itemStruct.m_ItemRank).ColorFormatStr, itemStruct.Name);
@@ -108,11 +108,11 @@ public class UIItemGatherWayWndComponent : BaseSubPanelComp
 	protected void _OnRefreshItemCallback(UIDragPanelOptimise dragPanel, int index, GameObject go, object dataElement)
 	{
 		GatherDataBase gatherDataBase = (GatherDataBase)dataElement;
-		ItemGatherTemplete component = go.GetComponent<ItemGatherTemplete>();
-		component.ItemOnClickDele = new UIDelegate.Dele<GatherDataBase>(this._OnSpaceSelected);
-		component.Show();
-		component.SetData(gatherDataBase);
-		component.RefleshIndex(index);
+		ItemGatherTemplete gatherItem = go.GetComponent<ItemGatherTemplete>();
+		gatherItem.ItemOnClickDele = new UIDelegate.Dele<GatherDataBase>(this._OnSpaceSelected);
+		gatherItem.Show();
+		gatherItem.SetData(gatherDataBase);
+		gatherItem.RefleshIndex(index);
 	}
 
 	private bool _IsLevelArrived(GatherDataBase data, ref int level)
@@ -143,8 +143,7 @@ public class UIItemGatherWayWndComponent : BaseSubPanelComp
 
 	protected virtual bool _IsMapOpened(uint spaceid)
 	{
-		bool flag = LocalPlayerControler.Instance.IsSpaceOpen(spaceid, false);
-		return flag;
+		return LocalPlayerControler.Instance.IsSpaceOpen(spaceid, false);
 	}
 
 	private void _OnSpaceSelected(GatherDataBase data)
