@@ -45,19 +45,19 @@ public class UITowerItemComponent : MonoBehaviour
     }
     private Vector3 _GetScaleValue()
     {
-        float num = Mathf.Abs(gameObject.transform.position.x);
+        float distance = Mathf.Abs(gameObject.transform.position.x);
         // The scale multiplier is 1 - (0.4 * d)^2. At d = 1 the scale is 0.84 of mOrgScale, and at
         // d = 0.5 it is 0.96.
-        float delta = Mathf.Min(1, num) * 0.4f;
+        float delta = Mathf.Min(1, distance) * 0.4f;
         return mOrgScale * (1 - delta * delta);
     }
 
     private float _GetAlpha()
     {
-        float num = Mathf.Abs(gameObject.transform.position.x);
+        float distance = Mathf.Abs(gameObject.transform.position.x);
         // The side-icon alpha falls linearly from 1 at the center to 0.4 at a distance of 1 or
         // more.
-        float delta = Mathf.Min(1, num) * 0.6f;
+        float delta = Mathf.Min(1, distance) * 0.6f;
         return 1 - delta;
     }
     private Vector3 mOrgScale = Vector3.one; 
