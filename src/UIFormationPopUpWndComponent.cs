@@ -111,15 +111,15 @@ public class UIFormationPopUpWndComponent:BaseWinPanel {
 			var _go = NGUITools.AddChild(this.Grid.gameObject, ItemPrefab);
 			_go.SetActive(true);
 			_go.name = _heroStruct.ID.ToString();
-			var component = _go.GetComponent<UIFormationPopUpItemComponent>();
+			var popUpItem = _go.GetComponent<UIFormationPopUpItemComponent>();
 		
-			if(component == null){
-				component = _go.AddComponent<UIFormationPopUpItemComponent>();
-				component.init();
+			if(popUpItem == null){
+				popUpItem = _go.AddComponent<UIFormationPopUpItemComponent>();
+				popUpItem.init();
 			}
 			
-			component.setData(serveantData,this.pos,this.spaceServantStruct);
-			this.FormationComponents.Add(component);
+			popUpItem.setData(serveantData,this.pos,this.spaceServantStruct);
+			this.FormationComponents.Add(popUpItem);
 		}
 		this.Grid.repositionNow = true;
 		this.Grid.Reposition ();
