@@ -340,14 +340,14 @@ public class AssetComponent:MonoBehaviour
     /// For example, 2,345,678 becomes 234 in that format. Anything smaller is shown as plain
     /// digits.
     /// </summary>
-    string _GetValueStr(uint num)
+    string _GetValueStr(uint value)
     {
-        if (num >= 1000000)
+        if (value >= 1000000)
         {
-            return string.Format(string.Format(ViSealedDB<UITextStruct>.Data(1531).Name, num / 10000));
+            return string.Format(string.Format(ViSealedDB<UITextStruct>.Data(1531).Name, value / 10000));
         }
         else
-            return num.ToString();
+            return value.ToString();
     }
 
     void _OnYuanBaoUpdateCallBack(uint eventID, ViReceiveDataNode node, object oldObject)
