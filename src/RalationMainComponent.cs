@@ -232,17 +232,17 @@ class RalationMainComponent : MonoBehaviour
     string getItemDes(int itemID, int cost)
     {
         int count = LocalPlayerControler.Instance.GetItemCount((uint)itemID, GameItemType.GAME_ITEM_TYPE_ITEM);
-        string str = null;
+        string itemDesc = null;
         if (count >= cost)
         {
-            str = "[00ff00]" + count + "[ffffff]/" + cost;
+            itemDesc = "[00ff00]" + count + "[ffffff]/" + cost;
         }
         else
         {
-            str = "[ff0000]" + count + "[ffffff]/" + cost;
+            itemDesc = "[ff0000]" + count + "[ffffff]/" + cost;
         }
 
-        return str;
+        return itemDesc;
     }
 
     void ItemClick(GameObject go)
