@@ -171,10 +171,10 @@ public class UIDrawCardRewardsComponent : UIAttributeListTempleteBase<RewardItem
         }
     }
 
-    private void _SetTitle(int num, string name)
+    private void _SetTitle(int itemCount, string name)
     {
         string str = _GetTextName(244);
-        str = string.Format(str, num, name);
+        str = string.Format(str, itemCount, name);
         _titleLabel.text = str;
     }
     private void _BackOnClick(GameObject go)
