@@ -29,12 +29,12 @@ public class RoleHeadComp : BaseSubPanelComp
     /// <summary>
     /// Single-line convenience overload. The name becomes one list entry with one color.
     /// </summary>
-    public GameObject CreateHead(ulong uuid, string str, Color color, int fontSize, int titleId, int vipLevel)
+    public GameObject CreateHead(ulong uuid, string roleName, Color color, int fontSize, int titleId, int vipLevel)
     {
-        List<string> temp = new List<string>() { str };
-        List<Color> color2 = new List<Color>() { color };
+        List<string> roleNames = new List<string>() { roleName };
+        List<Color> colors = new List<Color>() { color };
 
-        return CreateHead(uuid, temp, color2, fontSize, titleId, vipLevel);
+        return CreateHead(uuid, roleNames, colors, fontSize, titleId, vipLevel);
     }
 
     /// <summary>
