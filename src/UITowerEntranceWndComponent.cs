@@ -335,22 +335,22 @@ public class UITowerEntranceWndComponent : BaseWinPanel
         //	玩家当前通关关卡，大于当前可扫荡层数
         if (enemyIndex > maxSweepFloor)
         {
-            string str = string.Empty;
+            string tipText = string.Empty;
 
 			//	播放文本提示
             if (enemyIndex == towerTotalFloor + 1)
             {
-                UITextStruct uiTextStruct3 = ViSealedDB<UITextStruct>.Data(1317);
-                str = uiTextStruct3.Name;
+                UITextStruct tipTextStruct = ViSealedDB<UITextStruct>.Data(1317);
+                tipText = tipTextStruct.Name;
             }
             else
             {
-                UITextStruct uiTextStruct5 = ViSealedDB<UITextStruct>.Data(1316);
-                str = uiTextStruct5.Name;
+                UITextStruct tipTextStruct = ViSealedDB<UITextStruct>.Data(1316);
+                tipText = tipTextStruct.Name;
             }
         
             cWndManager.Instance.OutCallActiveResidentWnd(WndModuleDefine.WNDMODULE.WND_TouchNotice);
-            AllWndInstance.Instance.TouchNoticeWndInstance.ShowMessage(string.Empty, str);
+            AllWndInstance.Instance.TouchNoticeWndInstance.ShowMessage(string.Empty, tipText);
 
             return;
         }
