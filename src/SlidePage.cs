@@ -145,13 +145,13 @@ public class SlidePage : MonoBehaviour {
     #endregion
 
     //重新设置最多个数
-    public void SetStates(uint num, bool show_state = true)
+    public void SetStates(uint pageCount, bool show_state = true)
     {
-        mMaxNum = (int)num;
+        mMaxNum = (int)pageCount;
         // The span from page 0 to the last page. With the default ElementWidth of 254 and 5 pages
-        // it is 4 * 254 = 1016, so the last page sits at mTablePosX - 1016. With num 0, num - 1
+        // it is 4 * 254 = 1016, so the last page sits at mTablePosX - 1016. With pageCount 0, pageCount - 1
         // wraps round as an unsigned value, so callers need at least one page.
-        mTotalWidth = (uint)((num - 1) * ElementWidth);
+        mTotalWidth = (uint)((pageCount - 1) * ElementWidth);
         mRightPosX = mTablePosX - mTotalWidth;
 
         foreach (SlidePageState info in mStateObjList)
@@ -162,19 +162,19 @@ public class SlidePage : MonoBehaviour {
         mStateObjList.Clear();
         mIsShowState = show_state;
         if (!show_state) return;
-        GameObject temp_obj;
-        SlidePageState info1;
-        for (uint i = 0; i < num; i++)
+        GameObject indicatorObject;
+        SlidePageState pageState;
+        for (uint i = 0; i < pageCount; i++)
         {
-            temp_obj = NGUITools.AddChild(StateGrid.gameObject, StateTemplate);
-            temp_obj.SetActive(true);
-            temp_obj.name = i.ToString();
-            info1 = new SlidePageState(temp_obj.transform.Find("BG").gameObject, temp_obj.transform.Find("Check").gameObject, temp_obj);
-            mStateObjList.Add(info1);
-            UIEventListener.Get(temp_obj).onClick = OnStateClick;
+            indicatorObject = NGUITools.AddChild(StateGrid.gameObject, StateTemplate);
+            indicatorObject.SetActive(true);
+            indicatorObject.name = i.ToString();
+            pageState = new SlidePageState(indicatorObject.transform.Find("BG").gameObject, indicatorObject.transform.Find("Check").gameObject, indicatorObject);
+            mStateObjList.Add(pageState);
+            UIEventListener.Get(indicatorObject).onClick = OnStateClick;
         }
         // The current page starts selected. This line needs an indicator at the current index, so
-        // show_state with num 0 throws here.
+        // show_state with pageCount 0 throws here.
         mStateObjList[mCurrentIndex].SetSelect(true);
         StateGrid.Reposition();
     }
