@@ -308,8 +308,8 @@ public class UIPvpComponent : BaseWinPanel {
             // built locally by CreateArenaRankProperty(0). Only the first match is replaced.
             if (info.PlayerID == Player.LocalPlayerID && AllWndInstance.Instance.PvpWndInstance.battleSelf == false)
             {
-                ArenaRankProperty info1 = AllWndInstance.Instance.PvpWndInstance.CreateArenaRankProperty(0);
-                kList[i] = info1;
+                ArenaRankProperty localPlayerInfo = AllWndInstance.Instance.PvpWndInstance.CreateArenaRankProperty(0);
+                kList[i] = localPlayerInfo;
                 break;
             }
         }
