@@ -119,10 +119,10 @@ public class UIMailData
     /// </summary>
     public void Init(ReceiveDataEmaiProperty email)
     {
-        int num = 0;
+        int attachCount = 0;
         uint itemTempleteID = 0;
 
-        MailDAL.GetFirstAttachData(email.AttachItemList, ref num, ref itemTempleteID);
+        MailDAL.GetFirstAttachData(email.AttachItemList, ref attachCount, ref itemTempleteID);
 
         // This overload never sets the channel, so ChanelID stays 0.
         _id = email.EmailID.Value;
@@ -132,7 +132,7 @@ public class UIMailData
         // Any positive receive state counts as claimed; that is what IsTaked returns.
         _isDrawed = email.ReceiveState.Value > 0 ? true : false;
         _speaker = email.DeliverName.Value;
-        _num = num;
+        _num = attachCount;
         _itemTempleteID = itemTempleteID;
         // Any positive read state counts as read.
         _isRead = (int)email.ReadState > 0 ? true : false;
@@ -140,7 +140,7 @@ public class UIMailData
         _forwardValue = (string)email.ForwardValue;
     }
 
-    public void Init(ulong id, string title, string content, long sendTime, bool isDrawed, string speaker, int channelID, int num, uint itemTempleteID, bool isRead, byte forwardType, string forwardValue)
+    public void Init(ulong id, string title, string content, long sendTime, bool isDrawed, string speaker, int channelID, int attachCount, uint itemTempleteID, bool isRead, byte forwardType, string forwardValue)
     {
         _id = id;
 
@@ -156,7 +156,7 @@ public class UIMailData
 
         _chanelID = channelID;
 
-        _num = num;
+        _num = attachCount;
 
         _itemTempleteID = itemTempleteID;
 
