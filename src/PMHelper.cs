@@ -516,12 +516,12 @@ public class PMHelper
         {
             return;
         }
-        NamedVariable[] array = _FsmRef.FsmVariables.GetAllNamedVariables();
-        if (array.Length > 0)
+        NamedVariable[] namedVariables = _FsmRef.FsmVariables.GetAllNamedVariables();
+        if (namedVariables.Length > 0)
         {
-            for (int _index = 0; _index < array.Length; _index++)
+            for (int _index = 0; _index < namedVariables.Length; _index++)
             {
-                NamedVariable _namedVariable = array[_index];
+                NamedVariable _namedVariable = namedVariables[_index];
 
 
                 if (_namedVariable.IsNone)
