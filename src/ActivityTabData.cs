@@ -5,7 +5,7 @@ using System.Collections.Generic;
 public class ActivityTabData
 {
 	public delegate void OnSelectDelegate(ActivityTabData d);
-	public delegate void OnTipStateChange(bool b);
+	public delegate void OnTipStateChange(bool showTip);
 
 	public OnSelectDelegate OnSelect;
 	public OnTipStateChange OnTip;
