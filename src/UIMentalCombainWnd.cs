@@ -128,10 +128,10 @@ public class UIMentalCombainWnd : ViewController
     /// </summary>
     public bool GetCombineStateByRank(int rank)
     {
-        bool val = false;
-        if (dictCombineTip.TryGetValue(rank, out val) && !_isDirty)
+        bool cachedState = false;
+        if (dictCombineTip.TryGetValue(rank, out cachedState) && !_isDirty)
         {
-            return val;
+            return cachedState;
         }
         List<MentalBookProperty> list;
         if (!AllWndInstance.Instance.MentalWndInstance.dictRank.TryGetValue(rank, out list))
