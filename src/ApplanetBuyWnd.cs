@@ -247,10 +247,10 @@ public class ApplanetBuyWnd : ViewController
     }
 
     //刷新计算
-    private void RefreshNumAndCost(int num)
+    private void RefreshNumAndCost(int buyNum)
     {
-        mView.LblBuyNum.text = num.ToString();
+        mView.LblBuyNum.text = buyNum.ToString();
         // The total is quantity times the current price, so 3 items at 20 show 60.
-        mView.LblBuyCost.text = (num * mShopItem.ItemNowPrice.Value).ToString();
+        mView.LblBuyCost.text = (buyNum * mShopItem.ItemNowPrice.Value).ToString();
     }
 }
