@@ -491,7 +491,7 @@ public class MeridiansComponent : UIRoleBoardLeftBase
 
         int slot = _SlotIndex(slotType) - 1;
         int templeteID = _GetGameUnitRankStructID();
-        GameUnitRankStruct tempItem = ViSealedDB<GameUnitRankStruct>.Data(templeteID);
+        GameUnitRankStruct rankStruct = ViSealedDB<GameUnitRankStruct>.Data(templeteID);
 
         // 包包里面还有
         for (int i = 0; i < Player.LocalPlayer.Property.ItemPropertyList.Count; i++)
@@ -499,7 +499,7 @@ public class MeridiansComponent : UIRoleBoardLeftBase
             ReceiveDataItemProperty item =
                 Player.LocalPlayer.Property.ItemPropertyList[i].Property;
 
-            if (!_IsTheItem(item, tempItem, slotType))
+            if (!_IsTheItem(item, rankStruct, slotType))
             {
                 continue;
             }
@@ -529,7 +529,7 @@ public class MeridiansComponent : UIRoleBoardLeftBase
 
         int slot = _SlotIndex(slotType) - 1;
         int templeteID = _GetGameUnitRankStructID();
-        GameUnitRankStruct tempItem = ViSealedDB<GameUnitRankStruct>.Data(templeteID);
+        GameUnitRankStruct rankStruct = ViSealedDB<GameUnitRankStruct>.Data(templeteID);
 
         // 包包里面还有
         for (int i = 0; i < Player.LocalPlayer.Property.ItemPropertyList.Count; i++)
@@ -537,7 +537,7 @@ public class MeridiansComponent : UIRoleBoardLeftBase
             ReceiveDataItemProperty item =
               Player.LocalPlayer.Property.ItemPropertyList[i].Property;
 
-            if (_IsTheItem(item, tempItem, slotType))
+            if (_IsTheItem(item, rankStruct, slotType))
             {
                 return true;
             }
@@ -566,7 +566,7 @@ public class MeridiansComponent : UIRoleBoardLeftBase
         return true;
     }
 
-    private bool _IsTheItem(ReceiveDataItemProperty item, GameUnitRankStruct tempItem, EquipSlotType slotType)
+    private bool _IsTheItem(ReceiveDataItemProperty item, GameUnitRankStruct rankStruct, EquipSlotType slotType)
     {
         return false;
     }
@@ -596,9 +596,9 @@ public class MeridiansComponent : UIRoleBoardLeftBase
         {
             int templeteID = (int)Player.LocalPlayer.Property.ItemPropertyList[i].Property.TemplateID.Value;
 
-            ItemStruct ißtruct = ViSealedDB<ItemStruct>.Data(templeteID);
+            ItemStruct itemStruct = ViSealedDB<ItemStruct>.Data(templeteID);
 
-            if (_IsWeapon(ißtruct) && _IsTheSlotType(ißtruct, slotType))
+            if (_IsWeapon(itemStruct) && _IsTheSlotType(itemStruct, slotType))
             {
                 return true;
             }
