@@ -73,8 +73,8 @@ public class UIServantInfoTipPanelComponent : MonoBehaviour
 			NGUITools.Destroy(go);
 		}
 		GameObject itemGameObject = UICommonItemHeadComponent.CreateItemGameObject(ServantHeadContainer.transform);
-		UICommonItemHeadComponent component = itemGameObject.GetComponent<UICommonItemHeadComponent>();
-		component.SetData(itemType, itemTempleteID, true, -1, itemCount, -1, 0, false, false, 0);
+		UICommonItemHeadComponent itemHead = itemGameObject.GetComponent<UICommonItemHeadComponent>();
+		itemHead.SetData(itemType, itemTempleteID, true, -1, itemCount, -1, 0, false, false, 0);
 		itemGameObject.SetActive(true);
 		itemGameObject.transform.localPosition = Vector3.zero;
 		itemGameObject.transform.localScale = new Vector3(1, 1, 1);
