@@ -5,9 +5,9 @@ public class DamageCaculate
 {
 	public string mName;
 	public ulong mValue;
-	public DamageCaculate(string name, ulong val)
+	public DamageCaculate(string name, ulong value)
 	{
 		mName = name;
-		mValue = val;
+		mValue = value;
 	}
 }
