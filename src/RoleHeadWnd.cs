@@ -22,9 +22,9 @@ public class RoleHeadWnd : ViewController
         
     }
 
-    public GameObject CreateHead(ulong uuid, string str, Color color, int fontSize, int titleId, int vipLevel = 0)
+    public GameObject CreateHead(ulong uuid, string roleName, Color color, int fontSize, int titleId, int vipLevel = 0)
     {
-        return comp.CreateHead(uuid, str, color, fontSize, titleId,vipLevel);
+        return comp.CreateHead(uuid, roleName, color, fontSize, titleId,vipLevel);
     }
 
     public GameObject CreateHead(string title, List<RoleHeadBaseData> list)
