@@ -47,16 +47,16 @@ public class RequestPageComponent : BaseSubPanelComp
 	/// </summary>
 	private int SortNum (FriendApplyProperty a, FriendApplyProperty b)
 	{
-		int numa = (a.PlayerLevel > b.PlayerLevel ? 100 : 0)
+		int scoreA = (a.PlayerLevel > b.PlayerLevel ? 100 : 0)
 		+ (a.SendPlayerID > b.SendPlayerID ? 10 : 0);
 		
-		int numb = (b.PlayerLevel > a.PlayerLevel ? 100 : 0)
+		int scoreB = (b.PlayerLevel > a.PlayerLevel ? 100 : 0)
 		+ (b.SendPlayerID > a.SendPlayerID ? 10 : 0);
 		
 		int result = 0;
-		if (numa > numb) {
+		if (scoreA > scoreB) {
 			result = -1;
-		} else if (numb > numa) {
+		} else if (scoreB > scoreA) {
 			result = 1;
 		}
 		return result;
