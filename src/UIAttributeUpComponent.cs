@@ -146,21 +146,21 @@ public class UIAttributeUpComponent:BaseWinPanel
         #region 头像
         //Left
         ClearHeadItems(LeftHeadContainer);
-        UnityEngine.GameObject item = UICommonItemHeadComponent.CreateItemGameObject(null);
-        item.transform.parent = LeftHeadContainer.transform;
-        item.transform.localScale = new Vector3(1, 1, 1);
-        item.transform.localPosition = new Vector3(-5, 0, 0);
-        UICommonItemHeadComponent cityItemRedComponent = item.transform.GetComponent<UICommonItemHeadComponent>();
-        cityItemRedComponent.SetData(GameItemType.GAME_ITEM_TYPE_HERO, (int)servantInPlayerProperty.TemplateID, true, -1, 1, star, lv, false, false);
+        UnityEngine.GameObject leftHead = UICommonItemHeadComponent.CreateItemGameObject(null);
+        leftHead.transform.parent = LeftHeadContainer.transform;
+        leftHead.transform.localScale = new Vector3(1, 1, 1);
+        leftHead.transform.localPosition = new Vector3(-5, 0, 0);
+        UICommonItemHeadComponent leftHeadComponent = leftHead.transform.GetComponent<UICommonItemHeadComponent>();
+        leftHeadComponent.SetData(GameItemType.GAME_ITEM_TYPE_HERO, (int)servantInPlayerProperty.TemplateID, true, -1, 1, star, lv, false, false);
 
         //Right
         ClearHeadItems(RightHeadContainer);
-        UnityEngine.GameObject item2 = UICommonItemHeadComponent.CreateItemGameObject(null);
-        item2.transform.parent = RightHeadContainer.transform;
-        item2.transform.localScale = new Vector3(1, 1, 1);
-        item2.transform.localPosition = new Vector3(-5, 0, 0);
-        UICommonItemHeadComponent cityItemRedComponent2 = item2.transform.GetComponent<UICommonItemHeadComponent>();
-        cityItemRedComponent2.SetData(GameItemType.GAME_ITEM_TYPE_HERO, (int)servantInPlayerProperty.TemplateID, true, -1, 1, star, lv, false, false);
+        UnityEngine.GameObject rightHead = UICommonItemHeadComponent.CreateItemGameObject(null);
+        rightHead.transform.parent = RightHeadContainer.transform;
+        rightHead.transform.localScale = new Vector3(1, 1, 1);
+        rightHead.transform.localPosition = new Vector3(-5, 0, 0);
+        UICommonItemHeadComponent rightHeadComponent = rightHead.transform.GetComponent<UICommonItemHeadComponent>();
+        rightHeadComponent.SetData(GameItemType.GAME_ITEM_TYPE_HERO, (int)servantInPlayerProperty.TemplateID, true, -1, 1, star, lv, false, false);
         #endregion
 
 
@@ -183,8 +183,8 @@ public class UIAttributeUpComponent:BaseWinPanel
             UnityEngine.GameObject childTransform = AttributePanel.transform.GetChild(i).gameObject;
             for (int j = childTransform.transform.childCount - 1; j > -1; --j)
             {
-                UnityEngine.GameObject childTransform1 = childTransform.transform.GetChild(j).gameObject;
-                NGUITools.Destroy(childTransform1);
+                UnityEngine.GameObject grandChild = childTransform.transform.GetChild(j).gameObject;
+                NGUITools.Destroy(grandChild);
             }
         }
         // The sort index numbers the rows 1 to 4 and sets their alternating background. Attack
@@ -210,34 +210,34 @@ public class UIAttributeUpComponent:BaseWinPanel
     /// </summary>
     void initItemView(PropertyIndex propertyIndex, int sortIndex)
     {
-        UnityEngine.GameObject childTransform1 = NGUITools.AddChild(AttributePanel, ItemPrefab);
-        childTransform1.name = sortIndex.ToString();
-        childTransform1.SetActive(true);
-        childTransform1.transform.Find("Label").GetComponent<UILabel>().text = AllWndInstance.Instance.UIServantWndInstance.GetAttributeNameByType((int)propertyIndex) + ":";
-        childTransform1.transform.Find("CurrentLabel").GetComponent<UILabel>().text = ((int)(BattlePropertyHelper.GetValue(propertyIndex, oldServantProperty.BattleProperty, oldServantProperty.BaseBattleProperty))).ToString();
-        childTransform1.transform.Find("LevelUpLabel").GetComponent<UILabel>().text = ((int)(BattlePropertyHelper.GetValue(propertyIndex, servantInPlayerProperty.BattleProperty, servantInPlayerProperty.BaseBattleProperty))).ToString();
+        UnityEngine.GameObject attributeRow = NGUITools.AddChild(AttributePanel, ItemPrefab);
+        attributeRow.name = sortIndex.ToString();
+        attributeRow.SetActive(true);
+        attributeRow.transform.Find("Label").GetComponent<UILabel>().text = AllWndInstance.Instance.UIServantWndInstance.GetAttributeNameByType((int)propertyIndex) + ":";
+        attributeRow.transform.Find("CurrentLabel").GetComponent<UILabel>().text = ((int)(BattlePropertyHelper.GetValue(propertyIndex, oldServantProperty.BattleProperty, oldServantProperty.BaseBattleProperty))).ToString();
+        attributeRow.transform.Find("LevelUpLabel").GetComponent<UILabel>().text = ((int)(BattlePropertyHelper.GetValue(propertyIndex, servantInPlayerProperty.BattleProperty, servantInPlayerProperty.BaseBattleProperty))).ToString();
         // Odd rows hide their bg, which gives rows 2 and 4 a background stripe.
         if (sortIndex % 2 == 1)
-            childTransform1.transform.Find("bg").gameObject.SetActive(false);
+            attributeRow.transform.Find("bg").gameObject.SetActive(false);
         // Each row is moved under the animated group for its slot. The group names do not match
         // the stats they hold: physical defence goes under MagicAttackServant and magic defence
         // under PhyDefenceServant. The mapping follows the slot order.
         switch (propertyIndex)
         {
             case PropertyIndex.HPMax:
-                childTransform1.transform.parent = HpMaxServant.transform;
+                attributeRow.transform.parent = HpMaxServant.transform;
                 break;
             case PropertyIndex.PhyAttack:
-                childTransform1.transform.parent = PhyMagicAttackServant.transform;
+                attributeRow.transform.parent = PhyMagicAttackServant.transform;
                 break;
             case PropertyIndex.MagicAttack:
-                childTransform1.transform.parent = PhyMagicAttackServant.transform;
+                attributeRow.transform.parent = PhyMagicAttackServant.transform;
                 break;
             case PropertyIndex.PhyDefence:
-                childTransform1.transform.parent = MagicAttackServant.transform;
+                attributeRow.transform.parent = MagicAttackServant.transform;
                 break;
             case PropertyIndex.MagicDefence:
-                childTransform1.transform.parent = PhyDefenceServant.transform;
+                attributeRow.transform.parent = PhyDefenceServant.transform;
                 break;
             default:
                 break;
