@@ -425,9 +425,9 @@ public class ArenaTeamInfo : MonoBehaviour
         public void SetRank(int rank)
         {
             // Ranks 1 to 3 use medal sprites; every other value, including 0, is shown as text.
-            bool val = rank >= 1 && rank <= 3;
-            Icon.gameObject.SetActive(val);
-            RankText.gameObject.SetActive(!val);
+            bool showMedal = rank >= 1 && rank <= 3;
+            Icon.gameObject.SetActive(showMedal);
+            RankText.gameObject.SetActive(!showMedal);
             switch (rank)
             {
                 case 1:
