@@ -161,19 +161,19 @@ public class UIVIPTabItem : MonoBehaviour
 
             // The panel offset is negated so that this tab lands at the panel's origin. Any axis
             // the scroll view cannot move on keeps its current position.
-            Vector3 vector = -_panel.cachedTransform.InverseTransformPoint(transform.position);
+            Vector3 targetPosition = -_panel.cachedTransform.InverseTransformPoint(transform.position);
 
             if (_sv.canMoveHorizontally == false)
             {
-                vector.x = _panel.cachedTransform.localPosition.x;
+                targetPosition.x = _panel.cachedTransform.localPosition.x;
             }
 
             if (_sv.canMoveVertically == false)
             {
-                vector.y = _panel.cachedTransform.localPosition.y;
+                targetPosition.y = _panel.cachedTransform.localPosition.y;
             }
 
-            SpringPanel spring = SpringPanel.Begin(_panel.cachedGameObject, vector, 6f);
+            SpringPanel spring = SpringPanel.Begin(_panel.cachedGameObject, targetPosition, 6f);
             spring.onFinished = onSpringFinish;
         }
 	}
