@@ -92,7 +92,6 @@ public class ServerOption : MonoBehaviour
 
     public void Init(uint id, bool isExistRole, EServerStatus state, string serverName = "")
     {
-        string str = serverName;
         _serverId = id;
 
         switch (state)
@@ -117,7 +116,7 @@ public class ServerOption : MonoBehaviour
         }
 
         sprtServerState.MakePixelPerfect();
-        lblServerName.text = str;
+        lblServerName.text = serverName;
         // 存在有角色 点亮图片
         sprtExistRole.enabled = isExistRole;
         itemState = state;
