@@ -172,12 +172,12 @@ public class OnlineRewardWnd : ViewController
                 // Remaining seconds split into mm:ss; 125 seconds left shows "02:05".
                 int min = (mdata.FreeNeedTime * 60 - last) / 60;
                 int sce = (mdata.FreeNeedTime * 60 - last) % 60;
-                string str = min.ToString("d2") + ":" + sce.ToString("d2");
+                string timeText = min.ToString("d2") + ":" + sce.ToString("d2");
                 // The label is assigned only when the text changes, so it is not rebuilt every
                 // frame.
-                if (mView.LblBtnGet.text != str)
+                if (mView.LblBtnGet.text != timeText)
                 {
-                    mView.LblBtnGet.text = str;
+                    mView.LblBtnGet.text = timeText;
                 }
             }
         }
