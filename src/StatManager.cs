@@ -10,7 +10,7 @@ class StatManager
     }
 
 
-    private static void SendProgessStatData(string flag, StatInfo info = null)
+    private static void SendProgessStatData(string statType, StatInfo info = null)
     {
         // With no stats server address set, nothing is sent and no form is built.
         if (string.IsNullOrEmpty(VersionChecker.instance.mStatServerAddr))
@@ -25,7 +25,7 @@ class StatManager
         // screens.
         form.AddField("server", Player.LocalPlayer == null ? string.Empty : GameApplication.Instance.ServerIP);       //添加所在服务器。SceneManager
         form.AddField("roleid", Player.LocalPlayer == null ? string.Empty : Player.LocalPlayer.ID.ToString());        
-        form.AddField("type", flag);                    // 什么类型的数据
+        form.AddField("type", statType);                    // 什么类型的数据
         // Always sent empty so the server receives a fixed set of fields.
         form.AddField("network", string.Empty);
         form.AddField("resolution", Screen.width + "x" + Screen.height); //分辨率
