@@ -121,15 +121,15 @@ public class CDManager : ViDoubleLink3<SKillCDItem>
         // SkillCDManager is told first. Then every entry that uses the public CD, for all owners,
         // is put into wait.
         SkillCDManager.Instance.StartSkill(id, skillID);
-        ViDoubleLinkNode3<SKillCDItem> node2 = GetHead();
-        while (!IsEnd(node2))
+        ViDoubleLinkNode3<SKillCDItem> node = GetHead();
+        while (!IsEnd(node))
         {
-            if (SkillDAL.Instance.IsNeedPublicCD(node2.Data.SkillID))
+            if (SkillDAL.Instance.IsNeedPublicCD(node.Data.SkillID))
             {
                 // The cast to uint drops any fractional part of the public CD value.
-                node2.Data.Wait(id, skillID, (uint)ConstValue.VALUE_SkillPublicCD.Value);
+                node.Data.Wait(id, skillID, (uint)ConstValue.VALUE_SkillPublicCD.Value);
             }
-            Next(ref node2);
+            Next(ref node);
         }
     }
 
