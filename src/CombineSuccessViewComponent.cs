@@ -70,8 +70,8 @@ public class CombineSuccessViewComponent : BaseSubPanelComp
     /// 线上领取直接合成成功界面
     /// </summary>
     /// <param name="artifactTemplateId"></param>
-    /// <param name="num"></param>
-    public void SetData(uint artifactTemplateId, int num)
+    /// <param name="count"></param>
+    public void SetData(uint artifactTemplateId, int count)
     {
         _artifactTemplateId = artifactTemplateId;
         // Reads icon, rank and name from the MentalBookStruct table by template id.
@@ -81,7 +81,7 @@ public class CombineSuccessViewComponent : BaseSubPanelComp
         _artifactRankSprite.spriteName = LocalPlayerControler.Instance.GetItemRankSpriteName(_artifactstruct.MentalRankValue);
         // NGUI color markup, [color]text[-], with the color looked up by the item's rank value.
         _artifactNameLabel.text = string.Format("[{0}]{1}[-]",ViSealedDB<ColorStruct>.Data(_artifactstruct.MentalRankValue).ColorFormatStr, _artifactstruct.Name);
-        _artifactNumLabel.text = num.ToString();
+        _artifactNumLabel.text = count.ToString();
     }
 
     /// <summary>
