@@ -98,7 +98,7 @@ public class UIMateBattleItem : UIDragDropItem
         set
         {
             _gInfo = value;
-            SetData2(value);
+            SetGuardData(value);
         }
     }
 
@@ -174,7 +174,7 @@ public class UIMateBattleItem : UIDragDropItem
 
         _indexLabel.text = info.TemplateID <= 0 ? _slot.ToString() : string.Empty;
     }
-    private void SetData2(GuardInfo info)
+    private void SetGuardData(GuardInfo info)
     {
         _iconSprite.gameObject.SetActive(true);
         _typeIcon.gameObject.SetActive(true);
