@@ -129,7 +129,7 @@ public class UIBaseDampTemplete : BaseSubPanelComp
 		_method.ProcessTime(Time.deltaTime, ref rate, ref currentDelta);
 
 
-		bool flag = _IsFinished ();
+		bool wasFinished = _IsFinished ();
 		_currentFloatValue += rate;
 		// A zero step snaps to the target, which also ends easing when the method has no time
 		// left.
@@ -139,7 +139,7 @@ public class UIBaseDampTemplete : BaseSubPanelComp
 
 		// _EndDamp fires only on the frame the value first reaches the target, not every frame
 		// after.
-		if( !flag && _IsFinished () ) {
+		if( !wasFinished && _IsFinished () ) {
 			_EndDamp();
 		}
 
