@@ -28,7 +28,7 @@ public class ItemInfoBase : MonoBehaviour {
 		needLevel.text = strut.m_NeedLevel.ToString();
 		_num.text = string.Format(ViSealedDB<UITextStruct>.Data(311).Name,LocalPlayerControler.GetItemCnt(itemTemplate));
 		_gold.text = strut.m_SoldPrice.ToString();
-		string str = string.Empty;
+		string description = string.Empty;
 		if(strut.m_ItemType.Value==0)
 		{
 			for(int i=0;i<strut.m_kAttrList.Length;i++)
@@ -39,13 +39,13 @@ public class ItemInfoBase : MonoBehaviour {
 					break;
 				
 				// Texts 105680 and 105681 are put around the attribute value as its separators.
-				str = str + AttributeDicManager.Instance().GetAttrName(strut.m_kAttrList[i].AttrID) + ViSealedDB<UITextStruct>.Data(105680).Name + AttributeDicManager.Instance().GetAttValue(node.AttrID,node.AttValue) + ViSealedDB<UITextStruct>.Data(105681).Name ;
+				description = description + AttributeDicManager.Instance().GetAttrName(strut.m_kAttrList[i].AttrID) + ViSealedDB<UITextStruct>.Data(105680).Name + AttributeDicManager.Instance().GetAttValue(node.AttrID,node.AttValue) + ViSealedDB<UITextStruct>.Data(105681).Name ;
 			}
 		}
 		else
 		{
-			str = strut.m_Describe;
+			description = strut.m_Describe;
 		}
-		_describe.text = str;
+		_describe.text = description;
 	}
 }
