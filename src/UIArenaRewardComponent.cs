@@ -81,9 +81,9 @@ public class UIArenaRewardComponent : BaseWinPanel
 	{
 		if (this._rewardItems.Count > 0)
 		{
-			foreach (GameObject current in this._rewardItems)
+			foreach (GameObject rewardItem in this._rewardItems)
 			{
-				UnityEngine.Object.Destroy(current);
+				UnityEngine.Object.Destroy(rewardItem);
 			}
 			this._rewardItems.Clear();
 		}
@@ -100,10 +100,10 @@ public class UIArenaRewardComponent : BaseWinPanel
 		// Row count follows the configured reward list, each row set up from its index.
 		for (int i = 0; i < ConstValue.ArenaPointRewardItemList.Value.Count; i++)
 		{
-			ArenaRewardItem component = NGUITools.AddChild(this._root.gameObject, this._item).GetComponent<ArenaRewardItem>();
-			component.gameObject.SetActive(true);
-			component.SetData(i);
-			this._rewardItems.Add(component.gameObject);
+			ArenaRewardItem rewardItem = NGUITools.AddChild(this._root.gameObject, this._item).GetComponent<ArenaRewardItem>();
+			rewardItem.gameObject.SetActive(true);
+			rewardItem.SetData(i);
+			this._rewardItems.Add(rewardItem.gameObject);
 		}
 		this._root.repositionNow = true;
 		this._root.Reposition();
