@@ -108,16 +108,16 @@ public class FriendListComponent : BaseSubPanelComp
 	/// </summary>
 	private int SortNum (FriendRelationProperty a, FriendRelationProperty b)
 	{
-		int numa = (a.LastLoginTime > b.LastLoginTime ? 100 : 0)
+		int scoreA = (a.LastLoginTime > b.LastLoginTime ? 100 : 0)
 		+ (a.PlayerLevel > b.PlayerLevel ? 10 : 0);
 		
-		int numb = (b.LastLoginTime > a.LastLoginTime ? 100 : 0)
+		int scoreB = (b.LastLoginTime > a.LastLoginTime ? 100 : 0)
 		+ (b.PlayerLevel > a.PlayerLevel ? 10 : 0);
 		
 		int result = 0;
-		if (numa > numb) {
+		if (scoreA > scoreB) {
 			result = -1;
-		} else if (numb > numa) {
+		} else if (scoreB > scoreA) {
 			result = 1;
 		}
 		return result;
