@@ -23,11 +23,11 @@ public class UIScaleItemWithParam : UIScaleItemWithParamBase
         float endValue = float.Parse(_endValue.ToString());
 
         // Reports the offset from start, not the absolute value; from 2 to 6 at 0.5 this gives 2.
-        float v = endValue - startValue;
-        float v2 = v * value;
+        float range = endValue - startValue;
+        float offset = range * value;
 
         if (this.OnParamScaleIng != null)
-            this.OnParamScaleIng(gameObject, v2);
+            this.OnParamScaleIng(gameObject, offset);
     }
 
 }
