@@ -69,8 +69,8 @@ public class ArenaRewardItem : MonoBehaviour
 
         // Bit index set in the mask means already claimed, e.g. index 2 tests 1 << 2 = 4.
         int mask = (int)Player.LocalPlayer.Property.ArenaPointRewardMask;
-        int temp = 1 << index;
-        _state = temp & mask;
+        int bit = 1 << index;
+        _state = bit & mask;
 
         // The effect is switched off here; Update turns it on again the next frame if the row is
         // claimable and in view.
@@ -137,13 +137,13 @@ public class ArenaRewardItem : MonoBehaviour
         _root.Reposition();
     }
 
-    private void _AddItem(string iconName, int num, int rank)
+    private void _AddItem(string iconName, int count, int rank)
     {
         // Icons are added on each call without clearing old ones, so calling SetData twice on the
         // same row doubles them.
         Transform item = NGUITools.AddChild(_root.gameObject, _rewardItem).transform;
         item.gameObject.SetActive(true);
-        item.Find("Num").GetComponent<UILabel>().text = num.ToString();
+        item.Find("Num").GetComponent<UILabel>().text = count.ToString();
         item.Find("Icon").GetComponent<UISprite>().atlas = AtlasResourceManager.Instance.GetAtlas(AtlasEnum.Item);
         item.Find("Icon").GetComponent<UISprite>().spriteName = iconName;
         item.Find("Rank").GetComponent<UISprite>().spriteName = LocalPlayerControler.Instance.GetItemRankSpriteName(rank);               
