@@ -23,7 +23,7 @@ public class UIMailDataManager : ViDoubleLink3<UIMailData>
 
     public UIDelegate.Dele<UIMailData> OnChanged = null;
 
-    public void AddData(ulong id, string title, string content, long sendTime, bool isDrawed, string speaker, int channelID, int num, uint itemTempleteID, bool isRead)
+    public void AddData(ulong id, string title, string content, long sendTime, bool isDrawed, string speaker, int channelID, int attachCount, uint itemTempleteID, bool isRead)
     {
         HayDebug.LogWarning("id:" + id);
         var data = new UIMailData();
