@@ -251,8 +251,7 @@ public class UIChatComponent : BaseSubPanelComp
     {
         if (PlayerPrefs.HasKey(ViConstValueDefine.ChatFilterLevel))
         {
-            int l = PlayerPrefs.GetInt(ViConstValueDefine.ChatFilterLevel);
-            return l;
+            return PlayerPrefs.GetInt(ViConstValueDefine.ChatFilterLevel);
         }
         // When no level has been saved, the setting dialog shows 1.
         return 1;
