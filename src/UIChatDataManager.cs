@@ -55,8 +55,7 @@ public class UIChatDataManager : ViDoubleLink3<UIChatData>
     {
         if (PlayerPrefs.HasKey(ViConstValueDefine.ChatFilterLevel))
         {
-            int l = PlayerPrefs.GetInt(ViConstValueDefine.ChatFilterLevel);
-            return l;
+            return PlayerPrefs.GetInt(ViConstValueDefine.ChatFilterLevel);
         }
         // A missing preference counts as level 0, so no speaker is hidden by level.
         return 0;
