@@ -58,9 +58,9 @@ public class ViColor
         if (data < 0 || data >= 256)
             return "00";
         // Splits into high and low hex digits, e.g. 206 gives 12 and 14, which is "CE".
-        int g = data % 16;
-        int s = data / 16;
-        return _getValueOfIndex(s).ToString() + _getValueOfIndex(g).ToString();
+        int lowDigit = data % 16;
+        int highDigit = data / 16;
+        return _getValueOfIndex(highDigit).ToString() + _getValueOfIndex(lowDigit).ToString();
     }
 
     private char _getValueOfIndex(int index)
