@@ -806,8 +806,8 @@ public class cWndManager : iMemoryEventInterface
         {
             return;
         }
-        iWndInterface wndModule2 = GetWndModule(wndModule);
-        if (wndModule2 == null)
+        iWndInterface wnd = GetWndModule(wndModule);
+        if (wnd == null)
         {
             return;
         }
@@ -815,8 +815,8 @@ public class cWndManager : iMemoryEventInterface
         {
             return;
         }
-        cWndManager.mResidentWndGroup.Add(wndModule, wndModule2);
-        wndModule2._ManagerCallActiveWnd(null, WNDACTIONMESSAGE.RESIDENT_WND_MODE);
+        cWndManager.mResidentWndGroup.Add(wndModule, wnd);
+        wnd._ManagerCallActiveWnd(null, WNDACTIONMESSAGE.RESIDENT_WND_MODE);
     }
 
     /// <summary>
@@ -1148,10 +1148,10 @@ public class cWndManager : iMemoryEventInterface
         {
             for (int i = cWndManager.mNormalWndStack.Count - 1; i > 0; i--)
             {
-                iWndInterface iWndInterface = cWndManager.mNormalWndStack[i];
-                iWndInterface.mIsTopWnd = false;
-                iWndInterface.mNeedDeactived = false;
-                iWndInterface._ManagerCallDeactiveWnd(cWndManager.WNDACTIONMESSAGE.SWITCH_PRIMARY_STATE);
+                iWndInterface stackWnd = cWndManager.mNormalWndStack[i];
+                stackWnd.mIsTopWnd = false;
+                stackWnd.mNeedDeactived = false;
+                stackWnd._ManagerCallDeactiveWnd(cWndManager.WNDACTIONMESSAGE.SWITCH_PRIMARY_STATE);
                 cWndManager.mNormalWndStack.RemoveAt(i);
             }
         }
@@ -1170,10 +1170,10 @@ public class cWndManager : iMemoryEventInterface
                         {
                             for (int k = 0; k < wndGroup.mGroupWndList.Count; k++)
                             {
-                                iWndInterface iWndInterface2 = wndGroup.mGroupWndList[k];
-                                iWndInterface2.mIsTopWnd = false;
-                                iWndInterface2.mNeedDeactived = false;
-                                iWndInterface2._ManagerCallDeactiveWnd(cWndManager.WNDACTIONMESSAGE.SWITCH_PRIMARY_STATE);
+                                iWndInterface groupWnd = wndGroup.mGroupWndList[k];
+                                groupWnd.mIsTopWnd = false;
+                                groupWnd.mNeedDeactived = false;
+                                groupWnd._ManagerCallDeactiveWnd(cWndManager.WNDACTIONMESSAGE.SWITCH_PRIMARY_STATE);
                             }
                         }
                     }
@@ -1199,10 +1199,10 @@ public class cWndManager : iMemoryEventInterface
         {
             for (int i = cWndManager.mNormalWndStack.Count - 1; i > 0; i--)
             {
-                iWndInterface iWndInterface = cWndManager.mNormalWndStack[i];
-                iWndInterface.mIsTopWnd = false;
-                iWndInterface.mNeedDeactived = false;
-                iWndInterface._ManagerCallDestoryWnd();
+                iWndInterface stackWnd = cWndManager.mNormalWndStack[i];
+                stackWnd.mIsTopWnd = false;
+                stackWnd.mNeedDeactived = false;
+                stackWnd._ManagerCallDestoryWnd();
                 cWndManager.mNormalWndStack.RemoveAt(i);
             }
         }
@@ -1220,10 +1220,10 @@ public class cWndManager : iMemoryEventInterface
                         {
                             for (int k = 0; k < wndGroup.mGroupWndList.Count; k++)
                             {
-                                iWndInterface iWndInterface2 = wndGroup.mGroupWndList[k];
-                                iWndInterface2.mIsTopWnd = false;
-                                iWndInterface2.mNeedDeactived = false;
-                                iWndInterface2._ManagerCallDestoryWnd();
+                                iWndInterface groupWnd = wndGroup.mGroupWndList[k];
+                                groupWnd.mIsTopWnd = false;
+                                groupWnd.mNeedDeactived = false;
+                                groupWnd._ManagerCallDestoryWnd();
                             }
                         }
                     }
@@ -1375,19 +1375,19 @@ public class cWndManager : iMemoryEventInterface
             {
                 // mNormalWndStack always holds the cWndRoot added in Instance at index 0, so the
                 // top entry always exists here.
-                iWndInterface iWndInterface = cWndManager.mNormalWndStack[cWndManager.mNormalWndStack.Count - 1];
-                if (iWndInterface.mNeedDeactived)
+                iWndInterface topWnd = cWndManager.mNormalWndStack[cWndManager.mNormalWndStack.Count - 1];
+                if (topWnd.mNeedDeactived)
                 {
-                    switch (iWndInterface.mClosedMode)
+                    switch (topWnd.mClosedMode)
                     {
                         case cWndManager.WNDACTIONMESSAGE.RETURN_PARENT_WND:
                             this._ReturnParentWnd();
                             break;
                         case cWndManager.WNDACTIONMESSAGE.OPEN_SUB_WND:
-                            this._OpenSubWnd(iWndInterface.mNextWnd);
+                            this._OpenSubWnd(topWnd.mNextWnd);
                             break;
                         case cWndManager.WNDACTIONMESSAGE.TOP_WND_SWITCH:
-                            this._SwitchWnd(iWndInterface.mNextWnd);
+                            this._SwitchWnd(topWnd.mNextWnd);
                             break;
                         case cWndManager.WNDACTIONMESSAGE.SWITCH_PRIMARY_STATE:
                             break;
@@ -1397,7 +1397,7 @@ public class cWndManager : iMemoryEventInterface
                     // This clears the flag on the window read before the action ran, not on the
                     // new top. A window pushed by the action keeps whatever flag value the action
                     // gave it.
-                    iWndInterface.mNeedDeactived = false;
+                    topWnd.mNeedDeactived = false;
                 }
                 // Group actions are read from the static mode and target fields. Only the last
                 // Inner group call made before this frame's processing is carried out.
@@ -1436,8 +1436,8 @@ public class cWndManager : iMemoryEventInterface
         {
             return;
         }
-        iWndInterface wndModule2 = GetWndModule(wndModule);
-        if (wndModule2 == null)
+        iWndInterface wnd = GetWndModule(wndModule);
+        if (wnd == null)
         {
             return;
         }
@@ -1445,19 +1445,19 @@ public class cWndManager : iMemoryEventInterface
         {
             return;
         }
-        wndModule2.mIsTopWnd = true;
-        wndModule2.mNeedDeactived = false;
-        iWndInterface iWndInterface = cWndManager.mNormalWndStack[cWndManager.mNormalWndStack.Count - 1];
+        wnd.mIsTopWnd = true;
+        wnd.mNeedDeactived = false;
+        iWndInterface topWnd = cWndManager.mNormalWndStack[cWndManager.mNormalWndStack.Count - 1];
         // The window below the top keeps its place, but it loses top status. It is passed as the
         // parent of the incoming window.
-        iWndInterface iWndInterface2 = cWndManager.mNormalWndStack[cWndManager.mNormalWndStack.Count - 2];
-        iWndInterface2.mIsTopWnd = false;
-        iWndInterface._ManagerCallDeactiveWnd(cWndManager.WNDACTIONMESSAGE.TOP_WND_SWITCH);
-        iWndInterface.mIsTopWnd = false;
-        iWndInterface.mNeedDeactived = false;
+        iWndInterface parentWnd = cWndManager.mNormalWndStack[cWndManager.mNormalWndStack.Count - 2];
+        parentWnd.mIsTopWnd = false;
+        topWnd._ManagerCallDeactiveWnd(cWndManager.WNDACTIONMESSAGE.TOP_WND_SWITCH);
+        topWnd.mIsTopWnd = false;
+        topWnd.mNeedDeactived = false;
         cWndManager.mNormalWndStack.RemoveAt(cWndManager.mNormalWndStack.Count - 1);
-        wndModule2._ManagerCallActiveWnd(iWndInterface2, cWndManager.WNDACTIONMESSAGE.TOP_WND_SWITCH);
-        cWndManager.mNormalWndStack.Add(wndModule2);
+        wnd._ManagerCallActiveWnd(parentWnd, cWndManager.WNDACTIONMESSAGE.TOP_WND_SWITCH);
+        cWndManager.mNormalWndStack.Add(wnd);
     }
 
     /// <summary>
@@ -1471,22 +1471,22 @@ public class cWndManager : iMemoryEventInterface
         {
             return;
         }
-        iWndInterface wndModule2 = GetWndModule(wndModule);
-        if (wndModule2 == null)
+        iWndInterface wnd = GetWndModule(wndModule);
+        if (wnd == null)
         {
             return;
         }
-        wndModule2.mIsTopWnd = true;
-        wndModule2.mNeedDeactived = false;
+        wnd.mIsTopWnd = true;
+        wnd.mNeedDeactived = false;
         iWndInterface wndCurrent = cWndManager.mNormalWndStack[cWndManager.mNormalWndStack.Count - 1];
-        wndModule2._ManagerCallActiveWnd(wndCurrent, cWndManager.WNDACTIONMESSAGE.OPEN_SUB_WND);
+        wnd._ManagerCallActiveWnd(wndCurrent, cWndManager.WNDACTIONMESSAGE.OPEN_SUB_WND);
         if (wndCurrent.mWndModule != WndModuleDefine.WNDMODULE.WND_ROOT)
         {
             wndCurrent._ManagerCallDeactiveWnd(cWndManager.WNDACTIONMESSAGE.OPEN_SUB_WND);
             wndCurrent.mIsTopWnd = false;
             wndCurrent.mNeedDeactived = false;
         }
-        cWndManager.mNormalWndStack.Add(wndModule2);
+        cWndManager.mNormalWndStack.Add(wnd);
     }
 
     /// <summary>
@@ -1499,21 +1499,21 @@ public class cWndManager : iMemoryEventInterface
         {
             return;
         }
-        iWndInterface iWndInterface = cWndManager.mNormalWndStack[cWndManager.mNormalWndStack.Count - 1];
+        iWndInterface topWnd = cWndManager.mNormalWndStack[cWndManager.mNormalWndStack.Count - 1];
         cWndManager.mNormalWndStack.RemoveAt(cWndManager.mNormalWndStack.Count - 1);
         // The window is removed from the stack before its deactivation callback runs. Code inside
         // that callback therefore sees the parent as the top entry.
-        iWndInterface._ManagerCallDeactiveWnd(cWndManager.WNDACTIONMESSAGE.RETURN_PARENT_WND);
-        iWndInterface.mIsTopWnd = false;
+        topWnd._ManagerCallDeactiveWnd(cWndManager.WNDACTIONMESSAGE.RETURN_PARENT_WND);
+        topWnd.mIsTopWnd = false;
         if (cWndManager.mNormalWndStack.Count == 1)
         {
             return;
         }
-        iWndInterface = cWndManager.mNormalWndStack[cWndManager.mNormalWndStack.Count - 1];
+        topWnd = cWndManager.mNormalWndStack[cWndManager.mNormalWndStack.Count - 1];
         iWndInterface wndParent = cWndManager.mNormalWndStack[cWndManager.mNormalWndStack.Count - 2];
-        iWndInterface._ManagerCallActiveWnd(wndParent, cWndManager.WNDACTIONMESSAGE.RETURN_PARENT_WND);
-        iWndInterface.mIsTopWnd = true;
-        iWndInterface.mNeedDeactived = false;
+        topWnd._ManagerCallActiveWnd(wndParent, cWndManager.WNDACTIONMESSAGE.RETURN_PARENT_WND);
+        topWnd.mIsTopWnd = true;
+        topWnd.mNeedDeactived = false;
     }
 
     public static void RegisterWnd(iWndInterface _ref)
@@ -1989,14 +1989,14 @@ public class cWndManager : iMemoryEventInterface
                 {
                     for (int i = 0; i < this.mGroupWndList.Count; i++)
                     {
-                        iWndInterface iWndInterface = this.mGroupWndList[i];
-                        if (iWndInterface != null)
+                        iWndInterface groupWnd = this.mGroupWndList[i];
+                        if (groupWnd != null)
                         {
                             if (this.IsActived)
                             {
-                                iWndInterface._ManagerWndGroupDeactived(cWndManager.WNDACTIONMESSAGE.DELWNDFROMACTIVEDGROUP, this.mGroupID);
+                                groupWnd._ManagerWndGroupDeactived(cWndManager.WNDACTIONMESSAGE.DELWNDFROMACTIVEDGROUP, this.mGroupID);
                             }
-                            iWndInterface._ManagerUnregisterWndFromGroup(this.mGroupID, this.IsActived);
+                            groupWnd._ManagerUnregisterWndFromGroup(this.mGroupID, this.IsActived);
                         }
                     }
                 }
@@ -2037,10 +2037,10 @@ public class cWndManager : iMemoryEventInterface
                 {
                     for (int i = 0; i < this.mGroupWndList.Count; i++)
                     {
-                        iWndInterface iWndInterface     = this.mGroupWndList[i];
-                        if (iWndInterface != null)
+                        iWndInterface groupWnd     = this.mGroupWndList[i];
+                        if (groupWnd != null)
                         {
-                            iWndInterface._ManagerWndGroupAddToStack(this.mGroupID, _stackIndex);
+                            groupWnd._ManagerWndGroupAddToStack(this.mGroupID, _stackIndex);
                         }
                     }
                 }
@@ -2065,10 +2065,10 @@ public class cWndManager : iMemoryEventInterface
                 {
                     for (int i = 0; i < this.mGroupWndList.Count; i++)
                     {
-                        iWndInterface iWndInterface = this.mGroupWndList[i];
-                        if (iWndInterface != null)
+                        iWndInterface groupWnd = this.mGroupWndList[i];
+                        if (groupWnd != null)
                         {
-                            iWndInterface._ManagerWndGroupDelFromStack(this.mGroupID, _stackIndex);
+                            groupWnd._ManagerWndGroupDelFromStack(this.mGroupID, _stackIndex);
                         }
                     }
                 }
@@ -2109,10 +2109,10 @@ public class cWndManager : iMemoryEventInterface
                 {
                     for (int i = 0; i < this.mGroupWndList.Count; i++)
                     {
-                        iWndInterface iWndInterface = this.mGroupWndList[i];
-                        if (iWndInterface != null)
+                        iWndInterface groupWnd = this.mGroupWndList[i];
+                        if (groupWnd != null)
                         {
-                            iWndInterface._ManagerWndGroupActived(_wndMessage, this.mGroupID);
+                            groupWnd._ManagerWndGroupActived(_wndMessage, this.mGroupID);
                         }
                         else
                         {
@@ -2142,10 +2142,10 @@ public class cWndManager : iMemoryEventInterface
                 {
                     for (int i = 0; i < this.mGroupWndList.Count; i++)
                     {
-                        iWndInterface iWndInterface = this.mGroupWndList[i];
-                        if (iWndInterface != null)
+                        iWndInterface groupWnd = this.mGroupWndList[i];
+                        if (groupWnd != null)
                         {
-                            iWndInterface._ManagerWndGroupDeactived(_wndMessage, this.mGroupID);
+                            groupWnd._ManagerWndGroupDeactived(_wndMessage, this.mGroupID);
                         }
                         else
                         {
