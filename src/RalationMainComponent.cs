@@ -142,7 +142,7 @@ class RalationMainComponent : MonoBehaviour
             trans.Find("Have").gameObject.SetActive(false);
             trans.Find("Des").gameObject.SetActive(true);
             GameObject ItemRoom = trans.Find("Des/ItemRoot").gameObject;
-            ConditonExNode node1 = GetItemCostCondition(index + 1);
+            ConditonExNode costCondition = GetItemCostCondition(index + 1);
             // Item heads from an earlier build of this row are destroyed first, so repeated
             // initView calls leave one head per row instead of stacking them.
             UICommonItemHeadComponent[] itemHeadArr = ItemRoom.GetComponentsInChildren<UICommonItemHeadComponent>();
@@ -154,11 +154,11 @@ class RalationMainComponent : MonoBehaviour
                 }
             }
             GameObject ItemHead = UICommonItemHeadComponent.CreateItemGameObject(ItemRoom.transform);
-            if (node1 != null && node1.ConditonParamter1 != 0)
+            if (costCondition != null && costCondition.ConditonParamter1 != 0)
             {
-                int count = LocalPlayerControler.Instance.GetItemCount((uint)node1.ConditonParamter1, GameItemType.GAME_ITEM_TYPE_ITEM);
+                int count = LocalPlayerControler.Instance.GetItemCount((uint)costCondition.ConditonParamter1, GameItemType.GAME_ITEM_TYPE_ITEM);
                 ItemHead.AddComponent<UIWidget>().depth = 20;
-                if (count >= node1.ConditonParamter2)
+                if (count >= costCondition.ConditonParamter2)
                 {
                     ItemHead.GetComponent<UICommonItemHeadComponent>().SetEnableTips(true);
                     ItemHead.GetComponent<BoxCollider>().enabled = true;
@@ -171,21 +171,21 @@ class RalationMainComponent : MonoBehaviour
                     UIEventListener.Get(ItemHead).onPress = null;
                     UIEventListener.Get(ItemHead).onClick = ItemClick;
                 }
-                ItemHead.GetComponent<UICommonItemHeadComponent>().SetData(GameItemType.GAME_ITEM_TYPE_ITEM, node1.ConditonParamter1, true);
+                ItemHead.GetComponent<UICommonItemHeadComponent>().SetData(GameItemType.GAME_ITEM_TYPE_ITEM, costCondition.ConditonParamter1, true);
                 GameObject item = trans.Find("Des/Background").gameObject;
                 UIEventListener.Get(item).onClick = OnClick;
             }
             UILabel ItemName = trans.Find("Des/ItemRoot/label").GetComponent<UILabel>();
-            // node1 is null when the next talent node carries no condition of type 105; the cost
+            // costCondition is null when the next talent node carries no condition of type 105; the cost
             // label is then left empty.
-            ItemName.text = node1 != null ? getItemDes(node1.ConditonParamter1, node1.ConditonParamter2) : string.Empty;
+            ItemName.text = costCondition != null ? getItemDes(costCondition.ConditonParamter1, costCondition.ConditonParamter2) : string.Empty;
             UILabel ActiveCondition = trans.Find("Des/ActiveCondition").GetComponent<UILabel>();
             GameObject activeItem = trans.Find("Des/Background").gameObject;
             UIEventListener.Get(activeItem).onClick = OnClick;
             ActiveCondition.text = FriendConditionMgr.GetConditionText(mStruct.FriendTalentSkillNodeList[index + 1].RestrainConditonNodeList[0].ConditionType, mStruct.FriendTalentSkillNodeList[index + 1].RestrainConditonNodeList[0].ConditonParamter1, mStruct.FriendTalentSkillNodeList[index + 1].RestrainConditonNodeList[0].ConditonParamter2, mStruct);
             // The unlock button turns yellow only when the first restraint condition holds and the
             // player holds at least the cost count of the item.
-            if (FriendConditionMgr.GetConditionValue(mStruct.FriendTalentSkillNodeList[index + 1].RestrainConditonNodeList[0], mStruct, false) && (node1 == null || node1.ConditonParamter2 <= LocalPlayerControler.Instance.GetItemCount((uint)node1.ConditonParamter1, GameItemType.GAME_ITEM_TYPE_ITEM)))
+            if (FriendConditionMgr.GetConditionValue(mStruct.FriendTalentSkillNodeList[index + 1].RestrainConditonNodeList[0], mStruct, false) && (costCondition == null || costCondition.ConditonParamter2 <= LocalPlayerControler.Instance.GetItemCount((uint)costCondition.ConditonParamter1, GameItemType.GAME_ITEM_TYPE_ITEM)))
             {
                 trans.Find("Des/Background").GetComponent<UISprite>().spriteName = "HuangAnNiu96";
                 trans.Find("Des/LblBtnGet").gameObject.SetActive(false);
@@ -302,21 +302,21 @@ class RalationMainComponent : MonoBehaviour
 
         if (Pressed)
         {
-            int index1 = 0;
-            int index2 = 0;
+            int rowDigit = 0;
+            int talentIndex = 0;
             // Presses come from two places. A list row ends in its row digit two parents up; the
             // top skill head sits under "Skill0", one parent up. Only the last character is
             // parsed, so only rows 0..9 are read.
-            if (Int32.TryParse(go.transform.parent.parent.name.Substring(go.transform.parent.parent.name.Length - 1), out index1))
+            if (Int32.TryParse(go.transform.parent.parent.name.Substring(go.transform.parent.parent.name.Length - 1), out rowDigit))
             {
-                index2 = GetDirectIndex(index1);
+                talentIndex = GetDirectIndex(rowDigit);
                 skillInfo.gameObject.SetActive(true);
             }
-            else if (Int32.TryParse(go.transform.parent.name.Substring(go.transform.parent.name.Length - 1), out index1))
+            else if (Int32.TryParse(go.transform.parent.name.Substring(go.transform.parent.name.Length - 1), out rowDigit))
             {
                 // -1 marks the main skill, so the popup is placed at the top slot and shows the
                 // skill and its level instead of a talent.
-                index2 = -1;
+                talentIndex = -1;
                 skillInfo.gameObject.SetActive(true);
             }
             else
@@ -326,18 +326,18 @@ class RalationMainComponent : MonoBehaviour
 
             // Each row is 100 units tall. Row offset 0 puts the popup at y = -177, and the main
             // skill (-1) puts it at y = -77.
-            skillInfo.localPosition = new Vector3(-520, -77 - (index2 + 1) * (100),-1000 );
+            skillInfo.localPosition = new Vector3(-520, -77 - (talentIndex + 1) * (100),-1000 );
             UILabel skillName = skillInfo.Find("NameLabel").GetComponent<UILabel>();
             UILabel skillDes = skillInfo.Find("DesclLabel").GetComponent<UILabel>();
             UITexture iconTexture = skillInfo.Find("ItemHeadContainer/Icon").GetComponent<UITexture>();
             UILabel levelLabel = skillInfo.Find("LevelLabel").GetComponent<UILabel>();
 
-            if (index2 >= 0)
+            if (talentIndex >= 0)
             {
                 levelLabel.gameObject.SetActive(false);
-                skillName.text = mStruct.FriendTalentSkillNodeList[index2 + 1].TalentName;
-                UICommonItemHeadComponent.SetSkillIconTexture(iconTexture, mStruct.FriendTalentSkillNodeList[index2 + 1].TalentIconName, true);
-                skillDes.text = mStruct.FriendTalentSkillNodeList[index2 + 1].TalentNote;
+                skillName.text = mStruct.FriendTalentSkillNodeList[talentIndex + 1].TalentName;
+                UICommonItemHeadComponent.SetSkillIconTexture(iconTexture, mStruct.FriendTalentSkillNodeList[talentIndex + 1].TalentIconName, true);
+                skillDes.text = mStruct.FriendTalentSkillNodeList[talentIndex + 1].TalentNote;
             }
             else
             {
