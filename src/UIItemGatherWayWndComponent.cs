@@ -123,10 +123,10 @@ public class UIItemGatherWayWndComponent : BaseSubPanelComp
 		{
 			// Gather type 0 reads the level limit of the space; a LevelLimitType of zero or less
 			// means no limit, so the check passes.
-			TaskDirectType_LevelLimitType_Pair data2 = ViSealedDB<TaskDirectType_LevelLimitType_Pair>.GetData(data.spaceID);
-			if (data2.LevelLimitType.Value > 0)
+			TaskDirectType_LevelLimitType_Pair levelLimitPair = ViSealedDB<TaskDirectType_LevelLimitType_Pair>.GetData(data.spaceID);
+			if (levelLimitPair.LevelLimitType.Value > 0)
 			{
-				level = ViSealedDB<LevelLimitStruct>.Data(data2.LevelLimitType.Value).iNeedLevel;
+				level = ViSealedDB<LevelLimitStruct>.Data(levelLimitPair.LevelLimitType.Value).iNeedLevel;
 				// The required level is written to level even when the check fails, so the caller
 				// can show it; other gather types leave level untouched and return true.
 				return level <= Player.LocalPlayer.Property.Level.Value;
