@@ -481,11 +481,11 @@ public class AssetComponent:MonoBehaviour
     void _OnHotAccumulateCountUpdateCallBack(uint eventID, ViReceiveDataNode node, object oldObject)
     {
         uint itemKey = (uint)(assetType - 20);
-        ReceiveDataDropItemProperty node1 = null;
-        Player.LocalPlayer.Property.DropItemPropertyList.TryGetValue(new ViStreamUInt32(itemKey), out node1);
-        if (node1 != null)
+        ReceiveDataDropItemProperty dropItem = null;
+        Player.LocalPlayer.Property.DropItemPropertyList.TryGetValue(new ViStreamUInt32(itemKey), out dropItem);
+        if (dropItem != null)
         {
-            assetValue = node1.HotAccumulateCount.Value;            
+            assetValue = dropItem.HotAccumulateCount.Value;            
             Label.text = assetValue.ToString();
         }
     }
