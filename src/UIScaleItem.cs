@@ -87,10 +87,10 @@ public class UIScaleItem : MonoBehaviour
     {
         // Scale equals start plus (end minus start) times progress; from (0,0,0) to (1,1,1) at 0.5
         // this gives (0.5,0.5,0.5).
-        Vector3 v = this._endValue - this._startValue;
-        Vector3 v2 = v * value;
-        Vector3 v3 = v2 + this._startValue;
-        this.transform.localScale = v3;
+        Vector3 range = this._endValue - this._startValue;
+        Vector3 offset = range * value;
+        Vector3 scale = offset + this._startValue;
+        this.transform.localScale = scale;
 
         if (this.OnScaleIng != null)
             this.OnScaleIng(value);
