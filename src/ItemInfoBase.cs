@@ -29,7 +29,7 @@ public class ItemInfoBase : MonoBehaviour {
 		_num.text = string.Format(ViSealedDB<UITextStruct>.Data(311).Name,LocalPlayerControler.GetItemCnt(itemTemplate));
 		_gold.text = strut.m_SoldPrice.ToString();
 		string description = string.Empty;
-		if(strut.m_ItemType.Value==0)
+		if(strut.m_ItemType.Value==(int)ItemType.ITEM_TYPE_COMMON)
 		{
 			for(int i=0;i<strut.m_kAttrList.Length;i++)
 			{
