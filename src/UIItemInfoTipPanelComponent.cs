@@ -52,7 +52,7 @@ public class UIItemInfoTipPanelComponent : MonoBehaviour
 			// Item type 6 resolves through m_ComposeID to an equipment record: the label shows
 			// owned count against the first compose requirement, then the heroes that fit the
 			// equipment's suit.
-			if (item.m_ItemType.Value == 6)
+			if (item.m_ItemType.Value == (int)ItemType.ITEM_TYPE_EQUIP_CHIP)
 			{
 				EquipStruct equip =  ViSealedDB<EquipStruct>.Data(item.m_ComposeID);
 				int haveCount = LocalPlayerControler.Instance.GetItemCount((uint)item.ID, GameItemType.GAME_ITEM_TYPE_ITEM);
