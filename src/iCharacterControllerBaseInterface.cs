@@ -1146,7 +1146,7 @@ public class iCharacterControllerBaseInterface : iManagedObjectInterface {
             {
                 SpellStruct3 SpellConfig = ViSealedDB<SpellStruct3>.Data(_skillTemplate);
                 GameSkillSelect.Instance.SkillIsExecuted(SkillHandle, _skillTemplate,this);
-                if (SpellConfig.SkillType != 1 && Friend)
+                if (SpellConfig.SkillType != (int)SpellStruct3.SkillTypeEnum.Normal && Friend)
                 {
                     if (cCharacterManager.m_s_pManualSkillShip != null)
                     {
@@ -1224,7 +1224,7 @@ public class iCharacterControllerBaseInterface : iManagedObjectInterface {
                 }
 
 
-                if (SpellConfig.SkillType != 1 && Players)
+                if (SpellConfig.SkillType != (int)SpellStruct3.SkillTypeEnum.Normal && Players)
                 {
                     if (cCharacterManager.m_s_pPlayerSkillShip != null)
                     {
