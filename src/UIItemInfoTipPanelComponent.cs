@@ -88,7 +88,7 @@ public class UIItemInfoTipPanelComponent : MonoBehaviour
 					DesclLabel.text += "\n" + str;
 				}
 			}
-			else if (item.m_ItemType.Value == 3)
+			else if (item.m_ItemType.Value == (int)ItemType.ITEM_TYPE_HERO_CHIP)
 			{
 				HeroStruct hero = ViSealedDB<HeroStruct>.Data(item.m_ComposeID);
 				int haveCount = LocalPlayerControler.Instance.GetItemCount((uint)hero.ChipID.Value, GameItemType.GAME_ITEM_TYPE_ITEM);
