@@ -4375,9 +4375,9 @@ public class iCharacterControllerBaseInterface : iManagedObjectInterface {
             PlayMakerFSM _friendFsm = null;
             PlayMakerFSM _aiFsm = null;
 
-            // Scene types 200 and 400 load all three controllers. Non-enemy heroes and main-city
+            // Arena and activity spaces load all three controllers. Non-enemy heroes and main-city
             // NPCs get manual and friend. Everyone else gets AI only.
-            if (GameWorld.Instance.Scene.GetSenceType() == 200 || GameWorld.Instance.Scene.GetSenceType() == 400)
+            if (GameWorld.Instance.Scene.GetSenceType() == (int)SpaceType.ARENA_SPACE || GameWorld.Instance.Scene.GetSenceType() == (int)SpaceType.ACTIVITY_SPACE)
             {
                 _manualFsm = LoadPrimaryControllerFsm("PrimaryController_Manual");
                 _friendFsm = LoadPrimaryControllerFsm("PrimaryController_Friend");
@@ -4686,7 +4686,7 @@ public class iCharacterControllerBaseInterface : iManagedObjectInterface {
             LevelConditionManager.RegisterCharacter(_characterID, TemplateID, Camp);
         }
 
-        bool _isSpecialScene = GameWorld.Instance.Scene != null && GameWorld.Instance.Scene.GetSenceType() == 200;
+        bool _isSpecialScene = GameWorld.Instance.Scene != null && GameWorld.Instance.Scene.GetSenceType() == (int)SpaceType.ARENA_SPACE;
         bool _needHighLevel = _isSpecialScene || GameWorld.Instance.IsWuDaoHuiSpace();
         // High quality uses real shadows, otherwise the fake shadow object. Friends, bosses and
         // the special scenes get high quality, but never in JiangHu space and never when the
