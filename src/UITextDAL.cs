@@ -25,11 +25,11 @@ public class UITextDAL
     /// </summary>
     public string GetTextName(int id)
     {
-        UITextStruct text = ViSealedDB<UITextStruct>.GetData(id);
-        if (text == null)
+        UITextStruct textStruct = ViSealedDB<UITextStruct>.GetData(id);
+        if (textStruct == null)
         {
             return string.Empty;
         }
-        return text.Name;
+        return textStruct.Name;
     }
 }
