@@ -24,8 +24,8 @@ public class UISplashWnd : ViewController
 
     public override void AddReference()
     {
-        Transform text = WndRootGameobject.transform.Find("Anchors/SplashText");
-        _textLabel = text != null ? text.GetComponent<UILabel>() : null;
+        Transform textTransform = WndRootGameobject.transform.Find("Anchors/SplashText");
+        _textLabel = textTransform != null ? textTransform.GetComponent<UILabel>() : null;
     }
 
     public void SetData(int chapterID, UIDelegate.Dele onEnd = null)
