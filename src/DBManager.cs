@@ -12,11 +12,11 @@ public class DBManager
 	
 	/// <summary>
 	/// Despite its name, this loads synchronously and calls func right away. A missing resource
-	/// makes ta null, and reading its text then throws.
+	/// makes textAsset null, and reading its text then throws.
 	/// </summary>
 	void PushAsyncLoad(string resource_name, NotifyFunc func)
 	{
-		UnityEngine.TextAsset ta = (UnityEngine.TextAsset)UnityEngine.Resources.Load(resource_name,typeof(UnityEngine.TextAsset));
-		func(ta.text);
+		UnityEngine.TextAsset textAsset = (UnityEngine.TextAsset)UnityEngine.Resources.Load(resource_name,typeof(UnityEngine.TextAsset));
+		func(textAsset.text);
 	}
 }
