@@ -867,11 +867,11 @@ public class UIRoleBoardComponent : UIRoleBoardLeftBase
     /// </summary>
     private int _GetChipTempleteID()
     {
-        ItemStruct templete = new ItemStruct();
-        uint templleteID = LocalPlayerControler.Instance.GetServantProperty(_id).TemplateID;
-        HeroStruct herostruct = ViSealedDB<HeroStruct>.Data(templleteID);
-        templete = herostruct.ChipID.Data;
-        return templete.ID;
+        ItemStruct chipStruct = new ItemStruct();
+        uint heroTemplateID = LocalPlayerControler.Instance.GetServantProperty(_id).TemplateID;
+        HeroStruct herostruct = ViSealedDB<HeroStruct>.Data(heroTemplateID);
+        chipStruct = herostruct.ChipID.Data;
+        return chipStruct.ID;
     }
 
     #region Model
