@@ -340,8 +340,8 @@ public class UISelectRivalComponent : BaseWinPanel
         
         
         // Price follows the number of refreshes done so far.
-        CostItemStruct c = LocalPlayerControler.Instance.BuyCostItemStruct(Player.LocalPlayer.Property.MentalRefreshCount.Value);
-        int refreshCost = c.MentalRefreshCost;
+        CostItemStruct costItem = LocalPlayerControler.Instance.BuyCostItemStruct(Player.LocalPlayer.Property.MentalRefreshCount.Value);
+        int refreshCost = costItem.MentalRefreshCost;
         labelRefreshPrice.text = string.Format("{0}", refreshCost);
 
         // Refreshing is blocked once no collects remain today.
