@@ -1143,8 +1143,8 @@ public class Player : ViSimpleEntity<PlayerReceiveProperty>, ViEntity, ViRPCEnti
 					// the ranks stay consecutive after the inserted row. With local rank 5 and
 					// opponents 3, 5 and 7, the result is 3, the 999999 entry, self (rank + 1), 6,
 					// 8.
-					var tempP = AllWndInstance.Instance.PvpWndInstance.CreateArenaRankProperty(999999);
-					list.Add(tempP);
+					var guidePlaceholder = AllWndInstance.Instance.PvpWndInstance.CreateArenaRankProperty(999999);
+					list.Add(guidePlaceholder);
 				}
 				if (!bFindself)
 				{
@@ -1285,10 +1285,10 @@ public class Player : ViSimpleEntity<PlayerReceiveProperty>, ViEntity, ViRPCEnti
 		// {0} and the receiver's name fills {1}.
 		if (kProperty.ParameterID != 0)
 		{
-			string tempString = ViSealedDB<NoticeStruct>.Data(kProperty.ParameterID).Name;
-			tempString = String.Format(tempString, kProperty.SendName, kProperty.ReceiveName);
+			string noticeText = ViSealedDB<NoticeStruct>.Data(kProperty.ParameterID).Name;
+			noticeText = String.Format(noticeText, kProperty.SendName, kProperty.ReceiveName);
 
-			UIChatDataManager.Instance.AddChatData(kProperty.SenderID, kProperty.SendName, tempString, (int)kProperty.Channel, kProperty.Level, kProperty.VIP, kProperty.SenderTemplateID, (ulong)kProperty.ChatTime, 0, string.Empty);
+			UIChatDataManager.Instance.AddChatData(kProperty.SenderID, kProperty.SendName, noticeText, (int)kProperty.Channel, kProperty.Level, kProperty.VIP, kProperty.SenderTemplateID, (ulong)kProperty.ChatTime, 0, string.Empty);
 		}
 		else
 		{
