@@ -493,7 +493,6 @@ public class UIChatComponent : BaseSubPanelComp
         int count = 10; //初始值
 
         List<ReceiveDataTaskProperty> tasks = new List<ReceiveDataTaskProperty>();
-        ReceiveDataTaskProperty temp = null;
 
         TaskStruct taskStruct = null;
 
@@ -588,11 +587,11 @@ public class UIChatComponent : BaseSubPanelComp
             // DateTime(0) and PlayerPrefs is read again on every get.
             if (this.recordDay == new System.DateTime(0))
             {
-                string temp = PlayerPrefs.GetString("recordDay");
+                string savedDay = PlayerPrefs.GetString("recordDay");
 
-                if (!string.IsNullOrEmpty(temp))
+                if (!string.IsNullOrEmpty(savedDay))
                 {
-                    this.recordDay = DateTime.Parse(temp);
+                    this.recordDay = DateTime.Parse(savedDay);
                 }
             }
 
