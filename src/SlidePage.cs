@@ -200,21 +200,21 @@ public class SlidePage : MonoBehaviour {
         onMoveByPosCallback = callback;
         // A positive difference means moving back toward page 0, which shifts the table right. For
         // example, going from page 3 to page 1 gives 2, so x = begin + 2 * 254 = begin + 508.
-        int temp_index = mCurrentIndex - index;
+        int pageOffset = mCurrentIndex - index;
         SelectByIndex(index);
-        Vector3 temp_vec = new Vector3(mContentPanelBeginX + (temp_index * ElementWidth), Table.transform.localPosition.y, Table.transform.localPosition.z);
+        Vector3 targetPos = new Vector3(mContentPanelBeginX + (pageOffset * ElementWidth), Table.transform.localPosition.y, Table.transform.localPosition.z);
         if (to_tween)
         {
-            MoveByPos(temp_vec, 0.3f);
+            MoveByPos(targetPos, 0.3f);
         }
         else
         {
-            Table.gameObject.transform.localPosition = temp_vec;
+            Table.gameObject.transform.localPosition = targetPos;
             OnMoveByPosComplete();
         }
         // The new rest position is stored before the tween ends, so later presses and snaps
         // measure from the target and not from the mid-tween x.
-        mContentPanelBeginX = temp_vec.x;
+        mContentPanelBeginX = targetPos.x;
     }
 
     /// <summary>根据Index判断是否有滑动</summary>
@@ -415,49 +415,49 @@ public class SlidePage : MonoBehaviour {
     private bool CheckMultiStep(int diff_val)
     {
         if (!mEnableMultiStep) return false;
-        int temp_val = Math.Abs(diff_val);
+        int dragDistance = Math.Abs(diff_val);
         // The number of pages to move is the drag distance divided by the width, rounded up once
         // the fraction reaches 0.3. For example, 330 / 254 is about 1.30, which gives 2 pages,
         // while 300 / 254 is about 1.18, which gives 1. A result of 0 falls back to a single-step
         // move.
-        float temp_count = (temp_val * 1f) / ElementWidth;
-        int temp_count1 = (int)temp_count;
-        if (temp_count - temp_count1 >= 0.3f)
-            temp_count1++;
-        if (temp_count1 <= 0) return false;
+        float pageSpan = (dragDistance * 1f) / ElementWidth;
+        int stepCount = (int)pageSpan;
+        if (pageSpan - stepCount >= 0.3f)
+            stepCount++;
+        if (stepCount <= 0) return false;
         if (diff_val > 0)
         {
-            if (temp_count1 > mMaxNum)
-                temp_count1 = mMaxNum;            
-            int temp_index1 = CurrentIndex + temp_count1;
+            if (stepCount > mMaxNum)
+                stepCount = mMaxNum;            
+            int targetIndex = CurrentIndex + stepCount;
             // The move is clamped so the target never passes the last page. The count is then
             // recomputed so the x offset matches the clamped index.
-            if (temp_index1 >= mMaxNum)
+            if (targetIndex >= mMaxNum)
             {
-                temp_index1 = mMaxNum - 1;
-                temp_count1 = temp_index1 - CurrentIndex;
+                targetIndex = mMaxNum - 1;
+                stepCount = targetIndex - CurrentIndex;
             }
-            SelectByIndex(temp_index1);
-            float beginX_1 = mContentPanelBeginX - ElementWidth * temp_count1;
-            Vector3 c_1 = new Vector3(beginX_1, Table.transform.localPosition.y, Table.transform.localPosition.z);
-            MoveByPos(c_1, Speed);
-            mContentPanelBeginX = c_1.x;
+            SelectByIndex(targetIndex);
+            float targetBeginX = mContentPanelBeginX - ElementWidth * stepCount;
+            Vector3 targetPos = new Vector3(targetBeginX, Table.transform.localPosition.y, Table.transform.localPosition.z);
+            MoveByPos(targetPos, Speed);
+            mContentPanelBeginX = targetPos.x;
         }
         else
         {
-            int temp_index1 = CurrentIndex - temp_count1;
-            if (temp_index1 < 0)
+            int targetIndex = CurrentIndex - stepCount;
+            if (targetIndex < 0)
             {
-                temp_index1 = 0;
-                // temp_index1 is 0 here, so the count becomes CurrentIndex, which is the distance
+                targetIndex = 0;
+                // targetIndex is 0 here, so the count becomes CurrentIndex, which is the distance
                 // back to page 0.
-                temp_count1 = CurrentIndex + temp_index1;
+                stepCount = CurrentIndex + targetIndex;
             }
-            SelectByIndex(temp_index1);
-            float beginX_1 = mContentPanelBeginX + ElementWidth * temp_count1;
-            Vector3 c_1 = new Vector3(beginX_1, Table.transform.localPosition.y, Table.transform.localPosition.z);
-            MoveByPos(c_1, Speed);
-            mContentPanelBeginX = c_1.x;
+            SelectByIndex(targetIndex);
+            float targetBeginX = mContentPanelBeginX + ElementWidth * stepCount;
+            Vector3 targetPos = new Vector3(targetBeginX, Table.transform.localPosition.y, Table.transform.localPosition.z);
+            MoveByPos(targetPos, Speed);
+            mContentPanelBeginX = targetPos.x;
         }
         return true;
     }
@@ -466,10 +466,10 @@ public class SlidePage : MonoBehaviour {
     //回弹
     private void RecoverPos()
     {
-        Vector3 c = new Vector3(mContentPanelBeginX, Table.transform.localPosition.y, Table.transform.localPosition.z);
+        Vector3 restPos = new Vector3(mContentPanelBeginX, Table.transform.localPosition.y, Table.transform.localPosition.z);
         TweenBegin();
         //使用补间动画
-        iTween.MoveTo(Table.gameObject, iTween.Hash("position", c, "time", 0.1f, "easetype", iTween.EaseType.linear, "islocal", true, "oncomplete", "OnTweenComplete", "oncompletetarget", this.gameObject, "oncompleteparams", c));
+        iTween.MoveTo(Table.gameObject, iTween.Hash("position", restPos, "time", 0.1f, "easetype", iTween.EaseType.linear, "islocal", true, "oncomplete", "OnTweenComplete", "oncompletetarget", this.gameObject, "oncompleteparams", restPos));
     }
 
     private void TweenBegin()
@@ -553,12 +553,12 @@ public class SlidePage : MonoBehaviour {
     /// <returns></returns>
     private bool Decrease()
     {
-        int temp_index = mCurrentIndex - 1;
-        if (!SelectByIndex(temp_index))
+        int targetIndex = mCurrentIndex - 1;
+        if (!SelectByIndex(targetIndex))
             return false;
-        Vector3 c = new Vector3(mContentPanelBeginX + ElementWidth, Table.transform.localPosition.y, Table.transform.localPosition.z);
-        MoveByPos(c, Speed);
-        mContentPanelBeginX = c.x;
+        Vector3 targetPos = new Vector3(mContentPanelBeginX + ElementWidth, Table.transform.localPosition.y, Table.transform.localPosition.z);
+        MoveByPos(targetPos, Speed);
+        mContentPanelBeginX = targetPos.x;
         return true;
     }
     /// <summary>
@@ -567,12 +567,12 @@ public class SlidePage : MonoBehaviour {
     /// <returns></returns>
     private bool Increase()
     {
-        int temp_index = mCurrentIndex + 1;
-        if (!SelectByIndex(temp_index))
+        int targetIndex = mCurrentIndex + 1;
+        if (!SelectByIndex(targetIndex))
             return false;
-        Vector3 c = new Vector3(mContentPanelBeginX - ElementWidth, Table.transform.localPosition.y, Table.transform.localPosition.z);
-        MoveByPos(c, Speed);
-        mContentPanelBeginX = c.x;
+        Vector3 targetPos = new Vector3(mContentPanelBeginX - ElementWidth, Table.transform.localPosition.y, Table.transform.localPosition.z);
+        MoveByPos(targetPos, Speed);
+        mContentPanelBeginX = targetPos.x;
         return true;
     }
 
