@@ -411,12 +411,12 @@ public class UIDrawCardRewardsComponent : UIAttributeListTempleteBase<RewardItem
         // With at most 5 items, the row is centred horizontally and shifted down half a cell. For
         // example, 1 item gives x = (5-1)*130/2 = 260 and y = -65. With more than 5 items, both
         // offsets stay 0.
-        float center5 = 0;
-        float center10 = 0;
+        float offsetY = 0;
+        float offsetX = 0;
         if (_data.Count <= 5)
         {
-            center5 = _height / 2;
-            center10 = (5 - _data.Count) * _height / 2;
+            offsetY = _height / 2;
+            offsetX = (5 - _data.Count) * _height / 2;
         }
         for (int i = 0; i < _data.Count; i++)
         {
@@ -425,12 +425,12 @@ public class UIDrawCardRewardsComponent : UIAttributeListTempleteBase<RewardItem
             {
                 // Start positions sit 100 units below their targets, so every item rises into
                 // place.
-                pos = new Vector3(center10 + i * _height, -center5 - 100, 0);
+                pos = new Vector3(offsetX + i * _height, -offsetY - 100, 0);
             }
             else
             {
                 // Items 5 to 9 go on a second row, one cell height (130) lower.
-                pos = new Vector3(center10 + (i - 5) * _height, -(center5 + _height) - 100, 0);
+                pos = new Vector3(offsetX + (i - 5) * _height, -(offsetY + _height) - 100, 0);
             }
             startPos.Add(pos);
         }
@@ -443,23 +443,23 @@ public class UIDrawCardRewardsComponent : UIAttributeListTempleteBase<RewardItem
     /// </summary>
     void _TryComputeTargetPos(ref List<Vector3> targetPos)
     {
-        float center5 = 0;
-        float center10 = 0;
+        float offsetY = 0;
+        float offsetX = 0;
         if (_data.Count <= 5)
         {
-            center5 = _height / 2;
-            center10 = (5 - _data.Count) * _height / 2;
+            offsetY = _height / 2;
+            offsetX = (5 - _data.Count) * _height / 2;
         }
         for (int i = 0; i < _data.Count; i++)
         {
             Vector3 pos = Vector3.zero;
             if (i < 5)
             {
-                pos = new Vector3(center10 + i * _height, -center5, 0);
+                pos = new Vector3(offsetX + i * _height, -offsetY, 0);
             }
             else
             {
-                pos = new Vector3(center10 + (i - 5) * _height, -(center5 + _height), 0);
+                pos = new Vector3(offsetX + (i - 5) * _height, -(offsetY + _height), 0);
             }
             targetPos.Add(pos);
         }
