@@ -247,34 +247,34 @@ public class UIMentalCombainWnd : ViewController
     /// <summary>
     /// Cost of the next transform of a book's rank. The player's change count for that rank plus
     /// one is clamped to the highest count in the table. For example, with 4 changes done and a
-    /// table maximum of 3, the cost for count 3 is used. It returns 0 when d is null.
+    /// table maximum of 3, the cost for count 3 is used. It returns 0 when itemData is null.
     /// </summary>
-    public uint GetTransitionCost(UIMentalCombineItemData d)
+    public uint GetTransitionCost(UIMentalCombineItemData itemData)
     {
-        if (d!=null)
+        if (itemData!=null)
         {
-            uint r = (uint)d.mentalBookStruct.MentalRankValue;
-            ViStreamUInt32 key = new ViStreamUInt32(r);
+            uint rank = (uint)itemData.mentalBookStruct.MentalRankValue;
+            ViStreamUInt32 key = new ViStreamUInt32(rank);
             ReceiveDataUInt32Property count;
             Player.LocalPlayer.Property.MentalChangeCountList.TryGetValue(key, out count);
-            uint c = 1;
+            uint changeCount = 1;
             if (count != null)
             {
-                c = (uint)count.Value + 1;
+                changeCount = (uint)count.Value + 1;
             }
             else
             {
                 // No record for this rank means no transforms yet, so this is the first one.
-                c = 1;
+                changeCount = 1;
             }
             // Both lookups index the dictionaries directly, so a rank missing from the table
             // throws KeyNotFoundException.
-            if (c > _dictMaxCount[r])
+            if (changeCount > _dictMaxCount[rank])
             {
-                c = _dictMaxCount[r];
+                changeCount = _dictMaxCount[rank];
             }
-            uint rc = GetMccsKey(r, c);
-            return _dictMccsCost[rc];
+            uint costKey = GetMccsKey(rank, changeCount);
+            return _dictMccsCost[costKey];
         }
         return 0;
     }
