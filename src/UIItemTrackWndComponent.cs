@@ -155,7 +155,7 @@ public class UIItemTrackWndComponent : BaseWinPanel
         }
         // Only IDs 4, 11, 1 and 9 get a buy row; these are exactly the IDs UITrackBuyItemComponent
         // handles.
-        if (((itemID == 4) || (itemID == 11)) || ((itemID == 1) || (itemID == 9)))
+        if (((itemID == (int) VirtualItemID.GAME_ITEM_ID_TILI) || (itemID == (int) VirtualItemID.GAME_ITEM_ID_JINLI)) || ((itemID == (int) VirtualItemID.GAME_ITEM_ID_GOLD) || (itemID == (int) VirtualItemID.GAME_ITEM_ID_ZHENQI)))
         {
             GameObject go = NGUITools.AddChild(this.Grid.gameObject, this.BuyItemPrefab);
             go.SetActive(true);
