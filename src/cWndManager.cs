@@ -578,10 +578,10 @@ public class cWndManager : iMemoryEventInterface
     /// </summary>
     public void PreLoadWnd(string wndPrefabName)
     {
-        UnityEngine.GameObject gameObject = this.GetWndGameObject(wndPrefabName, false);
-        if (gameObject != null)
+        UnityEngine.GameObject windowRoot = this.GetWndGameObject(wndPrefabName, false);
+        if (windowRoot != null)
         {
-            this.DiscardWndTryKeepInMemory(gameObject);
+            this.DiscardWndTryKeepInMemory(windowRoot);
         }
     }
 
@@ -1655,10 +1655,10 @@ public class cWndManager : iMemoryEventInterface
 
         // Any UIRoot already in the scene is destroyed with its whole top-level hierarchy, so only
         // the loaded "UI Root" remains.
-        UIRoot uIRootPreExist = UnityEngine.Object.FindObjectOfType<UIRoot>();
-        if (uIRootPreExist != null)
+        UIRoot preExistingRoot = UnityEngine.Object.FindObjectOfType<UIRoot>();
+        if (preExistingRoot != null)
         {
-            UnityEngine.Object.Destroy(uIRootPreExist.transform.root.gameObject);
+            UnityEngine.Object.Destroy(preExistingRoot.transform.root.gameObject);
         }
 		mUIRootObjectRef = UnityEngine.Object.Instantiate(UnityEngine.Resources.Load<UnityEngine.GameObject>(mUIRootObjectAssetName)) as UnityEngine.GameObject;        
         // The UI root survives scene loads, and so do the pooled window objects, which also get
@@ -1734,24 +1734,24 @@ public class cWndManager : iMemoryEventInterface
     /// </summary>
     private cWndManager.WndPrefabRes CreateNewWndObject(string wndPrefabName)
     {
-        UnityEngine.GameObject gameObject = ResourceModule.LoadGameObject(wndPrefabName, ResType.T_UIWnd);
-        if (gameObject == null)
+        UnityEngine.GameObject windowRoot = ResourceModule.LoadGameObject(wndPrefabName, ResType.T_UIWnd);
+        if (windowRoot == null)
         {
             return null;
         }
 
-        UnityEngine.Object.DontDestroyOnLoad(gameObject);
+        UnityEngine.Object.DontDestroyOnLoad(windowRoot);
 
-        gameObject.layer            = UnityLayerAndTags.mUnityLayer_NGUI_LayerIndex;
-        gameObject.name             = wndPrefabName;
-        gameObject.transform.parent = this.mWndPrefabPool.transform;
+        windowRoot.layer            = UnityLayerAndTags.mUnityLayer_NGUI_LayerIndex;
+        windowRoot.name             = wndPrefabName;
+        windowRoot.transform.parent = this.mWndPrefabPool.transform;
         cWndManager.WndPrefabRes wndPrefabRes = new cWndManager.WndPrefabRes();
         wndPrefabRes.mDiscarded          = false;
-        wndPrefabRes.mUIWndGameObject    = gameObject;
+        wndPrefabRes.mUIWndGameObject    = windowRoot;
         wndPrefabRes.mWndPrefabName      = wndPrefabName;
-        if (gameObject.activeSelf)
+        if (windowRoot.activeSelf)
         {
-            gameObject.SetActive(false);
+            windowRoot.SetActive(false);
         }
         cWndManager.mWndResDict.Add(wndPrefabRes.mUIWndGameObject, wndPrefabRes);
         return wndPrefabRes;
