@@ -837,8 +837,7 @@ public class GameApplication{
         }
         if (!_accountName.Equals(LoginWnd.GetGuestAccount()))
         {
-            PlayerPrefs.SetString("Account", _accountName);
-            PlayerPrefs.SetString("PassWord", _accountPassWd);
+            AllWndInstance.Instance.LoginWndInstance.SaveUserInfo();
         }
         Player player = execer.Entity as Player;
         if (player != null) {

@@ -100,6 +100,23 @@ public class StartTests
 		Assert.Contains("GameServer: login player01", printed);
 		Assert.Contains("RoleNameLabel \"Hero01\"", printed);
 	}
+
+	// A start left at the role-name window keeps the login as the login window saves it (not in plain text): the next
+	// start finds the stored guest, whose bind tip registers an account; left at the role-name window again, the
+	// start after fills that account in and logs it in.
+	[Fact]
+	public void LoginLeftAtTheRoleNameIsKeptForTheNextStart()
+	{
+		string run = NewRun();
+		Run(run, "waitfor " + CreateBtn);
+		string[] register = { "waitfor " + Bind + "btn_BindAccount", "tap " + Bind + "btn_BindAccount", "type " + Register + "UserName/Input player01",
+			"type " + Register + "Password/Input secret99", "type " + Register + "PasswordConfirm/Input secret99", "tap " + Register + "ButtonRegister", "waitfor " + CreateBtn };
+		Assert.Contains("GameServer: registered player01", Run(run, register));
+		string saved = Array.Find(File.ReadAllLines(Path.Combine(run, "playerprefs.txt")), line => line.StartsWith("PassWord\t"));
+		Assert.DoesNotContain(LoginWnd.GetMD5("secret99"), saved);
+		Assert.NotEqual("PassWord\ts\t1", saved);
+		Assert.Contains("GameServer: login player01", Run(run, "waitfor " + CreateBtn));
+	}
 }
 
 static class StepLists
