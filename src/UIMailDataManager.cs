@@ -27,6 +27,7 @@ public class UIMailDataManager : ViDoubleLink3<UIMailData>
     {
         HayDebug.LogWarning("id:" + id);
         var data = new UIMailData();
+        data.Init(id, title, content, sendTime, isDrawed, speaker, channelID, attachCount, itemTempleteID, isRead, 0, string.Empty);
         PushBack(data);
 
         if (OnChanged != null)

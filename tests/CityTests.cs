@@ -103,6 +103,27 @@ public class CityTests
 		Assert.DoesNotContain("P_GuideCommonTalkWnd", Last(printed));
 	}
 
+	// A mail added to the mail list (no tap adds one) keeps what it was given, in the list and for its listener.
+	[Fact]
+	public void AddedMailKeepsItsValues()
+	{
+		GameData.Restart();
+		UIMailData heard = null;
+		UIMailDataManager.Instance.OnChanged = data => heard = data;
+		UIMailDataManager.Instance.AddData(7, "Welcome", "Herbs for your journey.", 100, false, "System", 2, 3, 9, true);
+		System.Collections.Generic.List<UIMailData> list = new System.Collections.Generic.List<UIMailData>();
+		UIMailDataManager.Instance.GetDataList(ref list);
+		Assert.Same(heard, Assert.Single(list));
+		Assert.Equal(7UL, heard.ID);
+		Assert.Equal("Welcome", heard.Title);
+		Assert.Equal("Herbs for your journey.", heard.Content);
+		Assert.Equal("System", heard.Speaker);
+		Assert.Equal(3, heard.Num);
+		Assert.Equal(9U, heard.ItemTemplteID);
+		Assert.True(heard.IsRead);
+		GameData.Restart();
+	}
+
 	// Friends: the list shows the record's friend; blacklisting it from its card puts it on the blacklist page, whose
 	// remove (confirmed) takes it off; a search for a name nobody has gets the client's notice.
 	[Fact]
