@@ -110,6 +110,10 @@ public class BattleKindsTests : IDisposable
 		Assert.Contains("InfoLabel \"Merit: " + damage + "\"", UnityPlayer.Show());
 		Play("tap P_UIMainBottom/Anchors/AnchorTopLeft/BackBtn", "waitfor " + Boss + "AnchorRight/TweenPos/SweepBtn 300", "tap " + Boss + "AnchorRight/TweenPos/SweepBtn", "wait 60");
 		Assert.Contains("HurtNumLabel \"" + damage + "\"", UnityPlayer.Show());
+		// After today's fight the first-fight check is false.
+		var first = new HutongGames.PlayMaker.Actions.IsFirstFightWorldBoss { IsFirstFight = new HutongGames.PlayMaker.FsmBool() };
+		first.OnEnter();
+		Assert.False(first.IsFirstFight.Value);
 	}
 
 	// The world boss fought by the archer alone (the swordsman tapped out, the archer tapped into the first place): the
@@ -178,6 +182,10 @@ public class BattleKindsTests : IDisposable
 		Assert.Contains("Label \"World boss rules\"", UnityPlayer.Show());
 		Play("tap P_RuleViewWnd/Anchors/Rule/Close", "wait 5", "tap " + Boss + "AnchorRight/TweenPos/SweepBtnForGray", "wait 3");
 		Assert.Contains("Fight the boss once today before you sweep.", UnityPlayer.Show());
+		// No damage today: the boss FSM's first-fight check says so.
+		var first = new HutongGames.PlayMaker.Actions.IsFirstFightWorldBoss { IsFirstFight = new HutongGames.PlayMaker.FsmBool() };
+		first.OnEnter();
+		Assert.True(first.IsFirstFight.Value);
 		Play("wait 60", "tap " + Boss + "AnchorLeft/TweenPos/Panel/RewardBtn", "wait 20");
 		string goals = UnityPlayer.Show();
 		Assert.Contains("LabelName \"Merit\"\n                      LabelGxNum \"1000\"\n                      LabelCurNum \"(0/1000)\"", goals.Replace("\r", ""));

@@ -3,7 +3,7 @@ using UnityEngine;
 namespace HutongGames.PlayMaker.Actions
 {
 	/// <summary>
-	/// Sets the output true when today's max boss damage is above zero.
+	/// Sets the output true when today's max boss damage is not above zero.
 	/// </summary>
 	[ActionCategory("@ARPG_Action_Aux")]
 	[Tooltip("判断世界Boss是否第一次打")]
@@ -22,7 +22,7 @@ namespace HutongGames.PlayMaker.Actions
 			// With no local player or no property the output is false.
 			if (Player.LocalPlayer!=null  && Player.LocalPlayer.Property!=null)
 			{
-				tem_IsFirstFight = Player.LocalPlayer.Property.TodayBossDamageMax > 0;
+				tem_IsFirstFight = Player.LocalPlayer.Property.TodayBossDamageMax <= 0;
 			}
 			
 			IsFirstFight.Value = tem_IsFirstFight;
