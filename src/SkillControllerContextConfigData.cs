@@ -338,9 +338,7 @@ public class SkillControllerContextConfigData {
                 }
                 break;
             case TargetFilterType.FILTERTYPE_ENEMYMINHPVALUE:
-                // This uses the same GetEnemyByHP call as the highest-HP case, so both filters
-                // pick the same unit here.
-                _LockedTarget = GameWorld.Instance.GetEnemyByHP( selfId );
+                _LockedTarget = GameWorld.Instance.GetEnemyByMinHP( selfId );
                 _selfSkill = _LockedTarget == selfId;
                 break;
             // Unlike the nearest and furthest cases, this case does not first check EnemyIsAlive,

@@ -79,6 +79,24 @@ public class BattleTests
 		Environment.SetEnvironmentVariable("GAME_RUN", null);
 	}
 
+	// In Forest Road with one bandit wounded, a skill's lowest-HP enemy filter locks the wounded bandit, the highest-HP
+	// filter the other.
+	[Fact]
+	public void HpFiltersLockTheWeakestAndTheStrongestBandit()
+	{
+		StartToLevelInfo(0);
+		Play("tap P_UILevelInfo/Anchors/AnchorCenter/FightBtn", "wait 20", "tap P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn", "wait 30");
+		GameEntityManager.Get(1010102).SetHP(1);
+		AIDecisionRuntimeContext ai = cCharacterManager.Instance.GetCharacterInAllGroup(2).AI;
+		ulong locked = 0;
+		bool self = false, multi = false;
+		SkillControllerContextConfigData.TargetFilter(ai, SkillControllerContextConfigData.TargetFilterType.FILTERTYPE_ENEMYMINHPVALUE, -1, ref locked, ref self, ref multi);
+		Assert.Equal(1010102ul, locked);
+		SkillControllerContextConfigData.TargetFilter(ai, SkillControllerContextConfigData.TargetFilterType.FILTERTYPE_ENEMYMAXHPVALUE, -1, ref locked, ref self, ref multi);
+		Assert.Equal(1010101ul, locked);
+		Environment.SetEnvironmentVariable("GAME_RUN", null);
+	}
+
 	// Level 102 (opened by the player file's cleared 101) has a chief the heroes cannot beat: when both heroes are dead
 	// the level condition tells the level script, which sends the lost result; the stand-in settles it as a loss, the
 	// defeat effect plays and the settlement window opens, whose OK leads back to the chapter window.
