@@ -500,7 +500,7 @@ public partial class SkillControllerContext : iManagedObjectInterface
         {
             return;
         }
-        mAttackerRef.DeactivedLeftHandWeapon();
+        mAttackerRef.DeactivedRightHandWeapon();
     }
 
     public GameObject GetHandWeaponDummyObject(bool isRight)
@@ -523,7 +523,7 @@ public partial class SkillControllerContext : iManagedObjectInterface
         {
             return;
         }
-        mAttackerRef.DeactivedRightHandWeapon();
+        mAttackerRef.DeactivedLeftHandWeapon();
     }
 
     /// <summary>

@@ -95,6 +95,26 @@ public class PlayMakerActionTests
 		Assert.Equal(new[] { 2f, 5f }, new[] { fsm.FsmVariables.FloatVariables[0].Value, fsm.FsmVariables.FloatVariables[1].Value });
 	}
 
+	class Hands : iCharacterControllerBaseInterface
+	{
+		public string Off = "";
+		public override void DeactivedRightHandWeapon() { Off += "right "; }
+		public override void DeactivedLeftHandWeapon() { Off += "left "; }
+	}
+
+	// A running skill that holds its caster puts away the hand its weapon action names.
+	[Fact]
+	public void SkillPutsAwayTheNamedHandsWeapon()
+	{
+		var hands = new Hands();
+		var scc = new SkillControllerContext { mAttackerRef = hands };
+		foreach (string flag in new[] { "mSkillIsRunning", "mIsHasAttackerControl" })
+			typeof(SkillControllerContext).GetField(flag, System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).SetValue(scc, true);
+		scc.DeactivedRightHandWeapon();
+		scc.DeactivedLeftHandWeapon();
+		Assert.Equal("right left ", hands.Off);
+	}
+
 	[Fact]
 	public void OrbitKeepsItsRadiusReentersEachHitAndEndsAfterItsTime()
 	{
