@@ -96,8 +96,8 @@ public class SkillSelectHandler : iSimpleManagedObjectInterface
 
     int _GetUsebleSkill(SkillControllerContextConfigData.SkillType _skillType)
     {
-        // A boss re-evaluates its HP stage on every query, so the skill set can switch in the
-        // middle of a fight before the selection is made.
+        // A boss re-evaluates its HP or time stage on every query, so the skill set can switch in
+        // the middle of a fight before the selection is made.
         if (Config.IsBoss)
         {
             ReflushBossSkill();
@@ -326,8 +326,8 @@ public class SkillSelectHandler : iSimpleManagedObjectInterface
     void ReflushBossSkill()
     {
         SkillStage tempStage = MonsterBossSkillSection();
-        // STAGE_ERROR means no HP threshold matched, and then the current binding is kept as it
-        // is.
+        // STAGE_ERROR means no HP or time threshold matched, and then the current binding is kept
+        // as it is.
         if (tempStage == SkillStage.STAGE_ERROR)
         {
             return;
@@ -813,7 +813,7 @@ public class SkillSelectHandler : iSimpleManagedObjectInterface
                     }
                     break;
                 case (int)SkillStageRefreshType.RefreshType_Time:
-                    if (tempHPPercent >= Config.BindMonsterAction.Sections[i].ActionPar / 100)
+                    if (Entity.GetAiStayTime() >= Config.BindMonsterAction.Sections[i].ActionPar / 100)
                     {
                         return SkillSelectHandler.TranSkillStage(i + 1);
                     }

@@ -97,6 +97,27 @@ public class BattleTests
 		Environment.SetEnvironmentVariable("GAME_RUN", null);
 	}
 
+	// A skill section set to switch by time (section 1 after 10 s of the bandit's AI) stays unmet at the fight's start
+	// and is met once that time has passed, whatever the bandit's HP.
+	[Fact]
+	public void TimeSkillSectionSwitchesByTheFightsTime()
+	{
+		StartToLevelInfo(0);
+		Play("tap P_UILevelInfo/Anchors/AnchorCenter/FightBtn", "wait 20", "tap P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn", "wait 30");
+		iCharacterControllerBaseInterface bandit = cCharacterManager.Instance.GetCharacterInAllGroup(1010101);
+		SkillSelectHandler handler = SkillSelectHandlerManager.Instance.BindSkills(bandit);
+		bandit.Config.BindMonsterAction = new MonsterAction();
+		bandit.Config.BindMonsterAction.Sections[0].ActionType = (int)SkillSelectHandler.SkillStageRefreshType.RefreshType_Time;
+		bandit.Config.BindMonsterAction.Sections[0].ActionPar = 1000;
+		System.Reflection.MethodInfo section = typeof(SkillSelectHandler).GetMethod("MonsterBossSkillSection", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic);
+		Assert.Equal(SkillSelectHandler.SkillStage.STAGE_ERROR, section.Invoke(handler, null));
+		handler.Entity.UpdateAiStayTime(10f);
+		Assert.Equal(SkillSelectHandler.SkillStage.STAGE_MonsterAction0, section.Invoke(handler, null));
+		bandit.Config.BindMonsterAction = null;
+		SkillSelectHandlerManager.Instance.UnbindSkills(handler);
+		Environment.SetEnvironmentVariable("GAME_RUN", null);
+	}
+
 	// Level 102 (opened by the player file's cleared 101) has a chief the heroes cannot beat: when both heroes are dead
 	// the level condition tells the level script, which sends the lost result; the stand-in settles it as a loss, the
 	// defeat effect plays and the settlement window opens, whose OK leads back to the chapter window.
