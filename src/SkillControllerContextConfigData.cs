@@ -306,9 +306,7 @@ public class SkillControllerContextConfigData {
                 _selfSkill = _LockedTarget == selfId;
                 break;
             case TargetFilterType.FILTERTYPE_FRIENDLOSEHPMAXPERCENTEXSELF:
-                // The percent-named case calls GetFriendByLostHP2 and the value-named case below
-                // calls GetFriendByLostHPPercent2, the reverse of the non-exself pair above.
-                _LockedTarget = GameWorld.Instance.GetFriendByLostHP2( selfId );
+                _LockedTarget = GameWorld.Instance.GetFriendByLostHPPercent2( selfId );
                 // Leaves the error ID as it is; otherwise a result equal to the caster becomes the
                 // error ID, so this filter never locks the caster.
                 if ( _LockedTarget != cCharacterManager.ErrorUniqueCharacterID ) {
@@ -316,7 +314,7 @@ public class SkillControllerContextConfigData {
                 }
                 break;
             case TargetFilterType.FILTERTYPE_FRIENDLOSEHPMAXVALUEEXSELF:
-                _LockedTarget = GameWorld.Instance.GetFriendByLostHPPercent2( selfId );
+                _LockedTarget = GameWorld.Instance.GetFriendByLostHP2( selfId );
                 if ( _LockedTarget != cCharacterManager.ErrorUniqueCharacterID ) {
                     _LockedTarget = ( _LockedTarget == selfId ) ? cCharacterManager.ErrorUniqueCharacterID : _LockedTarget;
                 }

@@ -94,6 +94,13 @@ public class BattleTests
 		Assert.Equal(1010102ul, locked);
 		SkillControllerContextConfigData.TargetFilter(ai, SkillControllerContextConfigData.TargetFilterType.FILTERTYPE_ENEMYMAXHPVALUE, -1, ref locked, ref self, ref multi);
 		Assert.Equal(1010101ul, locked);
+		// The lead unhurt, the archer's most-lost-percent friend filter (himself left out) still locks him, the
+		// most-lost-HP one no one.
+		GameEntityManager.Get(1).SetHP(GameEntityManager.Get(1).GetHPMax());
+		SkillControllerContextConfigData.TargetFilter(ai, SkillControllerContextConfigData.TargetFilterType.FILTERTYPE_FRIENDLOSEHPMAXPERCENTEXSELF, -1, ref locked, ref self, ref multi);
+		Assert.Equal(1ul, locked);
+		SkillControllerContextConfigData.TargetFilter(ai, SkillControllerContextConfigData.TargetFilterType.FILTERTYPE_FRIENDLOSEHPMAXVALUEEXSELF, -1, ref locked, ref self, ref multi);
+		Assert.Equal(cCharacterManager.ErrorUniqueCharacterID, locked);
 		Environment.SetEnvironmentVariable("GAME_RUN", null);
 	}
 
