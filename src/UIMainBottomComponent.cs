@@ -117,9 +117,11 @@ public class UIMainBottomComponent : BaseWinPanel
             {
                 com = go.AddComponent<AssetComponent>();
                 com.init(AssetTipContainer);
-                // Only newly added components are tracked. If a component already existed when
-                // assetComps was cleared, it is rebound but no longer receives item-count
-                // refreshes or RemoveEventListener.
+            }
+            // Existing components are tracked again after RemoveEventListener cleared the list, so
+            // they keep their item-count refreshes, SetAssetView and RemoveEventListener.
+            if (!assetComps.Contains(com))
+            {
                 assetComps.Add(com);
             }
             com.SetData(Convert.ToInt32(go.name), AllWndInstance.Instance.MainBottomWndInstance.PartentControler);

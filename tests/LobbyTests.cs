@@ -74,6 +74,14 @@ public class LobbyTests : IDisposable
 	public void UnionTowerArenaAndTheJiangHuLobbyOpenWithTheRecordAndTheReplies()
 	{
 		StartGame();
+		// the main window's top bar, hidden and shown again as under a full-screen window, still picks the assets it shows
+		const string Assets = "P_UIMainBottom/Anchors/AnchorTopRight/AssetContainer/Grid/";
+		var bar = AllWndInstance.Instance.MainBottomWndInstance;
+		bar.Hide();
+		bar.Show();
+		bar.SetAssetView(new List<VirtualItemID> { VirtualItemID.GAME_ITEM_ID_MONEY, VirtualItemID.GAME_ITEM_ID_GOLD });
+		Assert.NotNull(GameObject.Find(Assets + "2"));
+		Assert.Null(GameObject.Find(Assets + "4"));
 		Play("tap BangHui", "wait 10");
 		Play("waitfor P_UIUnionWnd/Anchors/TitlePanel/CreateUnionBtn");
 		Assert.Contains("Label \"Unions\"", UnityPlayer.Show());
