@@ -40,6 +40,7 @@ public class UIBloodComponent : BaseSubPanelComp
         {
             GameObject item = NGUITools.AddChild(_bloodRoot, _bloodTemplate);
             UIBloodItem fightTipItem = item.GetComponent<UIBloodItem>();
+            fightTipItem.OnObjDestroy = _Destroy;
 
             item.SetActive(false);
 
@@ -83,6 +84,7 @@ public class UIBloodComponent : BaseSubPanelComp
 
     private void _Destroy(UIBloodItem item)
     {
+        item.gameObject.SetActive(false);
         _availableLabelStack.Push(item);
     }
 

@@ -44,4 +44,27 @@ public class HpBarTests
 		Assert.Equal(value, slider.value);
 		Assert.Equal(fillShown, slider.transform.Find("Foreground").gameObject.activeSelf);
 	}
+
+	// The blood tips (UIBloodComponent): five pooled tips, each back in the pool and hidden three seconds after it shows.
+	[Fact]
+	public void BloodTipsComeBackToTheirPoolAfterThreeSeconds()
+	{
+		EngineLoop.Reset();
+		var root = new GameObject("Blood");
+		var template = new GameObject("BloodTemplete");
+		template.AddComponent<UIBloodItem>();
+		template.transform.parent = root.transform;
+		template.SetActive(false);
+		var blood = root.AddComponent<UIBloodComponent>();
+		blood.Show();
+		int Shown() => root.GetComponentsInChildren<UIBloodItem>().Length;
+		for (int i = 0; i < 5; i++) blood.SetData(10);
+		Assert.Equal(5, Shown());
+		EngineLoop.Run(100);                   // 3.3 s
+		Assert.Equal(0, Shown());
+		for (int i = 0; i < 6; i++) blood.SetData(10);
+		Assert.Equal(5, Shown());
+		EngineLoop.Run(100);
+		Assert.Equal(0, Shown());
+	}
 }
