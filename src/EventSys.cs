@@ -65,14 +65,14 @@ class EventSys{
 				if (_MsgList[e.Key] != null && _MsgList[e.Key].activeInHierarchy == true)
 				{
 					_CallBackList[e.Key]._callBack(_CallBackList[e.Key].param1, _CallBackList[e.Key].param2);
-				}
 
-				// Cleared even if the window is still hidden, so the event is dropped, not
-				// retried.
-				_EventUpdataLock[e.Key] = false;
-				// Required: writing to the dictionary invalidates the enumerator, so each call
-				// handles at most one pending event.
-				break;
+					// Cleared only once fired; while the window is still hidden the event stays
+					// pending and is retried on the next Update.
+					_EventUpdataLock[e.Key] = false;
+					// Required: writing to the dictionary invalidates the enumerator, so each call
+					// handles at most one pending event.
+					break;
+				}
 			}
 
 		}

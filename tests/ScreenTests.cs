@@ -229,6 +229,28 @@ public class ScreenTests : IDisposable
 		Assert.False(text.IsOpen());
 	}
 
+	// The event system (EventSys, internal to the game): an event set while its window is hidden waits through the updates while the window
+	// stays hidden, and fires once, at the first update after the window shows.
+	[Fact]
+	public void EventForAHiddenWindowWaitsUntilTheWindowShows()
+	{
+		EngineLoop.Reset();
+		var t = typeof(EventCallBack).Assembly.GetType("EventSys");
+		object events = Activator.CreateInstance(t);
+		var wnd = new GameObject("wnd");
+		wnd.SetActive(false);
+		var got = new System.Collections.Generic.List<object>();
+		var type = (EventSysType)1;
+		t.GetMethod("RegisterEvent").Invoke(events, new object[] { type, new EventCallBack((a, b) => got.Add(a)), wnd });
+		t.GetMethod("SetEvent").Invoke(events, new object[] { type, "reward", null });
+		t.GetMethod("Update").Invoke(events, null);
+		Assert.Empty(got);
+		wnd.SetActive(true);
+		t.GetMethod("Update").Invoke(events, null);
+		t.GetMethod("Update").Invoke(events, null);
+		Assert.Equal(new object[] { "reward" }, got);
+	}
+
 	// Leaving the game state (SwitchPrimaryState) closes the stacked windows at the next frame; CloseAllWnd destroys them.
 	[Theory]
 	[InlineData(false)]
