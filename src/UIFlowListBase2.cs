@@ -100,18 +100,18 @@ public class UIFlowListBase2 : MonoBehaviour
 
     }
     /// <summary>
-    /// Sets the exact final positions, notifies OnEnd, then stops the tween.
+    /// Sets the exact final positions, stops the tween, then notifies OnEnd, so a flow that OnEnd
+    /// starts keeps its tween.
     /// </summary>
     public virtual void EndFlow()
     {
         _FlowIn(1f);
+        Stop();
         if (OnEnd != null)
         {
 
             OnEnd();
         }
-        
-        Stop();
     }
     public virtual void Stop()
     {

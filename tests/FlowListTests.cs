@@ -156,6 +156,26 @@ public class FlowListTests
 		Assert.Equal(new Vector3(0, 50, 0), items[1].transform.localPosition);
 	}
 
+	// The main menu's button rows (UIFlowListBase2): all items move together in one tween; an OnEnd that starts another flow on
+	// the same row chains it, and the chained flow plays to its own end.
+	[Fact]
+	public void RowFlowEndCanChainAnotherFlowOnTheSameRow()
+	{
+		EngineLoop.Reset();
+		var root = new GameObject("Buttons");
+		var items = Items(root);
+		var flow = UIFlowListBase2.Get(root);
+		var starts = new List<Vector3> { Vector3.zero, Vector3.zero };
+		var ends = new List<Vector3> { new Vector3(100, 0, 0), new Vector3(0, 50, 0) };
+		int flows = 0;
+		flow.OnEnd = () => { if (++flows == 1) flow.StartFlow(items, ends, starts, 0.2f, 0f, iTween.EaseType.linear); };
+		flow.StartFlow(items, starts, ends, 0.2f, 0f, iTween.EaseType.linear);
+		EngineLoop.Run(30);
+		Assert.Equal(2, flows);
+		Assert.Equal(Vector3.zero, items[0].transform.localPosition);
+		Assert.Equal(Vector3.zero, items[1].transform.localPosition);
+	}
+
 	[Fact]
 	public void SettleObjectFlowsToItsEndAndReportsItOnce()
 	{
