@@ -61,8 +61,6 @@ public class RadialBlurAgent : MonoBehaviour {
 	void OnEnable()
 	{
 		_lastInterval = Time.realtimeSinceStartup;
-        // Every enable resets the run to four seconds, overriding the serialized durationTime.
-        durationTime = 4.0f;
 	}
 
     void OnDisable() 

@@ -60,17 +60,23 @@ public class EffectTests
 	}
 
 	[Fact]
-	public void RadialBlurRunsFourSecondsAfterEachEnableThenTurnsOff()
+	public void RadialBlurRunsItsDurationAfterEachEnableThenTurnsOff()
 	{
 		EngineLoop.Reset();
 		var cam = new GameObject("MainCamera");
 		var blur = cam.AddComponent<RadialBlurAgent>();
-		blur.durationTime = 10f;               // each enable runs four seconds whatever was set
 		blur.enabled = false;
+		blur.durationTime = 2f;                // set before the enable, as PlayRadialBlurEffect does
 		blur.enabled = true;
-		EngineLoop.Run(100);                   // 3.3 s
+		EngineLoop.Run(50);                    // 1.7 s
 		Assert.True(blur.enabled);
-		EngineLoop.Run(30);                    // 4.3 s
+		EngineLoop.Run(20);                    // 2.3 s
+		Assert.False(blur.enabled);
+		blur.durationTime = 5f;
+		blur.enabled = true;
+		EngineLoop.Run(130);                   // 4.3 s
+		Assert.True(blur.enabled);
+		EngineLoop.Run(30);                    // 5.3 s
 		Assert.False(blur.enabled);
 	}
 
