@@ -147,7 +147,7 @@ public class ConditionContainer : ConditionCheckerBase
                 case GuidePageStruct.GUIDETRIGGERCONDITION.levelunlock:
                     if (item.Parameter != null && item.Parameter.Length > 0)
                     {
-                        theChecker = new ConditionPageRecord(item.Parameter);
+                        theChecker = new ConditionLevelUnlock(item.Parameter);
                         if (returnContainer == null)
                         {
                             returnContainer = new ConditionContainer(param);

@@ -100,6 +100,21 @@ public class ScreenTests : IDisposable
 		Assert.False(wnd.IsOpen());
 	}
 
+	// A guide page's level-unlock trigger holds once the player's level reaches its level limit row's (row 12 needs 10,
+	// row 14 needs 15; the player is at 12).
+	[Fact]
+	public void GuideLevelUnlockTriggerFollowsTheLevelLimitRow()
+	{
+		Start();
+		var property = new PlayerReceiveProperty();
+		property.Level.Value = 12;
+		typeof(Player).GetField("_property", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(LocalPlayer(), property);
+		Rows<GuidePageStruct>("[{\"ID\":990100,\"GroupID\":99,\"TriggerConditions\":[{\"TriggerType\":5,\"Parameter\":\"12\"}]},"
+			+ "{\"ID\":990101,\"GroupID\":99,\"TriggerConditions\":[{\"TriggerType\":5,\"Parameter\":\"14\"}]}]");
+		Assert.True(ConditionContainer.ParseData("990100").evaluateCondition(""));
+		Assert.False(ConditionContainer.ParseData("990101").evaluateCondition(""));
+	}
+
 	// The gift answer: the reward window pops over the gift code window with one head per reward (none for a zero count); its close button closes it.
 	[Fact]
 	public void GiftAnswerShowsEachRewardOverTheGiftWindow()
