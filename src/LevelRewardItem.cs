@@ -40,16 +40,19 @@ public class LevelRewardItem : MonoBehaviour
 
         ViStreamUInt32 key = new ViStreamUInt32((uint)mReward.ID);
         Player.LocalPlayer.Property.LevelRewardPropertyList.TryGetValue(key, out property);
-        // With no player data for this level, the buttons keep their previous state and no
-        // callback is attached.
-        if (property == null) return ;
+		// The previous attachment is ended first, so a reused row follows only its current entry.
+		ReceiveStateUpdateCallBack.End();
+        // With no player data for this level, the row shows the unclaimable state and no callback
+        // is attached.
+        if (property == null)
+        {
+            ShowRewardState(0);
+            return ;
+        }
         mRewardState = property.ReceiveState.Value;
 
         ShowRewardState(mRewardState);
 
-		// The previous attachment is ended before attaching again, so a reused row follows only
-		// its current entry.
-		ReceiveStateUpdateCallBack.End();
 		property.ReceiveState.CallbackList.Attach(ReceiveStateUpdateCallBack, OnReceiveStateUpdateCallBack);
     }
     #endregion
