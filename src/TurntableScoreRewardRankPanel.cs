@@ -286,8 +286,7 @@ public class TurntableScoreRewardRankPanel : MonoBehaviour
 
     void GetRankRewardBtnOnClick(GameObject go)
     {
-        // The rank is cast to byte; only ranks up to 500 reach this button, and values above 255
-        // do not fit in a byte.
-        PlayerCellInvoker.PlayerRequestTurnRankReward(Player.LocalPlayer,(byte)MyRank);
+        // Only ranks up to 500 reach this button; the rank goes as the request's 32-bit value.
+        PlayerCellInvoker.PlayerRequestTurnRankReward(Player.LocalPlayer,(uint)MyRank);
     }
 }

@@ -115,6 +115,25 @@ public class ScreenTests : IDisposable
 		Assert.False(ConditionContainer.ParseData("990101").evaluateCondition(""));
 	}
 
+	// The lucky wheel's rank panel: a player ranked 300 claims the rank reward of rank 300.
+	[Fact]
+	public void TurntableRankClaimSendsTheWholeRank()
+	{
+		Start();
+		var player = LocalPlayer();
+		var go = new GameObject("RankPanel");
+		go.SetActive(false);
+		var panel = go.AddComponent<TurntableScoreRewardRankPanel>();
+		panel.BackBtnObj = new GameObject("BackBtn");
+		panel.GetRewardBtnObj = new GameObject("GetRewardBtn");
+		go.SetActive(true);
+		typeof(TurntableScoreRewardRankPanel).GetField("MyRank", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(panel, 300);
+		UICamera.Notify(panel.GetRewardBtnObj, "OnClick", null);
+		var expect = new ViOStream();
+		expect.Append((ushort)60035); expect.Append((ushort)280); expect.Append(player.ID); expect.Append(300u);
+		Assert.Equal(expect.ToArray(), player.RPC.OS.ToArray());
+	}
+
 	// The gift answer: the reward window pops over the gift code window with one head per reward (none for a zero count); its close button closes it.
 	[Fact]
 	public void GiftAnswerShowsEachRewardOverTheGiftWindow()
