@@ -326,7 +326,7 @@ public class UILevelChapterWnd : ViewController
     public int LevelId(StorySpaceStruct.SpaceNode spaceNode, CHAPTER_TYPE chapterType = CHAPTER_TYPE.CHAPTER_NONE)
     {
         if (chapterType == CHAPTER_TYPE.CHAPTER_NONE)
-            chapterType = _comp == null ? CHAPTER_TYPE.CHAPTER_NORMAL : CHAPTER_TYPE.CHAPTER_NONE;
+            chapterType = _comp == null ? CHAPTER_TYPE.CHAPTER_NORMAL : _comp.ShowState;
         if (chapterType == CHAPTER_TYPE.CHAPTER_ELITE)
             return spaceNode.m_kEliteSpace.Data.ID;
         return spaceNode.m_kSpace.Data.ID;
