@@ -52,13 +52,13 @@ public class UILevelSweepWndComponent : BaseWinPanel
 		ProgressLabel = transform.Find("AnchorCenter/ExpContainer/LevelBar/ProgressLabel").GetComponent<UILabel>();
 		GameObject suiPianContainerGameObject = transform.Find("AnchorCenter/SuiPianContainer").gameObject;
 		suiPianContainerComponent = suiPianContainerGameObject.GetComponent<UILevelSweepSuiPianContainerComponent>();
-		// The shard container may already carry its component from the prefab; init runs only when
-		// it is added here.
+		// The shard container may already carry its component from the prefab; it is added here
+		// otherwise, and init runs either way.
 		if(suiPianContainerComponent == null)
 		{
 			suiPianContainerComponent=suiPianContainerGameObject.AddComponent<UILevelSweepSuiPianContainerComponent>();
-			suiPianContainerComponent.init();
 		}
+		suiPianContainerComponent.init();
 		suiPianContainerComponent.gameObject.SetActive(false);
 		// Pushed to z = -1000 so it draws in front of the window it opens over.
 		transform.localPosition= new Vector3(0f,0f,-1000f);

@@ -57,6 +57,17 @@ public class BattleWindowsTests
 		Assert.Contains("Label \"5120\"", screen.Substring(screen.LastIndexOf("P_UIMainBottom")));
 	}
 
+	// Level 102 (its drop a sword shard, the bag's 6 of the 5 its sword needs) cleared with three stars in the role's
+	// own file: its sweep shows the shard's count with the round's shard added.
+	[Fact]
+	public void LevelSweepCountsTheLevelsShard()
+	{
+		GameData.PlayFromMainCity("wait 1");
+		System.IO.File.AppendAllText(System.IO.Path.Combine(GameData.LastRun, "server", "role-T1.txt"), "SpaceRecordList[102] Star=3\n");
+		string screen = GameData.PlayAgain(Chapter, "wait 30", Section + "1/Icon", "wait 10", Sweep, "wait 60", "show");
+		Assert.Contains("SuiPianContainer\n              Label \"Sword shard:7/5\"", screen.Replace("\r", ""));
+	}
+
 	// Two sweeps' team exp passes level 12's: the record's level rises and the team level-up window shows it.
 	[Fact]
 	public void TeamLevelUpAfterASweep()
