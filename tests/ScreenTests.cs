@@ -134,6 +134,35 @@ public class ScreenTests : IDisposable
 		Assert.Equal(expect.ToArray(), player.RPC.OS.ToArray());
 	}
 
+	// A level reward row showing a claimable level, reused for a level with no player data, shows that level as not
+	// claimable and no longer follows the level it showed before.
+	[Fact]
+	public void LevelRewardRowReusedForALevelWithNoDataShowsItUnclaimable()
+	{
+		Start();
+		var property = new PlayerReceiveProperty();
+		var entry = new ReceiveDataLevelRewardProperty();
+		entry.ReceiveState.Value = (int)LevelRewardState.receive;
+		property.LevelRewardPropertyList.Array[new ViStreamUInt32(10)] = new ViReceiveDataDictionaryNode<ViStreamUInt32, ReceiveDataLevelRewardProperty>(new ViStreamUInt32(10), entry);
+		typeof(Player).GetField("_property", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(LocalPlayer(), property);
+		Rows<UITextStruct>("[{\"ID\":1501,\"Name\":\"Get\"}]");
+		var rewards = new GameObject("LevelReward").AddComponent<LevelRewardComponent>();
+		rewards.levelRewardList.Add(new LevelRewardStruct { ID = 10 });
+		rewards.levelRewardList.Add(new LevelRewardStruct { ID = 20 });
+		var row = new GameObject("Row").AddComponent<LevelRewardItem>();
+		row.mlevelRewardComp = rewards;
+		row.mBtnText = new GameObject("BtnText").AddComponent<UILabel>();
+		row.getRewardBtn = new GameObject("Get");
+		row.disableRewardBtn = new GameObject("Disable");
+		row.doneRewardBtn = new GameObject("Done");
+		row.SetData(0);
+		Assert.True(row.getRewardBtn.activeSelf);
+		row.SetData(1);
+		Assert.False(row.getRewardBtn.activeSelf);
+		Assert.True(row.disableRewardBtn.activeSelf);
+		entry.ReceiveState.OnUpdateInvoke(null);
+	}
+
 	// The gift answer: the reward window pops over the gift code window with one head per reward (none for a zero count); its close button closes it.
 	[Fact]
 	public void GiftAnswerShowsEachRewardOverTheGiftWindow()
