@@ -220,7 +220,7 @@ public class BattleKindsTests : IDisposable
 
 	// The chapter window's Elite tab lists chapter 1's elite levels (StorySpaceStruct's m_kEliteSpace); the first, open
 	// since the player file clears its normal level, shows its tries and is fought as a level to its result window,
-	// and the stand-in counts the try.
+	// and the stand-in counts the try; back on the chapter window's Elite tab, it is the window's furthest cleared level.
 	[Fact]
 	public void EliteTabLevelIsFoughtToItsResult()
 	{
@@ -237,6 +237,9 @@ public class BattleKindsTests : IDisposable
 		ReceiveDataEliteSpaceProperty tries;
 		Assert.True(Player.LocalPlayer.Property.EliteSpaceRecordList.TryGetValue(new ViStreamUInt32(151), out tries));
 		Assert.Equal(1, tries.TodayEnterCount.Value);
+		Play("waitfor P_UIBattleResultWnd/Anchors/AnchorCenter/ButtonContinue 900", "tap P_UIBattleResultWnd/Anchors/AnchorCenter/ButtonContinue", "wait 200");
+		Assert.Equal(CHAPTER_TYPE.CHAPTER_ELITE, AllWndInstance.Instance.LevelChapterWndInstance.Comp.ShowState);
+		Assert.Equal(151u, AllWndInstance.Instance.LevelChapterWndInstance.MaxUnLockSpaceID());
 	}
 
 	// A friend's card Duel: the duel's line-up (SpaceStruct 5, an arena space), whose fight asks for the friend's team and
