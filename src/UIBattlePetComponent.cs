@@ -482,7 +482,7 @@ public class UIBattlePetComponent : MonoBehaviour
                 targetID = GameWorld.Instance.GetFriendByLostHPPercent2(_petID);
                 break;
             case 19:
-                targetID = GameWorld.Instance.GetEnemyByHP(_petID);
+                targetID = GameWorld.Instance.GetFriendByMaxHP(_petID);
                 break;
             case 20:
                 targetID = GameWorld.Instance.GetNearestNPC(_petID);

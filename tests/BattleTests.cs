@@ -94,6 +94,10 @@ public class BattleTests
 		Assert.Equal(1010102ul, locked);
 		SkillControllerContextConfigData.TargetFilter(ai, SkillControllerContextConfigData.TargetFilterType.FILTERTYPE_ENEMYMAXHPVALUE, -1, ref locked, ref self, ref multi);
 		Assert.Equal(1010101ul, locked);
+		// The hero head's highest-HP friend select (19) picks a hero, as the skill buttons' does.
+		var head = GameObject.Find("P_BattleWnd/Anchors/AnchorBottomRight/ServantContainer/PetsRoot/0").GetComponentInChildren<UIBattlePetComponent>();
+		ulong friend = (ulong)typeof(UIBattlePetComponent).GetMethod("GettgSelected", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(head, new object[] { 19 });
+		Assert.Contains(friend, new ulong[] { 1, 2 });
 		// The lead unhurt, the archer's most-lost-percent friend filter (himself left out) still locks him, the
 		// most-lost-HP one no one.
 		GameEntityManager.Get(1).SetHP(GameEntityManager.Get(1).GetHPMax());
