@@ -172,13 +172,13 @@ public class UINoticeWnd : ViewController
 		_comp.SetTitle(title);
 	}
 	/// <summary>
-	/// The callback is stored before the shared overload runs, because that overload resets it to
+	/// The callback is stored after the shared overload runs, because that overload resets it to
 	/// null.
 	/// </summary>
 	public void ShowMessage(string title, string content, UIDelegate.Dele CloseDele)
 	{
-		_closeDele = CloseDele;
 		ShowMessage(title, content);
+		_closeDele = CloseDele;
 	}
 
 	public override void AddEventListener()
