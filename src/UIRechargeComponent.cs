@@ -185,7 +185,7 @@ public class UIRechargeComponent : BaseSubPanelComp
 
         // Changes to the attached list trigger Init. Hide ends this callback, so it must be
         // re-attached on every Show.
-        Player.LocalPlayer.Property.FriendRelationPropertyList.CallbackList.Attach(_rechargeListUpdateCallBack, _OnRechargeListUpdated);
+        Player.LocalPlayer.Property.PlayerRechargeList.CallbackList.Attach(_rechargeListUpdateCallBack, _OnRechargeListUpdated);
     }
     public override void Hide()
     {
