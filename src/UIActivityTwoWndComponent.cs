@@ -94,6 +94,7 @@ public class UIActivityTwoWndComponent : BaseWinPanel
 	{
 		NameLabel.text = space.Name;
 
+		ActivityHelper.RemoveChildrenImmediate(Grid.gameObject);
 		for (int i = 0; i < activityRewardStruct.RewardNodeList.Length; i++)
 		{
 			var node = activityRewardStruct.RewardNodeList[i];
