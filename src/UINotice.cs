@@ -212,7 +212,7 @@ public class UINoticeWnd : ViewController
 		}
 		else
 		{
-			cWndManager.Instance.CloseWnd(WndModuleDefine.WNDMODULE.WND_TouchNotice);
+			cWndManager.Instance.CloseWnd(WndModuleDefine.WNDMODULE.WND_PopNotice);
 		}
 	}
 
