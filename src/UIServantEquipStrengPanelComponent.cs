@@ -215,15 +215,12 @@ public class UIServantEquipStrengPanelComponent : MonoBehaviour
 		{
             oldFightPower = this.receiveDataEquipProperty.FightPower.Value;
 
-			// Sends mode 1 and then mode 0 for the same equipment, so one click issues two
-			// requests.
 			PlayerCellInvoker.PlayerRequestStrengthEquip(Player.LocalPlayer, 1, receiveDataEquipProperty.EquipID.Value);
 
 			UIWaitingResponseWnd.OpenResponseWnd(1.0f);
 
             enabledBtns(AutoStrengBtn, false);
             enabledBtns(StrengBtn, false);
-			PlayerCellInvoker.PlayerRequestStrengthEquip(Player.LocalPlayer, 0, receiveDataEquipProperty.EquipID.Value);
 			AllWndInstance.Instance.FightPowerUpWnd.WatchProperty ();
 
 

@@ -142,6 +142,17 @@ public class ServantsTests
 		Assert.Contains("NextAttrLabel \"-> 35\"", screens[2]);
 	}
 
+	// The sword's auto strengthen sends its one request (mode 1), answered as one strengthen: the sword goes from Lv2 to Lv3.
+	[Fact]
+	public void AutoStrengthenSendsOneRequest()
+	{
+		string printed = Play("tap P_UILevelChapter/Anchors/AnchorBottomRight/Grid/HeroBtn", "wait 60", "tap " + Servant + "EquipPanel/EquipContainer/RightEquipContainer/Equip6", "wait 30",
+			"tap P_UIServantEquipMainWnd/Anchors/AnchorCenter/EquipStrengPanel/AutoStrengBtn", "wait 30", "show");
+		Assert.Contains("GameServer: PlayerCellInvoker.PlayerRequestStrengthEquip(162) equipPos=1 uid=1001", printed);
+		Assert.DoesNotContain("equipPos=0", printed);
+		Assert.Contains("CurrentAttrLabel \"Strength: Lv3/12\"", printed);
+	}
+
 	// The empty robe slot offers the robe in the recommend window; wearing it reaches the server, which sets the robe's
 	// entry whole naming the swordsman as its wearer, on which the recommend window closes and the slot shows the robe;
 	// the robe's slot then opens the equipment window on it, with its info and strengthen.
