@@ -939,8 +939,7 @@ public class cInputCommandDist
 
     public void shotRandomEnemyPos(Vector3 Pos)
     {
-        // This writes TargetPos, not TargetEnemyPos, and signals the enemy skill FSM instead.
-        TargetPos = Pos;
+        TargetEnemyPos = Pos;
         PMHelper.SendEvent(CurrentEnemyActionController, FSM_Skill_Event_Name.SkillEvent_PostSkillPos);
     }
 
