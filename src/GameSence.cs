@@ -1245,7 +1245,7 @@ internal class GameSence
     {
         // The Rect is built from a centre and a full size. The arguments are passed in the order
         // xmin, ymin, xmax, ymax.
-        _BoxArea = Rect.MinMaxRect(pos.x - size.x / 2.0f, pos.y + size.y / 2.0f, pos.x + size.x / 2.0f, pos.y - size.y / 2.0f);
+        _BoxArea = Rect.MinMaxRect(pos.x - size.x / 2.0f, pos.y - size.y / 2.0f, pos.x + size.x / 2.0f, pos.y + size.y / 2.0f);
     }
 
     public bool IsInBoxeArea(UnityEngine.Vector3 pos)
