@@ -584,8 +584,8 @@ namespace Assets.Script.Game {
 			// when attack is also 0, instead of throwing. Example: 800 / 2000 gives 0.4.
 			float percent = ((attackFightPower / (float)defendFightPower));
 			
-			// Between the two thresholds HoldDownPercent is not reassigned and keeps its previous
-			// value.
+			// Between the two thresholds HoldDownPercent stays at 1.
+			HoldDownPercent = 1f;
 			if(percent < ConstValue.HoldDownValue.Value)
 			{
 				HoldDownPercent = percent * ConstValue.HoldDownPercent.Value;
