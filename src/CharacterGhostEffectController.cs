@@ -201,6 +201,8 @@ public class CharacterGhostEffectController : MonoBehaviour
 
     private void OnDestroy()
     {
+        // The mesh baked for this ghost is not released along with the GameObject either.
+        DestroyObject(GetComponent<MeshFilter>().sharedMesh);
         if (BindMaterials != null)
         {
             for (int i = 0; i < BindMaterials.Count; ++i)

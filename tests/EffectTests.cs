@@ -3,7 +3,8 @@ using Xunit;
 
 // Scene lighting and effect animation: the main light's setup by quality (MainSceneLightQualityAgent), scrolling textures (UVAnimationMaterial),
 // the radial blur's run (RadialBlurAgent), an effect's particles played once or looped (ParticleAndAnimation),
-// weapon effects scaled with their weapon (ParticleScaling), a shown NPC's animation and scale (NpcShowComponent).
+// weapon effects scaled with their weapon (ParticleScaling), a shown NPC's animation and scale (NpcShowComponent),
+// a character's ghost and the mesh baked for it released together (CharacterGhostEffectHelper).
 public class EffectTests
 {
 	[Fact]
@@ -143,5 +144,26 @@ public class EffectTests
 		EngineLoop.Step();
 		Assert.True(animator.GetCurrentAnimatorStateInfo(0).IsName("greet"));
 		Assert.Equal(Vector3.one * shown, npc.transform.localScale);
+	}
+
+	[Fact]
+	public void GhostTakesItsBakedMeshAlongWhenItGoes()
+	{
+		EngineLoop.Reset();
+		var old = RenderQualityManager.Level;
+		RenderQualityManager.Level = RenderQualityManager.RenderLevel.HIGHEDN;
+		var hero = new GameObject("hero");
+		var body = new GameObject("body");
+		body.transform.parent = hero.transform;
+		hero.AddComponent<CharacterConfigDataDesc>().SkinRenders = new[] { body.AddComponent<SkinnedMeshRenderer>() };
+		hero.AddComponent<CharacterGhostEffectHelper>().GhostOnce(Color.white, 0f, 0.1f, 0.1f);
+		RenderQualityManager.Level = old;
+		var ghost = Object.FindObjectOfType<CharacterGhostEffectController>();
+		Mesh baked = ghost.GetComponent<MeshFilter>().sharedMesh;
+		EngineLoop.Run(30);                                  // 1 s: the ghost has faded and is handed back
+		GameObjectPoolManager.KillAllDestoryGameObject();
+		EngineLoop.Run(2);
+		Assert.True(ghost == null);
+		Assert.True(baked == null);
 	}
 }
