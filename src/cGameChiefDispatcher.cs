@@ -392,8 +392,6 @@ public class cGameChiefDispatcher
         {
             InitBugly();
         }
-        // A 500-unit timer is armed with OnTimer, which throws a SystemException when it fires.
-        ViTimerInstance.SetTime(_pingTimerNode, 500, OnTimer);
         OnPreResCheckCompleted();
 
         //只要启动成功就把此标记置为TRUE

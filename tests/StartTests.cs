@@ -82,6 +82,21 @@ public class StartTests
 		Environment.SetEnvironmentVariable("GAME_RUN", null);
 	}
 
+	// The start arms no timer that fails later: a game left in the main city for 9 minutes (16200 frames) logs no exception.
+	[Fact]
+	public void TheMainCityRunsOnWithoutAnException()
+	{
+		Environment.SetEnvironmentVariable("GAME_RUN", NewRun());
+		GameData.Restart();
+		UnityPlayer.StartScene();
+		Play(Enter.Also(NameRole));
+		var errors = new StringWriter(); TextWriter console = Console.Error; Console.SetError(errors);
+		Play("wait 16200");
+		Console.SetError(console);
+		Assert.DoesNotContain("Exception", errors.ToString());
+		Environment.SetEnvironmentVariable("GAME_RUN", null);
+	}
+
 	[Fact]
 	public void SecondRunLogsTheStoredGuestInOrBindsItToAnAccount()
 	{
