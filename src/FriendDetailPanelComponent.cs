@@ -241,7 +241,7 @@ public class FriendDetailPanelComponent : MonoBehaviour
         }
 
         //请求自己工会的职位
-        if (IsMineFaction)
+        if (!IsMineFaction)
         {
             AllWndInstance.Instance.UIUnionWndInstance.SetPostionAction(SetInviteState);
             AllWndInstance.Instance.UIUnionWndInstance.RequestUnionsConfigByPlayerID(Player.LocalPlayerID);

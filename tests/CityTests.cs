@@ -181,6 +181,21 @@ public class CityTests
 		Assert.Contains(Notice + "Invite players to your union", screens[2]);
 	}
 
+	// Friends: a union's leader opens the card of a friend of no union; the card asks for the leader's own place in the
+	// union, and its Invite sends the invite.
+	[Fact]
+	public void AUnionLeadersInviteOnAFriendsCardSendsTheInvite()
+	{
+		const string Card = "P_UIFriendWnd/Anchors/friendListComp/", Union = "P_UIUnionWnd/Anchors/TitlePanel/";
+		GameData.PlayFromMainCity("tap BangHui", "waitfor " + Union + "CreateUnionBtn", "tap " + Union + "CreateUnionBtn",
+			"type " + Union + "CreateUnionPanel/createUnionNameInput Clan", "tap " + Union + "CreateUnionPanel/MakeSureCreateUnionBtn",
+			"waitfor P_UIUnionWnd/Anchors/UnionLobbyMgr/UnionNameLb");
+		string printed = GameData.PlayAgain("tap " + Corner + "HaoYouBtn", "wait 15", "tap " + Card + "_dragPanel/gc/Template_0/HeadContainer", "wait 20",
+			"tap " + Card + "friendDetailComp/InviteBtn", "wait 5", "show");
+		Assert.Contains("mUnionNameLb \"Union: none\"", printed);
+		Assert.Contains("PlayerRequestInviteTargetPlayer", printed);
+	}
+
 	// Friends: Talk on the friend's card opens the chat on private chat with it, where a line goes to the stand-in and
 	// comes back on that channel; Delete on the card drops the friend (a search for its name, answered after the
 	// delete, finds nobody), and the friend list no longer shows it.
