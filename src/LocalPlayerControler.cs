@@ -2257,10 +2257,10 @@ class LocalPlayerControler
         int nextLevelCost =  ViSealedDB<LevelStruct>.Data( ownSpell.Level ).SkillCostNodeList[skillSlot].NeedZhenqi;
 
         // A skill can only be raised while it is below the hero's level. At or above that level
-        // the result is false whatever the gold.
+        // the result is false whatever the Zhenqi.
         if (property.HeroLevel > ownSpell.Level)
         {
-            isHaveCoin = Player.LocalPlayer.Property.JinBi.Value >= nextLevelCost;
+            isHaveCoin = Player.LocalPlayer.Property.ZhenQi.Value >= nextLevelCost;
         }
 
         return isHaveCoin;
