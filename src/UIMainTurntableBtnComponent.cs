@@ -3,8 +3,8 @@ using System.Collections;
 
 
 /// <summary>
-/// Polls once a second while enabled; the loop ends only when the object is disabled and OnDisable
-/// stops it.
+/// Polls once a second from the first time it is enabled; the loop runs on Main, so it goes on while
+/// the button is hidden and can show it again, and OnDestroy stops it.
 /// </summary>
 public class UIMainTurntableBtnComponent : MonoBehaviour {
 
@@ -34,18 +34,20 @@ public class UIMainTurntableBtnComponent : MonoBehaviour {
 	{
 
 	}
+	Coroutine mCdCoroutine;
 	void OnEnable()
 	{
-		// OnEnable can run before the object is active in the hierarchy, and StartCoroutine fails
-		// on an inactive object.
-		if (this.gameObject.activeInHierarchy)
+		// OnEnable can run before the object is active in the hierarchy; the poll starts once
+		// the button is shown, and only once.
+		if (this.gameObject.activeInHierarchy && mCdCoroutine == null)
 		{
-			StartCoroutine (CdCoroutine());
+			mCdCoroutine = Main.instance.StartCoroutine (CdCoroutine());
 		}
 	}
-	void OnDisable()
+	void OnDestroy()
 	{
-		StopAllCoroutines();
+		if (mCdCoroutine != null)
+			Main.instance.StopCoroutine (mCdCoroutine);
 
 	}
 	IEnumerator CdCoroutine()
