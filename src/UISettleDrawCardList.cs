@@ -226,13 +226,13 @@ public class UISettleDrawCardList : BaseSubPanelComp
         }
 
         int cardIndex = go.transform.GetComponent<UICardItem>().GetIndex();
-        // This is stored before the rotate check, so a click on a card that is already flipped
-        // still moves the reward target.
-        _targetID = cardIndex;
         if (_cardList[cardIndex].IsRotate)
         {
             return;
         }
+        // Stored after the rotate check, so a click on a card that is already flipped leaves the
+        // reward target of a pending flip alone.
+        _targetID = cardIndex;
 
         int selectNum = 0;
         for (int i = 0; i < 3; i++)

@@ -509,6 +509,20 @@ public class LobbyTests : IDisposable
 		Assert.DoesNotContain("Exception", printed + errors);
 	}
 
+	// A maze fight's cards: the free card turned, a bought card's answer still on its way when the turned card is tapped
+	// again: the bought card shows its reward (Gold), and the free card keeps its own (Herb).
+	[Fact]
+	public void ATurnedCardTappedWhileABoughtOneIsPendingLeavesItsRewardOnTheBoughtCard()
+	{
+		const string Maze = "P_UIFactionLevelChapter/Anchors/", Cards = "tap P_UIRankSettleAccountWnd/Anchors/Rewards/TopLeft/RewardRoot/Root/Card";
+		FoundMazeUnion();
+		string printed = GameData.PlayAgain(IntoMaze("tap " + Maze + "LevelGrid/1/LevelIcon", "wait 5", "tap " + Maze + "DetailPanel/challengeBtnObj",
+			"wait 30", "tap P_UIFormationWnd/Anchors/AnchorBottomRight/FightBtn", "waitfor P_UIRankSettleAccountWnd/Anchors/Rewards/TopLeft/RewardRoot/Root/Card0 3000",
+			"wait 100", Cards + "0", "wait 30", Cards + "1", Cards + "0", "wait 30", "show"));
+		Assert.Matches("Card0\\s+Effect_Card\\s+Container\\s+Label \"\\[ffffff\\]Herb\\[-\\]\"", printed);
+		Assert.Matches("Card1\\s+Effect_Card\\s+Container\\s+Label \"\\[ffffff\\]Gold\\[-\\]\"", printed);
+	}
+
 	// The archer alone (the swordsman tapped out) loses in the maze: in the damage space his damage is on the space's
 	// progress and his score on its rank (only members who scored); in the remaining-enemies space (Thunder hall) the
 	// lost fight reports the enemies left (323), on which the settlement opens.
