@@ -106,21 +106,25 @@ public class UISettleCaveWnd : ViewController
     {
         _isSuccess = true;
         _SetTestData();
-        // Replaces the cached result only. The HUD is not told here, so the new data appears on
-        // the next _ShowPanel.
+        // Replaces the cached result and, when the panel is already built, hands it to the HUD.
         _rewardsData = rewardItems;
         _useItemRewards = false;
         HayDebug.LogWarning("_ShowPanel:"+rewardItems.PlayerExp);
         if (_hudComp != null)
         {
             HayDebug.LogWarning("ShowSuccess:");
+            _hudComp.ShowSuccess(rewardItems);
         }
     }
 
     public void ShowFail()
     {
         HayDebug.LogWarning("ShowFail:");
-        // Only the flag changes. The failure effect plays when the panel is next shown.
+        // The flag is kept for the next _ShowPanel, and a HUD already built shows the failure now.
         _isSuccess = false;
+        if (_hudComp != null)
+        {
+            _hudComp.ShowFail();
+        }
     }
 }
