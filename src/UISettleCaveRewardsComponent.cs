@@ -441,6 +441,7 @@ public class UISettleCaveRewardsComponent : BaseSubPanelComp
     public void StartWinAnim(ClearSpaceResultProperty data)
     {
         _rewardsData = data;
+        _rewards = data.BattleDropPropertyList;
         _aminStatus = AnimPlayStatus.Start;
     }
     public void EndWinAnim()
