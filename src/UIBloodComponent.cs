@@ -72,11 +72,11 @@ public class UIBloodComponent : BaseSubPanelComp
 
     private void _PlayHP()
     {
-        // Needs both a free item and pending data. The data is never popped, so the stack keeps
-        // growing with each SetData.
+        // Needs both a free item and pending data; each shown item takes one value off the stack.
         if (_availableLabelStack.Count > 0 && _bloodDataStack.Count > 0)
         {
             UIBloodItem item = _availableLabelStack.Pop();
+            _bloodDataStack.Pop();
 
             item.gameObject.SetActive(true);
         }
