@@ -113,7 +113,7 @@ public class UISettleCaveWnd : ViewController
         if (_hudComp != null)
         {
             HayDebug.LogWarning("ShowSuccess:");
-            _hudComp.ShowSuccess(rewardItems);
+            _ShowPanel();
         }
     }
 
@@ -122,9 +122,6 @@ public class UISettleCaveWnd : ViewController
         HayDebug.LogWarning("ShowFail:");
         // The flag is kept for the next _ShowPanel, and a HUD already built shows the failure now.
         _isSuccess = false;
-        if (_hudComp != null)
-        {
-            _hudComp.ShowFail();
-        }
+        _ShowPanel();
     }
 }
