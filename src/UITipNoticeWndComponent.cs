@@ -58,8 +58,8 @@ public class UITipNoticeWndComponent : BaseWinPanel
     }
 
     /// <summary>
-    /// Non-NORMAL types keep at most one queued entry per type: a new message drops the first older
-    /// one of the same type, and NORMAL messages always queue.
+    /// Types other than MSG_NONE keep at most one queued entry per type: a new message drops the first
+    /// older one of the same type, and MSG_NONE messages always queue.
     /// </summary>
     public void ShowMessage(string msg, int fontSize, int startY, int startX, UITipNoticeWnd.TipMsgTypeEnum msgType)
     {
