@@ -415,10 +415,10 @@ public class UIBattleResultWndComponent : BaseWinPanel
         {
             if (resultType == BattleResultType.BATTLE_ACTIVITY)
             {
-                // The != 0 || != 6 test is true for every activity type, so activity battles
-                // always take the 0.5 s branch.
+                // Activity types other than 0 and 6 take the 0.5 s branch; types 0 and 6 wait
+                // 1 s as other battles do.
                 if (GameWorld.Instance.activitySpace.ActivityType.Value != 0
-                    || GameWorld.Instance.activitySpace.ActivityType.Value != 6)
+                    && GameWorld.Instance.activitySpace.ActivityType.Value != 6)
                 {
                     yield return new WaitForSeconds(0.5f);
                 }
@@ -509,10 +509,10 @@ public class UIBattleResultWndComponent : BaseWinPanel
 
             if (resultType == BattleResultType.BATTLE_ACTIVITY)
             {
-                // As above, this condition always holds for activities, so every activity adds the
-                // 153 upward shift before the -75 horizontal shift.
+                // Activity types other than 0 and 6 show no servant experience, so they add the 153
+                // upward shift to fill its row before the -75 horizontal shift.
                 if (GameWorld.Instance.activitySpace.ActivityType.Value != 0
-                    || GameWorld.Instance.activitySpace.ActivityType.Value != 6)
+                    && GameWorld.Instance.activitySpace.ActivityType.Value != 6)
                 {
                     offsetPos += new Vector3(0, 153, 0);
                 }
