@@ -637,8 +637,8 @@ public partial class SkillControllerContext : iManagedObjectInterface{
 
         if (FriendList.Count > 0)
         {
-            // The current level enemy is added first when it is a friend controller in range. It
-            // is also in the friends list walked below, so it can then be added twice.
+            // The current level enemy is added first when it is a friend controller in range. A
+            // guard friend is also in the friends list walked below, which skips it, so it is added once.
             if (LevelMainLogicModule.CurrentEnemyID != 0UL)
             {
                 var EnemyCharacter = cCharacterManager.Instance.GetCharacterInAllGroup(LevelMainLogicModule.CurrentEnemyID) as cFriendController;
@@ -669,7 +669,7 @@ public partial class SkillControllerContext : iManagedObjectInterface{
             for (int i = 0; i < FriendList.Count; ++i)
             {
                 iCharacterController_Damaged_Interface Target = FriendList[i];
-                if (FriendList[i].AvailableTarget && Target.mHitedAgentComponents.Count > 0)
+                if (Target.ID != LevelMainLogicModule.CurrentEnemyID && FriendList[i].AvailableTarget && Target.mHitedAgentComponents.Count > 0)
                 {
                     for (int z = 0; z < Target.mHitedAgentComponents.Count; ++z)
                     {
