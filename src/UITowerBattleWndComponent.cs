@@ -32,8 +32,8 @@ public class UITowerBattleWndComponent : BaseWinPanel
 
     private UITowerBattleTaskItemComponent taskComponent;
     /// <summary>
-    /// Full length of the fight in seconds. It is never assigned in this class, so it keeps the
-    /// default of 0 unless set elsewhere.
+    /// Full length of the fight in seconds: the floor's LimitTime, read whenever the fighting mode
+    /// is entered.
     /// </summary>
     private int battleFightTime;
 
@@ -130,6 +130,7 @@ public class UITowerBattleWndComponent : BaseWinPanel
         if (this.battleMode == BattleWndModeEnum.BATTLE_TOWER_FIGHTING)
         {
             this.TimeContainer.SetActive(true);
+            this.battleFightTime = ViSealedDB<CraftSpace>.Data(Assets.Script.Game.BattleFormationManager.Instance.LastEnemyIndex()).LimitTime;
             this.battleTime = this.battleFightTime;
             // Every call in fighting mode starts a new coroutine, and earlier ones are not
             // stopped. Switching into fighting mode twice therefore runs two countdowns on the
