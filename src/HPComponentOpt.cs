@@ -61,10 +61,11 @@ public class HPComponentOpt : BaseSubPanelComp
     public void CreateHP(ulong id, HPStyleEnum style)
     {
         // Recreating an id first removes its old bar, which matters when the style changes and the
-        // bar must move to another controller.
+        // bar must move to another controller. Only the bar goes: the id's stored max HP and its
+        // HPManager record stay, so CreateHP(HPDataBase) reapplies a max HP set before creation.
         if (_hpIDs.ContainsKey(id))
         {
-            Destroy(id);
+            _GetController(_hpIDs[id]).Destroy(id);
         }
 
         HPManager.Instance.CreateHP(id, style);
