@@ -59,14 +59,14 @@ public class UIServantEquipEffectPanelComponent : MonoBehaviour
             EquipEffectStruct temStruct = ViSealedDB<EquipEffectStruct>.Datas[i];
             GameObject itemGo = NGUITools.AddChild(Grid.gameObject, ItemPrefab);
             itemGo.SetActive(true);
-            // Rows cloned from the prefab may already carry the component; init runs only when it
-            // has to be added, since init also binds the click.
+            // Rows cloned from the prefab may already carry the component; init runs on every row
+            // either way, since only init finds the row's labels and binds its click.
             UIServantEquipEffectItemComponent component = itemGo.GetComponent<UIServantEquipEffectItemComponent>();
             if (component == null)
             {
                 component = itemGo.AddComponent<UIServantEquipEffectItemComponent>();
-                component.init();
             }
+            component.init();
             component.SetData(temStruct, suitRank, OnItemClick);
             effectComponents.Add(component);
         }
